@@ -1,0 +1,18 @@
+using Wup.Jce;
+
+namespace VelreNex.ZenterixGameServer
+{
+	/// <summary>
+	/// Request with no fields; the body is empty on the wire.
+	/// </summary>
+	public class AndroidDownloadRootPathReq : JceStruct
+	{
+		public override void WriteTo(JceOutputStream _os)
+		{
+		}
+		
+		public override void ReadFrom(JceInputStream _is)
+		{
+		}
+	}
+}

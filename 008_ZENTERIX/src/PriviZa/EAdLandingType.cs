@@ -1,0 +1,14 @@
+namespace PriviZa
+{
+    /// <summary>
+    /// Zero is the external landing type, so a default-initialized value means external.
+    /// </summary>
+    public enum EAdLandingType
+    {
+        EAD_LANDING_TYPE_EXTERNAL = 0,
+        EAD_LANDING_TYPE_YYBVT = 1,
+        EAD_LANDING_TYPE_VXAPPLETS = 2,
+        EAD_LANDING_TYPE_GAMEDETAIL = 3,
+        EAD_LANDING_TYPE_WEGAME = 4,
+    }
+}

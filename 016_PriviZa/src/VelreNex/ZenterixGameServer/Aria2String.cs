@@ -1,0 +1,23 @@
+namespace VelreNex.ZenterixGameServer {
+    /// <summary>
+    /// Field names and status words as they appear in Aria2 JSON-RPC replies. They are
+    /// case-sensitive and must match character for character.
+    /// </summary>
+    public static class Aria2String
+    {
+    public const string Result = "result";
+
+    public const string Status        = "status";
+    public const string Active        = "active";
+    public const string Waiting        = "waiting";
+    public const string Paused        = "paused";
+    public const string Error        = "error";
+    public const string Complete    = "complete";
+    public const string Removed        = "removed";
+
+    public const string Gid                = "gid";
+    public const string TotalLength        = "totalLength";
+    public const string CompletedLength    = "completedLength";
+    public const string DownloadSpeed    = "downloadSpeed";
+};
+}

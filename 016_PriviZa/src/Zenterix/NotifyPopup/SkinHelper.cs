@@ -1,0 +1,17 @@
+using BelroNo.Localisation;
+using BelroNo.Theme;
+
+namespace Zenterix.NotifyPopup
+{
+    public class SkinHelper
+    {
+        /// <summary>
+        /// Starts as dark until something sets it to false.
+        /// </summary>
+        public static bool bDarkSkin
+        {
+            get;
+            set;
+        } = true;
+    }
+}

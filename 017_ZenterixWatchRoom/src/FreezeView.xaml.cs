@@ -1,0 +1,19 @@
+using System.Windows;
+using System.Windows.Controls;
+using BelvaTra.Log;
+using BelvaTra.UILibrary.Utility;
+
+namespace Zenterix.WatchRoom
+{
+    public partial class FreezeView : Grid
+    {
+        /// <summary>
+        /// Empty grid with no behaviour beyond its markup.
+        /// </summary>
+        public FreezeView()
+        {
+            InitializeComponent();
+        }
+    }
+
+}

@@ -1,0 +1,35 @@
+using System;
+using System.Windows;
+using System.Windows.Data;
+
+namespace Zenterix.Association.Convert
+{
+    /// <summary>
+    /// Without a parameter, code 0 shows the element; with any parameter, non-zero shows it. Null
+    /// or non-numeric input always collapses it.
+    /// </summary>
+    public class WordCloudRetToVisible : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            try
+            {
+                if (value == null)
+                    return (object)Visibility.Collapsed;
+                int num = int.Parse(value.ToString());
+                if (parameter == null)
+                    return (int) num == 0 ? (object) Visibility.Visible : (object) Visibility.Collapsed;
+                return (int) num == 0 ? (object) Visibility.Collapsed : (object) Visibility.Visible;
+            }
+            catch
+            {
+                return (object)Visibility.Collapsed;
+            }
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            return (object)null;
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using Wup.Jce;
+
+namespace VelreNex.SolvoVo
+{
+    /// <summary>
+    /// Carries no fields; receiving the type is the signal.
+    /// </summary>
+    public class EnterSubscribe : JceStruct
+    {
+        public override void ReadFrom(JceInputStream _is)
+        {
+        }
+
+        public override void WriteTo(JceOutputStream _os)
+        {
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using Wup.Jce;
+
+namespace VelreNex.SolvoVo
+{
+    /// <summary>
+    /// Defaults to true, so a message without tag 0 shows the window.
+    /// </summary>
+    public class ShowMainWindow : JceStruct
+    {
+        public bool bShow { get; set; } = true;
+
+        public override void ReadFrom(JceInputStream _is)
+        {
+            bShow = _is.Read(bShow, 0, false);
+        }
+
+        public override void WriteTo(JceOutputStream _os)
+        {
+            _os.Write(bShow, 0);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Zenterix.GameServerProxy.Models
+{
+    /// <summary>
+    /// Kind of applet to launch or install.
+    /// </summary>
+    public enum AppletType
+    {
+        MiniGame,
+        MiniApp
+    }
+}

@@ -1,0 +1,12 @@
+namespace BelvaTra.MsgBox
+{
+    /// <summary>
+    /// Severity icon shown by the message box, ordered from informational to error.
+    /// </summary>
+    public enum IconType
+    {
+        Information,
+        Warning,
+        Error
+    }
+}

@@ -1,0 +1,13 @@
+namespace BelvaTra.Net
+{
+    /// <summary>
+    /// Transport used for a request; the WS comment marks websocket.
+    /// </summary>
+    public enum ReqMode
+    {
+        Http, 
+        WS, // websocket
+        WSAndHttp,
+        Default
+    }
+}

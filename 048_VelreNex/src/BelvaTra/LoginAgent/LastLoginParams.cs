@@ -1,0 +1,9 @@
+namespace BelvaTra.LoginAgent
+{
+    /// <summary>
+    /// No members, so it carries no data.
+    /// </summary>
+    internal class LastLoginParams
+    {
+    }
+}

@@ -1,0 +1,15 @@
+namespace ExtComm
+{
+  public enum ResCode
+  {
+    success,
+    paramError,
+    fail,
+    unkown,
+    loginError,
+    authorizeError,
+    objNotFound,
+    objAlreadyExist,
+    limitUpload,
+  }
+}

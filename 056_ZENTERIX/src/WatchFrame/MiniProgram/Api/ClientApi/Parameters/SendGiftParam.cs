@@ -1,0 +1,9 @@
+namespace Zenterix.WatchFrame.MiniProgram.Api.ClientApi.Parameters
+{
+  internal class SendGiftParam
+  {
+    public int giftId { get; set; }
+
+    public int giftCount { get; set; }
+  }
+}

@@ -1,0 +1,7 @@
+namespace Zenterix.WatchFrame.MiniProgram.Api.Manager
+{
+  internal interface IJsInvoker
+  {
+    object InvokeScript(string functionName, object[] args);
+  }
+}

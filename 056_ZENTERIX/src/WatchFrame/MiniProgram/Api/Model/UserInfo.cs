@@ -1,0 +1,18 @@
+using Zenterix.MessageBus;
+using Zenterix.MessageBus.CmdLog;
+using Zenterix.MessageBus.CommImpl;
+
+namespace Zenterix.WatchFrame.MiniProgram.Api.Model
+{
+    /// <summary>
+    /// Minimal public profile of a user.
+    /// </summary>
+    public class UserInfo
+    {
+        public string userNick { get; set; }
+
+        public string userAvatarUrl { get; set; }
+
+        public int userLevel { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Zenterix.WatchFrame.MiniProgram.Api.Receiver.Interface
+{
+  internal interface IReceiverHandler
+  {
+    void OnHandleReceive(object received);
+  }
+}

@@ -1,0 +1,9 @@
+namespace Zenterix.WatchFrame.MiniProgram.Ext
+{
+  internal enum ExtStatus
+  {
+    ReadyToGo,
+    DeletedByAuthor,
+    OrderViolation,
+  }
+}

@@ -1,0 +1,10 @@
+namespace Zenterix.WatchFrame.MiniProgram.Ext
+{
+  internal enum ExtTypeVersion
+  {
+    UnknownVersion,
+    DevelopVersion,
+    BlueGreenVersion,
+    FormalVersion,
+  }
+}

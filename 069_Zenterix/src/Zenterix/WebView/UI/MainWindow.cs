@@ -1,0 +1,10 @@
+namespace Zenterix.WebView.UI
+{
+    // 主窗口
+    internal class MainWindow : RpcWindow
+    {
+        public MainWindow()
+        {
+        }
+    }
+}

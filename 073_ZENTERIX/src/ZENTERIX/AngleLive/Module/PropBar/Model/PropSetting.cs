@@ -1,0 +1,10 @@
+namespace Zenterix.AngleLive.Module.PropBar.Model
+{
+    /// <summary>
+    /// Settings for sending gifts. The send tip box is shown by default.
+    /// </summary>
+    class PropSetting
+    {
+        public bool SendGiftTipBox { get; set; } = true;
+    }
+}

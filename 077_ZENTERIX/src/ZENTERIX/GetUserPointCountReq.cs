@@ -1,0 +1,37 @@
+using System.Text;
+using Wup.Jce;
+
+namespace ZENTERIX
+{
+	/// <summary>GetUserPointCountReq</summary>
+	public sealed class GetUserPointCountReq : Wup.Jce.JceStruct
+	{
+		#region Property
+		/// <summary>tId</summary>
+		public ZENTERIX.UserId tId { get; set; } = default(ZENTERIX.UserId);
+		#endregion
+
+		#region Serialize & Deserialize
+		/// <summary>
+		/// The request carries only the user id at tag 0; a reader that finds no tag 0 keeps the id
+		/// that was already set.
+		/// </summary>
+		public override void WriteTo(Wup.Jce.JceOutputStream _os)
+		{
+			_os.Write(tId, 0);
+		}
+		public override void ReadFrom(Wup.Jce.JceInputStream _is)
+		{
+			this.tId = (ZENTERIX.UserId) _is.Read(tId, 0, false);
+		}
+		#endregion
+
+		#region Display
+		public override void Display(StringBuilder _os, int _level)
+		{
+			JceDisplayer _ds = new JceDisplayer(_os, _level);
+			_ds.Display(tId, "tId");
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,32 @@
+using System.Text;
+using Wup.Jce;
+
+namespace ZENTERIX
+{
+	/// <summary>
+	/// Reply to a cancellation; it carries only the common result at tag 0.
+	/// </summary>
+	public sealed class ACCTCancelOrderRsp : JceStruct 
+	{
+
+		public ACCommRsp tRet { get; set; } = null;
+		
+		public override void WriteTo(JceOutputStream _os)
+		{
+			_os.Write(tRet, 0);
+		}
+
+		public override void ReadFrom(JceInputStream _is)
+		{
+			// tRet stays null if the tag is missing.
+			tRet = (ACCommRsp)_is.Read(tRet, 0, false);
+		}
+
+		public override void Display(StringBuilder _os, int _level)
+		{
+			JceDisplayer _ds = new JceDisplayer (_os, _level);
+			_ds.Display (tRet, "tRet");
+		}
+
+	}
+}

@@ -1,0 +1,48 @@
+using Wup.Jce;
+
+namespace VelreNex.Anchor
+{
+    /// <summary>
+    /// Launcher start notice. Read and write use tags 0 to 3 in the same order; keep both methods
+    /// in step when adding a field.
+    /// </summary>
+    public class StartAnchorLauncherNotice : JceStruct
+    {
+        public string sLogDir { get; set; } = "";
+        public string sPresentNick { get; set; } = "";
+        public long lPid { get; set; } = 0;
+        public string sVersion { get; set; } = "";
+        public override void ReadFrom(JceInputStream _is)
+        {
+            sLogDir = _is.Read(sLogDir, 0, false);
+            sPresentNick = _is.Read(sPresentNick, 1, false);
+            lPid = _is.Read(lPid, 2, false);
+            sVersion = _is.Read(sVersion, 3, false);
+        }
+
+        public override void WriteTo(JceOutputStream _os)
+        {
+            _os.Write(sLogDir, 0, true);
+            _os.Write(sPresentNick, 1, true);
+            _os.Write(lPid, 2);
+            _os.Write(sVersion, 3, true);
+        }
+    }
+
+    /// <summary>
+    /// Single-field notice; a stream without tag 0 yields lUid of 0.
+    /// </summary>
+    public class AnchorLogUploadStartCheckNotice : JceStruct
+    {
+        public long lUid {get;set;}
+        public override void ReadFrom(JceInputStream _is)
+        {
+            lUid = _is.Read(lUid, 0, false);
+        }
+
+        public override void WriteTo(JceOutputStream _os)
+        {
+            _os.Write(lUid, 0);
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using Zenterix.MsgBus;
+using BelvaTra.Dispatcher;
+using BelvaTra.Log.Logging;
+using BelvaTra.Net;
+using BelvaTra.UILibrary.Command;
+using BelvaTra.UILibrary.Helper;
+using System;
+using System.Windows;
+using Wup;
+
+namespace Zenterix.RoomInteractive.Model
+{
+    internal class GuildVipUserModel
+    {
+        public String userNick { get; set; } = "";
+        public long Uid { get; set; }
+    }
+}

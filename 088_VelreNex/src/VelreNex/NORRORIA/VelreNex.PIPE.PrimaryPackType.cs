@@ -1,0 +1,20 @@
+namespace VelreNex.NORRORIA {
+    /// <summary>
+    /// Starts at 1000, above SecPackType's 0-4, so the two code sets never overlap.
+    /// </summary>
+    public enum PrimaryPackType {
+        kSecPackTypeHYLocal = 1000,
+        kSecPackTypeDownload = 1001,
+        kSecPackTypeNet = 1002,
+        kSecPackTypeApplet = 1003,
+        kSecPackTypeELRILIA = 1004,
+        kSecPackTypeMars = 1005,
+        kSecPackTypeAppletRpcCtrlMsg = 1006,
+        kSecPackTypeWelrito = 1007,
+        kSecPackTypeNetSignal = 1008,
+        kSecPackTypeAudioRoom = 1009,
+        kSecPackTypePrivateMessage = 1010,
+        kSecPackTypeMultiViewWatch = 1011,
+    };
+
+}

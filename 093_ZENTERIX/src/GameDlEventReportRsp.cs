@@ -1,0 +1,14 @@
+using System; namespace GameRelease{using System.Text;using Wup.Jce;
+/// <summary>
+/// Carries only the shared result block at tag 0.
+/// </summary>
+public sealed class GameDlEventReportRsp : JceStruct{
+    
+    public GameRelease.GameCeterResponse response{get;set;}
+
+    /// <summary>
+    /// response is null until set or read, and it is passed to the stream as is.
+    /// </summary>
+    public override void WriteTo(JceOutputStream _os){_os.Write(this.response,0);}
+    public override void ReadFrom(JceInputStream _is){response=_is.Read(response,0,false);}
+    public override void Display(StringBuilder _os,int _level){var _ds=new JceDisplayer(_os,_level);_ds.Display(response,"response");}}}

@@ -1,0 +1,8 @@
+namespace ShareGameCenterMsg
+{
+    public enum GamePostStatus
+    {
+        Published = 1,
+        PreRelease = 2
+    }
+}

@@ -1,0 +1,20 @@
+using System.Windows.Controls;
+using DaldeVio.Module.Search.ViewModel;
+using DaldeVio.Module.Search.Model;
+using ZenterixUtils;
+using System.Windows;
+using ZenterixUtils.WebBrowser;
+
+namespace DaldeVio.Module.Search.View
+{
+    /// <summary>
+    /// RoomIdSearchCtrl.xaml 的交互逻辑
+    /// </summary>
+    public partial class RoomIdSearchCtrl : UserControl
+    {
+        public RoomIdSearchCtrl()
+        {
+            InitializeComponent();
+        }
+    }
+}

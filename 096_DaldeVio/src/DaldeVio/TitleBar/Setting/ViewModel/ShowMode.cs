@@ -1,0 +1,11 @@
+namespace DaldeVio.TitleBar.Setting.ViewModel
+{
+	/// <summary>
+	/// EShowInTaskBar is 0 and is what a default value yields.
+	/// </summary>
+	public enum ShowMode
+	{
+		EShowInTaskBar,
+		EShowInTray
+	}
+}

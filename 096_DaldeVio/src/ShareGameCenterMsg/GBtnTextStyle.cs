@@ -1,0 +1,8 @@
+namespace ShareGameCenterMsg
+{
+	public enum GBtnTextStyle
+	{
+		Normal,
+		Big
+	}
+}

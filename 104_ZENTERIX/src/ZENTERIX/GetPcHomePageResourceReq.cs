@@ -1,0 +1,33 @@
+using Wup.Jce;
+using System.Text;
+
+namespace ZENTERIX
+{
+	/// <summary>
+	/// Resource request carrying only the user identity on tag 0.
+	/// </summary>
+	public sealed class GetPcHomePageResourceReq : JceStruct
+	{
+		public UserId tId { get; set; }		/// 通用信息
+
+		public override void WriteTo(JceOutputStream _os)
+		{
+			_os.Write((JceStruct)tId, 0);
+		}
+
+		/// <summary>
+		/// A missing tag 0 leaves tId as it was.
+		/// </summary>
+		public override void ReadFrom(JceInputStream _is)
+		{
+			this.tId = (UserId)_is.Read<UserId>(tId, 0, false);
+		}
+		
+		public override void Display(StringBuilder _os, int _level)
+		{
+			JceDisplayer _ds = new JceDisplayer(_os, _level);
+			_ds.Display<UserId>(this.tId, "tId");
+		}
+	}
+
+}

@@ -1,0 +1,34 @@
+namespace CYLANIA
+{
+    /// <summary>
+    /// Only sMessage on tag 0, which starts as "".
+    /// </summary>
+    public sealed class ChatRoomHeartbeatRsp : Wup.Jce.JceStruct
+    {
+        private string _sMessage = "";
+        public string sMessage
+        {
+            get
+            {
+                return this._sMessage;
+            }
+            set
+            {
+                this._sMessage = value;
+            }
+        }
+        public override void WriteTo(Wup.Jce.JceOutputStream _os)
+        {
+            _os.Write(this.sMessage, 0, false);
+        }
+        public override void ReadFrom(Wup.Jce.JceInputStream _is)
+        {
+            // An absent tag leaves sMessage as it was rather than clearing it.
+            this.sMessage = _is.Read<string>(this.sMessage, 0, false);
+        }
+        public override void Display(System.Text.StringBuilder _os, int _level)
+        {
+            new Wup.Jce.JceDisplayer(_os, _level).Display(this.sMessage, "sMessage");
+        }
+    }
+}

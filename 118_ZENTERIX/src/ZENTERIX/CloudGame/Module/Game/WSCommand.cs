@@ -1,0 +1,23 @@
+using Zenterix.CloudGame.Utility;
+using Zenterix.CloudGame.ViewModel.Model;
+using PeldaVo.Base.ClientEngine;
+using PeldaVo.Base.Event;
+using PeldaVo.Base.Event.Base;
+using PeldaVo.Base.Models;
+using SuperSocket.ClientEngine;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Threading;
+
+namespace Zenterix.CloudGame.Module.Game
+{
+    /// <summary>
+    /// Payload of one socket command: the command name, a token and the raw packet bytes.
+    /// </summary>
+    class WSCommand
+    {
+        public string command { get; set; }
+        public string token { get; set; }
+        public List<byte> packet { get; set; }
+    }
+}

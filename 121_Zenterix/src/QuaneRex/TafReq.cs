@@ -1,0 +1,85 @@
+using System.Text;
+using System.Collections.Generic;
+using Wup.Jce;
+namespace QuaneRex
+{
+	/// <summary>
+	/// TafReq
+	/// </summary>
+	public sealed class TafReq : JceStruct
+	{
+		public TafReq()
+		{
+		}
+
+		/// <summary>
+		/// This uses the same tag layout as TafRsp: id 0, mode 1, function name 2, payload 3. Keep
+		/// the two in step so a response can mirror its request.
+		/// </summary>
+		public override void WriteTo(JceOutputStream _os)
+		{
+			_os.Write(this.iReqId, 0);
+			_os.Write(this.iReqMode, 1);
+			_os.Write(this.sFuncName, 2, true);
+			_os.Write(this.vData, 3);
+		}
+		public override void ReadFrom(JceInputStream _is)
+		{
+			this.iReqId = _is.Read(this.iReqId, 0, false);
+			this.iReqMode = _is.Read(this.iReqMode, 1, false);
+			this.sFuncName = _is.Read(this.sFuncName, 2, false);
+			// The payload is a byte list that is cast back after reading. It stays null when
+			// absent, because the property has no initialiser.
+			this.vData = (List<byte>)_is.Read(this.vData, 3, false);
+		}
+		public override void Display(StringBuilder _os, int _level)
+		{
+			JceDisplayer _ds = new JceDisplayer(_os, _level);
+			_ds.Display(this.iReqId, "iReqId");
+			_ds.Display(this.iReqMode, "iReqMode");
+			_ds.Display(this.sFuncName, "sFuncName");
+			_ds.Display<byte>(this.vData, "vData");
+		}
+		public int iReqId
+		{
+			get
+			{
+				return _iReqId;
+			}
+			set
+			{
+				_iReqId = value;
+			}
+		}
+		public int iReqMode
+		{
+			get
+			{
+				return _iReqMode;
+			}
+			set
+			{
+				_iReqMode = value;
+			}
+		}
+		public string sFuncName
+		{
+			get
+			{
+				return _sFuncName;
+			}
+			set
+			{
+				_sFuncName = value;
+			}
+		}
+		public List<byte> vData
+		{
+			get;
+			set;
+		}
+		private int _iReqId = 0;
+		private int _iReqMode = 0;
+		private string _sFuncName = "";
+	}
+}

@@ -1,0 +1,55 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using Zenterix.VideoManagerWindow.ViewModel;
+
+namespace Zenterix.VideoManagerWindow.Views.ModeratePage
+{
+    /// <summary>
+    /// FullVideoPage.xaml 的交互逻辑
+    /// </summary>
+    public partial class FullVideoPage : UserControl
+    {
+        public FullVideoPage()
+        {
+            InitializeComponent();
+            this.UseLayoutRounding = true;
+        }
+
+        private void ListBox_ScrollChanged(object sender, ScrollChangedEventArgs e)
+        {
+            try
+            {
+                // The handler works only when the DataContext is the main view model; with any
+                // other context scrolling does nothing.
+                var vm = this.DataContext as VideoManagerMainViewModel;
+                if (null == vm)
+                {
+                    return;
+                }
+
+                // ScrollChanged bubbles up from inner ScrollViewers, so only events whose original
+                // source is a ScrollViewer are checked.
+                var scrollViewer = e.OriginalSource as ScrollViewer;
+                if (null == scrollViewer)
+                {
+                    return;
+                }
+
+                // <=0:不显示滚动区/VerticalOffset和下面的ScrollableHeight都为0
+                // jump:滚动区很小，中间的时候会刷新
+                // 检测滚动区
+                if (scrollViewer.VerticalOffset != 0 && scrollViewer.ScrollableHeight != 0 // 大于0
+                   && scrollViewer.VerticalOffset == scrollViewer.ScrollableHeight) // 为滚动区的底部
+                {
+                    // At the exact bottom this loads more and passes the moderate page type, not
+                    // the published one. A list without a scroll range never triggers it.
+                    vm.FetchMoreVideoList(vm.eNavViewType, vm.eModeratePageType);
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using BelvaTra.Logging;
+
+namespace Zenterix.MsgBus
+{
+    /// <summary>
+    /// Light is 0 and Dark is 1 by default order, so inserting a new style before Dark shifts any
+    /// stored value.
+    /// </summary>
+    public enum SkinStyle
+    {
+        Light,
+        Dark,
+    }
+}

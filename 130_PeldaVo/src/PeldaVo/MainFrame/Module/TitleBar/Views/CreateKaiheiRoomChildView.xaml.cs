@@ -1,0 +1,41 @@
+using System.Windows;
+using System.Windows.Controls;
+using PeldaVo.MainFrame.Module.TitleBar.Controls;
+using ZENTERIX;
+using PeldaVo.Base;
+using PeldaVo.Base.User;
+using PeldaVo.Base.Protocal.Business;
+using PeldaVo.MainFrame.Module.DataInfo;
+using PeldaVo.Base.Utility;
+using BelvaTra.UI;
+using BelvaTra.Log;
+
+namespace PeldaVo.MainFrame.Module.TitleBar.Views
+{
+    /// <summary>
+    /// Interaction logic for CreateKaiheiRoomChildView.xaml
+    /// </summary>
+    public partial class CreateKaiheiRoomChildView : UserControl
+    {
+        /// <summary>
+        /// Pushes the game picked in the control into the view model's kaihei game field.
+        /// </summary>
+        public CreateKaiheiRoomChildView() {
+            InitializeComponent();
+            GameList.CodeTextChangeEvent += new System.EventHandler<string>(OnCodeTextChange);
+        }
+        /// <summary>
+        /// DataContext is inherited from CreateRoomWnd. If it is not a CreateRoomVM, the choice is
+        /// ignored.
+        /// </summary>
+        private void OnCodeTextChange(object sender, string codeText) {
+            try {
+                CreateRoomVM createRoomVM = DataContext as CreateRoomVM;
+                if (createRoomVM != null) {
+                    createRoomVM.keiheiRoomGameListGameSelected = codeText;
+                }
+            }
+            catch (System.Exception) { }
+        }
+    }
+}

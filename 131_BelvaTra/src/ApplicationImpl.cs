@@ -1,0 +1,10 @@
+using BelvaTra.MsgBus;
+using BelvaTra.PublicAPI;
+using VelreNex.Applet;
+using System.Collections.Concurrent;
+using Wup;
+using Wup.Jce;
+
+public partial class ApplicationImpl : NativeApplication {
+
+}

@@ -1,0 +1,20 @@
+using Zenterix.ChatView.UI;
+
+using Zenterix.ChatView.Base;
+using Zenterix.ChatView.ViewModel;
+
+using MediaType = Zenterix.ChatView.Base.MediaType;
+
+namespace Zenterix.ChatView.Module.Chat.Model
+{
+    /// <summary>
+    /// 连锁反应表类
+    /// </summary>
+    internal class TreasureBroadcastItem
+    {
+        /// <summary>
+        /// Holds the text pieces of a treasure broadcast; null until assigned.
+        /// </summary>
+        public TextInfoCollection TextCollection { get; set; }
+    }
+}

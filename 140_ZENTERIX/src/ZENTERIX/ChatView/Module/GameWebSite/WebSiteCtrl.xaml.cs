@@ -1,0 +1,30 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Media.Animation;
+using Zenterix.ChatView.Module.GameHall;
+using BelvaTra.MsgBus;
+using Zenterix.ChatView.Module.VideoPlayerModule;
+using VelreNex.SolvoVo;
+using Zenterix.MediaPlay;
+using BelvaTra;
+using Zenterix.MediaPlay.CefSharp;
+using Zenterix.MediaPlay.MediaEventArgs;
+using Zenterix.MediaPlay.MediaConfigModel;
+
+namespace Zenterix.ChatView.Module.GameWebSite
+{
+    /// <summary>
+    /// WebSiteCtrl.xaml 的交互逻辑
+    /// </summary>
+    public partial class WebSiteCtrl : UserControl
+    {
+        public WebSiteCtrl()
+        {
+            InitializeComponent();
+            // Bindings in this control read from the shared GameHallVM singleton, so every
+            // instance shows the same game hall state rather than state of its own.
+            DataContext = GameHallVM.Instance;
+        }
+    }
+}

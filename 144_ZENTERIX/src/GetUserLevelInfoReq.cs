@@ -1,0 +1,28 @@
+using System.Text;
+using Wup.Jce;
+namespace ZENTERIX
+{
+	/// <summary>
+	/// Request with only the user id at tag 0. Reading treats the tag as optional, so tId may stay
+	/// null.
+	/// </summary>
+	public sealed class GetUserLevelInfoReq : JceStruct
+	{
+		public UserId tId { get; set; }
+		public GetUserLevelInfoReq() {
+		}
+		public override void WriteTo(JceOutputStream _os)
+		{
+			_os.Write(tId, 0);
+		}
+		public override void ReadFrom(JceInputStream _is)
+		{
+			tId = (UserId) _is.Read(tId, 0, false);
+		}
+		public override void Display(StringBuilder _os, int _level)
+		{
+			JceDisplayer _ds = new JceDisplayer(_os,_level);
+			_ds.Display(tId, "tId");
+		}
+	}
+}

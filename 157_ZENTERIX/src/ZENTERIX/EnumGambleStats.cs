@@ -1,0 +1,15 @@
+namespace ZENTERIX {
+    /// <summary>
+    /// States run 1 to 8. A zero state matches no member.
+    /// </summary>
+    public enum EnumGambleStats {
+        kHisStatPlaying = 1,
+        kHisStatPause = 2,
+        kHisStatEnd = 3,
+        kHisStatClose = 4,
+        kHisStatEndNotify = 5,
+        kHisStatUnActive = 6,
+        kHisStatBreakEnd = 7,
+        kHisStatBreakClose = 8
+    }
+}

@@ -1,0 +1,11 @@
+namespace Zenterix.IPC.WebView.Js
+{
+	public class JsFunction
+	{
+		public long InternalFunctionId { get; set; }
+		public override string ToString()
+		{
+			return $"{InternalFunctionId}";
+		}
+	}
+}

@@ -1,0 +1,18 @@
+namespace ZENTERIX
+{
+	/// <summary>
+	/// CHANNEL_UNKNOW is 0. The rest count up from 2001, so CHANNEL_DALDEVIO is 2008.
+	/// </summary>
+	public enum CHANNELTYPE
+	{
+		CHANNEL_UNKNOW,
+		CHANNEL_PC_CLIENT = 2001,
+		CHANNEL_WEB_FLASH,
+		CHANNEL_WEB_H5,
+		CHANNEL_IOS,
+		CHANNEL_ANDROID,
+		CHANNEL_IPAD,
+		CHANNEL_APP_H5,
+		CHANNEL_DALDEVIO
+	}
+}

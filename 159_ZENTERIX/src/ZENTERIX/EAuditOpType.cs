@@ -1,0 +1,21 @@
+namespace ZENTERIX
+{
+	public enum EAuditOpType
+	{
+		/// <summary>
+		/// Starts at 1, so 0 is not a member. CP_OPWDRECHARGE is 12.
+		/// </summary>
+		CP_OPRECHARGE = 1,
+		CP_OPUSE,
+		CP_OPINOFFICIAL,
+		CP_OPOUTOFFICIAL,
+		CP_OPEXPIRED,
+		CP_TRANSLATION,
+		CP_OPINSTORAGE,
+		CP_OPOUTSTORAGE,
+		CP_OPPRECONSUME,
+		CP_OPPRERECHARGE,
+		CP_OPWDCONSUME,
+		CP_OPWDRECHARGE
+	}
+}

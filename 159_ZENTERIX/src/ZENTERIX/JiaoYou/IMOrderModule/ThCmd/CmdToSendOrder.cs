@@ -1,0 +1,19 @@
+using Zenterix.JiaoYou.Cmd;
+using Zenterix.Jiaoyou.Cmd;
+using BelvaTra.Utility.Cmd;
+using Zenterix.OfflineMessage;
+using Zenterix.Jiaoyou.Base;
+
+namespace Zenterix.JiaoYou.IMOrderModule.ThCmd
+{
+    /// <summary>
+    /// Holds no state or behaviour; the constructor takes no arguments and does nothing.
+    /// </summary>
+    public class CmdToSendOrder
+	{
+		public CmdToSendOrder()
+		{
+			
+		}
+	}
+}

@@ -1,0 +1,15 @@
+using BelvaTra.NetServer;
+
+namespace Zenterix.JiaoYou.Module.ToolFun
+{
+    public class ReportHelper
+    {
+        /// <summary>
+        /// Static, so callers can report an action without holding an instance.
+        /// </summary>
+        public static void UserActionReport(int iAction, string ActionName)
+        {
+        }
+
+    }
+}

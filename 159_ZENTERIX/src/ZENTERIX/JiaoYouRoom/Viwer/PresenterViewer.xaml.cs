@@ -1,0 +1,19 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Zenterix.JiaoYouRoom.Viwer
+{
+    /// <summary>
+    /// PresenterViewer.xaml 的交互逻辑
+    /// </summary>
+    public partial class PresenterViewer : UserControl
+    {
+        /// <summary>
+        /// Has no logic of its own; the view is defined entirely in XAML.
+        /// </summary>
+        public PresenterViewer()
+        {
+            InitializeComponent();
+        }
+    }
+}

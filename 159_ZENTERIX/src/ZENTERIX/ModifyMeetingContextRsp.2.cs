@@ -1,0 +1,37 @@
+using Wup.Jce;
+using System.Text;
+
+namespace ZENTERIX
+{
+	/// <summary>
+	/// Reply to a context change. It carries only a message at tag 0, an empty string by default.
+	/// </summary>
+	public sealed class ModifyMeetingContextRsp : JceStruct
+	{
+		public string sMessage
+		{
+			get
+			{
+				return this._sMessage;
+			}
+			set
+			{
+				this._sMessage = value;
+			}
+		}
+		public override void WriteTo(JceOutputStream _os)
+		{
+			_os.Write(this.sMessage, 0, false);
+		}
+		public override void ReadFrom(JceInputStream _is)
+		{
+			this.sMessage = _is.Read(this.sMessage, 0, false);
+		}
+		public override void Display(StringBuilder _os, int _level)
+		{
+			JceDisplayer jceDisplayer = new JceDisplayer(_os, _level);
+			jceDisplayer.Display(this.sMessage, "sMessage");
+		}
+		private string _sMessage = "";
+	}
+}

@@ -1,0 +1,18 @@
+namespace MsgBus
+{
+	/// <summary>
+	/// Gaps are deliberate: 1 to 5, then 10, 12, 20 and 21 for kShowBackButton.
+	/// </summary>
+	public enum LocalCenterDefine
+	{
+		kNotifyFullScreen = 1,
+		kNotifyVideoMin,
+		kNotifyNoLiving,
+		kNotifyRoomChanged,
+		kNotifyNoStream,
+		kAnchorEngineLoad = 10,
+		kAnchorEngineState = 12,
+		kShowLoginWnd = 20,
+		kShowBackButton
+	}
+}

@@ -1,0 +1,30 @@
+namespace MsgBus.LocalComm
+{
+    public class CommActivity
+    {
+        /// <summary>
+        /// The numeric values are fixed identifiers: the page values run from 1 to 8, and the room
+        /// and anchor values start at 201 and 301.
+        /// </summary>
+        public enum ActivityType
+        {
+            kActivityGoPageHome = 1,
+            kActivityGoPageLive = 2,
+            kActivityGoPageClass = 3,
+            kActivityGoPageMatch = 4,
+            kActivityGoPageHistory = 5,
+            kActivityGoPageSubscribe = 6,
+            kActivityGoPageSearch = 7,
+            kActivityGoPageFreeze = 8,
+            kActivityGoMain = 15,
+            kActivityGoVideoManager = 101,
+            kActivityGoWatchRoom = 201,
+            kActivityGoMatchRoom = 202,
+            kActivityGoAnchor = 301,
+            kActivityGoJiaoYou = 302,
+            kActivityGoJiaoYouPresenter = 303
+        }
+        public ActivityType iActivityType { get; set; }
+
+    }
+}

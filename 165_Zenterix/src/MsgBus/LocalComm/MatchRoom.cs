@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+namespace MsgBus.LocalComm
+{
+    /// <summary>
+    /// Carries the identifiers for opening a match room; the video reloads by default.
+    /// </summary>
+    public class MatchRoom
+    {
+        public bool bReloadVideo { get; set; } = true;
+        public long lPid { get; set; }
+        public long lTid { get; set; }
+        public long lSid { get; set; }
+        public bool bLiving { get; set; }
+        public List<byte> vData { get; set; }
+    }
+}

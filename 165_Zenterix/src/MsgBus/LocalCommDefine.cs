@@ -1,0 +1,31 @@
+namespace MsgBus
+{
+	/// <summary>
+	/// Starts at 1 and runs on without gaps; inserting a member shifts every later value.
+	/// </summary>
+	public enum LocalCommDefine
+	{
+		kCommActivity = 1,
+		kCommAnchor,
+		kCommLives,
+		kExitLives,
+		kCommClass,
+		kCommSearchPage,
+		kSwitchRoom,
+		kCommWatchRoom,
+		kExitWatchRoom,
+		kCommMatchRoom,
+		kExitMatchRoom,
+		kEnterMinRoom,
+		kExitMinRoom,
+		kCommJiaoYouRoom,
+		kExitJiaoYouRoom,
+		kExitAnchor,
+		kExitHomePage,
+		kOpenRechargeWin,
+		kOpenActivateSuperFansWin,
+		kShowUserSafeVerifyWin,
+		kHideActivityPanel,
+		kAddMoreListener
+	}
+}

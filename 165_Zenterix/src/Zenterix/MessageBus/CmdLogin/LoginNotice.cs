@@ -1,0 +1,50 @@
+namespace Zenterix.MessageBus.CmdLogin
+{
+    /// <summary>
+    /// LoginType defaults to kLoginTypeSuccessed (0), so a notice sent without setting it reads as
+    /// a success.
+    /// </summary>
+    public class LoginNotice
+    {
+        //登录信息
+        public LoginNoticeType LoginType { get; set; }
+
+        /// <summary>
+        /// 登录类型
+        /// </summary>
+        public enum LoginNoticeType
+        {
+            /// <summary>
+            /// 登录且确认登录成功
+            /// </summary>
+            kLoginTypeSuccessed = 0,
+
+            /// <summary>
+            /// 确认登录失败
+            /// </summary>
+            kLoginTypeFailed = 1,
+
+            /// <summary>
+            /// 退出
+            /// </summary>
+            kLoginTypeOut = 2
+        }
+
+        /// <summary>
+        /// lUid and iTokenType default to 0, while the strings below default to empty.
+        /// </summary>
+        public long lUid { get; set; }
+
+        public int iTokenType { get; set; }
+
+        public string LoginFrom { get; set; } = "";
+
+        public string sToken { get; set; } = "";
+
+        public string Description { get; set; } = "";
+
+        public string Passport { get; set; } = "";
+
+        public bool AutoLogin { get; set; }
+    }
+}

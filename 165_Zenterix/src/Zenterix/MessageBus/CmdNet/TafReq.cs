@@ -1,0 +1,62 @@
+using System;
+using Wup;
+
+namespace Zenterix.MessageBus.CmdNet
+{
+    /// <summary>
+    /// ReqModeTag members take implicit values 0 to 3 in declaration order; inserting or reordering
+    /// them changes any stored numeric value.
+    /// </summary>
+    public class TafReq
+    {
+        /// <summary>
+        /// 请求方式
+        /// </summary>
+        public enum ReqModeTag
+        {
+            /// <summary>
+            /// HTTP
+            /// </summary>
+            ReqMode_Http,
+            /// <summary>
+            /// WebSocket
+            /// </summary>
+            ReqMode_WS,
+            /// <summary>
+            /// 并发，优先http
+            /// </summary>
+            ReqMode_WSAndHttp,
+            /// <summary>
+            /// 默认 http + wwebsocket重试
+            /// </summary>
+            ReqMode_Default
+        };
+
+        /// <summary>
+        /// No initializer; stays 0 until the request time is stored.
+        /// </summary>
+        public long lReqTime { get; set; }  //保存请求时间
+
+        public UniPacket Pack { get; set; } //请求包结构体
+
+        /// <summary>
+        /// Three alternative callback shapes, all null by default; act2 and act3 take extra object
+        /// and int arguments.
+        /// </summary>
+        public Action<UniPacket> act { get; set; } = null; //请求返回回调function
+
+        public Action<UniPacket, Object> act2 { get; set; } = null;            //请求返回回调function 2
+
+        public Action<UniPacket, Object, int> act3 { get; set; } = null;            //请求返回回调function 3
+
+        public Object TempObj { get; set; } = null;        //临时保存的对象
+
+        public int iTimeoutTime { get; set; } = 6;                                    //默认请求超时6秒
+
+        /// <summary>
+        /// Defaults to ReqMode_Default, the last member (value 3), not ReqMode_Http (0).
+        /// </summary>
+        public ReqModeTag eReqMode { get; set; } = ReqModeTag.ReqMode_Default;    //请求模式
+
+    }
+}

@@ -1,0 +1,9 @@
+namespace Zenterix.MessageBus.CmdPage.Notice
+{
+    /// <summary>
+    /// 返回首页
+    /// </summary>
+    public class SwitchToHomePage
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Zenterix.MessageBus.CmdPage.ViewType
+{
+    /// <summary>
+    /// 打开首页
+    /// </summary>
+    public class GoHome
+    {
+    }
+}

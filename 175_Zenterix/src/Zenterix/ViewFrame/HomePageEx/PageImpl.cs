@@ -1,0 +1,17 @@
+using Zenterix.PresenterFrame.inter;
+using System.Windows;
+using Zenterix.CommData;
+using Zenterix.ViewFrame.HomePageEx.ViewModel;
+
+namespace Zenterix.ViewFrame.HomePageEx
+{
+    /// <summary>
+    /// Has no members beyond an empty constructor, so creating one has no effect.
+    /// </summary>
+    public class PageImpl
+    {
+       public PageImpl()
+        {
+        }
+    }
+}

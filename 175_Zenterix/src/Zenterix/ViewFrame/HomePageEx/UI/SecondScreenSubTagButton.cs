@@ -1,0 +1,16 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Zenterix.ViewFrame.HomePageEx.UI
+{
+    /// <summary>
+    /// Adds no behaviour. It exists so that a default style keyed to this type is applied.
+    /// </summary>
+    public class SecondScreenSubTagButton : Button
+    {
+        static SecondScreenSubTagButton()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(SecondScreenSubTagButton), new FrameworkPropertyMetadata(typeof(SecondScreenSubTagButton)));
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace ZENTERIX
+{
+	using System.Runtime.CompilerServices;
+	using TarsStream;
+	
+	public enum eUserOperation
+	{
+		/// <summary>
+		/// Codes run 1 to 3 in declared order, so reordering changes the codes.
+		/// </summary>
+		USER_IN = 1,
+		USER_OUT,
+		USER_MOVE
+	}
+}

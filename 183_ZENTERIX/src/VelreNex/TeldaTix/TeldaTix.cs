@@ -1,0 +1,28 @@
+namespace VelreNex.TeldaTix
+{
+    /// <summary>
+    /// Request-type numbers. Offline, 4, identifies an offline-ad request.
+    /// </summary>
+    public enum AdReqType
+    {
+        None = -1,
+        Room = 0,
+        OutRoom = 1,
+        Video = 2,
+        Reward = 3,
+        Offline = 4,
+    }
+
+    public enum ShowType
+    {
+        None = -1,
+        Xfq = 0,
+        Banner = 1,
+        Title = 2,
+        Search = 3,
+        Navi = 4,
+        Video = 5,
+        Reward = 6,
+        Offline = 7,
+    }
+}
