@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using Xunit;
+using Zenterix.Component;
+
+namespace Zenterix.Tests
+{
+    public class DemoComponent : IZenterixComponent
+    {
+        public static IZenterixComponent Create()
+        {
+            return new DemoComponent();
+        }
+    }
+
+    public class ComponentTests
+    {
+        [Fact]
+        public void DelayedComponentIsLoadedFromDeployXmlOnFirstUseAndKept()
+        {
+            File.WriteAllText(Path.Combine(Environment.CurrentDirectory, "deploy.xml"),
+                "<root><com name=\"demo\" delay=\"true\" dll=\"" + Path.DirectorySeparatorChar + "Zenterix.Tests.dll\" " +
+                "class=\"Zenterix.Tests.DemoComponent\" func=\"Create\" /></root>");
+            ComponentImpl.Instance().Start();
+
+            IZenterixComponent first = ComponentImpl.Instance().GetComponent("demo");
+
+            Assert.NotNull(first);
+            Assert.Equal("Zenterix.Tests.DemoComponent", first.GetType().FullName);
+            Assert.Same(first, ComponentImpl.Instance().GetComponent("demo"));
+            Assert.Null(ComponentImpl.Instance().GetComponent("none"));
+        }
+    }
+}
