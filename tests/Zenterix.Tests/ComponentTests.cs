@@ -5,7 +5,7 @@ using Zenterix.Component;
 
 namespace Zenterix.Tests
 {
-    public class DemoComponent : IZenterixComponent
+    internal class DemoComponent : IZenterixComponent
     {
         public static IZenterixComponent Create()
         {
