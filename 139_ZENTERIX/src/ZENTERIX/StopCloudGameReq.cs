@@ -1,0 +1,43 @@
+using System.Text;
+using Wup.Jce;
+
+namespace ZENTERIX
+{
+    /// <summary>
+    /// Stops a cloud game.
+    /// </summary>
+    public sealed class StopCloudGameReq : JceStruct
+    {
+        public UserId tId
+        {
+            get; set;
+        }
+
+        private string _sRoomId = "";
+
+        public string sRoomId
+        {
+            get { return _sRoomId; }
+            set { _sRoomId = value; }
+        }
+
+        public override void WriteTo(JceOutputStream _os)
+        {
+            _os.Write(tId, 0);
+            _os.Write(sRoomId, 1);
+        }
+
+        public override void ReadFrom(JceInputStream _is)
+        {
+            tId = (UserId)_is.Read(tId, 0, false);
+            sRoomId = _is.Read(sRoomId, 1, false);
+        }
+
+        public override void Display(StringBuilder _os, int _level)
+        {
+            JceDisplayer _ds = new JceDisplayer(_os, _level);
+            _ds.Display(tId, "tId");
+            _ds.Display(sRoomId, "sRoomId");
+        }
+    }
+}
