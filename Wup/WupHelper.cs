@@ -36,7 +36,7 @@ namespace Wup
             return Convert.ToBase64String(RespToBytes(rsp));
         }
 
-        public static T ByteToResp<T>(byte[] data) where T : JceStruct, new()
+        public static T ByteToResp<T>(this byte[] data) where T : JceStruct, new()
         {
             var rsp = new T();
             rsp.ReadFrom(new JceInputStream(data));

@@ -7,7 +7,7 @@ using System.Timers;
 using System.Diagnostics;
 
 
-using Zenterix.MessageBus.NetImpl;
+using static Zenterix.MessageBus.NetImpl;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdLog;

@@ -24,7 +24,7 @@ namespace Zenterix.IPC.Log
         /// May be called again to swap the logger. No lock is taken, so calls made during the swap
         /// may go to either logger.
         /// </summary>
-        public void Initialize(ILogger logger, ILoggingSetting logSetting)
+        public void Initialize(ILogger logger, ILoggingSetting logSetting = null)
         {
             _logger = logger;
             _logSetting = logSetting;

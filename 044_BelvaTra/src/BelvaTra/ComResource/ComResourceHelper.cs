@@ -48,7 +48,7 @@ namespace BelvaTra.ComResource
             }
             catch (Exception e)
             {
-                Log.LogUtils.Error(nameof(HYResourceMgr), e.Message);
+                Log.LogUtils.Error(nameof(ComResourceHelper), e.Message);
             }
         }
 
@@ -108,7 +108,7 @@ namespace BelvaTra.ComResource
             }
             catch (Exception e)
             {
-                Log.LogUtils.Error(nameof(HYResourceMgr), e.Message);
+                Log.LogUtils.Error(nameof(ComResourceHelper), e.Message);
             }
         }
 
@@ -151,7 +151,7 @@ namespace BelvaTra.ComResource
             }
             catch (Exception e)
             {
-                Log.LogUtils.Error(nameof(HYResourceMgr), e.Message);
+                Log.LogUtils.Error(nameof(ComResourceHelper), e.Message);
             }
         }
 
@@ -220,7 +220,7 @@ namespace BelvaTra.ComResource
             }
             catch (Exception ex)
             {
-                Log.LogUtils.Error(nameof(HYResourceMgr), ex.Message);
+                Log.LogUtils.Error(nameof(ComResourceHelper), ex.Message);
             }
         }
 
@@ -254,7 +254,7 @@ namespace BelvaTra.ComResource
             }
             catch (Exception ex)
             {
-                Log.LogUtils.Error(nameof(HYResourceMgr), ex.Message);
+                Log.LogUtils.Error(nameof(ComResourceHelper), ex.Message);
             }
         }
 
@@ -329,7 +329,7 @@ namespace BelvaTra.ComResource
             }
             catch (Exception ex)
             {
-                Log.LogUtils.Error(nameof(HYResourceMgr), ex.Message);
+                Log.LogUtils.Error(nameof(ComResourceHelper), ex.Message);
             }
         }
     }

@@ -5,7 +5,7 @@ namespace BelvaTra.DiskCache
     /// <summary>
     /// Immutable record whose three fields can only be set by the constructor.
     /// </summary>
-    internal readonly struct CacheEntry
+    internal sealed class CacheEntry
     {
         public readonly DateTime Origin;
         public readonly TimeSpan TimeToLive;

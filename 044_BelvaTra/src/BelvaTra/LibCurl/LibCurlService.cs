@@ -1,4 +1,3 @@
-using Codeplex.Data;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

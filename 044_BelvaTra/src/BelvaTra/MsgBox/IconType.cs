@@ -6,6 +6,7 @@ namespace BelvaTra.MsgBox
     public enum IconType
     {
         Information,
+        Info = Information,
         Warning,
         Error
     }

@@ -1,8 +1,8 @@
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.CommImpl;
-using Zenterix.MessageBus.NetImpl;
+using static Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.NetImpl;
 using ZENTERIX;
 using System;
 using System.Linq;

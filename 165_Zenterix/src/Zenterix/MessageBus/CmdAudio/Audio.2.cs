@@ -8,7 +8,8 @@ namespace Zenterix.MessageBus.CmdAudio
 		NomalType,
 		JiaoYou,
 		JiaoYouFirthViwer,
-		AudioPlayer
+		AudioPlayer,
+		NomalTypeVideo
 	}
 
 	public enum PlayStatusEventItem

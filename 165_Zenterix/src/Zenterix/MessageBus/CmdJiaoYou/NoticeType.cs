@@ -11,6 +11,26 @@ namespace Zenterix.MessageBus.CmdJiaoYou
 		cmdPause,
 		cmdCfgSetting,
 		cmdWndSizeChange,
-		cmdReflash
+		cmdReflash,
+		// The names the home page views of later versions send and handle; kNone is their default.
+		kNone = cmdNone,
+		kLoadJiaoYouView = 7,
+		kPlayJiaoyouStream,
+		kJiaoyouRefresh,
+		kJiaoyouSettingChange,
+		kResetData,
+		kStop,
+		kSettingInfo,
+		kStartLiving,
+		kPauseVideo,
+		kAttentionRoomChange,
+		kCancelFollowSuccess,
+		kSetting,
+		kAttentionRoomContinue,
+		TCP_CLOSE,
+		TCP_RECONNECT,
+		NAVIGATE_ANOTHER_PAGE,
+		SETTING_CHANGED,
+		DOWN_NET_RETRY_NOTIFYROOM_SUCC
 	}
 }

@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BelvaTra.Log;
+using Wup;
+using Wup.Jce;
+
+namespace BelvaTra.MsgBus
+{
+    /// <summary>
+    /// The process's message bus. A message goes, as JCE bytes under its full type name, to every
+    /// registered module that lists that name in AllRegisters, except its sender; and, unless the
+    /// mode keeps it local, to the cross-process sender set by RegisterCrossSend.
+    /// </summary>
+    public static class MsgService
+    {
+        private static readonly List<IMsgBus> _buses = new List<IMsgBus>();
+        private static Action<string, List<byte>> _crossSend;
+
+        public static void Register(IMsgBus bus)
+        {
+            if (bus == null)
+                return;
+            lock (_buses)
+            {
+                if (!_buses.Contains(bus))
+                    _buses.Add(bus);
+            }
+        }
+
+        public static void UnRegister(IMsgBus bus)
+        {
+            lock (_buses)
+            {
+                _buses.Remove(bus);
+            }
+        }
+
+        public static void RegisterCrossSend(Action<string, List<byte>> crossSend)
+        {
+            _crossSend = crossSend;
+        }
+
+        public static void PostMsg(JceStruct msg, MsgBusCrossMode mode = MsgBusCrossMode.None, Dictionary<string, object> objMap = null, IMsgBus sender = null)
+        {
+            if (msg == null)
+                return;
+            try
+            {
+                string uri = msg.GetType().ToString();
+                List<byte> data = WupHelper.RespToBytes(msg).ToList();
+                if (mode != MsgBusCrossMode.CrossOnly)
+                    Dispatch(uri, data, msg, sender, false, objMap);
+                if (mode != MsgBusCrossMode.Local)
+                    _crossSend?.Invoke(uri, data);
+            }
+            catch (Exception ex)
+            {
+                LogUtils.Error("MsgBus", "PostMsg " + msg.GetType() + " error: " + ex);
+            }
+        }
+
+        /// <summary>
+        /// A message that came from another process; it is delivered here only.
+        /// </summary>
+        public static void CrossRecv(string uri, List<byte> data)
+        {
+            Dispatch(uri, data, null, null, true, null);
+        }
+
+        private static void Dispatch(string uri, List<byte> data, JceStruct msg, IMsgBus sender, bool bcross, Dictionary<string, object> objMap)
+        {
+            IMsgBus[] buses;
+            lock (_buses)
+            {
+                buses = _buses.ToArray();
+            }
+
+            foreach (var bus in buses)
+            {
+                if (ReferenceEquals(bus, sender))
+                    continue;
+                try
+                {
+                    var registers = Call(bus, "AllRegisters", Type.EmptyTypes) as List<string>;
+                    if (registers == null || !registers.Contains(uri))
+                        continue;
+                    var newRecv = bus.GetType().GetProperty("InvokeBusRecv", typeof(Action<string, List<byte>, IMsgBus, bool, Dictionary<string, object>>));
+                    if (bus.GetType().GetMethod("BusRecv", _newRecvArgs) != null)
+                        Call(bus, "BusRecv", _newRecvArgs, uri, data, sender, bcross, objMap);
+                    else if (newRecv != null)
+                        (newRecv.GetValue(bus) as Action<string, List<byte>, IMsgBus, bool, Dictionary<string, object>>)?.Invoke(uri, data, sender, bcross, objMap);
+                    else
+                        bus.BusRecv(msg ?? Decode(uri, data), sender);
+                }
+                catch (Exception ex)
+                {
+                    LogUtils.Error("MsgBus", "deliver " + uri + " error: " + ex);
+                }
+            }
+        }
+
+        private static readonly Type[] _newRecvArgs = { typeof(string), typeof(List<byte>), typeof(IMsgBus), typeof(bool), typeof(Dictionary<string, object>) };
+
+        /// <summary>Calls the module's own method, also when it hides the base one.</summary>
+        private static object Call(IMsgBus bus, string name, Type[] types, params object[] args)
+        {
+            var method = bus.GetType().GetMethod(name, types);
+            try
+            {
+                return method.Invoke(bus, args);
+            }
+            catch (System.Reflection.TargetInvocationException ex)
+            {
+                throw ex.InnerException ?? ex;
+            }
+        }
+
+        /// <summary>A message from another process, rebuilt from its type name for older modules.</summary>
+        private static JceStruct Decode(string uri, List<byte> data)
+        {
+            foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                var type = asm.GetType(uri);
+                if (type != null && typeof(JceStruct).IsAssignableFrom(type))
+                {
+                    var jce = (JceStruct)Activator.CreateInstance(type);
+                    WupHelper.ReadJceStruct(jce, data);
+                    return jce;
+                }
+            }
+            return null;
+        }
+    }
+}

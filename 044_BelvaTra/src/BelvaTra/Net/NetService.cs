@@ -1,0 +1,231 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
+using System.Threading;
+using System.Threading.Tasks;
+using BelvaTra.Log;
+using Wup;
+
+namespace BelvaTra.Net
+{
+    /// <summary>
+    /// Sends wup requests over HTTP (the encoded UniPacket as the body, the reply body decoded as
+    /// a UniPacket) and hands server pushes, by uri, to the registered signal handlers.
+    /// </summary>
+    public class NetService
+    {
+        public static readonly NetService Instance = new NetService();
+
+        private const string LogTag = "NetService";
+        private static readonly HttpClient _http = new HttpClient();
+        private readonly Dictionary<int, List<Tuple<Action<List<byte>>, Func<bool>>>> _signals = new Dictionary<int, List<Tuple<Action<List<byte>>, Func<bool>>>>();
+        private int _reqId;
+        private bool _bWsConnected;
+
+        /// <summary>Address of the wup HTTP gateway.</summary>
+        public string WupUrl { get; set; }
+
+        /// <summary>
+        /// Sets the signal servers; sHttpUrl, where given (for instance a test environment), becomes
+        /// the wup gateway. The push connection is not made here, so sWsUrl is only logged.
+        /// </summary>
+        public static void UsingSignal(string sTag, string sHttpUrl = null, string sWsUrl = null, int iEnv = 0)
+        {
+            if (!string.IsNullOrEmpty(sHttpUrl))
+                Instance.WupUrl = sHttpUrl;
+            LogUtils.Log(LogTag, string.Format("signal tag:{0} http:{1} ws:{2} env:{3}", sTag, sHttpUrl, sWsUrl, iEnv));
+        }
+
+        public static void LogInfo(string msg, int iLevel = 0)
+        {
+            LogUtils.Log(LogTag, msg);
+        }
+
+        public int iNetReqTimeOutSeconds { get; private set; } = 10;
+
+        public event EventHandler EventWsOpened;
+
+        /// <summary>Sees every push: uri, message id, data.</summary>
+        public Action<long, long, List<byte>> wsPushAction { get; set; }
+
+        public void SetNetReqTimeOutSeconds(int seconds)
+        {
+            if (seconds > 0)
+                iNetReqTimeOutSeconds = seconds;
+        }
+
+        public int Req(TafReq req)
+        {
+            if (req == null || req.reqPack == null)
+                return 0;
+            req.iReqId = Interlocked.Increment(ref _reqId);
+            _ = SendAsync(req);
+            return req.iReqId;
+        }
+
+        public Task<TafRsp> ReqAsync(TafReq req)
+        {
+            var tcs = new TaskCompletionSource<TafRsp>();
+            var onCallRsp = req.OnCallRsp;
+            req.OnCallRsp = rsp =>
+            {
+                onCallRsp?.Invoke(rsp);
+                tcs.TrySetResult(rsp);
+            };
+            if (Req(req) == 0)
+                tcs.TrySetResult(new TafRsp { iSuccess = (int)SendDataState.failt, reqContext = req?.reqContext });
+            return tcs.Task;
+        }
+
+        private async Task SendAsync(TafReq req)
+        {
+            var rsp = new TafRsp { reqContext = req.reqContext, eReqMode = req.eReqMode, iReqId = req.iReqId };
+            long timeout = req.lTimeoutTime > 0 ? req.lTimeoutTime : iNetReqTimeOutSeconds * 1000L;
+            try
+            {
+                if (string.IsNullOrEmpty(WupUrl))
+                    throw new InvalidOperationException("no wup gateway set");
+                using (var cts = new CancellationTokenSource(TimeSpan.FromMilliseconds(timeout)))
+                using (var content = new ByteArrayContent(req.reqPack.Encode()))
+                {
+                    var httpRsp = await _http.PostAsync(WupUrl, content, cts.Token).ConfigureAwait(false);
+                    rsp.retCode = (int)httpRsp.StatusCode;
+                    byte[] body = await httpRsp.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
+                    if (httpRsp.IsSuccessStatusCode && body.Length > 0)
+                    {
+                        var pack = new UniPacket();
+                        pack.Decode(body);
+                        rsp.rspPack = pack;
+                        rsp.iSuccess = (int)SendDataState.success;
+                    }
+                    else
+                    {
+                        rsp.iSuccess = (int)SendDataState.failt;
+                    }
+                }
+            }
+            catch (OperationCanceledException)
+            {
+                rsp.iSuccess = (int)SendDataState.timeout;
+            }
+            catch (Exception ex)
+            {
+                rsp.iSuccess = (int)SendDataState.unconnet;
+                LogUtils.Error(LogTag, string.Format("req {0}.{1} error: {2}", req.reqPack.ServantName, req.reqPack.FuncName, ex.Message));
+            }
+
+            try
+            {
+                req.OnCallRsp?.Invoke(rsp);
+            }
+            catch (Exception ex)
+            {
+                LogUtils.Error(LogTag, "OnCallRsp error: " + ex);
+            }
+        }
+
+        /// <summary>
+        /// Pushes of iUri go to action while isEnable (if given) returns true.
+        /// </summary>
+        public void RegisterSignal(int iUri, Action<List<byte>> action, Func<bool> isEnable = null)
+        {
+            if (action == null)
+                return;
+            lock (_signals)
+            {
+                if (!_signals.TryGetValue(iUri, out var list))
+                    _signals[iUri] = list = new List<Tuple<Action<List<byte>>, Func<bool>>>();
+                list.Add(Tuple.Create(action, isEnable));
+            }
+        }
+
+        /// <summary>A push that arrived for iUri.</summary>
+        public void DoAddPush(int iUri, List<byte> vData, long iMsgId = 0)
+        {
+            try
+            {
+                wsPushAction?.Invoke(iUri, iMsgId, vData);
+            }
+            catch (Exception ex)
+            {
+                LogUtils.Error(LogTag, "wsPushAction " + iUri + " error: " + ex);
+            }
+            Tuple<Action<List<byte>>, Func<bool>>[] handlers;
+            lock (_signals)
+            {
+                if (!_signals.TryGetValue(iUri, out var list))
+                    return;
+                handlers = list.ToArray();
+            }
+            foreach (var h in handlers)
+            {
+                try
+                {
+                    if (h.Item2 == null || h.Item2())
+                        h.Item1(vData);
+                }
+                catch (Exception ex)
+                {
+                    LogUtils.Error(LogTag, "push " + iUri + " error: " + ex);
+                }
+            }
+        }
+
+        public void SetWsConnected(bool bConnected)
+        {
+            _bWsConnected = bConnected;
+            if (bConnected)
+                EventWsOpened?.Invoke(this, EventArgs.Empty);
+        }
+
+        public bool IsHasWsConnected()
+        {
+            return _bWsConnected;
+        }
+
+        /// <summary>"wifi", "ethernet" or "unknown", from the first interface that is up.</summary>
+        public string getNetType()
+        {
+            try
+            {
+                foreach (var nic in NetworkInterface.GetAllNetworkInterfaces())
+                {
+                    if (nic.OperationalStatus != OperationalStatus.Up || nic.NetworkInterfaceType == NetworkInterfaceType.Loopback)
+                        continue;
+                    return nic.NetworkInterfaceType == NetworkInterfaceType.Wireless80211 ? "wifi" : "ethernet";
+                }
+            }
+            catch
+            {
+            }
+            return "unknown";
+        }
+
+        /// <summary>1: IPv4 only, 2: IPv6 only, 3: both, 0: none.</summary>
+        public int GetIPStack()
+        {
+            int stack = 0;
+            try
+            {
+                foreach (var nic in NetworkInterface.GetAllNetworkInterfaces())
+                {
+                    if (nic.OperationalStatus != OperationalStatus.Up || nic.NetworkInterfaceType == NetworkInterfaceType.Loopback)
+                        continue;
+                    foreach (var addr in nic.GetIPProperties().UnicastAddresses)
+                    {
+                        if (addr.Address.AddressFamily == AddressFamily.InterNetwork)
+                            stack |= 1;
+                        else if (addr.Address.AddressFamily == AddressFamily.InterNetworkV6 && !addr.Address.IsIPv6LinkLocal)
+                            stack |= 2;
+                    }
+                }
+            }
+            catch
+            {
+            }
+            return stack;
+        }
+    }
+}

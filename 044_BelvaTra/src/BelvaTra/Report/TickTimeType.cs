@@ -1,0 +1,10 @@
+namespace BelvaTra.Report
+{
+    public enum TickTimeType
+    {
+        None,
+        Begin,
+        Continue,
+        End
+    }
+}

@@ -1,0 +1,6 @@
+namespace BelvaTra.UI.Controls.Border
+{
+    public class InnerBorder : System.Windows.Controls.Border
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace Zenterix.MessageBus.CmdPresenter
+{
+    public class InteractiveChangeNotice
+    {
+        public bool InteractiveVisible { get; set; }
+    }
+
+    public class ShowMainWindow
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Zenterix.MessageBus.CmdVideoMgr
+{
+    public class OpenVideoMgr
+    {
+    }
+}

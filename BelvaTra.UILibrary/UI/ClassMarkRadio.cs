@@ -1,0 +1,8 @@
+using System.Windows.Controls;
+
+namespace BelvaTra.UILibrary.UI
+{
+    public class ClassMarkRadio : RadioButton
+    {
+    }
+}

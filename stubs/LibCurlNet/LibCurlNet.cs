@@ -1,0 +1,176 @@
+// Stand-in for LibCurlNet (SeasideResearch.LibCurlNet), the .NET binding of the native libcurl,
+// which no package serves. Only the members BelvaTra.LibCurl calls; an Easy handle does its GET
+// through HttpClient and hands the body to the write and progress callbacks as libcurl would.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace SeasideResearch.LibCurlNet
+{
+    public enum CURLcode
+    {
+        CURLE_OK = 0,
+        CURLE_FAILED_INIT = 2,
+        CURLE_COULDNT_CONNECT = 7,
+        CURLE_HTTP_RETURNED_ERROR = 22,
+        CURLE_WRITE_ERROR = 23,
+        CURLE_OPERATION_TIMEDOUT = 28,
+        CURLE_ABORTED_BY_CALLBACK = 42,
+    }
+
+    public enum CURLinitFlag
+    {
+        CURL_GLOBAL_ALL = 3,
+    }
+
+    public enum CURLipResolve
+    {
+        CURL_IPRESOLVE_WHATEVER = 0,
+        CURL_IPRESOLVE_V4 = 1,
+        CURL_IPRESOLVE_V6 = 2,
+    }
+
+    public enum CURLoption
+    {
+        CURLOPT_URL = 10002,
+        CURLOPT_LOW_SPEED_LIMIT = 19,
+        CURLOPT_LOW_SPEED_TIME = 20,
+        CURLOPT_RESUME_FROM = 21,
+        CURLOPT_USERAGENT = 10018,
+        CURLOPT_WRITEFUNCTION = 20011,
+        CURLOPT_TIMEOUT = 13,
+        CURLOPT_PROGRESSFUNCTION = 20056,
+        CURLOPT_PROGRESSDATA = 10057,
+        CURLOPT_FOLLOWLOCATION = 52,
+        CURLOPT_CONNECTTIMEOUT = 78,
+        CURLOPT_NOSIGNAL = 99,
+        CURLOPT_IPRESOLVE = 113,
+    }
+
+    public enum CURLINFO
+    {
+        CURLINFO_EFFECTIVE_URL = 0x100001,
+        CURLINFO_RESPONSE_CODE = 0x200002,
+        CURLINFO_CONTENT_LENGTH_DOWNLOAD = 0x30000F,
+    }
+
+    public static class Curl
+    {
+        public static CURLcode GlobalInit(int flags)
+        {
+            return CURLcode.CURLE_OK;
+        }
+
+        public static void GlobalCleanup()
+        {
+        }
+
+        public static string Escape(string url, int length)
+        {
+            return Uri.EscapeDataString(url.Substring(0, Math.Min(length, url.Length)));
+        }
+    }
+
+    public class Easy : IDisposable
+    {
+        public delegate int WriteFunction(byte[] buf, int size, int nmemb, object extraData);
+
+        public delegate int ProgressFunction(object extraData, double dlTotal, double dlNow, double ulTotal, double ulNow);
+
+        private readonly Dictionary<CURLoption, object> _options = new Dictionary<CURLoption, object>();
+        private int _responseCode;
+        private double _contentLength = -1;
+        private string _effectiveUrl = "";
+
+        public CURLcode SetOpt(CURLoption option, object value)
+        {
+            _options[option] = value;
+            return CURLcode.CURLE_OK;
+        }
+
+        private T Opt<T>(CURLoption option, T fallback)
+        {
+            return _options.TryGetValue(option, out object value) && value is T t ? t : fallback;
+        }
+
+        public CURLcode Perform()
+        {
+            int timeout = Opt(CURLoption.CURLOPT_TIMEOUT, 0);
+            var handler = new HttpClientHandler { AllowAutoRedirect = Opt(CURLoption.CURLOPT_FOLLOWLOCATION, 0) != 0 };
+            using (var client = new HttpClient(handler))
+            {
+                client.Timeout = timeout > 0 ? TimeSpan.FromSeconds(timeout) : System.Threading.Timeout.InfiniteTimeSpan;
+                var request = new HttpRequestMessage(HttpMethod.Get, Opt(CURLoption.CURLOPT_URL, ""));
+                string agent = Opt<string>(CURLoption.CURLOPT_USERAGENT, null);
+                if (agent != null)
+                    request.Headers.TryAddWithoutValidation("User-Agent", agent);
+                long from = Convert.ToInt64(Opt<object>(CURLoption.CURLOPT_RESUME_FROM, 0));
+                if (from > 0)
+                    request.Headers.Range = new System.Net.Http.Headers.RangeHeaderValue(from, null);
+                try
+                {
+                    using (HttpResponseMessage response = client.Send(request, HttpCompletionOption.ResponseHeadersRead))
+                    using (Stream body = response.Content.ReadAsStream())
+                    {
+                        _responseCode = (int)response.StatusCode;
+                        _effectiveUrl = response.RequestMessage?.RequestUri?.ToString() ?? "";
+                        _contentLength = response.Content.Headers.ContentLength ?? -1;
+                        return Transfer(body);
+                    }
+                }
+                catch (TaskCanceledException)
+                {
+                    return CURLcode.CURLE_OPERATION_TIMEDOUT;
+                }
+                catch (Exception)
+                {
+                    return CURLcode.CURLE_COULDNT_CONNECT;
+                }
+            }
+        }
+
+        private CURLcode Transfer(Stream body)
+        {
+            var write = Opt<WriteFunction>(CURLoption.CURLOPT_WRITEFUNCTION, null);
+            var progress = Opt<ProgressFunction>(CURLoption.CURLOPT_PROGRESSFUNCTION, null);
+            object progressData = Opt<object>(CURLoption.CURLOPT_PROGRESSDATA, null);
+            var buf = new byte[16 * 1024];
+            double now = 0;
+            int read;
+            while ((read = body.Read(buf, 0, buf.Length)) > 0)
+            {
+                now += read;
+                byte[] chunk = read == buf.Length ? buf : buf.AsSpan(0, read).ToArray();
+                if (write != null && write(chunk, 1, read, null) != read)
+                    return CURLcode.CURLE_WRITE_ERROR;
+                if (progress != null && progress(progressData, Math.Max(_contentLength, 0), now, 0, 0) != 0)
+                    return CURLcode.CURLE_ABORTED_BY_CALLBACK;
+            }
+            return CURLcode.CURLE_OK;
+        }
+
+        public CURLcode GetInfo(CURLINFO info, ref int value)
+        {
+            value = _responseCode;
+            return CURLcode.CURLE_OK;
+        }
+
+        public CURLcode GetInfo(CURLINFO info, ref double value)
+        {
+            value = _contentLength;
+            return CURLcode.CURLE_OK;
+        }
+
+        public CURLcode GetInfo(CURLINFO info, ref string value)
+        {
+            value = _effectiveUrl;
+            return CURLcode.CURLE_OK;
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+}
