@@ -4,6 +4,7 @@ using BelvaTra.UI;
 using BelvaTra.UI.Wnd;
 using System;
 using System.Windows;
+using System.Windows.Media.Imaging;
 using Timer = System.Timers.Timer;
 // ReSharper disable InconsistentlySynchronizedField
 
@@ -24,6 +25,45 @@ namespace BelvaTra.MsgBoxAgent
             _closeTimer.Elapsed += CloseTimerOnElapsed;
             SizeChanged += OnSizeChanged;
         }
+        /// <summary>
+        /// Shows the text with the icon of its type and (re)starts the close timer, so a toast
+        /// shown again while open stays three more seconds. Does nothing once the timer has fired
+        /// and the window is closing.
+        /// </summary>
+        public void ShowToast(ToastOption option)
+        {
+            if (_closeTimer == null)
+            {
+                return;
+            }
+            ToastText.Content = option.ToastText;
+            ImageIcon.Source = GetToastIcon(option.ToastType);
+            ImageIcon.Visibility = ImageIcon.Source == null ? Visibility.Collapsed : Visibility.Visible;
+            if (!IsVisible)
+            {
+                FXService.Instance.GetMainWnd().LocationChanged += MainWindowOnLocationChanged;
+                Show();
+            }
+            _closeTimer.Stop();
+            _closeTimer.Start();
+        }
+
+        private static BitmapImage GetToastIcon(ToastType type)
+        {
+            switch (type)
+            {
+                case ToastType.Warning:
+                    return ImageFunc.GetImageCacheFromApplication("pack://application:,,,/BelvaTra.MsgBoxAgent;Component/Resource/tips_warning.png");
+                case ToastType.Error:
+                    return ImageFunc.GetImageCacheFromApplication("pack://application:,,,/BelvaTra.MsgBoxAgent;Component/Resource/tips_error.png");
+                case ToastType.Success:
+                case ToastType.Busy:
+                    return ImageFunc.GetImageCacheFromApplication("pack://application:,,,/BelvaTra.MsgBoxAgent;Component/Resource/tips_inform.png");
+                default:
+                    return null;
+            }
+        }
+
         /// <summary>
         /// Places the toast horizontally centred over the main window, 80 units below its top edge.
         /// Screen pixels are divided by the DPI factor to get WPF units.

@@ -82,12 +82,20 @@ namespace BelvaTra.UI.Controls.VirtualizingWrapPanel
             Realize(firstIndex, lastIndex);
             RemoveUnseenChildren(firstIndex, lastIndex);
 
-            perRow = ItemsPerRow(availableSize.Width);
-            int rows = (count + perRow - 1) / perRow;
-            double width = double.IsInfinity(availableSize.Width) ? perRow * _itemSize.Width : availableSize.Width;
-            var extent = new Size(width, rows * _itemSize.Height);
+            Size extent = CalculateExtent(availableSize);
             UpdateScrollInfo(availableSize, extent);
-            return new Size(width, double.IsInfinity(availableSize.Height) ? extent.Height : availableSize.Height);
+            return new Size(extent.Width, double.IsInfinity(availableSize.Height) ? extent.Height : availableSize.Height);
+        }
+
+        /// <summary>
+        /// Size of all rows at the measured item size.
+        /// </summary>
+        protected virtual Size CalculateExtent(Size availableSize)
+        {
+            int perRow = ItemsPerRow(availableSize.Width);
+            int rows = (ItemCount + perRow - 1) / perRow;
+            double width = double.IsInfinity(availableSize.Width) ? perRow * _itemSize.Width : availableSize.Width;
+            return new Size(width, rows * _itemSize.Height);
         }
 
         /// <summary>
