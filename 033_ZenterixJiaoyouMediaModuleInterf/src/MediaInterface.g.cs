@@ -173,7 +173,7 @@ namespace Zenterix.Jiaoyou.MediaModule.Interface
         //end 
 
         //供各个模块调用使用
-        public static void Client2ModuleSDK<T>(long lUri, T data, Zenterix.MessageBus.CmdAudio.ModuleType type)
+        public static void Client2ModuleSDK<T>(long lUri, T data, Zenterix.MessageBus.CmdAudio.ModuleType type) where T : Wup.Jce.JceStruct
         {
             Zenterix.MessageBus.CmdAudio.Client2ModuleSDK msg = new Zenterix.MessageBus.CmdAudio.Client2ModuleSDK();
             msg.lUri = lUri;

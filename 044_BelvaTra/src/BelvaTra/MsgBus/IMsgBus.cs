@@ -25,6 +25,12 @@ namespace BelvaTra.MsgBus
         {
             InvokeBusRecv?.Invoke(jce, sender);
         }
+
+        /// <summary>Joins the bus: from now on this module gets the messages its AllRegisters names.</summary>
+        public void RegiserMsg()
+        {
+            MsgService.Register(this);
+        }
     }
 
     /// <summary>

@@ -6,12 +6,12 @@ using System.Timers;
 
 using RalsaVel;
 using Zenterix.IPC;
-using Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdAudio;
 using Wup;
 using System.Collections.Generic;
 using Zenterix.MessageBus;
+using CmdAudio = Zenterix.MessageBus.CmdAudio;
 
 namespace Zenterix.Jiaoyou.MediaModule
 {
@@ -586,7 +586,7 @@ namespace Zenterix.Jiaoyou.MediaModule
         }
 
         //数据传输到AUDIO
-        private void _AudioDataToSDK<T>(T data, ModulePlayerInterface.AudioPlayStatusEventItem item)
+        private void _AudioDataToSDK<T>(T data, ModulePlayerInterface.AudioPlayStatusEventItem item) where T : Wup.Jce.JceStruct
         {
             try
             {
@@ -840,7 +840,7 @@ namespace Zenterix.Jiaoyou.MediaModule
             CommImpl.Impl.PostMessage(evt);
         }
 
-        private void _Client2SDK<T>(T data, ModulePlayerInterface.EventItem item)
+        private void _Client2SDK<T>(T data, ModulePlayerInterface.EventItem item) where T : Wup.Jce.JceStruct
         {
             //首先检测进程是否启动存活
             try

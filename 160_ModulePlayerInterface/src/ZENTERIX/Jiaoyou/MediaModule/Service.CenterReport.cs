@@ -12,10 +12,7 @@ using ZENTERIX;
 using System.IO;
 using System.Diagnostics;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CmdMedia;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.CommImpl;
-using Zenterix.MessageBus.CmdSdk;
 namespace Zenterix.Jiaoyou.MediaModule
 {
     /// <summary>

@@ -1,5 +1,3 @@
-using Zenterix.Protocal.Util;
-
 namespace Zenterix.Jiaoyou.MediaModule
 {
     /// <summary>

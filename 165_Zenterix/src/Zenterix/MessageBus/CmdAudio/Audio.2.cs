@@ -9,13 +9,16 @@ namespace Zenterix.MessageBus.CmdAudio
 		JiaoYou,
 		JiaoYouFirthViwer,
 		AudioPlayer,
-		NomalTypeVideo
+		NomalTypeVideo,
+		ROOM_TYPE,
+		HYMEDIA_UNKNOW
 	}
 
 	public enum PlayStatusEventItem
 	{
 		NOMAL,
 		START,
+		START_PLAY = START,
 		PAUSE,
 		STOP,
 		EXIT

@@ -29,7 +29,8 @@ namespace Zenterix.MessageBus.CmdNet
             /// <summary>
             /// 默认 http + wwebsocket重试
             /// </summary>
-            ReqMode_Default
+            ReqMode_Default,
+            ModeDefault = ReqMode_Default
         };
 
         /// <summary>
