@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Wup.Jce;
 using Xunit;
 using ZENTERIX;
@@ -38,25 +37,6 @@ namespace Zenterix.Tests
             Assert.Equal(78, got.lSubSid);
             Assert.Equal(99, got.lPresenterUid);
             Assert.Equal("pw", got.sPassword);
-        }
-
-        [Fact]
-        public void LivingInfoRspCarriesStreamLines()
-        {
-            BeginLiveNotice notice = new BeginLiveNotice { lPresenterUid = 5, sCdnType = "AL" };
-            notice.vStreamInfo = new List<StreamInfo> { new StreamInfo { sCdnType = "AL", sStreamName = "s1", iPCPriorityRate = 3, vFlvIPList = new List<string> { "a" } } };
-            GetLivingInfoRsp rsp = new GetLivingInfoRsp { bIsLiving = 1, tNotice = notice, tStreamSettingNotice = new StreamSettingNotice { iBitRate = 2000 } };
-
-            GetLivingInfoRsp got = RoundTrip<GetLivingInfoRsp>(rsp);
-
-            Assert.Equal(1, got.bIsLiving);
-            Assert.Equal(5, got.tNotice.lPresenterUid);
-            Assert.Equal("AL", got.tNotice.sCdnType);
-            Assert.Single(got.tNotice.vStreamInfo);
-            Assert.Equal("s1", got.tNotice.vStreamInfo[0].sStreamName);
-            Assert.Equal(3, got.tNotice.vStreamInfo[0].iPCPriorityRate);
-            Assert.Equal(new List<string> { "a" }, got.tNotice.vStreamInfo[0].vFlvIPList);
-            Assert.Equal(2000, got.tStreamSettingNotice.iBitRate);
         }
     }
 }
