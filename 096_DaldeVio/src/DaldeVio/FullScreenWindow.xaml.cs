@@ -1,4 +1,3 @@
-using BelvaTra.Component.Player;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,5 +1,4 @@
 using BelvaTra;
-using BelvaTra.XPress;
 using BelvaTra.UI;
 using BelvaTra.Tools;
 using Wup;

@@ -1,11 +1,12 @@
 using BelvaTra.Log;
 using BelvaTra.Tools;
-using Win32;
+using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
 using BelvaTra.UI.Wnd;
 using System.Media;
+using System.Threading.Tasks;
 
 namespace ObroLia
 {

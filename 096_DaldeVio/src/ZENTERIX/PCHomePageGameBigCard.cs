@@ -7,7 +7,7 @@ namespace ZENTERIX;
 /// Struct: PCHomePageGameBigCard
 /// </summary>
 public sealed class PCHomePageGameBigCard : JceStruct {
-    public List<global::ZENTERIX.GameRecommend.PcHomePageHotGameInfo> hotlist { get; set; } = null;
+    public List<global::GameRecommend.PcHomePageHotGameInfo> hotlist { get; set; } = null;
     /// <summary>
     /// total is a separate tag from hotlist, so its value is whatever the sender set. Nothing here
     /// checks it against hotlist.Count.
@@ -36,7 +36,7 @@ public sealed class PCHomePageGameBigCard : JceStruct {
     }
 
     public override void ReadFrom(JceInputStream _is) {
-        hotlist = (List<global::ZENTERIX.GameRecommend.PcHomePageHotGameInfo>)_is.Read(hotlist, 0, false);
+        hotlist = (List<global::GameRecommend.PcHomePageHotGameInfo>)_is.Read(hotlist, 0, false);
         total = _is.Read(total, 1, false);
         mpPos2Ad = (Dictionary<int, global::ZENTERIX.SlotAd>)_is.Read(mpPos2Ad, 2, false);
     }

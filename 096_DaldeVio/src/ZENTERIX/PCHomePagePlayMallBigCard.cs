@@ -11,14 +11,14 @@ public sealed class PCHomePagePlayMallBigCard : JceStruct {
     /// This is the only field and it sits under tag 0. The list is null until it is read or
     /// assigned.
     /// </summary>
-    public List<global::ZENTERIX.PlayMallNewHome.PcSellModule> vModuleList { get; set; } = null;
+    public List<global::PlayMallNewHome.PcSellModule> vModuleList { get; set; } = null;
     public override void WriteTo(JceOutputStream _os) {
         _os.Write(vModuleList, 0);
     }
 
     public override void ReadFrom(JceInputStream _is) {
         // If tag 0 is absent, vModuleList keeps its existing value, which may be null.
-        vModuleList = (List<global::ZENTERIX.PlayMallNewHome.PcSellModule>)_is.Read(vModuleList, 0, false);
+        vModuleList = (List<global::PlayMallNewHome.PcSellModule>)_is.Read(vModuleList, 0, false);
     }
 
     public override void Display(StringBuilder _os, int _level) {

@@ -66,7 +66,7 @@ public sealed class PcGameLauncher : JceStruct {
         }
     }
 
-    public List<global::ZENTERIX.GameRecommend.GameDetailPc> vPcGameDetail { get; set; } = null;
+    public List<global::GameRecommend.GameDetailPc> vPcGameDetail { get; set; } = null;
     public int iConfId {
         get {
             return _iConfId;
@@ -101,7 +101,7 @@ public sealed class PcGameLauncher : JceStruct {
         iPcGameId = _is.Read(iPcGameId, 4, false);
         // The cast relies on the stream returning the same list type that was passed in as the
         // prototype.
-        vPcGameDetail = (List<global::ZENTERIX.GameRecommend.GameDetailPc>)_is.Read(vPcGameDetail, 5, false);
+        vPcGameDetail = (List<global::GameRecommend.GameDetailPc>)_is.Read(vPcGameDetail, 5, false);
         iConfId = _is.Read(iConfId, 6, false);
         mpBtnType2Text = (Dictionary<int, string>)_is.Read(mpBtnType2Text, 7, false);
     }

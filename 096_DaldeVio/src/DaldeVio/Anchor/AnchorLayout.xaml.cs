@@ -3,21 +3,11 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
-using DaldeVio.Util;
-using BelvaTra.FXBase;
-using BelvaTra.FXTypes;
 using BelvaTra.Login;
 using BelvaTra.Report;
-using BelvaTra.FXContext;
 using BelvaTra.MsgBus;
-using BelvaTra.Notice;
-using BelvaTra.Notice.Client;
-using BelvaTra.Preference;
-using BelvaTra.Request;
-using BelvaTra.UI.Mode;
 using BelvaTra;
 using BelvaTra.UI.Wnd;
-using BelvaTra.WndMsg;
 
 
 namespace DaldeVio.Anchor

@@ -3,10 +3,6 @@ using DaldeVio.Module;
 using DaldeVio.Module.Watch;
 using DaldeVio.ToolUnity;
 using BelvaTra;
-using BelvaTra.FrameWorkBase;
-using BelvaTra.Utility;
-using BelvaTra.WindowBase;
-using BelroNo;
 
 namespace DaldeVio.Helpers
 {

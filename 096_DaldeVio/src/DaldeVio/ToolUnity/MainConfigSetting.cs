@@ -7,6 +7,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using Wup.Jce;
+using Scheduler = BelvaTra.Scheduler;
 
 namespace DaldeVio.ToolUnity
 {

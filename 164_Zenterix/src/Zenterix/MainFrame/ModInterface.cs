@@ -18,6 +18,8 @@ using System.Windows;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using Zenterix.MainFrame.ViewModel;
+using DaldeVio;
+using DaldeVio.TitleBar.Setting.ViewModel;
 using System.Threading.Tasks;
 using BelvaTra.Component.Player;
 using System.Text.Json;

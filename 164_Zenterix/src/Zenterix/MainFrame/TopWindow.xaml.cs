@@ -1,7 +1,7 @@
 using BelvaTra;
 using BelvaTra.UI;
 using BelvaTra.UI.Wnd;
-using BelvaTra.UI.ViewModel;
+using DaldeVio;
 using System;
 using System.Windows;
 

@@ -14,7 +14,6 @@ using BelvaTra;
 using BelvaTra.Login;
 using BelvaTra.Report;
 using BelvaTra.UI.Controls.HyScrollViewer;
-using BelvaTra.Event;
 using BelvaTra.MsgBox;
 
 namespace DaldeVio.Module.History

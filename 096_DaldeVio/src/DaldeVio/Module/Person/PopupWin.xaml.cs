@@ -20,7 +20,7 @@ namespace DaldeVio.Module.Person;
 public partial class PopupWin : Window
 {
     private PersonVM vm;
-    public DaldeVio.Controls.TitleCtrl parent;
+    public DaldeVio.Module.Person.TitleCtrl parent;
     IModulePlugin associationPlugin;
 
     /// <summary>

@@ -13,6 +13,7 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
+using Helper = BelvaTra.UI.Helper;
 
 namespace DaldeVio.Module.Search
 {

@@ -8,25 +8,21 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using DaldeVio.Anchor;
-using DaldeVio.Module.MyInfo;
 using DaldeVio.Module.Person;
 using DaldeVio.Module.Setting;
 using DaldeVio.TitleBar.Setting.ViewModel;
 using DaldeVio.ToolUnity;
 using DaldeVio.UI;
-using DaldeVio.Update;
 using DaldeVio.ViewModel;
 using DaldeVio.Web2;
 using BelvaTra.MsgBox;
 using BelvaTra.MsgBus;
 using BelvaTra.Plugin;
-using BelvaTra.Plugin.BusCode;
 using BelvaTra.Plugin.Interface;
 using BelvaTra.Report;
 using BelvaTra.Tools;
 using BelvaTra.UI;
 using VelreNex.WelriVo;
-using VelreNex.HYUser;
 using VelreNex.SolvoVo;
 
 /// <summary>

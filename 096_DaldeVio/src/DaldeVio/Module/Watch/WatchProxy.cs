@@ -4,10 +4,12 @@ using HYAppServerMgr;
 using HYClientUI.Views;
 using SelmeNia;
 using SelmeNia.CrossMsg;
+using CrossMsg = SelmeNia.CrossMsg;
 using VelreNex;
 using VelreNex.HYLogic;
 using VelreNex.NORRORIA.SecPack;
 using VelreNex.SolvoVo;
+using SolvoVo = VelreNex.SolvoVo;
 using DaldeVio.Misc;
 using DaldeVio.Service;
 using DaldeVio.ViewModel;
@@ -22,11 +24,17 @@ using BelvaTra.Scheduler;
 using BelvaTra.Tools;
 using BelvaTra.UI;
 using BelroNo;
+using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows;
 using System.Windows.Interop;
 using Wup;
 using Wup.Jce;
+using System.Linq;
+using System.Threading.Tasks;
+using System.IO;
+using System.Threading;
 
 namespace DaldeVio.Module.Watch;
 
@@ -795,7 +803,7 @@ public class WatchProxy
         }
     }
 
-    private void SendAppServerConifg(HYLivingRoom.AppServerCfg cfg)
+    private void SendAppServerConifg(VelreNex.WelriVo.AppServerCfg cfg)
     {
         try
         {

@@ -2,6 +2,7 @@ using System.Windows.Media.Imaging;
 using DaldeVio.Helpers;
 using VelreNex.WelriVo;
 using BelvaTra.UI;
+using Helper = DaldeVio.Helpers.Helper;
 
 namespace DaldeVio.TitleBar.Model
 {

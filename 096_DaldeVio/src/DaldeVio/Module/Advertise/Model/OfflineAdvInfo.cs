@@ -1,7 +1,6 @@
 using BelvaTra;
 using BelvaTra.Net;
 using PriviZa;
-using IMFast.Proxy;
 using System;
 
 namespace DaldeVio.Module.Advertise.Model

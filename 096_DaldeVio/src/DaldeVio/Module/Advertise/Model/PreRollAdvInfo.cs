@@ -4,8 +4,6 @@ using BelvaTra;
 using BelvaTra.Report;
 using BelvaTra.UI;
 using PriviZa;
-using IMFast.Proxy;
-using IMFastReport;
 
 namespace DaldeVio.Module.Advertise.Model
 {

@@ -1,7 +1,7 @@
-using DaldeVio.Module.Advertise.Manager;
 using DaldeVio.Web2;
 using BelvaTra.Log;
 using PriviZa;
+using System;
 using System.Text;
 using Wup;
 using PriviZa.Rsp;
@@ -11,12 +11,12 @@ using BelvaTra.UI;
 using System.Text.Json;
 using System.Text.Encodings.Web;
 using System.Linq;
-using DaldeVio.App;
 using BelvaTra;
 using VelreNex.WelriVo;
 using DaldeVio.Module.Advertise.Model;
 using ELCrossMsg;
 using System.Runtime.CompilerServices;
+using System.Collections.Generic;
 
 namespace DaldeVio.Module.Advertise.ViewModel
 {

@@ -1,13 +1,15 @@
 using ELCrossMsg;
-using DaldeVio.App;
 using DaldeVio.Module.Advertise.Model;
 using DaldeVio.Web2;
 using BelvaTra;
 using BelvaTra.Log;
 using PriviZa;
 using PriviZa.Rsp;
+using System;
+using System.Collections.Generic;
 using System.Text.Encodings.Web;
 using System.Text.Json;
+using System.IO;
 
 namespace DaldeVio.Module.Advertise.ViewModel
 {

@@ -6,6 +6,8 @@ namespace DaldeVio.Module.History.Model
 	public enum HistoryPageTabType
 	{
 		Watch,
-		Video
+		Video,
+		// HistoryVm's name for the watch tab.
+		Live = Watch
 	}
 }

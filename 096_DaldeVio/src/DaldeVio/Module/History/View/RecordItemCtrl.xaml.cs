@@ -9,6 +9,8 @@ using BelvaTra.MsgBus;
 using BelvaTra.Report;
 using BelvaTra.UI.Controls.Buttons;
 using VelreNex.SolvoVo;
+using System;
+using System.Collections.Generic;
 
 namespace DaldeVio.Module.History.View;
 

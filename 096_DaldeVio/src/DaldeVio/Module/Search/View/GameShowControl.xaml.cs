@@ -1,6 +1,5 @@
 using DaldeVio.Module.Search.ViewModel;
 using BelvaTra.Report;
-using BelvaTra.Utils;
 using System;
 using System.Collections.Generic;
 using System.Windows;

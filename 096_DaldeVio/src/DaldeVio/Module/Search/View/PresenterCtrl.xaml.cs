@@ -1,7 +1,5 @@
-using DaldeVio.Module.Live.ViewModel;
 using DaldeVio.Module.Search.ViewModel;
 using BelvaTra.Report;
-using ZenterixUtils;
 using System.Windows;
 using System.Windows.Controls;
 

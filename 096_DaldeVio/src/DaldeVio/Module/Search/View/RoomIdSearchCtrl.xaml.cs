@@ -1,9 +1,7 @@
 using System.Windows.Controls;
 using DaldeVio.Module.Search.ViewModel;
 using DaldeVio.Module.Search.Model;
-using ZenterixUtils;
 using System.Windows;
-using ZenterixUtils.WebBrowser;
 
 namespace DaldeVio.Module.Search.View
 {

@@ -1,6 +1,5 @@
 using DaldeVio.Module.Search.Model;
 using DaldeVio.Module.Search.ViewModel;
-using LocalBroadcast;
 using System;
 using System.Collections.Generic;
 using System.Windows;

@@ -5,7 +5,6 @@ using BelvaTra.MsgBus;
 using BelvaTra.Net;
 using BelvaTra.Report;
 using BelvaTra.UI;
-using BelroNo.Controls;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -17,6 +16,7 @@ using System.Threading.Tasks;
 using System.Timers;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
+using SkinHelper = DaldeVio.Helpers.SkinHelper;
 
 namespace DaldeVio.Module.Search.ViewModel
 {

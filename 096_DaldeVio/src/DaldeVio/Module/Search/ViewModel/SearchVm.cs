@@ -9,12 +9,17 @@ using BelvaTra.Report;
 using BelvaTra.Tools;
 using BelvaTra.UI;
 using VelreNex.SolvoVo;
+using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Reflection;
 using System.Reflection.Metadata;
 using System.Windows;
 using System.Windows.Controls;
 using Wup;
+using System.Threading.Tasks;
+using System.Threading;
+using Helper = BelvaTra.UI.Helper;
 
 namespace DaldeVio.Module.Search.ViewModel
 {

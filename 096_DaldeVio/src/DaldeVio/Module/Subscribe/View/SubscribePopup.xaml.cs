@@ -12,7 +12,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Threading;
 using VelreNex.SolvoVo;
-using DaldeVio.Module.Push.Model;
 using DaldeVio.Module.Subscribe.Model;
 using DaldeVio.Module.Subscribe.UI;
 using DaldeVio.Module.Subscribe.ViewModel;

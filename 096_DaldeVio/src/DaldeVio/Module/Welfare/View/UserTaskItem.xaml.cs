@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 using DaldeVio.Module.Welfare.Model;
-using DaldeVio.Module.Welfare.Utils;
 using DaldeVio.Module.Welfare.ViewModel;
 using DaldeVio.Module.Welfare.Report;
 using System;

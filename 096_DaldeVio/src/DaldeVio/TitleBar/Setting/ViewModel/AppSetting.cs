@@ -24,6 +24,11 @@ namespace DaldeVio.TitleBar.Setting.ViewModel
         }
 
         /// <summary>
+        /// Skin the start module applies: 0 dark, any other value light.
+        /// </summary>
+        public int SkinType { get; set; }
+
+        /// <summary>
         /// Defaults to 1 while CloseShowMode defaults to 0, so the two hold separate stored values.
         /// </summary>
         public int NewCloseShowMode

@@ -4,12 +4,8 @@ using System.Diagnostics;
 using System.Windows;
 using System.Windows.Input;
 using DaldeVio.Helpers;
-using DaldeVio.Helpers.Log;
 using DaldeVio.TitleBar.Setting.ViewModel;
 using BelvaTra;
-using BelvaTra.Graphics;
-using BelvaTra.UI.Extensions;
-using DaldeVio.TitleBar.Setting.Ui;
 using BelvaTra.Log;
 using BelvaTra.UI.Controls.Buttons;
 

@@ -3,12 +3,8 @@ using System.Windows;
 using DaldeVio.TitleBar.Setting.ViewModel;
 using BelvaTra;
 using BelvaTra.UI;
-using BelvaTra.UI.Extensions;
 
-using DaldeVio.Widget;
 using DaldeVio.Helpers;
-using DPILimitedWindow.DPIManager;
-using BelvaTra.Utils;
 using BelvaTra.Log;
 using System.Timers;
 

@@ -2,12 +2,8 @@ using System.Windows;
 using DaldeVio.TitleBar.Setting.ViewModel;
 using BelvaTra;
 using BelvaTra.UI;
-using BelvaTra.UI.Extensions;
 
-using DaldeVio.Widget;
 using DaldeVio.Helpers;
-using DPILimitedWindow.DPIManager;
-using BelvaTra.Utils;
 using System.Windows.Automation;
 using System.Windows.Shell;
 using System.Windows.Controls;

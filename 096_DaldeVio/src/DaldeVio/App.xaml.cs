@@ -1,0 +1,30 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows;
+
+namespace DaldeVio
+{
+    /// <summary>
+    /// DaldeVio.exe. The start module Zenterix.MainFrame builds the main window of this assembly,
+    /// so it cannot be referenced back; it is reached by name beside the exe, like the plug-ins.
+    /// </summary>
+    public partial class App : Application
+    {
+        private void OnStartup(object sender, StartupEventArgs e)
+        {
+            try
+            {
+                var mainFrame = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Zenterix.MainFrame.dll"));
+                var modInterface = mainFrame.GetType("Zenterix.MainFrame.ModInterface", true);
+                modInterface.GetMethod("RepairShort").Invoke(null, null);
+                modInterface.GetMethod("CreateMainWindow").Invoke(null, null);
+            }
+            catch (Exception ex)
+            {
+                LogHelper.LogError(ex.ToString());
+                Shutdown(1);
+            }
+        }
+    }
+}

@@ -1,0 +1,379 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using BelvaTra;
+using BelvaTra.MsgBus;
+using BelvaTra.Net;
+using BelvaTra.UI;
+using DaldeVio.Module.Watch;
+using VelreNex.SolvoVo;
+using Wup;
+using Wup.Jce;
+using ZENTERIX;
+
+namespace DaldeVio.ViewModel
+{
+    /// <summary>
+    /// The shell's view model: it routes the page messages of the bus (page plug-ins through
+    /// PluginLoader, the live room through WatchProxy) and holds the state the pages share.
+    /// </summary>
+    public class MainVM : ViewModelBase
+    {
+        public enum PageModeTag
+        {
+            Mode_None,
+            Mode_Home,
+            Mode_Live,
+            Mode_Match,
+            Mode_Class,
+            Mode_Search,
+            Mode_Subscribe,
+            Mode_Watch,
+            Mode_History
+        }
+
+        public static MainVM Instance { get; } = new MainVM();
+
+        private readonly MsgBusImpl m_mainBus = new MsgBusImpl();
+        private readonly PluginLoader m_loader = new PluginLoader();
+
+        private MainVM()
+        {
+            try
+            {
+                m_mainBus.Registers.AddRange(new[]
+                {
+                    typeof(EnterHomePage).ToString(),
+                    typeof(EnterLives).ToString(),
+                    typeof(EnterClass).ToString(),
+                    typeof(EnterMatch).ToString(),
+                    typeof(EnterSearch).ToString(),
+                    typeof(EnterSubscribe).ToString(),
+                    typeof(EnterHistoryPage).ToString(),
+                    typeof(EnterWatch).ToString(),
+                    typeof(VelreNex.WelriVo.AppServerCfg).ToString(),
+                });
+                m_mainBus.InvokeBusRecv = OnCallBusRecv;
+                MsgService.Register(m_mainBus);
+            }
+            catch (Exception e)
+            {
+                LogHelper.LogError(e.Message);
+            }
+        }
+
+        public MainWindow HyClientMainWindow { get; set; }
+
+        public LoginUserInfo CurUserInfo { get; } = new LoginUserInfo();
+
+        /// <summary>
+        /// The last server config, passed on to the live room process when it is ready.
+        /// </summary>
+        public VelreNex.WelriVo.AppServerCfg appServerConfig { get; set; }
+
+        /// <summary>
+        /// The plug-in of a page message once loaded; the window shows its element.
+        /// </summary>
+        public PluginLoader Loader => m_loader;
+
+        private PageModeTag _modeTag = PageModeTag.Mode_None;
+        public PageModeTag ModeTag
+        {
+            get { return _modeTag; }
+            set { Set(nameof(ModeTag), ref _modeTag, value); }
+        }
+
+        /// <summary>
+        /// Full type name of the last page message, so the window knows which plug-in to show.
+        /// </summary>
+        public string sCurPageUri { get; private set; }
+
+        private bool _bWeb2Visible;
+        public bool bWeb2Visible
+        {
+            get { return _bWeb2Visible; }
+            set { Set(nameof(bWeb2Visible), ref _bWeb2Visible, value); }
+        }
+
+        private int _iWebSiteCenterState;
+        /// <summary>
+        /// 1 while the web site page shows its load error.
+        /// </summary>
+        public int iWebSiteCenterState
+        {
+            get { return _iWebSiteCenterState; }
+            set { Set(nameof(iWebSiteCenterState), ref _iWebSiteCenterState, value); }
+        }
+
+        private bool _bAudience = true;
+        /// <summary>
+        /// False while the client runs as the streamer's tool.
+        /// </summary>
+        public bool bAudience
+        {
+            get { return _bAudience; }
+            set { Set(nameof(bAudience), ref _bAudience, value); }
+        }
+
+        /// <summary>
+        /// The live room window's mode as the player reports it; 1 is full screen.
+        /// </summary>
+        public int iLiveRoomWndMode { get; set; }
+
+        private bool _bRouterCanGoBack;
+        public bool bRouterCanGoBack
+        {
+            get { return _bRouterCanGoBack; }
+            set { Set(nameof(bRouterCanGoBack), ref _bRouterCanGoBack, value); }
+        }
+
+        public bool bMainWndVisible => HyClientMainWindow != null && HyClientMainWindow.IsVisible;
+
+        public bool bIsInitializeCef { get; set; }
+
+        private int _iCurGameId;
+        public int iCurGameId
+        {
+            get { return _iCurGameId; }
+            private set { Set(nameof(iCurGameId), ref _iCurGameId, value); }
+        }
+
+        private bool _bPackUpLeft;
+        /// <summary>
+        /// True while the left navigation is collapsed.
+        /// </summary>
+        public bool bPackUpLeft
+        {
+            get { return _bPackUpLeft; }
+            set { Set(nameof(bPackUpLeft), ref _bPackUpLeft, value); }
+        }
+
+        private bool _bLiveBtnVisible;
+        /// <summary>
+        /// The "back to the room" button shows while a room plays behind another page.
+        /// </summary>
+        public bool bLiveBtnVisible
+        {
+            get { return _bLiveBtnVisible; }
+            set { Set(nameof(bLiveBtnVisible), ref _bLiveBtnVisible, value); }
+        }
+
+        private bool _bShowTrayRedPoint;
+        public bool bShowTrayRedPoint
+        {
+            get { return _bShowTrayRedPoint; }
+            set { Set(nameof(bShowTrayRedPoint), ref _bShowTrayRedPoint, value); }
+        }
+
+        public void SetCurGameId(int iGameId)
+        {
+            iCurGameId = iGameId;
+        }
+
+        public void ChangePackUpLeft()
+        {
+            bPackUpLeft = !bPackUpLeft;
+        }
+
+        /// <summary>
+        /// Brings the main window back from the tray, the task bar or behind other windows.
+        /// </summary>
+        public void ShowMainWindow()
+        {
+            Helper.InvokeOnUIAsync(() =>
+            {
+                try
+                {
+                    var wnd = HyClientMainWindow;
+                    if (wnd == null)
+                    {
+                        return;
+                    }
+                    wnd.Show();
+                    if (wnd.WindowState == WindowState.Minimized)
+                    {
+                        wnd.WindowState = WindowState.Normal;
+                    }
+                    wnd.Activate();
+                }
+                catch (Exception e)
+                {
+                    LogHelper.LogError(e.Message);
+                }
+            });
+        }
+
+        public void UpdateLiveBtnVisible()
+        {
+            bLiveBtnVisible = WatchProxy.Instance.bLiveing && ModeTag != PageModeTag.Mode_Watch;
+        }
+
+        /// <summary>
+        /// The main window stays hidden behind a full-screen live room and comes back with the
+        /// room's normal window.
+        /// </summary>
+        public void LiveRoomWndModeHandle()
+        {
+            Helper.InvokeOnUIAsync(() =>
+            {
+                try
+                {
+                    if (iLiveRoomWndMode != 1 && ModeTag == PageModeTag.Mode_Watch)
+                    {
+                        HyClientMainWindow?.Show();
+                    }
+                }
+                catch (Exception e)
+                {
+                    LogHelper.LogError(e.Message);
+                }
+            });
+        }
+
+        /// <summary>
+        /// With clear set the red point is also marked as seen, so it stays off until a newer
+        /// notice comes.
+        /// </summary>
+        public void RemoveTrayRedPoint(bool clear)
+        {
+            bShowTrayRedPoint = false;
+            if (clear)
+            {
+                var setting = DaldeVio.TrayRedPointCfg.LoadSetting();
+                setting.lLastShowTrayRedPoint = DateTimeOffset.Now.ToUnixTimeSeconds();
+                DaldeVio.TrayRedPointCfg.SaveSetting(setting);
+            }
+        }
+
+        public void RefreshWebPage()
+        {
+            iWebSiteCenterState = 0;
+            MsgService.PostMsg(new RefreshPage { iCode = 0 });
+        }
+
+        /// <summary>
+        /// The applets read the filter mode when a room is entered; this tells the open ones now.
+        /// </summary>
+        public void NoticeAppletFilterModeChage()
+        {
+            var cfg = TitleBar.Setting.ViewModel.SettingViewModel.Instance.SettingItems;
+            MsgService.PostMsg(new VelreNex.Applet.AppletFilterModeNotice { iVideoFilterMode = cfg?.AppletVideoFilterMode ?? 0 });
+        }
+
+        /// <summary>
+        /// Asks the server where a redirect link leads and dispatches the answer like any other
+        /// telmeto link.
+        /// </summary>
+        public void GetRedirectTelmeTo(string sAction)
+        {
+            try
+            {
+                var req = new TelmeToRedirectReq { tId = FXService.Instance.UserId(), sAction = sAction };
+                var tafReq = new TafReq();
+                tafReq.reqPack = WupHelper.MakeupPacket(req, "wupui", "telmeToRedirect");
+                tafReq.OnCallRsp += rsp =>
+                {
+                    try
+                    {
+                        if (rsp == null || rsp.iSuccess != 0 || rsp.rspPack == null)
+                        {
+                            LogHelper.LogError($"telmeto redirect failed: {sAction}");
+                            return;
+                        }
+                        var redirect = WupHelper.PacketToResp<TelmeToRedirectRsp>(rsp.rspPack);
+                        if (!string.IsNullOrEmpty(redirect?.sAction))
+                        {
+                            MsgService.PostMsg(new TelmeTo { sUrl = redirect.sAction, sSource = "redirect" });
+                        }
+                    }
+                    catch (Exception e)
+                    {
+                        LogHelper.LogError(e.Message);
+                    }
+                };
+                NetService.Instance.Req(tafReq);
+            }
+            catch (Exception e)
+            {
+                LogHelper.LogError(e.Message);
+            }
+        }
+
+        /// <summary>
+        /// A page plug-in gets its message before the page switches, so it already holds its data
+        /// when it becomes visible.
+        /// </summary>
+        private void OnCallBusRecv(string uri, List<byte> data, IMsgBus sender, bool bcross, Dictionary<string, object> objMap)
+        {
+            try
+            {
+                JceStruct jce = null;
+                var mode = PageModeTag.Mode_None;
+                if (uri == typeof(EnterHomePage).ToString())
+                {
+                    jce = WupHelper.ByteToResp<EnterHomePage>(data);
+                    mode = PageModeTag.Mode_Home;
+                }
+                else if (uri == typeof(EnterLives).ToString())
+                {
+                    var lives = WupHelper.ByteToResp<EnterLives>(data);
+                    SetCurGameId(lives.iGameId);
+                    jce = lives;
+                    mode = PageModeTag.Mode_Live;
+                }
+                else if (uri == typeof(EnterClass).ToString())
+                {
+                    jce = WupHelper.ByteToResp<EnterClass>(data);
+                    mode = PageModeTag.Mode_Class;
+                }
+                else if (uri == typeof(EnterMatch).ToString())
+                {
+                    jce = WupHelper.ByteToResp<EnterMatch>(data);
+                    mode = PageModeTag.Mode_Match;
+                }
+                else if (uri == typeof(EnterSearch).ToString())
+                {
+                    mode = PageModeTag.Mode_Search;
+                }
+                else if (uri == typeof(EnterSubscribe).ToString())
+                {
+                    mode = PageModeTag.Mode_Subscribe;
+                }
+                else if (uri == typeof(EnterHistoryPage).ToString())
+                {
+                    mode = PageModeTag.Mode_History;
+                }
+                else if (uri == typeof(EnterWatch).ToString())
+                {
+                    var watch = WupHelper.ByteToResp<EnterWatch>(data);
+                    WatchProxy.Instance.SwitchLive(watch);
+                    if (watch.bEnter)
+                    {
+                        mode = PageModeTag.Mode_Watch;
+                    }
+                }
+                else if (uri == typeof(VelreNex.WelriVo.AppServerCfg).ToString())
+                {
+                    appServerConfig = WupHelper.ByteToResp<VelreNex.WelriVo.AppServerCfg>(data);
+                }
+
+                if (jce != null)
+                {
+                    m_loader.Route(jce);
+                }
+
+                if (mode != PageModeTag.Mode_None)
+                {
+                    sCurPageUri = uri;
+                    bWeb2Visible = false;
+                    ModeTag = mode;
+                    UpdateLiveBtnVisible();
+                }
+            }
+            catch (Exception e)
+            {
+                LogHelper.LogError(e.Message);
+            }
+        }
+    }
+}
