@@ -17,6 +17,14 @@ namespace Zenterix.IPC.WebView.Enums
         TitleChanged,
         DocumentReady,
         ScriptObject,
-        ReloadUrl
+        ReloadUrl,
+        ScriptGetProperty,
+        CursorChanged,
+        FireMouseEventToMb,
+        FireMouseWheelEventToMb,
+        FireKeyDownEventToMb,
+        FireKeyUpEventToMb,
+        FireKeyPressEventToMb,
+        FireResizeEventToMb
     }
 }
