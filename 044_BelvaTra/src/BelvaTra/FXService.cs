@@ -53,7 +53,7 @@ namespace BelvaTra
         public int iSkinType { get; set; }
         public event EventHandler<int> OnEventSkin;
         public Action ActAppExit { get; set; }
-        public Action<string> ActGuidUpdate { get; set; }
+        public Action ActGuidUpdate { get; set; }
         public Action<int> ActShowLogin { get; set; }
 
         public Window MainWnd { get; set; }
@@ -92,7 +92,7 @@ namespace BelvaTra
         public void SetGuid(string guid)
         {
             ExeGuid = guid;
-            ActGuidUpdate?.Invoke(guid);
+            ActGuidUpdate?.Invoke();
         }
 
         public void SetAutoVerifyToken(bool bAuto)

@@ -36,6 +36,15 @@ namespace BelvaTra.MsgBus
             }
         }
 
+        /// <summary>The modules on the bus now.</summary>
+        internal static IMsgBus[] Buses()
+        {
+            lock (_buses)
+            {
+                return _buses.ToArray();
+            }
+        }
+
         public static void RegisterCrossSend(Action<string, List<byte>> crossSend)
         {
             _crossSend = crossSend;

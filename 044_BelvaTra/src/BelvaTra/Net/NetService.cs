@@ -6,7 +6,11 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
 using BelvaTra.Log;
+using BelvaTra.Management;
+using BelvaTra.Net.Model.Ws4Wrapper;
 using Wup;
+using Wup.Jce;
+using ZENTERIX;
 
 namespace BelvaTra.Net
 {
@@ -23,6 +27,12 @@ namespace BelvaTra.Net
         private readonly Dictionary<int, List<Tuple<Action<List<byte>>, Func<bool>>>> _signals = new Dictionary<int, List<Tuple<Action<List<byte>>, Func<bool>>>>();
         private int _reqId;
         private bool _bWsConnected;
+        private bool _bStarted;
+        private bool _bLaunch;
+        private EWsMode _eWsMode = EWsMode.WS_DEFAULT_TYPE;
+        private long _lChatPid;
+        private readonly HashSet<string> _globalGroups = new HashSet<string>();
+        private readonly HashSet<string> _p2pGroups = new HashSet<string>();
 
         /// <summary>Address of the wup HTTP gateway.</summary>
         public string WupUrl { get; set; }
@@ -49,6 +59,173 @@ namespace BelvaTra.Net
 
         /// <summary>Sees every push: uri, message id, data.</summary>
         public Action<long, long, List<byte>> wsPushAction { get; set; }
+
+        /// <summary>
+        /// Sends a request (WSLaunchReq, WSRegisterGroupReq, WSUnRegisterGroupReq) over the push
+        /// connection and hands its answer, or null, to the callback; set by the connection's owner.
+        /// </summary>
+        public Action<JceStruct, Action<JceRsp>> wsSendAction { get; set; }
+
+        /// <summary>UA of the player SDK, for the push connection's owner.</summary>
+        public string sPlayerSDKUA { get; private set; } = "";
+
+        public void SetPlayerSDKUA(string sUA)
+        {
+            sPlayerSDKUA = sUA ?? "";
+        }
+
+        public void SetAnchorWSMode(EWsMode eMode, bool bAnchor)
+        {
+            _eWsMode = eMode;
+            LogInfo(string.Format("ws mode:{0} anchor:{1}", eMode, bAnchor));
+        }
+
+        /// <summary>
+        /// From now on each (re)opened push connection gets the launch (once DoWSLaunch asked for
+        /// it) and then every group still registered.
+        /// </summary>
+        public void Start()
+        {
+            lock (_signals)
+            {
+                if (_bStarted)
+                    return;
+                _bStarted = true;
+            }
+            EventWsOpened += (s, e) => OnWsOpened();
+            LogInfo(string.Format("start, wup:{0} mode:{1} timeout:{2}s", WupUrl, _eWsMode, iNetReqTimeOutSeconds));
+        }
+
+        /// <summary>Sends the launch now if the push connection is up, else when it opens.</summary>
+        public void DoWSLaunch()
+        {
+            _bLaunch = true;
+            if (_bWsConnected)
+                SendLaunch();
+        }
+
+        private void SendLaunch()
+        {
+            var user = FXService.Instance.UserId(false);
+            var req = new WSLaunchReq
+            {
+                lUid = user.lUid,
+                sGuid = user.sGuid,
+                sUA = user.sZenteRixUA,
+                sAppSrc = "",
+                tDeviceInfo = new WSDeviceInfo { sNetType = getNetType(), sMId = Utils.GetMachineId() }
+            };
+            SendWsReq(req, null);
+        }
+
+        private void OnWsOpened()
+        {
+            if (_bLaunch)
+                SendLaunch();
+            List<string> vGroup;
+            lock (_globalGroups)
+            {
+                vGroup = new List<string>(_globalGroups);
+                vGroup.AddRange(_p2pGroups);
+                if (_lChatPid > 0)
+                    vGroup.AddRange(ChatGroups(_lChatPid));
+            }
+            if (vGroup.Count > 0)
+                SendWsReq(new WSRegisterGroupReq { vGroupId = vGroup, sToken = FXService.Instance.UserId().sToken }, null);
+        }
+
+        /// <summary>A room's live and chat broadcasts; a new room replaces the one registered before.</summary>
+        public void RegChatGroup(long lPid, bool bReg = true, Action<JceRsp> actCall = null)
+        {
+            if (lPid <= 0)
+            {
+                actCall?.Invoke(null);
+                return;
+            }
+            long lOldPid;
+            lock (_globalGroups)
+            {
+                lOldPid = _lChatPid;
+                if (bReg)
+                    _lChatPid = lPid;
+                else if (_lChatPid == lPid)
+                    _lChatPid = 0;
+            }
+            if (bReg && lOldPid > 0 && lOldPid != lPid)
+                RegGroups(ChatGroups(lOldPid), false, null);
+            RegGroups(ChatGroups(lPid), bReg, actCall);
+        }
+
+        public void RegGlobalGroup(string sGroup, bool bReg, Action<JceRsp> actCall = null)
+        {
+            if (string.IsNullOrEmpty(sGroup))
+            {
+                actCall?.Invoke(null);
+                return;
+            }
+            lock (_globalGroups)
+            {
+                if (bReg)
+                    _globalGroups.Add(sGroup);
+                else
+                    _globalGroups.Remove(sGroup);
+            }
+            RegGroups(new List<string> { sGroup }, bReg, actCall);
+        }
+
+        /// <summary>Groups of one user's messages (IM).</summary>
+        public void WsRegP2PGroup(bool bReg, List<string> vGroup)
+        {
+            if (vGroup == null || vGroup.Count == 0)
+                return;
+            lock (_globalGroups)
+            {
+                foreach (var group in vGroup)
+                {
+                    if (bReg)
+                        _p2pGroups.Add(group);
+                    else
+                        _p2pGroups.Remove(group);
+                }
+            }
+            RegGroups(new List<string>(vGroup), bReg, null);
+        }
+
+        private static List<string> ChatGroups(long lPid)
+        {
+            return new List<string> { string.Format("live:{0}", lPid), string.Format("chat:{0}", lPid) };
+        }
+
+        private void RegGroups(List<string> vGroup, bool bReg, Action<JceRsp> actCall)
+        {
+            if (bReg)
+                SendWsReq(new WSRegisterGroupReq { vGroupId = vGroup, sToken = FXService.Instance.UserId().sToken }, actCall);
+            else
+                SendWsReq(new WSUnRegisterGroupReq { vGroupId = vGroup }, actCall);
+        }
+
+        /// <summary>
+        /// With no push connection the callback gets null at once; registered groups are kept and go
+        /// out when it opens.
+        /// </summary>
+        private void SendWsReq(JceStruct req, Action<JceRsp> actCall)
+        {
+            var send = wsSendAction;
+            if (send == null || !_bWsConnected)
+            {
+                actCall?.Invoke(null);
+                return;
+            }
+            try
+            {
+                send(req, actCall);
+            }
+            catch (Exception ex)
+            {
+                LogUtils.Error(LogTag, "ws send " + req.GetType().Name + " error: " + ex.Message);
+                actCall?.Invoke(null);
+            }
+        }
 
         public void SetNetReqTimeOutSeconds(int seconds)
         {
@@ -185,9 +362,14 @@ namespace BelvaTra.Net
             return _bWsConnected;
         }
 
-        /// <summary>"wifi", "ethernet" or "unknown", from the first interface that is up.</summary>
+        /// <summary>
+        /// WS_MARS_TYPE when the push connection goes through Mars; else "wifi", "ethernet" or
+        /// "unknown", from the first interface that is up.
+        /// </summary>
         public string getNetType()
         {
+            if (_eWsMode == EWsMode.WS_MARS_TYPE)
+                return _eWsMode.ToString();
             try
             {
                 foreach (var nic in NetworkInterface.GetAllNetworkInterfaces())

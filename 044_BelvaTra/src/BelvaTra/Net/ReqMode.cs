@@ -8,6 +8,8 @@ namespace BelvaTra.Net
         Http, 
         WS, // websocket
         WSAndHttp,
-        Default
+        Default,
+        Normal,
+        Promise
     }
 }

@@ -45,3 +45,14 @@ namespace BelvaTra.Net
         }
     }
 }
+
+namespace BelvaTra.Net
+{
+    /// <summary>The answer to a request sent over the push connection; null stands for no answer.</summary>
+    public class JceRsp
+    {
+        /// <summary>0 on success.</summary>
+        public int iSuccess { get; set; }
+        public ZENTERIX.WebSocketCommand retCmd { get; set; }
+    }
+}

@@ -34,7 +34,7 @@ namespace BelvaTra.Report
             ReportEventWithPropParam(eventId, desc, null, "", "");
         }
 
-        public static void ReportEventWithPropParam(string eventId, string desc, List<Tuple<string, string>> props, string page, string area)
+        public static void ReportEventWithPropParam(string eventId, string desc, List<Tuple<string, string>> props, string page, string area = "")
         {
             var item = new Dictionary<string, object>
             {
@@ -63,6 +63,12 @@ namespace BelvaTra.Report
             {
                 LogUtils.Error("WelriTo", "report error: " + ex.Message);
             }
+        }
+
+        /// <summary>A report line made outside the client (a web page) goes out as it stands.</summary>
+        public static void ReportExternString(string data)
+        {
+            ReportString(data);
         }
 
         public static void SetHeartKey(string key, string value, bool bInsert)

@@ -10,15 +10,15 @@ namespace BelvaTra.Tools
 
     public static class WinApi
     {
-        public const uint SWP_NOSIZE = 0x0001;
-        public const uint SWP_NOMOVE = 0x0002;
-        public const uint SWP_NOZORDER = 0x0004;
-        public const uint SWP_NOREDRAW = 0x0008;
-        public const uint SWP_NOACTIVATE = 0x0010;
-        public const uint SWP_SHOWWINDOW = 0x0040;
-        public const uint SWP_NOCOPYBITS = 0x0100;
-        public const uint SWP_NOOWNERZORDER = 0x0200;
-        public const uint SWP_DEFERERASE = 0x2000;
+        public const int SWP_NOSIZE = 0x0001;
+        public const int SWP_NOMOVE = 0x0002;
+        public const int SWP_NOZORDER = 0x0004;
+        public const int SWP_NOREDRAW = 0x0008;
+        public const int SWP_NOACTIVATE = 0x0010;
+        public const int SWP_SHOWWINDOW = 0x0040;
+        public const int SWP_NOCOPYBITS = 0x0100;
+        public const int SWP_NOOWNERZORDER = 0x0200;
+        public const int SWP_DEFERERASE = 0x2000;
         public const int GWL_EXSTYLE = -20;
         public const int WS_EX_TOOLWINDOW = 0x00000080;
         public const int WM_WINDOWPOSCHANGED = 0x0047;

@@ -217,7 +217,7 @@ namespace BelvaTra.UI
             {
                 var vDimension = new List<Tuple<string, string>>
                 {
-                    new Tuple<string, string>("function", ReportItemFunction.kPCDNDownloadResult.ToString()),
+                    new Tuple<string, string>("function", BrasaVia.ReportItemFunction.kPCDNDownloadResult.ToString()),
                     new Tuple<string, string>("url", uri ?? ""),
                     new Tuple<string, string>("effective_url", effectiveUri ?? ""),
                     new Tuple<string, string>("code", code.ToString()),

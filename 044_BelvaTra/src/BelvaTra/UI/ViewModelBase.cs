@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 
 namespace BelvaTra.UI
@@ -14,6 +17,37 @@ namespace BelvaTra.UI
         protected bool SetProperty<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
         {
             return Set(propertyName, ref field, value);
+        }
+
+        /// <summary>
+        /// Set for a property whose getter reads the backing field "_Name" or "_name": the field is
+        /// found by the calling property's name, then set as by Set(name, ref field, value).
+        /// </summary>
+        protected bool Set<T>(T value, [CallerMemberName] string propertyName = null)
+        {
+            var field = FindBackingField(propertyName);
+            if (field == null)
+                throw new MissingFieldException(GetType().Name, "_" + propertyName);
+            if (EqualityComparer<T>.Default.Equals((T)field.GetValue(this), value))
+                return false;
+            field.SetValue(this, value);
+            RaisePropertyChanged(propertyName);
+            return true;
+        }
+
+        private FieldInfo FindBackingField(string propertyName)
+        {
+            if (string.IsNullOrEmpty(propertyName))
+                return null;
+            string camel = "_" + char.ToLowerInvariant(propertyName[0]) + propertyName.Substring(1);
+            for (var type = GetType(); type != null && type != typeof(ViewModelBase); type = type.BaseType)
+            {
+                var field = type.GetField("_" + propertyName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly)
+                    ?? type.GetField(camel, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (field != null)
+                    return field;
+            }
+            return null;
         }
     }
 }
