@@ -56,6 +56,12 @@ namespace BelvaTra.Report
             kHome,
             kUserClickSomeModleToLeaveCurrentChannel,
             reason_im_click_normal,
+            打开频道主页第10段_视频拉流逻辑开始,
+            打开频道主页第11段_首个视频渲染帧回调,
+            打开频道主页第12段_StopStreamDirect,
+            打开频道主页第7段_调用播放器exe_buildstartwin,
+            打开频道主页第8段_调用播放器exe完成_开启监听管道,
+            点击进入直播间
         }
 
         private const string DefaultMetricName = "pc.hypcexe.kiwi.entryroom.qs2";
@@ -65,17 +71,17 @@ namespace BelvaTra.Report
         /// <summary>Version of the home page module, sent with every step.</summary>
         public static string sHomePageModuleVersion { get; set; } = "";
 
-        public static string RoomViewVideoQuality(EntryRoomToViewVideoStep step, long lPid, string sContext, string sDesc, int iCode = 0, string sMetricName = DefaultMetricName)
+        public static string RoomViewVideoQuality(EntryRoomToViewVideoStep step, long lPid, string sContext, string sDesc, long iCode = 0, string sMetricName = DefaultMetricName)
         {
             return Report("room", step, lPid, sContext, sDesc, iCode, sMetricName);
         }
 
-        public static string HomepageViewVideoQuality(EntryRoomToViewVideoStep step, long lPid, string sContext, string sDesc = "", int iCode = 0, string sMetricName = DefaultMetricName)
+        public static string HomepageViewVideoQuality(EntryRoomToViewVideoStep step, long lPid, string sContext, string sDesc = "", long iCode = 0, string sMetricName = DefaultMetricName)
         {
             return Report("homepage", step, lPid, sContext, sDesc, iCode, sMetricName);
         }
 
-        private static string Report(string sSource, EntryRoomToViewVideoStep step, long lPid, string sContext, string sDesc, int iCode, string sMetricName)
+        private static string Report(string sSource, EntryRoomToViewVideoStep step, long lPid, string sContext, string sDesc, long iCode, string sMetricName)
         {
             long now = Environment.TickCount64;
             if (string.IsNullOrEmpty(sContext))

@@ -44,19 +44,23 @@ namespace BelvaTra.Report
                     vDimension = (metricDims ?? new List<Tuple<string, string>>()).Select(d => new ZENTERIX.Dimension { sName = d.Item1 ?? "", sValue = d.Item2 ?? "" }).ToList(),
                     vFiled = (metricValues ?? new List<Tuple<string, double>>()).Select(v => new ZENTERIX.Field { sName = v.Item1 ?? "", fValue = v.Item2 }).ToList(),
                 };
-                if (_crossSend != null)
-                {
-                    _crossSend(WupHelper.RespToBytes(detail).ToList());
-                    return;
-                }
-                _details.Enqueue(detail);
-                if (bImmediately)
+                Report(detail);
+                if (bImmediately && _crossSend == null)
                     Flush();
             }
             catch (Exception ex)
             {
                 LogUtils.Error("Metric", "report " + sMetricName + " error: " + ex.Message);
             }
+        }
+
+        /// <summary>A metric already built, such as one a web page hands over.</summary>
+        public static void Report(ZENTERIX.MetricDetail detail)
+        {
+            if (_crossSend != null)
+                _crossSend(WupHelper.RespToBytes(detail).ToList());
+            else
+                _details.Enqueue(detail);
         }
 
         /// <summary>A metric another process sent here.</summary>

@@ -34,19 +34,19 @@ namespace BelvaTra.Report
             ReportEventWithPropParam(eventId, desc, null, "", "");
         }
 
-        public static void ReportEventWithPropParam(string eventId, string desc, List<Tuple<string, string>> props, string page, string area = "")
+        public static void ReportEventWithPropParam(string eventId, string value, List<Tuple<string, string>> propsParam, string module = "", string element = "")
         {
             var item = new Dictionary<string, object>
             {
                 { "eid", eventId },
-                { "eid_desc", desc ?? "" },
+                { "eid_desc", value ?? "" },
                 { "uid", _lUid },
-                { "curpage", page ?? "" },
-                { "curlocation", area ?? "" },
+                { "curpage", module ?? "" },
+                { "curlocation", element ?? "" },
                 { "time", DateTimeOffset.Now.ToUnixTimeMilliseconds() },
             };
-            if (props != null && props.Count > 0)
-                item["prop"] = props.ToDictionary(p => p.Item1, p => p.Item2);
+            if (propsParam != null && propsParam.Count > 0)
+                item["prop"] = propsParam.ToDictionary(p => p.Item1, p => p.Item2);
             ReportString(JsonConvert.SerializeObject(item));
         }
 
