@@ -11,7 +11,6 @@ using System.Windows;
 using DaldeVio.ViewModel;
 using BelvaTra;
 using BelvaTra.ActionBus;
-using BelvaTra.Download;
 using BelvaTra.Login;
 using BelvaTra.Net;
 using VelreNex.SolvoVo;

@@ -369,14 +369,14 @@ namespace ObroLia
             return _chilidWindow == null;
         }
 
-        public void SetNeedRefreshDpi(bool need)
+        public void SetNeedRefreshDpi(bool b)
         {
-            _needRefreshDpi = need;
+            _needRefreshDpi = b;
         }
 
-        public void SetCheckSkinBottom(bool check)
+        public void SetCheckSkinBottom(bool b)
         {
-            _useCheckSkinBottom = check;
+            _useCheckSkinBottom = b;
         }
 
         /// <summary>

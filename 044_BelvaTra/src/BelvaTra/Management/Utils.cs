@@ -2,6 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Text;
+using BelvaTra.Log;
 using Microsoft.Win32;
 
 namespace BelvaTra.Management
@@ -22,6 +23,15 @@ namespace BelvaTra.Management
             }
             return _machineId;
         }
+        /// <summary>
+        /// Start of the management module in the main process: the machine id and the device facts
+        /// are read once and logged.
+        /// </summary>
+        public static void UsingManagement()
+        {
+            LogUtils.Log("Management", "machine " + GetMachineId() + ", " + GetOsVersion() + ", " + GetCpuName() + ", " + GetPhysicalMemory());
+        }
+
             /// <summary>The id reported for this device; the same as GetMachineId.</summary>
         public static string GetDeviceID()
         {

@@ -24,6 +24,16 @@ namespace BelvaTra.Report
             _heartKeySend = heartKeySend;
         }
 
+        /// <summary>
+        /// The main process is where the events of all processes end: no analytics endpoint is named
+        /// in the code, so they go to the log, which is uploaded with it.
+        /// </summary>
+        public static void UsingWelriTo()
+        {
+            if (_send == null)
+                _send = data => LogUtils.Log("WelriTo", data);
+        }
+
         public static void SetUid(long lUid)
         {
             _lUid = lUid;

@@ -16,7 +16,6 @@ using System.Threading.Tasks;
 using FXPipeWrapper;
 using System.Threading;
 using LocalAnchorTaf;
-using ZenterixAnchorTaf;
 using BelvaTra.Log;
 using BelvaTra.MsgBus;
 using System.Collections.Concurrent;

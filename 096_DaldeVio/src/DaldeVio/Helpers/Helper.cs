@@ -16,7 +16,7 @@ namespace DaldeVio.Helpers
         /// <param name="width"></param>
         /// <param name="height"></param>
         /// <returns></returns>
-        public static string GetUrlMd5(string sUrl, int width, int height)
+        public static string GetUrlMd5(string sUrl, int width, int height = 0)
         {
             var md5 = StringTools.NewGetStringMD5(sUrl);
             md5 = $"{width}-{height}-{md5}";
@@ -31,6 +31,14 @@ namespace DaldeVio.Helpers
         /// <param name="width"></param>
         /// <param name="height"></param>
         /// <param name="act"></param>
+        /// <summary>
+        /// Width only; the height follows the image's aspect ratio.
+        /// </summary>
+        public static void GetFileCacheImageOrDownLoad(string sMd5, string sUrl, int width, Action<string, BitmapImage> act)
+        {
+            GetFileCacheImageOrDownLoad(sMd5, sUrl, width, 0, act);
+        }
+
         public static async void GetFileCacheImageOrDownLoad(string sMd5, string sUrl, int width, int height, Action<string, BitmapImage> act)
         {
             BitmapImage bmp = null;

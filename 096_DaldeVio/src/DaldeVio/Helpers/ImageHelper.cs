@@ -13,6 +13,18 @@ namespace DaldeVio.Helpers
     public class ImageHelper
     {
         /// <summary>
+        /// Decode sizes, in pixels, of the welfare images; they match the slots in the welfare views.
+        /// </summary>
+        public enum Ui
+        {
+            TaskTagIconHeight = 16,
+            TaskAwardIconWidthHeight = 24,
+            TaskIconHeight = 40,
+            TaskBgHeight = 72,
+            PointMall_ItemWidthHeight = 80,
+        }
+
+        /// <summary>
         /// 图片缓存
         /// </summary>
         private static readonly ConcurrentDictionary<string, BitmapImage> MapDefaultImage = new ConcurrentDictionary<string, BitmapImage>();

@@ -1,6 +1,4 @@
-using ZenterixAnchorTaf;
 using BelvaTra;
-using BelvaTra.Import;
 using BelvaTra.Log;
 using LocalAnchorTaf;
 using Microsoft.Win32;

@@ -47,11 +47,11 @@ namespace PriviZa.Landing
         } = "";
 
 
-        public Dictionary<string, string> extra
+        public Dictionary<string, byte[]> extra
         {
             get;
             set;
-        } = new Dictionary<string, string>();
+        } = new Dictionary<string, byte[]>();
 
 
         public AdvReportInfo ReportInfo
@@ -82,7 +82,7 @@ namespace PriviZa.Landing
             this.AdvertiseId = ins.Read(this.AdvertiseId, 2, false);
             this.ShowType = ins.Read(this.ShowType, 3, false);
             this.adenvReqUniqId = ins.Read(this.adenvReqUniqId, 4, false);
-            this.extra = ins.Read<Dictionary<string, string>>(this.extra, 5, false);
+            this.extra = ins.Read<Dictionary<string, byte[]>>(this.extra, 5, false);
             this.ReportInfo = ins.Read<AdvReportInfo>(this.ReportInfo, 6, false);
             this.SlotCode = ins.Read(this.SlotCode, 7, false);
             this.AdvUuid = ins.Read(this.AdvUuid, 8, false);

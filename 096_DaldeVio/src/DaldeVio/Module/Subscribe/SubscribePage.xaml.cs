@@ -11,7 +11,9 @@ using DaldeVio.Module.Subscribe.Model;
 using DaldeVio.Module.Subscribe.UI;
 using DaldeVio.Module.Subscribe.ViewModel;
 using DaldeVio.UI;
+using BelvaTra.Report;
 using BelvaTra.Tools;
+using BelvaTra.UI;
 using BelvaTra.UI.Controls.HyScrollViewer;
 using BelvaTra.UI.Controls.Pages;
 

@@ -4,7 +4,6 @@ using BelvaTra.Tools;
 using BelvaTra.UI;
 using BelvaTra.UI.Wnd;
 using VelreNex.Applet;
-using VelreNex.HYLayout;
 using System;
 using System.Threading.Tasks;
 using System.Windows;

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using BelvaTra.UI;
-using HYAdv;
 using PriviZa.Config;
 using PriviZa.Rsp;
 using PriviZa;
-using DaldeVio.Module.Advertise.Helper;
 using DaldeVio.Module.Advertise.ViewModel;
 using PriviZa.WXGame;
 using BelvaTra.Report;

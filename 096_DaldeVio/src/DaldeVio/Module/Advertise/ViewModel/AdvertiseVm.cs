@@ -8,7 +8,6 @@ using System.Text;
 using System.Text.Encodings.Web;
 using System.Text.Json;
 using DaldeVio.Module.Advertise.Model;
-using DaldeVio.Utils;
 using DaldeVio.Web2;
 using PriviZa;
 using PriviZa.Config;
@@ -31,9 +30,6 @@ using Wup;
 using ZENTERIX;
 using BelvaTra.Log;
 using Wup.Jce;
-using HYLivingMsgBus;
-using VelreNex.HYClient;
-using ZENTERIX.JceExtend;
 using PresenterServer;
 
 namespace DaldeVio.Module.Advertise.ViewModel

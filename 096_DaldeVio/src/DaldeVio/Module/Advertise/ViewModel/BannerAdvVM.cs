@@ -139,7 +139,7 @@ namespace DaldeVio.Module.Advertise.ViewModel
                                 }
                             }
                             // 此处判断服务到 AppTemplateId 的设计
-                            if (Enum.IsDefined(typeof(MediaAdvTemplate), advertiseInfo.TemplateId) && advertiseInfo.TemplateId != (int)MediaAdvTemplate.NONE)
+                            if (Enum.IsDefined(typeof(MediaAdvTemplate), advertiseInfo.TemplateId) && advertiseInfo.TemplateId != (int)MediaAdvTemplate.None)
                             {
                                 if (null == bannerAdvInfo)
                                     bannerAdvInfo = new BannerAdvInfo();

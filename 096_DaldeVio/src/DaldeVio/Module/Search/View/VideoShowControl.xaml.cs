@@ -59,7 +59,7 @@ namespace DaldeVio.Module.Search.View
                     // Both the open request and the report below read data.tVideoInfo; a null
                     // tVideoInfo throws here and the catch swallows it, so neither the video opens
                     // nor the click is reported.
-                    SearchVm.Instance.ShowSelectedVideo(data.tVideoInfo.lVid, data.sTitle, data.tVideoInfo.sTraceId);
+                    SearchVm.Instance.ShowSelectedVideo(data.tVideoInfo.lVid, data.sTitle, data.sTraceId);
 
                     // 上报点击事件
                     var viewName = "搜索结果页";

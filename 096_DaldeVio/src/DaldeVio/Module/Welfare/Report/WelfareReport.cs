@@ -8,6 +8,14 @@ namespace DaldeVio.Module.Welfare.Report;
 public class WelfareReport
 {
     /// <summary>
+    /// Scene of the point-mall reports; the task popup passes 1 itself.
+    /// </summary>
+    public enum ReportFromType
+    {
+        WelfareCenter,
+    }
+
+    /// <summary>
     /// Reports a task reward click. The result field is sent only when result is 0 or 1; any other
     /// value leaves it out.
     /// </summary>

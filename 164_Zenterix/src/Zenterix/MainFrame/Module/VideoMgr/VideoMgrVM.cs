@@ -2,6 +2,7 @@ using BelvaTra.Plugin.Interface;
 using BelvaTra.Plugin;
 using BelvaTra.UI;
 using VelreNex;
+using SolvoVo = VelreNex.SolvoVo;
 using System.Collections.Generic;
 using Wup.Jce;
 

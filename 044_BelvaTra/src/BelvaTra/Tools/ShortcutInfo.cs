@@ -1,4 +1,4 @@
-namespace Zenterix.UpdatePlugin.tool
+namespace BelvaTra.Tools
 {
     public class ShortcutInfo
     {

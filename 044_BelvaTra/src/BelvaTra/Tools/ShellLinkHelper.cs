@@ -1,6 +1,6 @@
 using System.Text;
 
-namespace Zenterix.UpdatePlugin.tool
+namespace BelvaTra.Tools
 {
     public class ShellLinkHelper
     {

@@ -1,0 +1,8 @@
+namespace PresenterServer
+{
+    /// <summary>Client os sent in ConfigReq.os.</summary>
+    public enum EAdvOs
+    {
+        Pc,
+    }
+}
