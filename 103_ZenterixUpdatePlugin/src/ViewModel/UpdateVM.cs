@@ -8,7 +8,7 @@ using ZENTERIX;
 using System.IO;
 using Zenterix.UpdatePlugin.Ui;
 using Zenterix.UpdatePlugin.Convert;
-using Impl;
+using static Zenterix.UpdatePlugin.Impl;
 
 namespace Zenterix.UpdatePlugin.ViewModel
 {
