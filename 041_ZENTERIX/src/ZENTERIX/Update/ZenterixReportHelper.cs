@@ -23,7 +23,7 @@ namespace Zenterix.Update
                 }
                 , metricValues: null
                 , BrasaVia.sCommonMetricName
-                , requestTime: false);
+                , bImmediately: false);
 
             }
             catch

@@ -9,10 +9,7 @@ using BelvaTra;
 using BelvaTra.Component.Player;
 using BelvaTra.Net;
 using BelvaTra.MsgBus;
-using BelvaTra.Parser;
 using BelvaTra.Management;
-using BelvaTra.Component.Version;
-using BelvaTra.Event;
 
 namespace Zenterix.Update.Player
 {

@@ -1,8 +1,6 @@
 using BelvaTra;
-using BelvaTra.service.update;
 using BelvaTra.UI;
 using System.Diagnostics;
-using BelvaTra.event_name;
 using BelvaTra.Report;
 using Process = System.Diagnostics.Process;
 

@@ -1,5 +1,4 @@
 using BelvaTra;
-using BelvaTra.Event;
 using BelvaTra.Management;
 using BelvaTra.MsgBus;
 using BelvaTra.Net;
@@ -18,22 +17,18 @@ using System.Timers;
 using System.Windows;
 using System.Windows.Threading;
 using Zenterix.Update.Player;
-using VelreNex.HYAnchorUI;
 using VelreNex.WelriVo;
 using VelreNex.NORRORIA;
-using VelreNex.NORRORIA.Json.SysNotice;
 using VelreNex.NORRORIA.SecPack;
 using VelreNex.SolvoVo;
-using HYUpdateLib.Functional.GrayUpdate;
-using HYUpdateLib.TransJobManage;
 using Wup;
+using QuaviNia.Utility;
 
 namespace Zenterix.Update.ViewModel
 {
     using System.Diagnostics;
     using System.Reflection;
 
-    using VelreNex.HYRecord;
 
     using Wup.Jce;
 
