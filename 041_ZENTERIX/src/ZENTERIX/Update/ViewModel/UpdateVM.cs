@@ -853,6 +853,8 @@ namespace Zenterix.Update.ViewModel
 
                 if (this._updateUseFileP2P)
                 {
+                    ctx.bUseP2P = true;
+                    ctx.iP2PTimeoutMinutes = this._updateP2PTimeoutMinutes;
                     // The anonymous id is sent only when file P2P is on and no user is logged in
                     // (lUid 0).
                     if (ctx.lUid == 0)
