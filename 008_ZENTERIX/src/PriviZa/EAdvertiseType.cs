@@ -37,5 +37,7 @@ namespace PriviZa
         BigCard,
         NotifyPopup,
         RewardPreloadReq,
+        // The banner card arrives as AdvertiseBcAndHcMsg.tBigCardMsg, so it is the big-card slot.
+        BannerCardReq = BigCard,
     }
 }

@@ -35,6 +35,18 @@ namespace SelmeNia
 		kSecPackType_Cmd_WndVisible = 11001,
 		kSecPackType_Cmd_LiveWatchMode = 11002,
 		kSecPackType_Cmd_MainWndState = 11003,
+		// Names the live room side of a later version uses for the values above.
+		kSecPackType_Taf_Respones = kSecPackType_Taf_Response,
+		kSecPackType_Push_Message = kSecPackType_Taf_PushMessage,
+		kSecPackType_RegGroup_Respones = kSecPackType_RegGroup_Response,
+		kSecPackType_CrossAppExit = kSecPackType_Cross_AppExit,
+		kSecPackType_Event_Skin = kSecPackType_Cmd_EventSkin,
+		kSecPackType_Cmd_Watch = kSecPackType_Cmd_EnterWatch,
+		kSecPackType_Login_Token = kSecPackType_Cmd_LoginToken,
+		kSecPackType_Cross_UpdateGuid = kSecPackType_Cmd_Guid,
+		kSecPackType_Update_SolteRenVisible = kSecPackType_Cmd_WndVisible,
+		kSecPackType_Update_DaldeVioState = kSecPackType_Cmd_MainWndState,
+		kSecPackType_Notice_StopRecoveLockTray = 11004,
 	}
 }
 

@@ -1,5 +1,5 @@
 using DaldeVio.TitleBar.Setting.ViewModel;
-using DaldeVio.TitleBar.Setting.Ui;
+using Zenterix.SettingModel.Ui;
 using System;
 using System.Diagnostics;
 using System.Runtime;
