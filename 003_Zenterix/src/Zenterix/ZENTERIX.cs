@@ -1,4 +1,3 @@
-using Tup.Tars;
 
 namespace ZENTERIX
 {

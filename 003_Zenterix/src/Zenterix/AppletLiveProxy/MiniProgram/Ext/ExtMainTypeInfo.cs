@@ -1,4 +1,3 @@
-using Zenterix.HAL;
 using ZENTERIX;
 using System;
 using System.Linq;

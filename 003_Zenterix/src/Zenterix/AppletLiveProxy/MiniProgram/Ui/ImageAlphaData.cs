@@ -1,8 +1,6 @@
 using System;
 using System.Windows;
-using AppRpcRenderImpl2;
 using VelreNex.Applet;
-using VelreNex.Common.Utils;
 
 namespace Zenterix.AppletLiveProxy.MiniProgram.Ui
 {

@@ -10,17 +10,13 @@ using System.Windows.Interop;
 using System.Windows.Input;
 using System.Windows.Threading;
 using System.Runtime.InteropServices;
-using Wkeyh;
 using Zenterix.AppletLiveProxy;
-using VelreNex.WkeyhProxy;
 using VelreNex.Applet;
-using VelreNex.GodOfPop;
 using Wup;
 using Wup.Jce;
 using BelvaTra.UI;
 using BelvaTra.UI.Wnd;
 using System.Windows.Media.Effects;
-using Ark.TopLive;
 using System.Threading;
 
 namespace Zenterix.AppletLiveProxy.MiniProgram.Ui

@@ -20,7 +20,7 @@ namespace Zenterix.AppletLiveProxy.MiniProgram.Ui
     /// Hosts an out-of-process web view window, reparents it into this control's window, and
     /// forwards commands to it over the message pipe keyed by _guid.
     /// </summary>
-    public class WebRpcSubWindow : UserControl
+    public partial class WebRpcSubWindow : UserControl
     {
         private bool _isCefSharp = false;
         private string _guid = "";

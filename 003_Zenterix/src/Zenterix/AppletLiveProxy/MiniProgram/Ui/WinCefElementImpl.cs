@@ -1,8 +1,6 @@
 using System;
 using System.Windows;
-using BelvaTra.Bases;
 using BelvaTra.Tools;
-using BelvaTra.Protocols.Bases;
 using H = Zenterix.AppletLiveProxy;
 
 namespace Zenterix.AppletLiveProxy.MiniProgram.Ui
