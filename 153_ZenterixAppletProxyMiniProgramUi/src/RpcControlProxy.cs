@@ -3,6 +3,7 @@ using System;
 using System.Linq;
 using Wup;
 using Wup.Jce;
+using Zenterix.AppletLiveProxy.MiniProgram.Ui;
 
 namespace Zenterix.AppletProxy.MiniProgram.Ui
 {
