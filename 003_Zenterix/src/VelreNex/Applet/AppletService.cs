@@ -22,11 +22,16 @@ namespace VelreNex.Applet
         public static AppletService Instance => lazyInstance.Value;
 
         /// <summary>
-        /// Frame times by resolution for the off-screen controls; empty until the server sends it.
+        /// Frame times by resolution for the off-screen controls; while empty they draw every 30 ms.
         /// </summary>
         public AppletServerConfig appletConfig { get; set; } = new AppletServerConfig();
 
-        public RpcControlManger RpcControlManger { get; } = new RpcControlManger();
+        /// <summary>
+        /// Made with the first control message, so that no WPF type loads before one arrives.
+        /// </summary>
+        public RpcControlManger RpcControlManger => _rpcControlManger.Value;
+
+        private Lazy<RpcControlManger> _rpcControlManger = new Lazy<RpcControlManger>();
 
         private NamedPipeServer _pipeServer;
         private Action<byte[]> _push;
@@ -139,10 +144,6 @@ namespace VelreNex.Applet
                         if (protocol.sSecPck == typeof(OpenWebViewRsp).ToString())
                         {
                             CefViewHelp.Instance.OnOpenWebViewRsp(WupHelper.ByteToResp<OpenWebViewRsp>(data));
-                        }
-                        else if (protocol.sSecPck == typeof(AppletServerConfig).ToString())
-                        {
-                            appletConfig = WupHelper.ByteToResp<AppletServerConfig>(data);
                         }
                         break;
                     default:

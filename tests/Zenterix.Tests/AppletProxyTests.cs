@@ -1,0 +1,174 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using VelreNex.Applet;
+using VelreNex.NORRORIA;
+using Wup;
+using Wup.Jce;
+using Xunit;
+using Zenterix.AppletLiveProxy;
+using Zenterix.AppletLiveProxy.MiniProgram.Ext;
+using Zenterix.AppletLiveProxy.MiniProgram.Ui;
+using ZENTERIX;
+
+namespace Zenterix.Tests
+{
+    public class AppletProxyTests
+    {
+        private static byte[] Frame(JceStruct jce, PrimaryPackType type)
+        {
+            return WupHelper.RespToBytes(new PrimaryProtocol
+            {
+                iUrl = (int)type,
+                sSecPck = jce.GetType().ToString(),
+                vData = WupHelper.RespToBytes(jce).ToList()
+            });
+        }
+
+        private static RpcControlMsg WebViewMsg(string guid, WebControlMessageType type, JceStruct args)
+        {
+            return new RpcControlMsg { sGuid = guid, iMsgType = (int)type, vData = WupHelper.RespToBytes(args).ToList() };
+        }
+
+        [Fact]
+        public void SentStructIsFramedAsTheAppletClientReadsIt()
+        {
+            var sent = new List<byte[]>();
+            var service = new AppletService(sent.Add);
+
+            service.ToSendClient(new CloseWebViewReq { guid = "g1" }, PrimaryPackType.kSecPackTypeApplet, false);
+
+            var protocol = WupHelper.ByteToResp<PrimaryProtocol>(Assert.Single(sent));
+            Assert.Equal((int)PrimaryPackType.kSecPackTypeApplet, protocol.iUrl);
+            Assert.Equal(typeof(CloseWebViewReq).ToString(), protocol.sSecPck);
+            Assert.Equal("g1", WupHelper.ByteToResp<CloseWebViewReq>(protocol.vData.ToArray()).guid);
+        }
+
+        [Fact]
+        public void OpenedWebViewGetsItsWindowOrItsError()
+        {
+            string guid = Guid.NewGuid().ToString();
+            int hwnd = 0;
+            string error = null;
+            CefViewHelp.Instance.InsertWebView(new WebviewInfo { guid = guid, actCreateSuccend = h => hwnd = h, actOnLoadingError = e => error = e });
+            var service = new AppletService(b => { });
+
+            service.DoClientMessage(Frame(new OpenWebViewRsp { guid = guid, bLoadSuccend = true, wndHandle = new IntPtr(0x1234) }, PrimaryPackType.kSecPackTypeApplet));
+            Assert.Equal(0x1234, hwnd);
+            Assert.Null(error);
+
+            service.DoClientMessage(Frame(new OpenWebViewRsp { guid = guid, bLoadSuccend = false, sReserve = "no cef" }, PrimaryPackType.kSecPackTypeApplet));
+            Assert.Equal("no cef", error);
+            CefViewHelp.Instance.CloseWebView(guid);
+        }
+
+        [Fact]
+        public void WebViewEventsReachTheCallbacksOfTheirViewOnly()
+        {
+            string guid = Guid.NewGuid().ToString();
+            var seen = new List<string>();
+            CefViewHelp.Instance.InsertWebView(new WebviewInfo
+            {
+                guid = guid,
+                actOnTitleChanged = t => seen.Add("title " + t),
+                actLoadStateChanged = l => seen.Add("loading " + l),
+                ActOnWebsiteNotice = (c, e) => seen.Add("notice " + c + " " + e)
+            });
+            var service = new AppletService(b => { });
+
+            service.DoClientMessage(Frame(WebViewMsg(guid, WebControlMessageType.TitleChanged, new CommandRpcArgs { sGuid = guid, sExt = "Room" }), PrimaryPackType.kSecPackTypeAppletWebViewMsg));
+            service.DoClientMessage(Frame(WebViewMsg(guid, WebControlMessageType.LoadStateChange, new CommandLoadStateChangeArgs { sGuid = guid, LoadState = true }), PrimaryPackType.kSecPackTypeAppletWebViewMsg));
+            service.DoClientMessage(Frame(WebViewMsg(guid, WebControlMessageType.DoWebsiteH5Notice, new CommandRpcArgs { sGuid = guid, sCommand = "close", sExt = "{}" }), PrimaryPackType.kSecPackTypeAppletWebViewMsg));
+            // Another view's event and one for a closed view change nothing.
+            service.DoClientMessage(Frame(WebViewMsg("other", WebControlMessageType.TitleChanged, new CommandRpcArgs { sGuid = "other", sExt = "x" }), PrimaryPackType.kSecPackTypeAppletWebViewMsg));
+            CefViewHelp.Instance.CloseWebView(guid);
+            service.DoClientMessage(Frame(WebViewMsg(guid, WebControlMessageType.TitleChanged, new CommandRpcArgs { sGuid = guid, sExt = "late" }), PrimaryPackType.kSecPackTypeAppletWebViewMsg));
+
+            Assert.Equal(new[] { "title Room", "loading True", "notice close {}" }, seen);
+        }
+
+        [Fact]
+        public void LostClientIsReportedAsACrashToEveryOpenView()
+        {
+            string guid = Guid.NewGuid().ToString();
+            int crash = 0;
+            CefViewHelp.Instance.InsertWebView(new WebviewInfo { guid = guid, ActOnCrash = c => crash = c });
+
+            CefViewHelp.Instance.OnClientLost(2);
+            CefViewHelp.Instance.CloseWebView(guid);
+            CefViewHelp.Instance.OnClientLost(3);
+
+            Assert.Equal(2, crash);
+        }
+
+        public class ProxyStandIn
+        {
+            public readonly List<RpcControlMsg> Received = new List<RpcControlMsg>();
+
+            public void ReceiveMessage(RpcControlMsg msg)
+            {
+                Received.Add(msg);
+            }
+        }
+
+        [Fact]
+        public void ControlMessageGoesToTheProxyBoundToItsGuidUntilRemoved()
+        {
+            var proxy = new ProxyStandIn();
+            var service = new AppletService(b => { });
+            var msg = new RpcControlMsg { sGuid = "mini", iMsgType = (int)RpcControlMessageType.SetLayout, vData = WupHelper.RespToBytes(new SetLayoutArgs()).ToList() };
+
+            service.BindMiniProgramProxy("mini", proxy);
+            service.DoClientMessage(Frame(msg, PrimaryPackType.kSecPackTypeAppletRpcCtrlMsg));
+            service.RemoveMiniProgramProxy("mini");
+            service.DoClientMessage(Frame(msg, PrimaryPackType.kSecPackTypeAppletRpcCtrlMsg));
+
+            Assert.Equal((int)RpcControlMessageType.SetLayout, Assert.Single(proxy.Received).iMsgType);
+        }
+
+        [Fact]
+        public void WebViewCommandsAndSyncUpdatesCarryTheNumbersTheClientReads()
+        {
+            Assert.Equal((int)WebControlMessageType.OpenUrl, (int)RPCType.RPCType_OpenUrl);
+            Assert.Equal((int)WebControlMessageType.CallH5Sdk, (int)RPCType.RPCType_SendRpcCallH5);
+            Assert.Equal((int)WebControlMessageType.KeyUpEvent, (int)RPCType.RPCType_SendKeyUpEvent);
+            Assert.Equal((int)RpcSyncWindowMsgType.UpdataSyncWindow, (int)RPCType.RPCType_UpdateSyncWindow);
+        }
+
+        private static ExtMain Extension(int versionType)
+        {
+            return new ExtMain
+            {
+                extFrontDomain = "https://ext.example/",
+                extVersionDetail = new ExtVersion
+                {
+                    extVersionType = versionType,
+                    extTestUri = "https://test.example/app/",
+                    extEndpoints = new List<ExtComEndpoint>
+                    {
+                        new ExtComEndpoint { extType = "pc_panel", extViewerPath = "panel.html" },
+                        new ExtComEndpoint { extType = "pc_fullscreen", extViewerPath = "full.html" }
+                    }
+                }
+            };
+        }
+
+        [Fact]
+        public void ExtensionUrlIsTheReleaseOrTestAddressOfItsEndpoint()
+        {
+            Assert.Equal("https://ext.example/panel.html", new ExtMainTypeInfo(Extension(0)).GetUrl());
+            Assert.Equal("https://test.example/app/full.html", new ExtMainTypeInfo(Extension(1), "PC_FULLSCREEN").GetUrl());
+        }
+
+        [Fact]
+        public void UnknownEndpointTypeKeepsTheCurrentOne()
+        {
+            var info = new ExtMainTypeInfo(Extension(0));
+
+            Assert.False(info.ReSetExtType("pc_popup"));
+            Assert.Equal("pc_panel", info.ExtType);
+            Assert.True(info.ReSetExtType("pc_fullscreen"));
+            Assert.Equal("https://ext.example/full.html", info.GetUrl());
+        }
+    }
+}
