@@ -1,6 +1,16 @@
+using System;
 using System.Collections.Generic;
-using DaldeVio.ViewModel;
+using System.IO;
+using System.IO.Pipes;
+using System.Linq;
+using System.Threading;
+using BelvaTra.MsgBus;
+using BelvaTra.Plugin;
+using DaldeVio.Web2;
+using ELCrossMsg;
 using VelreNex.SolvoVo;
+using Wup;
+using Wup.Jce;
 using Xunit;
 
 namespace Zenterix.Tests
@@ -8,33 +18,80 @@ namespace Zenterix.Tests
     public class StartRoutingTests
     {
         [Fact]
-        public void EnterMessageLoadsThePagePluginItNames()
+        public void EnterMessageLoadsThePagePluginTheLiteFrameNames()
         {
-            var asked = new List<string>();
-            var loader = new PluginLoader(name => { asked.Add(name); return null; });
+            var dir = Path.Combine(Path.GetTempPath(), "pages-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "PagePluginProbe.dll"), Path.Combine(dir, "Zenterix.LivesPage.dll"));
+            var oldDir = PluginService.Instance.PluginDir;
+            try
+            {
+                PluginService.Instance.PluginDir = dir;
+                Assert.NotNull(TorbeRen.MainFrame.MainVM.Instance);
 
-            loader.Route(new EnterLives { iGameId = 1, sGameName = "x" });
-            loader.Route(new EnterClass());
-            loader.Route(new EnterMatch());
-            loader.Route(new EnterHomePage());
-            // The shell's own pages and the live room open no plug-in.
-            Assert.False(loader.Route(new EnterSearch()));
-            Assert.False(loader.Route(new EnterWatch()));
+                MsgService.PostMsg(new EnterLives { iGameId = 1, sGameName = "x" }, MsgBusCrossMode.Local);
 
-            Assert.Equal(new[] { "Zenterix.LivesPage.dll", "Zenterix.ClassPage.dll", "Zenterix.MatchPage.dll", "Zenterix.HomePage.dll" }, asked);
+                // Nothing else loads the probe; it holds no PluginImpl, so the page stays unloaded.
+                Assert.Contains(AppDomain.CurrentDomain.GetAssemblies(), a => a.GetName().Name == "PagePluginProbe");
+            }
+            finally
+            {
+                PluginService.Instance.PluginDir = oldDir;
+            }
         }
 
         [Fact]
-        public void PluginMissingFromItsFolderIsRetriedOnTheNextMessage()
+        public void EnterMessageRoutesTheWebPageOverThePipe()
         {
-            var asked = new List<string>();
-            var loader = new PluginLoader(name => { asked.Add(name); return null; });
+            Web2Helper.Instance.StartProcess(false);
+            Assert.NotNull(DaldeVio.ViewModel.MainVM.Instance);
+            using var pipe = new NamedPipeClientStream(".", "guid.exe.111", PipeDirection.InOut);
+            pipe.Connect(5000);
+            var ready = new JceOutputStream();
+            ready.Write(0L, 0);
+            Send(pipe, SecPackType.kSecPackType_Ready, ready.toByteArray());
+            // The client answers the ready message with the log folder once the pipe is up.
+            Assert.Equal("@initlog", ReadUntil(pipe, SecPackType.kSecPackType_NotifyMsg).ReadString(0, false));
 
-            Assert.False(loader.Route(new EnterLives()));
-            Assert.False(loader.Route(new EnterLives()));
+            MsgService.PostMsg(new EnterLives { iGameId = 7, sGameName = "x" }, MsgBusCrossMode.Local);
 
-            Assert.Equal(2, asked.Count);
-            Assert.Null(loader.GetLoaded(typeof(EnterLives).ToString()));
+            Assert.Equal("/home/lives/7@x", ReadUntil(pipe, SecPackType.kSecPackType_GoWebRouter).ReadString(0, false));
+            Assert.True(DaldeVio.ViewModel.MainVM.Instance.bWeb2Visible);
+        }
+
+        private static void Send(Stream pipe, SecPackType kind, byte[] data)
+        {
+            var frame = WupHelper.RespToBytes(new CrossMsg { iUri = (int)kind, vData = data.ToList() });
+            var len = new byte[4];
+            System.Buffers.Binary.BinaryPrimitives.WriteInt32BigEndian(len, frame.Length);
+            pipe.Write(len, 0, 4);
+            pipe.Write(frame, 0, frame.Length);
+        }
+
+        private static JceInputStream ReadUntil(Stream pipe, SecPackType kind)
+        {
+            using var timeout = new CancellationTokenSource(5000);
+            while (true)
+            {
+                var len = ReadFull(pipe, 4, timeout.Token);
+                var msg = WupHelper.ByteToResp<CrossMsg>(ReadFull(pipe, System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(len), timeout.Token));
+                if (msg.iUri == (int)kind)
+                {
+                    return new JceInputStream(msg.vData.ToArray());
+                }
+            }
+        }
+
+        private static byte[] ReadFull(Stream pipe, int count, CancellationToken token)
+        {
+            var buffer = new byte[count];
+            for (int pos = 0; pos < count;)
+            {
+                int read = pipe.ReadAsync(buffer, pos, count - pos, token).GetAwaiter().GetResult();
+                Assert.True(read > 0);
+                pos += read;
+            }
+            return buffer;
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Windows;
+using BelvaTra.Logging;
 
 namespace DaldeVio
 {
@@ -15,6 +16,9 @@ namespace DaldeVio
         {
             try
             {
+                // Started first, so the start's own failures are recorded too.
+                LoggingImpl.Impl.UseLog4NetLogging("ZenterixPCLive", "DaldeVio");
+                LogHelper.LogInfo("==========================App Start==========================");
                 var mainFrame = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Zenterix.MainFrame.dll"));
                 var modInterface = mainFrame.GetType("Zenterix.MainFrame.ModInterface", true);
                 modInterface.GetMethod("RepairShort").Invoke(null, null);

@@ -1,35 +1,31 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
+using System.Threading.Tasks;
 using System.Windows;
 using BelvaTra.MsgBus;
 using BelvaTra.UI;
-using DaldeVio.Module.History;
-using DaldeVio.Module.Search;
-using DaldeVio.Module.Subscribe;
 using DaldeVio.Module.Watch;
 using DaldeVio.ViewModel;
+using DaldeVio.Web2;
 using VelreNex.SolvoVo;
 using static DaldeVio.ViewModel.MainVM;
 
 namespace DaldeVio
 {
     /// <summary>
-    /// The client's main window: title bar, left navigation and the page of MainVM.ModeTag.
+    /// The client's main window: title bar, left navigation and the page area, where the web
+    /// process draws the pages and the live room plays.
     /// </summary>
     public partial class MainWindow : Window
     {
-        /// <summary>
-        /// Pages are created once and kept, so a page keeps its state when the user comes back.
-        /// </summary>
-        private readonly Dictionary<string, object> _pages = new Dictionary<string, object>();
-
         public TopWindow TopWindow { get; private set; }
 
         public MainWindow()
         {
             InitializeComponent();
             MainVM.Instance.HyClientMainWindow = this;
+            // Web2Container moves itself between this grid and the full-screen window.
+            Web2Helper.Instance.g_pageContainer = PageContainer;
             // Made before the first Show, so it follows the window from its first appearance.
             TopWindow = new TopWindow(this);
             MainVM.Instance.PropertyChanged += MainVM_PropertyChanged;
@@ -42,6 +38,8 @@ namespace DaldeVio
             {
                 WatchProxy.Instance.Init(this);
                 MsgService.PostMsg(new EnterHomePage());
+                // The network starts after the window is queued; the config waits for it.
+                Task.Delay(2000).ContinueWith(t => MainVM.Instance.ReqAppConfig());
             }
             catch (Exception ex)
             {
@@ -49,48 +47,34 @@ namespace DaldeVio
             }
         }
 
+        /// <summary>
+        /// Brings the window back from the tray, the task bar or behind other windows.
+        /// </summary>
+        public void DoShowWindow()
+        {
+            Show();
+            if (WindowState == WindowState.Minimized)
+            {
+                WindowState = WindowState.Normal;
+            }
+            Activate();
+        }
+
         private void MainVM_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == nameof(MainVM.ModeTag))
+            if (e.PropertyName == nameof(MainVM.ModeTag) || e.PropertyName == nameof(MainVM.bWeb2Visible))
             {
-                Helper.InvokeOnUIAsync(ShowPage);
+                Helper.InvokeOnUIAsync(UpdatePageArea);
             }
         }
 
-        private void ShowPage()
+        private void UpdatePageArea()
         {
             try
             {
                 var vm = MainVM.Instance;
-                // In-assembly pages are keyed by mode, plug-in pages by their message.
-                var key = vm.ModeTag switch
-                {
-                    PageModeTag.Mode_Search or PageModeTag.Mode_Subscribe or PageModeTag.Mode_History or PageModeTag.Mode_Watch => vm.ModeTag.ToString(),
-                    _ => vm.sCurPageUri
-                };
-                if (key == null)
-                {
-                    return;
-                }
-
-                if (!_pages.TryGetValue(key, out var page))
-                {
-                    page = vm.ModeTag switch
-                    {
-                        PageModeTag.Mode_Search => new SearchPage(),
-                        PageModeTag.Mode_Subscribe => new SubscribePage(),
-                        PageModeTag.Mode_History => new HistoryPage(),
-                        PageModeTag.Mode_Watch => new WatchLayout(),
-                        _ => vm.Loader.GetLoaded(key)?.CreateElement()
-                    };
-                    if (page == null)
-                    {
-                        return;
-                    }
-                    _pages[key] = page;
-                }
-
-                PageArea.Content = page;
+                watchLayout.Visibility = vm.ModeTag == PageModeTag.Mode_Watch ? Visibility.Visible : Visibility.Collapsed;
+                web2Container.Visibility = vm.bWeb2Visible ? Visibility.Visible : Visibility.Collapsed;
             }
             catch (Exception ex)
             {

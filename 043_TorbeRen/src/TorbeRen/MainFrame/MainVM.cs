@@ -18,7 +18,6 @@ using System.Windows.Media.Animation;
 using System.Timers;
 using System.Windows;
 using TorbeRen.MainFrame.Model;
-using MsgLoop;
 
 using Newtonsoft.Json;
 using System.Threading.Tasks;
@@ -32,6 +31,8 @@ using BelvaTra.Report;
 using System.Windows.Controls;
 using BelvaTra.Plugin.Interface;
 using BelvaTra.MsgBox;
+using MainWindow = DaldeVio.MainWindow;
+using ModInterface = Zenterix.MainFrame.ModInterface;
 
 namespace TorbeRen.MainFrame
 {

@@ -3,6 +3,7 @@ using System.Windows;
 using BelvaTra;
 using BelvaTra.UI;
 using BelvaTra.UI.Wnd;
+using MainWindow = DaldeVio.MainWindow;
 
 namespace TorbeRen.MainFrame
 {

@@ -31,6 +31,12 @@ namespace BelvaTra.MsgBus
         {
             MsgService.Register(this);
         }
+
+        /// <summary>Posts a message on the bus as this module, which does not get it back.</summary>
+        public void PostMsg(JceStruct msg, MsgBusCrossMode mode = MsgBusCrossMode.None)
+        {
+            MsgService.PostMsg(msg, mode, null, this);
+        }
     }
 
     /// <summary>

@@ -3,9 +3,11 @@ using System.Collections.Generic;
 using System.Windows;
 using BelvaTra;
 using BelvaTra.MsgBus;
+using BelvaTra.Login;
 using BelvaTra.Net;
 using BelvaTra.UI;
 using DaldeVio.Module.Watch;
+using DaldeVio.Web2;
 using VelreNex.SolvoVo;
 using Wup;
 using Wup.Jce;
@@ -14,8 +16,8 @@ using ZENTERIX;
 namespace DaldeVio.ViewModel
 {
     /// <summary>
-    /// The shell's view model: it routes the page messages of the bus (page plug-ins through
-    /// PluginLoader, the live room through WatchProxy) and holds the state the pages share.
+    /// The shell's view model: it routes the page messages of the bus (the web pages through
+    /// Web2Helper, the live room through WatchProxy) and holds the state the pages share.
     /// </summary>
     public class MainVM : ViewModelBase
     {
@@ -35,7 +37,7 @@ namespace DaldeVio.ViewModel
         public static MainVM Instance { get; } = new MainVM();
 
         private readonly MsgBusImpl m_mainBus = new MsgBusImpl();
-        private readonly PluginLoader m_loader = new PluginLoader();
+        private readonly MainBusImpl m_linkBus = new MainBusImpl();
 
         private MainVM()
         {
@@ -45,16 +47,21 @@ namespace DaldeVio.ViewModel
                 {
                     typeof(EnterHomePage).ToString(),
                     typeof(EnterLives).ToString(),
-                    typeof(EnterClass).ToString(),
                     typeof(EnterMatch).ToString(),
+                    typeof(EnterVideoPage).ToString(),
+                    typeof(EnterH5WebPage).ToString(),
                     typeof(EnterSearch).ToString(),
                     typeof(EnterSubscribe).ToString(),
                     typeof(EnterHistoryPage).ToString(),
                     typeof(EnterWatch).ToString(),
                     typeof(VelreNex.WelriVo.AppServerCfg).ToString(),
+                    typeof(LoginStateChangeNotcie).ToString(),
                 });
                 m_mainBus.InvokeBusRecv = OnCallBusRecv;
                 MsgService.Register(m_mainBus);
+                // The telmeto links and ShowMainWindow requests of the other modules.
+                m_linkBus.InvokeBusRecv = m_linkBus.HandleMsgBus;
+                MsgService.Register(m_linkBus);
             }
             catch (Exception e)
             {
@@ -71,22 +78,12 @@ namespace DaldeVio.ViewModel
         /// </summary>
         public VelreNex.WelriVo.AppServerCfg appServerConfig { get; set; }
 
-        /// <summary>
-        /// The plug-in of a page message once loaded; the window shows its element.
-        /// </summary>
-        public PluginLoader Loader => m_loader;
-
         private PageModeTag _modeTag = PageModeTag.Mode_None;
         public PageModeTag ModeTag
         {
             get { return _modeTag; }
             set { Set(nameof(ModeTag), ref _modeTag, value); }
         }
-
-        /// <summary>
-        /// Full type name of the last page message, so the window knows which plug-in to show.
-        /// </summary>
-        public string sCurPageUri { get; private set; }
 
         private bool _bWeb2Visible;
         public bool bWeb2Visible
@@ -184,17 +181,7 @@ namespace DaldeVio.ViewModel
             {
                 try
                 {
-                    var wnd = HyClientMainWindow;
-                    if (wnd == null)
-                    {
-                        return;
-                    }
-                    wnd.Show();
-                    if (wnd.WindowState == WindowState.Minimized)
-                    {
-                        wnd.WindowState = WindowState.Normal;
-                    }
-                    wnd.Activate();
+                    HyClientMainWindow?.DoShowWindow();
                 }
                 catch (Exception e)
                 {
@@ -300,48 +287,105 @@ namespace DaldeVio.ViewModel
         }
 
         /// <summary>
-        /// A page plug-in gets its message before the page switches, so it already holds its data
-        /// when it becomes visible.
+        /// Asks the server for the client's configs, as the lite frame's MainVM does, and hands
+        /// the answer to every module through the bus as AppServerCfg.
+        /// </summary>
+        public void ReqAppConfig()
+        {
+            try
+            {
+                var req = new GetConfigReq { tId = FXService.Instance.UserId() };
+                req.mpVariable = new Dictionary<string, string> { { "AppConfig", "1" }, { "client_mid", BelvaTra.Management.Utils.GetMachineId() } };
+                var tafReq = new TafReq();
+                tafReq.reqPack = WupHelper.MakeupPacket(req, "mobileui", "getConfig");
+                tafReq.OnCallRsp = rsp =>
+                {
+                    try
+                    {
+                        if (rsp == null || rsp.iSuccess != 0 || rsp.retCode != 0)
+                        {
+                            LogHelper.LogError("req app config error!");
+                            return;
+                        }
+                        var cfgRsp = WupHelper.PacketToResp<GetConfigRsp>(rsp.rspPack);
+                        var cfg = new VelreNex.WelriVo.AppServerCfg();
+                        cfg.dictAllCfg = cfgRsp.mpConfig ?? new Dictionary<string, string>();
+                        cfg.dictExperiment = cfgRsp.mpExperiment ?? new Dictionary<string, string>();
+                        if (cfg.dictAllCfg.TryGetValue("AppConfigJson", out var sConfig))
+                        {
+                            cfg.sConfig = sConfig ?? "";
+                        }
+                        MsgService.PostMsg(cfg);
+                    }
+                    catch (Exception e)
+                    {
+                        LogHelper.LogError(e.Message);
+                    }
+                };
+                NetService.Instance.Req(tafReq);
+            }
+            catch (Exception e)
+            {
+                LogHelper.LogError(e.Message);
+            }
+        }
+
+        /// <summary>
+        /// Each page message routes the web page area through Web2Helper; entering a room shows
+        /// the live room instead.
         /// </summary>
         private void OnCallBusRecv(string uri, List<byte> data, IMsgBus sender, bool bcross, Dictionary<string, object> objMap)
         {
             try
             {
-                JceStruct jce = null;
-                var mode = PageModeTag.Mode_None;
+                var web2 = Web2Helper.Instance;
                 if (uri == typeof(EnterHomePage).ToString())
                 {
-                    jce = WupHelper.ByteToResp<EnterHomePage>(data);
-                    mode = PageModeTag.Mode_Home;
+                    web2.GoToHome();
+                    SetMode(PageModeTag.Mode_Home);
                 }
                 else if (uri == typeof(EnterLives).ToString())
                 {
                     var lives = WupHelper.ByteToResp<EnterLives>(data);
                     SetCurGameId(lives.iGameId);
-                    jce = lives;
-                    mode = PageModeTag.Mode_Live;
-                }
-                else if (uri == typeof(EnterClass).ToString())
-                {
-                    jce = WupHelper.ByteToResp<EnterClass>(data);
-                    mode = PageModeTag.Mode_Class;
+                    web2.GoToLives(lives.iGameId, lives.sGameName);
+                    SetMode(PageModeTag.Mode_Live);
                 }
                 else if (uri == typeof(EnterMatch).ToString())
                 {
-                    jce = WupHelper.ByteToResp<EnterMatch>(data);
-                    mode = PageModeTag.Mode_Match;
+                    web2.GoToMatch();
+                    SetMode(PageModeTag.Mode_Match);
+                }
+                else if (uri == typeof(EnterVideoPage).ToString())
+                {
+                    var video = WupHelper.ByteToResp<EnterVideoPage>(data);
+                    web2.GoToVideo(video.Vid, "");
+                    SetMode(PageModeTag.Mode_None);
+                }
+                else if (uri == typeof(EnterH5WebPage).ToString())
+                {
+                    var h5 = WupHelper.ByteToResp<EnterH5WebPage>(data);
+                    if (h5.CurGameId == (int)EHomeGameId.EGame_Community)
+                    {
+                        web2.GoToCommunity(h5.H5Url);
+                        SetMode(PageModeTag.Mode_None);
+                    }
                 }
                 else if (uri == typeof(EnterSearch).ToString())
                 {
-                    mode = PageModeTag.Mode_Search;
+                    var search = WupHelper.ByteToResp<EnterSearch>(data);
+                    web2.GoToSearch(search.sSearchKey);
+                    SetMode(PageModeTag.Mode_Search);
                 }
                 else if (uri == typeof(EnterSubscribe).ToString())
                 {
-                    mode = PageModeTag.Mode_Subscribe;
+                    web2.GoToSubscribe();
+                    SetMode(PageModeTag.Mode_Subscribe);
                 }
                 else if (uri == typeof(EnterHistoryPage).ToString())
                 {
-                    mode = PageModeTag.Mode_History;
+                    web2.GoToHistory();
+                    SetMode(PageModeTag.Mode_History);
                 }
                 else if (uri == typeof(EnterWatch).ToString())
                 {
@@ -349,31 +393,36 @@ namespace DaldeVio.ViewModel
                     WatchProxy.Instance.SwitchLive(watch);
                     if (watch.bEnter)
                     {
-                        mode = PageModeTag.Mode_Watch;
+                        web2.GoToWatch();
+                        SetMode(PageModeTag.Mode_Watch);
                     }
                 }
                 else if (uri == typeof(VelreNex.WelriVo.AppServerCfg).ToString())
                 {
                     appServerConfig = WupHelper.ByteToResp<VelreNex.WelriVo.AppServerCfg>(data);
+                    TitleBar.Setting.ViewModel.SettingViewModel.Instance.SetAppServerCfg(appServerConfig);
                 }
-
-                if (jce != null)
+                else if (uri == typeof(LoginStateChangeNotcie).ToString())
                 {
-                    m_loader.Route(jce);
-                }
-
-                if (mode != PageModeTag.Mode_None)
-                {
-                    sCurPageUri = uri;
-                    bWeb2Visible = false;
-                    ModeTag = mode;
-                    UpdateLiveBtnVisible();
+                    var login = WupHelper.ByteToResp<LoginStateChangeNotcie>(data);
+                    CurUserInfo.bLogined = login.bLogined;
+                    if (login.bLogined)
+                    {
+                        CurUserInfo.RefreshUserInfo();
+                    }
+                    web2.NoticeLoginEvent(login.bLogined, login.lUid);
                 }
             }
             catch (Exception e)
             {
                 LogHelper.LogError(e.Message);
             }
+        }
+
+        private void SetMode(PageModeTag mode)
+        {
+            ModeTag = mode;
+            UpdateLiveBtnVisible();
         }
     }
 }

@@ -556,6 +556,7 @@ namespace DaldeVio.Web2
                 msgBus.vRegisters.Add(typeof(PriviZa.Rsp.AdvertiseBcAndHcMsg).ToString());
                 msgBus.vRegisters.Add(typeof(VelreNex.SolvoVo.RefreshPage).ToString());
                 msgBus.vRegisters.Add(typeof(OpenUserLevelWnd).ToString());
+                msgBus.vRegisters.Add(typeof(BelvaTra.Login.LoginStateChangeNotcie).ToString());
 
                 msgBus.InvokeBusRecv += OnInvokeBusRecv2;
                 MsgService.Register(msgBus);

@@ -8,15 +8,12 @@ using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Markup;
 using BelvaTra.Plugin;
-using BelvaTra.Usage.Web;
-using BelvaTra.Usage.Web.POCO;
 using TorbeRen.MainFrame.ViewModel;
 using BelvaTra.UI;
-using BelvaTra.Usage.Web.POCO.Bean;
-using TorbeRen.MainFrame.Module.Msg;
 using BelvaTra.Report;
 using Newtonsoft.Json;
 using BelvaTra.Plugin.Interface;
+using ModInterface = Zenterix.MainFrame.ModInterface;
 using System.Windows.Media.Animation;
 using System.Runtime.CompilerServices;
 

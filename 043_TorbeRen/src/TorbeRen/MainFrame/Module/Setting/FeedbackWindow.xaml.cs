@@ -1,9 +1,9 @@
 using BelvaTra;
 using BelvaTra.Management;
-using BelvaTra.UI.Controls.Xaml.Effect;
 using BelvaTra.UI;
 using TorbeRen.MainFrame.UI;
 using VelreNex;
+using SolvoVo = VelreNex.SolvoVo;
 using System;
 using System.Diagnostics;
 using System.Windows;
