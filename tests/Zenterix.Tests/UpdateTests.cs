@@ -1,3 +1,4 @@
+extern alias update;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -130,7 +131,7 @@ namespace Zenterix.Tests
             try
             {
                 FXService.Instance.AppBasePath = dir;
-                var helper = new Zenterix.Update.ViewModel.UpdateHelper();
+                var helper = new update::Zenterix.Update.ViewModel.UpdateHelper();
                 Assert.True(helper.IsNeedShowUpdateWnd("6.1.0"));
 
                 // Interval 0: only the count per version limits the popup.
@@ -142,7 +143,7 @@ namespace Zenterix.Tests
                 Assert.True(helper.IsNeedShowUpdateWnd("6.2.0"));
 
                 helper.InsertUpdateInfoByAppServerSetting(2, 24);
-                Assert.False(new Zenterix.Update.ViewModel.UpdateHelper().IsNeedShowUpdateWnd("6.2.0"));
+                Assert.False(new update::Zenterix.Update.ViewModel.UpdateHelper().IsNeedShowUpdateWnd("6.2.0"));
             }
             finally
             {
