@@ -16,8 +16,8 @@ namespace Wup
     {
         private const string ReqKey = "tReq";
         private const string RspKey = "tRsp";
-        private const string WupUrl = "http://wup.example";
-        private const string TestWupUrl = "http://testwup.example";
+        public const string WupUrl = "http://wup.example";
+        public const string TestWupUrl = "http://testwup.example";
 
         private static int _requestId;
 

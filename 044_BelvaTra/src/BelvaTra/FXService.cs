@@ -15,12 +15,15 @@ namespace BelvaTra
     {
         public static readonly FXService Instance = new FXService();
 
-        public long lUid { get; set; }
+        /// <summary>The one identity object: UserId() hands it out, callers read and write it in place.</summary>
+        private readonly ZENTERIX.UserId _userId = new ZENTERIX.UserId();
+
+        public long lUid { get => _userId.lUid; set => _userId.lUid = value; }
         public long lAnonymousUid { get; set; }
         public bool bLogined { get; set; }
-        public string sToken { get; set; } = "";
-        public int iTokenType { get; set; }
-        public string sCookie { get; set; } = "";
+        public string sToken { get => _userId.sToken; set => _userId.sToken = value ?? ""; }
+        public int iTokenType { get => _userId.iTokenType; set => _userId.iTokenType = value; }
+        public string sCookie { get => _userId.sCookie; set => _userId.sCookie = value ?? ""; }
 
         public bool bDevEnv { get; set; }
         public bool bPreReleaseEnv { get; set; }
@@ -38,13 +41,17 @@ namespace BelvaTra
         public string ExeGuid { get; set; } = "";
         public string sUnityExePath { get; set; } = "";
 
-        public string AppBasePath { get; set; } = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/');
+        /// <summary>
+        /// The app's data folder and the folders in it end with a separator: callers append names
+        /// to them (AppConfigPath + "app_config.json").
+        /// </summary>
+        public string AppBasePath => AppDataPath + Path.DirectorySeparatorChar;
         public string AppCurrentDirectory => Directory.GetCurrentDirectory();
         public string AppDataPath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), AppName);
-        public string AppConfigPath => Path.Combine(AppDataPath, "Config");
-        public string AppLogPath => Path.Combine(AppDataPath, "log");
-        public string AppTempPath => Path.Combine(AppDataPath, "Temp");
-        public string AppResCache => Path.Combine(AppDataPath, "ResCache");
+        public string AppConfigPath => AppBasePath + "Config" + Path.DirectorySeparatorChar;
+        public string AppLogPath => AppBasePath + "Log" + Path.DirectorySeparatorChar;
+        public string AppTempPath => AppBasePath + "Temp" + Path.DirectorySeparatorChar;
+        public string AppResCache => AppBasePath + "ResCache" + Path.DirectorySeparatorChar;
 
         /// <summary>"&lt;platform&gt;&amp;&lt;version&gt;&amp;&lt;channel&gt;", the client id the servers expect.</summary>
         public string sZenteRixUA => string.Format("{0}&{1}&{2}", ExePlatform, ExeVersion, ExeCha);
@@ -60,38 +67,53 @@ namespace BelvaTra
         public Window TopMainWnd { get; set; }
         public IntPtr VideoTopWndHanle { get; set; }
 
-        public void Init(string appName, string platform, string channel, string product, bool bDevEnv = false, bool bPreReleaseEnv = false, string exeName = "")
+        /// <summary>
+        /// bDevEnv is the sixth argument, the callers' test-config flag. The fifth, which every
+        /// caller passes as true, is kept for them; nothing here reads it.
+        /// </summary>
+        public void Init(string appName, string platform, string channel, string product, bool bReserved = true, bool bDevEnv = false, string exeName = "")
         {
             AppName = appName;
             ExePlatform = platform;
             ExeCha = channel;
             ExeProduct = product;
             this.bDevEnv = bDevEnv;
-            this.bPreReleaseEnv = bPreReleaseEnv;
             ExeName = exeName;
+            _userId.sZenteRixUA = sZenteRixUA;
             LogUtils.Log("FXService", string.Format("init app:{0} ver:{1} cha:{2} dev:{3}", appName, ExeVersion, channel, bDevEnv));
         }
 
         /// <summary>
-        /// The identity sent with each request; built anew so callers may change their copy.
-        /// bReq false leaves the login token out, for lookups that need no authentication.
+        /// The shared identity itself, so callers see and make changes through it. bFresh asks the
+        /// login for a new token first; logged out, the token is cleared.
         /// </summary>
-        public ZENTERIX.UserId UserId(bool bReq = true)
+        public ZENTERIX.UserId UserId(bool bFresh = false)
         {
-            return new ZENTERIX.UserId
+            if (!bLogined)
             {
-                lUid = lUid,
-                sGuid = ExeGuid ?? "",
-                sToken = bReq && bLogined ? sToken ?? "" : "",
-                sZenteRixUA = sZenteRixUA,
-                sCookie = sCookie ?? "",
-                iTokenType = iTokenType
-            };
+                _userId.sToken = "";
+                _userId.iTokenType = 0;
+            }
+            else if (bFresh)
+            {
+                var otp = Login.LoginService.Instance.GetOTP();
+                if (!string.IsNullOrEmpty(otp.Value))
+                {
+                    _userId.iTokenType = otp.Key;
+                    _userId.sToken = otp.Value;
+                }
+            }
+            if (string.IsNullOrEmpty(_userId.sGuid))
+                _userId.sGuid = ExeGuid ?? "";
+            if (string.IsNullOrEmpty(_userId.sZenteRixUA))
+                _userId.sZenteRixUA = sZenteRixUA;
+            return _userId;
         }
 
         public void SetGuid(string guid)
         {
             ExeGuid = guid;
+            _userId.sGuid = guid ?? "";
             ActGuidUpdate?.Invoke();
         }
 

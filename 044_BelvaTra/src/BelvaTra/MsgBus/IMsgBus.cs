@@ -34,35 +34,37 @@ namespace BelvaTra.MsgBus
     }
 
     /// <summary>
-    /// Where a posted message may go. The names of all generations of callers are kept; they fall
-    /// in three groups: this process only, other processes only, or both.
+    /// Where a posted message may go. Each name the callers use is its own mode; MsgService
+    /// routes them in four ways: this process and other processes, this process only, this
+    /// process on a pool thread, other processes only.
     /// </summary>
     public enum MsgBusCrossMode
     {
-        // both: this process and the cross-process sender
+        // this process and other processes
         None = 0,
-        MsgBusCrossModeNone = None,
-        Cross = None,
-        Business = None,
-        WpfApp = None,
-        SpecificMem = None,
-        CrossThread = None,
-        kCrossThread = None,
-        kCrossMode_PostMsg = None,
+        MsgBusCrossModeNone,
+        Cross,
+        Business,
+        WpfApp,
+        SpecificMem,
+        SelfProcessCross,
         // this process only
-        Local = 1,
-        TOLOCAL = Local,
-        InProcOnly = Local,
-        crossLocal = Local,
-        eSameProcess = Local,
-        enSameProcess = Local,
+        Local,
+        TOLOCAL,
+        InProcOnly,
+        crossLocal,
+        eSameProcess,
+        enSameProcess,
+        kCrossMode_PostMsg,
+        // this process, handed to a pool thread so the poster does not wait
+        CrossThread,
+        kCrossThread,
         // other processes only
-        CrossOnly = 2,
-        kCrossProcess = CrossOnly,
-        CROSS_PROCESS = CrossOnly,
-        SelfProcessCross = CrossOnly,
-        CrossMain = CrossOnly,
-        MBCM_PC2APP = CrossOnly,
-        MBCM_APP2PC = CrossOnly,
+        CrossOnly,
+        kCrossProcess,
+        CROSS_PROCESS,
+        CrossMain,
+        MBCM_PC2APP,
+        MBCM_APP2PC,
     }
 }

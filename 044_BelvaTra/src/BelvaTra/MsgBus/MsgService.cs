@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using BelvaTra.Log;
 using Wup;
 using Wup.Jce;
@@ -9,8 +10,8 @@ namespace BelvaTra.MsgBus
 {
     /// <summary>
     /// The process's message bus. A message goes, as JCE bytes under its full type name, to every
-    /// registered module that lists that name in AllRegisters, except its sender; and, unless the
-    /// mode keeps it local, to the cross-process sender set by RegisterCrossSend.
+    /// registered module that lists that name in AllRegisters, except its sender; and, where the
+    /// mode says so, to the cross-process sender set by RegisterCrossSend.
     /// </summary>
     public static class MsgService
     {
@@ -58,9 +59,14 @@ namespace BelvaTra.MsgBus
             {
                 string uri = msg.GetType().ToString();
                 List<byte> data = WupHelper.RespToBytes(msg).ToList();
-                if (mode != MsgBusCrossMode.CrossOnly)
+                // MsgBusCrossMode lists its modes group by group, in this order.
+                bool bLocal = mode < MsgBusCrossMode.CrossOnly;
+                bool bCross = mode < MsgBusCrossMode.Local || mode >= MsgBusCrossMode.CrossOnly;
+                if (mode == MsgBusCrossMode.CrossThread || mode == MsgBusCrossMode.kCrossThread)
+                    Task.Run(() => Dispatch(uri, data, msg, sender, false, objMap));
+                else if (bLocal)
                     Dispatch(uri, data, msg, sender, false, objMap);
-                if (mode != MsgBusCrossMode.Local)
+                if (bCross)
                     _crossSend?.Invoke(uri, data);
             }
             catch (Exception ex)

@@ -37,15 +37,27 @@ namespace BelvaTra.Net
         /// <summary>Address of the wup HTTP gateway.</summary>
         public string WupUrl { get; set; }
 
+        /// <summary>The push server the connection's owner opens; "" leaves it to the owner.</summary>
+        public string WsUrl { get; private set; } = "";
+
+        /// <summary>Signal tag (product, region, language) and environment, for the connection's owner.</summary>
+        public string sSignalTag { get; private set; } = "";
+        public int iSignalEnv { get; private set; }
+
         /// <summary>
-        /// Sets the signal servers; sHttpUrl, where given (for instance a test environment), becomes
-        /// the wup gateway. The push connection is not made here, so sWsUrl is only logged.
+        /// Sets the signal servers. Without sHttpUrl the wup gateway follows the environment: the
+        /// test one for a dev run or a non-zero iEnv, else the formal one.
         /// </summary>
         public static void UsingSignal(string sTag, string sHttpUrl = null, string sWsUrl = null, int iEnv = 0)
         {
+            Instance.sSignalTag = sTag ?? "";
+            Instance.iSignalEnv = iEnv;
+            Instance.WsUrl = sWsUrl ?? "";
             if (!string.IsNullOrEmpty(sHttpUrl))
                 Instance.WupUrl = sHttpUrl;
-            LogUtils.Log(LogTag, string.Format("signal tag:{0} http:{1} ws:{2} env:{3}", sTag, sHttpUrl, sWsUrl, iEnv));
+            else
+                Instance.WupUrl = iEnv != 0 || FXService.Instance.bDevEnv ? WupHelper.TestWupUrl : WupHelper.WupUrl;
+            LogUtils.Log(LogTag, string.Format("signal tag:{0} http:{1} ws:{2} env:{3}", sTag, Instance.WupUrl, sWsUrl, iEnv));
         }
 
         public static void LogInfo(string msg, int iLevel = 0)
@@ -268,17 +280,18 @@ namespace BelvaTra.Net
                 using (var content = new ByteArrayContent(req.reqPack.Encode()))
                 {
                     var httpRsp = await _http.PostAsync(WupUrl, content, cts.Token).ConfigureAwait(false);
-                    rsp.retCode = (int)httpRsp.StatusCode;
                     byte[] body = await httpRsp.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
                     if (httpRsp.IsSuccessStatusCode && body.Length > 0)
                     {
                         var pack = new UniPacket();
                         pack.Decode(body);
                         rsp.rspPack = pack;
+                        rsp.retCode = pack.Get("", -1);
                         rsp.iSuccess = (int)SendDataState.success;
                     }
                     else
                     {
+                        LogUtils.Error(LogTag, string.Format("req {0}.{1} http status {2}", req.reqPack.ServantName, req.reqPack.FuncName, (int)httpRsp.StatusCode));
                         rsp.iSuccess = (int)SendDataState.failt;
                     }
                 }
@@ -350,11 +363,19 @@ namespace BelvaTra.Net
             }
         }
 
+        /// <summary>
+        /// Called by the push connection's owner as it opens and closes; an opening also goes out
+        /// on this process's bus as WSConnectedEvent, which the modules wait for (the watch proxy
+        /// hands it on to its process).
+        /// </summary>
         public void SetWsConnected(bool bConnected)
         {
             _bWsConnected = bConnected;
             if (bConnected)
+            {
                 EventWsOpened?.Invoke(this, EventArgs.Empty);
+                MsgBus.MsgService.PostMsg(new WSConnectedEvent(), MsgBus.MsgBusCrossMode.Local);
+            }
         }
 
         public bool IsHasWsConnected()

@@ -23,6 +23,7 @@ namespace BelvaTra.Net
         public UniPacket rspPack { get; set; }
         /// <summary>0 when a reply packet came back; see SendDataState for the failures.</summary>
         public int iSuccess { get; set; }
+        /// <summary>The server's return code from the reply packet ("" entry); 0 is success.</summary>
         public int retCode { get; set; }
         public object reqContext { get; set; }
         public ReqMode eReqMode { get; set; }

@@ -3,6 +3,7 @@ using BelvaTra.Net;
 using System;
 using System.Collections.Generic;
 using static BelvaTra.Report.BrasaVia;
+using ReportItemFunction = BelvaTra.Report.BrasaVia.ReportItemFunction;
 
 namespace DaldeVio.Helpers
 {
