@@ -11,6 +11,7 @@ using ZENTERIX;
 
 namespace Zenterix.Tests
 {
+    [Collection("BelvaTra state")]
     public class BelvaTraNetRegTests
     {
         private class HistoryVM : ViewModelBase
@@ -45,14 +46,29 @@ namespace Zenterix.Tests
             Assert.Equal(new[] { "lPid", "CoverImage" }, raised);
         }
 
+        private class WaitingModule : IMsgBus
+        {
+            public int iConnected;
+            public WaitingModule() { InvokeBusRecv = (jce, sender) => iConnected++; }
+            public override List<string> AllRegisters() { return new List<string> { typeof(WSConnectedEvent).ToString() }; }
+        }
+
+        /// <summary>
+        /// No push transport is in the build yet (issue 12 brings it), so the test stands in for
+        /// the connection's owner: it sets wsSendAction and reports the connection opening.
+        /// </summary>
         [Fact]
         public void GroupRegistrationsGoOutOnlyOverAnOpenConnectionAndAreResentOnOpen()
         {
             var net = NetService.Instance;
             var sent = new List<JceStruct>();
+            var waiting = new WaitingModule();
+            MsgService.Register(waiting);
             net.wsSendAction = (req, act) => { sent.Add(req); act?.Invoke(new JceRsp()); };
             net.Start();
             net.SetWsConnected(false);
+            BelvaTra.FXService.Instance.bLogined = true;
+            BelvaTra.FXService.Instance.UserId(false).sToken = "otp-2";
 
             JceRsp offline = new JceRsp();
             net.RegChatGroup(42, true, rsp => offline = rsp);
@@ -60,8 +76,12 @@ namespace Zenterix.Tests
             Assert.Empty(sent);
 
             net.SetWsConnected(true);
+            MsgService.UnRegister(waiting);
+            BelvaTra.FXService.Instance.bLogined = false;
+            Assert.Equal(1, waiting.iConnected);
             var reg = Assert.IsType<WSRegisterGroupReq>(Assert.Single(sent));
             Assert.Equal(new[] { "live:42", "chat:42" }, reg.vGroupId);
+            Assert.Equal("otp-2", reg.sToken);
 
             // A new room first leaves the old one's groups.
             sent.Clear();

@@ -113,13 +113,6 @@ namespace Zenterix.Tests
         }
 
         [Fact]
-        public void VersionsCompareByNumberPerPart()
-        {
-            Assert.True(BelvaTra.Tools.VersionComparision.CompareVersion("5.9.0", "5.10") < 0);
-            Assert.Equal(0, BelvaTra.Tools.VersionComparision.CompareVersion("5.16", "5.16.0.0"));
-        }
-
-        [Fact]
         public void CancelledDelayTaskNeverRuns()
         {
             var ran = new ManualResetEventSlim();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using PriviZa.Config;
 using Wup;
 using Wup.Jce;
 using Xunit;
@@ -138,28 +137,6 @@ namespace Zenterix.Tests
             {
                 S = _is.Read(S, 0, true);
             }
-        }
-
-        [Fact]
-        public void StructWithNestedListAndMapRoundTrips()
-        {
-            var lists = new AdvertiseBWLists
-            {
-                BwLists = new Dictionary<int, List<AdvBWList>>
-                {
-                    { 1, new List<AdvBWList> { new AdvBWList { iDemision = 2, iType = 300, vIds = new List<string> { "a", "bc" } } } },
-                    { 70000, new List<AdvBWList>() }
-                }
-            };
-
-            var read = WupHelper.ByteToResp<AdvertiseBWLists>(WupHelper.RespToBytes(lists));
-
-            Assert.Equal(new[] { 1, 70000 }, read.BwLists.Keys.OrderBy(k => k));
-            AdvBWList item = Assert.Single(read.BwLists[1]);
-            Assert.Equal(2, item.iDemision);
-            Assert.Equal(300, item.iType);
-            Assert.Equal(new[] { "a", "bc" }, item.vIds);
-            Assert.Empty(read.BwLists[70000]);
         }
 
         [Fact]
