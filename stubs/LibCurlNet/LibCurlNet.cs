@@ -1,10 +1,13 @@
 // Stand-in for LibCurlNet (SeasideResearch.LibCurlNet), the .NET binding of the native libcurl,
 // which no package serves. Only the members BelvaTra.LibCurl calls; an Easy handle does its GET
-// through HttpClient and hands the body to the write and progress callbacks as libcurl would.
+// through HttpClient and hands the body to the write and progress callbacks as libcurl would:
+// the progress callback also runs about once a second while nothing arrives, and a resumed
+// transfer that the server answers whole fails as libcurl's does, writing nothing.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace SeasideResearch.LibCurlNet
@@ -17,7 +20,9 @@ namespace SeasideResearch.LibCurlNet
         CURLE_HTTP_RETURNED_ERROR = 22,
         CURLE_WRITE_ERROR = 23,
         CURLE_OPERATION_TIMEDOUT = 28,
+        CURLE_RANGE_ERROR = 33,
         CURLE_ABORTED_BY_CALLBACK = 42,
+        CURLE_BAD_FUNCTION_ARGUMENT = 43,
     }
 
     public enum CURLinitFlag
@@ -100,8 +105,9 @@ namespace SeasideResearch.LibCurlNet
             int timeout = Opt(CURLoption.CURLOPT_TIMEOUT, 0);
             var handler = new HttpClientHandler { AllowAutoRedirect = Opt(CURLoption.CURLOPT_FOLLOWLOCATION, 0) != 0 };
             using (var client = new HttpClient(handler))
+            using (var cts = new CancellationTokenSource())
             {
-                client.Timeout = timeout > 0 ? TimeSpan.FromSeconds(timeout) : System.Threading.Timeout.InfiniteTimeSpan;
+                client.Timeout = timeout > 0 ? TimeSpan.FromSeconds(timeout) : Timeout.InfiniteTimeSpan;
                 var request = new HttpRequestMessage(HttpMethod.Get, Opt(CURLoption.CURLOPT_URL, ""));
                 string agent = Opt<string>(CURLoption.CURLOPT_USERAGENT, null);
                 if (agent != null)
@@ -111,16 +117,26 @@ namespace SeasideResearch.LibCurlNet
                     request.Headers.Range = new System.Net.Http.Headers.RangeHeaderValue(from, null);
                 try
                 {
-                    using (HttpResponseMessage response = client.Send(request, HttpCompletionOption.ResponseHeadersRead))
+                    var send = client.SendAsync(request, HttpCompletionOption.ResponseHeadersRead, cts.Token);
+                    if (!Wait(send, 0, cts))
+                        return CURLcode.CURLE_ABORTED_BY_CALLBACK;
+                    using (HttpResponseMessage response = send.Result)
                     using (Stream body = response.Content.ReadAsStream())
                     {
                         _responseCode = (int)response.StatusCode;
                         _effectiveUrl = response.RequestMessage?.RequestUri?.ToString() ?? "";
                         _contentLength = response.Content.Headers.ContentLength ?? -1;
-                        return Transfer(body);
+                        // The server sent the whole file: appending it to the part there would spoil it.
+                        if (from > 0 && response.StatusCode == System.Net.HttpStatusCode.OK)
+                            return CURLcode.CURLE_RANGE_ERROR;
+                        return Transfer(body, cts);
                     }
                 }
-                catch (TaskCanceledException)
+                catch (AggregateException ex) when (ex.InnerException is OperationCanceledException)
+                {
+                    return CURLcode.CURLE_OPERATION_TIMEDOUT;
+                }
+                catch (OperationCanceledException)
                 {
                     return CURLcode.CURLE_OPERATION_TIMEDOUT;
                 }
@@ -131,19 +147,42 @@ namespace SeasideResearch.LibCurlNet
             }
         }
 
-        private CURLcode Transfer(Stream body)
+        /// <summary>
+        /// Waits for the task, calling the progress callback about once a second meanwhile; false
+        /// when the callback asks to stop.
+        /// </summary>
+        private bool Wait(Task task, double now, CancellationTokenSource cts)
+        {
+            var progress = Opt<ProgressFunction>(CURLoption.CURLOPT_PROGRESSFUNCTION, null);
+            object progressData = Opt<object>(CURLoption.CURLOPT_PROGRESSDATA, null);
+            while (!task.Wait(1000))
+            {
+                if (progress != null && progress(progressData, Math.Max(_contentLength, 0), now, 0, 0) != 0)
+                {
+                    cts.Cancel();
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        private CURLcode Transfer(Stream body, CancellationTokenSource cts)
         {
             var write = Opt<WriteFunction>(CURLoption.CURLOPT_WRITEFUNCTION, null);
             var progress = Opt<ProgressFunction>(CURLoption.CURLOPT_PROGRESSFUNCTION, null);
             object progressData = Opt<object>(CURLoption.CURLOPT_PROGRESSDATA, null);
             var buf = new byte[16 * 1024];
             double now = 0;
-            int read;
-            while ((read = body.Read(buf, 0, buf.Length)) > 0)
+            while (true)
             {
-                now += read;
-                byte[] chunk = read == buf.Length ? buf : buf.AsSpan(0, read).ToArray();
-                if (write != null && write(chunk, 1, read, null) != read)
+                var read = body.ReadAsync(buf, 0, buf.Length, cts.Token);
+                if (!Wait(read, now, cts))
+                    return CURLcode.CURLE_ABORTED_BY_CALLBACK;
+                if (read.Result <= 0)
+                    break;
+                now += read.Result;
+                byte[] chunk = read.Result == buf.Length ? buf : buf.AsSpan(0, read.Result).ToArray();
+                if (write != null && write(chunk, 1, read.Result, null) != read.Result)
                     return CURLcode.CURLE_WRITE_ERROR;
                 if (progress != null && progress(progressData, Math.Max(_contentLength, 0), now, 0, 0) != 0)
                     return CURLcode.CURLE_ABORTED_BY_CALLBACK;
@@ -153,18 +192,24 @@ namespace SeasideResearch.LibCurlNet
 
         public CURLcode GetInfo(CURLINFO info, ref int value)
         {
+            if (info != CURLINFO.CURLINFO_RESPONSE_CODE)
+                return CURLcode.CURLE_BAD_FUNCTION_ARGUMENT;
             value = _responseCode;
             return CURLcode.CURLE_OK;
         }
 
         public CURLcode GetInfo(CURLINFO info, ref double value)
         {
+            if (info != CURLINFO.CURLINFO_CONTENT_LENGTH_DOWNLOAD)
+                return CURLcode.CURLE_BAD_FUNCTION_ARGUMENT;
             value = _contentLength;
             return CURLcode.CURLE_OK;
         }
 
         public CURLcode GetInfo(CURLINFO info, ref string value)
         {
+            if (info != CURLINFO.CURLINFO_EFFECTIVE_URL)
+                return CURLcode.CURLE_BAD_FUNCTION_ARGUMENT;
             value = _effectiveUrl;
             return CURLcode.CURLE_OK;
         }
