@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading.Tasks;
 using BelvaTra;
+using BelvaTra.Component.Player;
 using BelvaTra.Net;
 using Wup;
 using Xunit;
@@ -120,6 +121,38 @@ namespace Zenterix.Tests
             {
                 fx.bLogined = false;
                 fx.sToken = "";
+            }
+        }
+
+        [Fact]
+        public void FinishedDownloadRunsUntilMarkedBrokenThenIsIgnored()
+        {
+            var helper = PlayerHelper.Instance;
+            string ver = "99.0.0." + Environment.ProcessId;
+            string dir = helper.GetPlayerFolderByVersion(ver);
+            string setting = FXService.Instance.AppConfigPath + Path.Combine("PlayerUpdate", "Setting.json");
+            string saved = File.Exists(setting) ? File.ReadAllText(setting) : null;
+            try
+            {
+                Directory.CreateDirectory(dir);
+                File.WriteAllText(Path.Combine(dir, "cfg"), "");
+                File.WriteAllText(Path.Combine(dir, "huyaplayerModule.exe"), "");
+                helper.UpdatePlayerSetting(new { sVersion = ver, sUrl = "u", sMd5 = "m", lUpdateTick = 1L, iRuleId = 3 });
+
+                Assert.Equal(ver, helper.GetLatestPlayerVersion());
+                Assert.Equal(dir, helper.GetLatestPlayerDir());
+
+                helper.MarkPlayerLatestVersionError();
+                Assert.True(helper.IsVersionNeedIgnore(ver));
+                Assert.Equal(helper.GetDefaultPlayerDir(), helper.GetLatestPlayerDir());
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+                if (saved != null)
+                    File.WriteAllText(setting, saved);
+                else
+                    File.Delete(setting);
             }
         }
     }
