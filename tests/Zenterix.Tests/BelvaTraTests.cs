@@ -101,6 +101,11 @@ namespace Zenterix.Tests
             }
         }
 
+        /// <summary>
+        /// No part in the build holds a PluginImpl yet, and one could not be loaded here anyway:
+        /// IModulePlugin's signatures name WPF types, so loading a PluginImpl needs
+        /// PresentationFramework, which this runtime lacks. The loader's own paths are tested.
+        /// </summary>
         [Fact]
         public void LoadPluginResolvesNameInPluginDirAndNeedsPluginImpl()
         {
