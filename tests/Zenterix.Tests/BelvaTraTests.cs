@@ -56,6 +56,33 @@ namespace Zenterix.Tests
             }
         }
 
+        [Fact]
+        public void CrossThreadStaysInTheProcessAndCrossProcessLeavesIt()
+        {
+            var bus = new TestBus();
+            bus.Registers.Add(typeof(ZENTERIX.Dimension).ToString());
+            var crossed = new List<string>();
+            MsgService.Register(bus);
+            MsgService.RegisterCrossSend((uri, data) => { if (uri == typeof(ZENTERIX.Dimension).ToString()) crossed.Add(uri); });
+            try
+            {
+                MsgService.PostMsg(new ZENTERIX.Dimension(), MsgBusCrossMode.kCrossProcess);
+                Assert.Single(crossed);
+                Assert.Empty(bus.Received);
+
+                MsgService.PostMsg(new ZENTERIX.Dimension(), MsgBusCrossMode.kCrossThread);
+                for (int i = 0; i < 50 && bus.Received.Count == 0; i++)
+                    Thread.Sleep(20);
+                Assert.Single(bus.Received);
+                Assert.Single(crossed);
+            }
+            finally
+            {
+                MsgService.RegisterCrossSend(null);
+                MsgService.UnRegister(bus);
+            }
+        }
+
         private class OldShapeBus : IMsgBus
         {
             public override List<string> AllRegisters()
