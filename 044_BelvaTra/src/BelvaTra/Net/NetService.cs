@@ -40,18 +40,12 @@ namespace BelvaTra.Net
         /// <summary>The push server the connection's owner opens; "" leaves it to the owner.</summary>
         public string WsUrl { get; private set; } = "";
 
-        /// <summary>Signal tag (product, region, language) and environment, for the connection's owner.</summary>
-        public string sSignalTag { get; private set; } = "";
-        public int iSignalEnv { get; private set; }
-
         /// <summary>
         /// Sets the signal servers. Without sHttpUrl the wup gateway follows the environment: the
         /// test one for a dev run or a non-zero iEnv, else the formal one.
         /// </summary>
         public static void UsingSignal(string sTag, string sHttpUrl = null, string sWsUrl = null, int iEnv = 0)
         {
-            Instance.sSignalTag = sTag ?? "";
-            Instance.iSignalEnv = iEnv;
             Instance.WsUrl = sWsUrl ?? "";
             if (!string.IsNullOrEmpty(sHttpUrl))
                 Instance.WupUrl = sHttpUrl;
