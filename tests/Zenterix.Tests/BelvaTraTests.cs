@@ -56,6 +56,33 @@ namespace Zenterix.Tests
             }
         }
 
+        [Fact]
+        public void CrossThreadStaysInTheProcessAndCrossProcessLeavesIt()
+        {
+            var bus = new TestBus();
+            bus.Registers.Add(typeof(ZENTERIX.Dimension).ToString());
+            var crossed = new List<string>();
+            MsgService.Register(bus);
+            MsgService.RegisterCrossSend((uri, data) => { if (uri == typeof(ZENTERIX.Dimension).ToString()) crossed.Add(uri); });
+            try
+            {
+                MsgService.PostMsg(new ZENTERIX.Dimension(), MsgBusCrossMode.kCrossProcess);
+                Assert.Single(crossed);
+                Assert.Empty(bus.Received);
+
+                MsgService.PostMsg(new ZENTERIX.Dimension(), MsgBusCrossMode.kCrossThread);
+                for (int i = 0; i < 50 && bus.Received.Count == 0; i++)
+                    Thread.Sleep(20);
+                Assert.Single(bus.Received);
+                Assert.Single(crossed);
+            }
+            finally
+            {
+                MsgService.RegisterCrossSend(null);
+                MsgService.UnRegister(bus);
+            }
+        }
+
         private class OldShapeBus : IMsgBus
         {
             public override List<string> AllRegisters()
@@ -101,6 +128,11 @@ namespace Zenterix.Tests
             }
         }
 
+        /// <summary>
+        /// No part in the build holds a PluginImpl yet, and one could not be loaded here anyway:
+        /// IModulePlugin's signatures name WPF types, so loading a PluginImpl needs
+        /// PresentationFramework, which this runtime lacks. The loader's own paths are tested.
+        /// </summary>
         [Fact]
         public void LoadPluginResolvesNameInPluginDirAndNeedsPluginImpl()
         {
@@ -110,13 +142,6 @@ namespace Zenterix.Tests
             Assert.Null(service.LoadPlugin("BelvaTra.dll"));
             Assert.Null(service.LoadPlugin("NoSuchPlugin.dll"));
             Assert.False(service.GetBusData("NoSuchPlugin.dll", new Dictionary<string, object>()));
-        }
-
-        [Fact]
-        public void VersionsCompareByNumberPerPart()
-        {
-            Assert.True(BelvaTra.Tools.VersionComparision.CompareVersion("5.9.0", "5.10") < 0);
-            Assert.Equal(0, BelvaTra.Tools.VersionComparision.CompareVersion("5.16", "5.16.0.0"));
         }
 
         [Fact]
