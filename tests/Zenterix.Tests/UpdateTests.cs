@@ -126,11 +126,12 @@ namespace Zenterix.Tests
         [Fact]
         public void UpdatePopup_ShownUpToTheCountPerVersionAndNotTwiceWithinTheInterval()
         {
-            string dir = NewTempDir();
-            string basePath = FXService.Instance.AppBasePath;
+            // The popup records live in the user's data folder, under the folder the helper names.
+            string dir = Path.Combine(FXService.Instance.AppBasePath, "ZenterixUpdate");
+            if (Directory.Exists(dir))
+                Directory.Delete(dir, true);
             try
             {
-                FXService.Instance.AppBasePath = dir;
                 var helper = new update::Zenterix.Update.ViewModel.UpdateHelper();
                 Assert.True(helper.IsNeedShowUpdateWnd("6.1.0"));
 
@@ -147,8 +148,8 @@ namespace Zenterix.Tests
             }
             finally
             {
-                FXService.Instance.AppBasePath = basePath;
-                Directory.Delete(dir, true);
+                if (Directory.Exists(dir))
+                    Directory.Delete(dir, true);
             }
         }
     }
