@@ -16,6 +16,8 @@ namespace BelvaTra.MsgBus
     public static class MsgService
     {
         private static readonly List<IMsgBus> _buses = new List<IMsgBus>();
+        // Each module's AllRegisters, asked once when it joins: some modules append to their list on every call.
+        private static readonly Dictionary<IMsgBus, List<string>> _registers = new Dictionary<IMsgBus, List<string>>();
         private static Action<string, List<byte>> _crossSend;
 
         public static void Register(IMsgBus bus)
@@ -26,6 +28,7 @@ namespace BelvaTra.MsgBus
             {
                 if (!_buses.Contains(bus))
                     _buses.Add(bus);
+                _registers[bus] = Call(bus, "AllRegisters", Type.EmptyTypes) as List<string>;
             }
         }
 
@@ -34,6 +37,7 @@ namespace BelvaTra.MsgBus
             lock (_buses)
             {
                 _buses.Remove(bus);
+                _registers.Remove(bus);
             }
         }
 
@@ -85,19 +89,18 @@ namespace BelvaTra.MsgBus
 
         private static void Dispatch(string uri, List<byte> data, JceStruct msg, IMsgBus sender, bool bcross, Dictionary<string, object> objMap)
         {
-            IMsgBus[] buses;
+            KeyValuePair<IMsgBus, List<string>>[] buses;
             lock (_buses)
             {
-                buses = _buses.ToArray();
+                buses = _buses.Select(b => new KeyValuePair<IMsgBus, List<string>>(b, _registers.TryGetValue(b, out var r) ? r : null)).ToArray();
             }
 
-            foreach (var bus in buses)
+            foreach (var (bus, registers) in buses)
             {
                 if (ReferenceEquals(bus, sender))
                     continue;
                 try
                 {
-                    var registers = Call(bus, "AllRegisters", Type.EmptyTypes) as List<string>;
                     if (registers == null || !registers.Contains(uri))
                         continue;
                     var newRecv = bus.GetType().GetProperty("InvokeBusRecv", typeof(Action<string, List<byte>, IMsgBus, bool, Dictionary<string, object>>));
