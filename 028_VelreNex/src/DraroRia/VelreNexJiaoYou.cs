@@ -1,4 +1,3 @@
-using Json;
 using Wup;
 
 namespace VelreNex.DraroRia

@@ -2,7 +2,6 @@ using System;
 
 using Wup;
 using Wup.Jce;
-using RenraVel.EventBus;
 using System.Text.Json.Serialization;
 
 namespace VelreNex.GameAccelerator

@@ -1,5 +1,4 @@
 using Wup;
-using VelreNex.WebViewSDK;
 
 ///---------------------------------------
 /// GameStation 应用消息编码

@@ -1,6 +1,5 @@
 using Wup;
 using Wup.Jce;
-using RenraVel.EventBus;
 
 
 

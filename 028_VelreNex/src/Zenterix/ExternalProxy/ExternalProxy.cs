@@ -14,7 +14,6 @@ using System.Windows.Shapes;
 using BelvaTra.Log;
 using BelvaTra.MsgBus;
 using BelvaTra.Plugin.Interface;
-using BelvaTra.Thread;
 using BelvaTra.Tools;
 using VelreNex.NORRORIA;
 using VelreNex.NORRORIA.Player;
