@@ -59,6 +59,7 @@ namespace PriviZa {
         BigCard = 18,                        //卡片大图
         NotifyPopup = 19,                    //右下角弹窗
         RewardPreloadReq = 20,               //惊喜页广告
+        BannerCardReq = BigCard,             // the banner card comes back as the big card (AdvertiseBcAndHcMsg.tBigCardMsg)
     };
 
     /// <summary>

@@ -1,9 +1,6 @@
 using System.Windows;
 using Zenterix.NotifyPopup.Advertise.ViewModel;
 using Zenterix.NotifyPopup.Advertise.Model;
-using BelroNo.Localisation;
-using Zenterix.NotifyPopup.Advertise.Model.EnumDefine;
-using BelroNo.PopupTemplateEngine;
 using BelvaTra.Log;
 using BelvaTra.Management;
 

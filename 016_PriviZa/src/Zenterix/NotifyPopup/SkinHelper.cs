@@ -1,5 +1,3 @@
-using BelroNo.Localisation;
-using BelroNo.Theme;
 
 namespace Zenterix.NotifyPopup
 {

@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using BelvaTra.UI;
-using BelroNo.Control;
 using PriviZa;
 using PriviZa.Landing;
 using PriviZa.Report;

@@ -3,8 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Threading;
 using Zenterix.NotifyPopup.Advertise.Model;
-using BelroNo.Localisation;
-using Zenterix.NotifyPopup.Advertise.Model.EnumDefine;
 
 namespace Zenterix.NotifyPopup.Advertise.View
 {

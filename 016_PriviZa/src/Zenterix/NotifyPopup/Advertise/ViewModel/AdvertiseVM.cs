@@ -13,7 +13,6 @@ using Zenterix.NotifyPopup.Advertise.ViewModel;
 using System.Windows;
 using System.Windows.Media.Imaging;
 using BelvaTra.MsgBus;
-using BelvaTra.Utils;
 using Zenterix.NotifyPopup.Advertise.Model;
 using System.Windows.Media.Effects;
 using System.Windows.Media;
