@@ -36,14 +36,7 @@ namespace Zenterix.NotifyPopup
         {
             try
             {
-                if (cfg == null)
-                    return;
-                if (cfg.TryGetValue("RecvSubLiveNotify", out var sub) && sub is bool bSub)
-                    AdViewModel.Instance.bRecvSubLiveNotify = bSub;
-                if (cfg.TryGetValue("RecvRecommendNotify", out var rec) && rec is bool bRec)
-                    AdViewModel.Instance.bRecvRecommendNotify = bRec;
-                if (cfg.TryGetValue("IsAnchor", out var anchor) && anchor is bool bAnchor)
-                    AdViewModel.Instance.bIsAnchor = bAnchor;
+                AdViewModel.Instance.SetBusData(cfg);
             }
             catch (Exception ex)
             {

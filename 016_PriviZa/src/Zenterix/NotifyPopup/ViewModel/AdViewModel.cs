@@ -57,6 +57,21 @@ namespace Zenterix.NotifyPopup.ViewModel
         public bool bIsAnchor { get; set; }
 
         /// <summary>
+        /// Takes the switches the main client's settings send; a key it leaves out keeps its value.
+        /// </summary>
+        public void SetBusData(Dictionary<string, object> cfg)
+        {
+            if (cfg == null)
+                return;
+            if (cfg.TryGetValue("RecvSubLiveNotify", out var sub) && sub is bool bSub)
+                bRecvSubLiveNotify = bSub;
+            if (cfg.TryGetValue("RecvRecommendNotify", out var rec) && rec is bool bRec)
+                bRecvRecommendNotify = bRec;
+            if (cfg.TryGetValue("IsAnchor", out var anchor) && anchor is bool bAnchor)
+                bIsAnchor = bAnchor;
+        }
+
+        /// <summary>
         /// A recommend notice shows to a viewer who has not turned them off; a forced one always.
         /// </summary>
         public bool CanShow(AdNoiceInfo info)
