@@ -1,6 +1,4 @@
-using Wup.Jce.Exceptions;
 using Wup.Jce;
-using Wup.Jce.Attrs;
 
 namespace ZENTERIX
 {

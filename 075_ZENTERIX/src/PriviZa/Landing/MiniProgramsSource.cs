@@ -1,5 +1,4 @@
 using Wup.Jce;
-using Wup.Jce.Attrs;
 
 namespace PriviZa.Landing
 {

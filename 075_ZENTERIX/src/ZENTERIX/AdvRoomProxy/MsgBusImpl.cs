@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BelvaTra.MsgBus;
-using ThreadTask;
 
 namespace Zenterix.AdvRoomProxy
 {

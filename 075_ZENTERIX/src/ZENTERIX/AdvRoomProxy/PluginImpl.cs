@@ -10,7 +10,6 @@ using BelvaTra.Log;
 using PriviZa;
 using PriviZa.Config;
 using PriviZa.Req;
-using ThreadTask;
 using VelreNex.WelriVo;
 
 namespace Zenterix.AdvRoomProxy

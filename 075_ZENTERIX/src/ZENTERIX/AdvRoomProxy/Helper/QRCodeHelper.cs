@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using QRCoder;
-using ThreadTask;
 using Color = System.Drawing.Color;
 using LogHelper=Zenterix.AdvRoomProxy.LogHelper;
 
