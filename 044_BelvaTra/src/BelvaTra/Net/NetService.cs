@@ -275,6 +275,8 @@ namespace BelvaTra.Net
                         var pack = new UniPacket();
                         pack.Decode(body);
                         rsp.rspPack = pack;
+                        // Callers read retCode as the server's return code (0 for ok), which the packet carries under "".
+                        rsp.retCode = pack.Get("", 0);
                         rsp.iSuccess = (int)SendDataState.success;
                     }
                     else

@@ -15,7 +15,7 @@ using BelvaTra.UI;
 
 namespace BelvaTra.NobleAgent
 {
-    public class BagdeIcon
+    public partial class BagdeIcon
     {
         private static Lazy<BagdeIcon> lazyInstance = new Lazy<BagdeIcon>(() =>
         {

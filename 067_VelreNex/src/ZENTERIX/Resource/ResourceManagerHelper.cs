@@ -267,7 +267,7 @@ namespace Zenterix.Resource
                     mapBizVersion = ComResourceHelper.Instance.GetMapBizVersion(),
                     ReqType = (int)obj.reqContext
                 });
-                BelvaTra.UI.Controls.FansBadge.BadgeIcon.Instance.InsertCustomBadgeBaseInfo();
+                BelvaTra.NobleAgent.BagdeIcon.Instance.InsertCustomBadgeBaseInfo();
             }
         }
     }
