@@ -1,5 +1,4 @@
 using System.Text;
-using Wup.Tup;
 using Wup.Jce;
 
 namespace DEV

@@ -1,6 +1,6 @@
 using Zenterix.MiniProgram.Api.Model;
 using Zenterix.MiniProgram.Util;
-using BelvaTra.Log.Logging;
+using BelvaTra.Log;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

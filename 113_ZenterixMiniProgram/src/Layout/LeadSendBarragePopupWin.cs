@@ -1,4 +1,4 @@
-using BelvaTra.Log.Logging;
+using BelvaTra.Log;
 using BelvaTra.UILibrary.Helper;
 using System.Windows;
 using System.Windows.Controls;

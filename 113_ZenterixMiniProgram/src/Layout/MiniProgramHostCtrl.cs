@@ -1,4 +1,4 @@
-using BelvaTra.Log.Logging;
+using BelvaTra.Log;
 using BelvaTra.WebViewCtrl.Args;
 using System;
 using System.Net.Http;

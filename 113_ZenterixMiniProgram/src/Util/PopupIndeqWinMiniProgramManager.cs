@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using BelvaTra.Log.Logging;
+using BelvaTra.Log;
 using System.Windows;
 using Zenterix.MiniProgram.Api.Manager;
 using Zenterix.MiniProgram.Layout;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using BelvaTra.Log.Logging;
+using BelvaTra.Log;
 using ZENTERIX;
 using BelvaTra.Net;
 using Zenterix.MsgBus;

@@ -3,7 +3,7 @@ using System.Windows;
 using ZENTERIX;
 
 using BelvaTra.Dispatcher;
-using BelvaTra.Log.Logging;
+using BelvaTra.Log;
 using Zenterix.MiniProgram.Layout;
 using Zenterix.MsgBus;
 

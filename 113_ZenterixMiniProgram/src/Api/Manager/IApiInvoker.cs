@@ -7,7 +7,6 @@ using Zenterix.MiniProgram.Api.Authorize;
 using Zenterix.MiniProgram.Api.Message;
 using Zenterix.MiniProgram.Ext;
 using Zenterix.MiniProgram.Layout;
-using BelvaTra.CommonEvent;
 using ExtMain = ZENTERIX.ExtMain;
 
 namespace Zenterix.MiniProgram.Api.Manager

@@ -1,7 +1,6 @@
 using System;
 using Zenterix.MiniProgram.Api.Authorize;
 using Zenterix.MiniProgram.Api.Model;
-using BelvaTra.CommonEvent;
 using ZENTERIX;
 
 namespace Zenterix.MiniProgram.Api.Manager
