@@ -13,7 +13,7 @@ namespace CrossPipe
     /// Pipe client: each frame is a 4-byte big-endian length followed by the serialised body, and
     /// both directions pass through unbounded channels.
     /// </summary>
-    class CrossPipeClient
+    public class CrossPipeClient
     {
         public Action<string> LogInfoAction
         {

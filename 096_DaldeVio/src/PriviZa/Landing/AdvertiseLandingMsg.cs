@@ -8,7 +8,7 @@ namespace PriviZa.Landing
     /// Same landing type and show type conventions as AdvertiseTrackNotice, but with different tag
     /// numbers. Here LandingType is tag 1 and ShowType is tag 3.
     /// </summary>
-    public class AdvertiseLandingMsg : JceStruct
+    internal class AdvertiseLandingMsg : JceStruct
     {
         public string LandingUrl
         {
