@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using Wup;
 using Wup.Jce;
-using RenraVel.EventBus;
 
 namespace VelreNex.Applet
 {

@@ -123,7 +123,7 @@ namespace Zenterix.Advertise
             // Every bus message reaches OnBusRecvMsg. That covers track notices from the UI and
             // AppServerCfg pushes that set the grey switches and frequency limits.
             BusImpl = new MsgBusImpl();
-            BusImpl.InvokeBusRecv = OnBusRecvMsg;
+            ((IMsgBus)BusImpl).InvokeBusRecv = OnBusRecvMsg;
             BusImpl.RegiserMsg();
         }
 

@@ -4,7 +4,6 @@ using System;
 using System.Windows.Media.Animation;
 using Zenterix.Advertise.FaceAdvertise;
 using Zenterix.Advertise.ViewModel;
-using Zenterix.Advertise.ViewModel.FaceAdv;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -13,11 +12,9 @@ using PriviZa;
 using static PriviZa.EFaceAdType;
 using BelvaTra.Tools;
 using System.Collections.Concurrent;
-using Zenterix.Advertise.ViewModel.MiniWindowShowAdv;
 using VelreNex.NORRORIA.SecPack;
 using Wup;
 using BelvaTra;
-using Zenterix.Advertise.Wup;
 
 namespace Zenterix.Advertise.FaceAdvertise
 {

@@ -5,7 +5,6 @@ using System.IO;
 using Zenterix.Advertise.Model;
 using System.Linq;
 using System.Windows.Media.Imaging;
-using Zenterix.Advertise.Wup;
 using BelvaTra;
 using BelvaTra.Log;
 using Wup;

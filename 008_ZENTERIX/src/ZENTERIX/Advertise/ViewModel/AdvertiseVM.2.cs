@@ -1,31 +1,16 @@
 using AdxServer;
 using Zenterix.Advertise.AMSPcSdk;
-using Zenterix.Advertise.GameServer;
 using Zenterix.Advertise.Helper;
 using Zenterix.Advertise.Model;
-using Zenterix.Advertise.Util;
 using Zenterix.Advertise.View;
 using Zenterix.Advertise.WeChatGame;
 using BelvaTra;
-using BelvaTra.Drawing;
-using BelvaTra.Io;
 using BelvaTra.Log;
 using BelvaTra.Management;
 using BelvaTra.Net;
-using BelvaTra.Service.YYBAPI;
-using BelvaTra.Service.YYBAPI.Component.Dto;
-using BelvaTra.Service.YYBAPI.Component.Dto.GeneralDto;
-using BelvaTra.Starter;
 using BelvaTra.Tools;
 using BelvaTra.UI;
-using Zenterix.Advertise.SllSdk.Dto;
-using Zenterix.Advertise.SllSdk;
-using Zenterix.GameServerProxy.Proxy;
-using Zenterix.GameServerProxy.DataCollecter;
-using HYAdvertDataCollecter;
-using HYAdvertDataCollecter.DataCenter;
 using PriviZa;
-using PriviZa.Bind;
 using PriviZa.Report;
 using PriviZa.Req;
 using PriviZa.Rsp;
@@ -42,8 +27,6 @@ using System.Text;
 using System.Text.Json;
 using System.Windows;
 using System.Windows.Controls;
-using Zenterix.GameServerProxy.DataCollecter.LiveRoom;
-using BelvaTra.Env;
 
 namespace Zenterix.Advertise.ViewModel
 {

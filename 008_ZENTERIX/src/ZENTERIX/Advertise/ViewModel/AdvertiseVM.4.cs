@@ -1,17 +1,12 @@
 using BelvaTra;
-using BelvaTra.AdvertiseInterface;
-using BelvaTra.BaseErrorCode;
 using BelvaTra.Log;
 using BelvaTra.Net;
-using BelvaTra.DataConfig;
 using BelvaTra.MsgBus;
 using PriviZa.Req;
 using PriviZa.Rsp;
 using SelmeNia.CrossAdvertise;
 using BelvaTra.UI;
-using LYListener;
 using AD;
-using Zenterix.IntelligentRecommendLib.RecomMsgBus.Msg;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,9 +14,6 @@ using System.Text;
 using System.Text.Json;
 using System.Text.Encodings.Web;
 using BelvaTra.Report;
-using Zenterix.WupUI.Base.Request;
-using Zenterix.WupUI.Base.Response;
-using BelvaTra.Tos;
 using Wup;
 
 namespace Zenterix.Advertise.ViewModel

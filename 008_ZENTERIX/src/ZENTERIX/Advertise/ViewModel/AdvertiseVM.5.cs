@@ -5,9 +5,6 @@ using BelvaTra.Log;
 using BelvaTra.MsgBus;
 using BelvaTra.Net;
 using BelvaTra.UI;
-using BelvaTra.UI.FrequentlyUsed;
-using Zenterix.Advertise.Bootstrap;
-using Zenterix.Advertise.JCE;
 using PriviZa;
 using PriviZa.Req;
 using PriviZa.Rsp;
@@ -17,7 +14,6 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
-using Tup;
 using Wup;
 
 namespace Zenterix.Advertise.ViewModel

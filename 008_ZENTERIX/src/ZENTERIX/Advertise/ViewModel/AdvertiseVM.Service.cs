@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using AdxServer;
-using AdxServerApi;
 using BelvaTra;
 using BelvaTra.Config;
 using BelvaTra.Log;
@@ -13,7 +12,6 @@ using PriviZa;
 using PriviZa.Landing;
 using PriviZa.Req;
 using PriviZa.Rsp;
-using HYEventCommonMsgBus.Common;
 using Wup;
 using Wup.Jce;
 

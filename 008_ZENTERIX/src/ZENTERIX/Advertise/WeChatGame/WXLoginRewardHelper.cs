@@ -1,6 +1,5 @@
 using Zenterix.Advertise.WeChatGame.Model;
 using Zenterix.Advertise.WeChatGame.View;
-using Zenterix.Advertise.WeChatHelper;
 using ZENTERIX;
 using BelvaTra;
 using BelvaTra.Login;

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using BelvaTra;
 using BelvaTra.Log;
 using BelvaTra.UI;
-using Zenterix.Advertise.Global;
 using Zenterix.Advertise.PatFace.Model;
 using Zenterix.Advertise.PatFace.ViewModel;
 using PriviZa;

@@ -1,4 +1,3 @@
-using Zenterix.Advertise.WeChatHelper;
 using System;
 using System.Windows;
 using System.Windows.Data;

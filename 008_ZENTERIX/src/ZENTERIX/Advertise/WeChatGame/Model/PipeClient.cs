@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using BelvaTra;
 using ShareWXAppletMsg;
 using Wup;
-using Wup.Attribute;
 using Wup.Jce;
 
 namespace Zenterix.Advertise.WeChatGame.Model
