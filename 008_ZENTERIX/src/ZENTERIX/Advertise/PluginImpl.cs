@@ -26,8 +26,8 @@ namespace Zenterix.Advertise
         };
 
         /// <summary>
-        /// cfg["FaceAdvertiseView"] is the room type the face view shows its ads for; anything
-        /// else builds no element.
+        /// cfg["FaceAdvertiseView"] is the scene (EFaceAdSceneType) the face view shows its ads
+        /// for; anything else builds no element.
         /// </summary>
         public override FrameworkElement CreateElement(UIElementCollection parent = null, Dictionary<string, object> cfg = null)
         {
@@ -35,7 +35,9 @@ namespace Zenterix.Advertise
             {
                 if (cfg != null && cfg.TryGetValue("FaceAdvertiseView", out object type) && type is int iType)
                 {
-                    return new FaceAdvertise.FaceAdvertiseView(iType);
+                    var view = new PatFace.UI.FaceAdvertiseView();
+                    view.Init(PatFace.ViewModel.PatFaceVm.Instance.InsertPatFaceInfo((PriviZa.EFaceAdSceneType)iType));
+                    return view;
                 }
             }
             catch (Exception ex)

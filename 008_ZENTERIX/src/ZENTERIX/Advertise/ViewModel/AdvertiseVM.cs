@@ -596,7 +596,7 @@ namespace Zenterix.Advertise.ViewModel
                     // This uses System.Text.Json, which matches property names case-sensitively by
                     // default. JSON keys that differ only in case from the AdvertiseSoundCfg
                     // properties are left at their defaults.
-                    _advertiseSoundCfg = JsonSerializer.Deserialize<AdvertiseSoundCfg>(soundConfigStr);
+                    _advertiseSoundCfg = System.Text.Json.JsonSerializer.Deserialize<AdvertiseSoundCfg>(soundConfigStr);
                     LogUtils.Log("Advertise", "sound config: " + soundConfigStr);
                 }
             }

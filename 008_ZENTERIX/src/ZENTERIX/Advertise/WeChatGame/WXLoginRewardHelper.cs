@@ -276,7 +276,7 @@ namespace Zenterix.Advertise.WeChatGame
             {
                 // The window is opened on the UI thread, because the net or login callbacks that
                 // reach here may run on another thread.
-                Helper.InvokeOnUIAsync(OpenLoginZenterixWnd);
+                BelvaTra.UI.Helper.InvokeOnUIAsync(OpenLoginZenterixWnd);
                 WelritoEventReport("show/qrcode_login_guide", loginAppInfo.sAdvId, null);
             }
             catch (Exception ex)
@@ -293,7 +293,7 @@ namespace Zenterix.Advertise.WeChatGame
                 // parent window afterwards.
                 var hwnd = loginZenterixWnd.hwndParent;
                 loginZenterixWnd = null;
-                Helper.InvokeOnUIAsync(() => {
+                BelvaTra.UI.Helper.InvokeOnUIAsync(() => {
                     SetFocus(hwnd);
                 });
             }
@@ -312,7 +312,7 @@ namespace Zenterix.Advertise.WeChatGame
                 {
                     return;
                 }
-                Helper.InvokeOnUIAsync(() =>
+                BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                 {
                     try
                     {

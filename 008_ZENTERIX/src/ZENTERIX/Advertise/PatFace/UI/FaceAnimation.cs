@@ -154,7 +154,7 @@ namespace Zenterix.Advertise.PatFace.UI
                 {
                     // The fallback runs on the UI thread because it changes render state and calls
                     // InvalidateVisual.
-                    Helper.InvokeOnUIAsync(DownLoadDefaultImage);
+                    BelvaTra.UI.Helper.InvokeOnUIAsync(DownLoadDefaultImage);
                     LogUtils.Log(LogTag, $"face advertise animation fail, face url download fail. 拍脸位置:{_faceAdType}, 游戏品类:{parameter.GameId}");
                     return;
                 }
@@ -167,7 +167,7 @@ namespace Zenterix.Advertise.PatFace.UI
                     _allImageIndex = _resMgr.GetSourceResourceCount(_sCompressionPath);
                     if (_allImageIndex == 0)
                     {
-                        Helper.InvokeOnUIAsync(DownLoadDefaultImage);
+                        BelvaTra.UI.Helper.InvokeOnUIAsync(DownLoadDefaultImage);
                         LogUtils.Log(LogTag, $"face advertise animation fail, face resource read fail, index is zero. 拍脸位置:{_faceAdType}, 游戏品类:{parameter.GameId}");
                         return;
                     }
@@ -424,7 +424,7 @@ namespace Zenterix.Advertise.PatFace.UI
         /// </summary>
         private void AnimationTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            Helper.InvokeOnUIAsync(() =>
+            BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
             {
                 try
                 {

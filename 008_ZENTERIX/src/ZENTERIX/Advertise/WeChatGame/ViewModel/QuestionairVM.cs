@@ -190,7 +190,7 @@ namespace Zenterix.Advertise.WeChatGame.ViewModel
             {
                 if (null == wnd)
                 {
-                    Helper.InvokeOnUIAsync(() =>
+                    BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                     {
                         wnd = new QuestionnaireWnd();
                         wnd.Closed += Wnd_Closed;
@@ -202,7 +202,7 @@ namespace Zenterix.Advertise.WeChatGame.ViewModel
                 }
                 else
                 {
-                    Helper.InvokeOnUIAsync(() =>
+                    BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                     {
                         wnd.ShowWnd();
                     });

@@ -920,7 +920,7 @@ namespace Zenterix.Advertise.WeChatGame.WMPF
         {
             // Callbacks are registered each time the window is shown, just before it appears.
             RegisterPluginCallbacks();
-            Helper.InvokeOnUIAsync(() =>
+            BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
             {
                 // 关联进度
                 var window = new WXSDKDownloadingWnd(info.sAdvId, info.iAdFrom, info.process, info.extra);
@@ -934,7 +934,7 @@ namespace Zenterix.Advertise.WeChatGame.WMPF
         private void OnPluginDownloading(int progress)
         {
             // 切换到 UI 线程更新进度
-            Helper.InvokeOnUIAsync(() =>
+            BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
             {
                 try
                 {
@@ -954,7 +954,7 @@ namespace Zenterix.Advertise.WeChatGame.WMPF
             WXAppletLog.LogInfo($"OnPluginInstalled: {success}");
             try
             {
-                Helper.InvokeOnUIAsync(() =>
+                BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                 {
                     try
                     {
