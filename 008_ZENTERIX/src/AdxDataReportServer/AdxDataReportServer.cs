@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Text;
 using Wup.Jce;
 
-namespace AdxDataReportServer
+namespace AdTrackServer
 {
     /// <summary>
     /// Click report. The track block is nested at tag 0, and the landing URL is at tag 1.
