@@ -1067,17 +1067,17 @@ namespace Zenterix.Advertise.ViewModel
         {
             if (adId.StartsWith("ams-"))
             {
-                return (int)EAdvPlatform.EAD_AMS;
+                return (int)EAdvPlatform.ZenterixAms;
             }
             else if (adId.StartsWith("sll-"))
             {
-                return (int)EAdvPlatform.EAD_SLL;
+                return (int)EAdvPlatform.SeldaNo;
             }
             else if (adId.StartsWith("yyb-"))
             {
-                return (int)EAdvPlatform.EAD_YYB;
+                return (int)EAdvPlatform.ZenterixYyb;
             }
-            return (int)EAdvPlatform.EAD_INVALID;
+            return -1;
         }
 
         private void WxAdAppHandle(int type, string key, AdxServer.Ad ad)

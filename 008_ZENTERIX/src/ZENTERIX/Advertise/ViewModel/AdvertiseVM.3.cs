@@ -97,7 +97,7 @@ namespace Zenterix.Advertise.ViewModel
         /// <param name="id"></param>
         private void ResolveThirdReportUrl(JObject jsObj, string id)
         {
-            // Keys here are ThirdTrackType values, and each holds the URL list for that track
+            // Keys here are ETrackType values, and each holds the URL list for that track
             // type.
             Dictionary<int, List<string>> mapThirdUrl = new Dictionary<int, List<string>>();
 
@@ -106,34 +106,34 @@ namespace Zenterix.Advertise.ViewModel
             // The older object-style entries are parsed first. The newer array fields below
             // overwrite them for the same track type whenever the array yields at least one URL.
             JToken jkImpressionUri = jsObj.GetValue("impressionUri");
-            bool bImpressionUri = ThirdSdkJsonHandle((int)ThirdTrackType.SHOW_THIRD, jkImpressionUri, ref mapThirdUrl);
+            bool bImpressionUri = ThirdSdkJsonHandle((int)ETrackType.Impression, jkImpressionUri, ref mapThirdUrl);
             JToken jkClickUri = jsObj.GetValue("clickUri");
-            bool bClickUri = ThirdSdkJsonHandle((int)ThirdTrackType.CLICK_THIRD, jkClickUri, ref mapThirdUrl);
+            bool bClickUri = ThirdSdkJsonHandle((int)ETrackType.Click, jkClickUri, ref mapThirdUrl);
 
             #endregion
 
             //视频贴片第三方链接
             JToken jkPlayUrl = jsObj.GetValue("playUrl");
-            bool bPlayUri = ThirdSdkArraysHandle((int)ThirdTrackType.VIDEO_PLAY, jkPlayUrl, ref mapThirdUrl);
+            bool bPlayUri = ThirdSdkArraysHandle((int)ETrackType.Play, jkPlayUrl, ref mapThirdUrl);
 
             JToken jkImpressionUrl = jsObj.GetValue("impressionUrl");
             // This replaces, rather than adds to, any SHOW_THIRD list taken from impressionUri,
             // but only if impressionUrl holds at least one non-empty URL.
-            bool bImpressionUrl = ThirdSdkArraysHandle((int)ThirdTrackType.SHOW_THIRD, jkImpressionUrl, ref mapThirdUrl);
+            bool bImpressionUrl = ThirdSdkArraysHandle((int)ETrackType.Impression, jkImpressionUrl, ref mapThirdUrl);
 
             JToken jkDestUrls = jsObj.GetValue("destUrls");
             // This also replaces, rather than adds to, a CLICK_THIRD list from clickUri, under the
             // same rule.
-            bool bDestUrls = ThirdSdkArraysHandle((int)ThirdTrackType.CLICK_THIRD, jkDestUrls, ref mapThirdUrl);
+            bool bDestUrls = ThirdSdkArraysHandle((int)ETrackType.Click, jkDestUrls, ref mapThirdUrl);
 
             JToken jkCloseUrls = jsObj.GetValue("closeUrls");
-            bool bCloseUrls = ThirdSdkArraysHandle((int)ThirdTrackType.CLOSE_THIRD, jkCloseUrls, ref mapThirdUrl);
+            bool bCloseUrls = ThirdSdkArraysHandle((int)ETrackType.Close, jkCloseUrls, ref mapThirdUrl);
 
             JToken jkPersonRecommendUrls = jsObj.GetValue("personRecommendUrls");
-            bool bPersonRecommendUrls = ThirdSdkArraysHandle((int)ThirdTrackType.PERSON_RECOMMEND, jkPersonRecommendUrls, ref mapThirdUrl);
+            bool bPersonRecommendUrls = ThirdSdkArraysHandle((int)ETrackType.Personalization, jkPersonRecommendUrls, ref mapThirdUrl);
 
             JToken jkNegativeFeedbackUrls = jsObj.GetValue("negativeFeedbackUrls");
-            bool bNegativeFeedbackUrls = ThirdSdkArraysHandle((int)ThirdTrackType.NEGATIVE_FEEDBACK, jkNegativeFeedbackUrls, ref mapThirdUrl);
+            bool bNegativeFeedbackUrls = ThirdSdkArraysHandle((int)ETrackType.NegativeFeedBack, jkNegativeFeedbackUrls, ref mapThirdUrl);
 
             // An empty result leaves any earlier entry for this uuid untouched. A non-empty result
             // replaces that uuid's whole map, so track types missing from this config are dropped.

@@ -114,7 +114,7 @@ namespace Zenterix.Advertise.ViewModel
                 //漏斗请求_针对调广告sdk的请求
                 var track = new Dictionary<string, object>
                 {
-                    { "track_type", (int)TrackType.RequestTrack },
+                    { "track_type", (int)ETrackType.Req },
                     { "slot_cnt", imps.slotCnt },
                     { "slot_code", imps.slotCode },
                     { "show_type", imps.id },
@@ -263,7 +263,7 @@ namespace Zenterix.Advertise.ViewModel
                 {
                     var track = new Dictionary<string, object>
                     {
-                        { "track_type", (int)TrackType.RequestTrack },
+                        { "track_type", (int)ETrackType.Req },
                         { "slot_cnt", vImps[i].slotCnt },
                         { "slot_code", vImps[i].slotCode },
                         { "show_type", vImps[i].id },
@@ -391,7 +391,7 @@ namespace Zenterix.Advertise.ViewModel
                 {
                     var track = new Dictionary<string, object>
                     {
-                        { "track_type", (int)TrackType.RequestTrack },
+                        { "track_type", (int)ETrackType.Req },
                         { "slot_cnt", vImps[i].slotCnt },
                         { "slot_code", vImps[i].slotCode },
                         { "show_type", vImps[i].id },
@@ -491,7 +491,7 @@ namespace Zenterix.Advertise.ViewModel
                 //漏斗请求_针对调广告sdk的请求
                 var track = new Dictionary<string, object>
                 {
-                    { "track_type", (int)TrackType.RequestTrack },
+                    { "track_type", (int)ETrackType.Req },
                     { "slot_cnt", imps.slotCnt },
                     { "slot_code", imps.slotCode },
                     { "show_type", imps.id },
@@ -519,7 +519,7 @@ namespace Zenterix.Advertise.ViewModel
                 {
                     BelvaTra.MsgBox.MsgBoxService.ShowToast(new BelvaTra.MsgBox.ToastOption()
                     {
-                        ToastType = BelvaTra.MsgBox.ToastType.Positive,
+                        ToastType = BelvaTra.MsgBox.ToastType.Success,
                         ToastText = sToast,
                     });
                 }

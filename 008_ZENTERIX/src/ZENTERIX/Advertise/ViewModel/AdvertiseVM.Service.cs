@@ -311,7 +311,7 @@ namespace Zenterix.Advertise.ViewModel
                 // and funnel-track dictionaries copy it so request and response tracking match.
                 AdxServer.Imp imps = new AdxServer.Imp()
                 {
-                    id = (int)EAdvertiseType.AdvertiseFlyText,//信鸽ID
+                    id = (int)EAdvertiseType.ChatXfqReq,//信鸽ID
                     slotCnt = 1, //竞价请求的广告条数
                     slotCode = "2022pcxfq"
                 };
@@ -388,7 +388,7 @@ namespace Zenterix.Advertise.ViewModel
 
                 var track = new Dictionary<string, object>
                 {
-                    ["track_type"] = (int)EventTrackType.ETT_MODULE_SHOW,
+                    ["track_type"] = (int)ETrackType.Req,
                     ["slot_cnt"] = imps.slotCnt,
                     ["slot_code"] = imps.slotCode,
                     ["show_type"] = imps.id,
@@ -419,7 +419,7 @@ namespace Zenterix.Advertise.ViewModel
 
                 AdxServer.Imp imps = new AdxServer.Imp()
                 {
-                    id = (int)EAdvertiseType.Advertise,
+                    id = (int)EAdvertiseType.ChatTopBannerReq,
                     slotCnt = 1, //竞价请求的广告条数
                     slotCode = "2023pcbanner",
                 };
@@ -500,7 +500,7 @@ namespace Zenterix.Advertise.ViewModel
 
                 var track = new Dictionary<string, object>
                 {
-                    ["track_type"] = (int)EventTrackType.ETT_MODULE_SHOW,
+                    ["track_type"] = (int)ETrackType.Req,
                     ["slot_cnt"] = imps.slotCnt,
                     ["slot_code"] = imps.slotCode,
                     ["show_type"] = imps.id,
@@ -529,7 +529,7 @@ namespace Zenterix.Advertise.ViewModel
 
                 AdxServer.Imp imps = new AdxServer.Imp()
                 {
-                    id = (int)EAdvertiseType.AdvertiseChatBubble,
+                    id = (int)EAdvertiseType.OfflineReq,
                     slotCnt = 1, //竞价请求的广告条数
                     slotCode = "2022hyxbsp"
                 };
@@ -607,7 +607,7 @@ namespace Zenterix.Advertise.ViewModel
 
                 var track = new Dictionary<string, object>
                 {
-                    ["track_type"] = (int)EventTrackType.ETT_MODULE_SHOW,
+                    ["track_type"] = (int)ETrackType.Req,
                     ["slot_cnt"] = imps.slotCnt,
                     ["slot_code"] = imps.slotCode,
                     ["show_type"] = imps.id,
@@ -636,7 +636,7 @@ namespace Zenterix.Advertise.ViewModel
 
                 AdxServer.Imp imps = new AdxServer.Imp()
                 {
-                    id = (int)EAdvertiseType.AdvertiseCoutdow,
+                    id = (int)EAdvertiseType.PreRollReq,
                     slotCnt = 1, //竞价请求的广告条数
                     slotCode = "2024pcqtp"
                 };
@@ -712,7 +712,7 @@ namespace Zenterix.Advertise.ViewModel
 
                 var track = new Dictionary<string, object>
                 {
-                    ["track_type"] = (int)EventTrackType.ETT_MODULE_SHOW,
+                    ["track_type"] = (int)ETrackType.Req,
                     ["slot_cnt"] = imps.slotCnt,
                     ["slot_code"] = imps.slotCode,
                     ["show_type"] = imps.id,
@@ -743,7 +743,7 @@ namespace Zenterix.Advertise.ViewModel
                 // may return several ads.
                 AdxServer.Imp imps = new AdxServer.Imp()
                 {
-                    id = (int)EAdvertiseType.AdvertiseCoutdow,
+                    id = (int)EAdvertiseType.RewardReq,
                     slotCnt = reqInfo.SlotCnt, //竞价请求的广告条数
                     slotCode = reqInfo.SlotCode
                 };
@@ -828,7 +828,7 @@ namespace Zenterix.Advertise.ViewModel
 
                 var track = new Dictionary<string, object>
                 {
-                    ["track_type"] = (int)EventTrackType.ETT_MODULE_SHOW,
+                    ["track_type"] = (int)ETrackType.Req,
                     ["slot_cnt"] = imps.slotCnt,
                     ["slot_code"] = imps.slotCode,
                     ["show_type"] = imps.id,

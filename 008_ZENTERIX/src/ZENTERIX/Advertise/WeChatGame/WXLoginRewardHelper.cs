@@ -339,7 +339,7 @@ namespace Zenterix.Advertise.WeChatGame
             //显示toast
             MsgBoxService.ShowToast(new ToastOption()
             {
-                ToastType = ToastType.LowRight,
+                ToastType = ToastType.Success,
                 ToastText = toast
             });
         }

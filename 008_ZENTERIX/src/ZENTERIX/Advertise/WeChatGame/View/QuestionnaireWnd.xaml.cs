@@ -58,7 +58,7 @@ namespace Zenterix.Advertise.WeChatGame.View
                 BaseItmesCtrl.ItemsSource = vm.reasons;
                 this.Show();
 
-                BelvaTra.Report.WelriTo.ReportEventWithPropParam("show/game_questionnaire", "曝光小游戏调查问卷");
+                BelvaTra.Report.WelriTo.ReportEventWithPropParam("show/game_questionnaire", "曝光小游戏调查问卷", null);
             }
             catch (Exception ex)
             {
@@ -96,7 +96,7 @@ namespace Zenterix.Advertise.WeChatGame.View
             {
                 try
                 {
-                    BelvaTra.Report.WelriTo.ReportEventWithPropParam("click/game_questionnaire_close", "点击小游戏调查问卷关闭按钮");
+                    BelvaTra.Report.WelriTo.ReportEventWithPropParam("click/game_questionnaire_close", "点击小游戏调查问卷关闭按钮", null);
                     this.Close();
                 }
                 catch (Exception ex)

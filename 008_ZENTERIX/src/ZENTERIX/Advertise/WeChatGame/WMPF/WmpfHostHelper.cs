@@ -262,7 +262,7 @@ namespace Zenterix.Advertise.WeChatGame.WMPF
                     ReportSdkResult(false, info.sAdvId, iAdFrom, appInfo.WxAppId, 1);
                     MsgBoxService.ShowToast(new ToastOption()
                     {
-                        ToastType = ToastType.ERROR,
+                        ToastType = ToastType.Error,
                         ToastText = "当前系统不支持小游戏/小程序组件"
                     });
                     WXAppletLog.LogError("[StartLaunchApplet] 启动失败，wmpf不能使用, wxType:" + wxType + ".");
@@ -328,7 +328,7 @@ namespace Zenterix.Advertise.WeChatGame.WMPF
             {
                 MsgBoxService.ShowToast(new ToastOption()
                 {
-                    ToastType = ToastType.ERROR,
+                    ToastType = ToastType.Error,
                     ToastText = "小游戏/小程序组件无法使用"
                 });
                 // A failure applies to every queued item: each one is reported and the queue is
@@ -345,7 +345,7 @@ namespace Zenterix.Advertise.WeChatGame.WMPF
             {
                 MsgBoxService.ShowToast(new ToastOption()
                 {
-                    ToastType = ToastType.ERROR,
+                    ToastType = ToastType.Error,
                     ToastText = "小游戏/小程序组件启动失败，请重试"
                 });
                 // Error code 8 marks a timeout and 3 marks any other API failure, the same as the
@@ -624,7 +624,7 @@ namespace Zenterix.Advertise.WeChatGame.WMPF
                     _appletQueue.Clear();
                     MsgBoxService.ShowToast(new ToastOption()
                     {
-                        ToastType = ToastType.ERROR,
+                        ToastType = ToastType.Error,
                         ToastText = "小游戏/小程序组件登录失败，请重试"
                     });
                     return;
@@ -648,7 +648,7 @@ namespace Zenterix.Advertise.WeChatGame.WMPF
                     _appletQueue.Clear();
                     MsgBoxService.ShowToast(new ToastOption() 
                     {
-                        ToastType = ToastType.ERROR,
+                        ToastType = ToastType.Error,
                         ToastText = "小游戏/小程序组件登录失败，请重试"
                     });
                 }
@@ -967,7 +967,7 @@ namespace Zenterix.Advertise.WeChatGame.WMPF
                         {
                             MsgBoxService.ShowToast(new ToastOption()
                             {
-                                ToastType = ToastType.ERROR,
+                                ToastType = ToastType.Error,
                                 ToastText = "加载小游戏/小程序组件失败，请重试"
                             });
                         }
