@@ -33,7 +33,7 @@ namespace Zenterix.Advertise.AMSPcSdk
     /// Thin interop layer over libamssdk.dll; every native entry point uses StdCall, and strings
     /// cross the boundary as UTF-8 with an explicit byte length.
     /// </summary>
-    internal static class SharpWrapper
+    internal static partial class SharpWrapper
     {
         /// <summary>
         /// Serialized to JSON and handed to the native Initialize call; the JsonPropertyName values

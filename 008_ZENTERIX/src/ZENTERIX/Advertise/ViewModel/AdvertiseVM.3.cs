@@ -568,7 +568,7 @@ namespace Zenterix.Advertise.ViewModel
                     ReqAdvType = pInfo.AdvSpaceType,
                     AdvJson = System.Text.Json.JsonSerializer.Serialize(gameInfo),
                     sReqUniqId = reqUniqueId,
-                    businessExtra = pInfo.Extra,
+                    businessExtra = pInfo.Extra?.ToDictionary(kv => kv.Key, kv => System.Text.Encoding.UTF8.GetString(kv.Value ?? System.Array.Empty<byte>())),
                 };
 
                 // Ad entries open directly from the given data. Non-ad entries first ask the ad

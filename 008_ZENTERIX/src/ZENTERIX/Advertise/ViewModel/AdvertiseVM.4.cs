@@ -72,7 +72,7 @@ namespace Zenterix.Advertise.ViewModel
 			    adReq.env = mapEnv;
 			    var req = new TafReq
 			    {
-				    reqPack = adReq.MakeupPacket("adui", "queryAd"),
+				    reqPack = WupHelper.MakeupPacket(adReq, "adui", "queryAd"),
 				    OnCallRsp = obj =>
 				    {
 					    var rewardPreloadMsg = new AdvertiseRewardMsg();
@@ -219,7 +219,7 @@ namespace Zenterix.Advertise.ViewModel
 		    adReq.env = mapEnv;
 		    var req = new TafReq
 		    {
-			    reqPack = adReq.MakeupPacket("adui", "queryAd"),
+			    reqPack = WupHelper.MakeupPacket(adReq, "adui", "queryAd"),
 			    OnCallRsp = obj =>
 			    {
 				    var rewardPreloadMsg = new AdvertiseRewardMsg();
@@ -351,7 +351,7 @@ namespace Zenterix.Advertise.ViewModel
 		        adReq.env = mapEnv;
 		        var req = new TafReq
 		        {
-			        reqPack = adReq.MakeupPacket("adui", "queryAd"),
+			        reqPack = WupHelper.MakeupPacket(adReq, "adui", "queryAd"),
 			        OnCallRsp = obj =>
 			        {
 				        var rewardPreloadMsg = new AdvertiseSmallWindmillMsg();
@@ -462,7 +462,7 @@ namespace Zenterix.Advertise.ViewModel
 		        adReq.env = mapEnv;
 		        var req = new TafReq
 		        {
-			        reqPack = adReq.MakeupPacket("adui", "queryAd"),
+			        reqPack = WupHelper.MakeupPacket(adReq, "adui", "queryAd"),
 			        OnCallRsp = obj =>
 			        {
 				        var rewardPreloadMsg = new AdvertiseTrBoxVideoMsg();
@@ -571,7 +571,7 @@ namespace Zenterix.Advertise.ViewModel
 		        adReq.env = mapEnv;
 		        var req = new TafReq
 		        {
-			        reqPack = adReq.MakeupPacket("adui", "queryAd"),
+			        reqPack = WupHelper.MakeupPacket(adReq, "adui", "queryAd"),
 			        OnCallRsp = obj =>
 			        {
 				        var rewardPreloadMsg = new AdvertiseTrBoxTaskMsg();
@@ -686,7 +686,7 @@ namespace Zenterix.Advertise.ViewModel
 		        adReq.env = mapEnv;
 		        var req = new TafReq
 		        {
-			        reqPack = adReq.MakeupPacket("adui", "queryAd"),
+			        reqPack = WupHelper.MakeupPacket(adReq, "adui", "queryAd"),
 			        OnCallRsp = obj =>
 			        {
 				        var searchMsg = new AdvertiseSearchMsg();

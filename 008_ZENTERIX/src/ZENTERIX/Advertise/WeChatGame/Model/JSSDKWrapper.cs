@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Http.Headers;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
@@ -87,7 +88,7 @@ namespace Zenterix.Advertise.WeChatGame.Model
                 msg.sAmsEventConfig = GetAmsReportEventJson(4000000, gameInfo.WxAdAppJson, wxType);
                 msg.adenvReqUniqId = gameInfo.AdEnvReqUniqId;
                 msg.ShowType = gameInfo.AdType;
-                msg.extra = gameInfo.Extra;
+                msg.extra = gameInfo.Extra?.ToDictionary(kv => kv.Key, kv => System.Text.Encoding.UTF8.GetBytes(kv.Value ?? ""));
                 msg.report = reportInfo;
 
                 // The login state is read once and reused below, so the UI branch and the login or
