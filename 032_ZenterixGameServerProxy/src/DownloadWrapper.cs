@@ -58,7 +58,7 @@ namespace Zenterix.GameServerProxy
         {
             int taskid;
             taskid = await _downloadCaller.StartDownloadAsync(url, savePath, 0,
-                    shellPath: null, -1);
+                    infoTag: null, -1);
             while (true)
             {
                 await Task.Delay(TimeSpan.FromSeconds(1));
@@ -68,20 +68,20 @@ namespace Zenterix.GameServerProxy
                 switch (info.DownloadType)
                 {
                     case DownloadType.Downloading:
-                    // FileExisted is treated as still in progress, so the loop waits for a later
-                    // DownloadSuccess rather than returning here.
-                    case DownloadType.FileExisted:
+                    // Start is treated as still in progress, so the loop waits for a later
+                    // Success rather than returning here.
+                    case DownloadType.Start:
                         continue;
 
-                    case DownloadType.DownloadFail:
-                    case DownloadType.CancelSuccess:
-                    case DownloadType.Unknown:
+                    case DownloadType.Fail:
+                    case DownloadType.Cancel:
+                    case DownloadType.None:
                     case DownloadType.Pause:
                         // Pause ends the wait with false, the same as a failure. A later resume is
                         // not observed by this call.
                         return false;
 
-                    case DownloadType.DownloadSuccess:
+                    case DownloadType.Success:
                         return true;
                 }
             }
@@ -92,7 +92,7 @@ namespace Zenterix.GameServerProxy
         {
             int taskid;
             taskid = await _downloadCaller
-                .StartDownloadAsync(url, savePath, 0, shellPath: null, -1);
+                .StartDownloadAsync(url, savePath, 0, infoTag: null, -1);
             while (true)
             {
                 // This variant polls every 1.5 seconds, while the other loops in this class poll
@@ -102,7 +102,7 @@ namespace Zenterix.GameServerProxy
                 switch (info.DownloadType)
                 {
                     case DownloadType.Downloading:
-                    case DownloadType.FileExisted:
+                    case DownloadType.Start:
                         if (callback != null && info.TotalLength > 0)
                         {
                             // The cast truncates the percentage. For example, 999 of 1000 bytes
@@ -113,13 +113,13 @@ namespace Zenterix.GameServerProxy
 
                         continue;
 
-                    case DownloadType.DownloadFail:
-                    case DownloadType.CancelSuccess:
-                    case DownloadType.Unknown:
+                    case DownloadType.Fail:
+                    case DownloadType.Cancel:
+                    case DownloadType.None:
                     case DownloadType.Pause:
                         return false;
 
-                    case DownloadType.DownloadSuccess:
+                    case DownloadType.Success:
                         return true;
                 }
             }
@@ -132,7 +132,7 @@ namespace Zenterix.GameServerProxy
             try
             {
                 var taskid = await _downloadCaller
-                    .StartDownloadAsync(item.Url, item.SavePath, 0, shellPath: null,
+                    .StartDownloadAsync(item.Url, item.SavePath, 0, infoTag: null,
                         -1);
                 // The poll runs as a discarded task, so this method returns the task id as soon as
                 // the service accepts the download. Every later outcome, including exceptions,
@@ -147,7 +147,7 @@ namespace Zenterix.GameServerProxy
                             await Task.Delay(TimeSpan.FromSeconds(1));
                             info = await _downloadCaller.GetDownloadInfoAsync(taskid);
                             if (info.DownloadType == DownloadType.Downloading ||
-                                info.DownloadType == DownloadType.FileExisted)
+                                info.DownloadType == DownloadType.Start)
                             {
                                 callback?.Invoke(new DownloadCallbackInfo()
                                 {
@@ -159,8 +159,8 @@ namespace Zenterix.GameServerProxy
                                 continue;
                             }
 
-                            if (info.DownloadType == DownloadType.DownloadFail ||
-                                info.DownloadType == DownloadType.Unknown)
+                            if (info.DownloadType == DownloadType.Fail ||
+                                info.DownloadType == DownloadType.None)
                             {
                                 callback?.Invoke(new DownloadCallbackInfo()
                                 {
@@ -169,7 +169,7 @@ namespace Zenterix.GameServerProxy
                                 return;
                             }
 
-                            if (info.DownloadType == DownloadType.CancelSuccess)
+                            if (info.DownloadType == DownloadType.Cancel)
                             {
                                 callback?.Invoke(new DownloadCallbackInfo()
                                 {
@@ -192,7 +192,7 @@ namespace Zenterix.GameServerProxy
                                 return;
                             }
 
-                            if (info.DownloadType == DownloadType.DownloadSuccess)
+                            if (info.DownloadType == DownloadType.Success)
                             {
                                 // Only this exit reaches the Success callback below, so info there
                                 // always holds the final successful poll.
@@ -249,7 +249,7 @@ namespace Zenterix.GameServerProxy
                 {
                     var taskid = await _downloadCaller
                         .StartDownloadAsync(item.Url, item.SavePath, 0,
-                            shellPath: null,
+                            infoTag: null,
                             3600);
                     taskIds.Add(taskid);
                 }
@@ -280,7 +280,7 @@ namespace Zenterix.GameServerProxy
                             // Precedence within one poll is Cancel, then Failed, then Success,
                             // then Paused, then Downloading. One cancelled item ends the whole
                             // group, even if the others finished.
-                            if (infos.Any(n => n.DownloadType == DownloadType.CancelSuccess))
+                            if (infos.Any(n => n.DownloadType == DownloadType.Cancel))
                             {
                                 callback?.Invoke(new DownloadCallbackInfo()
                                 {
@@ -289,8 +289,8 @@ namespace Zenterix.GameServerProxy
                                 return;
                             }
 
-                            if (infos.Any(n => n.DownloadType == DownloadType.DownloadFail ||
-                                               n.DownloadType == DownloadType.Unknown))
+                            if (infos.Any(n => n.DownloadType == DownloadType.Fail ||
+                                               n.DownloadType == DownloadType.None))
                             {
                                 callback?.Invoke(new DownloadCallbackInfo()
                                 {
@@ -299,10 +299,10 @@ namespace Zenterix.GameServerProxy
                                 return;
                             }
 
-                            // Success needs every item to report DownloadSuccess. An empty list
+                            // Success needs every item to report Success. An empty list
                             // passes TrueForAll, so an empty group reports Success on its first
                             // poll with all sums at zero.
-                            var isDownloadSuccess = infos.TrueForAll(n => n.DownloadType == DownloadType.DownloadSuccess);
+                            var isDownloadSuccess = infos.TrueForAll(n => n.DownloadType == DownloadType.Success);
                             // The sums add every item's lengths and speeds. For example, items of
                             // 400 and 600 bytes with 100 and 600 done report TotalSize 1000 and
                             // DownloadedSize 700.
@@ -419,7 +419,7 @@ namespace Zenterix.GameServerProxy
                 {
                     var taskid = await _downloadCaller
                         .StartDownloadAsync(item.Url, item.SavePath, 0,
-                            shellPath: null, -1);
+                            infoTag: null, -1);
                     taskIds.Add(taskid);
                 }
 
@@ -455,7 +455,7 @@ namespace Zenterix.GameServerProxy
 
                 var isPause = infos.Any(n => n.DownloadType == DownloadType.Pause);
 
-                if (infos.Any(n => n.DownloadType == DownloadType.CancelSuccess))
+                if (infos.Any(n => n.DownloadType == DownloadType.Cancel))
                 {
                     yield return new DownloadCallbackInfo()
                     {
@@ -464,8 +464,8 @@ namespace Zenterix.GameServerProxy
                     yield break;
                 }
 
-                if (infos.Any(n => n.DownloadType == DownloadType.DownloadFail ||
-                                   n.DownloadType == DownloadType.Unknown))
+                if (infos.Any(n => n.DownloadType == DownloadType.Fail ||
+                                   n.DownloadType == DownloadType.None))
                 {
                     yield return new DownloadCallbackInfo()
                     {
@@ -474,7 +474,7 @@ namespace Zenterix.GameServerProxy
                     yield break;
                 }
 
-                var isDownloadSuccess = infos.TrueForAll(n => n.DownloadType == DownloadType.DownloadSuccess);
+                var isDownloadSuccess = infos.TrueForAll(n => n.DownloadType == DownloadType.Success);
                 var totalLength = infos.Sum(n => n.TotalLength);
                 var completeLength = infos.Sum(n => n.CompleteLength);
                 var speed = infos.Sum(n => n.Speed);
@@ -520,7 +520,7 @@ namespace Zenterix.GameServerProxy
         public async ValueTask<int> StartDownload(string url, string savePath)
         {
             var taskId = await _downloadCaller
-                .StartDownloadAsync(url, savePath, 0, shellPath: null, -1);
+                .StartDownloadAsync(url, savePath, 0, infoTag: null, -1);
             return taskId;
         }
 
@@ -536,7 +536,7 @@ namespace Zenterix.GameServerProxy
 
                 var info = await _downloadCaller.GetDownloadInfoAsync(taskId);
 
-                if (info.DownloadType == DownloadType.Downloading || info.DownloadType == DownloadType.FileExisted)
+                if (info.DownloadType == DownloadType.Downloading || info.DownloadType == DownloadType.Start)
                 {
                     yield return new DownloadCallbackInfo()
                     {
@@ -548,7 +548,7 @@ namespace Zenterix.GameServerProxy
                     continue;
                 }
 
-                if (info.DownloadType == DownloadType.DownloadFail || info.DownloadType == DownloadType.Unknown)
+                if (info.DownloadType == DownloadType.Fail || info.DownloadType == DownloadType.None)
                 {
                     yield return new DownloadCallbackInfo()
                     {
@@ -557,7 +557,7 @@ namespace Zenterix.GameServerProxy
                     yield break;
                 }
 
-                if (info.DownloadType == DownloadType.CancelSuccess)
+                if (info.DownloadType == DownloadType.Cancel)
                 {
                     yield return new DownloadCallbackInfo()
                     {
@@ -566,7 +566,7 @@ namespace Zenterix.GameServerProxy
                     yield break;
                 }
 
-                if (info.DownloadType == DownloadType.DownloadSuccess)
+                if (info.DownloadType == DownloadType.Success)
                 {
                     yield return new DownloadCallbackInfo()
                     {

@@ -923,10 +923,10 @@ namespace Zenterix.Advertise.WeChatGame.WMPF
             BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
             {
                 // 关联进度
-                var window = new WXSDKDownloadingWnd(info.sAdvId, info.iAdFrom, info.process, info.extra);
+                var window = new WXSDKDownloadingWnd(info.config?.wxType ?? "");
                 // 复用同一窗口，通过新的 UpdateProgress(progress) 更新进度
                 _downloadWnd = window;
-                window.Show("小程序更新中");
+                window.Show();
             });
         }
 
