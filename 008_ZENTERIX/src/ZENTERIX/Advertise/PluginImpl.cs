@@ -26,6 +26,16 @@ namespace Zenterix.Advertise
         };
 
         /// <summary>
+        /// Keys of the face ad requests: the pages send the request of their scene under its type
+        /// name, the older pages under the VelreNex.TeldaTix one.
+        /// </summary>
+        private static readonly string[] FaceKeys =
+        {
+            typeof(PriviZa.Face.FaceAdvertiseReqInfo).ToString(),
+            "VelreNex.TeldaTix.FaceAdvertiseReqInfo",
+        };
+
+        /// <summary>
         /// cfg["FaceAdvertiseView"] is the scene (EFaceAdSceneType) the face view shows its ads
         /// for; anything else builds no element.
         /// </summary>
@@ -68,6 +78,15 @@ namespace Zenterix.Advertise
                 _ = ViewModel.AdvertiseVM.Instance;
                 _ = AdvertiseVM.Instance;
                 return;
+            }
+
+            foreach (var key in FaceKeys)
+            {
+                if (cfg.TryGetValue(key, out object req) && req is Wup.Jce.JceStruct jce)
+                {
+                    PatFace.ViewModel.PatFaceVm.Instance.RecvFaceAdvertiseReqInfo(jce);
+                    return;
+                }
             }
 
             foreach (var key in RoomKeys)
