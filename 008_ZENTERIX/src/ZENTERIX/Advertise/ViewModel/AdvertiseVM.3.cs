@@ -21,7 +21,6 @@ using PriviZa.WXGame;
 using AdxServer;
 using Zenterix.Advertise.Model;
 using Zenterix.GameServerProxy;
-using LibYYBSharp;
 using QRCoder;
 using DrawingColor = System.Drawing.Color;
 using Encoding = System.Text.Encoding;

@@ -26,7 +26,6 @@ using Zenterix.Advertise.Model;
 using Zenterix.Advertise.WeChatGame;
 using Zenterix.Advertise.WeChatGame.ViewModel;
 using Zenterix.GameServerProxy;
-using Zenterix.WatchPageEx.Advertise.Model;
 using BelvaTra;
 using BelvaTra.Log;
 using BelvaTra.MsgBus;

@@ -9,7 +9,6 @@ using BelvaTra.UI;
 using Zenterix.Advertise.PatFace.Model;
 using Zenterix.Advertise.PatFace.ViewModel;
 using PriviZa;
-using LibYYBSharp;
 using PriviZa.Face;
 
 namespace Zenterix.Advertise.PatFace.UI
