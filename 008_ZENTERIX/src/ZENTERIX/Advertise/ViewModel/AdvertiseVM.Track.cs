@@ -94,7 +94,7 @@ namespace Zenterix.Advertise.ViewModel
             try
             {
                 int iCode = await ReportHttpClientService.ReportGetAsync(uri);
-                NormalQualityReport("AdThirdQualityReport", iCode, rsp.AdvUuid, rsp.Id, rsp.ShowType, rsp.TrackType, uri, "");
+                LogUtils.Log(FXConst.LOG_FLAG_Advertise, $"三方上报：iCode:{iCode}, key:{rsp.AdvUuid}, TrackType:{rsp.TrackType}");
             }
             catch (Exception e)
             {
