@@ -11,24 +11,16 @@ using Wup;
 using System.Web;
 using AD;
 using BelvaTra;
-using BelvaTra.Configs;
 using BelvaTra.Management;
 using PriviZa;
 using PriviZa.Landing;
 using PriviZa.Report;
 using PriviZa.Req;
 using PriviZa.Rsp;
-using PriviZa.UINotice;
 using PriviZa.WXGame;
 using AdxServer;
-using Zenterix.Advertise.Hardware;
 using Zenterix.Advertise.Model;
-using Zenterix.Advertise.Module;
-using Zenterix.Advertise.ViewModel.QrCode;
 using Zenterix.GameServerProxy;
-using Zenterix.GameServerProxy.Model;
-using Zenterix.GameServerProxy.TafUI.Ams;
-using LibYYBSharp;
 using QRCoder;
 using DrawingColor = System.Drawing.Color;
 using Encoding = System.Text.Encoding;
@@ -104,7 +96,7 @@ namespace Zenterix.Advertise.ViewModel
         /// <param name="id"></param>
         private void ResolveThirdReportUrl(JObject jsObj, string id)
         {
-            // Keys here are ThirdTrackType values, and each holds the URL list for that track
+            // Keys here are ETrackType values, and each holds the URL list for that track
             // type.
             Dictionary<int, List<string>> mapThirdUrl = new Dictionary<int, List<string>>();
 
@@ -113,34 +105,34 @@ namespace Zenterix.Advertise.ViewModel
             // The older object-style entries are parsed first. The newer array fields below
             // overwrite them for the same track type whenever the array yields at least one URL.
             JToken jkImpressionUri = jsObj.GetValue("impressionUri");
-            bool bImpressionUri = ThirdSdkJsonHandle((int)ThirdTrackType.SHOW_THIRD, jkImpressionUri, ref mapThirdUrl);
+            bool bImpressionUri = ThirdSdkJsonHandle((int)ETrackType.Impression, jkImpressionUri, ref mapThirdUrl);
             JToken jkClickUri = jsObj.GetValue("clickUri");
-            bool bClickUri = ThirdSdkJsonHandle((int)ThirdTrackType.CLICK_THIRD, jkClickUri, ref mapThirdUrl);
+            bool bClickUri = ThirdSdkJsonHandle((int)ETrackType.Click, jkClickUri, ref mapThirdUrl);
 
             #endregion
 
             //视频贴片第三方链接
             JToken jkPlayUrl = jsObj.GetValue("playUrl");
-            bool bPlayUri = ThirdSdkArraysHandle((int)ThirdTrackType.VIDEO_PLAY, jkPlayUrl, ref mapThirdUrl);
+            bool bPlayUri = ThirdSdkArraysHandle((int)ETrackType.Play, jkPlayUrl, ref mapThirdUrl);
 
             JToken jkImpressionUrl = jsObj.GetValue("impressionUrl");
             // This replaces, rather than adds to, any SHOW_THIRD list taken from impressionUri,
             // but only if impressionUrl holds at least one non-empty URL.
-            bool bImpressionUrl = ThirdSdkArraysHandle((int)ThirdTrackType.SHOW_THIRD, jkImpressionUrl, ref mapThirdUrl);
+            bool bImpressionUrl = ThirdSdkArraysHandle((int)ETrackType.Impression, jkImpressionUrl, ref mapThirdUrl);
 
             JToken jkDestUrls = jsObj.GetValue("destUrls");
             // This also replaces, rather than adds to, a CLICK_THIRD list from clickUri, under the
             // same rule.
-            bool bDestUrls = ThirdSdkArraysHandle((int)ThirdTrackType.CLICK_THIRD, jkDestUrls, ref mapThirdUrl);
+            bool bDestUrls = ThirdSdkArraysHandle((int)ETrackType.Click, jkDestUrls, ref mapThirdUrl);
 
             JToken jkCloseUrls = jsObj.GetValue("closeUrls");
-            bool bCloseUrls = ThirdSdkArraysHandle((int)ThirdTrackType.CLOSE_THIRD, jkCloseUrls, ref mapThirdUrl);
+            bool bCloseUrls = ThirdSdkArraysHandle((int)ETrackType.Close, jkCloseUrls, ref mapThirdUrl);
 
             JToken jkPersonRecommendUrls = jsObj.GetValue("personRecommendUrls");
-            bool bPersonRecommendUrls = ThirdSdkArraysHandle((int)ThirdTrackType.PERSON_RECOMMEND, jkPersonRecommendUrls, ref mapThirdUrl);
+            bool bPersonRecommendUrls = ThirdSdkArraysHandle((int)ETrackType.Personalization, jkPersonRecommendUrls, ref mapThirdUrl);
 
             JToken jkNegativeFeedbackUrls = jsObj.GetValue("negativeFeedbackUrls");
-            bool bNegativeFeedbackUrls = ThirdSdkArraysHandle((int)ThirdTrackType.NEGATIVE_FEEDBACK, jkNegativeFeedbackUrls, ref mapThirdUrl);
+            bool bNegativeFeedbackUrls = ThirdSdkArraysHandle((int)ETrackType.NegativeFeedBack, jkNegativeFeedbackUrls, ref mapThirdUrl);
 
             // An empty result leaves any earlier entry for this uuid untouched. A non-empty result
             // replaces that uuid's whole map, so track types missing from this config are dropped.
@@ -575,7 +567,7 @@ namespace Zenterix.Advertise.ViewModel
                     ReqAdvType = pInfo.AdvSpaceType,
                     AdvJson = System.Text.Json.JsonSerializer.Serialize(gameInfo),
                     sReqUniqId = reqUniqueId,
-                    businessExtra = pInfo.Extra,
+                    businessExtra = pInfo.Extra?.ToDictionary(kv => kv.Key, kv => System.Text.Encoding.UTF8.GetString(kv.Value ?? System.Array.Empty<byte>())),
                 };
 
                 // Ad entries open directly from the given data. Non-ad entries first ask the ad

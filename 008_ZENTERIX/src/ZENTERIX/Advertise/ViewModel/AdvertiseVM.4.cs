@@ -1,17 +1,12 @@
 using BelvaTra;
-using BelvaTra.AdvertiseInterface;
-using BelvaTra.BaseErrorCode;
 using BelvaTra.Log;
 using BelvaTra.Net;
-using BelvaTra.DataConfig;
 using BelvaTra.MsgBus;
 using PriviZa.Req;
 using PriviZa.Rsp;
 using SelmeNia.CrossAdvertise;
 using BelvaTra.UI;
-using LYListener;
 using AD;
-using Zenterix.IntelligentRecommendLib.RecomMsgBus.Msg;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,9 +14,6 @@ using System.Text;
 using System.Text.Json;
 using System.Text.Encodings.Web;
 using BelvaTra.Report;
-using Zenterix.WupUI.Base.Request;
-using Zenterix.WupUI.Base.Response;
-using BelvaTra.Tos;
 using Wup;
 
 namespace Zenterix.Advertise.ViewModel
@@ -80,7 +72,7 @@ namespace Zenterix.Advertise.ViewModel
 			    adReq.env = mapEnv;
 			    var req = new TafReq
 			    {
-				    reqPack = adReq.MakeupPacket("adui", "queryAd"),
+				    reqPack = WupHelper.MakeupPacket(adReq, "adui", "queryAd"),
 				    OnCallRsp = obj =>
 				    {
 					    var rewardPreloadMsg = new AdvertiseRewardMsg();
@@ -227,7 +219,7 @@ namespace Zenterix.Advertise.ViewModel
 		    adReq.env = mapEnv;
 		    var req = new TafReq
 		    {
-			    reqPack = adReq.MakeupPacket("adui", "queryAd"),
+			    reqPack = WupHelper.MakeupPacket(adReq, "adui", "queryAd"),
 			    OnCallRsp = obj =>
 			    {
 				    var rewardPreloadMsg = new AdvertiseRewardMsg();
@@ -359,7 +351,7 @@ namespace Zenterix.Advertise.ViewModel
 		        adReq.env = mapEnv;
 		        var req = new TafReq
 		        {
-			        reqPack = adReq.MakeupPacket("adui", "queryAd"),
+			        reqPack = WupHelper.MakeupPacket(adReq, "adui", "queryAd"),
 			        OnCallRsp = obj =>
 			        {
 				        var rewardPreloadMsg = new AdvertiseSmallWindmillMsg();
@@ -470,7 +462,7 @@ namespace Zenterix.Advertise.ViewModel
 		        adReq.env = mapEnv;
 		        var req = new TafReq
 		        {
-			        reqPack = adReq.MakeupPacket("adui", "queryAd"),
+			        reqPack = WupHelper.MakeupPacket(adReq, "adui", "queryAd"),
 			        OnCallRsp = obj =>
 			        {
 				        var rewardPreloadMsg = new AdvertiseTrBoxVideoMsg();
@@ -579,7 +571,7 @@ namespace Zenterix.Advertise.ViewModel
 		        adReq.env = mapEnv;
 		        var req = new TafReq
 		        {
-			        reqPack = adReq.MakeupPacket("adui", "queryAd"),
+			        reqPack = WupHelper.MakeupPacket(adReq, "adui", "queryAd"),
 			        OnCallRsp = obj =>
 			        {
 				        var rewardPreloadMsg = new AdvertiseTrBoxTaskMsg();
@@ -694,7 +686,7 @@ namespace Zenterix.Advertise.ViewModel
 		        adReq.env = mapEnv;
 		        var req = new TafReq
 		        {
-			        reqPack = adReq.MakeupPacket("adui", "queryAd"),
+			        reqPack = WupHelper.MakeupPacket(adReq, "adui", "queryAd"),
 			        OnCallRsp = obj =>
 			        {
 				        var searchMsg = new AdvertiseSearchMsg();

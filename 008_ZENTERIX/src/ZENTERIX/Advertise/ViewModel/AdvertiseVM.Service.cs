@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using AdxServer;
-using AdxServerApi;
 using BelvaTra;
 using BelvaTra.Config;
 using BelvaTra.Log;
@@ -13,7 +12,6 @@ using PriviZa;
 using PriviZa.Landing;
 using PriviZa.Req;
 using PriviZa.Rsp;
-using HYEventCommonMsgBus.Common;
 using Wup;
 using Wup.Jce;
 
@@ -313,7 +311,7 @@ namespace Zenterix.Advertise.ViewModel
                 // and funnel-track dictionaries copy it so request and response tracking match.
                 AdxServer.Imp imps = new AdxServer.Imp()
                 {
-                    id = (int)EAdvertiseType.AdvertiseFlyText,//信鸽ID
+                    id = (int)EAdvertiseType.ChatXfqReq,//信鸽ID
                     slotCnt = 1, //竞价请求的广告条数
                     slotCode = "2022pcxfq"
                 };
@@ -390,7 +388,7 @@ namespace Zenterix.Advertise.ViewModel
 
                 var track = new Dictionary<string, object>
                 {
-                    ["track_type"] = (int)EventTrackType.ETT_MODULE_SHOW,
+                    ["track_type"] = (int)ETrackType.Req,
                     ["slot_cnt"] = imps.slotCnt,
                     ["slot_code"] = imps.slotCode,
                     ["show_type"] = imps.id,
@@ -421,7 +419,7 @@ namespace Zenterix.Advertise.ViewModel
 
                 AdxServer.Imp imps = new AdxServer.Imp()
                 {
-                    id = (int)EAdvertiseType.Advertise,
+                    id = (int)EAdvertiseType.ChatTopBannerReq,
                     slotCnt = 1, //竞价请求的广告条数
                     slotCode = "2023pcbanner",
                 };
@@ -502,7 +500,7 @@ namespace Zenterix.Advertise.ViewModel
 
                 var track = new Dictionary<string, object>
                 {
-                    ["track_type"] = (int)EventTrackType.ETT_MODULE_SHOW,
+                    ["track_type"] = (int)ETrackType.Req,
                     ["slot_cnt"] = imps.slotCnt,
                     ["slot_code"] = imps.slotCode,
                     ["show_type"] = imps.id,
@@ -531,7 +529,7 @@ namespace Zenterix.Advertise.ViewModel
 
                 AdxServer.Imp imps = new AdxServer.Imp()
                 {
-                    id = (int)EAdvertiseType.AdvertiseChatBubble,
+                    id = (int)EAdvertiseType.OfflineReq,
                     slotCnt = 1, //竞价请求的广告条数
                     slotCode = "2022hyxbsp"
                 };
@@ -609,7 +607,7 @@ namespace Zenterix.Advertise.ViewModel
 
                 var track = new Dictionary<string, object>
                 {
-                    ["track_type"] = (int)EventTrackType.ETT_MODULE_SHOW,
+                    ["track_type"] = (int)ETrackType.Req,
                     ["slot_cnt"] = imps.slotCnt,
                     ["slot_code"] = imps.slotCode,
                     ["show_type"] = imps.id,
@@ -638,7 +636,7 @@ namespace Zenterix.Advertise.ViewModel
 
                 AdxServer.Imp imps = new AdxServer.Imp()
                 {
-                    id = (int)EAdvertiseType.AdvertiseCoutdow,
+                    id = (int)EAdvertiseType.PreRollReq,
                     slotCnt = 1, //竞价请求的广告条数
                     slotCode = "2024pcqtp"
                 };
@@ -714,7 +712,7 @@ namespace Zenterix.Advertise.ViewModel
 
                 var track = new Dictionary<string, object>
                 {
-                    ["track_type"] = (int)EventTrackType.ETT_MODULE_SHOW,
+                    ["track_type"] = (int)ETrackType.Req,
                     ["slot_cnt"] = imps.slotCnt,
                     ["slot_code"] = imps.slotCode,
                     ["show_type"] = imps.id,
@@ -745,7 +743,7 @@ namespace Zenterix.Advertise.ViewModel
                 // may return several ads.
                 AdxServer.Imp imps = new AdxServer.Imp()
                 {
-                    id = (int)EAdvertiseType.AdvertiseCoutdow,
+                    id = (int)EAdvertiseType.RewardReq,
                     slotCnt = reqInfo.SlotCnt, //竞价请求的广告条数
                     slotCode = reqInfo.SlotCode
                 };
@@ -830,7 +828,7 @@ namespace Zenterix.Advertise.ViewModel
 
                 var track = new Dictionary<string, object>
                 {
-                    ["track_type"] = (int)EventTrackType.ETT_MODULE_SHOW,
+                    ["track_type"] = (int)ETrackType.Req,
                     ["slot_cnt"] = imps.slotCnt,
                     ["slot_code"] = imps.slotCode,
                     ["show_type"] = imps.id,

@@ -10,35 +10,22 @@ using System.Text;
 using System.Text.Json;
 using System.Threading.Tasks;
 using System.Web;
-using ElbeRen.Advertise.Env;
 using PriviZa;
 using PriviZa.Config;
 using PriviZa.DownLoad;
 using PriviZa.Landing;
 using PriviZa.Report;
 using PriviZa.Req;
-using PriviZa.Req.X360;
-using PriviZa.Req.X360.New;
 using PriviZa.WXGame;
 using VelreNex.Applet;
 using VelreNex.WelriVo;
 using VelreNex.NORRORIA.SecPack;
 using VelreNex.WeChatGame;
-using Zenterix.Advertise.EventTrack.Bll;
-using Zenterix.Advertise.EventTrack.Bll.Model;
 using Zenterix.Advertise.Helper;
 using Zenterix.Advertise.Model;
-using Zenterix.Advertise.Model.MiniPrgram;
-using Zenterix.Advertise.Paster.Bll;
-using Zenterix.Advertise.Paster.Bll.Client;
 using Zenterix.Advertise.WeChatGame;
 using Zenterix.Advertise.WeChatGame.ViewModel;
 using Zenterix.GameServerProxy;
-using Zenterix.GameServerProxy.Advertise.Commands;
-using Zenterix.GameServerProxy.Advertise.Commands.Active;
-using Zenterix.GameServerProxy.Advertise.Commands.Chat;
-using Zenterix.GameServerProxy.Advertise.Commands.Player;
-using Zenterix.WatchPageEx.Advertise.Model;
 using BelvaTra;
 using BelvaTra.Log;
 using BelvaTra.MsgBus;
@@ -47,7 +34,6 @@ using BelvaTra.UI;
 using Newtonsoft.Json;
 using Wup;
 using Wup.Jce;
-using Wup.Jce.Utils;
 
 namespace Zenterix.Advertise.ViewModel
 {
@@ -609,7 +595,7 @@ namespace Zenterix.Advertise.ViewModel
                     // This uses System.Text.Json, which matches property names case-sensitively by
                     // default. JSON keys that differ only in case from the AdvertiseSoundCfg
                     // properties are left at their defaults.
-                    _advertiseSoundCfg = JsonSerializer.Deserialize<AdvertiseSoundCfg>(soundConfigStr);
+                    _advertiseSoundCfg = System.Text.Json.JsonSerializer.Deserialize<AdvertiseSoundCfg>(soundConfigStr);
                     LogUtils.Log("Advertise", "sound config: " + soundConfigStr);
                 }
             }

@@ -1,6 +1,5 @@
 using Zenterix.Advertise.WeChatGame.Model;
 using Zenterix.Advertise.WeChatGame.View;
-using Zenterix.Advertise.WeChatHelper;
 using ZENTERIX;
 using BelvaTra;
 using BelvaTra.Login;
@@ -277,7 +276,7 @@ namespace Zenterix.Advertise.WeChatGame
             {
                 // The window is opened on the UI thread, because the net or login callbacks that
                 // reach here may run on another thread.
-                Helper.InvokeOnUIAsync(OpenLoginZenterixWnd);
+                BelvaTra.UI.Helper.InvokeOnUIAsync(OpenLoginZenterixWnd);
                 WelritoEventReport("show/qrcode_login_guide", loginAppInfo.sAdvId, null);
             }
             catch (Exception ex)
@@ -294,7 +293,7 @@ namespace Zenterix.Advertise.WeChatGame
                 // parent window afterwards.
                 var hwnd = loginZenterixWnd.hwndParent;
                 loginZenterixWnd = null;
-                Helper.InvokeOnUIAsync(() => {
+                BelvaTra.UI.Helper.InvokeOnUIAsync(() => {
                     SetFocus(hwnd);
                 });
             }
@@ -313,7 +312,7 @@ namespace Zenterix.Advertise.WeChatGame
                 {
                     return;
                 }
-                Helper.InvokeOnUIAsync(() =>
+                BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                 {
                     try
                     {
@@ -340,7 +339,7 @@ namespace Zenterix.Advertise.WeChatGame
             //显示toast
             MsgBoxService.ShowToast(new ToastOption()
             {
-                ToastType = ToastType.LowRight,
+                ToastType = ToastType.Success,
                 ToastText = toast
             });
         }

@@ -262,7 +262,7 @@ namespace Zenterix.Advertise.WeChatGame.WMPF
                     ReportSdkResult(false, info.sAdvId, iAdFrom, appInfo.WxAppId, 1);
                     MsgBoxService.ShowToast(new ToastOption()
                     {
-                        ToastType = ToastType.ERROR,
+                        ToastType = ToastType.Error,
                         ToastText = "当前系统不支持小游戏/小程序组件"
                     });
                     WXAppletLog.LogError("[StartLaunchApplet] 启动失败，wmpf不能使用, wxType:" + wxType + ".");
@@ -328,7 +328,7 @@ namespace Zenterix.Advertise.WeChatGame.WMPF
             {
                 MsgBoxService.ShowToast(new ToastOption()
                 {
-                    ToastType = ToastType.ERROR,
+                    ToastType = ToastType.Error,
                     ToastText = "小游戏/小程序组件无法使用"
                 });
                 // A failure applies to every queued item: each one is reported and the queue is
@@ -345,7 +345,7 @@ namespace Zenterix.Advertise.WeChatGame.WMPF
             {
                 MsgBoxService.ShowToast(new ToastOption()
                 {
-                    ToastType = ToastType.ERROR,
+                    ToastType = ToastType.Error,
                     ToastText = "小游戏/小程序组件启动失败，请重试"
                 });
                 // Error code 8 marks a timeout and 3 marks any other API failure, the same as the
@@ -624,7 +624,7 @@ namespace Zenterix.Advertise.WeChatGame.WMPF
                     _appletQueue.Clear();
                     MsgBoxService.ShowToast(new ToastOption()
                     {
-                        ToastType = ToastType.ERROR,
+                        ToastType = ToastType.Error,
                         ToastText = "小游戏/小程序组件登录失败，请重试"
                     });
                     return;
@@ -648,7 +648,7 @@ namespace Zenterix.Advertise.WeChatGame.WMPF
                     _appletQueue.Clear();
                     MsgBoxService.ShowToast(new ToastOption() 
                     {
-                        ToastType = ToastType.ERROR,
+                        ToastType = ToastType.Error,
                         ToastText = "小游戏/小程序组件登录失败，请重试"
                     });
                 }
@@ -920,13 +920,13 @@ namespace Zenterix.Advertise.WeChatGame.WMPF
         {
             // Callbacks are registered each time the window is shown, just before it appears.
             RegisterPluginCallbacks();
-            Helper.InvokeOnUIAsync(() =>
+            BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
             {
                 // 关联进度
-                var window = new WXSDKDownloadingWnd(info.sAdvId, info.iAdFrom, info.process, info.extra);
+                var window = new WXSDKDownloadingWnd(info.config?.wxType ?? "");
                 // 复用同一窗口，通过新的 UpdateProgress(progress) 更新进度
                 _downloadWnd = window;
-                window.Show("小程序更新中");
+                window.Show();
             });
         }
 
@@ -934,7 +934,7 @@ namespace Zenterix.Advertise.WeChatGame.WMPF
         private void OnPluginDownloading(int progress)
         {
             // 切换到 UI 线程更新进度
-            Helper.InvokeOnUIAsync(() =>
+            BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
             {
                 try
                 {
@@ -954,7 +954,7 @@ namespace Zenterix.Advertise.WeChatGame.WMPF
             WXAppletLog.LogInfo($"OnPluginInstalled: {success}");
             try
             {
-                Helper.InvokeOnUIAsync(() =>
+                BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                 {
                     try
                     {
@@ -967,7 +967,7 @@ namespace Zenterix.Advertise.WeChatGame.WMPF
                         {
                             MsgBoxService.ShowToast(new ToastOption()
                             {
-                                ToastType = ToastType.ERROR,
+                                ToastType = ToastType.Error,
                                 ToastText = "加载小游戏/小程序组件失败，请重试"
                             });
                         }
