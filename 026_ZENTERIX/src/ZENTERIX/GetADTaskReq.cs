@@ -6,7 +6,7 @@ namespace ZENTERIX
 	/// Request for an ad-watching task. Every field is written under a fixed tag from 0 to 4, and
 	/// the peer decodes by tag, so a tag must never be renumbered or reused.
 	/// </summary>
-	public sealed class GetADTaskReq : JceStruct
+	public sealed partial class GetADTaskReq : JceStruct
 	{
 		public UserId tId
 		{
@@ -84,6 +84,8 @@ namespace ZENTERIX
 			_os.Write(sTaskId, 2, true);
 			_os.Write(iOpType, 3);
 			_os.Write(iRoundLoopStart, 4);
+			if (mpAdAwardParam != null)
+				_os.Write(mpAdAwardParam, 5);
 		}
 		/// <summary>
 		/// Every tag is read as optional. When a tag is absent, the value passed in is returned, so
@@ -97,6 +99,7 @@ namespace ZENTERIX
 			sTaskId = _is.Read(sTaskId, 2, false);
 			iOpType = _is.Read(iOpType, 3, false);
 			iRoundLoopStart = _is.Read(iRoundLoopStart, 4, false);
+			mpAdAwardParam = _is.Read(mpAdAwardParam, 5, false);
 		}
 		public override void Display(StringBuilder _os, int _level)
 		{
