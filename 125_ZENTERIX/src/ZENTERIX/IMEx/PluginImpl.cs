@@ -2,16 +2,13 @@ using ZENROLIX.Wrapper.Interface;
 using VelreNex.WelriVo;
 using VelreNex.SolvoVo;
 using VelreNex.IM;
-using Zenterix.IMEx.LocalUI.Top;
 using Zenterix.IMEx.ViewModel;
 using BelvaTra;
-using BelvaTra.Lang;
 using BelvaTra.Login;
 using BelvaTra.MsgBus;
 using BelvaTra.Net;
 using BelvaTra.Plugin.Interface;
 using BelvaTra.Report;
-using BelvaTra.Task;
 using BelvaTra.UI;
 using System;
 using System.Collections.Concurrent;
@@ -315,7 +312,7 @@ namespace Zenterix.IMEx
                 else
                     FXService.Instance.ShowLogin(104);
             });
-            UI.Helper.InvokeOnUIAsync(act);
+            BelvaTra.UI.Helper.InvokeOnUIAsync(act);
         }
         /// <summary>
         /// First step of the ChatToUserById chain; GetUserInfo is the second. A uid of zero or less

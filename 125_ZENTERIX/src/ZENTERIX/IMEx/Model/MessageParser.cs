@@ -1,5 +1,4 @@
 using ZENTERIX;
-using Zenterix.IMEx.Model.ProtoType;
 using Zenterix.IMEx.ViewModel;
 using System;
 using System.Collections.ObjectModel;

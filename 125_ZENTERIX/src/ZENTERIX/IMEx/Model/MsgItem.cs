@@ -1,4 +1,3 @@
-using Zenterix.IMEx.Helpers;
 using BelvaTra.UI;
 using System.Collections.ObjectModel;
 

@@ -2,8 +2,6 @@ using Zenterix;
 using BelvaTra;
 using Microsoft.EntityFrameworkCore;
 using System.Windows;
-using Zenterix.Fx;
-using Zenterix.LiveLib;
 using System.Timers;
 using Microsoft.Data.Sqlite;
 

@@ -1,0 +1,8 @@
+namespace ZENROLIX.Wrapper.Interface
+{
+    public interface IIMLogger
+    {
+        void LogInfo(string slog);
+        void LogError(string slog);
+    }
+}
