@@ -4,7 +4,6 @@ using ZENTERIX;
 using ZENROLIX.Wrapper.Interface;
 using VelreNex.WelriVo;
 using ZENROLIX.Wrapper;
-using static ZENROLIX.LoginFunc;
 using ZENROLIX.ViewModel;
 using System.Windows.Controls;
 using ZENROLIX.View;
@@ -13,9 +12,6 @@ using Binding = System.Windows.Data.Binding;
 using ContextMenu = System.Windows.Controls.ContextMenu;
 using MessageBox = System.Windows.MessageBox;
 using System.Windows;
-using ZENROLIX.Wrapper.Model;
-using ZENROLIX.View.SubMsg;
-using ZENROLIX.Resource.ConstCode;
 
 namespace ZENROLIX
 {

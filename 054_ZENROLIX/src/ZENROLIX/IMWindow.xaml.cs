@@ -1,7 +1,5 @@
 using ZENTERIX;
-using EvtaTra;
 using ZENROLIX.JiaoyouOrder.ViewModel;
-using ZENROLIX.Scheduler;
 using ZENROLIX.ViewModel;
 using System;
 using System.Runtime.InteropServices;

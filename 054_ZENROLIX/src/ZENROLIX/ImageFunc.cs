@@ -1,4 +1,5 @@
 using System;
+using ZENROLIX.Scheduler;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media.Imaging;
@@ -8,12 +9,10 @@ using System.Net;
 using System.Windows.Controls;
 using System.Windows;
 using System.Threading.Tasks;
-using ZENROLIX.LibCurl;
 using System.Drawing.Imaging;
 using System.Threading;
 using ZENROLIX.Tools;
 using System.Windows.Interop;
-using ZENROLIX.Scheduler;
 using ZENROLIX.ViewModel;
 
 namespace ZENROLIX

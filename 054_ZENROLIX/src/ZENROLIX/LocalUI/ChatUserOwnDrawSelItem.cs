@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Input;
 using ZENROLIX.ViewModel;
-using ZENROLIX.Common;
 using ZENROLIX.Model;
 
 namespace ZENROLIX.LocalUI

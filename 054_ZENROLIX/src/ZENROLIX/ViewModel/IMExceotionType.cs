@@ -1,4 +1,3 @@
-using ZENROLIX.IMCore;
 using ZENROLIX.MsgBox;
 using ZENROLIX.ViewModel;
 

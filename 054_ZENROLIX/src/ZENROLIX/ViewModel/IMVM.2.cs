@@ -1,23 +1,10 @@
-using ZENROLIX.Botn;
-using ZENROLIX.Botn.Base;
-using ZENROLIX.Botn.Dao;
-using ZENROLIX.Helper;
 using ZENROLIX.MsgBox;
 using ZENROLIX.JiaoyouOrder.ViewModel;
-using ZENROLIX.JiaoyouOrder.Model;
-using ZENROLIX.JiaoyouOrder.CustomerService.ViewModel;
-using ZENROLIX.JiaoyouOrder.CustomerService.View;
 using ZENROLIX.JiaoyouOrder.CustomerService.Model;
-using ZENROLIX.Member;
 using ZENROLIX.Model;
-using ZENROLIX.ServiceRedis;
 using ZENROLIX.View;
 using VelreNex;
-using VelreNex.IM;
 using VelreNex.WelriVo;
-using VelreNex.Common;
-using VelreNex.AnchorNotice;
-using VelreNex.MobileActivity;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -30,14 +17,12 @@ using System.Timers;
 using System.Web;
 using System.Windows;
 using System.Windows.Controls;
-using Logger;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using Wup.Jce;
-using Web;
 using Wup;
 using ZENTERIX;
-using ZENROLIX.Helper.Waiter;
+using MsgSession = ZENROLIX.Model.MsgSession;
 
 namespace ZENROLIX.ViewModel
 {

@@ -9,12 +9,12 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
-using NORNEMEX;
 using ZENROLIX.JiaoyouOrder.CustomerService;
 using ZENROLIX.Model;
 using ZENROLIX.MsgBox;
-using ZENROLIX.Util;
 using ZENTERIX;
+using MsgSession = ZENROLIX.Model.MsgSession;
+using MsgItem = ZENROLIX.Model.MsgItem;
 using RALVAZA;
 using Wup;
 

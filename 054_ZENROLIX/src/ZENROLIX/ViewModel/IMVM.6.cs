@@ -8,8 +8,6 @@ using System.Net.NetworkInformation;
 using System.Linq;
 using System.Text;
 using VelreNex.SolvoVo;
-using ImOfficialUi;
-using ZENROLIX.Deduction;
 using ZENROLIX.Model;
 using ZENROLIX.Tools;
 using ZENROLIX.View;

@@ -1,16 +1,7 @@
-using ZENROLIX.DB;
 using ZENROLIX.Model;
 using ZENROLIX.MsgBox;
-using ZENROLIX.Service;
 using ZENROLIX.Tools;
 using ZENROLIX.Wrapper;
-using VelreNex.METHOD_ID;
-using VelreNex.Model.Accompany;
-using VelreNex.Model.BusinessGroup;
-using VelreNex.Model.IM;
-using VelreNex.Model.Setting;
-using VelreNex.Model.UserInfo;
-using VelreNex.Service;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Concurrent;

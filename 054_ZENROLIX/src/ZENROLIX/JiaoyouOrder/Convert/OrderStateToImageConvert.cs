@@ -1,4 +1,3 @@
-using ZENROLIX.Common;
 using System;
 using System.Collections.Generic;
 using System.Windows.Data;

@@ -1,4 +1,3 @@
-using ZENROLIX.Common;
 using System;
 using System.Windows.Data;
 using System.Windows.Media;

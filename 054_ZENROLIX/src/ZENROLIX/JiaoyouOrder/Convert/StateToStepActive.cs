@@ -1,4 +1,3 @@
-using ZENROLIX.Common;
 using System;
 
 namespace ZENROLIX.JiaoyouOrder.Convert

@@ -1,4 +1,3 @@
-using VelreNex.IM;
 using System.Windows;
 using Wup.Jce;
 

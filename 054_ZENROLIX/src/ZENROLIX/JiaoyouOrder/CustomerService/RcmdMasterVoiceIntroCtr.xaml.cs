@@ -11,8 +11,6 @@ using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using Wup.Jce;
 using ZENROLIX.Model;
-using VelreNex.IM;
-using VelreNex.Boot;
 
 namespace ZENROLIX.JiaoyouOrder.CustomerService
 {

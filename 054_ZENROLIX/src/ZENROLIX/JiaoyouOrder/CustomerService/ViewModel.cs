@@ -1,14 +1,12 @@
 using ZENTERIX;
 using ZENROLIX.JiaoyouOrder.CustomerService.Model;
 using ZENROLIX.ViewModel;
-using SystemPack;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using Wup;
 using System.Windows;
 using System.Windows.Controls;
-using ZENROLIX.JiaoyouOrder.CustomerService.Views;
 
 namespace ZENROLIX.JiaoyouOrder.CustomerService
 {

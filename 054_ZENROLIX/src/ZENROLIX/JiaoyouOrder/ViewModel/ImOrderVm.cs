@@ -5,12 +5,11 @@ using System.Windows;
 using System.Collections.ObjectModel;
 using ZENROLIX.ViewModel;
 using Wup.Jce;
-using VelreNex.DraroRia;
 using System.Net.Http;
 using System.Runtime.ExceptionServices;
 using Wup;
 using ZENTERIX;
-using ModuleJiaoyouInterface;
+using Zenterix.MessageBus.CmdJiaoYouOrder;
 
 namespace ZENROLIX.JiaoyouOrder.ViewModel
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SystemPack;
 using ZENTERIX;
 using ZENROLIX.ViewModel;
 
