@@ -8,6 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Interop;
 using IntPtr = System.IntPtr;
 using MessageBox = System.Windows.MessageBox;
+using Zenterix.IMEx.JiaoyouOrder;
 
 namespace ZENROLIX
 {
@@ -43,7 +44,7 @@ namespace ZENROLIX
             FLASHWINFO info = new FLASHWINFO();
 
             // FlashWindowEx requires cbSize to be the size of the struct.
-            info.cbSize = Convert.ToUInt32(Marshal.SizeOf(info));
+            info.cbSize = System.Convert.ToUInt32(Marshal.SizeOf(info));
             info.hwnd = hWnd;
             info.dwFlags = (uint)type;
 

@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace ZENROLIX
 {
-    public class ViewModelBase : INotifyPropertyChanged
+    public partial class ViewModelBase : INotifyPropertyChanged
     {
         #region 基础功能
         public event PropertyChangedEventHandler PropertyChanged;

@@ -74,7 +74,7 @@ namespace ZENROLIX.Tools
             {
                 // Convert.ToString drops leading zeros, so byte 0x0A becomes "%a" rather than
                 // "%0a". HexString2String still reads it back.
-                ss += "%" + (Convert.ToString(bytes[i], 16));
+                ss += "%" + (System.Convert.ToString(bytes[i], 16));
             }
 
             return ss;
@@ -97,7 +97,7 @@ namespace ZENROLIX.Tools
             byte[] bytes = new byte[s.Length];
             for (int i = 0; i < s.Length; i++)
             {
-                bytes[i] = Convert.ToByte((s[i]), 16);
+                bytes[i] = System.Convert.ToByte((s[i]), 16);
             }
 
             // On .NET Core Encoding.Default is UTF-8, matching Convert2Hex.

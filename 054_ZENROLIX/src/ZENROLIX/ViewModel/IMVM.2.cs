@@ -4,6 +4,7 @@ using ZENROLIX.JiaoyouOrder.CustomerService.Model;
 using ZENROLIX.Model;
 using ZENROLIX.View;
 using VelreNex;
+using VelreNex.IM;
 using VelreNex.WelriVo;
 using Newtonsoft.Json;
 using System;
@@ -22,7 +23,9 @@ using System.Diagnostics;
 using Wup.Jce;
 using Wup;
 using ZENTERIX;
+using Zenterix.IMEx.JiaoyouOrder;
 using MsgSession = ZENROLIX.Model.MsgSession;
+using MsgItem = ZENROLIX.Model.MsgItem;
 
 namespace ZENROLIX.ViewModel
 {
@@ -312,7 +315,7 @@ namespace ZENROLIX.ViewModel
                             }
                             option.Act += (para) =>
                             {
-                                if (Convert.ToBoolean(para.ToString()))
+                                if (System.Convert.ToBoolean(para.ToString()))
                                 {
                                     ReqSendMsg(obj.ToString());
                                 }
@@ -413,7 +416,7 @@ namespace ZENROLIX.ViewModel
                                 ZENTERIX.PersonalPageDataRsp rsp = new ZENTERIX.PersonalPageDataRsp();
                                 Wup.UniPacket unipack = new Wup.UniPacket();
                                 unipack.Decode(rspPack);
-                                int nRet = Wup.WupHelper.PacketToResp<ZENTERIX.PersonalPageDataRsp>(unipack, ref rsp);
+                                int nRet = Wup.WupHelper.PacketToResp<ZENTERIX.PersonalPageDataRsp>(unipack, out rsp);
                                 var ciTmp = new ZENROLIX.Model.ContactsItem();
                                 if (nRet == 0)
                                 {
@@ -618,7 +621,7 @@ namespace ZENROLIX.ViewModel
                             }
                             option.Act += (para) =>
                             {
-                                if (Convert.ToBoolean(para.ToString()))
+                                if (System.Convert.ToBoolean(para.ToString()))
                                 {
                                     ReqBlacklistOther(curMsgSession.lId);
                                 }
@@ -928,7 +931,7 @@ namespace ZENROLIX.ViewModel
                         ZENTERIX.PersonalPageDataRsp rsp = new ZENTERIX.PersonalPageDataRsp();
                         Wup.UniPacket unipack = new Wup.UniPacket();
                         unipack.Decode(rspPack);
-                        int nRet = Wup.WupHelper.PacketToResp<ZENTERIX.PersonalPageDataRsp>(unipack, ref rsp);
+                        int nRet = Wup.WupHelper.PacketToResp<ZENTERIX.PersonalPageDataRsp>(unipack, out rsp);
                         if (nRet == 0)
                         {
                             ChatToUser item = new ChatToUser();
@@ -1098,7 +1101,7 @@ namespace ZENROLIX.ViewModel
                 {
                     try
                     {
-                        bShowStangerView = Convert.ToBoolean(obj.ToString());
+                        bShowStangerView = System.Convert.ToBoolean(obj.ToString());
                     }
                     catch (Exception ex)
                     {

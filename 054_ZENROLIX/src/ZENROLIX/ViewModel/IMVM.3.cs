@@ -1,4 +1,6 @@
 using ZENTERIX;
+using MsgSession = ZENROLIX.Model.MsgSession;
+using MsgItem = ZENROLIX.Model.MsgItem;
 using ZENROLIX.Model;
 using ZENROLIX.MsgBox;
 using ZENROLIX.Tools;

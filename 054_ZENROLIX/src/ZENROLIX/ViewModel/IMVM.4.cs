@@ -660,7 +660,7 @@ namespace ZENROLIX.ViewModel
 							ZENTERIX.ModRelationRsp tRsp = new ZENTERIX.ModRelationRsp();
 							Wup.UniPacket rsp = new Wup.UniPacket();
 							rsp.Decode(rspPack, 0);
-							int iResult = Wup.WupHelper.PacketToResp<ZENTERIX.ModRelationRsp>(rsp, ref tRsp);
+							int iResult = Wup.WupHelper.PacketToResp<ZENTERIX.ModRelationRsp>(rsp, out tRsp);
 							LogHelper.LogInfo(string.Format("[IM]subscribe, error:{0}", tRsp.sMessage));
 							// iResult comes from decoding the reply. Success also requires an
 							// empty sMessage; a non-empty message on a zero result is treated as a
@@ -784,7 +784,7 @@ namespace ZENROLIX.ViewModel
 							ZENTERIX.ModRelationRsp tRsp = new ZENTERIX.ModRelationRsp();
 							Wup.UniPacket rsp = new Wup.UniPacket();
 							rsp.Decode(rspPack, 0);
-							int iResult = Wup.WupHelper.PacketToResp<ZENTERIX.ModRelationRsp>(rsp, ref tRsp);
+							int iResult = Wup.WupHelper.PacketToResp<ZENTERIX.ModRelationRsp>(rsp, out tRsp);
 							if (iResult == 0)
 							{
 								_tipsTimer.Start();
@@ -845,7 +845,7 @@ namespace ZENROLIX.ViewModel
 						ZENTERIX.ModRelationRsp tRsp = new ZENTERIX.ModRelationRsp();
 						Wup.UniPacket rsp = new Wup.UniPacket();
 						rsp.Decode(rspPack, 0);
-						int iResult = Wup.WupHelper.PacketToResp<ZENTERIX.ModRelationRsp>(rsp, ref tRsp);
+						int iResult = Wup.WupHelper.PacketToResp<ZENTERIX.ModRelationRsp>(rsp, out tRsp);
 						if (iResult == 0)
 						{
 							if (tRsp.sMessage == "")

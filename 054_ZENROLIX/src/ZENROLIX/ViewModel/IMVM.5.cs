@@ -44,7 +44,7 @@ namespace ZENROLIX.ViewModel
 						ModRelationRsp rsp = new ModRelationRsp();
 						UniPacket packet2 = new UniPacket();
 						packet2.Decode(rspPack, 0);
-						int ret = WupHelper.PacketToResp<ModRelationRsp>(packet2, ref rsp);
+						int ret = WupHelper.PacketToResp<ModRelationRsp>(packet2, out rsp);
 						if (ret == 0)
 						{
 							// An empty sMessage means the removal succeeded. Any other message
@@ -325,7 +325,7 @@ namespace ZENROLIX.ViewModel
 						{
 							// The link opens only when OK was pressed and the token service
 							// returned a non-empty url.
-							if (Convert.ToBoolean(para.ToString()) && url != "")
+							if (System.Convert.ToBoolean(para.ToString()) && url != "")
 							{
 								this.OpenUrl(url);
 							}

@@ -12,6 +12,8 @@ using System.Windows.Controls;
 using RALVAZA;
 using ZENROLIX.JiaoyouOrder.CustomerService.Storage;
 using ZENTERIX;
+using MsgSession = ZENROLIX.Model.MsgSession;
+using MsgItem = ZENROLIX.Model.MsgItem;
 using ZENROLIX.JiaoyouOrder.CustomerService;
 
 namespace ZENROLIX.ViewModel

@@ -1,5 +1,6 @@
 using System.Windows;
 using Wup.Jce;
+using VelreNex.IM;
 
 using ZENROLIX.Model;
 using ZENROLIX.ViewModel;

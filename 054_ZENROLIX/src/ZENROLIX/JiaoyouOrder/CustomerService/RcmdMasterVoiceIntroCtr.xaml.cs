@@ -315,11 +315,11 @@ namespace ZENROLIX.JiaoyouOrder.CustomerService
                             {
                                 // Start arguments go to the player as a Base64-encoded Jce struct
                                 // on the command line.
-                                var jceStruct = new ZENROLIXQuaviLix.StartArgs();
+                                var jceStruct = new QuaviLix.StartArgs();
                                 jceStruct.iHyAudioClientType = 0;
                                 jceStruct.iVolume = 100;
                                 jceStruct.sUrl = voiceIntroCard.sVoiceIntroUrl;
-                                string parame = RcmdMasterVoiceIntroCtr.ConvertToBase64<ZENROLIXQuaviLix.StartArgs>(jceStruct);
+                                string parame = RcmdMasterVoiceIntroCtr.ConvertToBase64<QuaviLix.StartArgs>(jceStruct);
                                 this._processPlayer = Process.Start(sPlayerPath, parame);
                             }
                             catch (Exception ex)

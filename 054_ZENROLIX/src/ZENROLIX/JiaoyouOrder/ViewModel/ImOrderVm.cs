@@ -5,11 +5,12 @@ using System.Windows;
 using System.Collections.ObjectModel;
 using ZENROLIX.ViewModel;
 using Wup.Jce;
+using VelreNex.DraroRia;
 using System.Net.Http;
 using System.Runtime.ExceptionServices;
 using Wup;
 using ZENTERIX;
-using Zenterix.MessageBus.CmdJiaoYouOrder;
+using ModuleJiaoyouInterface;
 
 namespace ZENROLIX.JiaoyouOrder.ViewModel
 {
