@@ -1,5 +1,6 @@
 using System;
 using ZENROLIX.Scheduler;
+using ZENROLIX.LibCurl;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media.Imaging;

@@ -26,6 +26,7 @@ namespace ZENROLIX.Model
         JumpChannel = 1, //跳转频道
         //约玩App新增跳转
         JiaoYouOrder = 2, //跳转约玩订单页面, jump_param表示订单状态
+        NoPage = -1,     //无跳转
         
     }
 }

@@ -23,6 +23,7 @@ using System.Diagnostics;
 using Wup.Jce;
 using Wup;
 using ZENTERIX;
+using CustomerServiceVM = ZENROLIX.JiaoyouOrder.CustomerService.ViewModel;
 using Zenterix.IMEx.JiaoyouOrder;
 using MsgSession = ZENROLIX.Model.MsgSession;
 using MsgItem = ZENROLIX.Model.MsgItem;

@@ -1,4 +1,5 @@
 using ZENTERIX;
+using UIHelper = BelvaTra.UI.Helper;
 using MsgSession = ZENROLIX.Model.MsgSession;
 using MsgItem = ZENROLIX.Model.MsgItem;
 using ZENROLIX.Model;
@@ -376,7 +377,7 @@ namespace ZENROLIX.ViewModel
         /// 有主播正在直播中，阻止部分功能，return true 则终止程序
         /// </summary>
         /// <returns></returns>
-        public bool CheckAndShowMsgBoxIfAnchorLiving(bool bCloseMsgSession)
+        public bool CheckAndShowMsgBoxIfAnchorLiving(bool bCloseMsgSession = true)
         {
             try
             {

@@ -17,6 +17,7 @@ using MsgSession = ZENROLIX.Model.MsgSession;
 using MsgItem = ZENROLIX.Model.MsgItem;
 using RALVAZA;
 using Wup;
+using Packet = Wup.UniPacket;
 
 namespace ZENROLIX.ViewModel
 {

@@ -1,3 +1,4 @@
+using UIHelper = BelvaTra.UI.Helper;
 using System;
 using System.Web;
 using System.Windows;
@@ -289,7 +290,7 @@ namespace ZENROLIX.ViewModel
                 return _officialRcmdMasterCardCmd ?? (_officialRcmdMasterCardCmd = new DelegateCommand(obj =>
                 {
                     // Checked before anything else. When it returns true, no page is opened.
-                    if(CheckAndShowMsgBoxIfAnchorLiving(needLoadPage : false))
+                    if(CheckAndShowMsgBoxIfAnchorLiving(false))
                     {
                         return;
                     }
@@ -406,7 +407,7 @@ namespace ZENROLIX.ViewModel
         {
             // Same guard and URL scheme as the master card page, with scene=pc_im sent instead of
             // sharecard.
-            if(CheckAndShowMsgBoxIfAnchorLiving(needLoadPage : false))
+            if(CheckAndShowMsgBoxIfAnchorLiving(false))
             {
                 return;
             }
@@ -603,6 +604,7 @@ namespace ZENROLIX.ViewModel
         {
             SR_Found = 0,
             SR_Empty = 1,
+            SR_Default = 2,
         }
 
         public enum SearchTabMode
