@@ -208,7 +208,31 @@ namespace ZENROLIX.ViewModel
                 return dictSelectedOfficialRcmdMasters.ContainsKey(lMsgId);
             }
         }
+        void AddSelectedOfficialRcmdMaster(OfficialRcmdMasterCardInfo rcmdMaster)
+        {
+            lock (objOfficialRcmdMasterLock)
+            {
+                dictSelectedOfficialRcmdMasters[rcmdMaster.lMsgId] = new SelectedOfficialRcmdMaster() { lMsgId = rcmdMaster.lMsgId, lMasterUid = rcmdMaster.lMasterUid };
+            }
+            SaveOfficialPeiWanData();
+        }
         #endregion
+
+        void _DeleteSessionItem(long sessionId)
+        {
+            try
+            {
+                if (msgChatDb == null)
+                    return;
+                msgChatDb.chatItems.RemoveRange(msgChatDb.chatItems.Where(c => c.sessionId == sessionId));
+                msgChatDb.session.RemoveRange(msgChatDb.session.Where(s => s.sessionId == sessionId));
+                msgChatDb.SaveChanges();
+            }
+            catch (Exception e)
+            {
+                LogHelper.LogError(e.Message);
+            }
+        }
 
         #region 客服群本地缓存
         void LoadKeFuGroupData()
