@@ -7,6 +7,8 @@ using Xunit;
 using Zenterix.IMEx;
 using Zenterix.IMEx.Model;
 using Zenterix.IMEx.ViewModel;
+using ZENROLIX;
+using ZENROLIX.Wrapper.Interface;
 
 namespace Zenterix.Tests
 {
@@ -142,6 +144,100 @@ namespace Zenterix.Tests
 
             Assert.Equal(new[] { 3, 0 }, received.Select(r => WupHelper.ByteToResp<VelreNex.IM.MsgCountToWeb>(r.Item2).iNewMsgTotal));
             Assert.Equal(0, IMVM.Instance.iNewMsgTotal);
+        }
+
+        [Fact]
+        public void IMServiceIsFoundByNameInZENROLIXAsTheHostCallsIt()
+        {
+            // As Zenterix.IMEx's PluginImpl does: the first type named IMService, created and cast.
+            Type[] types;
+            try
+            {
+                types = typeof(IMService).Assembly.GetTypes();
+            }
+            catch (System.Reflection.ReflectionTypeLoadException ex)
+            {
+                // The WPF types don't load here; the service itself does.
+                types = ex.Types.Where(t => t != null).ToArray();
+            }
+            var tpi = types.First(t => t.Name == "IMService");
+
+            Assert.NotNull(Activator.CreateInstance(tpi) as IIMService);
+        }
+
+        [Fact]
+        public void LoginStoresTheAccountOnceAndLogoutWarnsBeforeItIsReplaced()
+        {
+            var service = new IMService();
+            var logins = new List<bool>();
+            long uidAtPreLogout = -1;
+            service.OnLogin += b => logins.Add(b);
+            service.OnPreLogout += () => uidAtPreLogout = service.userId.lUid;
+
+            service.FireLogin(true, 5, "guid", "token", "pc&1.2.3&x", "c=1", 2);
+            service.FireLogin(true, 5, "guid2", "token2", "pc&9&x", "c=2", 2);
+
+            Assert.True(service.bLogined);
+            Assert.Equal(5, service.userId.lUid);
+            Assert.Equal("token", service.userId.sToken);
+            Assert.Equal("zenterix-pc-exe-1.2.3", service.sHttpUserAgent);
+
+            service.FireLogin(false, 0, "", "", "", "", 0);
+
+            Assert.Equal(new[] { true, false }, logins);
+            Assert.Equal(5, uidAtPreLogout);
+            Assert.False(service.bLogined);
+            Assert.Equal(0, service.userId.lUid);
+        }
+
+        [Fact]
+        public void TokenRefreshAppliesOnlyToTheLoggedInUser()
+        {
+            var service = new IMService();
+            service.RefreshLoginToken(5, "g", "ua", "early", 1);
+            Assert.Equal("", service.userId.sToken ?? "");
+
+            service.FireLogin(true, 5, "g", "t", "ua", "c", 1);
+            service.RefreshLoginToken(6, "g", "ua", "other", 1);
+            Assert.Equal("t", service.userId.sToken);
+            service.RefreshLoginToken(5, "g2", "ua", "fresh", 3);
+            Assert.Equal("fresh", service.userId.sToken);
+            Assert.Equal(3, service.userId.iTokenType);
+        }
+
+        [Fact]
+        public void ChatRequestFromTheHostIsDecodedForTheIM()
+        {
+            var service = new IMService();
+            VelreNex.WelriVo.ChatToUser got = null;
+            service.OnChatToUser += c => got = c;
+
+            service.FireChatToUserNotice(new VelreNex.WelriVo.ChatToUser { lUid = 42, sNick = "nick", bSubscribe = true, sJiaoyouOrderId = "o1" }.RespToBytes());
+
+            Assert.Equal(42, got.lUid);
+            Assert.Equal("nick", got.sNick);
+            Assert.True(got.bSubscribe);
+            Assert.Equal("o1", got.sJiaoyouOrderId);
+        }
+
+        private class CountEvent : IIMEvent
+        {
+            public readonly List<int> Counts = new List<int>();
+            public void OnMsgCountUpdated(int msgCount) { Counts.Add(msgCount); }
+            public void OnTelmeToOpenInnerApplet(string sUrl) { }
+        }
+
+        [Fact]
+        public void UnreadCountOfTheIMReachesTheHostEventsWhenSet()
+        {
+            var service = new IMService();
+            service.FireMsgCountUpdated(1);
+            var evt = new CountEvent();
+            service.SetEvent(evt);
+
+            service.FireMsgCountUpdated(4);
+
+            Assert.Equal(new[] { 4 }, evt.Counts);
         }
     }
 }

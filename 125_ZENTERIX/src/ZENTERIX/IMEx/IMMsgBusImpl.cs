@@ -13,14 +13,16 @@ namespace Zenterix.IMEx
             this.BusImpl = msgBusImpl;
         }
         /// <summary>
-        /// typeName must resolve through Type.GetType to a JceStruct with a public parameterless
-        /// constructor, otherwise nothing is posted.
+        /// typeName must be the full name of a JceStruct in a loaded assembly, with a public
+        /// parameterless constructor, otherwise nothing is posted.
         /// </summary>
         public void PostMsg(string typeName, byte[] msg)
         {
             try
             {
-                var tp = Type.GetType(typeName);
+                // The IM names its messages by full name only, and they stand in other assemblies
+                // (Zenterix.RoomProtocal, the client, ZENROLIX), which Type.GetType alone doesn't search.
+                var tp = Type.GetType(typeName) ?? Array.Find(AppDomain.CurrentDomain.GetAssemblies(), a => a.GetType(typeName) != null)?.GetType(typeName);
                 var ins = (JceStruct)Activator.CreateInstance(tp);
                 System.Reflection.MethodInfo method = tp.GetMethod("ReadFrom");
                 // A type without a ReadFrom method is not posted.
