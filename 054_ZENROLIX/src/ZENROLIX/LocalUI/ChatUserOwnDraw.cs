@@ -19,6 +19,7 @@ namespace ZENROLIX.LocalUI
         private ScrollViewer _scrollView = null;
         private int _dataType = 1;
         private int _selectIndex = -1;
+        private bool _bRefreshing = false;
         private ChatUserImageCacheHelp _imgCache = new ChatUserImageCacheHelp();
         private readonly Typeface _typeface = new Typeface("微软雅黑");
         const int _itemHeight = 60;
@@ -50,6 +51,10 @@ namespace ZENROLIX.LocalUI
 
         public void RefreshUI()
         {
+            // Checking a row raises its group's Checked/Unchecked, which call back here.
+            if (_bRefreshing)
+                return;
+            _bRefreshing = true;
             try
             {
                 var vm = IMVM.Instance;
@@ -80,6 +85,10 @@ namespace ZENROLIX.LocalUI
             catch (Exception ex)
             {
                 LogHelper.LogError("ChatUserOwnDraw RefreshUI: " + ex.Message);
+            }
+            finally
+            {
+                _bRefreshing = false;
             }
         }
 

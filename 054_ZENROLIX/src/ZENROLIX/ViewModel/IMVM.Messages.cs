@@ -45,12 +45,18 @@ namespace ZENROLIX.ViewModel
                     {
                         LogHelper.LogInfo(string.Format("getIMMsgHistory Response: iSuccess={0}, ret={1}", iSuccess, retCode));
                         if (iSuccess != 0 || rspPack == null)
+                        {
+                            EndMsgHistory();
                             return;
+                        }
                         var packet = new UniPacket();
                         packet.Decode(rspPack, 0);
                         var rsp = WupHelper.PacketToResp<MsgHistoryRsp>(packet);
                         if (rsp == null)
+                        {
+                            EndMsgHistory();
                             return;
+                        }
                         Application.Current.Dispatcher.InvokeAsync(() => MergeServerSessions(rsp.vMsgSession));
                         if (!string.IsNullOrEmpty(rsp.sSyncKey))
                         {
@@ -60,6 +66,10 @@ namespace ZENROLIX.ViewModel
                         if (!rsp.bOver)
                         {
                             ReqMsgHistory();
+                        }
+                        else
+                        {
+                            EndMsgHistory();
                         }
                     }
                     catch (Exception ex)
@@ -71,6 +81,24 @@ namespace ZENROLIX.ViewModel
             catch (Exception ex)
             {
                 LogHelper.LogError("ReqMsgHistory: " + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// A sync has ended: pushes that came meanwhile (_iPushCount above 1) start one more, else
+        /// the next push starts one.
+        /// </summary>
+        void EndMsgHistory()
+        {
+            bool bAgain = false;
+            lock (lockSyncMsg)
+            {
+                bAgain = _iPushCount > 1;
+                _iPushCount = bAgain ? 1 : 0;
+            }
+            if (bAgain)
+            {
+                ReqMsgHistory();
             }
         }
 
@@ -293,9 +321,10 @@ namespace ZENROLIX.ViewModel
 
         /// <summary>
         /// Sends a text message to the open session. It shows at once, and is marked for resend when
-        /// the server refuses it; act gets whether it went through.
+        /// the server refuses it; act gets whether it went through. Enter in the input box passes
+        /// bByEnter.
         /// </summary>
-        public void ReqSendMsg(string strMsg, Action<bool> act = null, bool bFromInput = false)
+        public void ReqSendMsg(string strMsg, Action<bool> act = null, bool bByEnter = false)
         {
             try
             {
@@ -327,7 +356,8 @@ namespace ZENROLIX.ViewModel
                 session.vMsgItem.Add(sending);
                 session.lLatestMsgTime = sending.lTime;
                 session.sLatestMsgData = strMsg;
-                if (bFromInput)
+                // Text from the input box (its send button, or Enter) leaves the box empty.
+                if (bByEnter || strMsg == sInputText)
                 {
                     sInputText = "";
                 }
