@@ -483,18 +483,21 @@ namespace ZENROLIX.ViewModel
         }
 
         /// <summary>
-        /// The host asks to chat with a user: the IM window opens on that user's session.
+        /// The host asks to chat: the IM window opens, on the user's session when a user is named
+        /// (the title bar's entry sends none).
         /// </summary>
         void HandleChatToUserNotice(ChatToUser ctu)
         {
-            if (ctu == null || ctu.lUid <= 0)
+            if (ctu == null)
                 return;
             Application.Current.Dispatcher.InvokeAsync(async () =>
             {
                 try
                 {
-                    curContacts = new ContactsItem() { lUid = ctu.lUid, sNick = ctu.sNick, sAvatar = ctu.sAvatar, bSubscribe = ctu.bSubscribe };
                     OpenIMMessageWnd();
+                    if (ctu.lUid <= 0)
+                        return;
+                    curContacts = new ContactsItem() { lUid = ctu.lUid, sNick = ctu.sNick, sAvatar = ctu.sAvatar, bSubscribe = ctu.bSubscribe };
                     await DoOpenChat(ctu, false);
                 }
                 catch (Exception ex)
