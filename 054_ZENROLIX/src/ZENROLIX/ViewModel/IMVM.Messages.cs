@@ -234,7 +234,8 @@ namespace ZENROLIX.ViewModel
         }
 
         /// <summary>
-        /// After the database is read, its sessions fill the friend and stranger lists.
+        /// After the database is read, its sessions fill the friend and stranger lists; the server
+        /// sync follows.
         /// </summary>
         void LoadFromAllMsgSession()
         {
@@ -261,6 +262,9 @@ namespace ZENROLIX.ViewModel
                     UpdateStrangerLatestMsg();
                     _strangerMsgCtrl?.RefreshUI();
                     _friendMsgCtrl?.RefreshUI();
+
+                    // Then the server's receive setting, and with it the first history sync.
+                    GetReceiveConfig(true);
                 }
                 catch (Exception ex)
                 {
