@@ -1,23 +1,11 @@
-using ZENROLIX.Botn;
-using ZENROLIX.Botn.Base;
-using ZENROLIX.Botn.Dao;
-using ZENROLIX.Helper;
 using ZENROLIX.MsgBox;
 using ZENROLIX.JiaoyouOrder.ViewModel;
-using ZENROLIX.JiaoyouOrder.Model;
-using ZENROLIX.JiaoyouOrder.CustomerService.ViewModel;
-using ZENROLIX.JiaoyouOrder.CustomerService.View;
 using ZENROLIX.JiaoyouOrder.CustomerService.Model;
-using ZENROLIX.Member;
 using ZENROLIX.Model;
-using ZENROLIX.ServiceRedis;
 using ZENROLIX.View;
 using VelreNex;
 using VelreNex.IM;
 using VelreNex.WelriVo;
-using VelreNex.Common;
-using VelreNex.AnchorNotice;
-using VelreNex.MobileActivity;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -30,14 +18,15 @@ using System.Timers;
 using System.Web;
 using System.Windows;
 using System.Windows.Controls;
-using Logger;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using Wup.Jce;
-using Web;
 using Wup;
 using ZENTERIX;
-using ZENROLIX.Helper.Waiter;
+using CustomerServiceVM = ZENROLIX.JiaoyouOrder.CustomerService.ViewModel;
+using Zenterix.IMEx.JiaoyouOrder;
+using MsgSession = ZENROLIX.Model.MsgSession;
+using MsgItem = ZENROLIX.Model.MsgItem;
 
 namespace ZENROLIX.ViewModel
 {
@@ -327,7 +316,7 @@ namespace ZENROLIX.ViewModel
                             }
                             option.Act += (para) =>
                             {
-                                if (Convert.ToBoolean(para.ToString()))
+                                if (System.Convert.ToBoolean(para.ToString()))
                                 {
                                     ReqSendMsg(obj.ToString());
                                 }
@@ -428,7 +417,7 @@ namespace ZENROLIX.ViewModel
                                 ZENTERIX.PersonalPageDataRsp rsp = new ZENTERIX.PersonalPageDataRsp();
                                 Wup.UniPacket unipack = new Wup.UniPacket();
                                 unipack.Decode(rspPack);
-                                int nRet = Wup.WupHelper.PacketToResp<ZENTERIX.PersonalPageDataRsp>(unipack, ref rsp);
+                                int nRet = Wup.WupHelper.PacketToResp<ZENTERIX.PersonalPageDataRsp>(unipack, out rsp);
                                 var ciTmp = new ZENROLIX.Model.ContactsItem();
                                 if (nRet == 0)
                                 {
@@ -633,7 +622,7 @@ namespace ZENROLIX.ViewModel
                             }
                             option.Act += (para) =>
                             {
-                                if (Convert.ToBoolean(para.ToString()))
+                                if (System.Convert.ToBoolean(para.ToString()))
                                 {
                                     ReqBlacklistOther(curMsgSession.lId);
                                 }
@@ -943,7 +932,7 @@ namespace ZENROLIX.ViewModel
                         ZENTERIX.PersonalPageDataRsp rsp = new ZENTERIX.PersonalPageDataRsp();
                         Wup.UniPacket unipack = new Wup.UniPacket();
                         unipack.Decode(rspPack);
-                        int nRet = Wup.WupHelper.PacketToResp<ZENTERIX.PersonalPageDataRsp>(unipack, ref rsp);
+                        int nRet = Wup.WupHelper.PacketToResp<ZENTERIX.PersonalPageDataRsp>(unipack, out rsp);
                         if (nRet == 0)
                         {
                             ChatToUser item = new ChatToUser();
@@ -1113,7 +1102,7 @@ namespace ZENROLIX.ViewModel
                 {
                     try
                     {
-                        bShowStangerView = Convert.ToBoolean(obj.ToString());
+                        bShowStangerView = System.Convert.ToBoolean(obj.ToString());
                     }
                     catch (Exception ex)
                     {

@@ -1,23 +1,12 @@
-using Zenterix.DeviceSDKMgr;
 using ZENTERIX;
-using ZENROLIX.DB;
-using ZENROLIX.DeviceMgr;
+using UIHelper = BelvaTra.UI.Helper;
+using MsgSession = ZENROLIX.Model.MsgSession;
+using MsgItem = ZENROLIX.Model.MsgItem;
 using ZENROLIX.Model;
 using ZENROLIX.MsgBox;
-using ZENROLIX.Service;
 using ZENROLIX.Tools;
 using ZENROLIX.Wrapper;
-using VelreNex.METHOD_ID;
-using VelreNex.Model.Accompany;
-using VelreNex.Model.BusinessGroup;
-using VelreNex.Model.IM;
-using VelreNex.Model.Setting;
-using VelreNex.Model.UserInfo;
-using VelreNex.Service;
-using MultiScreenEngine;
 using Newtonsoft.Json.Linq;
-using SSO;
-using SSO.Model;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -388,7 +377,7 @@ namespace ZENROLIX.ViewModel
         /// 有主播正在直播中，阻止部分功能，return true 则终止程序
         /// </summary>
         /// <returns></returns>
-        public bool CheckAndShowMsgBoxIfAnchorLiving(bool bCloseMsgSession)
+        public bool CheckAndShowMsgBoxIfAnchorLiving(bool bCloseMsgSession = true)
         {
             try
             {

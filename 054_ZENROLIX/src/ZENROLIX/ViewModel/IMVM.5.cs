@@ -9,14 +9,15 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
-using NORNEMEX;
 using ZENROLIX.JiaoyouOrder.CustomerService;
 using ZENROLIX.Model;
 using ZENROLIX.MsgBox;
-using ZENROLIX.Util;
 using ZENTERIX;
+using MsgSession = ZENROLIX.Model.MsgSession;
+using MsgItem = ZENROLIX.Model.MsgItem;
 using RALVAZA;
 using Wup;
+using Packet = Wup.UniPacket;
 
 namespace ZENROLIX.ViewModel
 {
@@ -44,7 +45,7 @@ namespace ZENROLIX.ViewModel
 						ModRelationRsp rsp = new ModRelationRsp();
 						UniPacket packet2 = new UniPacket();
 						packet2.Decode(rspPack, 0);
-						int ret = WupHelper.PacketToResp<ModRelationRsp>(packet2, ref rsp);
+						int ret = WupHelper.PacketToResp<ModRelationRsp>(packet2, out rsp);
 						if (ret == 0)
 						{
 							// An empty sMessage means the removal succeeded. Any other message
@@ -325,7 +326,7 @@ namespace ZENROLIX.ViewModel
 						{
 							// The link opens only when OK was pressed and the token service
 							// returned a non-empty url.
-							if (Convert.ToBoolean(para.ToString()) && url != "")
+							if (System.Convert.ToBoolean(para.ToString()) && url != "")
 							{
 								this.OpenUrl(url);
 							}

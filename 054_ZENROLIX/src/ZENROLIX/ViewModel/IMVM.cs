@@ -4,7 +4,6 @@ using System.Windows;
 using System.Collections.ObjectModel;
 using Newtonsoft.Json;
 using Wup;
-using Ext;
 using System.Security.Cryptography;
 using System.Windows.Media.Imaging;
 using ZENROLIX.View;
@@ -13,6 +12,8 @@ using System.Windows.Controls;
 using RALVAZA;
 using ZENROLIX.JiaoyouOrder.CustomerService.Storage;
 using ZENTERIX;
+using MsgSession = ZENROLIX.Model.MsgSession;
+using MsgItem = ZENROLIX.Model.MsgItem;
 using ZENROLIX.JiaoyouOrder.CustomerService;
 
 namespace ZENROLIX.ViewModel
@@ -146,20 +147,6 @@ namespace ZENROLIX.ViewModel
         DelegateCommand _switchTabCmd;
         DelegateCommand _systemSessionCmd;
         DelegateCommand _sessionCmd;
-        DelegateCommand _sendMsgCmd;
-        DelegateCommand _resendMsgCmd;
-        DelegateCommand _switchContactsCmd;
-        DelegateCommand _viewPersonalInfo;
-        DelegateCommand _switchSearchResultItem;
-        DelegateCommand _viewMoreMsg;
-        DelegateCommand _switchSearchTab;
-        DelegateCommand _chatCmd;
-        DelegateCommand _modSubscribeCmd;
-        DelegateCommand _notDisturbCmd;
-        DelegateCommand _blacklistCmd;
-        public DelegateCommand _hyperLinkDetails;
-        DelegateCommand _removeFromBlacklist;
-        DelegateCommand _showStangerView;
         DelegateCommand _ReadAllStrangerMsgCmd;
         DelegateCommand _deleteSessionCmd;
         DelegateCommand _jiaoYouOrderNotifyCmd;

@@ -1,6 +1,6 @@
-using VelreNex.IM;
 using System.Windows;
 using Wup.Jce;
+using VelreNex.IM;
 
 using ZENROLIX.Model;
 using ZENROLIX.ViewModel;
