@@ -1,3 +1,4 @@
+extern alias advroom;
 using System;
 using System.Buffers.Binary;
 using System.Collections.Generic;
@@ -11,7 +12,7 @@ using SelmeNia;
 using SelmeNia.CrossAdvertise;
 using Wup;
 using Xunit;
-using Zenterix.AdvRoomProxy;
+using advroom::Zenterix.AdvRoomProxy;
 
 namespace Zenterix.Tests
 {
