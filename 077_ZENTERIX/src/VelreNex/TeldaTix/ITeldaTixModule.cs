@@ -1,4 +1,3 @@
-using VelreNex.Module;
 
 namespace VelreNex.TeldaTix
 {

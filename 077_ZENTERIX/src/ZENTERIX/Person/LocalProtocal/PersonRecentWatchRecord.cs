@@ -12,7 +12,7 @@ using Wup.Jce;
 
 
 
-namespace Zenterix.Person.LocalProtocal
+namespace Zenterix.Person.LocalProtocal.OldHistory
 
 {
 
@@ -22,7 +22,7 @@ namespace Zenterix.Person.LocalProtocal
 
     /// </summary>
 
-    internal class DayRecord : JceStruct
+    public class DayRecord : JceStruct
 
     {
 

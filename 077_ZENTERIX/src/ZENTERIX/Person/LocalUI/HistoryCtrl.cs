@@ -1,4 +1,3 @@
-using BelvaTra.UI.Controls.Images;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,6 +1,5 @@
 using BelvaTra;
 using BelvaTra.UI;
-using BelvaTra.Model;
 using BelvaTra.Scheduler;
 using BelvaTra.Net;
 using BelvaTra.MsgBus;
@@ -14,7 +13,6 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using ZENTERIX;
 using BelvaTra.MsgBox;
-using BelvaTra.Module;
 using Wup.Jce;
 using System.IO;
 using Zenterix.Person.Module;
@@ -37,6 +35,11 @@ using System.Timers;
 using BelvaTra.Tools;
 using System.Windows.Input;
 using System.Xml.Linq;
+using HistoryPageTabType = DaldeVio.Module.History.Model.HistoryPageTabType;
+using VideoHistoryGroup = DaldeVio.Module.History.Model.VideoHistoryGroup;
+using VideoHistoryItem = DaldeVio.Module.History.Model.VideoHistoryItem;
+using GameTypeItem = DaldeVio.Module.Subscribe.Model.GameTypeItem;
+using OldHistory = Zenterix.Person.LocalProtocal.OldHistory;
 namespace Zenterix.Person.ViewModel
 {
     internal class PersonVM : ViewModelBase

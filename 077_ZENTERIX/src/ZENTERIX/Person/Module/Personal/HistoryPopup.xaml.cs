@@ -1,6 +1,5 @@
 using BelvaTra.MsgBus;
 using BelvaTra.Report;
-using BelvaTra.Shader.Gray;
 using BelvaTra.UI;
 using System;
 using System.Collections.Generic;

@@ -1,13 +1,8 @@
 using Zenterix.Person.LocalUI;
 using Zenterix.Person.Model;
 using Zenterix.Person.ViewModel;
-using Zenterix.Person.ViewModel.Subscribe;
 using BelvaTra.MsgBus;
-using BelvaTra.Report.BigDataReport;
-using BelvaTra.Report.BigDataReport.DelayPost;
 using BelvaTra.UI;
-using BelvaTra.UI.Controls.Lottie;
-using BelvaTra.UI.Resource;
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -21,13 +16,7 @@ using VelreNex;
 using VelreNex.WelriVo;
 using Wup.Jce;
 using ZENTERIX;
-using Wup.Common.Http;
-using Wup.Common.WupFrame.Protocol.Zenterix.Http;
-using Zenterix.Person.Module.Topic;
 using BelvaTra.UI.Converter;
-using Zenterix.Person.Module.Activity.Greenunion;
-using Zenterix.Person.ModuleCommon;
-using Zenterix.Tools.Log;
 
 namespace Zenterix.Person.Module.Subscribe
 {    /// <summary>

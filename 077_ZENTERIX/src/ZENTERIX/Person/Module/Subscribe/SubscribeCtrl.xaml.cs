@@ -1,7 +1,6 @@
 using Zenterix.Person.ViewModel;
 using BelvaTra;
 using BelvaTra.Report;
-using BelvaTra.UI.Helper;
 using BelvaTra.UI.Wnd;
 using System;
 using System.Collections.Generic;
@@ -9,7 +8,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
-using Zenterix.Person.Module.Msg;
 
 namespace Zenterix.Person.Module.Subscribe
 {

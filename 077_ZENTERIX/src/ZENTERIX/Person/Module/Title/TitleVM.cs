@@ -9,34 +9,17 @@ using BelvaTra.MsgBus;
 using System.Windows;
 using System.Windows.Input;
 using BelvaTra.WebViewProxy;
-using Zenterix.Tools.Log;
 using BelvaTra.UI.Converter;
-using BelvaTra.ShareService;
-using BelvaTra.UI.Controls.Menus;
-using BelvaTra.ScreenSwitchService;
 using System.Reflection;
-using BelvaTra.LocaleService;
-using BelvaTra.Consts;
-using Zenterix.Person.Module.Community;
-using BelvaTra.MsgBus.VelreNexModel;
-using Zenterix.Person.Module.Greenunion;
-using VelreNex.HYUPAppearance;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using BelvaTra.UI.Controls.Texts;
-using Zenterix.Person.Common.User;
-using Zenterix.Person.Module.WebapiService;
 using System.Net.Http;
 using ZENTERIX;
 using System.Windows.Interop;
-using Wup.Common.WupFrame.Protocol.Taf;
 using System.Text.Json;
-using HYAuthSdk;
 using VelreNex;
 using VelreNex.WelriVo;
 using BelvaTra.Login;
-using Zenterix.Person.ModuleCommon;
-using Zenterix.Person.ModuleCommon.Localize;
 
 namespace Zenterix.Person.Module.Title
 {

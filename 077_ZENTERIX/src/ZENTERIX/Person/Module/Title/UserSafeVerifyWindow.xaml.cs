@@ -2,13 +2,11 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Zenterix.Person.Module.WebapiService;
 using BelvaTra;
 using BelvaTra.Login;
 using BelvaTra.UI;
 using BelvaTra.WebViewProxy;
 using BelvaTra.WebViewProxy.UI;
-using Zenterix.Tools.Log;
 
 namespace Zenterix.Person.Module.Title
 {

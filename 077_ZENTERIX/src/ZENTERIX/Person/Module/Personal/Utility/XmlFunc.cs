@@ -1,4 +1,5 @@
 using Zenterix.Person.LocalProtocal;
+using Zenterix.Person.LocalProtocal.OldHistory;
 
 using System;
 
