@@ -3,12 +3,10 @@ using System.Text;
 using VelreNex;
 using Wup.Jce;
 using Newtonsoft.Json;
-using VelreNex.HYTcpRequest;
 using System.IO.MemoryMappedFiles;
 using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Interop;
-using VelreNex.HYCoreUtil;
 
 namespace VelreNex.WelriVo
 {

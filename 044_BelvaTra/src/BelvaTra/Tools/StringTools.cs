@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 
 namespace BelvaTra.Tools
 {
-    public class StringTools
+    public static class StringTools
     {
         /// <summary>
         /// Lowercase hex MD5 of the UTF-8 text; "" for empty input, the input itself when hashing
@@ -29,7 +29,7 @@ namespace BelvaTra.Tools
         }
 
         /// <summary>Lowercase hex MD5 of the UTF-8 text; "" for null or empty input.</summary>
-        public static string NewGetStringMD5(string OriString)
+        public static string NewGetStringMD5(this string OriString)
         {
             if (string.IsNullOrEmpty(OriString))
             {

@@ -40,9 +40,10 @@ using VideoHistoryGroup = DaldeVio.Module.History.Model.VideoHistoryGroup;
 using VideoHistoryItem = DaldeVio.Module.History.Model.VideoHistoryItem;
 using GameTypeItem = DaldeVio.Module.Subscribe.Model.GameTypeItem;
 using OldHistory = Zenterix.Person.LocalProtocal.OldHistory;
+using LocalSubscribeSetting = DaldeVio.Module.Subscribe.Model.LocalSubscribeSetting;
 namespace Zenterix.Person.ViewModel
 {
-    internal class PersonVM : ViewModelBase
+    internal partial class PersonVM : ViewModelBase
     {
         public enum SubSortType
         {
@@ -1427,7 +1428,7 @@ namespace Zenterix.Person.ViewModel
         /// call is limited to once every 30 seconds and only polls the live pid list. That poll
         /// reloads the full list only when the live set has changed.
         /// </summary>
-        public void CheckUpdateSubscribe(bool bForceUpdate)
+        public void CheckUpdateSubscribe(bool bForceUpdate = false)
         {
             try
             {

@@ -12,6 +12,8 @@ using Zenterix.Person.ViewModel;
 using BelvaTra.Login;
 using System.Text;
 using System.Windows.Threading;
+using HistoryPageTabType = DaldeVio.Module.History.Model.HistoryPageTabType;
+using VideoHistoryItem = DaldeVio.Module.History.Model.VideoHistoryItem;
 
 namespace Zenterix.Person.Module.History
 {

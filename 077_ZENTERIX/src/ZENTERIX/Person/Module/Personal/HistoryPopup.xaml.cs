@@ -1,5 +1,6 @@
 using BelvaTra.MsgBus;
 using BelvaTra.Report;
+using BelvaTra.Shader.Gray;
 using BelvaTra.UI;
 using System;
 using System.Collections.Generic;

@@ -32,7 +32,7 @@ namespace Zenterix.Person.Module.Subscribe
             tempVM.ActScrollToHome += OnActionScrollToHome;
 
             // Restores the saved sort choice. Any value other than watch time selects popularity.
-            if (Zenterix.Person.Module.Subscribe.LocalSubscribeSetting.Instance.iSubSortOption == (int)Zenterix.Person.ViewModel.PersonVM.SubSortType.SortByWatchTime)
+            if (DaldeVio.Module.Subscribe.Model.LocalSubscribeSetting.Instance.iSubSortOption == (int)Zenterix.Person.ViewModel.PersonVM.SubSortType.SortByWatchTime)
                 this.timeSortBtn.IsChecked = true;
             else
                 this.favoriteSortBtn.IsChecked = true;
@@ -62,7 +62,7 @@ namespace Zenterix.Person.Module.Subscribe
                 ClassMarkRadio cmRadio = sender as ClassMarkRadio;
                 if (cmRadio == null)
                     return;
-                ViewModel.GameTypeItem item = cmRadio.Tag as ViewModel.GameTypeItem;
+                DaldeVio.Module.Subscribe.Model.GameTypeItem item = cmRadio.Tag as DaldeVio.Module.Subscribe.Model.GameTypeItem;
                 if (item == null)
                     return;
                 if (Zenterix.Person.ViewModel.PersonVM.Instance != null)
@@ -133,7 +133,7 @@ namespace Zenterix.Person.Module.Subscribe
                 // The choice is saved only after the list request, so a request that throws leaves
                 // the old saved setting.
                 vm.ReqSubscribeList();
-                Zenterix.Person.Module.Subscribe.LocalSubscribeSetting oSetting = Zenterix.Person.Module.Subscribe.LocalSubscribeSetting.Instance;
+                DaldeVio.Module.Subscribe.Model.LocalSubscribeSetting oSetting = DaldeVio.Module.Subscribe.Model.LocalSubscribeSetting.Instance;
                 oSetting.iSubSortOption = (int)vm._subSortSelected;
                 oSetting.SaveSetting();
                 List<Tuple<string, string>> vctTemp = new List<Tuple<string, string>>();
@@ -154,7 +154,7 @@ namespace Zenterix.Person.Module.Subscribe
                     return;
                 vm._subSortSelected = ViewModel.PersonVM.SubSortType.SortByWatchTime;
                 vm.ReqSubscribeList();
-                Zenterix.Person.Module.Subscribe.LocalSubscribeSetting oSetting = Zenterix.Person.Module.Subscribe.LocalSubscribeSetting.Instance;
+                DaldeVio.Module.Subscribe.Model.LocalSubscribeSetting oSetting = DaldeVio.Module.Subscribe.Model.LocalSubscribeSetting.Instance;
                 oSetting.iSubSortOption = (int)vm._subSortSelected;
                 oSetting.SaveSetting();
                 List<Tuple<string, string>> vctTemp = new List<Tuple<string, string>>();
