@@ -1,6 +1,5 @@
 namespace Zenterix.IM.ViewModel
 {
-    using Zenterix.MessageBus.NetImpl;
     using ZENTERIX;
     using System;
     using System.Runtime.CompilerServices;

@@ -5,7 +5,6 @@ using ZENTERIX;
 using Zenterix.IM.Convert;
 using Zenterix.IM.View;
 using Zenterix.MessageBus;
-using Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdLogin;
 using Zenterix.MessageBus.CmdNet;
