@@ -4,9 +4,9 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using Zenterix.Person.Module.LevelTitle;
 using Zenterix.Person.Module.Personal;
 using Zenterix.Person.Module.Subscribe;
+using Zenterix.Person.Module.Title;
 
 namespace Zenterix.Person
 {
@@ -40,7 +40,7 @@ namespace Zenterix.Person
             {
                 if (cfg != null && cfg.ContainsKey("TitleCtrl"))
                 {
-                    ele = new LevelCtrl();
+                    ele = new TitleCtrl();
                 }
                 else if (cfg != null && cfg.ContainsKey("SubscribeTitleCtrl"))
                 {
