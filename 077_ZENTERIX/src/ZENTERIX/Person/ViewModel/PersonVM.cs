@@ -1,6 +1,5 @@
 using BelvaTra;
 using BelvaTra.UI;
-using BelvaTra.Model;
 using BelvaTra.Scheduler;
 using BelvaTra.Net;
 using BelvaTra.MsgBus;
@@ -14,7 +13,6 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using ZENTERIX;
 using BelvaTra.MsgBox;
-using BelvaTra.Module;
 using Wup.Jce;
 using System.IO;
 using Zenterix.Person.Module;
@@ -37,9 +35,15 @@ using System.Timers;
 using BelvaTra.Tools;
 using System.Windows.Input;
 using System.Xml.Linq;
+using HistoryPageTabType = DaldeVio.Module.History.Model.HistoryPageTabType;
+using VideoHistoryGroup = DaldeVio.Module.History.Model.VideoHistoryGroup;
+using VideoHistoryItem = DaldeVio.Module.History.Model.VideoHistoryItem;
+using GameTypeItem = DaldeVio.Module.Subscribe.Model.GameTypeItem;
+using OldHistory = Zenterix.Person.LocalProtocal.OldHistory;
+using LocalSubscribeSetting = DaldeVio.Module.Subscribe.Model.LocalSubscribeSetting;
 namespace Zenterix.Person.ViewModel
 {
-    internal class PersonVM : ViewModelBase
+    internal partial class PersonVM : ViewModelBase
     {
         public enum SubSortType
         {
@@ -1424,7 +1428,7 @@ namespace Zenterix.Person.ViewModel
         /// call is limited to once every 30 seconds and only polls the live pid list. That poll
         /// reloads the full list only when the live set has changed.
         /// </summary>
-        public void CheckUpdateSubscribe(bool bForceUpdate)
+        public void CheckUpdateSubscribe(bool bForceUpdate = false)
         {
             try
             {
