@@ -1,3 +1,4 @@
+extern alias advertise;
 using BelvaTra;
 using BelvaTra.Net;
 using BelvaTra.UI;
@@ -13,6 +14,7 @@ using Zenterix.Person.Model;
 using Zenterix.Person.Module.LevelTitle.Model;
 using HistoryPageTabType = DaldeVio.Module.History.Model.HistoryPageTabType;
 
+using CommonOpenH5Url = advertise::VelreNex.WelriVo.CommonOpenH5Url;
 namespace Zenterix.Person.ViewModel
 {
     /// <summary>
@@ -255,7 +257,7 @@ namespace Zenterix.Person.ViewModel
             try
             {
                 HideUserLevelPopup?.Invoke();
-                BelvaTra.MsgBus.MsgService.PostMsg(new VelreNex.WelriVo.CommonOpenH5Url()
+                BelvaTra.MsgBus.MsgService.PostMsg(new CommonOpenH5Url()
                 {
                     sUrl = item.JumpUrl,
                     sId = "usertask",

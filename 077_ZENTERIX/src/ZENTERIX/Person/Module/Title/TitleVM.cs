@@ -1,3 +1,4 @@
+extern alias advertise;
 using System;
 using System.Collections.Generic;
 using BelvaTra.UI;
@@ -21,6 +22,7 @@ using VelreNex;
 using VelreNex.WelriVo;
 using BelvaTra.Login;
 
+using CommonOpenH5Url = advertise::VelreNex.WelriVo.CommonOpenH5Url;
 namespace Zenterix.Person.Module.Title
 {
     public class TitleVM : ViewModelBase
