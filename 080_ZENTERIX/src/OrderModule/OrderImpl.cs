@@ -5,7 +5,7 @@ using Zenterix.OrderModule.ViewModel;
 
 namespace Zenterix.OrderModule
 {
-    public class OrderImpl
+    public partial class OrderImpl
     {
         /// <summary>
         /// Created once and reused, so every caller receives the same view element.

@@ -44,7 +44,7 @@ namespace QuaneRex
     /// <summary>
     /// 启动参数
     /// </summary>
-    public sealed class StartArgs : Wup.Jce.JceStruct
+    public sealed partial class StartArgs : Wup.Jce.JceStruct
     {
         /// <summary>
         /// 窗口句柄
@@ -251,6 +251,7 @@ namespace QuaneRex
             _os.Write(this.sEncodeLogPath, 12, true);
             _os.Write(this.sClientVersion, 13, true);
             _os.Write(this.sExperimentInfo, 14, true);
+            _os.Write(this.iRenderMode, 15);
         }
 
         
@@ -275,6 +276,7 @@ namespace QuaneRex
             this.sEncodeLogPath = (string)_is.Read(this.sEncodeLogPath, 12, false);
             this.sClientVersion = (string)_is.Read(this.sClientVersion, 13, false);
             this.sExperimentInfo = (string)_is.Read(this.sExperimentInfo, 14, false);
+            this.iRenderMode = (int)_is.Read(this.iRenderMode, 15, false);
         }
 
         public override void Display(System.Text.StringBuilder _os, int _level)

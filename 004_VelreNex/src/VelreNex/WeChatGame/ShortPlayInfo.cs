@@ -1,3 +1,4 @@
+using System;
 using Wup.Jce;
 using System.Collections.Generic;
 

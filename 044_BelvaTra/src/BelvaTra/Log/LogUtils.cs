@@ -36,7 +36,7 @@ namespace BelvaTra.Log
             Log(module, log, (int)level);
         }
 
-        public static void Error(string module, string log, int level = 0)
+        public static void Error(string module, string log, int level = 0, ELogLevel enumLogLevel = ELogLevel.Error)
         {
             Logging.Impl.Error(Format(module, log));
         }

@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
-using Zenterix.ODEngineering.Context;
 
 namespace Zenterix.OrderModule.Convert {
   /// <summary>

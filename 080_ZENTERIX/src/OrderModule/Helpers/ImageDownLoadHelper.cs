@@ -7,7 +7,7 @@ namespace Zenterix.OrderModule.Helpers
 {
     public class ImageDownLoadHelper
     {
-        public static string GetUrlMd5(string sUrl, int width, int height)
+        public static string GetUrlMd5(string sUrl, int width = 0, int height = 0)
         {
             // md5
             var md5 = StringTools.NewGetStringMD5(sUrl);

@@ -232,7 +232,7 @@ namespace Zenterix.OrderModule.ViewModel
                     methodInfo.Invoke(rsp, new object[] { _Os });
                 }
 
-                base64 = Convert.ToBase64String(_Os.toByteArray());
+                base64 = System.Convert.ToBase64String(_Os.toByteArray());
             }
             catch (Exception ex)
             {

@@ -16,6 +16,7 @@ using wup;
 
 using hmbMsgBus = BelvaTra.MsgBus.MsgService;
 using msgBusCM = BelvaTra.MsgBus.MsgBusCrossMode;
+using Log = BelvaTra.Log;
 
 namespace Zenterix.OrderModule.ViewModel
 {
@@ -334,7 +335,7 @@ namespace Zenterix.OrderModule.ViewModel
                 {
                     BelvaTra.MsgBox.MsgBoxService.ShowCrossAsync(new MsgBoxOption()
                     {
-                        Icon = IconType.Warrning,
+                        Icon = IconType.Warning,
                         CancelVisible = false,
                         MsgText = rsp.sMessage
                     }, GuruInfosManagerVM.Instance._orderPayWindow?.hwndOwner ?? IntPtr.Zero);
@@ -741,7 +742,7 @@ namespace Zenterix.OrderModule.ViewModel
                             {
                                 MsgText = $"确定要支付 {iOrderPriceInPay} 虎牙币？",
                                 CancelVisible = true,
-                                Icon = IconType.Warrning,
+                                Icon = IconType.Warning,
                                 Act = (bool iResult) =>
                                 {
                                     // The order is sent only when the user confirms the payment.
@@ -756,7 +757,7 @@ namespace Zenterix.OrderModule.ViewModel
                                 MsgText = "余额不足",
                                 CancelVisible = false,
                                 OkContent = "去充值",
-                                Icon = IconType.Warrning,
+                                Icon = IconType.Warning,
                                 Act = (bool iResult) =>
                                 {
                                     if (iResult)

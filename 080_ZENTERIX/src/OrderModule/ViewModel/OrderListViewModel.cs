@@ -1,13 +1,8 @@
 using BelvaTra;
-using BelvaTra.Message;
-using BelvaTra.Msgf;
 using BelvaTra.UI;
-using Zenterix.OrderModule.Message;
 using System.Windows;
 using System.Web;
-using Zenterix.Utils;
 using ZENTERIX;
-using BelvaTra.Notify;
 
 namespace Zenterix.OrderModule.ViewModel
 {

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using BelvaTra.Report;
-using Zenterix.OrderModule.Model;
 using Zenterix.OrderModule.Recommend;
 using Zenterix.OrderModule.Recommend.Model;
 using Zenterix.OrderModule.Recommend.ViewModel;

@@ -11,7 +11,6 @@ using BelvaTra.UI.Adorner;
 using BelvaTra.Tools;
 using System.Collections.ObjectModel;
 using VelreNex.SolvoVo;
-using Zenterix.OrderModule.ShareToUser;
 using BelvaTra.MsgBus;
 using VelreNex.DraroRia;
 using Wup;

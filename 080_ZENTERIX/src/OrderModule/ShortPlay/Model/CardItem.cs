@@ -1,7 +1,7 @@
 using BelvaTra.UI;
 using System.Collections.Generic;
 using System.Timers;
-using LogHelper = BelvaTra.Log.LogHelper;
+using LogHelper = Zenterix.OrderModule.LogHelper;
 using BelvaTra.Plugin;
 using System.Text;
 using System.Text.Json;

@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using BelvaTra.Report;
-using LogHelper = BelvaTra.Log.LogHelper;
+using LogHelper = Zenterix.OrderModule.LogHelper;
 
 namespace Zenterix.OrderModule.ShortPlay.View
 {

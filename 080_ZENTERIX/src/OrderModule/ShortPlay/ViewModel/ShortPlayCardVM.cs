@@ -12,10 +12,9 @@ using BelvaTra.MsgBox;
 using BelvaTra.Scheduler;
 using BelvaTra.UI;
 using BelvaTra.UI.Adorner;
-using BelvaTra.UI.WebView;
 using ZENTERIX;
 using PriviZa.Landing;
-using LogHelper = BelvaTra.Log.LogHelper;
+using LogHelper = Zenterix.OrderModule.LogHelper;
 using BelvaTra.Plugin.Interface;
 using BelvaTra.Report;
 using Zenterix.OrderModule.Helpers;
@@ -116,7 +115,7 @@ namespace Zenterix.OrderModule.ShortPlay.ViewModel
                 cardList = GetHomePageCardData(rsp);
                 if (cardList == null)
                 {
-                    ShowToast("刷新失败，请再次尝试", ToastType.Warn);
+                    ShowToast("刷新失败，请再次尝试", ToastType.Warning);
                     LogHelper.AdvLogError(PriviZa.EAdvertiseType.ShortPlay, $"GetMasterShortPlayCardViewData error, cardItem is null, rsp.iAppId:{rsp.iAppId}");
                     return null;
                 }
@@ -125,7 +124,7 @@ namespace Zenterix.OrderModule.ShortPlay.ViewModel
                 // installed and returned.
                 if (cardList.Count < 8)
                 {
-                    ShowToast("刷新失败，请再次尝试", ToastType.Warn);
+                    ShowToast("刷新失败，请再次尝试", ToastType.Warning);
                     LogHelper.AdvLogError(PriviZa.EAdvertiseType.ShortPlay, "GetMasterShortPlayCardViewData 少于8个卡片，不给刷新");
                 }
 
