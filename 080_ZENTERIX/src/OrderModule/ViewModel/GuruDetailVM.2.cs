@@ -22,11 +22,12 @@ namespace Zenterix.OrderModule.ViewModel
 
         private static IntPtr ToHandle(object param)
         {
-            if (param is IntPtr hwnd)
-            {
-                return hwnd;
-            }
-            return new IntPtr(Helper.WindowToLong(param as Window));
+            return param is IntPtr hwnd ? hwnd : WindowHandle(param);
+        }
+
+        private static IntPtr WindowHandle(object window)
+        {
+            return new IntPtr(Helper.WindowToLong(window as Window));
         }
     }
 }
