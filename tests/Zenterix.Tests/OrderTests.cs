@@ -1,3 +1,4 @@
+extern alias order;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,9 +11,10 @@ using BelvaTra.Net;
 using Wup;
 using Wup.Jce;
 using Xunit;
-using Zenterix.OrderModule;
-using Zenterix.OrderModule.ViewModel;
-using ZENTERIX;
+using order::Zenterix.OrderModule;
+using order::Zenterix.OrderModule.ViewModel;
+using order::ZENTERIX;
+using UserBase = ZENTERIX.UserBase;
 
 namespace Zenterix.Tests
 {

@@ -1,5 +1,7 @@
+extern alias order;
 using System.Collections.Generic;
 
+using ACDiscountAvailableList = order::ZENTERIX.ACDiscountAvailableList;
 namespace ZENTERIX
 {
     
