@@ -168,7 +168,7 @@ internal delegate void ElriliaLogFunc(IntPtr data, UIntPtr length);
 /// <summary>
 /// Loads the library for this OS and binds every export once, up front.
 /// </summary>
-internal class Functions
+internal partial class Functions
 {
    private readonly ILibraryLoader _libraryLoader;
 

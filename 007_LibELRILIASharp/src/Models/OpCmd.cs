@@ -11,5 +11,7 @@ internal enum OpCmd
    LoginEvent = 1,
    Register = 9,
    SendSmsEvent = 2,
-   TimeOut = 6
+   TimeOut = 6,
+   // Read by the Legacy kit only; no file names its number, so this one is assumed.
+   ThirdAuthLoginBuffer = 7
 }

@@ -18,7 +18,7 @@ namespace LibYYBSharp.LibraryLoader.DynLoader
             // LoadLibrary returns zero on failure, and the exception carries only the path; the
             // Win32 error code stays available through SetLastError.
             if ((res = NativeMethods.LoadLibrary(dll)) == IntPtr.Zero)
-                throw new DynamicLoadingException(dll);
+                throw new DynamicLibraryLoaderException(dll);
 
             return res;
         }
@@ -30,7 +30,7 @@ namespace LibYYBSharp.LibraryLoader.DynLoader
             // A zero address throws only for required procedures; optional ones return zero to the
             // caller.
             if ((res = NativeMethods.GetProcAddress(dll, proc)) == IntPtr.Zero && !optional)
-                throw new DynamicLoadingException(proc);
+                throw new DynamicLibraryLoaderException(proc);
 
             return res;
         }

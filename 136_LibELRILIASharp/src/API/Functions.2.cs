@@ -1,0 +1,24 @@
+using System.Runtime.InteropServices;
+
+namespace LibELRILIASharp.API;
+
+[UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+internal delegate IntPtr GetUnionIdNew(IntPtr wrapper, ulong uid, IntPtr devIdPtr, int type);
+
+[UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+internal delegate void GetWxLoginBuffer(IntPtr wrapper, int loginType, IntPtr appKey, IntPtr code, IntPtr context);
+
+/// <summary>
+/// The exports this version of the kit adds; they are bound on first use, so an older kit without
+/// them still loads.
+/// </summary>
+internal partial class Functions
+{
+   private GetUnionIdNew _getUnionIdNew;
+   private GetWxLoginBuffer _getWxLoginBuffer;
+
+   internal GetUnionIdNew GetUnionIdNew => _getUnionIdNew ??= GetDelegate<GetUnionIdNew>("get_union_id_new");
+
+   internal GetWxLoginBuffer GetWxLoginBuffer =>
+      _getWxLoginBuffer ??= GetDelegate<GetWxLoginBuffer>("get_wx_login_buffer");
+}
