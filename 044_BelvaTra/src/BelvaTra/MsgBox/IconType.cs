@@ -8,6 +8,8 @@ namespace BelvaTra.MsgBox
         Information,
         Info = Information,
         Warning,
-        Error
+        Error,
+        Warn = Warning,
+        KeyMistake
     }
 }

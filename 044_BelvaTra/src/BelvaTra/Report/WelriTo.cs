@@ -10,7 +10,7 @@ namespace BelvaTra.Report
     /// Analytics events. Each event is a JSON line handed to the sender set by CrossInit (the
     /// process that owns the reporting channel); heart keys are values sent with every heartbeat.
     /// </summary>
-    public static class WelriTo
+    public static partial class WelriTo
     {
         private static Action<string> _send;
         private static Action<string, string, bool> _heartKeySend;

@@ -13,8 +13,6 @@ using BelvaTra.Tools;
 using System.Diagnostics;
 using BelvaTra.LoginAgent.Setting;
 using System.Windows;
-using BelvaTra.LoginAgent.Network.Request;
-using BelvaTra.LoginAgent.JceStructs;
 using System.Threading.Tasks;
 using System.Web;
 
@@ -180,7 +178,7 @@ namespace BelvaTra.LoginAgent
                 {
                     // The window is created on the UI thread because WPF windows must be built on
                     // the thread that owns them.
-                    UI.Helper.InvokeOnUIAsync(() => {
+                    BelvaTra.UI.Helper.InvokeOnUIAsync(() => {
                         Instance_OnShowNormalLoginWnd();
                     });
                 }

@@ -413,7 +413,7 @@ namespace BelvaTra.LoginAgent
 
         private void ElriliaSharp_LogEvent(object sender, LibELRILIASharp.EventArgs.LogEventArgs e)
         {
-            LogUtils.Log("ELRILIA", e.Log, (int)LevelFlags.DEBUG);
+            LogUtils.Log("ELRILIA", e.Log, (int)LogUtils.LogLevel.DEBUG);
         }
 
         /// <summary>
@@ -608,10 +608,10 @@ namespace BelvaTra.LoginAgent
                    // Kept for replay after H5 verification, the same way as the password login.
                    ActLastLogin = (string authid, string pagetype) =>
                     {
-                        _elriliaSharp.ThirdPartLogin(type, accessCode, elriliaCode);
+                        _elriliaSharp.ThirdPartLogin((ThirdLoginType)type, accessCode, elriliaCode);
                     };
 
-                   _elriliaSharp.ThirdPartLogin(type, accessCode, elriliaCode);
+                   _elriliaSharp.ThirdPartLogin((ThirdLoginType)type, accessCode, elriliaCode);
 
                }
                catch (Exception ex)

@@ -1,7 +1,7 @@
 using System.Globalization;
 using System.Windows.Data;
 
-namespace BelvaTra.LoginAgent.Convert
+namespace BelvaTra.LoginAgent.Converters
 {
     internal class CountDownToText : IValueConverter
 	{

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Windows.Data;
 
-namespace BelvaTra.LoginAgent.Convert
+namespace BelvaTra.LoginAgent.Converters
 {
     /// <summary>
     /// Turns the remaining resend seconds into the verification-code button text: 5 gives

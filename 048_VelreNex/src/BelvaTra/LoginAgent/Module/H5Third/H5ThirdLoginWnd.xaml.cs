@@ -5,7 +5,6 @@ using System.Windows.Interop;
 using BelvaTra.LoginAgent.ViewModel;
 using BelvaTra.Tools;
 using BelvaTra.UI;
-using Login_UI.Module.ThirdLogin;
 using BaseWindow = BelvaTra.WebViewProxy.UI.WebViewOsr;
 
 namespace BelvaTra.LoginAgent.Module.H5Third
