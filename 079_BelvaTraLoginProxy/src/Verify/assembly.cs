@@ -1,3 +1,4 @@
+using BelvaTra.LoginAgent;
 namespace BelvaTra.LoginProxy.Verify {
     public partial class UrlVerifyWindow : System.Windows.Window, H5VerifyWindowInterface {
         private VerifyWebJsCallObject verifyWebJs;
