@@ -11,7 +11,7 @@ namespace LibELRILIASharp;
 /// Wraps one native login-wrapper handle: configure with the With* methods, call Build once, then
 /// issue requests and receive results as events.
 /// </summary>
-public class ELRILIASharp : IDisposable
+public partial class ELRILIASharp : IDisposable
 {
     public event EventHandler<LogEventArgs>? LogEvent;
     public event EventHandler<SendToServerEventArgs>? SendToServerEvent;

@@ -20,7 +20,7 @@ namespace BelvaTra.LoginAgent
 	/// 登录模块封装
 	/// * 登录模块涉及的听云日志目前由业务层上报
 	/// </summary>
-	public class LoginProxyService
+	public partial class LoginProxyService
 	{
 		#region  Enum
 
@@ -711,9 +711,9 @@ namespace BelvaTra.LoginAgent
 
 					ActLastLogin = new Action<string, string>((authid, pagetype) =>
 					{
-						_elriliaSharp.ThirdPartLogin(type, accessCode, elriliaCode);
+						_elriliaSharp.ThirdPartLogin((ThirdLoginType)type, accessCode, elriliaCode);
 					});
-					_elriliaSharp.ThirdPartLogin(type, accessCode, elriliaCode);
+					_elriliaSharp.ThirdPartLogin((ThirdLoginType)type, accessCode, elriliaCode);
 				}
 				catch (Exception ex)
 				{

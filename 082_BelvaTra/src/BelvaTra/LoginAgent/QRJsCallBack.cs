@@ -32,7 +32,7 @@ namespace BelvaTra.LoginAgent
         /// </summary>
         public string HYUDBMSDKQUrlCommon()
         {
-            return LoginProxy.LoginProxyService.Instance.GetQUrlData();
+            return LoginProxyService.Instance.GetQUrlData();
         }
 
         public void HYUDBMSDKCallback(string data)

@@ -67,8 +67,8 @@ namespace BelvaTra.LoginAgent.Views
             {
                 // Subscribed on load and removed on unload; without the removal, the login service
                 // singleton would keep calling into this window after it closes.
-                BelvaTra.LoginProxy.LoginProxyService.Instance.OnCallSuccess += QRCodeWnd_LoginSuccess;
-                BelvaTra.LoginProxy.LoginProxyService.Instance.OnCallFailed += QRCodeWnd_LoginFail;
+                LoginProxyService.Instance.OnCallSuccess += QRCodeWnd_LoginSuccess;
+                LoginProxyService.Instance.OnCallFailed += QRCodeWnd_LoginFail;
 
                 CreateWebView();
 
@@ -108,8 +108,8 @@ namespace BelvaTra.LoginAgent.Views
         {
             try
             {
-                BelvaTra.LoginProxy.LoginProxyService.Instance.OnCallSuccess -= QRCodeWnd_LoginSuccess;
-                BelvaTra.LoginProxy.LoginProxyService.Instance.OnCallFailed -= QRCodeWnd_LoginFail;
+                LoginProxyService.Instance.OnCallSuccess -= QRCodeWnd_LoginSuccess;
+                LoginProxyService.Instance.OnCallFailed -= QRCodeWnd_LoginFail;
 
                 if (_webViewCtrl == null)
                 {
@@ -197,7 +197,7 @@ namespace BelvaTra.LoginAgent.Views
                     return;
                 }
                 ;
-                BelvaTra.LoginProxy.LoginProxyService.Instance.LoginH5Data(data);
+                LoginProxyService.Instance.LoginH5Data(data);
             }
             catch (Exception ex)
             {
@@ -217,7 +217,7 @@ namespace BelvaTra.LoginAgent.Views
                     return;
                 }
                 // The cast makes any uid above long.MaxValue wrap to a negative number.
-                BelvaTra.LoginProxy.LoginProxyService.Instance.YYTicketLoginRequest((long)uid, ticket);
+                LoginProxyService.Instance.YYTicketLoginRequest((long)uid, ticket);
             }
             catch (Exception ex)
             {

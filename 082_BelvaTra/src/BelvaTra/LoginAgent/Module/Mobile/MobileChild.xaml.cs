@@ -173,7 +173,7 @@ namespace BelvaTra.LoginAgent.Module.Mobile
         public int iGetCodeCountDown
         {
             get { return this._iGetCodeCountDown; }
-            set { this.Set(x => _iGetCodeCountDown, ref _iGetCodeCountDown, value); }
+            set { this.Set(ref _iGetCodeCountDown, value); }
         }
 
         public LoginVM loginVm => LoginVM.Instance;
