@@ -17,6 +17,7 @@ namespace Zenterix.Tests
     /// The sign-in kit is native and its servers are outside: these tests play the kit's side at its
     /// boundary (the callbacks it calls) and check what the client makes of it.
     /// </summary>
+    [Collection("BelvaTra state")]
     public class LoginTests
     {
         private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
