@@ -13,6 +13,12 @@ namespace BelvaTra.LoginAgent.Setting
         public long lUid { get; set; }
         public string LoginType { get; set; } = "";
 
+        /// <summary>What the account box shows for the record where no item template is given.</summary>
+        public override string ToString()
+        {
+            return UserAccount;
+        }
+
         public override void ReadFrom(JceInputStream _is)
         {
             UserAccount = _is.Read(UserAccount, 0, false);

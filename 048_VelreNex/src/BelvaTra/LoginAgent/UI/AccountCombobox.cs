@@ -9,7 +9,6 @@ namespace BelvaTra.LoginAgent.UI
         public AccountCombobox()
         {
             IsEditable = true;
-            DisplayMemberPath = nameof(LocalLoginRecord.UserAccount);
             TextSearch.SetTextPath(this, nameof(LocalLoginRecord.UserAccount));
             ItemsSource = LoginSetting.Instance.Records.ToArray();
         }
