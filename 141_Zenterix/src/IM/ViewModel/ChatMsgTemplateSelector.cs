@@ -1,6 +1,7 @@
 namespace Zenterix.IM.ViewModel
 {
     using ZENTERIX;
+    using static Zenterix.MessageBus.NetImpl;
     using System;
     using System.Runtime.CompilerServices;
     using System.Windows;

@@ -5,6 +5,7 @@ using ZENTERIX;
 using Zenterix.IM.Convert;
 using Zenterix.IM.View;
 using Zenterix.MessageBus;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdLogin;
 using Zenterix.MessageBus.CmdNet;
@@ -951,7 +952,7 @@ namespace Zenterix.IM.ViewModel
                 tafReq.act = (Action<UniPacket>)(pk =>
                 {
                     PersonalPageDataRsp personalPageDataRsp = new PersonalPageDataRsp();
-                    int num = WupHelper.PacketToResp<PersonalPageDataRsp>(pk, ref personalPageDataRsp);
+                    int num = WupHelper.PacketToResp<PersonalPageDataRsp>(pk, out personalPageDataRsp);
                     ContactsItem contacts = new ContactsItem();
                     if (num == 0)
                     {
@@ -2245,7 +2246,7 @@ namespace Zenterix.IM.ViewModel
               try
               {
                 MsgSendRsp rsp = new MsgSendRsp();
-                int nRet = WupHelper.PacketToResp<MsgSendRsp>(pk, ref rsp);
+                int nRet = WupHelper.PacketToResp<MsgSendRsp>(pk, out rsp);
                 // A non-zero return marks both the item and the session for resend. The view then
                 // shows a retry for the failed message.
                 sendingItem.bResend = this.curMsgSession.bResend = nRet != 0;
@@ -2707,7 +2708,7 @@ namespace Zenterix.IM.ViewModel
           tafReq.act = (Action<UniPacket>) (pk =>
           {
             ModRelationRsp rsp = new ModRelationRsp();
-            int num = WupHelper.PacketToResp<ModRelationRsp>(pk, ref rsp);
+            int num = WupHelper.PacketToResp<ModRelationRsp>(pk, out rsp);
             this.Log(string.Format("[IM]subscribe, error:{0}", (object) rsp.sMessage));
             if (num == 0)
             {
@@ -2796,7 +2797,7 @@ namespace Zenterix.IM.ViewModel
           tafReq.act = (Action<UniPacket>) (pk =>
           {
             ModRelationRsp rsp = new ModRelationRsp();
-            int num = WupHelper.PacketToResp<ModRelationRsp>(pk, ref rsp);
+            int num = WupHelper.PacketToResp<ModRelationRsp>(pk, out rsp);
             if (num == 0)
             {
               this._tipsTimer.Start();
@@ -2870,7 +2871,7 @@ namespace Zenterix.IM.ViewModel
           tafReq.act = (Action<UniPacket>) (pk =>
           {
             ModRelationRsp rsp = new ModRelationRsp();
-            if (WupHelper.PacketToResp<ModRelationRsp>(pk, ref rsp) != 0)
+            if (WupHelper.PacketToResp<ModRelationRsp>(pk, out rsp) != 0)
               return;
             if (rsp.sMessage == "")
             {
@@ -2941,7 +2942,7 @@ namespace Zenterix.IM.ViewModel
           tafReq.act = (Action<UniPacket>) (pk =>
           {
             ModRelationRsp rsp = new ModRelationRsp();
-            if (WupHelper.PacketToResp<ModRelationRsp>(pk, ref rsp) != 0)
+            if (WupHelper.PacketToResp<ModRelationRsp>(pk, out rsp) != 0)
               return;
             if (rsp.sMessage == "")
             {

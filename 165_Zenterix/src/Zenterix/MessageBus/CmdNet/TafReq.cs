@@ -30,7 +30,11 @@ namespace Zenterix.MessageBus.CmdNet
             /// 默认 http + wwebsocket重试
             /// </summary>
             ReqMode_Default,
-            ModeDefault = ReqMode_Default
+            ModeDefault = ReqMode_Default,
+            /// <summary>
+            /// 只走网络 (the IM's requests, 141)
+            /// </summary>
+            NetOnly
         };
 
         /// <summary>
