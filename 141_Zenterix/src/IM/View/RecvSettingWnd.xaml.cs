@@ -78,6 +78,14 @@ namespace Zenterix.IM.View
             {
                 ((Grid) target).MouseDown += new MouseButtonEventHandler(this.Grid_MouseDown);
             }
+            else if (connectionId == 2)
+            {
+                ((Button) target).Click += new RoutedEventHandler(this.BtnOK_Click);
+            }
+            else if (connectionId == 3)
+            {
+                ((Button) target).Click += new RoutedEventHandler(this.BtnClose_Click);
+            }
             else
             {
                 this._contentLoaded = true;
