@@ -1,8 +1,12 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Text;
 using BelvaTra.Log;
+using BelvaTra.Management.Interface;
 using Microsoft.Win32;
 
 namespace BelvaTra.Management
@@ -10,6 +14,8 @@ namespace BelvaTra.Management
     public static class Utils
     {
         private static string _machineId;
+        private const string AgentDll = "BelvaTra.ManagentAgent.dll";
+        private static IManagerAgent _agent;
 
         /// <summary>
         /// A stable id of this machine: the MD5 of its name and user, as 32 hex digits.
@@ -24,11 +30,21 @@ namespace BelvaTra.Management
             return _machineId;
         }
         /// <summary>
-        /// Start of the management module in the main process: the machine id and the device facts
-        /// are read once and logged.
+        /// Start of the management module in the main process: the WMI agent is loaded from the
+        /// program's folder, then the machine id and the device facts are read once and logged.
         /// </summary>
         public static void UsingManagement()
         {
+            try
+            {
+                var types = Assembly.LoadFrom(Path.Combine(FXService.GetInstallDir(), AgentDll)).GetTypes();
+                Type type = types.FirstOrDefault(t => !t.IsAbstract && typeof(IManagerAgent).IsAssignableFrom(t));
+                _agent = type == null ? null : (IManagerAgent)Activator.CreateInstance(type);
+            }
+            catch (Exception ex)
+            {
+                LogUtils.Error("Management", "UsingManagement error: " + ex.Message);
+            }
             LogUtils.Log("Management", "machine " + GetMachineId() + ", " + GetOsVersion() + ", " + GetCpuName() + ", " + GetPhysicalMemory());
         }
 
@@ -40,7 +56,7 @@ namespace BelvaTra.Management
 
         public static string GetDeviceName()
         {
-            return Environment.MachineName;
+            return FromAgent(_agent?.GetDeviceName()) ?? Environment.MachineName;
         }
 
         [DllImport("ntdll.dll")]
@@ -109,13 +125,19 @@ namespace BelvaTra.Management
 
         public static string GetCpuName()
         {
-            return ReadMachineValue(@"HARDWARE\DESCRIPTION\System\CentralProcessor\0", "ProcessorNameString");
+            return FromAgent(_agent?.GetCPUName()) ?? ReadMachineValue(@"HARDWARE\DESCRIPTION\System\CentralProcessor\0", "ProcessorNameString");
         }
 
         /// <summary>The first display adapter.</summary>
         public static string GetGraphicsCard()
         {
-            return ReadMachineValue(@"SYSTEM\CurrentControlSet\Control\Class\{4d36e968-e325-11ce-bfc1-08002be10318}\0000", "DriverDesc");
+            return FromAgent(_agent?.GetGraphicsCard()) ?? ReadMachineValue(@"SYSTEM\CurrentControlSet\Control\Class\{4d36e968-e325-11ce-bfc1-08002be10318}\0000", "DriverDesc");
+        }
+
+        /// <summary>The agent's answer; null where it has none, so that the local reading is used.</summary>
+        private static string FromAgent(string value)
+        {
+            return string.IsNullOrEmpty(value) ? null : value;
         }
 
         private static string ReadMachineValue(string key, string name)

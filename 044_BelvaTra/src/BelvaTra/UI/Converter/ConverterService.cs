@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Reflection;
 using BelvaTra.UI.Converter.Interface;
 
 namespace BelvaTra.UI.Converter
@@ -16,11 +18,20 @@ namespace BelvaTra.UI.Converter
 
         /// <summary>
         /// Takes the noble images and levels from BelvaTra.NobleAgent, which references this
-        /// assembly and so is found by name.
+        /// assembly and so is found by name (or, beside the client, by its file).
         /// </summary>
         public void UsingNobleToImage()
         {
             Type type = Type.GetType("BelvaTra.NobleAgent.NobleIcon, BelvaTra.NobleAgent");
+            if (type == null)
+            {
+                // The client does not reference the agent, so its dependency list lacks it: load it from the client folder.
+                string path = Path.Combine(FXService.GetInstallDir(), "BelvaTra.NobleAgent.dll");
+                if (File.Exists(path))
+                {
+                    type = Assembly.LoadFrom(path).GetType("BelvaTra.NobleAgent.NobleIcon");
+                }
+            }
             if (type != null)
             {
                 _nobleIcon = Activator.CreateInstance(type) as NobleIconInterface;
