@@ -1,5 +1,4 @@
 using BelvaTra.MsgBus;
-using BelvaTra.PublicAPI;
 using VelreNex.Applet;
 using System.Collections.Concurrent;
 using Wup;

@@ -77,7 +77,7 @@ namespace BelvaTra.VocoAgent
         {
             try
             {
-                UI.Helper.InvokeOnUIAsync(new System.Action(() =>
+                BelvaTra.UI.Helper.InvokeOnUIAsync(new System.Action(() =>
                 {
                     VocoScrollViewer.ScrollToHome();
                 }));

@@ -4,7 +4,7 @@ namespace BelvaTra.VocoAgent
     /// Shape of the VoCoConfigJson value. Property names must match the JSON keys exactly, because
     /// deserialization is case-sensitive by default.
     /// </summary>
-    class VocoServerConfig
+    public partial class VocoServerConfig
     {
         public string url { get; set; } = "";
         public string version { get; set; } = "";

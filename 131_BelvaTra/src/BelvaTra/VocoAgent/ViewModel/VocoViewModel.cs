@@ -3,7 +3,6 @@ using BelvaTra.Net;
 using BelvaTra.Tools;
 using BelvaTra.UI;
 using BelvaTra.VocoAgent.UI;
-using VelreNex.Outside;
 using BelvaTra.VocoAgent;
 using System;
 using System.Collections.Generic;
