@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Runtime.Loader;
 using System.Security.Cryptography;
 using System.Text;
 using BelvaTra.Log;
@@ -37,7 +38,16 @@ namespace BelvaTra.Management
         {
             try
             {
-                var types = Assembly.LoadFrom(Path.Combine(FXService.GetInstallDir(), AgentDll)).GetTypes();
+                string path = Path.Combine(FXService.GetInstallDir(), AgentDll);
+                // System.Management beside the client is the package's stand-in that throws; the agent's
+                // dependency file names the Windows build under runtimes\, which this resolver picks.
+                var resolver = new AssemblyDependencyResolver(path);
+                AssemblyLoadContext.Default.Resolving += (context, name) =>
+                {
+                    string dependency = resolver.ResolveAssemblyToPath(name);
+                    return dependency == null ? null : context.LoadFromAssemblyPath(dependency);
+                };
+                var types = Assembly.LoadFrom(path).GetTypes();
                 Type type = types.FirstOrDefault(t => !t.IsAbstract && typeof(IManagerAgent).IsAssignableFrom(t));
                 _agent = type == null ? null : (IManagerAgent)Activator.CreateInstance(type);
             }
