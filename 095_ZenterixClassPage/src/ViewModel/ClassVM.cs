@@ -17,6 +17,7 @@ using VelreNex.SolvoVo;
 using ZENTERIX;
 using Wup;
 using Wup.Jce;
+using VirtualizingWrapPanel = BelvaTra.UI.Controls.VirtualizingWrapPanel;
 
 namespace Zenterix.ClassPage.ViewModel
 {
