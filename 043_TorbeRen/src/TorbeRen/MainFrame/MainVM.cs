@@ -236,6 +236,7 @@ namespace TorbeRen.MainFrame
                         if (m_classPlugin == null)
                         {
                             m_classPlugin = PluginLoader.LoadEnterClass();
+                            PluginLoader.CreatePage(m_classPlugin, PageModeTag.Mode_Class);
                         }
                         m_classPlugin?.SetBusData(dict);
                     }

@@ -1,6 +1,9 @@
+using System;
+using System.Windows;
 using BelvaTra.Log;
 using BelvaTra.Plugin;
 using BelvaTra.Plugin.Interface;
+using BelvaTra.UI;
 
 namespace TorbeRen.MainFrame
 {
@@ -43,6 +46,42 @@ namespace TorbeRen.MainFrame
         public static IModulePlugin LoadEnterHistoryPage()
         {
             return Load("Zenterix.HistoryRecord.dll");
+        }
+
+        /// <summary>
+        /// Puts the page's element in the main window's page area, shown while the frame is in the
+        /// page's mode. Queued on the UI thread behind the skin that the plug-in's constructor
+        /// queues, so the page finds its resources.
+        /// </summary>
+        public static void CreatePage(IModulePlugin plugin, MainVM.PageModeTag mode)
+        {
+            if (plugin == null)
+            {
+                return;
+            }
+            Helper.InvokeOnUIAsync(() =>
+            {
+                try
+                {
+                    var page = plugin.CreateElement(MainVM.Instance.mainWnd?.PageContainer.Children);
+                    if (page == null)
+                    {
+                        return;
+                    }
+                    MainVM.Instance.PropertyChanged += (s, e) =>
+                    {
+                        if (e.PropertyName == nameof(MainVM.ModeTag))
+                        {
+                            Helper.InvokeOnUIAsync(() => page.Visibility = MainVM.Instance.ModeTag == mode ? Visibility.Visible : Visibility.Collapsed);
+                        }
+                    };
+                    page.Visibility = MainVM.Instance.ModeTag == mode ? Visibility.Visible : Visibility.Collapsed;
+                }
+                catch (Exception ex)
+                {
+                    LogUtils.Error(nameof(PluginLoader), ex.ToString());
+                }
+            });
         }
 
         /// <summary>
