@@ -81,7 +81,7 @@ namespace Wup
         /// A struct that came from another module may be a different class of the same name, so it
         /// is carried over through its bytes unless it already is a T.
         /// </summary>
-        public static T JceToResp<T>(JceStruct jce) where T : JceStruct, new()
+        public static T JceToResp<T>(this JceStruct jce) where T : JceStruct, new()
         {
             if (jce == null)
             {

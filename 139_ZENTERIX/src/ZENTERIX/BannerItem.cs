@@ -24,16 +24,27 @@ namespace ZENTERIX
             set { _sUrl = value; }
         }
 
+        private string _sSubject = "";
+
+        /// <summary>The banner's title, which the live page reports on show and click.</summary>
+        public string sSubject
+        {
+            get { return _sSubject; }
+            set { _sSubject = value; }
+        }
+
         public override void WriteTo(JceOutputStream _os)
         {
             _os.Write(sImage, 0);
             _os.Write(sUrl, 1);
+            _os.Write(sSubject, 2);
         }
 
         public override void ReadFrom(JceInputStream _is)
         {
             sImage = _is.Read(sImage, 0, false);
             sUrl = _is.Read(sUrl, 1, false);
+            sSubject = _is.Read(sSubject, 2, false);
         }
 
         public override void Display(StringBuilder _os, int _level)
@@ -41,6 +52,7 @@ namespace ZENTERIX
             JceDisplayer _ds = new JceDisplayer(_os, _level);
             _ds.Display(sImage, "sImage");
             _ds.Display(sUrl, "sUrl");
+            _ds.Display(sSubject, "sSubject");
         }
     }
 }

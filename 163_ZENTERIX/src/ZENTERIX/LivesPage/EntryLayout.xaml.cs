@@ -4,7 +4,6 @@ using BelvaTra.Plugin.Interface;
 using BelvaTra.Report;
 using BelvaTra.UI;
 using Zenterix.LivesPage.Model;
-using Zenterix.LivesPage.SensitiveActions;
 using Zenterix.LivesPage.ViewModel;
 using System;
 using System.Collections.Generic;
@@ -15,7 +14,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using ZENTERIX;
 using BelvaTra.Net;
-using BelvaTra.Common;
 using System.Windows.Threading;
 
 namespace Zenterix.LivesPage

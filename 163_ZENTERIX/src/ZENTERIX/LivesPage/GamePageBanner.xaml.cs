@@ -12,7 +12,6 @@ using Zenterix.LivesPage.Model;
 using Zenterix.LivesPage.ViewModel;
 using System.Collections.ObjectModel;
 using BelvaTra.Plugin.Interface;
-using BelvaTra.UIBase;
 using System.Diagnostics;
 
 namespace Zenterix.LivesPage
@@ -94,7 +93,7 @@ namespace Zenterix.LivesPage
         {
             try
             {
-                int index = (e as LocalUI.ThreeImageCarouselArgs).index;
+                int index = (e as BelvaTra.UILibrary.UI.ThreeImageCarouselArgs).index;
                 // The upper check lets index == Count through; the outer catch then absorbs the
                 // resulting out-of-range exception.
                 if (index < 0 || index > _Itemlist.Count)

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using Zenterix.LivesPage.Model;
-using BelvaTra.UIBase;
 using Wup;
 
 namespace Zenterix.LivesPage

@@ -8,7 +8,6 @@ using Wup;
 using Zenterix.LivesPage.ViewModel;
 using BelvaTra;
 using BelvaTra.Plugin.Interface;
-using BelvaTra.UIBase;
 
 namespace Zenterix.LivesPage
 {
