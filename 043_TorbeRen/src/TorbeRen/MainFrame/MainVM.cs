@@ -224,6 +224,7 @@ namespace TorbeRen.MainFrame
                         if (m_livePlugin == null)
                         {
                             m_livePlugin = PluginLoader.LoadEnterLives();
+                            PluginLoader.ShowPage(m_livePlugin, PageModeTag.Mode_Live);
                         }
                         m_livePlugin?.SetBusData(dict);
                     }

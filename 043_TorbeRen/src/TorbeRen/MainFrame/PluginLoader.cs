@@ -1,6 +1,9 @@
+using System;
+using System.Windows;
 using BelvaTra.Log;
 using BelvaTra.Plugin;
 using BelvaTra.Plugin.Interface;
+using BelvaTra.UI;
 
 namespace TorbeRen.MainFrame
 {
@@ -43,6 +46,42 @@ namespace TorbeRen.MainFrame
         public static IModulePlugin LoadEnterHistoryPage()
         {
             return Load("Zenterix.HistoryRecord.dll");
+        }
+
+        /// <summary>
+        /// Puts the page's element into the main window's page area, once, when its plugin is
+        /// loaded; it shows while the frame is in the page's mode.
+        /// </summary>
+        public static void ShowPage(IModulePlugin plugin, MainVM.PageModeTag mode)
+        {
+            if (plugin == null || MainVM.Instance.mainWnd == null)
+                return;
+            Helper.InvokeOnUIAsync(() => AddPage(plugin, mode));
+        }
+
+        private static void AddPage(IModulePlugin plugin, MainVM.PageModeTag mode)
+        {
+            try
+            {
+                var page = plugin.CreateElement(MainVM.Instance.mainWnd.PageContainer.Children);
+                if (page == null)
+                {
+                    LogUtils.Error(nameof(PluginLoader), $"page of {plugin.GetModuleName()} not created");
+                    return;
+                }
+                page.Visibility = MainVM.Instance.ModeTag == mode ? Visibility.Visible : Visibility.Collapsed;
+                MainVM.Instance.PropertyChanged += (s, e) =>
+                {
+                    if (e.PropertyName == nameof(MainVM.ModeTag))
+                    {
+                        Helper.InvokeOnUIAsync(() => page.Visibility = MainVM.Instance.ModeTag == mode ? Visibility.Visible : Visibility.Collapsed);
+                    }
+                };
+            }
+            catch (Exception ex)
+            {
+                LogUtils.Error(nameof(PluginLoader), ex.Message);
+            }
         }
 
         /// <summary>
