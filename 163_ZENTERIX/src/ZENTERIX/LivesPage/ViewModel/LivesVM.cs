@@ -284,7 +284,7 @@ namespace Zenterix.LivesPage.ViewModel
                     SelTagId = string.IsNullOrEmpty(rsp.sDefaultTagId) ? vT[0].TagId : rsp.sDefaultTagId;
                 }
 
-                _vPending = vItems;
+                _vPending = new List<LivingItem>(vItems);
                 vLives = new ObservableCollection<LivingItem>();
                 AdjustListShowCount();
                 eDataMode = vItems.Count > 0 ? DataMode.DATA_SUCCEED : DataMode.DATA_EMPTY;
