@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using BelvaTra.ViewModel;
 using System.Windows.Controls;
+using BelvaTra.Handler;
+using BelvaTra.Global;
 
 using Zenterix.LivesPage.Model;
 using System.Windows.Input;
@@ -15,8 +18,11 @@ using System.Text.Json;
 
 using Zenterix.LivesPage.Views;
 using System.Timers;
+using Zenterix.LivesPage.MangerModel;
 using VelreNex.TeldaTix;
 
+using BelvaTra.Environment;
+using BelvaTra.Threading;
 using System.Threading;
 
 namespace Zenterix.LivesPage.Views
