@@ -288,7 +288,9 @@ namespace Zenterix.LivesPage.ViewModel
                 vLives = new ObservableCollection<LivingItem>();
                 AdjustListShowCount();
                 eDataMode = vItems.Count > 0 ? DataMode.DATA_SUCCEED : DataMode.DATA_EMPTY;
-                initializePagination?.Invoke();
+                // A new game or tag starts the page bar again at its first page.
+                if (iCurrentPage == 0)
+                    initializePagination?.Invoke();
                 ActPrepareToReportShow?.Invoke();
             }
             catch (Exception e)
