@@ -2,8 +2,6 @@ using Zenterix.MatchPage.Controls;
 using Zenterix.MatchPage.LocalUI;
 using Zenterix.MatchPage.Model;
 using Zenterix.MatchPage.ViewModel;
-using BelvaTra.GameCore;
-using BelvaTra.Matmaster;
 using BelvaTra.Plugin;
 using BelvaTra.Plugin.Interface;
 using BelvaTra.Report;
