@@ -1,0 +1,110 @@
+extern alias matchpage;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
+using BelvaTra.Net;
+using Wup;
+using Xunit;
+using ZENTERIX;
+using LiveMatch = matchpage::LiveMatch;
+
+namespace Zenterix.Tests
+{
+    public class MatchSearchPageTests
+    {
+        private static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        // Answers one wup function with what the handler builds from the decoded packet.
+        private static HttpListener Gateway(int port, string funcName, Func<UniPacket, Wup.Jce.JceStruct> answer)
+        {
+            var http = new HttpListener();
+            http.Prefixes.Add($"http://localhost:{port}/");
+            http.Start();
+            _ = Task.Run(async () =>
+            {
+                while (http.IsListening)
+                {
+                    var ctx = await http.GetContextAsync();
+                    var body = new MemoryStream();
+                    await ctx.Request.InputStream.CopyToAsync(body);
+                    var pack = WupHelper.MakeupPacket(body.ToArray());
+                    if (pack.FuncName != funcName)
+                    {
+                        ctx.Response.StatusCode = 404;
+                        ctx.Response.Close();
+                        continue;
+                    }
+                    var rsp = new UniPacket { ServantName = pack.ServantName, FuncName = pack.FuncName, RequestId = pack.RequestId };
+                    rsp.Put("", 0);
+                    rsp.Put("tRsp", answer(pack));
+                    ctx.Response.Close(rsp.Encode(), false);
+                }
+            });
+            return http;
+        }
+
+        [Fact]
+        public async Task MatchScheduleRequestCarriesItsTypeAndTheAnswerKeepsEachDaysSchedules()
+        {
+            int port = FreePort();
+            LiveMatch.GetMatchListScheduleReq asked = null;
+            using var http = Gateway(port, "getMatchListSchedule", pack =>
+            {
+                asked = WupHelper.PacketToReq<LiveMatch.GetMatchListScheduleReq>(pack);
+                return new LiveMatch.GetMatchListScheduleResp
+                {
+                    iType = asked.iType,
+                    vDate = new List<LiveMatch.MatchListDateScheduleInfo>
+                    {
+                        new LiveMatch.MatchListDateScheduleInfo
+                        {
+                            iDate = 20261213,
+                            iIsCurDate = 1,
+                            vSchedule = new List<LiveMatch.MatchListScheduleInfo>
+                            {
+                                new LiveMatch.MatchListScheduleInfo { sName = "final", iScheduleId = 9 }
+                            }
+                        }
+                    }
+                };
+            });
+            var oldUrl = NetService.Instance.WupUrl;
+            NetService.Instance.WupUrl = $"http://localhost:{port}/";
+            try
+            {
+                // Built as CompetitionViewModel.RequestScheduleList builds it.
+                var req = new TafReq();
+                req.reqPack = WupHelper.MakeupPacket(new LiveMatch.GetMatchListScheduleReq { tId = new UserId { lUid = 5 }, iType = 1 }, "webLiveUI", "getMatchListSchedule");
+                var got = new TaskCompletionSource<TafRsp>();
+                req.OnCallRsp = r => got.TrySetResult(r);
+                NetService.Instance.Req(req);
+
+                var rsp = await got.Task.WaitAsync(TimeSpan.FromSeconds(20));
+                Assert.Equal(0, rsp.iSuccess);
+                Assert.Equal(1, asked.iType);
+                Assert.Equal(5, asked.tId.lUid);
+                var answer = WupHelper.PacketToResp<LiveMatch.GetMatchListScheduleResp>(rsp.rspPack);
+                var day = Assert.Single(answer.vDate);
+                Assert.Equal(20261213, day.iDate);
+                Assert.Equal(1, day.iIsCurDate);
+                Assert.Equal("final", Assert.Single(day.vSchedule).sName);
+                Assert.Equal(9, day.vSchedule[0].iScheduleId);
+            }
+            finally
+            {
+                NetService.Instance.WupUrl = oldUrl;
+                http.Stop();
+            }
+        }
+    }
+}
