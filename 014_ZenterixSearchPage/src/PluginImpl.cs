@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using Zenterix.SearchPage.Login;
 using Zenterix.SearchPage.ViewModel;
 using BelvaTra;
 using BelvaTra.Plugin.Interface;
@@ -28,7 +27,7 @@ namespace Zenterix.SearchPage
                 }
                 catch (Exception ex)
                 {
-                    BelvaTra.Lang.Helper.LogHelper.LogError(ex.Message);
+                    BelvaTra.LogHelper.LogError(ex.Message);
                 }
             });
         }
@@ -65,7 +64,7 @@ namespace Zenterix.SearchPage
             }
             catch (Exception ex)
             {
-                BelvaTra.Lang.Helper.LogHelper.LogError(ex.Message);
+                BelvaTra.LogHelper.LogError(ex.Message);
             }
         }
         private ResourceDictionary DictThemeLight = null;
@@ -95,7 +94,7 @@ namespace Zenterix.SearchPage
             }
             catch (Exception e)
             {
-                BelvaTra.Lang.Helper.LogHelper.LogError(e.Message);
+                BelvaTra.LogHelper.LogError(e.Message);
             }
 
             return kRet;
@@ -123,7 +122,7 @@ namespace Zenterix.SearchPage
             }
             catch (Exception e)
             {
-                BelvaTra.Lang.Helper.LogHelper.LogError(e.Message);
+                BelvaTra.LogHelper.LogError(e.Message);
             }
 
         }

@@ -1,5 +1,5 @@
+using BelvaTra;
 using BelvaTra.UI;
-using BelvaTra.UI.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -8,10 +8,10 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
-using Zenterix.SearchPage.Model;
+using DaldeVio.Module.Search.Model;
 using Zenterix.SearchPage.ViewModel;
 using Zenterix.SearchPage.ViewModel.SearchResult;
-using ColorTextModel = Zenterix.SearchPage.Model.ColorTextModel;
+using ColorTextModel = DaldeVio.Module.Search.Model.ColorTextModel;
 
 namespace Zenterix.SearchPage
 {

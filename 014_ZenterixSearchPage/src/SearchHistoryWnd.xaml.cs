@@ -7,8 +7,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Effects;
-using Zenterix.SearchPage.Extension;
-using Zenterix.SearchPage.Model;
+using DaldeVio.Module.Search.Model;
 using Zenterix.SearchPage.ViewModel;
 using BelvaTra;
 using BelvaTra.Dispatcher;
@@ -20,7 +19,6 @@ using BelvaTra.Scheduler;
 using BelvaTra.Shader.Gray;
 using PriviZa;
 using PriviZa.Req;
-using HYSD.LogSDK;
 using Wup;
 
 namespace Zenterix.SearchPage

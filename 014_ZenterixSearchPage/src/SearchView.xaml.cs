@@ -9,6 +9,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
 using Zenterix.SearchPage.ViewModel;
+using ReportShowIndex = DaldeVio.Module.Search.ViewModel.ReportShowIndex;
 using BelvaTra.UI;
 
 namespace Zenterix.SearchPage

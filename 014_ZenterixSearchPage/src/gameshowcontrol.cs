@@ -4,9 +4,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using Zenterix.SearchPage.Login;
 using Zenterix.SearchPage.ViewModel;
-using BelvaTra.Lang.Helper;
+using BelvaTra;
 using BelvaTra.Report;
 
 namespace Zenterix.SearchPage

@@ -1,8 +1,6 @@
 namespace Zenterix.SearchPage.ViewModel
 {
-    using Zenterix.SearchPage.LocalProtocol;
-    using Zenterix.SearchPage.Model;
-    using Zenterix.SearchPage.UI;
+    using DaldeVio.Module.Search.Model;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
