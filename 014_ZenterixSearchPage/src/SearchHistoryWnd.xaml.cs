@@ -7,6 +7,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Effects;
+using Zenterix.SearchPage.Extension;
 using DaldeVio.Module.Search.Model;
 using Zenterix.SearchPage.ViewModel;
 using BelvaTra;
@@ -243,7 +244,7 @@ namespace Zenterix.SearchPage
                 }
                 // Hides the ad before CloseTrack reports the close.
                 SearchCtrlVm.Instance().SearchAdState = false;
-                SearchCtrlVm.Instance().CloseTrack();
+                SearchCtrlVm.Instance().CloseTrack(3);
             }
             catch (Exception exception)
             {

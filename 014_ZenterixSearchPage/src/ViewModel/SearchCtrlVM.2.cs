@@ -1,6 +1,7 @@
 namespace Zenterix.SearchPage.ViewModel
 {
     using DaldeVio.Module.Search.Model;
+    using DaldeVio.Module.Search.UI;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;

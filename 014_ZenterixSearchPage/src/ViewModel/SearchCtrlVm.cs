@@ -1,3 +1,4 @@
+extern alias gamecenter;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -8,6 +9,7 @@ using System.Threading.Tasks;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using ShareGameCenterMsg;
+using GameRelateInfoVec = gamecenter::ShareGameCenterMsg.GameRelateInfoVec;
 using BelvaTra;
 using BelvaTra.Plugin;
 using BelvaTra.Plugin.Interface;
@@ -17,6 +19,8 @@ using ZENTERIX;
 using BelvaTra.UI;
 using Zenterix.SearchPage;
 using DaldeVio.Module.Search.Model;
+using DaldeVio.Module.Search.UI;
+using VelreNex.HYShader;
 using BelvaTra.Scheduler;
 using BelvaTra.Report;
 using System.Windows.Controls;
@@ -847,7 +851,7 @@ namespace Zenterix.SearchPage.ViewModel
                             // AdvertiseConfigJson is a JSON object, and its iSearchSwitch value
                             // turns the search advert on when it parses to a number above 0. A
                             // value that does not parse becomes 0 and switches the advert off.
-                            var result = JsonSerializer.Deserialize<Dictionary<string, object>>(sResult, null);
+                            var result = JsonSerializer.Deserialize<Dictionary<string, object>>(sResult, (JsonSerializerOptions)null);
                             if (string.IsNullOrEmpty(sResult))
                             {
                                 return;
@@ -1134,7 +1138,7 @@ namespace Zenterix.SearchPage.ViewModel
                     LandingUrl = url,
                     ShowType = iType,
                     Id = _searchAdvertiseId,
-                    AdHsReportInfo = new HsReportInfo(),
+                    ReportInfo = new AdvReportInfo(),
                     TraceId = _searchAdvertiseTraceId,
                     TemplateId = _searchTemplateId,
                     ElementId = _searchElementId,
@@ -1167,7 +1171,7 @@ namespace Zenterix.SearchPage.ViewModel
                     TrackType = 3,
                     ShowType = iType,
                     Id = _searchAdvertiseId,
-                    AdHsReportInfo = new HsReportInfo(),
+                    ReportInfo = new AdvReportInfo(),
                     TraceId = _searchAdvertiseTraceId,
                     TemplateId = _searchTemplateId,
                     ElementId = _searchElementId,

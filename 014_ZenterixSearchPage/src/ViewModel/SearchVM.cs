@@ -1,3 +1,4 @@
+extern alias gamecenter;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -16,6 +17,8 @@ using BelvaTra.Log;
 using BelvaTra.MsgBus;
 using System.Windows;
 using ShareGameCenterMsg;
+using GameRelateInfoVec = gamecenter::ShareGameCenterMsg.GameRelateInfoVec;
+using GameRelatedInfo = gamecenter::ShareGameCenterMsg.GameRelatedInfo;
 using System.Windows.Documents;
 using BelvaTra.Tools;
 using BelvaTra.Report;

@@ -6,3 +6,4 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("Zenterix.Update")]
 [assembly: InternalsVisibleTo("Zenterix.Person")]
 [assembly: InternalsVisibleTo("Zenterix.Tests")]
+[assembly: InternalsVisibleTo("Zenterix.SearchPage")]
