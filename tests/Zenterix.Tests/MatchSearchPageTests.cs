@@ -106,5 +106,48 @@ namespace Zenterix.Tests
                 http.Stop();
             }
         }
+
+        [Fact]
+        public async Task SearchRequestCarriesTheKeyAndTheAnswerKeepsThePresentersAndTotals()
+        {
+            int port = FreePort();
+            GetResultByKeyWordReq asked = null;
+            using var http = Gateway(port, "getResultByKeyWord", pack =>
+            {
+                asked = WupHelper.PacketToReq<GetResultByKeyWordReq>(pack);
+                return new GetResultByKeyWordRsp
+                {
+                    bGetSearchResult = true,
+                    iPresentTotalNum = 37,
+                    iLiveTotalNum = 4,
+                    vPresenterInfo = new List<SSPresenterInfo> { new SSPresenterInfo { lPresenterId = 77, sNickName = "anchor", bLive = true } }
+                };
+            });
+            var oldUrl = NetService.Instance.WupUrl;
+            NetService.Instance.WupUrl = $"http://localhost:{port}/";
+            try
+            {
+                // Built as SearchVM._search builds it, on the first page of everything.
+                var req = new GetResultByKeyWordReq { tId = new UserId { lUid = 5 }, sKeyWord = "key", iTerminalType = 1, iLiveFirstPageNum = 1, iPresentFirstPageNum = 500, iLivePageSize = 500 };
+                var rsp = await NetService.Instance.ReqAsync(new TafReq { reqPack = WupHelper.MakeupPacket<GetResultByKeyWordReq>(req, "liveui", "getResultByKeyWord") }).WaitAsync(TimeSpan.FromSeconds(20));
+
+                Assert.Equal("key", asked.sKeyWord);
+                Assert.Equal(500, asked.iLivePageSize);
+                Assert.Equal(1, asked.iTerminalType);
+                var answer = WupHelper.PacketToResp<GetResultByKeyWordRsp>(rsp.rspPack);
+                Assert.True(answer.bGetSearchResult);
+                Assert.Equal(37, answer.iPresentTotalNum);
+                Assert.Equal(4, answer.iLiveTotalNum);
+                var presenter = Assert.Single(answer.vPresenterInfo);
+                Assert.Equal(77, presenter.lPresenterId);
+                Assert.Equal("anchor", presenter.sNickName);
+                Assert.True(presenter.bLive);
+            }
+            finally
+            {
+                NetService.Instance.WupUrl = oldUrl;
+                http.Stop();
+            }
+        }
     }
 }
