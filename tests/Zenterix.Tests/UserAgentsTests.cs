@@ -1,4 +1,5 @@
 extern alias voco;
+extern alias livespage;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -7,7 +8,7 @@ using BelvaTra.MsgBus;
 using Wup.Jce;
 using Xunit;
 using voco::BelvaTra.VocoAgent;
-using voco::VelreNex.NORRORIA.Voco;
+using livespage::VelreNex.NORRORIA.Voco;
 
 namespace Zenterix.Tests
 {

@@ -250,7 +250,7 @@ namespace TorbeRen.MainFrame
                         if (m_matchPlugin == null)
                         {
                             m_matchPlugin = PluginLoader.LoadEnterMatch();
-                            CreatePageElement(m_matchPlugin, new Dictionary<string, object>());
+                            PluginLoader.CreatePage(m_matchPlugin, PageModeTag.Mode_Match);
                         }
                         m_matchPlugin?.SetBusData(dict);
                     }
@@ -276,7 +276,7 @@ namespace TorbeRen.MainFrame
                         if (m_searchPlugin == null)
                         {
                             m_searchPlugin = PluginLoader.LoadEnterSearch();
-                            CreatePageElement(m_searchPlugin, new Dictionary<string, object> { { "SearchView", null } });
+                            PluginLoader.CreatePage(m_searchPlugin, PageModeTag.Mode_Search, new Dictionary<string, object> { { "SearchView", null } });
                         }
                         m_searchPlugin?.SetBusData(dict);
                     }
@@ -360,29 +360,6 @@ namespace TorbeRen.MainFrame
             catch
             {
             }
-        }
-
-        /// <summary>
-        /// A page plug-in puts its page into the window's page area once, when it is first loaded;
-        /// the key of cfg names the element for plug-ins that make more than one.
-        /// </summary>
-        private void CreatePageElement(IModulePlugin plugin, Dictionary<string, object> cfg)
-        {
-            if (plugin == null)
-            {
-                return;
-            }
-            BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
-            {
-                try
-                {
-                    plugin.CreateElement((mainWnd?.FindName("PageContainer") as Panel)?.Children, cfg);
-                }
-                catch (Exception ex)
-                {
-                    LogUtils.Error(nameof(MainVM), ex.Message);
-                }
-            });
         }
 
         private void UpdateSetting(JceStruct jce)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows;
 using BelvaTra.Log;
 using BelvaTra.Plugin;
@@ -51,9 +52,10 @@ namespace TorbeRen.MainFrame
         /// <summary>
         /// Puts the page's element in the main window's page area, shown while the frame is in the
         /// page's mode. Queued on the UI thread behind the skin that the plug-in's constructor
-        /// queues, so the page finds its resources.
+        /// queues, so the page finds its resources. The key of cfg names the element for plug-ins
+        /// that make more than one.
         /// </summary>
-        public static void CreatePage(IModulePlugin plugin, MainVM.PageModeTag mode)
+        public static void CreatePage(IModulePlugin plugin, MainVM.PageModeTag mode, Dictionary<string, object> cfg = null)
         {
             if (plugin == null)
             {
@@ -63,7 +65,7 @@ namespace TorbeRen.MainFrame
             {
                 try
                 {
-                    var page = plugin.CreateElement(MainVM.Instance.mainWnd?.PageContainer.Children);
+                    var page = plugin.CreateElement(MainVM.Instance.mainWnd?.PageContainer.Children, cfg);
                     if (page == null)
                     {
                         return;
