@@ -349,7 +349,7 @@ namespace ZENTERIX
     /// <summary>
     /// Popup button with a title, action target and login status, under tags 0 to 2.
     /// </summary>
-    internal sealed class PopupButtonInfo : Wup.Jce.JceStruct
+    public sealed class PopupButtonInfo : Wup.Jce.JceStruct
     {
         private string _sTitle = "";
         public string sTitle

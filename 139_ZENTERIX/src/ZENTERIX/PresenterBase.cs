@@ -32,11 +32,15 @@ namespace ZENTERIX
             set { _sPresenterName = value; }
         }
 
+        /// <summary>The presenter's room number; the live room pages read it from the profile.</summary>
+        public int iRoomId { get; set; }
+
         public override void WriteTo(JceOutputStream _os)
         {
             _os.Write(iIsPresenter, 0);
             _os.Write(iPresenterLevel, 1);
             _os.Write(sPresenterName, 2);
+            _os.Write(iRoomId, 3);
         }
 
         public override void ReadFrom(JceInputStream _is)
@@ -44,6 +48,7 @@ namespace ZENTERIX
             iIsPresenter = _is.Read(iIsPresenter, 0, false);
             iPresenterLevel = _is.Read(iPresenterLevel, 1, false);
             sPresenterName = _is.Read(sPresenterName, 2, false);
+            iRoomId = _is.Read(iRoomId, 3, false);
         }
 
         public override void Display(StringBuilder _os, int _level)

@@ -18,7 +18,7 @@ namespace BelvaTra.Net
     /// Sends wup requests over HTTP (the encoded UniPacket as the body, the reply body decoded as
     /// a UniPacket) and hands server pushes, by uri, to the registered signal handlers.
     /// </summary>
-    public class NetService
+    public partial class NetService
     {
         public static readonly NetService Instance = new NetService();
 

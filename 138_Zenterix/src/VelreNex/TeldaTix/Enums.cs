@@ -1,4 +1,3 @@
-using BelvaTra.ZenterixMessageBus;
 
 
 using Wup.Jce;

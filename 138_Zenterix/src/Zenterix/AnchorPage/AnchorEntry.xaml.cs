@@ -5,7 +5,6 @@ using BelvaTra.Plugin;
 using BelvaTra.Plugin.Interface;
 using System.Threading.Tasks;
 using System.Collections.Generic;
-using BelvaTra.Plugin.Helper;
 
 namespace Zenterix.AnchorPage
 {

@@ -14,7 +14,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Media.Animation;
 using Wup;
-using ZModuleClient.Base;
 using LocalAnchorTaf;
 using System.Collections.Concurrent;
 

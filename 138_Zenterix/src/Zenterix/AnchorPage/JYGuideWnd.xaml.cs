@@ -5,7 +5,6 @@ using System.Windows;
 using Wup;
 using LocalAnchorTaf;
 using BelvaTra.UI;
-using ZModuleClient.Base;
 using BelvaTra.Log;
 using FXPipeWrapper;
 using FXPipeWrapper.IO;

@@ -9,7 +9,6 @@ using LocalAnchorTaf;
 using System;
 using System.Collections.Generic;
 using Wup;
-using ZModuleClient.Base;
 
 namespace Zenterix.AnchorPage
 {

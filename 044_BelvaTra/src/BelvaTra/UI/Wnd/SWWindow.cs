@@ -7,7 +7,7 @@ namespace BelvaTra.UI.Wnd
     /// Window whose own caption buttons send SystemCommands.CloseWindowCommand and
     /// MinimizeWindowCommand; subclasses decide what close and minimize do.
     /// </summary>
-    public class SWWindow : Window
+    public partial class SWWindow : Window
     {
         public SWWindow()
         {

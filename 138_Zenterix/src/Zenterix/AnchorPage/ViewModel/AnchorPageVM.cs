@@ -19,6 +19,7 @@ using System.Runtime.InteropServices;
 using System.Collections.Generic;
 using Zenterix.AnchorPage.Func;
 using Zenterix.AnchorPage.View;
+using OldJiaoYouModuleMgr = Zenterix.AnchorPage.Func.OldJiaoYouModuleMgr;
 using VelreNex.NORRORIA.SecPack;
 using Microsoft.Win32;
 using System.Diagnostics;
@@ -32,7 +33,7 @@ namespace Zenterix.AnchorPage.ViewModel
     /// Singleton view model for the broadcaster page; its constructor wires the ProcessMgr
     /// callbacks and registers the message bus once, so only one instance should exist.
     /// </summary>
-    public class AnchorPageVM: ViewModelBase
+    public partial class AnchorPageVM: ViewModelBase
     {
         private object propLock = new object();
         private readonly object _mResourceLock = new object();

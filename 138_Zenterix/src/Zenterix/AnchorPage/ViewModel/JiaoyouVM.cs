@@ -6,6 +6,7 @@ using BelvaTra.Net;
 using System.Timers;
 using Zenterix.AnchorPage.Func;
 using AnchorLocalTaf;
+using ActionType = ModuleInterface.ActionType;
 
 namespace Zenterix.AnchorPage.ViewModel
 {
@@ -703,12 +704,12 @@ namespace Zenterix.AnchorPage.ViewModel
                         // Properties are read when the timer fires, not when it was started, so
                         // the latest slider values are the ones sent.
                         volumeValue.iVolume = iSoundVolume;
-                        ProcessMgr.Instance.DoJYSDKService(AnchorLocalTaf.ActionType.SOUND_VOUME_SOUND, volumeValue);
+                        ProcessMgr.Instance.DoJYSDKService(ActionType.SOUND_VOUME_SOUND, volumeValue);
 
                         // 设置麦克风音量
                         AnchorLocalTaf.VolumeValue micVolumeValue = new AnchorLocalTaf.VolumeValue();
                         micVolumeValue.iVolume = iMicVoiceVolume;
-                        ProcessMgr.Instance.DoJYSDKService(AnchorLocalTaf.ActionType.SOUND_VOUME_MIC, micVolumeValue);
+                        ProcessMgr.Instance.DoJYSDKService(ActionType.SOUND_VOUME_MIC, micVolumeValue);
 
                         /*同步SDK和互动两端聊天室的静音状态*/
                         ZENTERIX.MeetingActionReq meetingActionReq = new ZENTERIX.MeetingActionReq();

@@ -10,10 +10,8 @@ using System.Threading.Tasks;
 using System.Collections.Concurrent;
 using System.Security.Cryptography;
 
-using YY.Taf;
 using Wup;
 using BelvaTra;
-using LocalServiceTaf;
 using LocalAnchorTaf;
 using BelvaTra.UI;
 using BelvaTra.Login;
