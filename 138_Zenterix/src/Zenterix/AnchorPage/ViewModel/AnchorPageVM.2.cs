@@ -6,7 +6,7 @@ namespace Zenterix.AnchorPage.ViewModel
         /// The game and source type of the live the presenter module reports; the jiaoyou page
         /// sends them with its room changes.
         /// </summary>
-        public int m_iGameId { get; set; }
-        public int m_iSourceType { get; set; }
+        public int m_iGameId => ProcessMgr.Instance.iGameId;
+        public int m_iSourceType => ProcessMgr.Instance.iSourceType;
     }
 }

@@ -39,6 +39,12 @@ namespace Zenterix.AnchorPage.ViewModel
         /// </summary>
         public long hHostWnd { get; set; }
 
+        /// <summary>
+        /// The game and source type of the live the module last reported.
+        /// </summary>
+        public int iGameId { get; set; }
+        public int iSourceType { get; set; }
+
         private Process m_process = null;
         private NamedPipeServer m_pipe = null;
         private bool m_bDisposed = false;
@@ -47,7 +53,7 @@ namespace Zenterix.AnchorPage.ViewModel
         /// <summary>
         /// Sends its Jce frames to the module; the pipe replaces it once the module runs.
         /// </summary>
-        internal Action<byte[]> SendAction { get; set; }
+        public Action<byte[]> SendAction { get; set; }
 
         public void Start()
         {
@@ -159,7 +165,7 @@ namespace Zenterix.AnchorPage.ViewModel
         /// <summary>
         /// A frame from the module: its living state goes to the page.
         /// </summary>
-        internal void OnRecvData(byte[] data)
+        public void OnRecvData(byte[] data)
         {
             try
             {
@@ -174,8 +180,8 @@ namespace Zenterix.AnchorPage.ViewModel
                     case ProcessToCSharpTag.LIVE_STATE:
                         {
                             var state = WupHelper.ByteToResp<LiveState>(msg.vData.ToArray());
-                            AnchorPageVM.Instance.m_iSourceType = (int)state.iSourceType;
-                            AnchorPageVM.Instance.m_iGameId = (int)state.iGameId;
+                            iSourceType = (int)state.iSourceType;
+                            iGameId = (int)state.iGameId;
                             OnRealLivingState?.Invoke(state.state);
                             OnCallLivingState?.Invoke(new LivingStateInfo()
                             {
