@@ -131,7 +131,8 @@ namespace Zenterix.VideoManagerWindow
         /// When logged out this only starts the login flow and does not reopen the window
         /// afterwards; when logged in, the window shows only after the phone-bind check replies.
         /// </summary>
-        public void ShowVideoWnd()
+        // The title bar (172) invokes it by reflection as a static method.
+        static public void ShowVideoWnd()
         {
             try
             {
@@ -143,12 +144,12 @@ namespace Zenterix.VideoManagerWindow
                 {
                     var req = new RALVAZA.CheckPhoneBindReq();
 
-                    req.header = GenerateThirdAuthCommonHeader();
+                    req.header = Instance.GenerateThirdAuthCommonHeader();
                     req.lUid = FXService.Instance.UserId(false).lUid;
 
                     TafReq tafReq = new TafReq();
                     tafReq.reqPack = WupHelper.MakeupPacket<RALVAZA.CheckPhoneBindReq>(req, "userinfoui", "CheckPhoneBind");
-                    tafReq.OnCallRsp += OnReqPhoneBind;
+                    tafReq.OnCallRsp += Instance.OnReqPhoneBind;
 
                     NetService.Instance.Req(tafReq);
                 }
