@@ -5,10 +5,8 @@ using System.Windows.Threading;
 using System.Windows.Controls;
 using Zenterix.VideoManagerWindow.ViewModel;
 
-using NPinyin;
 
 using Wup;
-using ZenterixSource;
 using Zenterix.VideoManagerWindow.Model;
 using QuaneRex;
 

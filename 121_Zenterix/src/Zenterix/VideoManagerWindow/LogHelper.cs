@@ -1,9 +1,5 @@
 using System;
-using HyEvent;
-using ZenterixHash;
 using QuaneRex;
-using ZenterixSource;
-using ZenterixQsc;
 using BelvaTra;
 using BelvaTra.Log;
 using BelvaTra.Report;

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Zenterix.Core;
 using BelvaTra;
-using BelvaTra.Event;
 using BelvaTra.MsgBus;
-using BelvaTra.Service;
 using BelvaTra.Login;
 
 namespace Zenterix.VideoManagerWindow

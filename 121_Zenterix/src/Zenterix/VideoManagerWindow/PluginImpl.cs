@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using BelvaTra.Plugin.Interface;
 using BelvaTra.Log;
-using Zenterix.Core;
 using System.Collections.Generic;
 
 namespace Zenterix.VideoManagerWindow

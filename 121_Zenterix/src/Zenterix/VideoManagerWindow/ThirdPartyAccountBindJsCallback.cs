@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using BelvaTra.UI;
 using System.Windows.Threading;
-using BelvaTra.UI.Util;
 using Zenterix.VideoManagerWindow.ViewModel;
 
 using Wup;
@@ -11,7 +10,6 @@ using System.Runtime.InteropServices;
 using System.Timers;
 using BelvaTra.MsgBox;
 using Zenterix.VideoManagerWindow.Model.VideoNetService;
-using Zenterix.VideoManagerWindow.ViewModel.VideoClipParent;
 
 namespace Zenterix.VideoManagerWindow
 {

@@ -4,21 +4,12 @@ using System.Windows.Threading;
 using System.Windows.Controls;
 using System.Windows.Input;
 using BelvaTra.UI;
-using BelvaTra.Constants;
 using System.ComponentModel;
-using BelvaTra.UI.Util;
-using BelvaTra.Timers;
-using NPinyin;
-using Zenterix.Wup;
-using Zenterix.Core;
 using Zenterix.VideoManagerWindow.ViewModel;
 
 using Wup;
 using System.Collections.Concurrent;
-using HyEvent;
-using ZenterixHash;
 using QuaneRex;
-using ZenterixSource;
 
 namespace Zenterix.VideoManagerWindow
 {

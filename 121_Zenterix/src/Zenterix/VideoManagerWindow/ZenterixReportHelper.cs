@@ -1,10 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using HyEvent;
-using ZenterixHash;
 using QuaneRex;
-using ZenterixSource;
-using ZenterixQsc;
 using BelvaTra;
 using BelvaTra.Report;
 using System.Collections.Generic;

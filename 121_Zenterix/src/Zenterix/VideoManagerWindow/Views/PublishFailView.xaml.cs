@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Zenterix.VideoManagerWindow.DataCenter;
 using Zenterix.VideoManagerWindow.UI;
 using Zenterix.VideoManagerWindow.ViewModel;
 
