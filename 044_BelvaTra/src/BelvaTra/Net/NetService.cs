@@ -18,7 +18,7 @@ namespace BelvaTra.Net
     /// Sends wup requests over HTTP (the encoded UniPacket as the body, the reply body decoded as
     /// a UniPacket) and hands server pushes, by uri, to the registered signal handlers.
     /// </summary>
-    public class NetService
+    public partial class NetService
     {
         public static readonly NetService Instance = new NetService();
 
@@ -87,19 +87,24 @@ namespace BelvaTra.Net
         }
 
         /// <summary>
-        /// From now on each (re)opened push connection gets the launch (once DoWSLaunch asked for
-        /// it) and then every group still registered.
+        /// Opens the push connection (if UsingSignal gave a push server and none is open); from now
+        /// on each (re)opened one gets the launch (once DoWSLaunch asked for it) and then every
+        /// group still registered.
         /// </summary>
         public void Start()
         {
             lock (_signals)
             {
                 if (_bStarted)
+                {
+                    OpenWsAgent();
                     return;
+                }
                 _bStarted = true;
             }
             EventWsOpened += (s, e) => OnWsOpened();
             LogInfo(string.Format("start, wup:{0} mode:{1} timeout:{2}s", WupUrl, _eWsMode, iNetReqTimeOutSeconds));
+            OpenWsAgent();
         }
 
         /// <summary>Sends the launch now if the push connection is up, else when it opens.</summary>
