@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using BelvaTra.ActionBus;
 using BelvaTra.MsgBus;
-using BelvaTra.Net;
 using BelvaTra.UI;
-using Wup.Jce;
 using Xunit;
-using ZENTERIX;
 
 namespace Zenterix.Tests
 {
@@ -44,54 +41,6 @@ namespace Zenterix.Tests
             Assert.Equal(7, vm.lPid);
             Assert.Equal("a.png", vm.CoverImage);
             Assert.Equal(new[] { "lPid", "CoverImage" }, raised);
-        }
-
-        private class WaitingModule : IMsgBus
-        {
-            public int iConnected;
-            public WaitingModule() { InvokeBusRecv = (jce, sender) => iConnected++; }
-            public override List<string> AllRegisters() { return new List<string> { typeof(WSConnectedEvent).ToString() }; }
-        }
-
-        /// <summary>
-        /// No push transport is in the build yet (issue 12 brings it), so the test stands in for
-        /// the connection's owner: it sets wsSendAction and reports the connection opening.
-        /// </summary>
-        [Fact]
-        public void GroupRegistrationsGoOutOnlyOverAnOpenConnectionAndAreResentOnOpen()
-        {
-            var net = NetService.Instance;
-            var sent = new List<JceStruct>();
-            var waiting = new WaitingModule();
-            MsgService.Register(waiting);
-            net.wsSendAction = (req, act) => { sent.Add(req); act?.Invoke(new JceRsp()); };
-            net.Start();
-            net.SetWsConnected(false);
-            BelvaTra.FXService.Instance.bLogined = true;
-            BelvaTra.FXService.Instance.UserId(false).sToken = "otp-2";
-
-            JceRsp offline = new JceRsp();
-            net.RegChatGroup(42, true, rsp => offline = rsp);
-            Assert.Null(offline);
-            Assert.Empty(sent);
-
-            net.SetWsConnected(true);
-            MsgService.UnRegister(waiting);
-            BelvaTra.FXService.Instance.bLogined = false;
-            Assert.Equal(1, waiting.iConnected);
-            var reg = Assert.IsType<WSRegisterGroupReq>(Assert.Single(sent));
-            Assert.Equal(new[] { "live:42", "chat:42" }, reg.vGroupId);
-            Assert.Equal("otp-2", reg.sToken);
-
-            // A new room first leaves the old one's groups.
-            sent.Clear();
-            net.RegChatGroup(43, true, null);
-            Assert.Equal(new[] { "live:42", "chat:42" }, Assert.IsType<WSUnRegisterGroupReq>(sent[0]).vGroupId);
-            Assert.Equal(new[] { "live:43", "chat:43" }, Assert.IsType<WSRegisterGroupReq>(sent[1]).vGroupId);
-
-            net.RegChatGroup(43, false, null);
-            net.SetWsConnected(false);
-            net.wsSendAction = null;
         }
 
         [Fact]

@@ -2,11 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BelvaTra.Net;
+using BelvaTra.Report;
 using static BelvaTra.Report.BrasaVia;
 
-namespace BelvaTra.Report
+namespace BelvaTra.WSAgent
 {
-    /// <summary>The reports of the push connection's agents (BelvaTra.WSAgent), as Metric items.</summary>
+    /// <summary>The reports of the push connection's agents, as Metric items.</summary>
     public class ZenterixReportHelper
     {
         public static void marsUpdateQuality(UpdateResultStatu iStatus, string targetVer = "")
