@@ -15,6 +15,7 @@ using System.Text.Json;
 using BelvaTra.Report;
 using VelreNex.Mars;
 using System.Runtime.InteropServices;
+using DataArgs = FXPipeWrapper.IO.DataArgs;
 
 namespace BelvaTra.WSAgent
 {
@@ -415,7 +416,7 @@ namespace BelvaTra.WSAgent
                 PrimaryProtocol primary = new PrimaryProtocol();
                 primary.iUrl = (int)packType;
                 primary.sSecPck = jce.GetType().ToString();
-                primary.vData.AddRange(WupHelper.RespToBytes(jce));
+                primary.vData = new List<byte>(WupHelper.RespToBytes(jce));
                 byte[] value = WupHelper.RespToBytes(primary);
                 if (m_bPipeConnected)
                 {
@@ -436,7 +437,7 @@ namespace BelvaTra.WSAgent
                 req.iReqId = packet.RequestId;
                 // The value 3 is the request mode always used for forwarded requests.
                 req.iReqMode = 3;
-                req.vData.AddRange(packet.Encode());
+                req.vData = new List<byte>(packet.Encode());
                 ToPipeQuaviNia(req);
             }
             catch { }
@@ -448,7 +449,7 @@ namespace BelvaTra.WSAgent
                 NetReq req = new NetReq();
                 req.iReqId = reqid;
                 req.iReqMode = 3;
-                req.vData.AddRange(os.toByteArray());
+                req.vData = new List<byte>(os.toByteArray());
                 req.iCmdId = cmdid;
                 ToPipeQuaviNia(req);
             }

@@ -39,6 +39,9 @@ namespace BelvaTra.Net
                         var user = FXService.Instance.UserId(false);
                         mars.Init(user.sZenteRixUA, user.sGuid, Utils.GetMachineId(), FXService.Instance.bDevEnv, FXService.Instance.AppLogPath, sPlayerSDKUA);
                         mars.EventPushData += msg => DoAddPush((int)msg.iUri, msg.sMsg, msg.lMsgId);
+                        // The Mars process is gone (or never connected): open again, which takes
+                        // the websocket once Mars counts as disabled.
+                        mars.EventPipeError += (s, e) => ReopenWsAgent(mars);
                         agent = mars;
                     }
                     else
@@ -63,6 +66,15 @@ namespace BelvaTra.Net
             {
                 LogUtils.Error(LogTag, "open ws agent error: " + ex.Message);
             }
+        }
+
+        private void ReopenWsAgent(IWs4Agent old)
+        {
+            if (_wsAgent != old)
+                return;
+            _wsAgent = null;
+            OnWsClosed();
+            OpenWsAgent();
         }
 
         private static IWs4Agent LoadAgent(string sDll, string sType)

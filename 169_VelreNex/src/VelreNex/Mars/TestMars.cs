@@ -283,6 +283,8 @@ namespace VelreNex.Mars
         public string sLogPath { get; set; } = "";
         public string sDeviceId { get; set; } = "";
         public string sReportSampleNumsCfg { get; set; } = "";
+        public Dictionary<string, string> dicCustomHeaders { get; set; } = new Dictionary<string, string>();
+        public string sABExperiment { get; set; } = "";
 
         public override void ReadFrom(JceInputStream _is)
         {
@@ -293,6 +295,8 @@ namespace VelreNex.Mars
             sLogPath = _is.Read(sLogPath, 4, false);
             sDeviceId = _is.Read(sDeviceId, 5, false);
             sReportSampleNumsCfg = _is.Read(sReportSampleNumsCfg, 6, false);
+            dicCustomHeaders = _is.Read(dicCustomHeaders, 7, false);
+            sABExperiment = _is.Read(sABExperiment, 8, false);
         }
 
         public override void WriteTo(JceOutputStream _os)
@@ -306,6 +310,8 @@ namespace VelreNex.Mars
             _os.Write(sLogPath, 4, true);
             _os.Write(sDeviceId, 5, false);
             _os.Write(sReportSampleNumsCfg, 6, false);
+            _os.Write(dicCustomHeaders, 7);
+            _os.Write(sABExperiment, 8, false);
         }
     }
 }

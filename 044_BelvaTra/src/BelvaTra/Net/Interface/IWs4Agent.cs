@@ -94,6 +94,8 @@ namespace BelvaTra.Net.Interface
         public abstract void SetVertifyToken(long lUid, string sToken, int iTokenType);
         public abstract void RegP2PGroup(List<string> vGroups, bool bReg, long lReqId);
         public abstract int GetIPStack();
+        public abstract void SetQuicEnable(bool bEnable);
+        public abstract void SetExperimentInfo(string sExp);
 
         protected void NotifyPushData(WSPushMessage msg)
         {
