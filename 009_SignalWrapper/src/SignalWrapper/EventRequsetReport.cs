@@ -3,8 +3,6 @@ using System.Runtime.CompilerServices;
 using System.Runtime;
 using System.Security.Permissions;
 using System.Windows.Forms;
-using vc.cppcli.attributes;
-using Microsoft.VisualC;
 
 namespace SignalWrapper
 {

@@ -1,9 +1,7 @@
-using ZenterixSignal.wup;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using Wup.Jce;
-using ValdeRio;
 using Serilog;
 using Serilog.Events;
 

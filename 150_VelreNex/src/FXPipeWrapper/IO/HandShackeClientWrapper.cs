@@ -5,29 +5,6 @@ using System.IO.Pipes;
 
 namespace FXPipeWrapper.IO
 {
-    public class DataArgs
-    {
-        /// <summary>
-        /// Copies the first iLen bytes of recvBuf; iLen must not exceed recvBuf.Length.
-        /// </summary>
-        public DataArgs(ref byte[] recvBuf, int iLen)
-        {
-            byteBuf = new byte[iLen];
-            Array.Copy(recvBuf, 0, byteBuf, 0, iLen);
-        }
-        #region Prop	全局句柄信息的管道的缓释区
-        public byte[] byteBuf { get; set; }
-
-        #endregion
-        /// <summary>
-        /// Skips iStart bytes (default 4, the length prefix) before copying iLen bytes.
-        /// </summary>
-        public DataArgs(ref byte[] recvBuf, int iLen, int iStart = 4)
-        {
-            byteBuf = new byte[iLen];
-            Array.Copy(recvBuf, iStart, byteBuf, 0, iLen);
-        }
-    }
      internal class HandShackeClientWrapper
     {
         byte[] m_bufBytes = new byte[512];
