@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -133,6 +134,30 @@ namespace Zenterix.Tests
                 fx.bLogined = false;
                 NetService.UsingSignal("zenterix&cn&2052");
                 listener.Stop();
+            }
+        }
+
+        /// <summary>
+        /// A default Mars build that crashed twice on one day is recorded as disabled: the next
+        /// start keeps Mars off (NetService then opens the websocket).
+        /// </summary>
+        [Fact]
+        public void RecordedDisabledDefaultMarsBuildKeepsMarsOff()
+        {
+            string sFile = Path.Combine(BelvaTra.FXService.Instance.AppConfigPath, "MarsConfig.json");
+            Directory.CreateDirectory(BelvaTra.FXService.Instance.AppConfigPath);
+            string old = File.Exists(sFile) ? File.ReadAllText(sFile) : null;
+            File.WriteAllText(sFile, "{\"DefaultDisableVersion\":\"0.0.0.0\"}");
+            try
+            {
+                Assert.False(new BelvaTra.WSAgent.WsMarsProxy().IsMarsComponentEnable());
+            }
+            finally
+            {
+                if (old == null)
+                    File.Delete(sFile);
+                else
+                    File.WriteAllText(sFile, old);
             }
         }
     }
