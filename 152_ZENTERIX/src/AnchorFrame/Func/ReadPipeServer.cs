@@ -2,7 +2,7 @@ using System;
 using System.IO.Pipes;
 using System.Threading;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 
 namespace Zenterix.AnchorFrame.Func
 {

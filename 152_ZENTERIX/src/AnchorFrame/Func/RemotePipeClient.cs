@@ -1,7 +1,6 @@
 namespace Zenterix.AnchorFrame.Func {
     using System;
     using Zenterix.MessageBus;
-    using Zenterix.Protocal;
 
     #region " 事件拉管道 "
 

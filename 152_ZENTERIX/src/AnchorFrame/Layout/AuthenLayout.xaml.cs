@@ -2,7 +2,7 @@ using System;
 using Zenterix.AnchorFrame.ViewModel;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdReport;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using GalaSoft.MvvmLight.Threading;
 using System.Runtime.InteropServices;
 using System.Windows;

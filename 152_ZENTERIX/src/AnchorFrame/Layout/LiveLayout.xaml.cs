@@ -1,13 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
 using GalaSoft.MvvmLight.Messaging;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.AnchorFrame.ViewModel;
-using Zenterix.AnchorFrame.Common;
 
-using Zenterix.AnchorFrame.Method.WndSub.MousePassThrough;
-using Zenterix.AnchorFrame.Native.Commands.Window;
-using Zenterix.MessageBus.CmdNative;
 using System.Windows.Forms.Integration;
 using System.Windows.Forms;
 using Zenterix.MessageBus.CmdLog;

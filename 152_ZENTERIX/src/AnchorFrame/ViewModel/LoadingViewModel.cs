@@ -2,10 +2,8 @@ using System;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Threading;
 using Zenterix.AnchorFrame.Func;
-using Zenterix.AnchorFrame.Util;
 using System.Windows;
 using System.Windows.Threading;
-using Zenterix.AnchorFrame.Constant;
 
 namespace Zenterix.AnchorFrame.ViewModel
 {
