@@ -11,15 +11,11 @@ using System.Windows;
 using System.Timers;
 using ZENTERIX;
 using System.Security.Cryptography;
-using Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus;
+using CmdLog = Zenterix.MessageBus.CmdLog;
 using System.Management;
 using System.Security.Principal;
-using Zenterix.MessageBus.AppImpl;
-using Zenterix.MessageBus.AppImpl.QuakeReport;
 using System.Linq;
-using Zenterix.MessageBus.NetImpl;
-using Zenterix.MessageBus.AppImpl.AccessPointImpl;
 
 namespace Zenterix.Report
 {

@@ -23,6 +23,7 @@ namespace Zenterix.MessageBus.Login
         public bool bLogin { get; set; }
         public long lUid { get; set; }
         public LoginNotice.LoginNoticeType NoticeType { get; set; }
+        public string sForm { get; set; }
     }
 
     /// <summary>
@@ -58,7 +59,7 @@ namespace Zenterix.MessageBus.Login
                     }
                     bool bLogin = notice.LoginType == LoginNotice.LoginNoticeType.kLoginTypeSuccessed;
                     SetLoginArgs(bLogin, notice.lUid, notice.iTokenType, notice.sToken, notice.Passport, notice.LoginFrom);
-                    EventLogin?.Invoke(this, new LoginEventArgs() { bLogin = bLogin, lUid = notice.lUid, NoticeType = notice.LoginType });
+                    EventLogin?.Invoke(this, new LoginEventArgs() { bLogin = bLogin, lUid = notice.lUid, NoticeType = notice.LoginType, sForm = notice.LoginFrom });
                     if (bLogin)
                     {
                         UpdateUserInfo();
