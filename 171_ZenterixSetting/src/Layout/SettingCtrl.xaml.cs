@@ -1,6 +1,5 @@
 using Zenterix.MessageBus.CmdReport;
 using Zenterix.MessageBus.CmdWin;
-using Zenterix.MessageBus.CommImpl;
 using Zenterix.Setting.ViewModel;
 using System;
 using System.Windows;
