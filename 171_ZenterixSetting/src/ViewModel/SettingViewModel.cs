@@ -199,7 +199,7 @@ namespace Zenterix.Setting.ViewModel
                 Wup.Jce.JceOutputStream writer = new Wup.Jce.JceOutputStream();
                 SettingItems.WriteTo(writer);
 
-                String SettingInfoStr = Convert.ToBase64String(writer.toByteArray());
+                String SettingInfoStr = System.Convert.ToBase64String(writer.toByteArray());
                 xmlFunc.SaveToXmlFile(SettingInfoStr);
             }
             catch (Exception e)
