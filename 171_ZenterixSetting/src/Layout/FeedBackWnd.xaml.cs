@@ -3,6 +3,7 @@ using Zenterix.Setting.ViewModel;
 using Zenterix.MessageBus.Login;
 using System.Windows.Input;
 using Zenterix.MessageBus.CmdLogin;
+using Zenterix.MessageBus.Player;
 using System;
 using Zenterix.MessageBus.CmdReport;
 using System.Diagnostics;
