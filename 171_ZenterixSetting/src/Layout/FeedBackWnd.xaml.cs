@@ -5,7 +5,6 @@ using System.Windows.Input;
 using Zenterix.MessageBus.CmdLogin;
 using Zenterix.MessageBus.Player;
 using System;
-using Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdReport;
 using System.Diagnostics;
 using System.Windows.Controls;
