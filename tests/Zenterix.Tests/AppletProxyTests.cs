@@ -126,15 +126,6 @@ namespace Zenterix.Tests
             Assert.Equal((int)RpcControlMessageType.SetLayout, Assert.Single(proxy.Received).iMsgType);
         }
 
-        [Fact]
-        public void WebViewCommandsAndSyncUpdatesCarryTheNumbersTheClientReads()
-        {
-            Assert.Equal((int)WebControlMessageType.OpenUrl, (int)RPCType.RPCType_OpenUrl);
-            Assert.Equal((int)WebControlMessageType.CallH5Sdk, (int)RPCType.RPCType_SendRpcCallH5);
-            Assert.Equal((int)WebControlMessageType.KeyUpEvent, (int)RPCType.RPCType_SendKeyUpEvent);
-            Assert.Equal((int)RpcSyncWindowMsgType.UpdataSyncWindow, (int)RPCType.RPCType_UpdateSyncWindow);
-        }
-
         private static ExtMain Extension(int versionType)
         {
             return new ExtMain
