@@ -2,6 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Windows;
 using BelvaTra.UILibrary.Util;
+using DpiScale = BelvaTra.UILibrary.Util.DpiScale;
 
 namespace BelvaTra.FloatCtrl
 {
