@@ -11,8 +11,6 @@ using Zenterix.MessageBus.CmdVideo;
 using Zenterix.MessageBus.CmdWin;
 using Zenterix.MessageBus.CmdLogin;
 using Zenterix.MessageBus.Login;
-using Zenterix.Protocal;
-using Zenterix.Component.Assist;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,13 +23,17 @@ using Wup;
 using Wup.Jce;
 using System.Collections.ObjectModel;
 using System.Threading;
-using CommImpl = Zenterix.MessageBus.CommImpl.Impl;
-using NetImpl = Zenterix.MessageBus.NetImpl.Impl;
+using CommImpl = Zenterix.MessageBus.CommImpl;
+using NetImpl = Zenterix.MessageBus.NetImpl;
 
 namespace Zenterix.JalteNix.ViewModel
 {
     public class YYVM : ViewModelBase
     {
+        // The bus and the net hub are singletons; these name them as the calls below do.
+        static CommImpl CommImpl => Zenterix.MessageBus.CommImpl.Impl;
+        static NetImpl NetImpl => Zenterix.MessageBus.NetImpl.Impl;
+
         [DllImport("kernel32", EntryPoint = "WritePrivateProfileString")]
         static extern long WritePrivateProfileString(string section, string key, string val, string filePath);
 
@@ -579,12 +581,12 @@ namespace Zenterix.JalteNix.ViewModel
                             return;
                         }
 
-                        if (e.NoticeType == LoginNotice.LoginNoticeType.LOGIN_OK)
+                        if (e.NoticeType == LoginNotice.LoginNoticeType.kLoginTypeSuccessed)
                         {
                             ReqGuardPresenterList();
                             ReqGetGuildCard();
                         }
-                        else if (e.NoticeType == LoginNotice.LoginNoticeType.LOGIN_OFF)
+                        else if (e.NoticeType == LoginNotice.LoginNoticeType.kLoginTypeOut)
                         {
                             // 登录框退出登录或被挤掉线，清空相关UI数据
                             DispatcherHelper.CheckBeginInvokeOnUI(() =>
@@ -599,7 +601,7 @@ namespace Zenterix.JalteNix.ViewModel
                         }
 
                         _reportVersion();
-                        if (e.NoticeType == LoginNotice.LoginNoticeType.ERROR_STATUS)
+                        if (e.NoticeType == LoginNotice.LoginNoticeType.kLoginTypeFailed)
                         {
                             _report(1, 0, "pc.hynewtemplate.loadmodule.service");
                         }
@@ -828,7 +830,7 @@ namespace Zenterix.JalteNix.ViewModel
                 TafReq tafReq = new TafReq();
                 tafReq.Pack = WupHelper.MakeupPacket(req, "liveui", "getPresenterList");
 
-                tafReq.eReqMode = TafReq.ReqModeTag.NORMAL;
+                tafReq.eReqMode = TafReq.ReqModeTag.ReqMode_Default;
 
                 tafReq.act = (pk) =>
                 {
@@ -1042,7 +1044,7 @@ namespace Zenterix.JalteNix.ViewModel
                 req.lSid = lSid;
 
                 TafReq tafReq = new TafReq();
-                tafReq.eReqMode = TafReq.ReqModeTag.ASYNC;
+                tafReq.eReqMode = TafReq.ReqModeTag.ReqMode_Default;
                 tafReq.Pack = WupHelper.MakeupPacket(req, "ActivityUIServer", "getUserBar");
                 tafReq.act = (pk) => { };
                 NetImpl.NetRequest(tafReq);
