@@ -1,4 +1,3 @@
-using Zenterix.MediaPlay.Util;
 using Zenterix.MediaPlay.ViewModel;
 using BelvaTra.UI;
 using System;

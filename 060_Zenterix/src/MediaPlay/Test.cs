@@ -1,4 +1,3 @@
-using Zenterix.MediaPlay.Util;
 using System;
 using System.Text;
 

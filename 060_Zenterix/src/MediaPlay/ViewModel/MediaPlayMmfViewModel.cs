@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;
 using Zenterix.WatchPage.ViewModel;
-using Zenterix.Common;
 using System.Timers;
 
 namespace Zenterix.MediaPlay.ViewModel

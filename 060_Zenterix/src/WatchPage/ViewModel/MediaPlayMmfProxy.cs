@@ -10,6 +10,7 @@ using System.Threading;
 using FXPipeWrapper;
 using Zenterix.MediaPlay;
 using Zenterix.MediaPlay.ViewModel;
+using LogHelper = Zenterix.MediaPlay.LogHelper;
 
 namespace Zenterix.WatchPage.ViewModel
 {
