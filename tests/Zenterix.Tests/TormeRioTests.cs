@@ -75,9 +75,14 @@ namespace Zenterix.Tests
                 Assert.Equal("1", await rsp.Content.ReadAsStringAsync());
 
                 string extracted = Path.Combine(dir, "gift", "gift.txt");
-                for (int i = 0; i < 100 && !File.Exists(extracted); i++)
+                // The worker may still be writing the file when it first appears.
+                string text = "";
+                for (int i = 0; i < 100 && text != "effect"; i++)
+                {
                     Thread.Sleep(100);
-                Assert.Equal("effect", File.ReadAllText(extracted));
+                    try { text = File.ReadAllText(extracted); } catch (IOException) { }
+                }
+                Assert.Equal("effect", text);
                 Assert.True(served.Wait(5000));
                 // The request file is used once.
                 Assert.False(File.Exists(Path.Combine(TormeRio.DownLoadHelper.GetRequestFolder(), name)));
