@@ -4,7 +4,7 @@ using System.Security.Principal;
 
 namespace SuperDownload.IPC
 {
-    class NamePipeHelper
+    partial class NamePipeHelper
     {
         /// <summary>
         /// The result is cached for the life of the process; the first call fixes the answer.
@@ -14,6 +14,13 @@ namespace SuperDownload.IPC
             if (_isUac != null)
             {
                 return _isUac.Value;
+            }
+
+            // WindowsIdentity exists only on Windows; elsewhere the managed pipe is created.
+            if (!OperatingSystem.IsWindows())
+            {
+                _isUac = false;
+                return false;
             }
 
             using (var identity = WindowsIdentity.GetCurrent())

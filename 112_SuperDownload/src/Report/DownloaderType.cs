@@ -1,0 +1,7 @@
+namespace SuperDownload.Report
+{
+    public enum DownloaderType
+    {
+        HttpClient,
+    }
+}

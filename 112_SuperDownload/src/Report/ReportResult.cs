@@ -1,0 +1,12 @@
+namespace SuperDownload.Report
+{
+    public enum ReportResult
+    {
+        Start,
+        Success,
+        Fail,
+        Finish,
+        CancelByUser,
+        CancelByStop,
+    }
+}
