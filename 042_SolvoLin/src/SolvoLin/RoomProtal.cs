@@ -1,4 +1,3 @@
-using Zenterix.RoomProtocal;
 
 namespace SolvoLin
 {

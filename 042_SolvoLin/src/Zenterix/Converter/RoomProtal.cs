@@ -1,5 +1,4 @@
 using SolvoLin;
-using Zenterix.RoomProtocal;
 using System;
 
 namespace Zenterix.Converter
