@@ -7,6 +7,7 @@ namespace Zenterix.ReplayBar.ViewModel
     using Zenterix.MessageBus.CmdNet;
     using Zenterix.ReplayBar.Model;
     using MsgBus;
+    using LocalCenter = global::MsgBus.LocalCenter;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;

@@ -13,6 +13,9 @@ namespace MsgBus
 		kAnchorEngineLoad = 10,
 		kAnchorEngineState = 12,
 		kShowLoginWnd = 20,
-		kShowBackButton
+		kShowBackButton,
+		// The names the replay bar (119) reads the same notices under.
+		notifyRoomChanged = kNotifyRoomChanged,
+		notifyNoLivingInfo = kNotifyNoLiving
 	}
 }

@@ -34,7 +34,8 @@ namespace Zenterix.MessageBus.CmdNet
             /// <summary>
             /// 只走网络 (the IM's requests, 141)
             /// </summary>
-            NetOnly
+            NetOnly,
+            OnlyNetNoBlock = NetOnly
         };
 
         /// <summary>
