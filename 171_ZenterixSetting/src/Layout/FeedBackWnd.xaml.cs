@@ -3,7 +3,7 @@ using Zenterix.Setting.ViewModel;
 using Zenterix.MessageBus.Login;
 using System.Windows.Input;
 using Zenterix.MessageBus.CmdLogin;
-using Zenterix.MessageBus.Player;
+using BelvaTra.Component.Player;
 using System;
 using Zenterix.MessageBus.CmdReport;
 using System.Diagnostics;
@@ -171,7 +171,7 @@ namespace Zenterix.Setting.Layout
                         break;
                 }
                 sDetail = string.Format("{0} , player:{1} ver:{2}", sDetail, sPlayerType,
-                    PlayerHelper.Instance().sCurLatestVersion);
+                    PlayerHelper.Instance.GetLatestPlayerVersion());
                
 
                 string strAnchorId = "";
@@ -237,9 +237,9 @@ namespace Zenterix.Setting.Layout
                         }
                     }
                 };
-                Impl.SendMessage(req);
+                Zenterix.MessageBus.CommImpl.Impl.SendMessage(req);
                 // The click is reported whether or not a url comes back.
-                Impl.PostMessage(new ClickEvent()
+                Zenterix.MessageBus.CommImpl.Impl.PostMessage(new ClickEvent()
                 {
                     sEventKey = "Audience/LiveRoom/Feedback/CustomerService",
                     sEventDes = "点击/观众端/直播间/反馈/在线客服"

@@ -88,7 +88,7 @@ namespace Zenterix.Setting.Layout
                 };
 
                 // 发送消息
-                Impl.PostMessage(req);
+                Zenterix.MessageBus.CommImpl.Impl.PostMessage(req);
             }
             catch(Exception)
             {
@@ -209,7 +209,7 @@ namespace Zenterix.Setting.Layout
         private void Click_Settting(object sender, RoutedEventArgs e)
         {
             ClickEvent evt = new ClickEvent() { sEventKey = "Audience/TopColumn/Setting" };
-            Impl.PostMessage(evt);
+            Zenterix.MessageBus.CommImpl.Impl.PostMessage(evt);
         }
     }
 }

@@ -20,6 +20,8 @@ using Zenterix.Setting.LocalProtocol;
 using Zenterix.Setting.Xml;
 using Zenterix.Setting.Layout;
 using MsgBus;
+using AboutWindow = DaldeVio.TitleBar.Setting.Windows.AboutWindow;
+using Zenterix.WatchFrame.FeedBack;
 
 namespace Zenterix.Setting.ViewModel
 {
