@@ -84,6 +84,9 @@ namespace Zenterix.Setting.ViewModel
         {
             try
             {
+                // HttpClientManager writes the feedback request in gb2312, which .NET Core only has
+                // from the code pages provider.
+                System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
                 LoadAppConfig();
                 InitializeAction();
             }
