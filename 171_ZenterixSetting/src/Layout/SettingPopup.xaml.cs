@@ -42,7 +42,7 @@ namespace Zenterix.Setting.Layout
             {
                 // 自动启动
                 if (File.Exists(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Startup),
-                                            "示例客户端.lnk")))
+                                            "StreamDesk.lnk")))
                 {
                     // Autostart is read from a shortcut in the user's Startup folder, not from the
                     // saved settings.
