@@ -20,6 +20,8 @@ using Zenterix.Setting.LocalProtocol;
 using Zenterix.Setting.Xml;
 using Zenterix.Setting.Layout;
 using MsgBus;
+using AboutWindow = DaldeVio.TitleBar.Setting.Windows.AboutWindow;
+using Zenterix.WatchFrame.FeedBack;
 
 namespace Zenterix.Setting.ViewModel
 {
@@ -82,6 +84,9 @@ namespace Zenterix.Setting.ViewModel
         {
             try
             {
+                // HttpClientManager writes the feedback request in gb2312, which .NET Core only has
+                // from the code pages provider.
+                System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
                 LoadAppConfig();
                 InitializeAction();
             }
