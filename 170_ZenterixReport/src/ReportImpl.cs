@@ -46,7 +46,7 @@ namespace Zenterix.Report
 		{
 			try
 			{
-				MsgBus.CenterInfo.Instance().AddHeartBeatKeyAction = new Action<string, string, bool>(this.DoAddHeartBeatKey);
+				global::MsgBus.CenterInfo.Instance().AddHeartBeatKeyAction = new Action<string, string, bool>(this.DoAddHeartBeatKey);
 				// The lookup runs again on a pool thread, then handlers are registered and an
 				// anonymous session starts with uid 0.
 				ThreadPool.QueueUserWorkItem(delegate(object state)

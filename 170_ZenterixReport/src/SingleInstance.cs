@@ -967,7 +967,7 @@ namespace Zenterix.Report
 
 
                 MetricSet metricSet = new MetricSet();
-                metricSet.tId = MsgBus.CenterInfo.Instance().UserId(false);
+                metricSet.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
                 metricSet.vMetric = new List<Metric>();
                 metricSet.vMetric.Add(metric);
 

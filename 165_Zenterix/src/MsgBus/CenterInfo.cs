@@ -18,7 +18,7 @@ namespace MsgBus
     /// This is a process-wide singleton. Nearly every member swallows exceptions, so failures show
     /// only as default values or log entries.
     /// </summary>
-    public class CenterInfo
+    public partial class CenterInfo
     {
         public enum NobleStatus
         {

@@ -386,7 +386,7 @@ namespace Zenterix.Log
                                 // Server-pushed uploads use the current uid from CenterInfo, fixed
                                 // feedback text, and "0" for pid, tid and sid instead of the
                                 // registered values.
-                                uploadLogMgr.uploadLog(fileName, "主动上传日志", "主动上传日志", MsgBus.CenterInfo.Instance().lCurrentUid.ToString(), "0", "0", "0");
+                                uploadLogMgr.uploadLog(fileName, "主动上传日志", "主动上传日志", global::MsgBus.CenterInfo.Instance().lCurrentUid.ToString(), "0", "0", "0");
                                 if (fileType == dirType && zipName != null && zipName.Length > 0)
                                 {
                                     File.Delete(zipName);

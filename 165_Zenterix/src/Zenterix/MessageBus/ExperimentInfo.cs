@@ -43,7 +43,7 @@ namespace Zenterix.MessageBus
                 // Any login state change wipes all three sets and their strings before requesting
                 // again. Subscribers see an empty merged set first, then the new values when they
                 // arrive.
-                MsgBus.CenterInfo.Instance().ActLoginState += (lUid, bLogin) =>
+                global::MsgBus.CenterInfo.Instance().ActLoginState += (lUid, bLogin) =>
                 {
                     try
                     {
@@ -81,7 +81,7 @@ namespace Zenterix.MessageBus
             try
             {
                 delayReqAudienceExpInfoTimer.Stop();
-                ReqAudienceExperimentInfo(MsgBus.CenterInfo.Instance().UserId(false).lUid);
+                ReqAudienceExperimentInfo(global::MsgBus.CenterInfo.Instance().UserId(false).lUid);
             }
             catch
             {

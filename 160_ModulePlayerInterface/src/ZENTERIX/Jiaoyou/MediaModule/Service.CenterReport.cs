@@ -294,7 +294,7 @@ namespace Zenterix.Jiaoyou.MediaModule
 
                 sendmsg.vMetricDetail = new List<ZENTERIX.MetricDetail>();
 
-                sendmsg.tId = MsgBus.CenterInfo.Instance().UserId(false);
+                sendmsg.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
 
 
 
@@ -315,7 +315,7 @@ namespace Zenterix.Jiaoyou.MediaModule
                 // The client version is read from the executable file on every send.
                 mdata.vDimension.Add(new ZENTERIX.Dimension { sName = "client_version", sValue =  _getFileVersion(AppDomain.CurrentDomain.SetupInformation.ApplicationBase +@"\DaldeVio.exe") });
                 
-                mdata.vDimension.Add(new ZENTERIX.Dimension { sName = "uid", sValue = MsgBus.CenterInfo.Instance().UserId(false).lUid.ToString() });
+                mdata.vDimension.Add(new ZENTERIX.Dimension { sName = "uid", sValue = global::MsgBus.CenterInfo.Instance().UserId(false).lUid.ToString() });
 
                 string sShowLog = "";
 
