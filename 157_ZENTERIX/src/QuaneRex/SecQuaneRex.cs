@@ -151,6 +151,12 @@ namespace QuaneRex
         kSecPackTypeReqMosaicImage,
 
         kSecPackTypeH265Switch,
+
+        // The names 104's ProcessManager reads them under.
+        kStreamCodecNodice = kSecPackTypeStreamCodecInfo,
+        kStopStreamBack = kSecPackTypeStopStreamBack,
+        kVideoAreaInfo = kSecPackTypeVideoAreaInfo,
+        kH265SwitchInfo = kSecPackTypeH265Switch,
     }
 
     /// <summary>

@@ -16,6 +16,8 @@ namespace BelvaTra.Net
         /// <summary>Timeout in milliseconds; 0 means the service's default.</summary>
         public long lTimeoutTime { get; set; }
         public int iReqId { get; set; }
+        /// <summary>When the request was made (Environment.TickCount64, in milliseconds).</summary>
+        public long lStartTime { get; set; } = Environment.TickCount64;
     }
 
     public class TafRsp

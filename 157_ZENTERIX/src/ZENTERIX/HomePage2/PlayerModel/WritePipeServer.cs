@@ -212,7 +212,7 @@ namespace Zenterix.HomePage2.PlayerModel
                     if (t != null)
                     {
                         resp.iUri = 0;
-                        respStr = Convert.ToBase64String(WupHelper.RespToBytes(t));
+                        respStr = System.Convert.ToBase64String(WupHelper.RespToBytes(t));
                     }
                 }
                 else if (type == typeof(TafRsp))
@@ -221,7 +221,7 @@ namespace Zenterix.HomePage2.PlayerModel
                     if (t != null)
                     {
                         resp.iUri = 3;
-                        respStr = Convert.ToBase64String(WupHelper.RespToBytes(t));
+                        respStr = System.Convert.ToBase64String(WupHelper.RespToBytes(t));
                     }
                 }
                 else if (type == typeof(TafPush))
@@ -230,7 +230,7 @@ namespace Zenterix.HomePage2.PlayerModel
                     if (t != null)
                     {
                         resp.iUri = 4;
-                        respStr = Convert.ToBase64String(WupHelper.RespToBytes(t));
+                        respStr = System.Convert.ToBase64String(WupHelper.RespToBytes(t));
                     }
                 }
                 // Unknown types leave respStr empty and are never queued.

@@ -689,7 +689,7 @@ namespace Zenterix.HomePage2.View
                             vm.iBt = 0;
                             vm.iCurrentProgress = 300;
                             vm.sPlayAmsJson = "";
-                            vm.ReportTrack(ETrackType.Play);
+                            vm.ReportTrack(ETrackType.Play, false);
                             BeginCountDown();
                         }
 
@@ -719,7 +719,7 @@ namespace Zenterix.HomePage2.View
                 // playing does not restart it.
                 if (IsAddInside(sender))
                 {
-                    if (VideoElement.state == Zenterix.MediaPlay.State.Pause || VideoElement.state == Zenterix.MediaPlay.State.Ready)
+                    if (VideoElement.state == Zenterix.MediaPlay.State.Pause || VideoElement.state == Zenterix.MediaPlay.State.Open)
                     {
                         VideoElement.Play();
                     }

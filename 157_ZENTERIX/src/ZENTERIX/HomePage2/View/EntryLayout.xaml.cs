@@ -8,22 +8,18 @@ using System.Windows.Input;
 using BelvaTra;
 using BelvaTra.MsgBus;
 using VelreNex.SolvoVo;
-using GalreTo.PCClient.OriginalGame;
 using Zenterix.HomePage2.Model;
 using Zenterix.HomePage2.ViewModel;
 using BelvaTra.Plugin;
 using BelvaTra.Plugin.Interface;
-using Zenterix.HomePage2.Util;
 using System.Net.Http;
 using Wup.Jce;
 using Newtonsoft.Json;
 using BelvaTra.Login;
 using BelvaTra.Report;
 using System.Diagnostics;
-using BelvaTra.ProductGV;
 using System.Windows.Media.Animation;
 using System.Windows.Media.Effects;
-using BelvaTra.UI.StyleManager;
 
 namespace Zenterix.HomePage2.View
 {
@@ -166,7 +162,7 @@ namespace Zenterix.HomePage2.View
                     bAutoStartFlag = true;
                     if (vm.bStartHide)
                     {
-                        vm.CheckRefreshLiveList(false);
+                        vm.CheckRefreshLiveList(false, vm.bStartAutoPlay);
                     }
                 }
             }

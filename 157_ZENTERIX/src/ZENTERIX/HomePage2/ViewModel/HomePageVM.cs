@@ -21,7 +21,6 @@ using BelvaTra.Plugin;
 using BelvaTra.MsgBus;
 using BelvaTra.Net;
 using BelvaTra.Login;
-using BelvaTra.UserCenter;
 using BelvaTra.Report;
 using System.Windows.Threading;
 using System.Text.Json;
@@ -32,13 +31,15 @@ using System.Windows.Media.Imaging;
 using Zenterix.HomePage2.View;
 using System.Text.Json.Serialization;
 using VelreNex.SolvoVo;
-using Zenterix.HomePage2.AnchorTreasureCard;
 using Zenterix.HomePage2.PlayerModel;
 using VelreNex.WelriVo;
 using VelreNex.TeldaTix;
 using BelvaTra.Plugin.Interface;
 using VelreNex.NORRORIA.SecPack;
 using QuaneRex;
+using TafRsp = BelvaTra.Net.TafRsp;
+using TafReq = BelvaTra.Net.TafReq;
+using ExperimentInfo = VelreNex.WelriVo.ExperimentInfo;
 
 public class HomePageVM : ViewModelBase
     {
@@ -635,7 +636,7 @@ public class HomePageVM : ViewModelBase
                 
                 if (File.Exists("C:\\huyatest1111.test"))
                 {
-                    string strReqId = System.Text.Json.JsonSerializer.Serialize(repot, null);
+                    string strReqId = System.Text.Json.JsonSerializer.Serialize(repot, (System.Text.Json.JsonSerializerOptions)null);
                     LogHelper.LogInfo(string.Format("ReqLiveList lUid: {0}, vReportId: {1}", userId.lUid, strReqId ));
                 }
 
@@ -892,13 +893,13 @@ public class HomePageVM : ViewModelBase
                 {
                     var userId = FXService.Instance.UserId(false);
                     RsqReportId = LastTimeReqUid(tempList);
-                    string strRspReorts =System.Text.Json.JsonSerializer.Serialize(RsqReportId, null);
+                    string strRspReorts =System.Text.Json.JsonSerializer.Serialize(RsqReportId, (System.Text.Json.JsonSerializerOptions)null);
                     // Lists the request exposure entries that also appear in the response. These
                     // are logged only, as ids that were sent but not filtered out.
                     var reqReorts = ReqReportId.Where(dict1 => RsqReportId.Any(dict2 => dict1.SequenceEqual(dict2))).ToList();
                     if (reqReorts!=null && reqReorts.Count>0)
                     {
-                        string strMatchedList = System.Text.Json.JsonSerializer.Serialize(reqReorts, null);
+                        string strMatchedList = System.Text.Json.JsonSerializer.Serialize(reqReorts, (System.Text.Json.JsonSerializerOptions)null);
                         LogHelper.LogInfo(string.Format("输入了曝光，但是没有被过滤的主播uid。 lUid: {0}, matchedList: {1}", userId.lUid, strMatchedList));
                     }
                 }
@@ -1332,10 +1333,10 @@ public class HomePageVM : ViewModelBase
                 var userId = FXService.Instance.UserId(false);
                 UserExposureIds user = new UserExposureIds() { lUid = userId.lUid, vExposureId = repot };
 
-                var strReqId = JsonSerializer.Serialize(user, null);
+                var strReqId = JsonSerializer.Serialize(user, (System.Text.Json.JsonSerializerOptions)null);
                 LogHelper.LogInfo(string.Format("SaveExposureIds lUid: {0}, vReportId: {1}", userId.lUid, strReqId));
 
-                File.WriteAllText(Path.Combine(FXService.Instance.AppConfigPath, "homepage2_exposure.json"), JsonSerializer.Serialize(user, null));
+                File.WriteAllText(Path.Combine(FXService.Instance.AppConfigPath, "homepage2_exposure.json"), JsonSerializer.Serialize(user, (System.Text.Json.JsonSerializerOptions)null));
             }
             catch (Exception e)
             {
@@ -1654,7 +1655,7 @@ public class HomePageVM : ViewModelBase
                                 {
                                     vPlayerArea = new Point(0, 0);
                                 }
-                                var strLinebit = System.Text.Json.JsonSerializer.Serialize(item.vLineBitrate, null);
+                                var strLinebit = System.Text.Json.JsonSerializer.Serialize(item.vLineBitrate, (System.Text.Json.JsonSerializerOptions)null);
                                 LogHelper.LogInfo(string.Format("play video, pid:{0}, isPlayVideo:{1} ,bitRate:{2}, LineIndex={3}, ",
                                     lReqPid, bPlay, iCurBitRate, item.LineIndex) +
                                     string.Format("IsHEVCSupport={0}, HEVCBitRate={1}, flv={2},", item.StreamInfo.iIsHEVCSupport,
@@ -2246,7 +2247,7 @@ public class HomePageVM : ViewModelBase
                         return null;
                     }
                 }
-                EmulatorCard emulatorCard = mCard.vEmulator[0];
+                var emulatorCard = mCard.vEmulator[0];
                 resItem.tEmulator = new EmulatorModel();
                 resItem.tEmulator.sTitle = emulatorCard.sTitle;
                 resItem.tEmulator.sLandingUrl = emulatorCard.sAction;
@@ -2785,7 +2786,7 @@ public class HomePageVM : ViewModelBase
                 setting.oldVideoVolume = _iOldVolumeValue;
 
                 string sConfigFile = Path.Combine(FXService.Instance.AppConfigPath, "homepage2_config.json");
-                string sJson = JsonSerializer.Serialize(setting, null);
+                string sJson = JsonSerializer.Serialize(setting, (System.Text.Json.JsonSerializerOptions)null);
                 using (StreamWriter sw = new StreamWriter(sConfigFile))
                 {
                     sw.Write(sJson);
