@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

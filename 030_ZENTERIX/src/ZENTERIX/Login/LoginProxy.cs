@@ -7,7 +7,6 @@ using Zenterix.Login.Procedure.EventHandler.EventArgs;
 using Zenterix.Login.Session;
 using BelvaTra.Dispatcher;
 using BelvaTra.Log;
-using BelvaTra.NetServer.UPNet;
 using BelvaTra.Net;
 using ZallaNo;
 using Wup;

@@ -8,7 +8,6 @@ using GalaSoft.MvvmLight.Threading;
 using Zenterix.Login.LocalProtocol;
 using Zenterix.Login.ViewModel;
 using Zenterix.Login.Views;
-using Zenterix.Protocal.Extend;
 
 namespace Zenterix.Login.Control
 {

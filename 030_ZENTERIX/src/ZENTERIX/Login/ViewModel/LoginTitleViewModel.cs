@@ -7,13 +7,11 @@ using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdLogin;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.NetImpl;
 using ZENTERIX;
 using Zenterix.Login.Model;
 using ZallaNo;
 using Wup;
 using Zenterix.Converter.Utility;
-using Zenterix.Protocal;
 using System.Windows;
 
 namespace Zenterix.Login.ViewModel
@@ -79,11 +77,11 @@ namespace Zenterix.Login.ViewModel
                 // ignored.
                 LoginServer.Instance().LoginAction += new Action<LoginNotice>(cmd =>
                 {
-                    if (cmd.LoginType == LoginNotice.LoginNoticeType.LoginSucceed)
+                    if (cmd.LoginType == LoginNotice.LoginNoticeType.kLoginTypeSuccessed)
                     {
                         OnEventLoginSucceed();
                     }
-                    else if (cmd.LoginType == LoginNotice.LoginNoticeType.LoginOut)
+                    else if (cmd.LoginType == LoginNotice.LoginNoticeType.kLoginTypeOut)
                     {
                         OnEventLoginOut();
                     }
@@ -91,7 +89,7 @@ namespace Zenterix.Login.ViewModel
 
                 // Answers with whatever is cached when the request arrives; before the profile and
                 // level replies land, it returns empty names and no level.
-                MsgBus.CommImpl.Impl.Register(typeof(UserInfoReq), o =>
+                CommImpl.Impl.Register(typeof(UserInfoReq), o =>
                 {
                     UserInfoReq cmd = o as UserInfoReq;
                     if (cmd != null)
@@ -116,7 +114,7 @@ namespace Zenterix.Login.ViewModel
                         cmd.act?.Invoke(rsp);
                     }
                 });
-                MsgBus.CommImpl.Impl.Register(typeof(Zenterix.MessageBus.CmdLogin.NobleInfoReq), o =>
+                CommImpl.Impl.Register(typeof(Zenterix.MessageBus.CmdLogin.NobleInfoReq), o =>
                 {
                     Zenterix.MessageBus.CmdLogin.NobleInfoReq cmd = o as Zenterix.MessageBus.CmdLogin.NobleInfoReq;
                     if (cmd != null)
@@ -288,7 +286,7 @@ namespace Zenterix.Login.ViewModel
                         cmdUserInfo.NobleLevel = this.tNobleLevel.iNobleLevel;
                         cmdUserInfo.iNobleLevelAttrType = this.tNobleLevel.iAttrType;
                         cmdUserInfo.NobleState = UserNobleState;
-                        MsgBus.CommImpl.Impl.PostMessage(cmdUserInfo);
+                        CommImpl.Impl.PostMessage(cmdUserInfo);
                     }
                     catch(Exception)
                     {
@@ -372,12 +370,12 @@ namespace Zenterix.Login.ViewModel
                 NetImpl.Impl.NetRequest(cmdReq);
 
                 TafLog cmdlog = new TafLog(string.Format("Req Is Sended: Uid={0}, TokenType={1}", req.lUid, req.tId.iTokenType), false);
-                MsgBus.CommImpl.Impl.PostMessage(cmdlog);
+                CommImpl.Impl.PostMessage(cmdlog);
             }
             catch (Exception e)
             {
                 TafLog cmdlog = new TafLog(e.Message.ToString(), true);
-                MsgBus.CommImpl.Impl.PostMessage(cmdlog);
+                CommImpl.Impl.PostMessage(cmdlog);
             }
         }
         
@@ -409,7 +407,7 @@ namespace Zenterix.Login.ViewModel
             catch (Exception e)
             {
                 TafLog cmdlog = new TafLog(e.Message.ToString(), true);
-                MsgBus.CommImpl.Impl.PostMessage(cmdlog);
+                CommImpl.Impl.PostMessage(cmdlog);
             }
         }
 
@@ -460,12 +458,12 @@ namespace Zenterix.Login.ViewModel
                 LoginServer.Instance().UpdateLoginRecords(param.LoginType, param.Uid, sUserIcon);
 
                 TafLog cmdlog = new TafLog(string.Format("UserName={0}, UserGender={1}, UserIcon={2}", sUserName, UserGender, sUserIcon), false);
-                MsgBus.CommImpl.Impl.PostMessage(cmdlog);
+                CommImpl.Impl.PostMessage(cmdlog);
             }
             catch (Exception e)
             {
                 TafLog cmdlog = new TafLog(e.Message.ToString(), true);
-                MsgBus.CommImpl.Impl.PostMessage(cmdlog);
+                CommImpl.Impl.PostMessage(cmdlog);
             }
         }
 
@@ -503,12 +501,12 @@ namespace Zenterix.Login.ViewModel
                 NetImpl.Impl.NetRequest(cmdReq);
 
                 TafLog cmdlog = new TafLog(string.Format("Req Is Sended: Uid={0}, TokenType={1}", req.tId.lUid, req.tId.iTokenType), false);
-                MsgBus.CommImpl.Impl.PostMessage(cmdlog);
+                CommImpl.Impl.PostMessage(cmdlog);
             }
             catch (Exception e)
             {
                 TafLog cmdlog = new TafLog(e.Message.ToString(), true);
-                MsgBus.CommImpl.Impl.PostMessage(cmdlog);
+                CommImpl.Impl.PostMessage(cmdlog);
             }
         }
 
@@ -548,7 +546,7 @@ namespace Zenterix.Login.ViewModel
             catch (Exception e)
             {
                 TafLog cmdlog = new TafLog(e.Message.ToString(), true);
-                MsgBus.CommImpl.Impl.PostMessage(cmdlog);
+                CommImpl.Impl.PostMessage(cmdlog);
             }
         }
 
@@ -568,12 +566,12 @@ namespace Zenterix.Login.ViewModel
                 NetImpl.Impl.NetRequest(cmdReq);
 
                 TafLog cmdlog = new TafLog(string.Format("Req Is Sended: Uid={0}", req.lUid), false);
-                MsgBus.CommImpl.Impl.PostMessage(cmdlog);
+                CommImpl.Impl.PostMessage(cmdlog);
             }
             catch (Exception e)
             {
                 TafLog cmdlog = new TafLog(e.Message.ToString(), true);
-                MsgBus.CommImpl.Impl.PostMessage(cmdlog);
+                CommImpl.Impl.PostMessage(cmdlog);
             }
         }
 
@@ -584,14 +582,14 @@ namespace Zenterix.Login.ViewModel
                 if (pack == null)
                 {
                     TafLog cmdlog = new TafLog("Pack Is Null", true);
-                    MsgBus.CommImpl.Impl.PostMessage(cmdlog);
+                    CommImpl.Impl.PostMessage(cmdlog);
                     return;
                 }
                 ZENTERIX.NobleInfoRsp rsp = WupHelper.PacketToResp<ZENTERIX.NobleInfoRsp>(pack);
                 if ((rsp == null) || (rsp.tInfo == null))
                 {
                     TafLog cmdlog = new TafLog("Rsp Is Null", true);
-                    MsgBus.CommImpl.Impl.PostMessage(cmdlog);
+                    CommImpl.Impl.PostMessage(cmdlog);
                     return;
                 }
 
@@ -620,15 +618,15 @@ namespace Zenterix.Login.ViewModel
                 }
                 cmdUserInfo.NobleState = UserNobleState;
                 cmdUserInfo.HeaderUrl = sUserIcon;
-                MsgBus.CommImpl.Impl.PostMessage(cmdUserInfo);
+                CommImpl.Impl.PostMessage(cmdUserInfo);
 
-                TafLog cmdlog = new TafLog(cmdUserInfo.NobleLevel.ToString(), false);
-                MsgBus.CommImpl.Impl.PostMessage(cmdlog);
+                TafLog noticeLog = new TafLog(cmdUserInfo.NobleLevel.ToString(), false);
+                CommImpl.Impl.PostMessage(noticeLog);
             }
             catch (Exception e)
             {
                 TafLog cmdlog = new TafLog(e.Message.ToString(), true);
-                MsgBus.CommImpl.Impl.PostMessage(cmdlog);
+                CommImpl.Impl.PostMessage(cmdlog);
             }
         }
         
@@ -652,12 +650,12 @@ namespace Zenterix.Login.ViewModel
                 NetImpl.Impl.NetRequest(cmdReq);
 
                 TafLog cmdlog = new TafLog(string.Format("Req Is Sended: Uid={0}, TokenType={1}", req.tId.lUid, req.tId.iTokenType), false);
-                MsgBus.CommImpl.Impl.PostMessage(cmdlog);
+                CommImpl.Impl.PostMessage(cmdlog);
             }
             catch (Exception e)
             {
                 TafLog cmdlog = new TafLog(e.Message.ToString(), true);
-                MsgBus.CommImpl.Impl.PostMessage(cmdlog);
+                CommImpl.Impl.PostMessage(cmdlog);
             }
         }
 
@@ -668,14 +666,14 @@ namespace Zenterix.Login.ViewModel
                 if (pack == null)
                 {
                     TafLog cmdlog = new TafLog("Pack Is Null", true);
-                    MsgBus.CommImpl.Impl.PostMessage(cmdlog);
+                    CommImpl.Impl.PostMessage(cmdlog);
                     return;
                 }
                 GetUserCardPackageResp rsp = WupHelper.PacketToResp<GetUserCardPackageResp>(pack);
                 if (rsp == null)
                 {
                     TafLog cmdlog = new TafLog("Rsp Is Null", true);
-                    MsgBus.CommImpl.Impl.PostMessage(cmdlog);
+                    CommImpl.Impl.PostMessage(cmdlog);
                     return;
                 }
                 // Balances are set directly, not queued to the UI thread like the other replies;
@@ -686,26 +684,26 @@ namespace Zenterix.Login.ViewModel
                     {
                         GoldBeanCount = item.iItemCount;
                         TafLog cmdlog = new TafLog(string.Format("GoldBeanCount={0}", GoldBeanCount), false);
-                        MsgBus.CommImpl.Impl.PostMessage(cmdlog);
+                        CommImpl.Impl.PostMessage(cmdlog);
                     }
                     else if (item.iItemType == (int)EItemType.GOLD_TICKET)
                     {
                         GoldTicketCount = item.iItemCount;
                         TafLog cmdlog = new TafLog(string.Format("GoldTicketCount={0}", GoldTicketCount), false);
-                        MsgBus.CommImpl.Impl.PostMessage(cmdlog);
+                        CommImpl.Impl.PostMessage(cmdlog);
                     }
                     else if (item.iItemType == (int)EItemType.SILVER_BEAN)
                     {
                         SilverBeanCount = item.iItemCount;
                         TafLog cmdlog = new TafLog(string.Format("SilverBeanCount={0}", SilverBeanCount), false);
-                        MsgBus.CommImpl.Impl.PostMessage(cmdlog);
+                        CommImpl.Impl.PostMessage(cmdlog);
                     }
                 }
             }
             catch (Exception e)
             {
                 TafLog cmdlog = new TafLog(e.Message.ToString(), true);
-                MsgBus.CommImpl.Impl.PostMessage(cmdlog);
+                CommImpl.Impl.PostMessage(cmdlog);
             }
         }
 
@@ -727,7 +725,7 @@ namespace Zenterix.Login.ViewModel
                     catch (Exception e)
                     {
                         TafLog cmdlog = new TafLog(e.Message.ToString(), true);
-                        MsgBus.CommImpl.Impl.PostMessage(cmdlog);
+                        CommImpl.Impl.PostMessage(cmdlog);
                     }
                 }));
             }

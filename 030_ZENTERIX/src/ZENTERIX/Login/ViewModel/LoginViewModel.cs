@@ -18,6 +18,7 @@ using Wup.Jce;
 
 namespace Zenterix.Login.ViewModel
 {
+    using Convert = System.Convert;
     public class LoginViewModel : ViewModelBase
     {
 
@@ -559,7 +560,7 @@ namespace Zenterix.Login.ViewModel
         /// <summary>
         /// 用户账号登录请求
         /// </summary>
-        public void LoginRequest(List<string> vClickEvents)
+        public void LoginRequest(List<string> vClickEvents = null)
         {
             try
             {
@@ -1937,7 +1938,7 @@ namespace Zenterix.Login.ViewModel
                         StratGetCodeCountDown();
 
                         //弹出获取成功提示
-                        Views.ToastWnd toastWnd = new Views.ToastWnd();
+                        Views.ToastWindow toastWnd = new Views.ToastWindow();
                         if (LoginServer.LoginWin != null)
                         {
                             toastWnd.Owner = LoginServer.LoginWin;
@@ -2183,7 +2184,7 @@ namespace Zenterix.Login.ViewModel
                     try
                     {
                         //弹出获取成功提示
-                        Views.ToastWnd toastWnd = new Views.ToastWnd();
+                        Views.ToastWindow toastWnd = new Views.ToastWindow();
                         if (LoginServer.RegisterWin != null)
                         {
                             toastWnd.Owner = LoginServer.RegisterWin;

@@ -8,7 +8,6 @@ namespace Zenterix.Login.Views
     using Zenterix.Login.LocalProtocol;
     using Zenterix.MessageBus;
     using Zenterix.MessageBus.CmdLog;
-    using Zenterix.MessageBus.CommImpl;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;
@@ -182,7 +181,7 @@ namespace Zenterix.Login.Views
                 QRCodeLoginWnd.Owner = Application.Current.MainWindow;
                 QRCodeLoginWnd.ShowDialog();
                 TafLog tafLog = new TafLog("AccountLoginJumpToQRCode", false);
-                Impl.PostMessage(tafLog);
+                CommImpl.Impl.PostMessage(tafLog);
             }
             catch
             {
@@ -201,7 +200,7 @@ namespace Zenterix.Login.Views
                 LoginServer.Instance().CloseLoginWnd();
                 LoginServer.Instance().ShowRegisterWnd();
                 TafLog tafLog = new TafLog("AccountLoginJumpToRegister", false);
-                Impl.PostMessage(tafLog);
+                CommImpl.Impl.PostMessage(tafLog);
             }
             catch (Exception ) {}
         }

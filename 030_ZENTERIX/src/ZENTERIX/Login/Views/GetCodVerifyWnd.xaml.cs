@@ -1,13 +1,9 @@
-using Zenterix.Converter;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Zenterix.MessageBus;
 using System.Windows.Threading;
-using Zenterix.Protocal;
-using Zenterix.Protocal.CommonProtocol;
-using Zenterix.Protocal.CommonProtocol.Protocol;
 using System.Web;
 using Zenterix.MessageBus.CmdLogin;
 using Newtonsoft.Json;
@@ -15,7 +11,6 @@ using Newtonsoft.Json.Linq;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.Login.Control;
 using GalaSoft.MvvmLight.Messaging;
-using Zenterix.MessageBus.CmdPlayer;
 using System.Windows.Media.Animation;
 using System.Windows.Controls.Primitives;
 using System.Reflection.Emit;
@@ -23,8 +18,6 @@ using GalaSoft.MvvmLight.Threading;
 using System.Timers;
 
 using System.Runtime.Serialization.Json;
-using Zenterix.RoomProtocal.CommonModule;
-using Zenterix.RoomProtocal.Login;
 
 namespace Zenterix.Login.Views
 {
@@ -116,7 +109,7 @@ namespace Zenterix.Login.Views
                 {
                     return;
                 }
-                if (obj.LoginType == LoginNotice.LoginNoticeType.Login_Success)
+                if (obj.LoginType == LoginNotice.LoginNoticeType.kLoginTypeSuccessed)
                 {
                     // LoginAction may be raised off the UI thread, so Close is marshalled to the
                     // dispatcher.

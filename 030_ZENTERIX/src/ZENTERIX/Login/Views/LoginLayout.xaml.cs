@@ -10,12 +10,13 @@ using System.Web;
 using GalaSoft.MvvmLight.Messaging;
 using Microsoft.Win32;
 using System.Security.Cryptography;
-using Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdWin;
 
 
 namespace Zenterix.Login.Views
 { 
+    using Convert = System.Convert;
+    using static Zenterix.MessageBus.CommImpl;
     public partial class LoginLayout : Grid
     {
         private ThirdLoginWindow ThirdLoginWnd;

@@ -4,11 +4,8 @@ using System.Windows.Input;
 using Zenterix.MessageBus;
 using GalaSoft.MvvmLight.Messaging;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CmdPlayer;
 using GalaSoft.MvvmLight.Threading;
 using System.Timers;
-using Zenterix.RoomProtocal.CommonModule;
-using Zenterix.RoomProtocal.Login;
 
 namespace Zenterix.Login.Views
 {

@@ -8,7 +8,6 @@ using System.Windows.Input;
 using Zenterix.Login.Control;
 using Zenterix.MessageBus;
 using GalaSoft.MvvmLight.Messaging;
-using Zenterix.MessageBus.CmdPlayer;
 using System.Reflection.Emit;
 using GalaSoft.MvvmLight.Threading;
 using Zenterix.MessageBus.CmdLog;

@@ -193,7 +193,7 @@ namespace Zenterix.Login.Views
             try
             {
                 this.Hide();
-                MsgBus.LocalCommImpl.Instance().PostMessage(MsgBus.LocalCommDefine.NM_Hall_Open_RechargePgaeWin, null);
+                MsgBus.LocalCommImpl.Instance().PostMessage(MsgBus.LocalCommDefine.kOpenRechargeWin, null);
             }
             catch (Exception)
             {

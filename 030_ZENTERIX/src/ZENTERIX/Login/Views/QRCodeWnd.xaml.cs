@@ -97,7 +97,7 @@ namespace Zenterix.Login.Views
                 if (cmd == null) return;
                 // A login status notice closes the window; an expired notice reloads the page to
                 // get a fresh code.
-                if (cmd.LoginType == LoginNotice.LoginNoticeType.LoginStatus)
+                if (cmd.LoginType == LoginNotice.LoginNoticeType.kLoginTypeSuccessed)
                 {
                     DispatcherHelper.CheckBeginInvokeOnUI(() =>
                     {
@@ -110,7 +110,7 @@ namespace Zenterix.Login.Views
                         }
                     });
                 }
-                else if (cmd.LoginType == LoginNotice.LoginNoticeType.Expired)
+                else if (cmd.LoginType == LoginNotice.LoginNoticeType.kLoginTypeFailed)
                 {
                     DispatcherHelper.CheckBeginInvokeOnUI(() =>
                     {

@@ -1,5 +1,3 @@
-using BelvaTra.Log.Logging;
-using Zenterix.Login.Impl;
 using Zenterix.Login.Procedure.EventHandler.EventArgs;
 using BelvaTra.Login;
 

@@ -1,4 +1,3 @@
-using BelvaTra.Log.Logging;
 using Zenterix.Login.Procedure.EventHandler.EventArgs;
 using Zenterix.Login.Procedure.Result;
 

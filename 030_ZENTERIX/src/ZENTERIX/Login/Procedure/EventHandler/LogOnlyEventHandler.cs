@@ -1,5 +1,4 @@
 using System;
-using BelvaTra.Log.Logging;
 using Zenterix.Login.Procedure.EventHandler.EventArgs;
 using Zenterix.Login.Procedure.Result;
 
