@@ -7,6 +7,7 @@ using Zenterix.Login.Procedure.EventHandler.EventArgs;
 using Zenterix.Login.Session;
 using BelvaTra.Dispatcher;
 using BelvaTra.Log;
+using BelvaTra.NetServer.UPNet;
 using BelvaTra.Net;
 using ZallaNo;
 using Wup;

@@ -1,3 +1,5 @@
+using BelvaTra.Log.Logging;
+using Zenterix.Login.Impl;
 using Zenterix.Login.Procedure.EventHandler.EventArgs;
 using BelvaTra.Login;
 

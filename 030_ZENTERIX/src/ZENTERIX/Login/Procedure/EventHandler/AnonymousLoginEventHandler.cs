@@ -1,3 +1,4 @@
+using BelvaTra.Log.Logging;
 using Zenterix.Login.Procedure.EventHandler.EventArgs;
 using Zenterix.Login.Procedure.Result;
 

@@ -1,4 +1,5 @@
 using System;
+using BelvaTra.Log.Logging;
 using Zenterix.Login.Procedure.EventHandler.EventArgs;
 using Zenterix.Login.Procedure.Result;
 
