@@ -19,6 +19,13 @@ namespace Zenterix.Login.Views
         {
             this.InitializeComponent();
             this.DataContext = LoginTitleViewModel.Instance();
+
+            // The agent may have signed in before this view and its view model listened.
+            var fx = BelvaTra.FXService.Instance;
+            if (fx.bLogined)
+            {
+                LoginServer.Instance().OnLoginStateChanged(new BelvaTra.Login.LoginContext { bLogined = true, lUid = fx.lUid });
+            }
         }
 
         private void LoginBtn_Click(object sender, RoutedEventArgs e)
