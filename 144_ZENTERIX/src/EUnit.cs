@@ -1,7 +1,6 @@
 namespace ZENTERIX {
 
 	using global::System;
-	using global::Zenterix.Taf;
 
 	/// <summary>
 	/// Values are fixed integers carried in protocol messages, so renumbering or reordering members

@@ -10,6 +10,8 @@ using Zenterix.MsgBus.Model.LiveInfo;
 using BelvaTra.Login;
 using BelvaTra.MsgBox;
 using BelvaTra.MsgBox.Option;
+using ChatToUser = Zenterix.MessageBus.CmdIM.ChatToUser;
+using UPWork = Zenterix.MsgBus.UPWork;
 namespace Zenterix.UserModel
 {
     /// <summary>
@@ -158,7 +160,7 @@ namespace Zenterix.UserModel
                         {
                             if (ok)
                             {
-                                Zenterix.MsgBus.LoginService.Instance.Logout();
+                                BelvaTra.Login.LoginService.Instance.Logout();
                             }
                         }
                         catch (Exception)

@@ -1,3 +1,4 @@
+using BelvaTra.Login;
 using BelvaTra.UILibrary.Wnd.Utils;
 using System;
 using System.Windows;

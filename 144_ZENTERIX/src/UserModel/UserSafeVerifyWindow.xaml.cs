@@ -1,5 +1,4 @@
 using Zenterix.MsgBus;
-using BelvaTra.Kit.Config;
 using System;
 using System.Windows;
 using System.Windows.Input;

@@ -1,3 +1,4 @@
+using BelvaTra.Login;
 using Zenterix.MsgBus;
 using System;
 using System.Runtime.InteropServices;

@@ -6,7 +6,7 @@ namespace BelvaTra.Net
     /// <summary>
     /// One request: the packet to send, how to send it, and where the answer goes.
     /// </summary>
-    public class TafReq
+    public partial class TafReq
     {
         public UniPacket reqPack { get; set; }
         public Action<TafRsp> OnCallRsp { get; set; }

@@ -6,7 +6,7 @@ using Zenterix.MsgBus.UPBusiness;
 using Zenterix.UserModel.Model;
 using ZENTERIX;
 using BelvaTra.Dispatcher;
-using BelvaTra.Log.Logging;
+using BelvaTra.Log;
 using BelvaTra.Login;
 using BelvaTra.Net;
 using BelvaTra.UILibrary.Helper;
@@ -16,6 +16,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using Wup;
+using TafReq = Zenterix.MsgBus.TafReq;
+using UserInfoNotice = Zenterix.MessageBus.CmdLogin.UserInfoNotice;
 
 namespace Zenterix.UserModel.ViewModel
 {
