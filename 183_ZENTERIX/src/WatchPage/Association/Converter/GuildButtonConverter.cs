@@ -1,5 +1,4 @@
 using Zenterix.WatchPage.Association.Util;
-using Zenterix.WatchPage.Module.GuildInfoButtonHelper;
 using Zenterix.WatchPage.ViewModel;
 using System;
 using System.Collections.Generic;

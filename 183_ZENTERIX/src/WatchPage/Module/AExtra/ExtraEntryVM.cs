@@ -7,7 +7,6 @@ using BelvaTra.Plugin;
 using BelvaTra.Plugin.Interface;
 using BelvaTra.Report;
 using BelvaTra.UI;
-using Zenterix.WatchPage.Event.Utilities;
 
 namespace Zenterix.WatchPage.Module.AExtra {
     /// <summary>

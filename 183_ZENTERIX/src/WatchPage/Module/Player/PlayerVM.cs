@@ -1,3 +1,4 @@
+extern alias order;
 using Zenterix.WatchPage.RecommendLive;
 using BelvaTra.Plugin;
 using BelvaTra.Plugin.Interface;
@@ -140,7 +141,7 @@ namespace Zenterix.WatchPage.Module.Player
         /// <summary>
         /// 播放回放视频
         /// </summary>
-        public void DoPlayHistoryVideo(VelreNex.WelriVo.HistoryVideoInfo info)
+        public void DoPlayHistoryVideo(order::VelreNex.WelriVo.HistoryVideoInfo info)
         {
             Dictionary<string, object> dic = new Dictionary<string, object>();
             // Unlike SetBeginLiving there is no null check, so a null info throws here.
@@ -154,11 +155,11 @@ namespace Zenterix.WatchPage.Module.Player
             // The recommendation panel is hidden before the match video is handed to the player.
             RecommendViewModel.Instance.bShowRecommend = false;
 
-            VelreNex.WelriVo.VodVideoInfo vodInfo = new VelreNex.WelriVo.VodVideoInfo();
+            order::VelreNex.WelriVo.VodVideoInfo vodInfo = new order::VelreNex.WelriVo.VodVideoInfo();
             vodInfo.lVid = lVid;
             vodInfo.sPaymentId = sPaymentPackageId;
 
-            VelreNex.WelriVo.PlayMatchVod msg = new VelreNex.WelriVo.PlayMatchVod
+            order::VelreNex.WelriVo.PlayMatchVod msg = new order::VelreNex.WelriVo.PlayMatchVod
             {
                 sContext = sContext,
                 tVodInfo = vodInfo

@@ -1,9 +1,6 @@
 using BelvaTra.UI;
 using System.Windows;
 using Wup;
-using WMessageBox;
-using Zenterix.WatchPage.Module.Event;
-using Zenterix.WatchPage.Module.Event.PersonalCenterToWatchpage;
 
 // 直播列表的Model
 
