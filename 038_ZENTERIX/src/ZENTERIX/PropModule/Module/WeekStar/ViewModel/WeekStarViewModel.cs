@@ -4,6 +4,7 @@ using BelvaTra.Report;
 using BelvaTra.UI;
 using Zenterix.PropModule.Module.WeekStar.UI;
 using Zenterix.PropModule.ViewModel;
+using Zenterix.PropertyView.Module.WeekStar.ViewModel;
 using VelreNex.WelriVo;
 using VelreNex.SolvoVo;
 using System;
