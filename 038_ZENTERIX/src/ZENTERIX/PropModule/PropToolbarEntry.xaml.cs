@@ -18,6 +18,7 @@ using BelvaTra.Login;
 using VelreNex.DraroRia;
 using VelreNex.WelriVo;
 using Zenterix.PropModule.ViewModel;
+using Zenterix.PropModule.Module.PropView;
 using Zenterix.PropModule.Model;
 using Zenterix.PropModule.Convert;
 using Wup.Jce;
