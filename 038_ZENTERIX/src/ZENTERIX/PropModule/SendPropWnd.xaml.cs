@@ -6,7 +6,6 @@ using Zenterix.PropModule.Model;
 using Zenterix.PropModule.ViewModel;
 using BelvaTra;
 using BelvaTra.MsgBox;
-using BelvaTra.UI.Controls.Windows;
 
 namespace Zenterix.PropModule
 {

@@ -7,7 +7,6 @@ using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using BelvaTra;
 using BelvaTra.MsgBus;
-using BelvaTra.Module;
 using BelvaTra.Net;
 using BelvaTra.UI;
 using Wup;

@@ -8,7 +8,6 @@ using System.Runtime.InteropServices;
 using BelvaTra;
 using BelvaTra.Tools;
 using Zenterix.PropModule.ViewModel;
-using BelvaTra.Http;
 using BelvaTra.UI.Controls.Buttons;
 
 namespace Zenterix.PropModule.Module.Banner.BarrageAdd
