@@ -76,6 +76,13 @@ namespace SolteRen
         {
             try
             {
+                // args is the main client's Base64 CrossStartArgs; its pipe is named after its process id.
+                var startArgs = Convert.FromBase64String(args).ByteToResp<CrossMsg.CrossStartArgs>();
+                FXService.Instance.Init("ZenterixPCLive", "pc_exe", startArgs.sChannel, "zenterix_pcexe", true, startArgs.bDevEnv, "SolteRen");
+                FXService.Instance.iSkinType = startArgs.iSkinType;
+                FXService.Instance.bUseSoftwareRenderMode = startArgs.bUseSoftwareRenderMode;
+                FXService.Instance.ExeGuid = startArgs.sGuid;
+
                 QiMei.UsingQiMei();
 
                 MsgService.RegisterCrossSend(OnRegisterCallCrossMsgBus);
@@ -98,7 +105,7 @@ namespace SolteRen
                 _pipeClient.ActionClosed = OnPipeClosed;
                 _pipeClient.ActionReceived = OnPipeReceived;
 
-                _pipeClient.Connect(args);
+                _pipeClient.Connect(string.Format("Watch_Cross_Msg__{0}", startArgs.iProcessId));
 
 
                 // Watchdog for the pipe. If the main app has not accepted the pipe within 15

@@ -4,3 +4,5 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("TorbeRen.MainFrame")]
 [assembly: InternalsVisibleTo("Zenterix.Person")]
 [assembly: InternalsVisibleTo("Zenterix.Tests")]
+// The live room process (107) speaks the watch pipe's internal cross messages (CrossReady, CrossWelrito, …).
+[assembly: InternalsVisibleTo("SolteRen")]

@@ -148,6 +148,11 @@ namespace BelvaTra.Net
         /// <summary>A room's live and chat broadcasts; a new room replaces the one registered before.</summary>
         public void RegChatGroup(long lPid, bool bReg = true, Action<JceRsp> actCall = null)
         {
+            if (_crossAgent != null)
+            {
+                _crossAgent.RegChatAndLive(lPid, bReg, actCall);
+                return;
+            }
             if (lPid <= 0)
             {
                 actCall?.Invoke(null);
@@ -169,6 +174,11 @@ namespace BelvaTra.Net
 
         public void RegGlobalGroup(string sGroup, bool bReg, Action<JceRsp> actCall = null)
         {
+            if (_crossAgent != null)
+            {
+                _crossAgent.RegGlobalGroup(sGroup, bReg, actCall);
+                return;
+            }
             if (string.IsNullOrEmpty(sGroup))
             {
                 actCall?.Invoke(null);
@@ -187,6 +197,11 @@ namespace BelvaTra.Net
         /// <summary>Groups of one user's messages (IM).</summary>
         public void WsRegP2PGroup(bool bReg, List<string> vGroup)
         {
+            if (_crossAgent != null)
+            {
+                _crossAgent.RegP2PGroup(bReg, vGroup);
+                return;
+            }
             if (vGroup == null || vGroup.Count == 0)
                 return;
             lock (_globalGroups)
@@ -249,7 +264,10 @@ namespace BelvaTra.Net
             if (req == null || req.reqPack == null)
                 return 0;
             req.iReqId = Interlocked.Increment(ref _reqId);
-            _ = SendAsync(req);
+            if (_crossAgent != null)
+                SendCross(req);
+            else
+                _ = SendAsync(req);
             return req.iReqId;
         }
 

@@ -1,0 +1,51 @@
+using System;
+using System.Windows;
+using System.Windows.Interop;
+using BelvaTra;
+using BelvaTra.Logging;
+
+namespace SolteRen
+{
+    /// <summary>
+    /// SolteRen.exe, the live room process the main client starts with one Base64 CrossStartArgs. The
+    /// window holds the watch page and stays hidden until the main client sends a room to enter.
+    /// </summary>
+    public class App : Application
+    {
+        /// <summary>Set where the room process can no longer be trusted; leaving the room then ends it.</summary>
+        public static bool bForceExitProcess { get; set; }
+
+        [STAThread]
+        public static void Main(string[] args)
+        {
+            LoggingImpl.Impl.UseLog4NetLogging("ZenterixPCLive", "SolteRen");
+            var app = new App();
+            app.Startup += (s, e) => app.OnStart(args.Length > 0 ? args[0] : "");
+            app.Run();
+        }
+
+        private void OnStart(string args)
+        {
+            try
+            {
+                var proxy = MainExeProxy.Instance;
+                var wnd = new Window { Title = "SolteRen", ShowInTaskbar = false };
+                wnd.Content = proxy.WatchPlug.CreateElement();
+                MainWindow = wnd;
+                FXService.Instance.MainWnd = wnd;
+                ShutdownMode = ShutdownMode.OnExplicitShutdown;
+
+                proxy.Init(args);
+
+                long handle = new WindowInteropHelper(wnd).EnsureHandle().ToInt64();
+                long topHandle = new WindowInteropHelper(FXService.Instance.GetTopWnd()).EnsureHandle().ToInt64();
+                proxy.CrossReady(false, handle, topHandle);
+            }
+            catch (Exception ex)
+            {
+                LogHelper.LogError(ex.ToString());
+                Shutdown(1);
+            }
+        }
+    }
+}
