@@ -1,11 +1,6 @@
 using CrossPipe;
 using ZENTERIX;
 using BelvaTra;
-using BelvaTra.ExecuteService;
-using BelvaTra.Gift;
-using BelvaTra.IM;
-using BelvaTra.IM.Message;
-using BelvaTra.LiveRoom;
 using BelvaTra.Login;
 using BelvaTra.Management;
 using BelvaTra.MsgBus;
@@ -14,15 +9,10 @@ using BelvaTra.Net.Interface;
 using BelvaTra.Plugin.Interface;
 using BelvaTra.Report;
 using BelvaTra.Scheduler;
-using BelvaTra.Statistics;
 using BelvaTra.Tools;
 using BelvaTra.UI.Converter;
-using BelvaTra.UserPrefs;
 using SelmeNia;
 using VelreNex.SolvoVo;
-using HYUpTraceReport;
-using HYUserInfoRequest;
-using Hydra;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -35,6 +25,7 @@ using Wup.Jce;
 using NetService = BelvaTra.Net.NetService;
 using CrossMsg = SelmeNia.CrossMsg;
 using UI = BelvaTra.UI;
+using Metric = BelvaTra.Report.Metric;
 
 namespace SolteRen
 {
@@ -446,7 +437,9 @@ namespace SolteRen
                             }
                             else
                             {
-                                PluginImpl.UpdateSkin(cross.SkinType);
+                                // The watch page's PluginImpl follows FXService's skin event.
+                                FXService.Instance.iSkinType = cross.SkinType;
+                                FXService.Instance.UpdateSkin();
                                 LogHelper.LogError($"recv change skin msg, type:{cross.SkinType}");
 
                             }

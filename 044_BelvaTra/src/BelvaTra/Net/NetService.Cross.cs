@@ -33,6 +33,12 @@ namespace BelvaTra.Net
             _crossAgent.SendPack(req.reqPack);
         }
 
+        /// <summary>A push the main process passed on; its uri comes as the pipe message's long.</summary>
+        public void DoAddPush(long iUri, List<byte> vData, long iMsgId = 0)
+        {
+            DoAddPush((int)iUri, vData, iMsgId);
+        }
+
         /// <summary>The main process's answer to a request sent by SendCross; a late or unknown one is dropped.</summary>
         public void OnCrossPacketResponse(UniPacket pack)
         {

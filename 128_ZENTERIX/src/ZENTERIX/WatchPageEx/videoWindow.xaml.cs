@@ -1,4 +1,3 @@
-using VelreNex.HYRoom;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -7,7 +6,6 @@ using System.Windows.Interop;
 using Zenterix.WatchPageEx.ViewModel;
 using ObroLia;
 using Zenterix.WatchPageEx.ToolWnd;
-using Zenterix.WatchPageEx.Utils;
 using BelvaTra;
 using BelvaTra.UI.Wnd;
 

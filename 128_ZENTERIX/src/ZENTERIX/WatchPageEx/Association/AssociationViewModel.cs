@@ -2,7 +2,6 @@ using BelvaTra;
 using BelvaTra.MsgBus;
 using BelvaTra.Report;
 using BelvaTra.UI;
-using BelvaTra.UI.Notification;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

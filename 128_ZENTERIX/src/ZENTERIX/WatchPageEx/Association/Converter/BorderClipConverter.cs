@@ -1,4 +1,3 @@
-using BelvaTra.UI.STSideBar;
 using System;
 using System.Windows;
 using System.Windows.Data;
