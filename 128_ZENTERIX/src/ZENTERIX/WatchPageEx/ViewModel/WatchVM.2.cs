@@ -126,22 +126,6 @@ namespace Zenterix.WatchPageEx.ViewModel
             }
         }
 
-        internal enum AICaptionTsType
-        {
-            tsPTS = 0,
-            tsSeiPts = 1
-        }
-
-        internal class AICaptionInfo
-        {
-            public long lId = -1;
-            public long lStartTs = 0;
-            public long lEndTs = 0;
-            public AICaptionTsType eTsType;
-            public long lInternal;
-            public string sCaption = "";
-        }
-
 
 
         public enum EPayLiveLimitType
@@ -199,14 +183,6 @@ namespace Zenterix.WatchPageEx.ViewModel
             Type_TeamFight = 2,
         }
         #endregion
-
-        public struct RECT
-        {
-            public int Left;
-            public int Top;
-            public int Right;
-            public int Bottom;
-        }
 
         private void OnCallUserProfile(TafRsp tafRsp, BeginLiving beginLiving, GameLiveHlsInfo historyVideoInfo)
         {
