@@ -18,9 +18,12 @@ namespace SolteRen
         [STAThread]
         public static void Main(string[] args)
         {
+            // Only the main client starts it, always with its start argument.
+            if (args.Length == 0)
+                return;
             LoggingImpl.Impl.UseLog4NetLogging("ZenterixPCLive", "SolteRen");
             var app = new App();
-            app.Startup += (s, e) => app.OnStart(args.Length > 0 ? args[0] : "");
+            app.Startup += (s, e) => app.OnStart(args[0]);
             app.Run();
         }
 
