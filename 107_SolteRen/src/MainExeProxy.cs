@@ -1,11 +1,6 @@
 using CrossPipe;
 using ZENTERIX;
 using BelvaTra;
-using BelvaTra.ExecuteService;
-using BelvaTra.Gift;
-using BelvaTra.IM;
-using BelvaTra.IM.Message;
-using BelvaTra.LiveRoom;
 using BelvaTra.Login;
 using BelvaTra.Management;
 using BelvaTra.MsgBus;
@@ -14,15 +9,10 @@ using BelvaTra.Net.Interface;
 using BelvaTra.Plugin.Interface;
 using BelvaTra.Report;
 using BelvaTra.Scheduler;
-using BelvaTra.Statistics;
 using BelvaTra.Tools;
 using BelvaTra.UI.Converter;
-using BelvaTra.UserPrefs;
 using SelmeNia;
 using VelreNex.SolvoVo;
-using HYUpTraceReport;
-using HYUserInfoRequest;
-using Hydra;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -35,6 +25,7 @@ using Wup.Jce;
 using NetService = BelvaTra.Net.NetService;
 using CrossMsg = SelmeNia.CrossMsg;
 using UI = BelvaTra.UI;
+using Metric = BelvaTra.Report.Metric;
 
 namespace SolteRen
 {
@@ -76,6 +67,13 @@ namespace SolteRen
         {
             try
             {
+                // args is the main client's Base64 CrossStartArgs; its pipe is named after its process id.
+                var startArgs = Convert.FromBase64String(args).ByteToResp<CrossMsg.CrossStartArgs>();
+                FXService.Instance.Init("ZenterixPCLive", "pc_exe", startArgs.sChannel, "zenterix_pcexe", true, startArgs.bDevEnv, "SolteRen");
+                FXService.Instance.iSkinType = startArgs.iSkinType;
+                FXService.Instance.bUseSoftwareRenderMode = startArgs.bUseSoftwareRenderMode;
+                FXService.Instance.ExeGuid = startArgs.sGuid;
+
                 QiMei.UsingQiMei();
 
                 MsgService.RegisterCrossSend(OnRegisterCallCrossMsgBus);
@@ -98,7 +96,7 @@ namespace SolteRen
                 _pipeClient.ActionClosed = OnPipeClosed;
                 _pipeClient.ActionReceived = OnPipeReceived;
 
-                _pipeClient.Connect(args);
+                _pipeClient.Connect(string.Format("Watch_Cross_Msg__{0}", startArgs.iProcessId));
 
 
                 // Watchdog for the pipe. If the main app has not accepted the pipe within 15
@@ -439,7 +437,9 @@ namespace SolteRen
                             }
                             else
                             {
-                                PluginImpl.UpdateSkin(cross.SkinType);
+                                // The watch page's PluginImpl follows FXService's skin event.
+                                FXService.Instance.iSkinType = cross.SkinType;
+                                FXService.Instance.UpdateSkin();
                                 LogHelper.LogError($"recv change skin msg, type:{cross.SkinType}");
 
                             }
