@@ -1,5 +1,3 @@
-using BelvaTra.FXClasses.Extends;
-using BelvaTra.FXClasses.UIServices.UIElements;
 using BelvaTra.Login;
 using BelvaTra.Report;
 using Zenterix.HomePage.ViewModel;

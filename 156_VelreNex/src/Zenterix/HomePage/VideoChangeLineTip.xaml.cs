@@ -1,4 +1,3 @@
-using BelvaTra.FXClasses.UIServices.UIElements;
 using BelvaTra.Report;
 using Zenterix.HomePage.ViewModel;
 using System.Windows;

@@ -34,6 +34,7 @@ namespace Zenterix.HomePage
             processMgr.EventVideoBuffer += ProcessMgr_EventVideoBuffer;
             HomePageVm.Instance._processManager = processMgr;
             VideoGrid.IsVisibleChanged += VideoLayout_IsVisibleChanged;
+            BelvaTra.Net.NetService.Instance.RegisterSignal(1200000, OnCallVoiceMuteNotice, () => IsVisible == true);
         }
 
         #region 界面回调
@@ -78,6 +79,7 @@ namespace Zenterix.HomePage
                     }
 
                     processMgr.ExitAllOrderBroadcastGroup();
+                    processMgr.UnRegisterSensitiveMute();
 
                     if (videoToolWindow != null)
                     {

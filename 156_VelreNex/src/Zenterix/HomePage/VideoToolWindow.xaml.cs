@@ -13,7 +13,7 @@ using BelvaTra.UI.Controls.Buttons;
 using BelvaTra.UI.Wnd;
 
 using Zenterix.HomePage.Model;
-using Zenterix.HomePage.Util;
+using Zenterix.VideoManagerWindow.VodPlayer;
 using Zenterix.HomePage.ViewModel;
 
 namespace Zenterix.HomePage

@@ -9,11 +9,9 @@ using System.Threading;
 using System.Timers;
 using Zenterix.HomePage.Model;
 using Zenterix.HomePage.ViewModel;
+using Zenterix.HomePageEx2.PlayerModel;
 using BelvaTra;
 using BelvaTra.Component.Player;
-using BelvaTra.Component.VSdk;
-using BelvaTra.Component.VSdk.Model;
-using BelvaTra.Component.VSdk.Wup;
 using BelvaTra.Management;
 using BelvaTra.Net;
 using BelvaTra.Report;
@@ -22,7 +20,7 @@ using Timer = System.Timers.Timer;
 namespace Zenterix.HomePage.VideoFunc
 {
     // 与进程管理相关逻辑都到这里做，实现播放流程的开启和关闭
-    class ProcessManager
+    partial class ProcessManager
     {
         #region 成员变量
 
@@ -168,6 +166,7 @@ namespace Zenterix.HomePage.VideoFunc
                 {
                     // Push subscriptions are refreshed only for streams that have a stream name.
                     RequestOrderBroadcastConfig(streamInfo);
+                    RequestSensitiveMuteConfig(streamInfo);
                 }
 
                 this.IsLiving = true;

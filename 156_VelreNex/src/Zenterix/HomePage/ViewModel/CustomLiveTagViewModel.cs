@@ -7,9 +7,7 @@ using System.Collections.ObjectModel;
 using System.Collections.Concurrent;
 using System.Timers;
 using BelvaTra.UI;
-using Zenterix.HomePage.Common;
 using Zenterix.HomePage.Model;
-using Zenterix.HomePage.Message;
 
 namespace Zenterix.HomePage.ViewModel
 {

@@ -1,5 +1,4 @@
 using BelvaTra;
-using BelvaTra.Http;
 using BelvaTra.Log;
 using BelvaTra.Login;
 using BelvaTra.MsgBox;
@@ -8,10 +7,6 @@ using BelvaTra.Net;
 using BelvaTra.Report;
 using BelvaTra.UI;
 using Zenterix.HomePage.Model;
-using Zenterix.HomePage.View;
-using BelvaTra.FileCacheSys;
-using BelvaTra.MsgCallback;
-using BelvaTra.ResLoader;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
