@@ -7,3 +7,4 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("Zenterix.Person")]
 [assembly: InternalsVisibleTo("Zenterix.Tests")]
 [assembly: InternalsVisibleTo("Zenterix.SearchPage")]
+[assembly: InternalsVisibleTo("Zenterix.HomePage")]

@@ -387,7 +387,7 @@ namespace Zenterix.HomePage.VideoFunc
                 {
                     if (!System.IO.Directory.Exists(logPath))
                         System.IO.Directory.CreateDirectory(logPath);
-                    base64LogPath = Convert.ToBase64String(UTF8Encoding.UTF8.GetBytes(logPath));
+                    base64LogPath = System.Convert.ToBase64String(UTF8Encoding.UTF8.GetBytes(logPath));
                 }
                 catch { }
 
@@ -706,7 +706,7 @@ namespace Zenterix.HomePage.VideoFunc
                     {
                         var clsStopNotice = new QuaneRex.StopNotice { iRet = 1 };
                         _writePipe?.SendToCPlusProtocal(clsStopNotice);
-                        BelvaTra.Report.LogHelper.LogInfo("Need Pause on pipe connect!!!!!!!");
+                        LogHelper.LogInfo("Need Pause on pipe connect!!!!!!!");
                     }
                 }
             }
@@ -896,16 +896,16 @@ namespace Zenterix.HomePage.VideoFunc
             {
                 if (null == rsp)
                 {
-                    BelvaTra.Report.LogHelper.LogError("kSecPackTypeVideoBufferReq rsp is null");
+                    LogHelper.LogError("kSecPackTypeVideoBufferReq rsp is null");
                     return;
                 }
                 var clsRsp = Wup.WupHelper.ByteToResp<QuaneRex.VideoBufferReq>(rsp.vData.ToArray());
                 if (null == clsRsp)
                 {
-                    BelvaTra.Report.LogHelper.LogError("kSecPackTypeVideoBufferReq rsp.vData is null");
+                    LogHelper.LogError("kSecPackTypeVideoBufferReq rsp.vData is null");
                     return;
                 }
-                BelvaTra.Report.LogHelper.LogInfo(string.Format("kSecPackTypeVideoBufferReq is arrive, VideoBufferReq.iRet = {0}", clsRsp.iRet));
+                LogHelper.LogInfo(string.Format("kSecPackTypeVideoBufferReq is arrive, VideoBufferReq.iRet = {0}", clsRsp.iRet));
                 // The decoded request is passed as the event sender.
                 EventVideoBuffer?.Invoke(clsRsp, null);
             }
@@ -1120,7 +1120,7 @@ namespace Zenterix.HomePage.VideoFunc
                     OnCallRsp = GetOrderBroadcastAction
                 };
                 NetService.Instance.Req(tafReq);
-                BelvaTra.Report.LogHelper.LogInfo("GetOrderBroadcastInfo, sStreamName: " + streamInfo.sStreamName);
+                LogHelper.LogInfo("GetOrderBroadcastInfo, sStreamName: " + streamInfo.sStreamName);
             }
             catch
             {
@@ -1134,20 +1134,20 @@ namespace Zenterix.HomePage.VideoFunc
             {
                 if (null == obj || obj.retCode != 0 || null == obj.rspPack)
                 {
-                    BelvaTra.Report.LogHelper.LogInfo("GetOrderBroadcastInfoReq is received. TafRsp is null");
+                    LogHelper.LogInfo("GetOrderBroadcastInfoReq is received. TafRsp is null");
                     return;
                 }
 
                 var rsp = Wup.WupHelper.PacketToResp<ZENTERIX.GetOrderBroadcastInfoRsp>(obj.rspPack);
                 if (null == rsp)
                 {
-                    BelvaTra.Report.LogHelper.LogInfo("GetOrderBroadcastInfoRsp is null");
+                    LogHelper.LogInfo("GetOrderBroadcastInfoRsp is null");
                     return;
                 }
 
                 if (rsp.ret != 0)
                 {
-                    BelvaTra.Report.LogHelper.LogInfo("GetOrderBroadcastInfoRsp ret error!");
+                    LogHelper.LogInfo("GetOrderBroadcastInfoRsp ret error!");
                     return;
                 }
 
@@ -1227,7 +1227,7 @@ namespace Zenterix.HomePage.VideoFunc
                             ZENTERIX.VoiceMuteJsonInfo voice_mute = new ZENTERIX.VoiceMuteJsonInfo();
                             voice_mute.ReadFrom(jce_in);
                             NoticeVoiceMute(voice_mute.sMuteInfo);
-                            BelvaTra.Report.LogHelper.LogInfo(string.Format("recv mute notice info:{0}", voice_mute.sMuteInfo));
+                            LogHelper.LogInfo(string.Format("recv mute notice info:{0}", voice_mute.sMuteInfo));
                             break;
                         }
                     default:

@@ -26,7 +26,7 @@ using Zenterix.HomePage.VideoFunc;
 
 namespace Zenterix.HomePage.ViewModel
 {
-    public class HomePageVm : ViewModelBase
+    public partial class HomePageVm : ViewModelBase
     {
         #region public param 
 
@@ -2515,7 +2515,7 @@ namespace Zenterix.HomePage.ViewModel
 
                 VideoLineItem defaultLine = null;
                 _iDefaultBitRateFromServer = tNotice.iPCDefaultBitRate;
-                StreamFunc.GetStreamLine(tNotice, ref defaultLine, ref vlines, LiveBitRate);
+                StreamFunc.GetStreamLine(tNotice, ref defaultLine, ref vlines, LiveBitRate, bPlayerSupportH265);
 
                 var outstream = SelectPlayOutStream(defaultLine);
 
@@ -2596,8 +2596,8 @@ namespace Zenterix.HomePage.ViewModel
         }
 
         private long lLastLivingPid = 0;
-        private long lLastLivingTid = 0;
-        private long lLastLivingSid = 0;
+        internal long lLastLivingTid = 0;
+        internal long lLastLivingSid = 0;
         private long iLastLivingGameId = 0;
         
         /// <summary>

@@ -44,5 +44,16 @@ namespace BelvaTra.UI.Controls.Buttons
             get { return (Brush)GetValue(PushForegroundProperty); }
             set { SetValue(PushForegroundProperty, value); }
         }
+
+        public static readonly DependencyProperty TextDecorationsProperty =
+            DependencyProperty.Register("TextDecorations", typeof(TextDecorationCollection), typeof(FXTextButton));
+        /// <summary>
+        /// Decorations of the text content (the home page underlines its login link on hover).
+        /// </summary>
+        public TextDecorationCollection TextDecorations
+        {
+            get { return (TextDecorationCollection)GetValue(TextDecorationsProperty); }
+            set { SetValue(TextDecorationsProperty, value); }
+        }
     }
 }
