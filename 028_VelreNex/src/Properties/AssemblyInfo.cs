@@ -8,3 +8,4 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("Zenterix.Tests")]
 [assembly: InternalsVisibleTo("Zenterix.SearchPage")]
 [assembly: InternalsVisibleTo("Zenterix.HomePage2")]
+[assembly: InternalsVisibleTo("Zenterix.HomePage")]

@@ -9,11 +9,9 @@ using System.Threading;
 using System.Timers;
 using Zenterix.HomePage.Model;
 using Zenterix.HomePage.ViewModel;
+using Zenterix.HomePageEx2.PlayerModel;
 using BelvaTra;
 using BelvaTra.Component.Player;
-using BelvaTra.Component.VSdk;
-using BelvaTra.Component.VSdk.Model;
-using BelvaTra.Component.VSdk.Wup;
 using BelvaTra.Management;
 using BelvaTra.Net;
 using BelvaTra.Report;
@@ -22,7 +20,7 @@ using Timer = System.Timers.Timer;
 namespace Zenterix.HomePage.VideoFunc
 {
     // 与进程管理相关逻辑都到这里做，实现播放流程的开启和关闭
-    class ProcessManager
+    partial class ProcessManager
     {
         #region 成员变量
 
@@ -168,6 +166,7 @@ namespace Zenterix.HomePage.VideoFunc
                 {
                     // Push subscriptions are refreshed only for streams that have a stream name.
                     RequestOrderBroadcastConfig(streamInfo);
+                    RequestSensitiveMuteConfig(streamInfo);
                 }
 
                 this.IsLiving = true;
@@ -388,7 +387,7 @@ namespace Zenterix.HomePage.VideoFunc
                 {
                     if (!System.IO.Directory.Exists(logPath))
                         System.IO.Directory.CreateDirectory(logPath);
-                    base64LogPath = Convert.ToBase64String(UTF8Encoding.UTF8.GetBytes(logPath));
+                    base64LogPath = System.Convert.ToBase64String(UTF8Encoding.UTF8.GetBytes(logPath));
                 }
                 catch { }
 
@@ -707,7 +706,7 @@ namespace Zenterix.HomePage.VideoFunc
                     {
                         var clsStopNotice = new QuaneRex.StopNotice { iRet = 1 };
                         _writePipe?.SendToCPlusProtocal(clsStopNotice);
-                        BelvaTra.Report.LogHelper.LogInfo("Need Pause on pipe connect!!!!!!!");
+                        LogHelper.LogInfo("Need Pause on pipe connect!!!!!!!");
                     }
                 }
             }
@@ -897,16 +896,16 @@ namespace Zenterix.HomePage.VideoFunc
             {
                 if (null == rsp)
                 {
-                    BelvaTra.Report.LogHelper.LogError("kSecPackTypeVideoBufferReq rsp is null");
+                    LogHelper.LogError("kSecPackTypeVideoBufferReq rsp is null");
                     return;
                 }
                 var clsRsp = Wup.WupHelper.ByteToResp<QuaneRex.VideoBufferReq>(rsp.vData.ToArray());
                 if (null == clsRsp)
                 {
-                    BelvaTra.Report.LogHelper.LogError("kSecPackTypeVideoBufferReq rsp.vData is null");
+                    LogHelper.LogError("kSecPackTypeVideoBufferReq rsp.vData is null");
                     return;
                 }
-                BelvaTra.Report.LogHelper.LogInfo(string.Format("kSecPackTypeVideoBufferReq is arrive, VideoBufferReq.iRet = {0}", clsRsp.iRet));
+                LogHelper.LogInfo(string.Format("kSecPackTypeVideoBufferReq is arrive, VideoBufferReq.iRet = {0}", clsRsp.iRet));
                 // The decoded request is passed as the event sender.
                 EventVideoBuffer?.Invoke(clsRsp, null);
             }
@@ -1121,7 +1120,7 @@ namespace Zenterix.HomePage.VideoFunc
                     OnCallRsp = GetOrderBroadcastAction
                 };
                 NetService.Instance.Req(tafReq);
-                BelvaTra.Report.LogHelper.LogInfo("GetOrderBroadcastInfo, sStreamName: " + streamInfo.sStreamName);
+                LogHelper.LogInfo("GetOrderBroadcastInfo, sStreamName: " + streamInfo.sStreamName);
             }
             catch
             {
@@ -1135,20 +1134,20 @@ namespace Zenterix.HomePage.VideoFunc
             {
                 if (null == obj || obj.retCode != 0 || null == obj.rspPack)
                 {
-                    BelvaTra.Report.LogHelper.LogInfo("GetOrderBroadcastInfoReq is received. TafRsp is null");
+                    LogHelper.LogInfo("GetOrderBroadcastInfoReq is received. TafRsp is null");
                     return;
                 }
 
                 var rsp = Wup.WupHelper.PacketToResp<ZENTERIX.GetOrderBroadcastInfoRsp>(obj.rspPack);
                 if (null == rsp)
                 {
-                    BelvaTra.Report.LogHelper.LogInfo("GetOrderBroadcastInfoRsp is null");
+                    LogHelper.LogInfo("GetOrderBroadcastInfoRsp is null");
                     return;
                 }
 
                 if (rsp.ret != 0)
                 {
-                    BelvaTra.Report.LogHelper.LogInfo("GetOrderBroadcastInfoRsp ret error!");
+                    LogHelper.LogInfo("GetOrderBroadcastInfoRsp ret error!");
                     return;
                 }
 
@@ -1228,7 +1227,7 @@ namespace Zenterix.HomePage.VideoFunc
                             ZENTERIX.VoiceMuteJsonInfo voice_mute = new ZENTERIX.VoiceMuteJsonInfo();
                             voice_mute.ReadFrom(jce_in);
                             NoticeVoiceMute(voice_mute.sMuteInfo);
-                            BelvaTra.Report.LogHelper.LogInfo(string.Format("recv mute notice info:{0}", voice_mute.sMuteInfo));
+                            LogHelper.LogInfo(string.Format("recv mute notice info:{0}", voice_mute.sMuteInfo));
                             break;
                         }
                     default:

@@ -1,5 +1,4 @@
 using BelvaTra;
-using BelvaTra.Http;
 using BelvaTra.Log;
 using BelvaTra.Login;
 using BelvaTra.MsgBox;
@@ -8,10 +7,6 @@ using BelvaTra.Net;
 using BelvaTra.Report;
 using BelvaTra.UI;
 using Zenterix.HomePage.Model;
-using Zenterix.HomePage.View;
-using BelvaTra.FileCacheSys;
-using BelvaTra.MsgCallback;
-using BelvaTra.ResLoader;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -31,7 +26,7 @@ using Zenterix.HomePage.VideoFunc;
 
 namespace Zenterix.HomePage.ViewModel
 {
-    public class HomePageVm : ViewModelBase
+    public partial class HomePageVm : ViewModelBase
     {
         #region public param 
 
@@ -2520,7 +2515,7 @@ namespace Zenterix.HomePage.ViewModel
 
                 VideoLineItem defaultLine = null;
                 _iDefaultBitRateFromServer = tNotice.iPCDefaultBitRate;
-                StreamFunc.GetStreamLine(tNotice, ref defaultLine, ref vlines, LiveBitRate);
+                StreamFunc.GetStreamLine(tNotice, ref defaultLine, ref vlines, LiveBitRate, bPlayerSupportH265);
 
                 var outstream = SelectPlayOutStream(defaultLine);
 
@@ -2601,8 +2596,8 @@ namespace Zenterix.HomePage.ViewModel
         }
 
         private long lLastLivingPid = 0;
-        private long lLastLivingTid = 0;
-        private long lLastLivingSid = 0;
+        internal long lLastLivingTid = 0;
+        internal long lLastLivingSid = 0;
         private long iLastLivingGameId = 0;
         
         /// <summary>
