@@ -20,7 +20,7 @@ namespace Zenterix.HomePage2
             return new List<string>() { 
                 typeof(BelvaTra.Login.LoginStateChangeNotcie).ToString(),
                 typeof(VelreNex.SolvoVo.RefreshPage).ToString(),
-                typeof(VelreNex.WelriVo.ExperimentInfo).ToString(),
+                typeof(ExperimentInfo).ToString(),
                 typeof(VelreNex.NORRORIA.SecPack.SecDownloadRsp).ToString()}; // 消息路由
         }
         /// <summary>

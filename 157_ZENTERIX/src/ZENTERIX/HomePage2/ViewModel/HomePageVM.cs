@@ -39,7 +39,6 @@ using VelreNex.NORRORIA.SecPack;
 using QuaneRex;
 using TafRsp = BelvaTra.Net.TafRsp;
 using TafReq = BelvaTra.Net.TafReq;
-using ExperimentInfo = VelreNex.WelriVo.ExperimentInfo;
 
 public class HomePageVM : ViewModelBase
     {

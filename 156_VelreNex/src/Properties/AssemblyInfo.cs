@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// 157 (Zenterix.HomePage2) runs its player process through the pipe servers this part compiles.
+[assembly: InternalsVisibleTo("Zenterix.HomePage2")]
