@@ -1,6 +1,5 @@
 using System.Text;
 using Wup.Jce;
-using Wup.Jce.Map;
 
 namespace ZENTERIX
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using Wup.Jce;
-using Wup.Jce.Map;
 
 namespace ZENTERIX
 {

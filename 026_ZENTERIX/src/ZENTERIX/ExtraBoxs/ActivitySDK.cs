@@ -7,7 +7,6 @@ using BelvaTra.Plugin.Interface;
 using BelvaTra.UI;
 using VelreNex.Applet;
 using VelreNex.WelriVo;
-using VelreNex.HYShader;
 using VelreNex.SolvoVo;
 using VelreNex.GameStation;
 using Zenterix.ExtraBoxs.Model;

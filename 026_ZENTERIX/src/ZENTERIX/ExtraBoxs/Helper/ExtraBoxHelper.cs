@@ -10,7 +10,7 @@ using BelvaTra.Log;
 using BelvaTra.Tools;
 using QRCoder;
 
-namespace Zenterix.ExtraBoxs.Helper
+namespace Zenterix.ExtraBoxs
 {
     public class ExtraBoxHelper
     {

@@ -2,7 +2,6 @@ using BelvaTra;
 using BelvaTra.Log;
 using BelvaTra.Shader.Gray;
 using BelvaTra.UI;
-using Zenterix.ExtraBoxs.Helper;
 using Zenterix.ExtraBoxs.Module.AnchorRecommend.ViewModel;
 using System;
 using System.Runtime.InteropServices;

@@ -1,10 +1,8 @@
-using BelvaTra.Frame;
 using BelvaTra.Log;
 using BelvaTra.Shader.Gray;
 using BelvaTra.Tools;
 using BelvaTra.UI;
 using BelvaTra.UI.Controls.Buttons;
-using Zenterix.ExtraBoxs.Helper;
 using Zenterix.ExtraBoxs.Module.AnchorRecommend.ViewModel;
 using System;
 using System.Windows;

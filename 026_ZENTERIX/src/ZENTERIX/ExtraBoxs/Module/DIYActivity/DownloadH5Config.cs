@@ -4,7 +4,6 @@ using System;
 using System.IO;
 using System.Xml;
 using BelvaTra.Log;
-using Zenterix.ExtraBoxs.Module.DIYActivity.Event;
 using System.Windows;
 
 namespace Zenterix.ExtraBoxs.Module.DIYActivity

@@ -3,7 +3,6 @@ using BelvaTra.Log;
 using BelvaTra.MsgBox;
 using BelvaTra.Net;
 using BelvaTra.UI.Controls.Buttons;
-using Zenterix.ExtraBoxs.Helper;
 using Zenterix.ExtraBoxs.Module.GambleView.Model;
 using Zenterix.ExtraBoxs.Module.GambleView.ViewModel;
 using System;

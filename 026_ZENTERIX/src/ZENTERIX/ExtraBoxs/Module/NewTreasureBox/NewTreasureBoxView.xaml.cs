@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using Zenterix.ExtraBoxs.Module.NewTreasureBox.ViewModel;
 
 namespace Zenterix.ExtraBoxs.Module.NewTreasureBox
 {

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Interop;
 using BelvaTra;
-using Zenterix.ExtraBoxs.Module.NewTreasureBox.ViewModel;
 using BelvaTra.Shader.Gray;
 using BelvaTra.UI;
 

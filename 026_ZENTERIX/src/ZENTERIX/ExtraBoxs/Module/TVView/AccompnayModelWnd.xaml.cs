@@ -1,9 +1,7 @@
 using BelvaTra;
-using BelvaTra.Common;
 using VelreNex.WelriVo;
 using Zenterix.ExtraBoxs.Module.TVView.Model;
 using Zenterix.ExtraBoxs.Module.TVView.ViewModel;
-using Zenterix.ExtraBoxs.Module.TVView.Util;
 using System;
 using System.Windows;
 using System.Windows.Controls;

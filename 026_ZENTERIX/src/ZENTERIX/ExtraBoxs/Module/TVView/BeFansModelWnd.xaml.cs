@@ -2,7 +2,6 @@ using BelvaTra;
 using VelreNex.WelriVo;
 using Zenterix.ExtraBoxs.Module.TVView.Model;
 using Zenterix.ExtraBoxs.Module.TVView.ViewModel;
-using Zenterix.ExtraBoxs.Module.TVView.Util;
 using System;
 using System.Windows;
 using System.Windows.Controls;

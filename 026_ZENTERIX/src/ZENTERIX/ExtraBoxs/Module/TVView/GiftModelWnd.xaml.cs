@@ -3,7 +3,6 @@ using BelvaTra.Report;
 using VelreNex.WelriVo;
 using Zenterix.ExtraBoxs.Module.TVView.Model;
 using Zenterix.ExtraBoxs.Module.TVView.ViewModel;
-using Zenterix.ExtraBoxs.Module.TVView.Util;
 using System;
 using System.Windows;
 using System.Windows.Controls;

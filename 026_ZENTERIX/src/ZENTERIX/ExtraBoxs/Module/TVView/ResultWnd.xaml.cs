@@ -1,7 +1,5 @@
 using Zenterix.ExtraBoxs.Module.TVView.ViewModel;
 using BelvaTra;
-using BelvaTra.Controls.Animation.Show.Notifier;
-using BelvaTra.Framework;
 using System;
 using System.Diagnostics;
 using System.Windows;

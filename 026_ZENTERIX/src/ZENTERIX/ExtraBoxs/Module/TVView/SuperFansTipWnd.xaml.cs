@@ -1,8 +1,6 @@
 using Zenterix.ExtraBoxs.Module.TVView.Model;
 using Zenterix.ExtraBoxs.Module.TVView.ViewModel;
 using BelvaTra;
-using BelvaTra.Controls.Animation.Show.Notifier;
-using BelvaTra.Framework;
 using VelreNex.WelriVo;
 using System;
 using System.Windows;

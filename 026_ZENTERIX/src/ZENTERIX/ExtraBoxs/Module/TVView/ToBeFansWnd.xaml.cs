@@ -1,6 +1,4 @@
 using Zenterix.ExtraBoxs.Module.TVView.ViewModel;
-using BelvaTra.Controls.Animation.Show.Notifier;
-using BelvaTra.Framework;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,6 +1,4 @@
 using BelvaTra;
-using BelvaTra.Controls.Animation.Show.Notifier;
-using BelvaTra.Framework;
 using BelvaTra.UI;
 using System;
 using System.Threading;

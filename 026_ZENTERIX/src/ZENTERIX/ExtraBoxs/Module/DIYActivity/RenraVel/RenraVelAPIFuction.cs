@@ -4,13 +4,12 @@ using BelvaTra.MsgBox;
 using BelvaTra.Report;
 using BelvaTra.Tools;
 using BelvaTra.UI;
-using BelvaTra.WebViewProxy.H5SDK;
-using BelvaTra.WebViewProxy.H5SDK.Parameters;
-using BelvaTra.WebViewProxy.H5SDK.Responses;
+using BelvaTra.WebViewCtrl.H5SDK;
+using BelvaTra.WebViewCtrl.H5SDK.Parameters;
+using BelvaTra.WebViewCtrl.H5SDK.Responses;
 using VelreNex;
 using VelreNex.Applet;
 using VelreNex.WelriVo;
-using VelreNex.HYOrs;
 using ZENTERIX;
 using VelreNex.SolvoVo;
 using ElteVio;
@@ -121,7 +120,7 @@ namespace Zenterix.ExtraBoxs.Module.DIYActivity.RenraVel {
 						res.sign = userProfile.tUserBase.sSign;
 						res.sex = userProfile.tUserBase.iGender.ToString();
                     }
-					res.nobleInfo = new BelvaTra.WebViewProxy.H5SDK.Responses.NobleInfo();
+					res.nobleInfo = new BelvaTra.WebViewCtrl.H5SDK.Responses.NobleInfo();
 					res.nobleInfo.uid=res.uid;
 					
 					if (null != noblinfo && noblinfo.lUid == res.uid)
@@ -131,7 +130,7 @@ namespace Zenterix.ExtraBoxs.Module.DIYActivity.RenraVel {
 						res.nobleInfo.validDate = (int)noblinfo.lValidDate;
 						res.nobleInfo.nobleName = noblinfo.sNobleName;
 						res.nobleInfo.nobleNick = res.name;
-						res.nobleInfo.channelInfo = new BelvaTra.WebViewProxy.H5SDK.Responses.ChannelInfo();
+						res.nobleInfo.channelInfo = new BelvaTra.WebViewCtrl.H5SDK.Responses.ChannelInfo();
 						res.nobleInfo.channelInfo.tid = DIYActivityModel.Instance.lPid;
 						res.nobleInfo.channelInfo.sid = DIYActivityModel.Instance.lPid;
 						res.nobleInfo.channelInfo.pid = DIYActivityModel.Instance.lPid;

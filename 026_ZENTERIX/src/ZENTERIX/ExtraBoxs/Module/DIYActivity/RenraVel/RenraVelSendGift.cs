@@ -1,7 +1,6 @@
 using ZENTERIX;
 using ElteVio;
 using VelreNex;
-using VelreNex.Base;
 using VelreNex.WelriVo;
 using VelreNex.SolvoVo;
 using System;
@@ -11,7 +10,6 @@ using Zenterix.ExtraBoxs.Module.DIYActivity.ViewModel;
 using BelvaTra.MsgBox;
 using BelvaTra;
 using BelvaTra.Login;
-using VelreNex.HYOrs;
 
 namespace Zenterix.ExtraBoxs.Module.DIYActivity.RenraVel
 {

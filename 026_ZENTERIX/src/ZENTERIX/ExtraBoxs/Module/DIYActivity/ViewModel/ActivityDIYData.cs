@@ -1,4 +1,3 @@
-using Zenterix.ExtraBoxs.ViewModel;
 using System;
 using System.Windows;
 using System.Collections.Generic;

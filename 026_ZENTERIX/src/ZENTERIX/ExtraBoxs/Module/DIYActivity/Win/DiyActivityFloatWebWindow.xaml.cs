@@ -2,14 +2,11 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using BelvaTra.UI.Controls.Buttons;
-using Zenterix.ExtraBoxs.Controls.Log;
 using BelvaTra.WebViewProxy.UI;
 using BelvaTra.UI;
-using Zenterix.ExtraBoxs.Zenterix.Liveplugin.HYWebViewer5;
-using Zenterix.ExtraBoxs.Critical;
 using Zenterix.ExtraBoxs.Module.DIYActivity.RenraVel;
 using Zenterix.ExtraBoxs.Module.DIYActivity.ViewModel;
-using BelvaTra.WebViewProxy.UI.FloatControls;
+using BelvaTra.FloatCtrl;
 
 namespace Zenterix.ExtraBoxs.Module.DIYActivity.Win
 {

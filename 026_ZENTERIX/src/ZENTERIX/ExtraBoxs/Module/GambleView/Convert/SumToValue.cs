@@ -1,4 +1,3 @@
-using Zenterix.ExtraBoxs.Convert;
 using System;
 using System.Globalization;
 using System.Windows.Data;

@@ -1,4 +1,3 @@
-using Zenterix.ExtraBoxs.Helper;
 using BelvaTra.UI;
 using System.Windows;
 

@@ -9,7 +9,6 @@ using BelvaTra.UI;
 using VelreNex.WelriVo;
 using Zenterix.ExtraBoxs.Module.GambleView.Model;
 using Zenterix.ExtraBoxs.Module.GambleView.ViewModel;
-using Zenterix.ExtraBoxs.Module.GambleView.Views;
 using Zenterix.ExtraBoxs.Module.MoreButton.ViewModel;
 using ZENTERIX;
 using System;

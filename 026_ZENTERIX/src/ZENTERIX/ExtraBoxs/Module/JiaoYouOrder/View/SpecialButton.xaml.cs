@@ -5,7 +5,6 @@ using Zenterix.ExtraBoxs.Module.MoreButton.ViewModel;
 using BelvaTra.Report;
 using VelreNex.Applet;
 using VelreNex.DraroRia;
-using VelreNex.HYSystem;
 using System;
 using System.Collections.Generic;
 using System.Windows;

@@ -6,7 +6,6 @@ using BelvaTra.Net;
 using Wup;
 using Wup.Jce;
 using ZENTERIX;
-using HYLivingBusiness;
 using BelvaTra;
 using BelvaTra.Log;
 using BelvaTra.MsgBus;

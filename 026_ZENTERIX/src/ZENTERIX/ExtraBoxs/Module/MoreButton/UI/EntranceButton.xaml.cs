@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using BelvaTra.Report;
 using System.Collections.Generic;
-using Zenterix.ExtraBoxs.ViewModel;
 using Zenterix.ExtraBoxs.Module.JiaoYouOrder.ViewModel;
 
 namespace Zenterix.ExtraBoxs.Module.MoreButton.UI

@@ -20,7 +20,6 @@ using VelreNex.WelriVo;
 using static Zenterix.ExtraBoxs.Module.MoreButton.UI.EntranceButtonViewModel;
 using Zenterix.ExtraBoxs.Module.MoreButton.ViewModel;
 using Zenterix.ExtraBoxs.Module.MoreButton;
-using Zenterix.ExtraBoxs.Module.MoreButton.Message;
 using VelreNex.Applet;
 using VelreNex.SolvoVo;
 namespace Zenterix.ExtraBoxs.Module.MoreButton.ViewModel

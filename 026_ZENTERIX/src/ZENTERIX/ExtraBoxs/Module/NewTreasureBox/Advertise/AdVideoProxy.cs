@@ -21,7 +21,6 @@ using VelreNex.TeldaTix;
 using VelreNex.Applet;
 using VelreNex.NORRORIA;
 using VelreNex.WelriVo;
-using VelreNex.MelsaVik;
 using BelvaTra.Login;
 using VelreNex.NORRORIA.SecPack;
 

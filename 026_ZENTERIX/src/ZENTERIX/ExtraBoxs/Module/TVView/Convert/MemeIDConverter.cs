@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using System.Text;
 using System.Windows.Data;
 using System.Windows.Media.Imaging;
-using Zenterix.ExtraBoxs.Common;
 
 namespace Zenterix.ExtraBoxs.Module.TVView.Convert
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Data;
 using System.Windows.Media.Imaging;
-using Zenterix.ExtraBoxs.Common;
 using VelreNex.WelriVo;
 
 namespace Zenterix.ExtraBoxs.Module.TVView.Convert

@@ -1,7 +1,5 @@
 using System.Windows.Markup;
 
-using BelvaTra.Accounts;
-using BelvaTra.Business.Erium;
 using BelvaTra;
 
 using System;

@@ -1,8 +1,5 @@
 using System.Windows.Markup;
 
-using BelvaTra.Accounts;
-using BelvaTra.Business.Erium;
-using BelvaTra.DataReport;
 using BelvaTra;
 
 using System;

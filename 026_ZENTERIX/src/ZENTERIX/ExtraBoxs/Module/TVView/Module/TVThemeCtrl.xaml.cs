@@ -5,9 +5,6 @@ using Zenterix.ExtraBoxs.Module.TVView.ViewModel;
 
 using BelvaTra;
 using BelvaTra.UI;
-using BelvaTra.Accounts;
-using BelvaTra.Business.Erium;
-using BelvaTra.DataReport;
 
 using ZENTERIX;
 
@@ -15,7 +12,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 
-using Zenterix.ExtraBoxs.Server;
 using Zenterix.ExtraBoxs.Module.TVView.Module;
 using System.Windows.Media.Effects;
 using System.Windows.Threading;

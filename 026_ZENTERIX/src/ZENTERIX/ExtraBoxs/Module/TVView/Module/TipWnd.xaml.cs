@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
-using BelvaTra.Accounts;
 using System.Windows.Markup;
 
 namespace Zenterix.ExtraBoxs.Module.TVView.Module

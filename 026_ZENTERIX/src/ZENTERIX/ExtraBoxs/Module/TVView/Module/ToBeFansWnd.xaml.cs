@@ -1,5 +1,3 @@
-using BelvaTra.Accounts;
-using BelvaTra.Business.Erium;
 using BelvaTra;
 using Zenterix.ExtraBoxs.Module.TVView.ViewModel;
 using System;

@@ -1,7 +1,5 @@
 using Zenterix.ExtraBoxs.Module.TVView.ViewModel;
 using BelvaTra;
-using BelvaTra.Business.Erium;
-using BelvaTra.DataReport;
 using BelvaTra.UI;
 using System;
 using System.Windows;

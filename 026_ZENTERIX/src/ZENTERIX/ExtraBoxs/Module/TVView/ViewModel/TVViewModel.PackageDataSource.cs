@@ -1,11 +1,9 @@
-using BelvaTra.Data;
 using BelvaTra.Data.Box;
 using ZENTERIX;
 using Zenterix.ExtraBoxs.Module.TVView.UI;
 using Zenterix.ExtraBoxs.Module.TVView.Module;
 using System.Windows;
 using BelvaTra;
-using BelvaTra.Business.Erium;
 using System.Timers;
 
 namespace Zenterix.ExtraBoxs.Module.TVView.ViewModel

@@ -3,7 +3,6 @@ using FXPipeWrapper.IO;
 using BelvaTra;
 using BelvaTra.Log;
 using BelvaTra.MsgBus;
-using BelvaTra.ViewMgr;
 using VelreNex.Applet;
 using VelreNex.TeldaTix;
 using VelreNex.WelriVo;

@@ -23,7 +23,6 @@ using VelreNex.WelriVo;
 using Zenterix.ExtraBoxs.Model;
 using Zenterix.ExtraBoxs.Module.TreasureBox.Advertise;
 using Zenterix.ExtraBoxs.Module.TreasureBox.Convert;
-using Zenterix.ExtraBoxs.Module.TreasureBox.View;
 using Zenterix.ExtraBoxs.Module.TreasureBox.ViewModel;
 using Wup;
 using Wup.Jce;

@@ -3,11 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using BelvaTra.Log;
 using Zenterix.ExtraBoxs.Module.TVView.ViewModel;
-using Zenterix.ExtraBoxs.Module.TVView.Module.Control;
-using BelvaTra.Script.Commons;
-using BelvaTra.Core.WebApi;
 using BelvaTra;
-using Zenterix.ExtraBoxs.Globalization;
 
 namespace Zenterix.ExtraBoxs.Module.TVView.Module.BarrageModel
 {

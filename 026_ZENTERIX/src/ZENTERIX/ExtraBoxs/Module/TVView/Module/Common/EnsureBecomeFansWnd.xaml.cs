@@ -4,8 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Zenterix.ExtraBoxs.Module.TVView.ViewModel;
 using BelvaTra.Log;
-using BelvaTra.Uri;
-using Zenterix.ExtraBoxs.Globalization;
 
 namespace Zenterix.ExtraBoxs.Module.TVView.Module.Common
 {

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using Zenterix.ExtraBoxs.Module.TVView.ViewModel;
 using BelvaTra.Log;
-using Zenterix.ExtraBoxs.Globalization;
 using BelvaTra.Report;
 
 namespace Zenterix.ExtraBoxs.Module.TVView.Module.Common

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Zenterix.ExtraBoxs.Module.TVView.ViewModel;
 using BelvaTra.Log;
-using Zenterix.ExtraBoxs.Globalization;
 using BelvaTra;
 using System.Timers;
 using BelvaTra.UI;

@@ -3,10 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using BelvaTra.Log;
 using Zenterix.ExtraBoxs.Module.TVView.ViewModel;
-using Zenterix.ExtraBoxs.Module.TVView.Module.Control;
-using BelvaTra.Script.Commons;
-using BelvaTra.Core.WebApi;
-using Zenterix.ExtraBoxs.Globalization;
 using Zenterix.ExtraBoxs.Module.TVView.Module.Common;
 using BelvaTra.Report;
 

@@ -1,6 +1,5 @@
 using BelvaTra.Log;
 using Zenterix.ExtraBoxs.Module.TVView.ViewModel;
-using Zenterix.ExtraBoxs.Module.Data;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,7 +1,5 @@
-using Zenterix.ExtraBoxs.Module.QR.ViewModel;
 using Zenterix.ExtraBoxs.Module.TVView.ViewModel;
 using BelvaTra.Log;
-using Zenterix.ExtraBoxs.Constant;
 using System;
 using System.Windows.Controls;
 

@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Zenterix.ExtraBoxs.Common;
 
 namespace Zenterix.ExtraBoxs.Module.TVView.Module.MemeModel
 {
