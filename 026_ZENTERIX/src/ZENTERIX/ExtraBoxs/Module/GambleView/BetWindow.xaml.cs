@@ -133,7 +133,7 @@ namespace Zenterix.ExtraBoxs.Module.GambleView
                 }
 
                 // Try to update the bet profit
-                Int64 SilverCount = Convert.ToInt64(BetSilverCountStr);
+                Int64 SilverCount = System.Convert.ToInt64(BetSilverCountStr);
                 double dConvertProfit = GambleViewModel.Instance.percent;
                 // A percent outside 0..100 is treated as no cut, so the shown profit never goes
                 // negative or above the plain odds.

@@ -164,7 +164,7 @@ namespace Zenterix.ExtraBoxs.Module.GambleView
                     return;
                 }
 
-                var total = Convert.ToDouble(model.UnitAPeanum + model.UnitBPeanum);
+                var total = System.Convert.ToDouble(model.UnitAPeanum + model.UnitBPeanum);
                 // With no stakes yet the Maximum is left as it was, so neither bar divides by
                 // zero.
                 if (total > 0)
@@ -177,12 +177,12 @@ namespace Zenterix.ExtraBoxs.Module.GambleView
                     // Setting 0 first forces a change notification even when the new value equals
                     // the old one, so bound animations restart.
                     this.ProA.Value = 0;
-                    this.ProA.Value = Convert.ToDouble(model.UnitAPeanum);
+                    this.ProA.Value = System.Convert.ToDouble(model.UnitAPeanum);
                 }
                 if (model.UnitBPeanum >= 0)
                 {
                     this.ProB.Value = 0;
-                    this.ProB.Value = Convert.ToDouble(model.UnitBPeanum);
+                    this.ProB.Value = System.Convert.ToDouble(model.UnitBPeanum);
                 }
             }
             catch (Exception emsg)
