@@ -10,6 +10,7 @@ using BelvaTra.MsgBus;
 using BelvaTra.Net;
 using BelvaTra.Plugin.Interface;
 using BelvaTra.UI;
+using DaldeVio.Helpers;
 using CalroLia.Common;
 using CalroLia.Helper;
 using CalroLia.Model;
@@ -37,13 +38,11 @@ namespace CalroLia.ViewModel
         private BusImpl _busImpl;
         private IModulePlugin _welfareProxy;
         private Timer _boxTimer;
-        private bool _bWndState;
         private int _iFromType = WelfareConst.FromLiveRoom;
         private string _lastWndUrl = "";
 
         // The ad video box being watched: getADTask/awardADTask values, as the room's box module keeps them.
         private string _sAdTaskId = "";
-        private int _iAdCode;
         private int _iOpType = 2;
         private int _iRoundLoopStart;
 
@@ -289,16 +288,16 @@ namespace CalroLia.ViewModel
         }
 
         /// <summary>
-        /// Opening the window refreshes boxes, tasks and points; closing it only records the state.
+        /// Opening the window refreshes boxes, points, the point mall and the tasks.
         /// </summary>
         public void WndStateChanged(ELiveBoxPageFromType fromType, bool bOpen)
         {
-            _bWndState = bOpen;
             _iFromType = (int)fromType;
             if (bOpen)
             {
                 GetLiveBoxGrowthTimingBox();
-                RefreshTaskCenterAndIntegral();
+                GetUserPointCount();
+                GetLiveBoxUserGrowthPage();
             }
         }
 
@@ -652,7 +651,6 @@ namespace CalroLia.ViewModel
             try
             {
                 _sAdTaskId = taskId;
-                _iAdCode = iCode;
                 if (_welfareProxy == null)
                 {
                     LogHelper.LogError("LoadAdvertiseCfg error, welfare proxy is null");
@@ -686,7 +684,6 @@ namespace CalroLia.ViewModel
         private void ClearAdTask()
         {
             _sAdTaskId = "";
-            _iAdCode = 0;
             _iOpType = 2;
             _iRoundLoopStart = 0;
         }
@@ -896,9 +893,20 @@ namespace CalroLia.ViewModel
                     LogHelper.LogError("getLiveBoxMixedTaskModule error, rsp.tModule is null, sMessage:" + rsp?.sMessage);
                     return;
                 }
+                LiveBoxMixedTaskModuleHandle(rsp.tModule);
+            }
+            catch (Exception ex)
+            {
+                LogHelper.LogError(ex.Message);
+            }
+        }
 
+        private void LiveBoxMixedTaskModuleHandle(ZENTERIX.LiveBoxMixedTaskModule module)
+        {
+            try
+            {
                 var tasks = new ObservableCollection<UserTaskItemInfo>();
-                foreach (var task in rsp.tModule.vTask)
+                foreach (var task in module?.vTask ?? new List<ZENTERIX.LiveBoxMixedTask>())
                 {
                     // Type 0 is a user-level task; the boxes (type 1) come from the room's box list.
                     if (task.iType != 0 || task.vData == null)
@@ -936,6 +944,107 @@ namespace CalroLia.ViewModel
             {
                 LogHelper.LogError(ex.Message);
             }
+        }
+
+        private ObservableCollection<UserPointExchangeInfo> _pointExchangeItems = new();
+
+        public ObservableCollection<UserPointExchangeInfo> PointExchangeItems
+        {
+            get => _pointExchangeItems;
+            set => SetProperty(ref _pointExchangeItems, value);
+        }
+
+        /// <summary>
+        /// 获取积分商城和任务: the room's growth page holds the point mall (module 9) and the tasks (module 11).
+        /// </summary>
+        private void GetLiveBoxUserGrowthPage()
+        {
+            try
+            {
+                var tReq = new ZENTERIX.GetLiveBoxUserGrowthPageReq()
+                {
+                    tId = FXService.Instance.UserId(),
+                    iFromType = _iFromType,
+                    lPid = AnchorPid,
+                };
+                var req = new TafReq()
+                {
+                    reqPack = WupHelper.MakeupPacket(tReq, "wupui", "getLiveBoxUserGrowthPage"),
+                    OnCallRsp = OnGetLiveBoxUserGrowthPage,
+                };
+                NetService.Instance.Req(req);
+            }
+            catch (Exception ex)
+            {
+                LogHelper.LogError(ex.Message);
+            }
+        }
+
+        private void OnGetLiveBoxUserGrowthPage(TafRsp obj)
+        {
+            try
+            {
+                if (obj == null || obj.iSuccess != 0 || obj.rspPack == null || obj.retCode != 0)
+                {
+                    LogHelper.LogError($"getLiveBoxUserGrowthPage error, iSuccess:{obj?.iSuccess}, retCode:{obj?.retCode}");
+                    return;
+                }
+
+                var rsp = WupHelper.PacketToResp<ZENTERIX.GetLiveBoxUserGrowthPageRsp>(obj.rspPack);
+                foreach (var module in rsp?.vModule ?? new List<ZENTERIX.LiveBoxPageModule>())
+                {
+                    if (module.vData == null)
+                    {
+                        continue;
+                    }
+                    if (module.iType == 9) // 积分商城模块
+                    {
+                        var param = WupHelper.ByteToResp<ZENTERIX.LiveBoxPointMallModule>(module.vData.ToArray());
+                        PointMallHandle(param?.tPointMall?.vItemList);
+                    }
+                    else if (module.iType == 11) // 任务推荐区
+                    {
+                        LiveBoxMixedTaskModuleHandle(WupHelper.ByteToResp<ZENTERIX.LiveBoxMixedTaskModule>(module.vData.ToArray()));
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                LogHelper.LogError(ex.Message);
+            }
+        }
+
+        private void PointMallHandle(List<ZENTERIX.UserPointExchangeItem> vItemList)
+        {
+            var list = new ObservableCollection<UserPointExchangeInfo>();
+            // At most 5 cards, IndexPos 1 to 5, as in the main client's welfare centre.
+            foreach (var item in (vItemList ?? new List<ZENTERIX.UserPointExchangeItem>()).Take(5))
+            {
+                var data = new UserPointExchangeInfo()
+                {
+                    ItemId = item.lItemId,
+                    ItemName = item.sItemName,
+                    UnitPrice = item.lUnitPrice,
+                    Discount = item.iDiscount,
+                    OriginalPrice = item.lOriginalPrice,
+                    ItemAttr = item.sItemAttr,
+                    IndexPos = list.Count + 1,
+                    // Pay type 2 is priced in hundredths.
+                    ItemPrice = item.iPayType == 2 ? item.lUnitPrice / 100d : item.lUnitPrice,
+                };
+                string sMd5 = ImageHelper.GetUrlMd5(item.sItemImage, (int)ImageHelper.Ui.PointMall_ItemWidthHeight, 0);
+                ImageHelper.GetFileCacheImageOrDownLoad(sMd5, item.sItemImage,
+                    (int)ImageHelper.Ui.PointMall_ItemWidthHeight, 0, (key, image) =>
+                    {
+                        if (key == sMd5)
+                        {
+                            data.ItemIcon = image;
+                        }
+                    });
+                list.Add(data);
+                WelfareReport.ExposureExchangeCardReport(2, AnchorPid, CategoryId, data);
+            }
+            PointExchangeItems = list;
         }
 
         /// <summary>
