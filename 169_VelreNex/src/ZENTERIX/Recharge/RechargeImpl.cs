@@ -2,18 +2,16 @@ using System;
 using System.Windows;
 using System.Windows.Markup;
 
-using Zenterix.MsgBus.Method;
-using Zenterix.MsgBus.Attribute;
 using Zenterix.MsgBus;
 using Zenterix.MsgBus.UPWork;
 using System.Windows.Controls;
-using BelvaTra.Kit.Config;
 using BelvaTra.Kit;
 
 
 using System.Windows.Threading;
 using BelvaTra.Log;
 using BelvaTra.Dispatcher;
+using BelvaTra.Login;
 using BelvaTra.MsgBox;
 using BelvaTra.UILibrary;
 using BelvaTra.FloatCtrl;
@@ -67,7 +65,7 @@ namespace Zenterix.Recharge
                     {
                         // Room values are read when the dialog is built on the UI thread, not when
                         // the request arrived.
-                        CenterInfo centerInfo = CenterInfo.Instance;
+                        var centerInfo = CenterInfo.Instance;
 
                         var window = new SuperFans.OpenSuperFansWnd();
                         // With no tool window, the owner falls back to the main window, and the
@@ -198,8 +196,8 @@ namespace Zenterix.Recharge
         {
             try
             {
-                CenterInfo centerInfo = CenterInfo.Instance;
-                if (Impl.IsInTestEnvironment())
+                var centerInfo = CenterInfo.Instance;
+                if (Config.Impl.IsInTestEnvironment())
                 {
                     // Test and live builds use different hosts. Both send lRoomPid as uid.
                     _baseGuardUrl = string.Format(@"https://test-hd.live-portal.example/h5/guard-202211/test/index.html?source=pc_exe&uid={0}",

@@ -5,6 +5,8 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 
+using BelvaTra.FloatCtrl;
+
 namespace Zenterix.Recharge.FloatCtrl
 {
     /// <summary>

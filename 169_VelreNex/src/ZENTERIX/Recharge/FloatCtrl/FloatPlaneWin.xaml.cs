@@ -5,6 +5,8 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 
+using BelvaTra.FloatCtrl;
+
 namespace Zenterix.Recharge.FloatCtrl
 {
     /// <summary>

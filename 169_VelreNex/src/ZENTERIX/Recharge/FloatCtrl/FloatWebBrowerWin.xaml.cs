@@ -1,6 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
 
+using BelvaTra.FloatCtrl;
+
 namespace Zenterix.Recharge.FloatCtrl
 {
     /// <summary>

@@ -1,3 +1,5 @@
+using BelvaTra.FloatCtrl;
+
 namespace Zenterix.Recharge.FloatCtrl
 {
     using System.Windows;

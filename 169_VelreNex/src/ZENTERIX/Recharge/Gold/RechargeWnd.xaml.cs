@@ -1,11 +1,11 @@
-using BelvaTra.Kit.Config;
-using BelvaTra.Log.Logging;
+using BelvaTra.Kit;
+using BelvaTra.Log;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Zenterix.MsgBus;
-using Zenterix.MsgBus.UPWork.ShowRecharge;
+using static Zenterix.MsgBus.UPWork.ShowRecharge;
 
 namespace Zenterix.Recharge.Gold
 {

@@ -1,4 +1,5 @@
-using BelvaTra.Log.Logging;
+using BelvaTra.Log;
+using BelvaTra.Login;
 using BelvaTra.MsgBox;
 using BelvaTra.MsgBox.Option;
 using BelvaTra.WebViewCtrl.H5SDK;
@@ -6,7 +7,7 @@ using BelvaTra.WebViewCtrl.H5SDK.Parameters;
 using BelvaTra.WebViewCtrl.H5SDK.Responses;
 using Zenterix.MsgBus;
 using Zenterix.MsgBus.UPBusiness;
-using Zenterix.MsgBus.UPWork.ShowRecharge;
+using static Zenterix.MsgBus.UPWork.ShowRecharge;
 using System;
 using System.Diagnostics;
 using System.Reflection;

@@ -1,9 +1,11 @@
 using BelvaTra.Dispatcher;
-using BelvaTra.Log.Logging;
+using BelvaTra.Log;
+using BelvaTra.Login;
 using BelvaTra.MsgBox;
 using BelvaTra.MsgBox.Option;
 using Zenterix.MsgBus;
 using Zenterix.MsgBus.UPBusiness;
+using Zenterix.MessageBus.CmdWin;
 using System;
 using System.Windows;
 

@@ -6,7 +6,6 @@ using Zenterix.MsgBus;
 using System.Windows.Resources;
 using System.Windows.Media;
 using System.Windows.Controls;
-using Zenterix.MsgBus.Method;
 
 namespace Zenterix.Recharge.Noble
 {

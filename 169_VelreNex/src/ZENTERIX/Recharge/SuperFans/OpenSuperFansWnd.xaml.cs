@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Input;
 
 using Zenterix.MsgBus;
-using Zenterix.MsgBus.Method;
 
 using BelvaTra.Log;
 

@@ -5,7 +5,6 @@ using System;
 using BelvaTra.UI.Controls.Buttons;
 using BelvaTra.UI.Controls;
 using System.Windows.Controls;
-using BelvaTra.UI.Controls.WindowComponents;
 using BelvaTra.WebViewProxy.UI.FloatControls;
 using BelvaTra.WebViewProxy;
 using BelvaTra.Login;

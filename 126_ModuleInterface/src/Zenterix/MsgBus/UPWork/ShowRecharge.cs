@@ -1,0 +1,37 @@
+namespace Zenterix.MsgBus.UPWork
+{
+    /// <summary>
+    /// Asks the recharge module (Zenterix.ReCharge) to open one of its windows; posted on the
+    /// UIDispatcher under its full type name by DispatcherProxy.ShowToRecharge.
+    /// </summary>
+    public class ShowRecharge
+    {
+        public ShowType iMode { get; set; } = ShowType.SHOW_RECHARGE;
+        public RechargeType iType { get; set; } = RechargeType.All;
+
+        /// <summary>
+        /// The same window numbers as the plug-in generation's iMode (1 recharge, 2 noble, 3 guard,
+        /// 4 super fans).
+        /// </summary>
+        public enum ShowType
+        {
+            SHOW_RECHARGE = 1,
+            SHOW_NOBLE = 2,
+            SHOW_GUARD = 3,
+            SHOW_OPEN_SUPERFANS = 4,
+            Gold = SHOW_RECHARGE,
+            Noble = SHOW_NOBLE,
+        }
+
+        /// <summary>
+        /// The page the recharge window opens (its "type" argument); the code names no values, so
+        /// they follow the product types the guard page sends (2 guard, 3 guard king).
+        /// </summary>
+        public enum RechargeType
+        {
+            All = 1,
+            Guard = 2,
+            GuardKing = 3,
+        }
+    }
+}
