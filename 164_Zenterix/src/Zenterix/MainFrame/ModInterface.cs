@@ -264,6 +264,8 @@ namespace Zenterix.MainFrame
                         PluginService.Instance.LoadPlugin("Zenterix.Update.dll");
                         PluginService.Instance.LoadPlugin("Zenterix.AppletProxy.dll");
                         PluginService.Instance.LoadPlugin("Zenterix.NotifyPopup.dll");
+                        // The recharge plug-in joins the bus only when handed bus data.
+                        PluginService.Instance.SetBusData("Zenterix.ReCharge.dll", null);
                         SettingViewModel.Instance.RefreshRecvbNotifySetting();
                         // Success is reported only if every earlier step in this task completed
                         // without throwing.

@@ -32,6 +32,8 @@ namespace Zenterix.ReCharge
 			// Bus registration happens here rather than in the constructor, so messages arrive
 			// only after the host hands over bus data.
 			ViewModel.RechargeViewModel.Instance.InitMsgBus();
+			// The older windows of Zenterix.Recharge listen on the model bus; nothing else starts them.
+			Zenterix.Recharge.RechargeImpl.CreateInstance();
 		}
 	}
 }

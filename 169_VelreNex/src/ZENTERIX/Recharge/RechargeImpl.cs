@@ -48,6 +48,8 @@ namespace Zenterix.Recharge
         {
             // The registration key is the message type's full name.
             UIDispatcher.Instance.RegisterAsync(typeof(ShowRecharge).ToString(), OnCallShowRecharge);
+            // The login popup of the title bar (030) asks for the recharge window this way.
+            global::MsgBus.LocalCommImpl.Instance().Register(global::MsgBus.LocalCommDefine.kOpenRechargeWin, (type, obj) => UIDispatcher.Instance.PostMessage(new ShowRecharge()));
         }
 
         /// <summary>
