@@ -10,9 +10,9 @@ namespace Zenterix.MsgBus
     /// </summary>
     public static class DispatcherProxy
     {
-        public static void ShowToRecharge(ShowRecharge.ShowType eShowType, ShowRecharge.RechargeType eRechargeType)
+        public static void ShowToRecharge(ShowRecharge.ShowType mode, ShowRecharge.RechargeType type)
         {
-            UIDispatcher.Instance.PostMessage(new UPWork.ShowRecharge { eShowType = eShowType, eRechargeType = eRechargeType });
+            UIDispatcher.Instance.PostMessage(new ShowRecharge { iMode = mode, iType = type });
         }
 
         public static void ExitAllRoom(bool bExitWatch, bool bExitAnchor)
@@ -23,6 +23,19 @@ namespace Zenterix.MsgBus
         public static void GoToAnchor(AnchorType eType)
         {
             UIDispatcher.Instance.PostMessage(new UPWork.GoToAnchor { eType = eType });
+        }
+
+        /// <summary>
+        /// The room is named by its presenter alone; the rest describes it for the caller's own
+        /// use and is not sent on.
+        /// </summary>
+        public static void SwitchRoom(bool bSwitch, long lPid, string sNick = "", string sAvatar = "", string sLiveDesc = "", int iGameId = 0, string sTraceSource = "")
+        {
+            if (!bSwitch || lPid == 0)
+            {
+                return;
+            }
+            CenterInfo.Instance.SwitchRoom(lPid, 0, 0);
         }
     }
 }
