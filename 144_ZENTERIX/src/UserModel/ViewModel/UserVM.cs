@@ -17,6 +17,7 @@ using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using Wup;
 using TafReq = Zenterix.MsgBus.TafReq;
+using NetImpl = BelvaTra.Net.NetImpl;
 using UserInfoNotice = Zenterix.MessageBus.CmdLogin.UserInfoNotice;
 
 namespace Zenterix.UserModel.ViewModel
