@@ -6,7 +6,7 @@ namespace ZENTERIX
     /// <summary>
     /// The presenter side of a profile; iIsPresenter is 1 for presenters.
     /// </summary>
-    public sealed class PresenterBase : JceStruct
+    public sealed partial class PresenterBase : JceStruct
     {
         private int _iIsPresenter = 0;
 

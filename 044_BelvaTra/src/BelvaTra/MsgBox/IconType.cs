@@ -10,6 +10,8 @@ namespace BelvaTra.MsgBox
         Warning,
         Error,
         Warn = Warning,
+        Question = Information,
+        Query = Information,
         KeyMistake
     }
 }

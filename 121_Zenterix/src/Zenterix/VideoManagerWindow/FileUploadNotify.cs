@@ -15,6 +15,7 @@ namespace Zenterix.VideoManagerWindow
             /// eNotifyType was never set reads as a success.
             /// </summary>
             ntUploadSuccessed,
+            ntOnProcess = ntUploadSuccessed,
 
             /// <summary>
             /// 初始化错误

@@ -147,7 +147,7 @@ namespace Zenterix.VideoManagerWindow
             if (processToClient != null)
             {
                 uri = 0;
-                data = Convert.ToBase64String(Wup.WupHelper.RespToBytes(processToClient));
+                data = System.Convert.ToBase64String(Wup.WupHelper.RespToBytes(processToClient));
                 first = 1;
             }
             else
@@ -156,7 +156,7 @@ namespace Zenterix.VideoManagerWindow
                 if (tafRsp != null)
                 {
                     uri = 3;
-                    data = Convert.ToBase64String(Wup.WupHelper.RespToBytes(tafRsp));
+                    data = System.Convert.ToBase64String(Wup.WupHelper.RespToBytes(tafRsp));
                     first = 1;
                 }
                 else
@@ -165,7 +165,7 @@ namespace Zenterix.VideoManagerWindow
                     if (tafPush != null)
                     {
                         uri = 4;
-                        data = Convert.ToBase64String(Wup.WupHelper.RespToBytes(tafPush));
+                        data = System.Convert.ToBase64String(Wup.WupHelper.RespToBytes(tafPush));
                     }
                 }
             }

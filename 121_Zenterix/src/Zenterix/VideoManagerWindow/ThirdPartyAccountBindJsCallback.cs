@@ -9,7 +9,7 @@ using Wup;
 using System.Runtime.InteropServices;
 using System.Timers;
 using BelvaTra.MsgBox;
-using Zenterix.VideoManagerWindow.Model.VideoNetService;
+using static Zenterix.VideoManagerWindow.Model.VideoNetService;
 
 namespace Zenterix.VideoManagerWindow
 {

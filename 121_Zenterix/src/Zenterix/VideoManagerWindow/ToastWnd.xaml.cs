@@ -63,14 +63,14 @@ namespace Zenterix.VideoManagerWindow
         /// Empty text or a non-positive duration shows nothing. Example: second 2.5 gives a 2500 ms
         /// timer.
         /// </summary>
-        public void ShowToastWindow(double second,string text)
+        public void ShowToastWindow(double second,string sCaption)
         {
             try
             {
-                if (string.IsNullOrEmpty(text) || (second <= 0))
+                if (string.IsNullOrEmpty(sCaption) || (second <= 0))
                     return;
 
-                toastText.Text = text;
+                toastText.Text = sCaption;
 
                 // Restarting resets the countdown when a new toast replaces a showing one.
                 if (_closeWndTimer.Enabled)

@@ -215,7 +215,7 @@ namespace Zenterix.VideoManagerWindow.Model
                 {
                     // Convert.ToInt64 throws on a non-numeric vid; the outer catch then returns
                     // code 0 with an empty message.
-                    return await ReqUploadInit(Convert.ToInt64(platformVid), fileInfo.Name, _iFileSize, sFileMd5, _sFuid);
+                    return await ReqUploadInit(System.Convert.ToInt64(platformVid), fileInfo.Name, _iFileSize, sFileMd5, _sFuid);
                 }
                 else
                 {
@@ -239,7 +239,7 @@ namespace Zenterix.VideoManagerWindow.Model
             {
                 var req = new RetrieveTokenReq();
                 req.reqHeader = new VideoReqHeader();
-                req.reqHeader.userId = new global::IXRANIA.UserId();
+                req.reqHeader.userId = new global::ZENTERIX.UserId();
                 var userId = FXService.Instance.UserId();
                 req.reqHeader.userId.iTokenType = userId.iTokenType;
                 req.reqHeader.userId.lUid = userId.lUid;
@@ -393,7 +393,7 @@ namespace Zenterix.VideoManagerWindow.Model
                         _sPlatformVid = jToken?.SelectToken("$.vid")?.ToString();
                         // A missing chunkSize converts to 0 instead of throwing, and that size
                         // would make later division and offset math fail.
-                        try { _iChunkSize = (int)Convert.ToInt32(jToken?.SelectToken("$.chunkSize")?.ToString()); }
+                        try { _iChunkSize = (int)System.Convert.ToInt32(jToken?.SelectToken("$.chunkSize")?.ToString()); }
                         catch (Exception ex)
                         {
                             LogHelper.LogError(ex.Message);
@@ -443,7 +443,7 @@ namespace Zenterix.VideoManagerWindow.Model
             {
                 var req = new UploadInitReq();
                 req.reqHeader = new VideoReqHeader();
-                req.reqHeader.userId = new global::IXRANIA.UserId();
+                req.reqHeader.userId = new global::ZENTERIX.UserId();
                 var userId = FXService.Instance.UserId();
                 req.reqHeader.userId.iTokenType = userId.iTokenType;
                 req.reqHeader.userId.lUid = userId.lUid;

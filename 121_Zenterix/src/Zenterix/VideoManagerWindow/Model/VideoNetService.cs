@@ -1,4 +1,3 @@
-using IxraNia;
 using Zenterix.VideoManagerWindow.ViewModel;
 using BelvaTra;
 using BelvaTra.Net;
@@ -1972,7 +1971,7 @@ namespace Zenterix.VideoManagerWindow.Model
             {
                
                 IXRANIA.GetVideoListReq req = new IXRANIA.GetVideoListReq();
-                IXRANIA.UserId userid = new IXRANIA.UserId();
+                ZENTERIX.UserId userid = new ZENTERIX.UserId();
                 ZENTERIX.UserId uid = FXService.Instance.UserId(false);
                 userid.iTokenType = uid.iTokenType;
                 userid.lUid = uid.lUid;
@@ -2110,7 +2109,7 @@ namespace Zenterix.VideoManagerWindow.Model
             {
                
                 IXRANIA.GetVideoListReq req = new IXRANIA.GetVideoListReq();
-                IXRANIA.UserId userid = new IXRANIA.UserId();
+                ZENTERIX.UserId userid = new ZENTERIX.UserId();
                 ZENTERIX.UserId uid = FXService.Instance.UserId(false);
                 userid.iTokenType = uid.iTokenType;
                 userid.lUid = uid.lUid;
@@ -2216,7 +2215,7 @@ namespace Zenterix.VideoManagerWindow.Model
             try
             {
                 IXRANIA.GetVideoListReq req = new IXRANIA.GetVideoListReq();
-                IXRANIA.UserId userid = new IXRANIA.UserId();
+                ZENTERIX.UserId userid = new ZENTERIX.UserId();
                 ZENTERIX.UserId uid = FXService.Instance.UserId(false);
                 userid.iTokenType = uid.iTokenType;
                 userid.lUid = uid.lUid;

@@ -56,7 +56,7 @@ namespace Zenterix.VideoManagerWindow.Pipe
 
         private NamedPipeServerStream pipeReadServer = null;
 
-        private TaskScheduler m_readTaskScheler = TaskService.CreateNewScheduler(1);//创建调度器
+        private TaskScheduler m_readTaskScheler = TaskService.CreateNewScheduler(1, ThreadPriority.Normal);//创建调度器
 
         private BlockingCollection<DataBuffer> m_vDataBufs = new BlockingCollection<DataBuffer>();
         private readonly byte[] m_recvBuf = new byte[MaxLen];

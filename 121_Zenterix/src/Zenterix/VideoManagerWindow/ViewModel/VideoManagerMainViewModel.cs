@@ -19,15 +19,12 @@ using BelvaTra.MsgBox;
 using BelvaTra.Login;
 using BelvaTra.Net;
 using Zenterix.VideoManagerWindow.Model;
-using Zenterix.VideoManagerWindow.Model.VideoNetService;
+using static Zenterix.VideoManagerWindow.Model.VideoNetService;
 using Zenterix.VideoManagerWindow.UI;
 using Zenterix.VideoManagerWindow.Views;
 using Zenterix.VideoManagerWindow.Views.PublishManager;
 using Zenterix.VideoManagerWindow.VodPlayer.ViewModel;
 using IXRANIA;
-using ZenterixLog;
-using ZenterixPublishStaticsSvrProxy;
-using NPinyin;
 
 namespace Zenterix.VideoManagerWindow.ViewModel
 {
@@ -958,7 +955,7 @@ namespace Zenterix.VideoManagerWindow.ViewModel
                     {
                         RandomProgrammeReq req = new RandomProgrammeReq();
                         req.reqHeader = new VideoReqHeader();
-                        UserId uid = new UserId();
+                        ZENTERIX.UserId uid = new ZENTERIX.UserId();
                         ZENTERIX.UserId fuid = FXService.Instance.UserId();
                         uid.iTokenType = fuid.iTokenType;
                         uid.lUid = fuid.lUid;

@@ -1,4 +1,3 @@
-using Zenterix.VideoManagerWindow.Helper;
 using Zenterix.VideoManagerWindow.UI;
 using Zenterix.VideoManagerWindow.ViewModel;
 using BelvaTra;
@@ -387,7 +386,7 @@ namespace Zenterix.VideoManagerWindow.Views
             {
                 // Only failures that happen before the request starts are logged here. Failures
                 // inside the callbacks are swallowed.
-                Zenterix.VideoManagerWindow.Helper.LogHelper.LogError($"CheckAndUpdateTitle{e.Message}");
+                LogHelper.LogError($"CheckAndUpdateTitle{e.Message}");
             }
         }
 
@@ -458,7 +457,7 @@ namespace Zenterix.VideoManagerWindow.Views
             }
             catch (Exception e)
             {
-                Zenterix.VideoManagerWindow.Helper.LogHelper.LogError($"CheckAndUpdateCover{e.Message}");
+                LogHelper.LogError($"CheckAndUpdateCover{e.Message}");
             }
         }
 

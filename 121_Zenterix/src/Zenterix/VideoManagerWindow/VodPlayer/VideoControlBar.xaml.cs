@@ -8,7 +8,6 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using BelvaTra.UI.Controls;
 using System.Windows.Controls.Primitives;
-using Zenterix.VideoManagerWindow.Model.VO;
 using PopupAnimation = System.Windows.Controls.Primitives.PopupAnimation;
 using System.Windows.Controls;
 namespace Zenterix.VideoManagerWindow.VodPlayer

@@ -1,5 +1,5 @@
 using RALVAZA;
-using Zenterix.VideoManagerWindow.Model.VideoNetService;
+using static Zenterix.VideoManagerWindow.Model.VideoNetService;
 using Zenterix.VideoManagerWindow.ViewModel.ManuScriptEditPage;
 using BelvaTra.MsgBox;
 using BelvaTra.UI;

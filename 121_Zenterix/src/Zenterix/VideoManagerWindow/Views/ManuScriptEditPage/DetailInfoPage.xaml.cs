@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Zenterix.VideoManagerWindow.BusinessLogic;
 using Zenterix.VideoManagerWindow.ViewModel;
 
 namespace Zenterix.VideoManagerWindow.Views.ManuScriptEditPage

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using BelvaTra.BusinessBase.ItemsControl;
 using Zenterix.VideoManagerWindow.UI;
 using Zenterix.VideoManagerWindow.ViewModel;
 using Zenterix.VideoManagerWindow.ViewModel.ManuScriptEditPage;

@@ -1,4 +1,3 @@
-using Zenterix.VideoManagerWindow.Logic;
 using Zenterix.VideoManagerWindow.ViewModel;
 using BelvaTra.Report;
 using System.Windows.Controls;

@@ -1,0 +1,8 @@
+using System.Windows.Controls;
+
+namespace Zenterix.VideoManagerWindow.UI
+{
+    public class UiCheckBox : CheckBox
+    {
+    }
+}
