@@ -9,9 +9,6 @@ namespace Zenterix.VideoManagerWindow.ViewModel
     /// </summary>
     public class LocalUploadItem : VideoListItem, IFileUploadDelegate
     {
-        // FileUploadManager answers -5004 for a user on the blacklist.
-        const int kUserInBlackListCode = -5004;
-
         public string sFilePath { get; set; } = "";
 
         public bool bIsUploading
@@ -58,7 +55,7 @@ namespace Zenterix.VideoManagerWindow.ViewModel
             sUploadStausText = sErrorMsg;
             VideoManagerWndImpl.Instance.NotifyFileUpload(new FileUploadNotify()
             {
-                eNotifyType = (iCode == kUserInBlackListCode) ? FileUploadNotify.NotifyType.ntUserInBlackList : FileUploadNotify.NotifyType.ntInitError,
+                eNotifyType = (iCode == FileUploader.kLocalErrorUserInBlacklist) ? FileUploadNotify.NotifyType.ntUserInBlackList : FileUploadNotify.NotifyType.ntInitError,
                 iCode = iCode,
                 sErrorMsg = sErrorMsg,
                 Sender = this

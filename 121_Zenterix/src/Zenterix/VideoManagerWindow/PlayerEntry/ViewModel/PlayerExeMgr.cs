@@ -14,10 +14,14 @@ namespace Zenterix.VideoManagerWindow.PlayerEntry.ViewModel
     {
         // The uri LogHelper gives a wrapped ProcessToClient.
         const int kProcessToClientUri = 0;
+        // The window message the player takes for a moved or resized host, as 168's player
+        // manager sends it.
+        const long kWndChangedMsg = 5;
         // The uri LogHelper gives a SeekVodNotice; the player answers a seek with the same.
         const int kSeekVodUri = 11;
 
         private PipeServer m_pipeServer = null;
+        // The window the player draws in; it would go to the player program when started.
         private IntPtr m_playerHandle = IntPtr.Zero;
 
         public event EventHandler EventDisConnected;
@@ -53,7 +57,7 @@ namespace Zenterix.VideoManagerWindow.PlayerEntry.ViewModel
 
         public void NoticeWndMsgSync()
         {
-            Send(new WindowNotice() { lMsg = m_playerHandle.ToInt64() });
+            Send(new WindowNotice() { lMsg = kWndChangedMsg });
         }
 
         public void NoticePause()
