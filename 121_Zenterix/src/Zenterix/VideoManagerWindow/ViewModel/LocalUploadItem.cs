@@ -46,7 +46,8 @@ namespace Zenterix.VideoManagerWindow.ViewModel
 
         public void OnUploadInit(int iCode, string sVid, string sErrorMsg)
         {
-            if (iCode == 0)
+            // FileUploader answers 1 once the upload task is created.
+            if (iCode == 1)
             {
                 this.sVid = sVid;
                 return;
