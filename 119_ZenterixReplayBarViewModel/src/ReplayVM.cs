@@ -6,7 +6,7 @@ namespace Zenterix.ReplayBar.ViewModel
     using Zenterix.MessageBus.CmdLog;
     using Zenterix.MessageBus.CmdNet;
     using Zenterix.ReplayBar.Model;
-    using MsgBus;
+    using global::MsgBus;
     using LocalCenter = global::MsgBus.LocalCenter;
     using System;
     using System.Collections.Generic;
