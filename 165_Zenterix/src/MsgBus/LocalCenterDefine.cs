@@ -16,6 +16,15 @@ namespace MsgBus
 		kShowBackButton,
 		// The names the replay bar (119) reads the same notices under.
 		notifyRoomChanged = kNotifyRoomChanged,
-		notifyNoLivingInfo = kNotifyNoLiving
+		notifyNoLivingInfo = kNotifyNoLiving,
+		// The names the player model (168) posts and registers them under.
+		Center_FullScreen = kNotifyFullScreen,
+		DEFINE_LOCAL_UI_INFO = kNotifyFullScreen,
+		LC_UI2Mainframe_NotifyFullScreen = kNotifyFullScreen,
+		DEFINE_LOCAL_VIDEO_INFO = kNotifyVideoMin,
+		LC_UI2Mainframe_NotifyVideoMin = kNotifyVideoMin,
+		Center_StreamNone2 = kNotifyNoLiving,
+		Center_EnterRoomChangeInfo = kNotifyRoomChanged,
+		Center_StreamNone = kNotifyNoStream
 	}
 }

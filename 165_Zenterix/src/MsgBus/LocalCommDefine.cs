@@ -26,6 +26,9 @@ namespace MsgBus
 		kOpenActivateSuperFansWin,
 		kShowUserSafeVerifyWin,
 		kHideActivityPanel,
-		kAddMoreListener
+		kAddMoreListener,
+		// The names the player model (168) registers the mini room notices under.
+		LocalComm_ShrinkToSmall = kEnterMinRoom,
+		LocalComm_ExpandToFullScreen = kExitMinRoom
 	}
 }

@@ -107,7 +107,7 @@ namespace MessageBus.Pipe
 							{
 								PipeErrorEventArgs param = new PipeErrorEventArgs();
 								param.PipeName = _pipeName;
-								param.ErrCode = (int)ErrType.ePipeTh;
+								param.ErrCode = (int)PipeErrorCode.PIPE_ERRORCODE_LEN;
 								param.ErrDesc = string.Format("协议长度字段读取失败:len={0}", i);
 								if (PipeReadErrorEvent != null)
 									PipeReadErrorEvent(this, param);
@@ -120,7 +120,7 @@ namespace MessageBus.Pipe
 							{
 								PipeErrorEventArgs param = new PipeErrorEventArgs();
 								param.PipeName = _pipeName;
-								param.ErrCode = (int)ErrType.ePipePkg;
+								param.ErrCode = (int)PipeErrorCode.PIPE_ERRORCODE_PACKAGELEN;
 								param.ErrDesc = string.Format("数据包长度异常:len={0}", pkgLen);
 								if (PipeReadErrorEvent != null)
 									PipeReadErrorEvent(this, param);

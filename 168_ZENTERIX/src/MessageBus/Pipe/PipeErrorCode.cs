@@ -1,6 +1,5 @@
 using System.Collections.Concurrent;
 using System.IO.Pipes;
-using BelvaTra.Trace;
 using BelvaTra.Kit;
 
 namespace MessageBus.Pipe

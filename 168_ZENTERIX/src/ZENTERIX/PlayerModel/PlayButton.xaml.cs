@@ -1,9 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Zenterix.PlayerModel.ViewModel;
-using Zenterix.MessageBus.VideoPlayerMsg;
-using Zenterix.MessageBus.CommImpl;
-using Zenterix.MessageBus.VideoContorlMsg;
 
 using Zenterix.PlayerModel.VideoStream;
 

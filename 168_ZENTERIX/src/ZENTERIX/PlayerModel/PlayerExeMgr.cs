@@ -9,7 +9,7 @@ using System.Linq;
 using QuaneRex;
 using Zenterix.MsgBus;
 using MessageBus.Pipe;
-using Zenterix.MsgBus.Player;
+using BelvaTra.Component.Player;
 using BelvaTra.Dispatcher;
 using BelvaTra.Log;
 using Zenterix.MsgBus.UPBusiness;
@@ -50,10 +50,10 @@ namespace Zenterix.PlayerModel
             hClientWnd = wndHandle;
 
             //重最新版本的播放器exe
-            string sExePath = Path.Combine(PlayerHelper.Instance.sCurLatestVersionDirPath, "huyaplayerModule.exe");
+            string sExePath = Path.Combine(PlayerHelper.Instance.GetLatestPlayerDir(), "huyaplayerModule.exe");
             if (!File.Exists(sExePath))
             {
-                sExePath = Path.Combine(PlayerHelper.Instance.sDefalutVersionDirPath, "huyaplayerModule.exe");
+                sExePath = Path.Combine(PlayerHelper.Instance.GetDefaultPlayerDir(), "huyaplayerModule.exe");
             }
             vPlayerExePath = new List<string>();
             vPlayerExePath.Add(sExePath);

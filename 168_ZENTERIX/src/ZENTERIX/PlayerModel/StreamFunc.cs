@@ -6,7 +6,7 @@ using System.Diagnostics;
 
 using ZENTERIX;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
+using Zenterix.MessageBus;
 using Zenterix.PlayerModel.VideoStream;
 
 namespace Zenterix.PlayerModel

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using Zenterix.MessageBus.CmdReport;
 using Zenterix.PlayerModel.ViewModel;
 using Zenterix.PlayerModel.Ui;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 
 namespace Zenterix.PlayerModel
 {

@@ -7,13 +7,12 @@ using System.Windows.Interop;
 using Zenterix.PlayerModel.VideoStream;
 using Zenterix.PlayerModel.VideoFunc;
 using ZENTERIX;
-using Zenterix.MessageBus.CommImpl;
-using Zenterix.MessageBus.Log;
 using Zenterix.PlayerModel.ViewModel;
 using Wup.Jce;
 
 namespace Zenterix.PlayerModel
 {
+    using MsgBus = global::MsgBus;
     /// <summary>
     /// VideoControl.xaml 的交互逻辑
     /// </summary>

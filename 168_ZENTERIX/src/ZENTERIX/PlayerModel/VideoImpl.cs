@@ -20,7 +20,10 @@ namespace Zenterix.PlayerModel
 			Live,
 			Vod,
 			LiveRoomReplay,
-			MatchRoomReplay
+			MatchRoomReplay,
+			// The TV replays VideoTypeToVisible hides the tool bar for.
+			TvReplayVod,
+			TvReplayVod1080p
 		}
 
 		/// <summary>

@@ -10,7 +10,7 @@ using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdReport;
 using Zenterix.MessageBus.CmdSetting;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.PlayerModel.Input;
 using Zenterix.PlayerModel.Ui;
 using Zenterix.PlayerModel.Util;
@@ -25,6 +25,7 @@ using UserControl = System.Windows.Controls.UserControl;
 
 namespace Zenterix.PlayerModel
 {
+    using MsgBus = global::MsgBus;
     /// <summary>
     /// VideoToolBar.xaml 的交互逻辑
     /// </summary>

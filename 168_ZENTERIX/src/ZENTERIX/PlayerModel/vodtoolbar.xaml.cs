@@ -10,6 +10,7 @@ using Zenterix.MessageBus.CmdLog;
 
 namespace Zenterix.PlayerModel
 {
+    using MsgBus = global::MsgBus;
     /// <summary>
     /// Interaction logic for VodToolBar.xaml
     /// </summary>

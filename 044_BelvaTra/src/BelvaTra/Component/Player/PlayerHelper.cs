@@ -15,7 +15,7 @@ namespace BelvaTra.Component.Player
     /// its "cfg" flag file is written. PlayerUpdate\Setting.json in the config folder names the
     /// latest download and keeps the versions offered and those found broken.
     /// </summary>
-    public class PlayerHelper
+    public partial class PlayerHelper
     {
         public static readonly PlayerHelper Instance = new PlayerHelper();
 

@@ -35,7 +35,8 @@ namespace Zenterix.MessageBus.CmdNet
             /// 只走网络 (the IM's requests, 141)
             /// </summary>
             NetOnly,
-            OnlyNetNoBlock = NetOnly
+            OnlyNetNoBlock = NetOnly,
+            REQ_MODE_TIMEOUT_ACT = NetOnly
         };
 
         /// <summary>

@@ -2,7 +2,6 @@ using System.Windows;
 using BelvaTra.LocalStorage;
 using System.Windows.Threading;
 using Zenterix.MsgBus;
-using Zenterix.MsgBus.LiveDataAPI;
 
 namespace Zenterix.PlayerModel.Setting
 {

@@ -5,6 +5,7 @@ using QuaneRex;
 
 namespace Zenterix.PlayerModel.VideoFunc
 {
+    using Convert = System.Convert;
     public class ProtocalConverter
     {
         /// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.IO.Pipes;
 using Zenterix.MessageBus.CmdLog;
 using System.Security.Principal;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 
 namespace Zenterix.PlayerModel.VideoFunc
 {

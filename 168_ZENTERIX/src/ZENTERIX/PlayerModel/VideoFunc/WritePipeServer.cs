@@ -7,12 +7,13 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using System.Diagnostics;
 using System.Security.Principal;
 
 namespace Zenterix.PlayerModel.VideoFunc
 {
+    using Convert = System.Convert;
     /// <summary>
     /// Server end of the pipe the player reads. Messages wait in two lists and one background
     /// thread sends them, priority list first.

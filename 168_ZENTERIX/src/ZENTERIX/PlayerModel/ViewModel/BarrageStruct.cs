@@ -1,5 +1,4 @@
 using Zenterix.MessageBus.CmdWin;
-using Zenterix.PlayerModel.Common;
 using Zenterix.PlayerModel.xml;
 using System.Windows;
 

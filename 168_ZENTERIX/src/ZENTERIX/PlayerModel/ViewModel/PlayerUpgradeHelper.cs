@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.IO;
 using BelvaTra.Net;
-using BelvaTra.Log.Logging;
+using BelvaTra.Log;
 using BelvaTra.Report;
 
 namespace Zenterix.PlayerModel.ViewModel

@@ -8,7 +8,7 @@ using System.Timers;
 using System.Windows;
 using BelvaTra;
 using BelvaTra.Dispatcher;
-using BelvaTra.Log.Logging;
+using BelvaTra.Log;
 using BelvaTra.Login;
 using BelvaTra.LPF;
 using BelvaTra.LPF.Upgrade;

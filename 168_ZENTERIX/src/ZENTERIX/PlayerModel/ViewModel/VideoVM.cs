@@ -17,6 +17,7 @@ using Zenterix.PlayerModel.xml;
 
 namespace Zenterix.PlayerModel.ViewModel
 {
+    using MsgBus = global::MsgBus;
     public class VideoVM : GalaSoft.MvvmLight.ViewModelBase
     {
         private static VideoVM _instance = null;
@@ -233,7 +234,7 @@ namespace Zenterix.PlayerModel.ViewModel
                 mapTag.Add("original", iOrigin.ToString());
 
                 mapTag.Add("client_version", MsgBus.CenterInfo.Instance().GetAppVersion());
-                mapTag.Add("player_version", Zenterix.MessageBus.Player.PlayerHelper.Instance().sCurLatestVersion);
+                mapTag.Add("player_version", BelvaTra.Component.Player.PlayerHelper.Instance.GetLatestPlayerVersion());
                 mapTag.Add("local_mid", Zenterix.MessageBus.AppInfo.Instance().sDeviceId);
                 mapTag.Add("pid", MsgBus.CenterInfo.Instance().lRoomPid.ToString());
                 // Mode 2 adds no player tag.

@@ -5,6 +5,7 @@ using System.Xml;
 
 namespace Zenterix.PlayerModel.xml
 {
+    using Convert = System.Convert;
     internal class XmlFunc
     {
         public LocalVideoPlayerSetting videoPlayerSetting { get; set; }
