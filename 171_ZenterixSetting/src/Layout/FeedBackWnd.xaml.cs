@@ -144,7 +144,7 @@ namespace Zenterix.Setting.Layout
                 // The anonymous id is sent only when there is neither a login id nor a QQ number.
                 if (sUid == "")  //未登录不存在QQ
                 {
-                    sUid = "an:" + MsgBus.CenterInfo.Instance().lAnonymousLoginUid.ToString();
+                    sUid = "an:" + global::MsgBus.CenterInfo.Instance().lAnonymousLoginUid.ToString();
                 }
                 string sDetail = this.problemDesc.Text;
                 // An empty description becomes "1" before the player details are appended.
@@ -156,7 +156,7 @@ namespace Zenterix.Setting.Layout
 
                 // Any index other than 0, 1 or 2 is reported as the text "null".
                 string sPlayerType = "null";
-                switch (MsgBus.CenterInfo.Instance().iWatchRoomPlayerIndex)
+                switch (global::MsgBus.CenterInfo.Instance().iWatchRoomPlayerIndex)
                 {
                     case 0:
                         sPlayerType = "speed";
@@ -180,7 +180,7 @@ namespace Zenterix.Setting.Layout
                 {
                     strAnchorId = this.lPid.ToString();
                 }
-                MsgBus.CenterInfo centerInfo = MsgBus.CenterInfo.Instance();
+                global::MsgBus.CenterInfo centerInfo = global::MsgBus.CenterInfo.Instance();
                 // For example, game id 2 with source type 1 gives "gameid:2:1".
                 string sSSID = String.Format("gameid:{0}:{1}", centerInfo.iRoomGameID, centerInfo.iRoomSourceType);
                 string sAppVersion = Assembly.GetEntryAssembly().GetName().Version.ToString();

@@ -46,7 +46,7 @@ namespace Zenterix.Login
             {
                 // Device identifier reported to the verification page; empty when it cannot be
                 // read.
-                return MsgBus.CenterInfo.Instance().UserId(false).sGuid;
+                return global::MsgBus.CenterInfo.Instance().UserId(false).sGuid;
             }
             catch { }
             return "";

@@ -131,7 +131,7 @@ namespace Zenterix.Login.ViewModel
                 });
                 // Other modules can read the current nickname through this delegate without
                 // referring to this class.
-                MsgBus.CenterInfo.Instance().FuncGetUserName = () => {
+                global::MsgBus.CenterInfo.Instance().FuncGetUserName = () => {
                     return GetUserName();
                 };
 
@@ -426,13 +426,13 @@ namespace Zenterix.Login.ViewModel
                     return;
                 }
 
-                MsgBus.CenterInfo.Instance().sLoginUserNick = rsp.tUserProfile.tUserBase.sNickName;
-                MsgBus.CenterInfo.Instance().iGender = rsp.tUserProfile.tUserBase.iGender;
-                MsgBus.CenterInfo.Instance().sAvatarUrl = rsp.tUserProfile.tUserBase.sAvatarUrl;
-                MsgBus.CenterInfo.Instance().iUserLevel = rsp.tUserProfile.tUserBase.iUserLevel;
-                MsgBus.CenterInfo.Instance().lUserExp = rsp.tUserProfile.tUserBase.lUserExp;
-                MsgBus.CenterInfo.Instance().sUserSign = rsp.tUserProfile.tUserBase.sSign;
-                MsgBus.CenterInfo.Instance().lYYId = rsp.tUserProfile.tUserBase.lYYId;
+                global::MsgBus.CenterInfo.Instance().sLoginUserNick = rsp.tUserProfile.tUserBase.sNickName;
+                global::MsgBus.CenterInfo.Instance().iGender = rsp.tUserProfile.tUserBase.iGender;
+                global::MsgBus.CenterInfo.Instance().sAvatarUrl = rsp.tUserProfile.tUserBase.sAvatarUrl;
+                global::MsgBus.CenterInfo.Instance().iUserLevel = rsp.tUserProfile.tUserBase.iUserLevel;
+                global::MsgBus.CenterInfo.Instance().lUserExp = rsp.tUserProfile.tUserBase.lUserExp;
+                global::MsgBus.CenterInfo.Instance().sUserSign = rsp.tUserProfile.tUserBase.sSign;
+                global::MsgBus.CenterInfo.Instance().lYYId = rsp.tUserProfile.tUserBase.lYYId;
 
                 sUserName = rsp.tUserProfile.tUserBase.sNickName;
                 UserGender = rsp.tUserProfile.tUserBase.iGender;
@@ -558,7 +558,7 @@ namespace Zenterix.Login.ViewModel
                 ZENTERIX.NobleInfoReq req = new ZENTERIX.NobleInfoReq();
                 // The user id comes from the shared center info rather than from the token fetched
                 // above.
-                req.tUserId = MsgBus.CenterInfo.Instance().UserId(true);
+                req.tUserId = global::MsgBus.CenterInfo.Instance().UserId(true);
                 req.lUid = req.tUserId.lUid;
                 TafReq cmdReq = new TafReq();
                 cmdReq.Pack = WupHelper.MakeupPacket<ZENTERIX.NobleInfoReq>(req, "NobleServer", "GetNobleInfo");
@@ -593,7 +593,7 @@ namespace Zenterix.Login.ViewModel
                     return;
                 }
 
-                MsgBus.CenterInfo.Instance().sNobleName = rsp.tInfo.sNobleName;
+                global::MsgBus.CenterInfo.Instance().sNobleName = rsp.tInfo.sNobleName;
 
                 ZENTERIX.NobleLevelInfo levelInfo = new ZENTERIX.NobleLevelInfo();
                 levelInfo.iNobleLevel = rsp.tInfo.iNobleLevel;

@@ -139,7 +139,7 @@ namespace Zenterix.Login.Views
 
                 // Anchors currently live get a stronger warning, as logging out stops the
                 // broadcast.
-                string warningText = MsgBus.CenterInfo.Instance().bAnchorStartLive ? "退出登录后将无法继续开播，确定退出吗？" : "退出登录后，您会有部分功能使用不了！";
+                string warningText = global::MsgBus.CenterInfo.Instance().bAnchorStartLive ? "退出登录后将无法继续开播，确定退出吗？" : "退出登录后，您会有部分功能使用不了！";
 
                 Zenterix.MessageBus.CmdWin.MessageBoxReq msgBoxReq = new Zenterix.MessageBus.CmdWin.MessageBoxReq();
                 msgBoxReq.MsgText = warningText;
@@ -193,7 +193,7 @@ namespace Zenterix.Login.Views
             try
             {
                 this.Hide();
-                MsgBus.LocalCommImpl.Instance().PostMessage(MsgBus.LocalCommDefine.kOpenRechargeWin, null);
+                global::MsgBus.LocalCommImpl.Instance().PostMessage(global::MsgBus.LocalCommDefine.kOpenRechargeWin, null);
             }
             catch (Exception)
             {
