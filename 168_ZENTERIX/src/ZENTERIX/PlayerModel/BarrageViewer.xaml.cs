@@ -66,7 +66,7 @@ namespace Zenterix.PlayerModel
                             _DoPushFun = type.GetMethod("DoPush");
                             _DoSetBarrageInfo = type.GetMethod("SetBarrageInfo");
                             _DoCleanBarrage = type.GetMethod("CleanBarrage");
-                            _DoClearTvBarrage = type.GetMethod("ClearTvBarrage");
+                            _DoClearTvBarrage = type.GetMethod("CleanTvBarrage");
                             // Settings are applied once at creation from the shared VideoVM; later
                             // changes need an explicit SetBarrageInfo call.
                             _DoSetBarrageInfo?.Invoke(null, new object[] { vm.bBarrageVisible, vm.iBarrageMode, vm.iBarrageOpacity, vm.iBarrageFont });
