@@ -16,7 +16,6 @@ using System.Windows.Media;
 using System.Windows.Shell;
 using ObroLia;
 using Zenterix.WatchPageEx.Advertise;
-using Zenterix.WatchPageEx.Alert;
 using Zenterix.WatchPageEx.ToolWnd;
 using Zenterix.WatchPageEx.ToolWnd.Module.Barrage;
 using Zenterix.WatchPageEx.ViewModel;

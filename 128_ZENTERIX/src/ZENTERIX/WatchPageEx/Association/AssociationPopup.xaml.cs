@@ -1,8 +1,5 @@
 using Zenterix.WatchPageEx.Association.Util;
-using BelvaTra.Common.Configuration;
 using BelvaTra.Report;
-using BelvaTra.UI.Converters;
-using BelvaTra.UI.STSideBar;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

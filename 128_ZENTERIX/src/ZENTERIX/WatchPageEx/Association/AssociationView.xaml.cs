@@ -1,5 +1,3 @@
-using BelvaTra.Util;
-using BelvaTra.UI.STSideBar;
 using System;
 using System.Security.Cryptography;
 using System.Windows;

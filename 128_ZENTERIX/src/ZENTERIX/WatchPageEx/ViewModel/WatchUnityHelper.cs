@@ -3,7 +3,6 @@ using System.Windows;
 using System.Collections.Concurrent;
 using Wup.Jce;
 using ZENTERIX;
-using ZENTERIX.Activity;
 using System.Windows.Media;
 using VelreNex.WelriVo;
 using System.Text.Json;
@@ -21,7 +20,6 @@ using BelvaTra.Tools;
 using VelreNex;
 using VelreNex.SolvoVo;
 using BelvaTra.Net;
-using IID = ZENTERIX.IID;
 using QRCoder;
 using System.Drawing;
 

@@ -1,6 +1,4 @@
 using Zenterix.WatchPageEx;
-using Zenterix.WatchPageEx.Service;
-using Zenterix.WatchPageEx.Video;
 using BelvaTra.Login;
 using BelvaTra.Report;
 using BelvaTra.UI;
@@ -14,15 +12,11 @@ using System.Windows;
 using System.Windows.Controls;
 using static Zenterix.WatchPageEx.Advertise.AdvInfoDef;
 using VideoType = VelreNex.WelriVo.VideoType;
-using Zenterix.WatchPageEx.ViewModel.Handler;
 using System.Collections.ObjectModel;
-using Zenterix.WatchPageEx.Model;
+using Zenterix.PlayerModel.Model;
+using Zenterix.ReplayBar.Model;
 using BelvaTra;
 using BelvaTra.Net;
-using Zenterix.WatchPageEx.Pages;
-using Zenterix.WatchPageEx.Proxy;
-using VelreNex.WebYY;
-using YSWTcpLib;
 
 namespace Zenterix.WatchPageEx.ViewModel {
     public partial class WatchVM : ViewModelBase {

@@ -8,36 +8,21 @@ using System.Windows.Interop;
 using System.Windows.Threading;
 using Wup;
 using Wup.Jce;
-using Zenterix.WatchPageEx.SubWindow;
+using Zenterix.PlayerModel.Model;
 using BelvaTra;
 using BelvaTra.UI;
 using BelvaTra.MsgBus;
 using BelvaTra.Report;
 using ZENTERIX;
-using ZENTERIX.Gaming;
 using System.Timers;
-using Zenterix.WatchPageEx.Model;
-using Zenterix.WatchPageEx.Tool;
-using Zenterix.WatchPageEx.Video;
-using BelvaTra.UI.Diagnose;
 using VelreNex.WelriVo;
-using Zenterix.WatchPageEx.BBWall;
 using BelvaTra.UI.Wnd;
 
 using Zenterix.WatchPageEx.ToolWnd;
-using Zenterix.WatchPageEx.ToolWnd.Module.Setting;
-using Zenterix.WatchPageEx.Changdi.ViewModel;
-using VelreNex.GameLive;
 using System.Threading.Tasks;
-using Zenterix.WatchPageEx.ToolWnd.Module.StreamLine;
-using Zenterix.WatchPageEx.ToolWnd.Module.Operate;
 using QuaneRex;
-using VelreNex.CylaNia;
 using BelvaTra.Net;
-using Zenterix.WatchPageEx.Util;
 using System.Windows;
-using Zenterix.WatchPageEx.LivingMatchHall;
-using BelvaTra.Login.Account;
 
 namespace Zenterix.WatchPageEx.ViewModel
 {

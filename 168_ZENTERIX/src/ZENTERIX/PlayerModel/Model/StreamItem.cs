@@ -37,7 +37,7 @@ namespace Zenterix.PlayerModel.Model
         ObservableCollection<StreamItem> _vStreamItems = new ObservableCollection<StreamItem>();
     }
 
-    public class StreamItem: ViewModelBase
+    public partial class StreamItem: ViewModelBase
     {
         #region DataMembers
 

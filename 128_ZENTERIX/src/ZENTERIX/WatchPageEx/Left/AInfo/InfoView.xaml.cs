@@ -1,5 +1,4 @@
 using BelvaTra;
-using BelvaTra.FXServiceLocator;
 using BelvaTra.Plugin;
 using BelvaTra.Plugin.Interface;
 using BelvaTra.UI;

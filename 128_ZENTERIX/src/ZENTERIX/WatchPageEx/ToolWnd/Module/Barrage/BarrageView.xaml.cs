@@ -14,16 +14,9 @@ using Zenterix.WatchPageEx.ToolWnd.Module.Barrage.ViewModel;
 using Zenterix.WatchPageEx.ViewModel;
 using BelvaTra.UI;
 using BelvaTra.UI.Wnd;
-using Zenterix.WatchPageEx.ToolWnd.Module.Barrage.Module;
-using Zenterix.WatchPageEx.ToolWnd.Module.Barrage.Sharder;
-using Zenterix.WatchPageEx.ToolWnd.WatchPage;
-using Zenterix.WatchPageEx.ToolWnd.Module.Barrage.Declare;
-using Zenterix.WatchPageEx.ToolWnd.Module.Barrage.FlipUI;
 using System.Threading;
-using Zenterix.WatchPageEx.Helper;
 using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
-using Zenterix.WatchPageEx.Consts;
 
 namespace Zenterix.WatchPageEx.ToolWnd.Module.Barrage
 {

@@ -1,4 +1,3 @@
-using Zenterix.WatchPageEx.ToolWnd.Module.Barrage.Sharder;
 using Zenterix.WatchPageEx.ToolWnd.Module.Barrage.ViewModel;
 using BelvaTra.UI;
 using System;

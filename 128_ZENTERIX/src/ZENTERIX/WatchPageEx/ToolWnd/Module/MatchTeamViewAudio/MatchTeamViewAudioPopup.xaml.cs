@@ -1,4 +1,3 @@
-using Zenterix.WatchPageEx.UI;
 using Zenterix.WatchPageEx.ViewModel;
 using BelvaTra.Report;
 using System;

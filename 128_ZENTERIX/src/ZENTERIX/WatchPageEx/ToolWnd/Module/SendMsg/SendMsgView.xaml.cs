@@ -1,9 +1,6 @@
 using BelvaTra;
 using BelvaTra.Login;
 using BelvaTra.Report;
-using BelvaTra.UI.Controls.Palette;
-using BelvaTra.UI.Controls.Popup;
-using BelvaTra.UI.Extensions;
 using System;
 using System.Reflection;
 using System.Windows;

@@ -1,0 +1,20 @@
+using System.Windows.Controls;
+
+namespace Zenterix.WatchPageEx.Left
+{
+    /// <summary>
+    /// The player side of the page: the video window is laid over PlayerContainer and kept in
+    /// place through VideoChildWindow (WatchVM and WndPositionHelper reach it by Instance).
+    /// </summary>
+    public partial class LeftContainer : UserControl
+    {
+        public static LeftContainer Instance { get; private set; }
+
+        public LeftContainer()
+        {
+            InitializeComponent();
+            Instance = this;
+            IsVisibleChanged += (s, e) => WndPositionHelper.Instance.SetLeftContainer(this);
+        }
+    }
+}
