@@ -1,3 +1,4 @@
+extern alias mainframe;
 using BelvaTra;
 using BelvaTra.MsgBus;
 using BelvaTra.Tools;
@@ -13,6 +14,7 @@ using Zenterix.WatchPageEx.Left;
 using Zenterix.WatchPageEx.ViewModel;
 using ObroLia;
 using Point = System.Windows.Point;
+using AWatchMode = mainframe::VelreNex.WelriVo.AWatchMode;
 
 namespace Zenterix.WatchPageEx
 {

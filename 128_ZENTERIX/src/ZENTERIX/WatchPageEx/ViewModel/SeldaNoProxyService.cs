@@ -1,3 +1,6 @@
+extern alias advertise;
+extern alias mainframe;
+extern alias order;
 using System;
 using System.Windows.Interop;
 using BelvaTra;
@@ -16,7 +19,9 @@ using System.Linq;
 using System.Threading;
 using BelvaTra.Config;
 using PriviZa.Config;
-using PriviZa.DownLoad;
+using AdvertiseDownloadRes = advertise::PriviZa.DownLoad.AdvertiseDownloadRes;
+using AWatchMode = mainframe::VelreNex.WelriVo.AWatchMode;
+using LocationChangedVideoPlayer = order::VelreNex.WelriVo.LocationChangedVideoPlayer;
 using PriviZa.Landing;
 using PriviZa.Report;
 using PriviZa.SeldaNo;

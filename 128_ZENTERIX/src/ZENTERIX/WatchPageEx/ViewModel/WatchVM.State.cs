@@ -109,7 +109,7 @@ namespace Zenterix.WatchPageEx.ViewModel
         // HDR bit rates the server offers under a stand-in value, mapped to the one to request.
         private readonly Dictionary<int, int> _dictFakeHdrBitrateMap = new Dictionary<int, int>();
         public bool CanChangeLine { get; set; }
-        public VideoType eVideoType { get; set; }
+        public VelreNex.WelriVo.VideoType eVideoType { get; set; }
         public long lLastVideoVid { get; set; }
         #endregion
 

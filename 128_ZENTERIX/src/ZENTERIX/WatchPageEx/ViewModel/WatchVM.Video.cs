@@ -10,7 +10,6 @@ using System.Linq;
 using System.Web;
 using System.Windows;
 using System.Windows.Controls;
-using static Zenterix.WatchPageEx.Advertise.AdvInfoDef;
 using VideoType = VelreNex.WelriVo.VideoType;
 using System.Collections.ObjectModel;
 using Zenterix.PlayerModel.Model;
