@@ -45,6 +45,7 @@ namespace Zenterix.WatchPageEx.ViewModel
         #region windows
         internal VideoWindow m_videoWnd = null;
         internal ToolWindow m_toolWnd = null;
+        public ToolWnd.ToolUserControl toolUserControl { get; set; }
         private bool m_bVideoWndInit = false;
         private bool _bFullScreen = false;
         private bool _bMiniFullScreen = false;

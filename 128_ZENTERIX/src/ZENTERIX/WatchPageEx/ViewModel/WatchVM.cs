@@ -475,7 +475,7 @@ namespace Zenterix.WatchPageEx.ViewModel
         #region 注册sei 的消息
 
         //监控sei管理者
-        SEIListerManager exeMgr = new SEIListerManager();
+        internal SEIListerManager exeMgr = new SEIListerManager();
 
         /// <summary>
         /// 注册监听sei的消息
