@@ -53,6 +53,19 @@ namespace Zenterix.WatchPageEx.ViewModel
             bPaused = true;
         }
 
+        public void NoticeStop()
+        {
+            lock (_lock)
+            {
+                curStreamInfo = null;
+            }
+        }
+
+        public void NoticeRightClick(int x, int y)
+        {
+            LogHelper.LogInfo($"right click at {x},{y}");
+        }
+
         public void NoticeVolume(int volume, string streamName = "")
         {
             iVolume = volume;

@@ -7,5 +7,10 @@ namespace Zenterix.PlayerModel.Model
         /// (WatchPageEx's toast on a switch names it).
         /// </summary>
         public int iEnableMethod { get; set; }
+
+        /// <summary>
+        /// Whether this viewer may pick the stream (WatchPageEx's stream choice skips the others).
+        /// </summary>
+        public bool bEnabled { get; set; } = true;
     }
 }
