@@ -137,6 +137,11 @@ namespace Zenterix.WatchPageEx.ViewModel
             sLiveDesc = beginLiving.sLiveDesc ?? "";
             bWatch = true;
 
+            // The room's plug-ins: props, boxes and the resource info they share.
+            Left.Extra.ExtraVM.Instance.SetExtraResource();
+            Left.Extra.ExtraVM.Instance.SetExtraProp(beginLiving);
+            Left.Extra.ExtraVM.Instance.SetExtraBox(beginLiving, null);
+
             var notice = (rsp ?? m_GetLivingInfoRsp)?.tNotice;
             if (beginLiving.iLiving > 0 && notice != null)
             {
@@ -381,6 +386,48 @@ namespace Zenterix.WatchPageEx.ViewModel
         #endregion
 
         #region AI caption
+        private System.Threading.Timer _aiCaptionTimer = null;
+
+        private string _sAICaption = "";
+        /// <summary>The caption for the frame the player shows now.</summary>
+        public string sAICaption
+        {
+            get { return _sAICaption; }
+            set { Set("sAICaption", ref _sAICaption, value); }
+        }
+
+        /// <summary>
+        /// Starts, once, the timer that picks from vAICaptionList the caption whose time span holds
+        /// the player's current stream time (PTS or SEI time, as the caption was stamped).
+        /// </summary>
+        private void CheckRunAIThread()
+        {
+            if (_aiCaptionTimer != null)
+                return;
+            _aiCaptionTimer = new System.Threading.Timer(_ => ShowAICaptionAtCurrentTime(), null, 0, 100);
+        }
+
+        private void ShowAICaptionAtCurrentTime()
+        {
+            string caption = "";
+            lock (lockAIObj)
+            {
+                curCaptionItem = null;
+                foreach (var item in vAICaptionList)
+                {
+                    long now = item.eTsType == AICaptionTsType.tsSeiPts ? lCurSeiPTS : lCurAIPTS;
+                    if (item.lStartTs <= now && now < item.lEndTs)
+                    {
+                        curCaptionItem = item;
+                        caption = item.sCaption;
+                        break;
+                    }
+                }
+            }
+            if (caption != sAICaption)
+                sAICaption = caption;
+        }
+
         private void UnRegisterAICaptionGroup()
         {
             if (string.IsNullOrEmpty(sRegisterAICaptionGroup))
