@@ -34,7 +34,11 @@ namespace Zenterix.WatchPageEx.ViewModel
         public string RoomPassWord { get; set; } = "";
         public bool bWatch { get; set; }
         public LivingMode eLivingMode { get; set; } = LivingMode.Mode_None;
-        public EPayLiveLimitType ePayRoomLimitType { get; set; } = EPayLiveLimitType.kPayLiveNoLimit;
+        public enum PayRoomLimitType
+        {
+            None = 0,
+        }
+        public PayRoomLimitType ePayRoomLimitType { get; set; } = PayRoomLimitType.None;
         public MatchAudioMode eMatchAudioType { get; set; } = MatchAudioMode.kNone;
         public int iUserBehavior { get; set; }
         public bool ShowLagTips { get; set; }
