@@ -209,11 +209,25 @@ namespace Zenterix.WatchPageEx.ViewModel
             _iLineIndex = item.LineIndex;
             _iLiveBitRate = item.MultiStreamInfo?.iBitRate > 0 ? item.MultiStreamInfo.iBitRate : item.LiveRate;
 
+            var stream = item.StreamInfo;
             var info = new QuaneRex.StreamInfo
             {
                 lUid = FXService.Instance.lUid,
                 lPid = lCurPid,
                 lSid = lCurSid,
+                sNick = sNick,
+                sStreamName = stream.sStreamName,
+                sFlvUri = stream.sFlvUrl,
+                sFlvUrlSuffix = stream.sFlvUrlSuffix,
+                sFlvAntiCode = stream.sFlvAntiCode,
+                iIsP2PSupport = stream.iIsP2PSupport,
+                sP2PUrl = stream.sP2pUrl,
+                sP2PUrlSuffix = stream.sP2pUrlSuffix,
+                sP2PAntiCode = stream.sP2pAntiCode,
+                iIsHEVCSupport = stream.iIsHEVCSupport,
+                bIsH265 = item.MultiStreamInfo?.iCodecType == 4 || item.MultiStreamInfo?.iCodecType == 1 || item.MultiStreamInfo?.iCodecType == 6,
+                iCurRate = _iLiveBitRate,
+                iLiveRate = _iLiveBitRate,
                 bPriorityHardDecoder = bSetToHardCode,
                 iCurLine = _iLineIndex,
             };
