@@ -1,9 +1,8 @@
+extern alias mainframe;
 using BelvaTra;
 using BelvaTra.MsgBus;
 using BelvaTra.Tools;
 using BelvaTra.UI.Wnd;
-using ObroLia.Model;
-using ObroLia.Win32;
 using System;
 using System.Drawing;
 using System.Threading.Tasks;
@@ -12,10 +11,10 @@ using System.Windows.Media;
 using VelreNex.WelriVo;
 using Zenterix.WatchPageEx.Advertise;
 using Zenterix.WatchPageEx.Left;
-using Zenterix.WatchPageEx.Live.Panel;
 using Zenterix.WatchPageEx.ViewModel;
 using ObroLia;
 using Point = System.Windows.Point;
+using AWatchMode = mainframe::VelreNex.WelriVo.AWatchMode;
 
 namespace Zenterix.WatchPageEx
 {
