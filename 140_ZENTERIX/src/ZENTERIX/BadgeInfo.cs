@@ -1,5 +1,7 @@
+extern alias im;
 namespace ZENTERIX
 {
+    using SuperFansInfo = im::ZENTERIX.SuperFansInfo;
     using Wup.Jce;
     using System.Text;
 

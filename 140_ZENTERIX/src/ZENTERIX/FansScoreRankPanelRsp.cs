@@ -1,9 +1,11 @@
+extern alias im;
 using System.Collections.Generic;
 using System.Text;
 using Wup.Jce;
 
 namespace ZENTERIX
 {
+    using FansScoreUpItem = im::ZENTERIX.FansScoreUpItem;
     /// <summary>
     ///  粉丝加分排行榜
     /// </summary>

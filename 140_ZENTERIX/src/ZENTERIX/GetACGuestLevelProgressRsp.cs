@@ -1,8 +1,12 @@
+extern alias im;
 using System.Text;
 using Wup.Jce;
 
 namespace ZENTERIX
 {
+    using ACGuestLevelBase = im::ZENTERIX.ACGuestLevelBase;
+    using ACGuestLevelGrowth = im::ZENTERIX.ACGuestLevelGrowth;
+    using ACGuestLevelExp = im::ZENTERIX.ACGuestLevelExp;
     /// <summary>
     /// Response with the guest-level base, growth and experience parts, plus a rule link. Tags 0 to
     /// 4 are the wire contract, and renumbering one breaks peers that still use the old layout.

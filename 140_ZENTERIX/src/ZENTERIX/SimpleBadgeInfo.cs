@@ -1,8 +1,10 @@
+extern alias im;
 using System;
 using System.Text;
 using Wup.Jce;
 namespace ZENTERIX
 {
+    using SuperFansInfo = im::ZENTERIX.SuperFansInfo;
     public sealed class SimpleBadgeInfo : JceStruct
     {
         /// <summary>

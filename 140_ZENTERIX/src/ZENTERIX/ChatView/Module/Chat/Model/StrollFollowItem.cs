@@ -1,8 +1,6 @@
-using Zenterix.ChatView.Base;
 using Zenterix.ChatView.UI;
 using Zenterix.ChatView.ViewModel;
 
-using MediaType = Zenterix.ChatView.Base.MediaType;
 
 namespace Zenterix.ChatView.Module.Chat.Model
 {

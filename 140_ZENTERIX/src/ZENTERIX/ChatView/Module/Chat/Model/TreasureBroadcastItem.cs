@@ -1,9 +1,7 @@
 using Zenterix.ChatView.UI;
 
-using Zenterix.ChatView.Base;
 using Zenterix.ChatView.ViewModel;
 
-using MediaType = Zenterix.ChatView.Base.MediaType;
 
 namespace Zenterix.ChatView.Module.Chat.Model
 {

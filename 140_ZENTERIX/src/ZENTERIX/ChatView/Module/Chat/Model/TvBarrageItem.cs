@@ -1,11 +1,8 @@
 using Zenterix.ChatView.UI;
-using Zenterix.ChatView.UI.Sender;
 using ZENTERIX;
 
-using Zenterix.ChatView.Base;
 using Zenterix.ChatView.ViewModel;
 
-using MediaType = Zenterix.ChatView.Base.MediaType;
 
 namespace Zenterix.ChatView.Module.Chat.Model
 {

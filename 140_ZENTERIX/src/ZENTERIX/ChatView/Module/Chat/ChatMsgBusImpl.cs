@@ -1,0 +1,18 @@
+using BelvaTra.MsgBus;
+using System.Collections.Generic;
+
+namespace Zenterix.ChatView
+{
+    /// <summary>
+    /// The chat's bus: the room it enters and the login state.
+    /// </summary>
+    public class ChatMsgBusImpl : IMsgBus
+    {
+        public override List<string> AllRegisters()
+        {
+            return new List<string>() {
+                typeof(VelreNex.WelriVo.BeginLiving).ToString(),
+                typeof(BelvaTra.Login.LoginStateChangeNotcie).ToString() };
+        }
+    }
+}
