@@ -1,4 +1,3 @@
-using Zenterix.ChatView.Messaging;
 using Zenterix.ChatView.ViewModel;
 using BelvaTra.UI;
 using System;
