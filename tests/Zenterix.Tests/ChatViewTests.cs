@@ -1,0 +1,67 @@
+extern alias chatview;
+using Wup;
+using Xunit;
+using ZENTERIX;
+using ChatMsgItem = chatview::Zenterix.ChatView.Module.Chat.Model.ChatMsgItem;
+using ChatVM = chatview::Zenterix.ChatView.Module.Chat.ChatVM;
+using PublicMsg = chatview::Zenterix.ChatView.Module.Chat.Model.PublicMsg;
+using SendMessageReq = chatview::ZENTERIX.SendMessageReq;
+
+namespace Zenterix.Tests
+{
+    public class ChatViewTests
+    {
+        private static MessageNotice Notice(string sContent)
+        {
+            return new MessageNotice
+            {
+                tUserInfo = new SenderInfo { lUid = 42, lImid = 4200, sNickName = "viewer" },
+                sContent = sContent,
+                lPid = 7
+            };
+        }
+
+        [Fact]
+        public void RoomMessagePushBecomesTheChatLineShown()
+        {
+            // The bytes of push 1400, as the room sends them.
+            byte[] push = WupHelper.RespToBytes(Notice("hello room"));
+
+            PublicMsg msg = ChatVM.ToPublicMsg(WupHelper.ByteToResp<MessageNotice>(push));
+
+            Assert.Equal(PublicMsg.MsgType.Type_Message, msg.eMsgType);
+            var item = Assert.IsType<ChatMsgItem>(msg.objMsg);
+            Assert.Equal("viewer", item.Nick);
+            Assert.Equal(42, item.Uid);
+            Assert.Equal(4200, item.YYImid);
+            Assert.Equal("hello room", item.msgLayout.sShowContent);
+            Assert.Single(item.msgLayout.vContent);
+            Assert.True(item.msgLayout.vContent[0].IsText);
+        }
+
+        [Fact]
+        public void SendMessageAsksLiveuiWithTheLineAndRoom()
+        {
+            var userId = new UserId { lUid = 42 };
+
+            var req = ChatVM.MakeSendMessageReq(userId, 7, "hi", null);
+
+            Assert.Equal("liveui", req.reqPack.ServantName);
+            Assert.Equal("sendMessage", req.reqPack.FuncName);
+            SendMessageReq sent = WupHelper.PacketToReq<SendMessageReq>(req.reqPack);
+            Assert.Equal(7, sent.lPid);
+            Assert.Equal("hi", sent.sContent);
+            Assert.Equal(42, sent.tUserId.lUid);
+        }
+
+        [Fact]
+        public void NoticeWithoutSenderOrTextShowsNoLine()
+        {
+            Assert.Null(ChatVM.ToPublicMsg(null));
+            Assert.Null(ChatVM.ToPublicMsg(Notice("")));
+            var noSender = Notice("text");
+            noSender.tUserInfo = null;
+            Assert.Null(ChatVM.ToPublicMsg(noSender));
+        }
+    }
+}
