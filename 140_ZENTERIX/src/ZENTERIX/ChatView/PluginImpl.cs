@@ -4,6 +4,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using Wup;
+using Wup.Jce;
 using Zenterix.ChatView.Module.Chat;
 using Zenterix.ChatView.UI;
 
@@ -50,7 +52,8 @@ namespace Zenterix.ChatView
             {
                 if (cfg != null && cfg.TryGetValue(typeof(ZENTERIX.MessageNotice).ToString(), out object notice))
                 {
-                    ChatVM.Instance.AddMessageNotice(notice as ZENTERIX.MessageNotice);
+                    // The pages send their own copy of the struct: it is read again as this one.
+                    ChatVM.Instance.AddMessageNotice(WupHelper.JceToResp<ZENTERIX.MessageNotice>(notice as JceStruct));
                 }
             }
             catch (Exception ex)
