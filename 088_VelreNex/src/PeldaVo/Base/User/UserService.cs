@@ -1,7 +1,6 @@
 using System;
 using System.Resources;
 using System.Windows;
-using PeldaVo.Base.Protocal.Core;
 using PeldaVo.Base.Utility;
 using BelvaTra;
 using BelvaTra.Log;
