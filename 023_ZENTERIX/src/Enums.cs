@@ -54,6 +54,8 @@ namespace ZENTERIX
     {
         GT_QITA,
         GT_PUTONG,
-        GT_BAIJIN
+        GT_BAIJIN,
+        GUILD_TYPE_NEW = GT_PUTONG,
+        GUILD_TYPE_PLATINUM = GT_BAIJIN
     }
 }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Zenterix.Association.ViewModel;
 using System.Windows.Controls;
 using System.Windows;
-using Zenterix.Association.View;
 
 namespace Zenterix.Association
 {

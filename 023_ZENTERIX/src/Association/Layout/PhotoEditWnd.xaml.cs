@@ -13,7 +13,6 @@ using System.Windows.Shapes;
 using System.IO;
 using Newtonsoft.Json;
 using BelvaTra.MsgBox;
-using BelvaTra.InfoReport;
 using System.Web;
 
 namespace Zenterix.Association.Layout

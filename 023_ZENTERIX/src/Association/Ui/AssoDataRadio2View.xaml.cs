@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
-using Zenterix.Association.CommonUtil;
 using Zenterix.Association.Model;
 
 namespace Zenterix.Association.Ui

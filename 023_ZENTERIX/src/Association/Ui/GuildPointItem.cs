@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using BelvaTra.UI.Images;
 
 namespace Zenterix.Association.Ui
 {

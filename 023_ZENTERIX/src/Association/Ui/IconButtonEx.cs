@@ -7,45 +7,45 @@ namespace Zenterix.Association.Ui
     /// <summary>
     /// 图标按钮
     /// </summary>
-    public class IconButtonEx : Button
+    public class IconButton : Button
     {
         #region 依赖属性
         /// <summary>
         /// icon 依赖属性
         /// </summary>
-        public static readonly DependencyProperty IconProperty = DependencyProperty.Register("Icon", typeof(BitmapImage), typeof(IconButtonEx));
+        public static readonly DependencyProperty IconProperty = DependencyProperty.Register("Icon", typeof(BitmapImage), typeof(IconButton));
 
         /// <summary>
         /// hovericon 依赖属性
         /// </summary>
-        public static readonly DependencyProperty HoverIconProperty = DependencyProperty.Register("HoverIcon", typeof(BitmapImage), typeof(IconButtonEx));
+        public static readonly DependencyProperty HoverIconProperty = DependencyProperty.Register("HoverIcon", typeof(BitmapImage), typeof(IconButton));
 
         /// <summary>
         /// pushicon 依赖属性
         /// </summary>
-        public static readonly DependencyProperty PushIconProperty = DependencyProperty.Register("PushIcon", typeof(BitmapImage), typeof(IconButtonEx));
+        public static readonly DependencyProperty PushIconProperty = DependencyProperty.Register("PushIcon", typeof(BitmapImage), typeof(IconButton));
 
         /// <summary>
         /// 禁用属性
         /// </summary>
         /// <remarks>是否启用</remarks>
-        public static readonly DependencyProperty DisableProperty = DependencyProperty.Register("Enable", typeof(bool), typeof(IconButtonEx));
+        public static readonly DependencyProperty DisableProperty = DependencyProperty.Register("Enable", typeof(bool), typeof(IconButton));
 
         /// <summary>
         /// disableicon 依赖属性
         /// </summary>
-        public static readonly DependencyProperty DisableIconProperty = DependencyProperty.Register("DisableIcon", typeof(BitmapImage), typeof(IconButtonEx));
+        public static readonly DependencyProperty DisableIconProperty = DependencyProperty.Register("DisableIcon", typeof(BitmapImage), typeof(IconButton));
         #endregion
 
         #region 静态构造函数
         /// <summary>
-        /// The static constructor makes WPF look up the default style keyed by IconButtonEx instead
+        /// The static constructor makes WPF look up the default style keyed by IconButton instead
         /// of Button's, so the template for this control must come from that style.
         /// </summary>
-        static IconButtonEx()
+        static IconButton()
         {
             //重写默认样式的父类属性
-            FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(IconButtonEx), new FrameworkPropertyMetadata(typeof(IconButtonEx)));
+            FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(IconButton), new FrameworkPropertyMetadata(typeof(IconButton)));
         }
         #endregion
 

@@ -2,13 +2,13 @@ using System;
 using Zenterix.Association.Model;
 using BelvaTra;
 using BelvaTra.UI;
+using Log = BelvaTra.Log;
 using System.Timers;
 
 namespace Zenterix.Association.ViewModel
 {
     partial class AssociationViewModel : ViewModelBase
     {
-        private DelegateCommand _assoDataBackCmd;
         public DelegateCommand AssoDataBackCmd
         {
             get
@@ -94,7 +94,6 @@ namespace Zenterix.Association.ViewModel
             }
         }
 
-        private DelegateCommand _assoStreamTimeCmd;
         public DelegateCommand AssoStreamTimeCmd
         {
             get
@@ -139,7 +138,6 @@ namespace Zenterix.Association.ViewModel
             }
         }
 
-        private DelegateCommand _assoActiveTimeCmd;
         public DelegateCommand AssoActiveTimeCmd
         {
             get
@@ -182,7 +180,6 @@ namespace Zenterix.Association.ViewModel
             }
         }
 
-        private DelegateCommand _assoDataOptionCmd;
         public DelegateCommand AssoDataOptionCmd
         {
             get

@@ -1,10 +1,8 @@
 using ZENTERIX;
 using BelvaTra;
-using BelvaTra.Browser;
 using BelvaTra.MsgBox;
 using BelvaTra.Net;
 using BelvaTra.UI;
-using BelvaTra.UI.Controls;
 using Zenterix.Association.Model;
 using LiveCharts;
 using LiveCharts.Wpf;

@@ -1,7 +1,6 @@
 using Wup.Jce;
 using Wup;
 using BelvaTra.UI;
-using HYMsgBox;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows;
@@ -9,7 +8,6 @@ using System.Windows.Controls;
 using System.Diagnostics;
 using Microsoft.Win32;
 using System.Net.NetworkInformation;
-using BelvaTra.State;
 using System.Windows.Media.Animation;
 using BelvaTra.MsgBox;
 using BelvaTra;
@@ -17,14 +15,13 @@ using BelvaTra.Login;
 using Zenterix.Association.Layout;
 using Zenterix.Association.Func;
 using LiveCharts;
-using LiveCharts.Defaults;
-using LiveCharts.Definitions.Points;
 using LiveCharts.Wpf;
 using ZENTERIX;
 using BelvaTra.Log;
 using Newtonsoft.Json;
 using Zenterix.Association.Model;
 using BelvaTra.Net;
+using Report = BelvaTra.Report;
 
 namespace Zenterix.Association.ViewModel
 {
@@ -576,7 +573,7 @@ namespace Zenterix.Association.ViewModel
                         watch_info.sContext = Report.EntryRoomQuality.RoomViewVideoQuality(Report.EntryRoomQuality.EntryRoomToViewVideoStep.kUserClickSomeModleToLeaveCurrentChannel, (long)watch_info.lPid, "",
                             "association to other live room");
 
-                        MsgBus.MsgService.PostMsg(watch_info);
+                        BelvaTra.MsgBus.MsgService.PostMsg(watch_info);
 
                         var strLog = string.Format("isliving={0}, uid={1}, tid={2}, sid={3}", info.iLiving, info.lUid, info.lChannelId, info.lSubchannelId);
                         LogUtils.Log("Association", strLog);
@@ -776,8 +773,8 @@ namespace Zenterix.Association.ViewModel
             {
                 // Convert.ToDateTime parses with the current culture. Text it cannot parse throws,
                 // and the catch below turns that into a false return with st and et left at 0.
-                var acc_d = Convert.ToDateTime(StartText);
-                var end_d = Convert.ToDateTime(EndText);
+                var acc_d = System.Convert.ToDateTime(StartText);
+                var end_d = System.Convert.ToDateTime(EndText);
 
                 // Treat the Unix epoch as a local time, so that the user's local dates turn into
                 // seconds without a separate UTC conversion. The result still counts in seconds,
@@ -900,7 +897,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 服务器时间
         /// </summary>
-        int _curSvrTime;
         /// <summary>
         /// The setters raise change notifications through Set, so bound dashboard values update
         /// when they are assigned.
@@ -914,7 +910,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 当前开播人数
         /// </summary>
-        int _curLiveCount;
         public int CurLiveCount
         {
             get { return _curLiveCount; }
@@ -924,7 +919,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 今日收入
         /// </summary>
-        double _todayInCome;
         public double TodayInCome
         {
             get { return _todayInCome; }
@@ -934,7 +928,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 旗下主播最近7日流水总计数据
         /// </summary>
-        AssoStreamChartData _assoStreamSevenDay;
         public AssoStreamChartData AssoStreamSevenDay
         {
             get { return _assoStreamSevenDay; }
@@ -944,7 +937,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 旗下主播本月截至目前流水总计数据
         /// </summary>
-        AssoStreamChartData _assoStreamCurMonth;
         public AssoStreamChartData AssoStreamCurMonth
         {
             get { return _assoStreamCurMonth; }
@@ -954,7 +946,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 旗下主播自然月前一个月流水总计数据
         /// </summary>
-        AssoStreamChartData _assoStreamPreMonth;
         public AssoStreamChartData AssoStreamPreMonth
         {
             get { return _assoStreamPreMonth; }
@@ -964,7 +955,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 会员入账金币与豆数据
         /// </summary>
-        AssoGoldBeanChartData _assoGoldBean;
         public AssoGoldBeanChartData AssoGoldBean
         {
             get { return _assoGoldBean; }
@@ -974,7 +964,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 旗下近7日活跃主播数据
         /// </summary>
-        AssoActiveProfilesChartData _assoSevenActive;
         public AssoActiveProfilesChartData AssoSevenActive
         {
             get { return _assoSevenActive; }
@@ -984,7 +973,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 旗下本月截至目前活跃主播数据
         /// </summary>
-        AssoActiveProfilesChartData _assoCurMonthActive;
         public AssoActiveProfilesChartData AssoCurMonthActive
         {
             get { return _assoCurMonthActive; }
@@ -994,7 +982,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 旗下自然月前一个月活跃主播数据
         /// </summary>
-        AssoActiveProfilesChartData _assoPreMonthActive;
         public AssoActiveProfilesChartData AssoPreMonthActive
         {
             get { return _assoPreMonthActive; }
@@ -1006,7 +993,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 流水数据界面子界面选项
         /// </summary>
-        AssoDataLayoutOption _assoDataOption;
         public AssoDataLayoutOption AssoDataOption
         {
             get { return _assoDataOption; }
@@ -1016,7 +1002,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 当前直播列表
         /// </summary>
-        private ObservableCollection<TLiveData> _vCurLivingList;
         public ObservableCollection<TLiveData> vCurLivingList
         {
             get { return _vCurLivingList; }
@@ -1026,7 +1011,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 主播Item宽度
         /// </summary>
-        int _videoItemWidth;
         public int VideoItemWidth
         {
             get { return _videoItemWidth; }
@@ -1036,7 +1020,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 主播Item高度
         /// </summary>
-        int _videoItemHeight;
         public int VideoItemHeight
         {
             get { return _videoItemHeight; }
@@ -1046,7 +1029,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 主播Item的Margin参数
         /// </summary>
-        Thickness _videoItemMargin;
         public Thickness VideoItemMargin
         {
             get { return _videoItemMargin; }
@@ -1058,7 +1040,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 流水数据实际显示数据
         /// </summary>
-        AssoStreamTotalData _totalStreamDetail;
         public AssoStreamTotalData TotalStreamDetail
         {
             get { return _totalStreamDetail; }
@@ -1068,7 +1049,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 流水数据展示的时间索引
         /// </summary>
-        int _totalStreamTimeIndex;
         /// <summary>
         /// This is the index of the chosen entry in the month time queue used by the stream data
         /// page.
@@ -1082,7 +1062,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 截至当前月时间队列
         /// </summary>
-        ObservableCollection<AssoDataMonthTime> _vStreamLastThreeMonth;
         public ObservableCollection<AssoDataMonthTime> vStreamLastThreeMonth
         {
             get { return _vStreamLastThreeMonth; }
@@ -1092,7 +1071,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 主播流水收入统计值
         /// </summary>
-        double _presenterStreamIncomeSum;
         public double PresenterStreamIncomeSum
         {
             get { return _presenterStreamIncomeSum; }
@@ -1102,7 +1080,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 主播流水明细条目
         /// </summary>
-        ObservableCollection<AssoStreamPDetailItem> _vPStreamItems;
         public ObservableCollection<AssoStreamPDetailItem> vPStreamItems
         {
             get { return _vPStreamItems; }
@@ -1112,7 +1089,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 主播流水时间索引
         /// </summary>
-        int _preStreamTimeIndex;
         public int PreStreamTimeIndex
         {
             get { return _preStreamTimeIndex; }
@@ -1124,7 +1100,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 公会分成时间队列
         /// </summary>
-        ObservableCollection<AssoDataMonthTime> _vSharedLastThreeMonth;
         public ObservableCollection<AssoDataMonthTime> vSharedLastThreeMonth
         {
             get { return _vSharedLastThreeMonth; }
@@ -1136,7 +1111,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 礼物流水收入统计值
         /// </summary>
-        long _giftSharedSum;
         public long GiftSharedSum
         {
             get { return _giftSharedSum; }
@@ -1146,7 +1120,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 礼物明细条目
         /// </summary>
-        ObservableCollection<AssoGiftSharedDetailItem> _vGiftSharedItems;
         public ObservableCollection<AssoGiftSharedDetailItem> vGiftSharedItems
         {
             get { return _vGiftSharedItems; }
@@ -1156,7 +1129,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 礼物时间索引
         /// </summary>
-        int _giftSharedTimeIndex;
         public int GiftSharedTimeIndex
         {
             get { return _giftSharedTimeIndex; }
@@ -1168,7 +1140,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 贵族流水收入统计值
         /// </summary>
-        long _nobleSharedSum;
         public long NobleSharedSum
         {
             get { return _nobleSharedSum; }
@@ -1178,7 +1149,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 贵族明细条目
         /// </summary>
-        ObservableCollection<AssoNobleSharedDetailItem> _vNobleSharedItems;
         public ObservableCollection<AssoNobleSharedDetailItem> vNobleSharedItems
         {
             get { return _vNobleSharedItems; }
@@ -1188,7 +1158,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 贵族时间索引
         /// </summary>
-        int _nobleSharedTimeIndex;
         public int NobleSharedTimeIndex
         {
             get { return _nobleSharedTimeIndex; }
@@ -1200,7 +1169,6 @@ namespace Zenterix.Association.ViewModel
         /// <summary>
         /// 守护流水收入统计值
         /// </summary>
-        long _guardSharedSum;
         public long GuardSharedSum
         {
             get { return _guardSharedSum; }

@@ -1,13 +1,8 @@
 using Zenterix.Association.Func;
-using Zenterix.Association.LiveRecord.Control;
-using Zenterix.Association.LiveRecord.Model;
 using Zenterix.Association.Model;
 using BelvaTra;
-using BelvaTra.AppData;
-using BelvaTra.ASerivce;
-using BelvaTra.Events;
-using BelvaTra.IM;
 using BelvaTra.Log;
+using UI = BelvaTra.UI;
 using BelvaTra.Net;
 using System;
 using System.Collections.Generic;
@@ -485,7 +480,7 @@ namespace Zenterix.Association.ViewModel
         {
             try
             {
-                LogUtils.Log("Association");
+                LogUtils.Log("Association", "");
 
                 // The count and list are reset before the request goes out so that results from
                 // the new page 1 are not appended after stale rows.
@@ -619,7 +614,7 @@ namespace Zenterix.Association.ViewModel
                     return;
                 }
 
-                LogUtils.Log("Association");
+                LogUtils.Log("Association", "");
                 // The next page number follows from the items already held at 50 per page. With
                 // 100 items the request is for page 100 / 50 + 1 = 3. This must match the PageSize
                 // default of ReqAssoDataLiveList and the cap of 50 in OnReqAssoDataLiveListAction,
@@ -814,7 +809,7 @@ namespace Zenterix.Association.ViewModel
 
                 // Convert.ToDateTime parses using the current culture, so a date string in an
                 // unexpected format throws. The catch below then treats that row as not valid.
-                if(DateTime.Compare(Convert.ToDateTime(item.sDate), DateTime.Now) > 0)
+                if(DateTime.Compare(System.Convert.ToDateTime(item.sDate), DateTime.Now) > 0)
                 {
                     return false;
                 }
@@ -838,7 +833,7 @@ namespace Zenterix.Association.ViewModel
                     return;
                 }
 
-                LogUtils.Log("Association");
+                LogUtils.Log("Association", "");
 
                 LastPStreamTime = DateTime.Now;
 

@@ -9,10 +9,7 @@ using BelvaTra.Config;
 using Zenterix.Association.Layout;
 using Zenterix.Association.Func;
 using Zenterix.Association.Model;
-using Zenterix.Association.CommonUtil;
-using Zenterix.Association.Code;
 using System.Timers;
-using BelvaTra.Utils;
 using System.Windows;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -154,7 +151,9 @@ namespace Zenterix.Association.ViewModel
             ASSO_FORBID,
             ASSO_VIP,
             ASSO_SCROE,
-            ASSO_RECRUIT
+            ASSO_RECRUIT,
+            NavEmpty = ASSO_EMPTY,
+            NavContent = ASSO_INFO
         }
 
         /// <summary>

@@ -8,7 +8,6 @@ using BelvaTra.Net;
 using Newtonsoft.Json.Linq;
 using BelvaTra;
 using Wup;
-using BelvaTra.Download;
 using BelvaTra.MsgBus;
 using System.Windows.Media.Imaging;
 using BelvaTra.UI;

@@ -14,7 +14,7 @@ namespace Zenterix.Association
 
         public AssociationPage()
         {
-            vm = new AssociationViewModel();
+            vm = AssociationViewModel.VM;
             // Set before InitializeComponent so bindings built while the XAML loads already
             // resolve against the view model.
             this.DataContext = vm;

@@ -41,6 +41,11 @@ namespace BelvaTra.Log
             Logging.Impl.Error(Format(module, log));
         }
 
+        public static void Error(string module, string log, LogLevel level)
+        {
+            Error(module, log, (int)level);
+        }
+
         /// <summary>
         /// For processes without the log4net set-up: lines go to &lt;logDir&gt;/yyyy_MM_dd/&lt;process&gt;.log.
         /// </summary>

@@ -10,6 +10,8 @@ namespace BelvaTra.Net
         WSAndHttp,
         Default,
         Normal,
-        Promise
+        Promise,
+        WaitOpenId,
+        SpecialThread
     }
 }

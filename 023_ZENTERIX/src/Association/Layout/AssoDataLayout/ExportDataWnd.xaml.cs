@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Zenterix.Association.Common;
 using Zenterix.Association.Model;
 using Zenterix.Association.ViewModel;
 

@@ -7,7 +7,6 @@ using System.Windows.Documents;
 using System.Windows.Media;
 
 using LiveCharts;
-using LiveCharts.Defaults;
 using LiveCharts.Wpf;
 
 using Zenterix.Association.Model;
