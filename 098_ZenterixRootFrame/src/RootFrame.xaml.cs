@@ -213,11 +213,9 @@ namespace Zenterix.RootFrame
             {
                 foreach (var i in Assembly.LoadFile(Environment.CurrentDirectory + "\\Local\\Zenterix.Association.dll").GetTypes())
                 {
-                    if (i.Name == "FrameImpl")
+                    if (i.Name == "AssociationPage")
                     {
-                        MethodInfo method = i.GetMethod("CreateFrame");
-
-                        _associationFrame = method.Invoke(null, null) as Page;
+                        _associationFrame = Activator.CreateInstance(i) as Page;
 
                         break;
                     }

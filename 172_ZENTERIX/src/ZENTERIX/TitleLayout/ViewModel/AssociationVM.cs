@@ -26,12 +26,12 @@ namespace Zenterix.TitleLayout.ViewModel
         }
 
         System.Reflection.MethodInfo showAssociationMethod = null;
+        object associationPlugin = null;
         internal void OpenAssociationWnd()
         {
             try
             {
-                // The lookup is cached once found. If no FrameImpl type exists, the method stays
-                // null, so every call rescans the assembly and invokes nothing.
+                // The lookup is cached once found.
                 if (showAssociationMethod == null)
                 {
                     string path = Environment.CurrentDirectory + "\\Zenterix.Association.dll";
@@ -40,15 +40,16 @@ namespace Zenterix.TitleLayout.ViewModel
 
                     foreach (Type type in types)
                     {
-                        if (type.Name == "FrameImpl")
+                        if (type.Name == "PluginImpl")
                         {
-                            // ShowAssociationWnd is invoked as a static method with no arguments.
-                            this.showAssociationMethod = type.GetMethod("ShowAssociationWnd");
+                            // The plug-in opens its window on any bus data (SetBusData(null)).
+                            this.showAssociationMethod = type.GetMethod("SetBusData");
+                            this.associationPlugin = Activator.CreateInstance(type);
                             break;
                         }
                     }
                 }
-                showAssociationMethod?.Invoke(null, null);
+                showAssociationMethod?.Invoke(associationPlugin, new object[] { null });
             }
             catch { }
         }
