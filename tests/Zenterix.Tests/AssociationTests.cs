@@ -1,0 +1,57 @@
+extern alias association;
+
+using System;
+using System.Collections.Generic;
+using Wup;
+using Xunit;
+using DateTimeHelper = association::Zenterix.Association.Func.DateTimeHelper;
+using GetGuildListReq = association::ZENTERIX.GetGuildListReq;
+using GetGuildListRsp = association::ZENTERIX.GetGuildListRsp;
+using GuildInfo = association::ZENTERIX.GuildInfo;
+using GuildType = association::ZENTERIX.GuildType;
+
+namespace Zenterix.Tests
+{
+    public class AssociationTests
+    {
+        // The guild list the window asks on opening (ReqGuildList) and the answer it sorts into owned
+        // (role 1) and co-managed (role 2) guilds, as they cross the wire.
+        [Fact]
+        public void GuildListRequestAndAnswerCrossTheWire()
+        {
+            var req = new GetGuildListReq { tUserId = new ZENTERIX.UserId { lUid = 42 } };
+            UniPacket sent = WupHelper.MakeupPacket(WupHelper.MakeupPacket<GetGuildListReq>(req, "mobileui", "getGuildListAll").Encode());
+            Assert.Equal("mobileui", sent.ServantName);
+            Assert.Equal("getGuildListAll", sent.FuncName);
+            Assert.Equal(42, WupHelper.PacketToReq<GetGuildListReq>(sent).tUserId.lUid);
+
+            var answer = new UniPacket { ServantName = "mobileui", FuncName = "getGuildListAll" };
+            answer.Put("", 0);
+            answer.Put("tRsp", new GetGuildListRsp
+            {
+                vGuildInfo = new List<GuildInfo>
+                {
+                    new GuildInfo { sName = "own", lChannelId = 1001, iRoleTypeNew = 1, iType = (int)GuildType.GT_BAIJIN },
+                    new GuildInfo { sName = "vp", lChannelId = 1002, iRoleTypeNew = 2, iType = (int)GuildType.GT_PUTONG },
+                },
+            });
+            int ret = WupHelper.PacketToResp(WupHelper.MakeupPacket(answer.Encode()), out GetGuildListRsp rsp);
+
+            Assert.Equal(0, ret);
+            Assert.Equal(2, rsp.vGuildInfo.Count);
+            Assert.Equal(("own", 1001L, 1, (int)GuildType.GT_BAIJIN), (rsp.vGuildInfo[0].sName, rsp.vGuildInfo[0].lChannelId, rsp.vGuildInfo[0].iRoleTypeNew, rsp.vGuildInfo[0].iType));
+            Assert.Equal(("vp", 2), (rsp.vGuildInfo[1].sName, rsp.vGuildInfo[1].iRoleTypeNew));
+        }
+
+        // The data pages send months as the local midnight of their first day, in Unix seconds.
+        [Fact]
+        public void MonthStampsAreLocalMidnightOfTheFirst()
+        {
+            long stamp = DateTimeHelper.GetMonthFirstTimeStamp(new DateTime(2026, 3, 17, 15, 30, 0));
+            DateTime back = DateTimeOffset.FromUnixTimeSeconds(stamp).LocalDateTime;
+            Assert.Equal(new DateTime(2026, 3, 1), back);
+
+            Assert.Equal(DateTimeHelper.GetMonthFirstTimeStamp(DateTime.Now.AddMonths(-1)), DateTimeHelper.GetLastMonthFirstTimeStamp());
+        }
+    }
+}
