@@ -4,11 +4,12 @@ using ZENTERIX;
 using Zenterix.Converter.Utility;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
-using CommImpl = Zenterix.MessageBus.CommImpl.Impl;
-using NetImpl = Zenterix.MessageBus.NetImpl.Impl;
+using CommImpl = Zenterix.MessageBus.CommImpl;
+using NetImpl = Zenterix.MessageBus.NetImpl;
 using Zenterix.PKPanel.Model;
 using Zenterix.PKPanel.UI;
 using MsgBus;
+using LocalCenter = global::MsgBus.LocalCenter;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -35,6 +36,10 @@ namespace Zenterix.PKPanel.ViewModel
     /// </summary>
     public class PKViewModel : ViewModelBase
     {
+        // The bus and the net hub are singletons; these name them as the calls below do.
+        static CommImpl CommImpl => Zenterix.MessageBus.CommImpl.Impl;
+        static NetImpl NetImpl => Zenterix.MessageBus.NetImpl.Impl;
+
         #region 图片加载
         private static readonly ImageLoadWorker ImageLoader = new ImageLoadWorker();
         #endregion

@@ -16,6 +16,9 @@ namespace MsgBus
 		kShowBackButton,
 		// The names the replay bar (119) reads the same notices under.
 		notifyRoomChanged = kNotifyRoomChanged,
-		notifyNoLivingInfo = kNotifyNoLiving
+		notifyNoLivingInfo = kNotifyNoLiving,
+		// The names the PK panel (146) reads them under.
+		LocalCenter_NotifyRoomChanged = kNotifyRoomChanged,
+		LocalCenter_NotifyNoLivingInfo = kNotifyNoLiving
 	}
 }
