@@ -1,4 +1,5 @@
 using Zenterix.MessageBus.CMD;
+using CmdJiaoYou = Zenterix.MessageBus.CMD.CmdJiaoYou;
 using Zenterix.RoomRankView.ViewModel;
 using MsgBus;
 using System;

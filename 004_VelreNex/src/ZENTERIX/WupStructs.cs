@@ -2,19 +2,8 @@ using System.Collections.Generic;
 using System.Text;
 using Wup.Jce;
 using ZENTERIX;
-using MidLobbyUI;
-using MidTopMicUI;
-using MidPubChat;
-using MidImprint;
-using MidImprintReq;
-using MidFormatAmuse;
-using MidRank;
-using Amuse.Obfuscated.WupStruct;
 using MidExtComm;
-using MidGiftControl;
-using ViewAccountSDKWrap;
 using ExtCommonOperate;
-using HyaVipUI;
 
 namespace ZENTERIX
 {

@@ -1,3 +1,4 @@
+extern alias im;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -6,6 +7,8 @@ using MsgBus;
 using Zenterix.MessageBus;
 using GalaSoft.MvvmLight;
 using Zenterix.MessageBus.CmdNet;
+using CmdLog = Zenterix.MessageBus.CmdLog;
+using SuperFansRankListReq = im::ZENTERIX.SuperFansRankListReq;
 
 // ReSharper disable once CheckNamespace
 namespace Zenterix.RoomRankView.ViewModel

@@ -5,14 +5,8 @@ using Zenterix.MessageBus;
 using System.Net.Sockets;
 using System.ComponentModel;
 using Wup;
-using Zenterix.Utili.UtiBase;
-using Zenterix.MessageBus.CmdCenter.Model;
-using Zenterix.RoomRankView.Log;
-using Zenterix.MessageBus.CmdUserList;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.RoomRankView.ViewModel.JiaoYou;
-using Zenterix.MessageBus.CmdClient;
-using Zenterix.MessageBus.CmdClientConnect;
 using Zenterix.MessageBus.CMD.CmdJiaoYou;
 
 namespace Zenterix.RoomRankView.ViewModel
@@ -542,10 +536,10 @@ namespace Zenterix.RoomRankView.ViewModel
         {
             try
             {
-                long lPid = MsgBus.CenterInfo.Instance().lRoomPid;
-                long lTid = MsgBus.CenterInfo.Instance().lRoomTid;
-                long lSid = MsgBus.CenterInfo.Instance().lRoomSid;
-                int iGameId = MsgBus.CenterInfo.Instance().iRoomGameID;
+                long lPid = global::MsgBus.CenterInfo.Instance().lRoomPid;
+                long lTid = global::MsgBus.CenterInfo.Instance().lRoomTid;
+                long lSid = global::MsgBus.CenterInfo.Instance().lRoomSid;
+                int iGameId = global::MsgBus.CenterInfo.Instance().iRoomGameID;
 
                 
                 if (bUpdateVip)

@@ -1,7 +1,6 @@
 using GalaSoft.MvvmLight;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CMD.CmdLive;
-using Zenterix.ProtocalBase;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -12,6 +11,9 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using static Zenterix.RoomRankView.RoomRank;
+using CmdLog = Zenterix.MessageBus.CmdLog;
+using CmdNet = Zenterix.MessageBus.CmdNet;
+using CmdLogin = Zenterix.MessageBus.CmdLogin;
 
 namespace Zenterix.RoomRankView.ViewModel
 {
@@ -94,7 +96,7 @@ namespace Zenterix.RoomRankView.ViewModel
             }
             _vVipItems = new ObservableCollection<ModelVipItem>(vItems);
             // A noble state of 1 means not noble; every other value, including 0, counts as noble.
-            IsNoble = MsgBus.CenterInfo.Instance().iNobleState == 1 ? false : true;
+            IsNoble = global::MsgBus.CenterInfo.Instance().iNobleState == 1 ? false : true;
             InitActions();
         }
 
@@ -111,8 +113,8 @@ namespace Zenterix.RoomRankView.ViewModel
                     {
                         return;
                     }
-                    MsgBus.CenterInfo.Instance().iNobleLevel = unot.NobleLevel;
-                    MsgBus.CenterInfo.Instance().iNobleState = unot.NobleState;
+                    global::MsgBus.CenterInfo.Instance().iNobleLevel = unot.NobleLevel;
+                    global::MsgBus.CenterInfo.Instance().iNobleState = unot.NobleState;
                     IsNoble = unot.NobleState == 1 ? false : true;
                 }
                 catch
@@ -334,7 +336,7 @@ namespace Zenterix.RoomRankView.ViewModel
                 lLastReqTime = DateTime.Now.Ticks;
 
                 ZENTERIX.VipListReq req = new ZENTERIX.VipListReq();
-                req.tUserId = MsgBus.CenterInfo.Instance().UserId();
+                req.tUserId = global::MsgBus.CenterInfo.Instance().UserId();
                 req.lTid = tid;
                 req.lSid = sid;
                 req.lPid = pid;

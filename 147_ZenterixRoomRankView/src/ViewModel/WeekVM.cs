@@ -1,11 +1,12 @@
 using GalaSoft.MvvmLight;
 using Zenterix.MessageBus;
-using Zenterix.ProtocalBase;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using static Zenterix.RoomRankView.RoomRank;
 using Wup;
+using CmdLog = Zenterix.MessageBus.CmdLog;
+using CmdNet = Zenterix.MessageBus.CmdNet;
 
 namespace Zenterix.RoomRankView.ViewModel
 {
@@ -81,7 +82,7 @@ namespace Zenterix.RoomRankView.ViewModel
                 }
                 lLastReqPid = pid;
                 ZENTERIX.WeekRankListReq req = new ZENTERIX.WeekRankListReq();
-                req.tUserId = MsgBus.CenterInfo.Instance().UserId();
+                req.tUserId = global::MsgBus.CenterInfo.Instance().UserId();
                 req.lPid = pid;
                 req.lTid = tid;
                 req.lSid = sid;

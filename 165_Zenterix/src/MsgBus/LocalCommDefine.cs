@@ -26,6 +26,8 @@ namespace MsgBus
 		kOpenActivateSuperFansWin,
 		kShowUserSafeVerifyWin,
 		kHideActivityPanel,
-		kAddMoreListener
+		kAddMoreListener,
+		// The name the room rank's fans view (147) posts it under.
+		LocalCommDefine_SuperFans_usrclick = kOpenActivateSuperFansWin
 	}
 }

@@ -168,7 +168,7 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
             {
                 _lLastReqTm = DateTime.Now.Ticks;
                 ZENTERIX.GuestWeekRankListReq req = new ZENTERIX.GuestWeekRankListReq();
-                req.tUserId = MsgBus.CenterInfo.Instance().UserId();
+                req.tUserId = global::MsgBus.CenterInfo.Instance().UserId();
                 req.lPid = lPid;
                 req.eType= 1;
                 TafReq tafReq = new TafReq
@@ -184,7 +184,7 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
                     {
                         // lPid is captured by the closure and also carried in TempObj, so both
                         // must match the current room pid.
-                        if (iRet != 0 || TempObj == null || !(TempObj is long) || (long)TempObj != lPid || lPid != MsgBus.CenterInfo.Instance().lRoomPid)
+                        if (iRet != 0 || TempObj == null || !(TempObj is long) || (long)TempObj != lPid || lPid != global::MsgBus.CenterInfo.Instance().lRoomPid)
                         {
                             return;
                         }

@@ -1,5 +1,4 @@
 using GalaSoft.MvvmLight;
-using Zenterix.ProtocalBase;
 
 namespace Zenterix.RoomRankView.ViewModel.JiaoYou
 {

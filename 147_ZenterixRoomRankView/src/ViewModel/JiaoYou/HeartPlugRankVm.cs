@@ -115,7 +115,7 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
 
             // A push carries its own lPid. Only responses for the room now open are shown, and
             // request replies are filtered the same way.
-            if ((_rsp == null) || (MsgBus.CenterInfo.Instance().lRoomPid != _rsp.lPid) ) return;            
+            if ((_rsp == null) || (global::MsgBus.CenterInfo.Instance().lRoomPid != _rsp.lPid) ) return;            
 
             // The tab is checked again because a request reply can arrive after the user switched
             // tabs. In that case nothing is applied, but the timestamp has already moved.
@@ -172,7 +172,7 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
             {               
 
                 ZENTERIX.GuestWeekRankListReq req = new ZENTERIX.GuestWeekRankListReq();
-                req.tUserId = MsgBus.CenterInfo.Instance().UserId();
+                req.tUserId = global::MsgBus.CenterInfo.Instance().UserId();
                 req.lPid = lPid;
                 // eType 2 selects this list from the same getGuestWeekRankList call, while the
                 // heartbeat list uses 1.
@@ -188,7 +188,7 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
                     {
                         // Stale replies, failed replies, or replies for a pid other than the
                         // current room's are discarded.
-                        if (iRet != 0 || TempObj == null || !(TempObj is long) || (long)TempObj != lPid || lPid != MsgBus.CenterInfo.Instance().lRoomPid)
+                        if (iRet != 0 || TempObj == null || !(TempObj is long) || (long)TempObj != lPid || lPid != global::MsgBus.CenterInfo.Instance().lRoomPid)
                         {
                             return;
                         }

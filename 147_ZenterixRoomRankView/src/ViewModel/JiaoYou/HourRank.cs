@@ -1,3 +1,4 @@
+extern alias anchorpage;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -10,6 +11,7 @@ using NetImpl = Zenterix.MessageBus.NetImpl;
 using ZENTERIX;
 using Microsoft.Win32;
 using Wup;
+using GetRevenueHourRankReq = anchorpage::ZENTERIX.GetRevenueHourRankReq;
 
 namespace Zenterix.RoomRankView.ViewModel.JiaoYou
 {
@@ -241,7 +243,7 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
                     // A push is taken only if it matches the room's game id and its current item's
                     // pid matches the room pid. A null tCurRankItem throws here and is swallowed
                     // by the catch.
-                    if (rsp != null && rsp.iGameId == MsgBus.CenterInfo.Instance().iRoomGameID && rsp.tCurRankItem.lPid == MsgBus.CenterInfo.Instance().lRoomPid)
+                    if (rsp != null && rsp.iGameId == global::MsgBus.CenterInfo.Instance().iRoomGameID && rsp.tCurRankItem.lPid == global::MsgBus.CenterInfo.Instance().lRoomPid)
                     {
                         // The list and the pinned item are replaced together so they always come
                         // from the same notice.
@@ -273,8 +275,8 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
             _lLastReqTm = DateTime.Now.Ticks;
             try
             {
-                ZENTERIX.GetRevenueHourRankReq req = new ZENTERIX.GetRevenueHourRankReq();
-                req.tId = MsgBus.CenterInfo.Instance().UserId();
+                GetRevenueHourRankReq req = new GetRevenueHourRankReq();
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId();
                 req.lPid = lPid;
                 req.iGameId = iGameId;
 
@@ -289,14 +291,14 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
                     {
                         // Replies are discarded if they failed, or if the pid they were requested
                         // for is no longer the room's.
-                        if (iRet != 0 || TempObj == null || !(TempObj is long) || (long)TempObj != lPid || lPid != MsgBus.CenterInfo.Instance().lRoomPid)
+                        if (iRet != 0 || TempObj == null || !(TempObj is long) || (long)TempObj != lPid || lPid != global::MsgBus.CenterInfo.Instance().lRoomPid)
                         {
                             return;
                         }
                         ZENTERIX.GetRevenueHourRankRsp rsp = WupHelper.PacketToResp<ZENTERIX.GetRevenueHourRankRsp>(packet);
                         // The game id is checked as well, because the room's game can change while
                         // the request is in flight.
-                        if (rsp != null && iGameId == MsgBus.CenterInfo.Instance().iRoomGameID && lPid == MsgBus.CenterInfo.Instance().lRoomPid)
+                        if (rsp != null && iGameId == global::MsgBus.CenterInfo.Instance().iRoomGameID && lPid == global::MsgBus.CenterInfo.Instance().lRoomPid)
                         {
                             _vRankItem = rsp.vRankItem;
                             _cuRankItem = rsp.tCurRankItem;

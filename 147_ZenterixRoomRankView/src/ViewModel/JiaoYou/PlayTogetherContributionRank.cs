@@ -260,7 +260,7 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
             try
             {               
                 ZENTERIX.ACGetCustomerRankReq req = new ZENTERIX.ACGetCustomerRankReq();
-                req.tId = MsgBus.CenterInfo.Instance().UserId();
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId();
                 req.lPid = lPid;
                 // iType 1 is sent to acGetCustomerRank on the accompanyui service.
                 req.iType = 1;
@@ -276,14 +276,14 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
                         // This logs every reply, including failed and stale ones, before the
                         // filter below.
                         CommImpl.Impl.PostMessage(new TafLog("ReqRankList PlaytegetherContributionRank back.", false));
-                        if (iRet != 0 || TempObj == null || !(TempObj is long) || (long)TempObj != lPid || lPid != MsgBus.CenterInfo.Instance().lRoomPid)
+                        if (iRet != 0 || TempObj == null || !(TempObj is long) || (long)TempObj != lPid || lPid != global::MsgBus.CenterInfo.Instance().lRoomPid)
                         {
                             return;
                         }
                         ZENTERIX.ACGetCustomerRankRsp rsp = WupHelper.PacketToResp<ZENTERIX.ACGetCustomerRankRsp>(packet);
                         // The game id captured at request time must still match the room's, so a
                         // reply from before a game change is dropped.
-                        if (rsp != null && iGameId == MsgBus.CenterInfo.Instance().iRoomGameID && lPid == MsgBus.CenterInfo.Instance().lRoomPid)
+                        if (rsp != null && iGameId == global::MsgBus.CenterInfo.Instance().iRoomGameID && lPid == global::MsgBus.CenterInfo.Instance().lRoomPid)
                         {
                             _vRankItem = rsp.vRankItem;
                             _cuRankItem = rsp.tCurRankItem;

@@ -1,10 +1,11 @@
 using GalaSoft.MvvmLight;
 using Zenterix.MessageBus;
-using Zenterix.ProtocalBase;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using static Zenterix.RoomRankView.RoomRank;
+using CmdLog = Zenterix.MessageBus.CmdLog;
+using CmdNet = Zenterix.MessageBus.CmdNet;
 
 namespace Zenterix.RoomRankView.ViewModel.JiaoYou
 {
@@ -234,7 +235,7 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
             try
             {
                 ZENTERIX.ACGetRoomHourRankReq req = new ZENTERIX.ACGetRoomHourRankReq();
-                req.tId = MsgBus.CenterInfo.Instance().UserId();
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId();
                 req.lPid = lPid;
                 req.iType = 1;
 
@@ -250,14 +251,14 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
                         // Discards failed replies and replies for a room other than the one the
                         // user is in now, because the user may have switched rooms while the
                         // request was pending.
-                        if (iRet != 0 || null == TempObj || !(TempObj is long) || (long)TempObj != lPid || lPid != MsgBus.CenterInfo.Instance().lRoomPid)
+                        if (iRet != 0 || null == TempObj || !(TempObj is long) || (long)TempObj != lPid || lPid != global::MsgBus.CenterInfo.Instance().lRoomPid)
                         {
                             return;
                         }
                         ZENTERIX.ACGetRoomHourRankRsp tRsp = Wup.WupHelper.PacketToResp<ZENTERIX.ACGetRoomHourRankRsp>(packet);
                         // The game id is checked too, so a reply is dropped if the room's game
                         // changed since the request.
-                        if (null != tRsp && iGameId == MsgBus.CenterInfo.Instance().iRoomGameID && lPid == MsgBus.CenterInfo.Instance().lRoomPid)
+                        if (null != tRsp && iGameId == global::MsgBus.CenterInfo.Instance().iRoomGameID && lPid == global::MsgBus.CenterInfo.Instance().lRoomPid)
                         {
                             _vRankItem = tRsp.vRankItem;
                             _cuRankItem = tRsp.tCurRankItem;

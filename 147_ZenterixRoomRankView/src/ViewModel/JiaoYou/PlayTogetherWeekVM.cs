@@ -3,7 +3,6 @@ using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Threading;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.CommMsg;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -14,8 +13,6 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Windows;
-using Zenterix.MessageBus.CommImpl;
-using Zenterix.MessageBus.NetImpl;
 using Wup;
 using ThreadPool = System.Threading.ThreadPool;
 
@@ -242,7 +239,7 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
             try
             {
                 ZENTERIX.ACGetMasterRankReq tReq = new ZENTERIX.ACGetMasterRankReq();
-                tReq.tId = MsgBus.CenterInfo.Instance().UserId(false);
+                tReq.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
                 tReq.lPid = lPid;
                 tReq.iType = 1;
                 var taf = new TafReq();
@@ -256,14 +253,14 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
                     try
                     {
                         Zenterix.MessageBus.CommImpl.Impl.PostMessage(new TafLog(string.Format("ReqRankList PlaytegetherWeekRank back."), false));
-                        if (iRet != 0 || TempObj == null || !(TempObj is long) || (long)TempObj != lPid || lPid != MsgBus.CenterInfo.Instance().lRoomPid)
+                        if (iRet != 0 || TempObj == null || !(TempObj is long) || (long)TempObj != lPid || lPid != global::MsgBus.CenterInfo.Instance().lRoomPid)
                         {
                             return;
                         }
                         var rsp = WupHelper.PacketToResp<ZENTERIX.ACGetMasterRankRsp >(packet);
                         if (rsp != null)
                         {
-                            if (iGameId == MsgBus.CenterInfo.Instance().iRoomGameID && lPid == MsgBus.CenterInfo.Instance().lRoomPid)
+                            if (iGameId == global::MsgBus.CenterInfo.Instance().iRoomGameID && lPid == global::MsgBus.CenterInfo.Instance().lRoomPid)
                             {
                                 _vRankItem = rsp.vRankItem;
                                 _cuRankItem = rsp.tCurRankItem;

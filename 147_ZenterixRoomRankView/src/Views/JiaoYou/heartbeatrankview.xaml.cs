@@ -9,10 +9,10 @@ using System.Windows.Markup;
 using ZENTERIX;
 using MsgBus;
 using Zenterix.MessageBus;
-using Zenterix.RoomRankView.Other;
 using Zenterix.RoomRankView.Ui;
 using Zenterix.RoomRankView.ViewModel;
 using Zenterix.RoomRankView.ViewModel.JiaoYou;
+using CmdWatchView = Zenterix.MessageBus.CmdWatchView;
 
 #endregion
 

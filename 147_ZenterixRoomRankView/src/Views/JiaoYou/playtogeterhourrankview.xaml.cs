@@ -6,11 +6,12 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
 using Zenterix.MessageBus;
-using Zenterix.RoomRankView.Other;
 using Zenterix.RoomRankView.Ui;
 using Zenterix.RoomRankView.ViewModel;
 using Zenterix.RoomRankView.ViewModel.JiaoYou;
 using MsgBus;
+using CmdWatchView = Zenterix.MessageBus.CmdWatchView;
+using CmdReport = Zenterix.MessageBus.CmdReport;
 
 
 #endregion

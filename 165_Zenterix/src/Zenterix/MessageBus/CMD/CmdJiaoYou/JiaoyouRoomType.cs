@@ -21,6 +21,8 @@ namespace Zenterix.MessageBus.CMD.CmdJiaoYou
             /// </summary>
             Jiaoyou = 0,
             PlayTogether = 1,
+            // The name the room rank (147) reads it under.
+            PlayTogetherRoom = PlayTogether,
         }
     }
 }

@@ -1,0 +1,18 @@
+namespace ZENTERIX
+{
+    /// <summary>
+    /// Push uris of the room rankings, as the room rank (147) registers them in
+    /// RoomRankImpl.GetRegisterList and 085's rank view models register the same pushes.
+    /// </summary>
+    public enum SecPackType
+    {
+        ZenterixVipListReq = 6210,
+        ZenterixWeekListReq = 6220,
+        ZenterixHourListReq = 1030003,
+        ZenterixHeartPlugListReq = 6238,
+        ZenterixHeartBeadListReq = 6237,
+        ZenterixPlayTogetherWeekListReq = 6241,
+        ZenterixPlayTogetherAmountListReq = 6242,
+        ZenterixPlayTogetherHourListReq = 6243,
+    }
+}

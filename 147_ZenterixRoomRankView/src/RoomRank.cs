@@ -1,0 +1,6 @@
+namespace Zenterix.RoomRankView
+{
+    public static class RoomRank
+    {
+    }
+}
