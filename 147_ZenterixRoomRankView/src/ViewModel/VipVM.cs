@@ -10,7 +10,6 @@ using System.Net;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
-using static Zenterix.RoomRankView.RoomRank;
 using CmdLog = Zenterix.MessageBus.CmdLog;
 using CmdNet = Zenterix.MessageBus.CmdNet;
 using CmdLogin = Zenterix.MessageBus.CmdLogin;

@@ -3,7 +3,6 @@ using Zenterix.MessageBus;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using static Zenterix.RoomRankView.RoomRank;
 using CmdLog = Zenterix.MessageBus.CmdLog;
 using CmdNet = Zenterix.MessageBus.CmdNet;
 

@@ -1,6 +1,0 @@
-namespace Zenterix.RoomRankView
-{
-    public static class RoomRank
-    {
-    }
-}
