@@ -25,6 +25,9 @@ namespace MsgBus
 		LC_UI2Mainframe_NotifyVideoMin = kNotifyVideoMin,
 		Center_StreamNone2 = kNotifyNoLiving,
 		Center_EnterRoomChangeInfo = kNotifyRoomChanged,
-		Center_StreamNone = kNotifyNoStream
+		Center_StreamNone = kNotifyNoStream,
+		// The names the PK panel (146) reads them under.
+		LocalCenter_NotifyRoomChanged = kNotifyRoomChanged,
+		LocalCenter_NotifyNoLivingInfo = kNotifyNoLiving
 	}
 }

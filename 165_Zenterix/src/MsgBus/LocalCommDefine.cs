@@ -29,6 +29,8 @@ namespace MsgBus
 		kAddMoreListener,
 		// The names the player model (168) registers the mini room notices under.
 		LocalComm_ShrinkToSmall = kEnterMinRoom,
-		LocalComm_ExpandToFullScreen = kExitMinRoom
+		LocalComm_ExpandToFullScreen = kExitMinRoom,
+		// The name the room rank's fans view (147) posts it under.
+		LocalCommDefine_SuperFans_usrclick = kOpenActivateSuperFansWin
 	}
 }

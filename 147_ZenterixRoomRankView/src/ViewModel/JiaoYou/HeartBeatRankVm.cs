@@ -96,7 +96,7 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
                     // The push is decoded and applied only while the heartbeat tab is the active
                     // kind. A push that arrives while another tab is shown is discarded, not
                     // queued.
-                    ZENTERIX.GuestWeekRankListRsp rsp = WupHelper.ByteToResp<ZENTERIX.GuestWeekRankListRsp>(vData.ToArray());
+                    GuestWeekRankListRsp rsp = WupHelper.ByteToResp<GuestWeekRankListRsp>(vData.ToArray());
                     _updateViwer(rsp);
                 }
             }
@@ -105,7 +105,7 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
             }
         }
 
-        void _updateViwer(ZENTERIX.GuestWeekRankListRsp rsp)
+        void _updateViwer(GuestWeekRankListRsp rsp)
         {
             // The throttle is checked again here because the request callback reaches this method
             // without going through DoHeartBeatRank.
@@ -120,7 +120,7 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
             _updateHeartBeatRank(rsp);
             RankVM.Instance().updateBottonContext();
         }
-        void _updateHeartBeatRank(ZENTERIX.GuestWeekRankListRsp rsp)
+        void _updateHeartBeatRank(GuestWeekRankListRsp rsp)
         {
             try
             {
@@ -168,7 +168,7 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
             {
                 _lLastReqTm = DateTime.Now.Ticks;
                 ZENTERIX.GuestWeekRankListReq req = new ZENTERIX.GuestWeekRankListReq();
-                req.tUserId = MsgBus.CenterInfo.Instance().UserId();
+                req.tUserId = global::MsgBus.CenterInfo.Instance().UserId();
                 req.lPid = lPid;
                 req.eType= 1;
                 TafReq tafReq = new TafReq
@@ -184,12 +184,12 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
                     {
                         // lPid is captured by the closure and also carried in TempObj, so both
                         // must match the current room pid.
-                        if (iRet != 0 || TempObj == null || !(TempObj is long) || (long)TempObj != lPid || lPid != MsgBus.CenterInfo.Instance().lRoomPid)
+                        if (iRet != 0 || TempObj == null || !(TempObj is long) || (long)TempObj != lPid || lPid != global::MsgBus.CenterInfo.Instance().lRoomPid)
                         {
                             return;
                         }
 
-                        ZENTERIX.GuestWeekRankListRsp rsp = WupHelper.PacketToResp<ZENTERIX.GuestWeekRankListRsp>(packet);
+                        GuestWeekRankListRsp rsp = WupHelper.PacketToResp<GuestWeekRankListRsp>(packet);
                         if (rsp != null)
                         {
                             _updateViwer(rsp);

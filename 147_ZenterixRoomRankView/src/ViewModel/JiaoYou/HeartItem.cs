@@ -1,5 +1,4 @@
 using GalaSoft.MvvmLight;
-using Zenterix.ProtocalBase;
 
 namespace Zenterix.RoomRankView.ViewModel.JiaoYou
 {
@@ -9,8 +8,8 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
     /// </summary>
     public class HeartItem : ViewModelBase
     {
-        private ZENTERIX.WeekRankItem _item;
-        public ZENTERIX.WeekRankItem item
+        private WeekRankItem _item;
+        public WeekRankItem item
         {
             get { return _item; }
             set { Set(() => item, ref _item, value); }

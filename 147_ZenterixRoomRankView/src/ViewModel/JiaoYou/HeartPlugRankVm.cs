@@ -93,7 +93,7 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
                 {
                     // The decoded push is kept in _rsp and shared with the request callback.
                     // Whichever arrives last is the one _updateViwer applies.
-                    _rsp = WupHelper.ByteToResp<ZENTERIX.GuestWeekRankListRsp>(vData.ToArray());
+                    _rsp = WupHelper.ByteToResp<GuestWeekRankListRsp>(vData.ToArray());
                     _updateViwer();
                 }
             }
@@ -102,7 +102,7 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
             }
         }
 
-        ZENTERIX.GuestWeekRankListRsp _rsp;
+        GuestWeekRankListRsp _rsp;
         void _updateViwer()
         {
             if (_rsp == null || (TimeSpan.FromTicks(DateTime.Now.Ticks - _lLastUpdateTm) < TimeSpan.FromSeconds(RankVM.Instance().eRankKind == RankVM.RankKind.Rank_Stifled ? 2 : 8)))
@@ -115,7 +115,7 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
 
             // A push carries its own lPid. Only responses for the room now open are shown, and
             // request replies are filtered the same way.
-            if ((_rsp == null) || (MsgBus.CenterInfo.Instance().lRoomPid != _rsp.lPid) ) return;            
+            if ((_rsp == null) || (global::MsgBus.CenterInfo.Instance().lRoomPid != _rsp.lPid) ) return;            
 
             // The tab is checked again because a request reply can arrive after the user switched
             // tabs. In that case nothing is applied, but the timestamp has already moved.
@@ -125,7 +125,7 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
                 RankVM.Instance().updateBottonContext();
             }            
         }
-        void _updateHeartPlugRank(ZENTERIX.GuestWeekRankListRsp rsp)
+        void _updateHeartPlugRank(GuestWeekRankListRsp rsp)
         {
             try
             {
@@ -172,7 +172,7 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
             {               
 
                 ZENTERIX.GuestWeekRankListReq req = new ZENTERIX.GuestWeekRankListReq();
-                req.tUserId = MsgBus.CenterInfo.Instance().UserId();
+                req.tUserId = global::MsgBus.CenterInfo.Instance().UserId();
                 req.lPid = lPid;
                 // eType 2 selects this list from the same getGuestWeekRankList call, while the
                 // heartbeat list uses 1.
@@ -188,11 +188,11 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
                     {
                         // Stale replies, failed replies, or replies for a pid other than the
                         // current room's are discarded.
-                        if (iRet != 0 || TempObj == null || !(TempObj is long) || (long)TempObj != lPid || lPid != MsgBus.CenterInfo.Instance().lRoomPid)
+                        if (iRet != 0 || TempObj == null || !(TempObj is long) || (long)TempObj != lPid || lPid != global::MsgBus.CenterInfo.Instance().lRoomPid)
                         {
                             return;
                         }
-                        ZENTERIX.GuestWeekRankListRsp rsp = WupHelper.PacketToResp<ZENTERIX.GuestWeekRankListRsp>(packet);
+                        GuestWeekRankListRsp rsp = WupHelper.PacketToResp<GuestWeekRankListRsp>(packet);
                         if (rsp != null)
                         {
                             _rsp = rsp;

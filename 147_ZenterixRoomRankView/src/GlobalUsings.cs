@@ -1,0 +1,8 @@
+// The super-fans and guest-week rank structs (with the week rank row they hold) are 140's files, compiled
+// by 140, which this part references under an alias.
+extern alias chatview;
+global using SuperFansRankItem = chatview::ZENTERIX.SuperFansRankItem;
+global using SuperFansRankListRsp = chatview::ZENTERIX.SuperFansRankListRsp;
+global using GuestWeekRankListRsp = chatview::ZENTERIX.GuestWeekRankListRsp;
+global using SuperFansConfig = chatview::ZENTERIX.SuperFansConfig;
+global using WeekRankItem = chatview::ZENTERIX.WeekRankItem;
