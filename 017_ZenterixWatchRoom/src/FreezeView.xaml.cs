@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using BelvaTra.Log;
-using BelvaTra.UILibrary.Utility;
 
 namespace Zenterix.WatchRoom
 {

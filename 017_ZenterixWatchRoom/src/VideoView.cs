@@ -9,7 +9,7 @@ using BelvaTra.UILibrary.Wnd.Utils;
 
 using Zenterix.MsgBus;
 using Zenterix.MsgBus.UPLiving;
-using Zenterix.PlayerModel.VideoServer;
+using static Zenterix.PlayerModel.VideoServer;
 
 using Zenterix.PlayerModel.ViewModel;
 

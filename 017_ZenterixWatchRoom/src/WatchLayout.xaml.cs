@@ -133,7 +133,7 @@ namespace Zenterix.WatchRoom
         {
             try
             {
-                Zenterix.MsgBus.LoginService.Instance.LoginStateChanged += OnLoginStateChange;
+                BelvaTra.Login.LoginService.Instance.LoginStateChanged += OnLoginStateChange;
 
                 UIDispatcher.Instance.Register(typeof(Zenterix.MsgBus.UPWork.EnterWatch).ToString(), HandleEnterWatch);
                 UIDispatcher.Instance.Register(typeof(Zenterix.MsgBus.UPWork.BigFreeze).ToString(), HandleBigFreezeNotice);

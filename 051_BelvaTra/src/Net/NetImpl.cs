@@ -23,6 +23,12 @@ namespace BelvaTra.Net
             NetService.Instance.RegisterSignal((int)iUri, actPush, funcPush);
         }
 
+        /// <summary>Joins (bReg) or leaves the presenter's room group, whose pushes then reach the registered signals.</summary>
+        public static void WsRegister(long lPid, bool bReg)
+        {
+            NetService.Instance.RegChatGroup(lPid, bReg);
+        }
+
         /// <summary>Every push also goes to act (the anchor tool relays them); null stops that.</summary>
         public static void SetAnchorPush(Action<PushItemData> act)
         {

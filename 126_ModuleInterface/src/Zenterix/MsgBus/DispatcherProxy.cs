@@ -8,7 +8,7 @@ namespace Zenterix.MsgBus
     /// The "model" parts' page commands: each is posted on the UI dispatcher, where the module that
     /// shows the page registers for its type.
     /// </summary>
-    public static class DispatcherProxy
+    public static partial class DispatcherProxy
     {
         public static void ShowToRecharge(ShowRecharge.ShowType mode, ShowRecharge.RechargeType type)
         {

@@ -8,5 +8,7 @@ namespace Zenterix.MsgBus.UPBusiness
     {
         BARRAGE_TIPTYPE_FORBID = 0, //表示禁止词
         BARRAGE_TIPTYPE_AGAINST = 1, //表示告诫
+        BarrageTipType_AGAINST = BARRAGE_TIPTYPE_AGAINST,
+        BarrageTipType_REPORT = 2,
     }
 }

@@ -6,7 +6,7 @@ namespace Zenterix.MsgBus.Model.MiniProgram
     /// Hooks through which the mini program host asks the other modules for their state; the user
     /// module answers funcGetCurrentUserInfo.
     /// </summary>
-    public class MiniProgramInfo
+    public partial class MiniProgramInfo
     {
         public Func<CurrentUserInfo> funcGetCurrentUserInfo { get; set; }
     }
