@@ -12,6 +12,7 @@ namespace BelvaTra.Net
         Normal,
         Promise,
         WaitOpenId,
-        SpecialThread
+        SpecialThread,
+        NeverStop = Default
     }
 }
