@@ -90,7 +90,7 @@ namespace Wup
             return jce as T ?? ByteToResp<T>(RespToBytes(jce));
         }
 
-        public static UniPacket MakeupPacket<T>(T req, string appName, string funcName)
+        public static UniPacket MakeupPacket<T>(this T req, string appName, string funcName)
         {
             return MakeupPacket(req, appName, funcName, ReqKey);
         }

@@ -3,8 +3,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
-using Zenterix.Protocal;
-using Zenterix.Protocal.ServerProtocol;
 using System.Windows.Threading;
 using LansaRia.Func;
 

@@ -1,9 +1,7 @@
-using Zenterix.Protocal;
 using LansaRia.Func;
 using System;
 using System.Collections.Generic;
 using Wup.Jce;
-using Zenterix.Protocal.ServerProtocol;
 using System.Threading;
 using System.Diagnostics;
 using System.Windows.Threading;
@@ -12,7 +10,6 @@ using System.IO.MemoryMappedFiles;
 using System.Runtime.CompilerServices;
 using System.Windows.Documents;
 using System.Windows.Input;
-using LansaRia.proto;
 
 
 namespace LansaRia
@@ -424,7 +421,7 @@ namespace LansaRia
                         // 已经进入某应该房间频道了，推流成功或者失败了，那么只向上层通知一次：OK
                         RalsaVel.InitEvrState EvrStateInfo = new RalsaVel.InitEvrState();
                         EvrStateInfo.iCode = 0;
-                        App.dataCenter.pipeProxy.ReqBusiness<RalsaVel.InitEvrState>(EvrStateInfo, (long)RalsaVel.Uri2AudioEngAck.ECONTR_INITEVR_RET);
+                        App.dataCenter.pipeProxy.ReqBusiness<RalsaVel.InitEvrState>(EvrStateInfo, (long)RalsaVel.Command2Module.kSecInitEvrState);
 
                     }
                 }
@@ -742,7 +739,7 @@ namespace LansaRia
                     item.sName = temp.Value;
                     item_list.vOutList.Add(item);
                 }
-                App.dataCenter.pipeProxy.ReqBusiness<RalsaVel.DeviceList>(item_list, (long)RalsaVel.Uri2AudioEngAck.ECONTR_DEIVCE_LIST_ACK);
+                App.dataCenter.pipeProxy.ReqBusiness<RalsaVel.DeviceList>(item_list, (long)RalsaVel.Command2Module.kSecDeviceList);
             }
             catch (Exception ex)
             {

@@ -15,6 +15,15 @@ namespace RalsaVel
         kSecGetDevice = 7, //获取设备
         kSecUnloadMudule = 8,//释放
         kSecAudioOp = 9,//单独操作静音流
+        E_INIT_AUDIOENG = kSecInitEvr,
+        E_PUSHSTREAM_VIDEO = kSecUpdateMembersStreams,
+        E_OPERATE_STREAM_AUDIO = kSecRemoveMemeberStream,
+        E_OPERATE_STREAM_ALL = kSecRemoveAllStream,
+        E_SET_AUDIOSPEEKMODE = kSecSpeakMode,
+        E_REQ_SETDEVICEITEM = kSecSetDevice,
+        E_REQ_GETDEVICELIST = kSecGetDevice,
+        E_QUIT_ROOM = kSecUnloadMudule,
+        E_REQ_OVERLAYS = kSecAudioOp,
     }
     //module发送给client的命令
     public enum Command2Module
@@ -45,6 +54,8 @@ namespace RalsaVel
     {
         StreamStarted = 0, //开始
         StreamStoped = 1,//结束
+        StreamRunning = 2,
+        UnAvailable = 3,
     };
     //原有
     public enum HyTafClientType {
