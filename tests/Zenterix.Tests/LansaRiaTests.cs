@@ -1,0 +1,117 @@
+extern alias lansaria;
+
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using OblaRa;
+using Wup;
+using Wup.Jce;
+using Xunit;
+using Zenterix.IPC;
+using Command2Aduio = lansaria::RalsaVel.Command2Aduio;
+using Command2Module = lansaria::RalsaVel.Command2Module;
+using DeviceList = lansaria::RalsaVel.DeviceList;
+using InitAudioEvr = lansaria::RalsaVel.InitAudioEvr;
+using PipeEventArgs = lansaria::LansaRia.Func.PipeEventArgs;
+using PipeProxy = lansaria::LansaRia.Func.PipeProxy;
+using StartArgs = lansaria::RalsaVel.StartArgs;
+
+namespace Zenterix.Tests
+{
+    public class LansaRiaTests
+    {
+        [Fact]
+        public void StartArgumentIsDecodedAsTheAppReadsIt()
+        {
+            string arg = WupHelper.RspToBase64(new StartArgs { hWnd = 0x1234, sPipeName = "audio_pipe", lUid = 77, iHyAudioClientType = 1 });
+
+            // App.OnStartup's own line.
+            var startArgs = Wup.WupHelper.ByteToResp<StartArgs>(Convert.FromBase64String(arg));
+
+            Assert.Equal(0x1234, startArgs.hWnd);
+            Assert.Equal("audio_pipe", startArgs.sPipeName);
+            Assert.Equal(77, startArgs.lUid);
+            Assert.Equal(1, startArgs.iHyAudioClientType);
+        }
+
+        // The host's end is 158's PipeServer. PipeProxy.Connect takes the pipe name from App.startArgs, a WPF
+        // type that does not load here, so the proxy's own PipeClient is joined to the name directly.
+        private static void WithHost(Action<PipeServer, PipeProxy> body)
+        {
+            string name = "lansaria_test_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var server = new PipeServer();
+            var proxy = new PipeProxy();
+            var client = (PipeClient)typeof(PipeProxy).GetField("pipeClient", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(proxy);
+            var connected = new ManualResetEventSlim();
+            client.EventConnected += (s, e) => connected.Set();
+            try
+            {
+                server.CreatePipe(name);
+                client.Connect(name);
+                Assert.True(connected.Wait(5000));
+                Assert.True(SpinWait.SpinUntil(() => server.bWriteConnected, 5000));
+                body(server, proxy);
+            }
+            finally
+            {
+                client.close();
+                server.ClosePipe();
+            }
+        }
+
+        [Fact]
+        public void HostCommandReachesTheHandlerAsUriAndBytesAndAnAnswerGoesBack()
+        {
+            WithHost((server, proxy) =>
+            {
+                object[] got = null;
+                var gotCmd = new ManualResetEventSlim();
+                proxy.EventBusiness += (s, e) => { got = e.data; gotCmd.Set(); };
+                long answerUri = -1;
+                var gotAnswer = new ManualResetEventSlim();
+                server.EventBusiness += (s, e) => { answerUri = WupHelper.ByteToResp<SecBusiness>(e.vData).lUri; gotAnswer.Set(); };
+
+                var evr = new InitAudioEvr { iAppId = 5, lTid = 1001, lUid = 77, sToken = "t" };
+                server.Send(new SecBusiness { lUri = (long)Command2Aduio.E_INIT_AUDIOENG, vData = evr.RespToBytes().ToList() });
+
+                Assert.True(gotCmd.Wait(5000));
+                // PipeBusinessEvent takes only a long uri and a byte[] payload.
+                Assert.IsType<long>(got[0]);
+                Assert.Equal((long)Command2Aduio.kSecInitEvr, got[0]);
+                var read = new InitAudioEvr();
+                read.ReadFrom(new JceInputStream((byte[])got[1]));
+                Assert.Equal(1001, read.lTid);
+                Assert.Equal("t", read.sToken);
+
+                proxy.ReqBusiness(new DeviceList(), (long)Command2Module.kSecDeviceList);
+                Assert.True(gotAnswer.Wait(5000));
+                Assert.Equal((long)Command2Module.kSecDeviceList, answerUri);
+            });
+        }
+
+        [Fact]
+        public void TafAnswerRunsItsCallbackOnceByRequestId()
+        {
+            WithHost((server, proxy) =>
+            {
+                int calls = 0;
+                proxy.ReqTaf(WupHelper.MakeupPacket(new DeviceList(), "audio", "get"), pk => Interlocked.Increment(ref calls));
+
+                // The proxy numbers its requests from 1; an answer names its request by the packet's RequestId.
+                var other = WupHelper.MakeupPacket(new DeviceList(), "audio", "get");
+                other.RequestId = 9;
+                var answer = WupHelper.MakeupPacket(new DeviceList(), "audio", "get");
+                answer.RequestId = 1;
+                server.Send(new SecTafRsp { vData = other.Encode().ToList() });
+                server.Send(new SecTafRsp { vData = answer.Encode().ToList() });
+                Assert.True(SpinWait.SpinUntil(() => calls == 1, 5000));
+                server.Send(new SecTafRsp { vData = answer.Encode().ToList() });
+                Thread.Sleep(300);
+
+                Assert.Equal(1, calls);
+            });
+        }
+    }
+}
