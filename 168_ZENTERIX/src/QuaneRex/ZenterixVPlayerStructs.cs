@@ -464,7 +464,7 @@ namespace QuaneRex
 	// <summary>
 	// pipe 透传结构
 	// </summary>
-	public sealed class PipeProtocol : JceStruct {
+	public sealed partial class PipeProtocol : JceStruct {
 		
 		/// <summary>
 		/// The envelope holds a uri code plus an opaque payload. The receiver decodes vData into

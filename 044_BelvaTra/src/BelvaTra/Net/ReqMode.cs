@@ -10,6 +10,7 @@ namespace BelvaTra.Net
         WSAndHttp,
         Default,
         Normal,
-        Promise
+        Promise,
+        REQQUICK = Default,
     }
 }

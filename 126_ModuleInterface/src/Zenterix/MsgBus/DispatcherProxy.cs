@@ -25,6 +25,11 @@ namespace Zenterix.MsgBus
             UIDispatcher.Instance.PostMessage(new UPWork.GoToAnchor { eType = eType });
         }
 
+        public static void GoToRoomActivity(ActivityRoom.UPType eType, bool bShow)
+        {
+            UIDispatcher.Instance.PostMessage(new UPWork.GoToRoomActivity { eType = eType, bShow = bShow });
+        }
+
         /// <summary>
         /// The room is named by its presenter alone; the rest describes it for the caller's own
         /// use and is not sent on.

@@ -56,7 +56,7 @@ namespace Zenterix.PlayerModel
                     mi.Invoke(rsp, new object[] { _os });
                 }
 
-                sBase64 = Convert.ToBase64String((byte[])_os.toByteArray());
+                sBase64 = System.Convert.ToBase64String((byte[])_os.toByteArray());
             }
             catch (Exception)
             {
@@ -76,7 +76,7 @@ namespace Zenterix.PlayerModel
             try
             {
                 Type tRsp = typeof(T);
-                byte[] src = Convert.FromBase64String(sBase64);
+                byte[] src = System.Convert.FromBase64String(sBase64);
                 var _is = new JceInputStream(src);
                 var tData = (T)Activator.CreateInstance(tRsp, null);
                 tRsp.GetMethod("ReadFrom").Invoke(tData, new object[] { _is });
@@ -391,13 +391,13 @@ namespace Zenterix.PlayerModel
             if (obj is ProcessToClient tData)
             {
                 iUri = 0;
-                sBase64 = Convert.ToBase64String(WupHelper.RespToBytes(tData));
+                sBase64 = System.Convert.ToBase64String(WupHelper.RespToBytes(tData));
                 tFirst = 1;
             }
             else if (obj is TafRsp tRsp)
             {
                 iUri = 3;
-                sBase64 = Convert.ToBase64String(WupHelper.RespToBytes(tRsp));
+                sBase64 = System.Convert.ToBase64String(WupHelper.RespToBytes(tRsp));
                 tFirst = 1;
             }
             else
@@ -405,7 +405,7 @@ namespace Zenterix.PlayerModel
                 if (obj is TafPush tPush)
                 {
                     iUri = 4;
-                    sBase64 = Convert.ToBase64String(WupHelper.RespToBytes(tPush));
+                    sBase64 = System.Convert.ToBase64String(WupHelper.RespToBytes(tPush));
                 }
 
             }

@@ -2,6 +2,7 @@ using BelvaTra;
 using BelvaTra.Dispatcher;
 using BelvaTra.Log;
 using Zenterix.MsgBus;
+using UPBusiness = Zenterix.MsgBus.UPBusiness;
 using System;
 using System.Windows.Controls;
 

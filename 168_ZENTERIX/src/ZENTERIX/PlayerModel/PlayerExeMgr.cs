@@ -1,3 +1,4 @@
+extern alias homepage;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -13,6 +14,8 @@ using BelvaTra.Component.Player;
 using BelvaTra.Dispatcher;
 using BelvaTra.Log;
 using Zenterix.MsgBus.UPBusiness;
+using BarrageTipNotice = Zenterix.MessageBus.CmdRoomMgr.BarrageTipNotice;
+using kProcessToServer = homepage::QuaneRex.kProcessToServer;
 
 namespace Zenterix.PlayerModel
 {

@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows;
 using System.Windows.Controls;
 using Zenterix.MsgBus;
-using Zenterix.MsgBus.Handler;
 using Zenterix.MsgBus.Model;
 using Zenterix.PlayerModel.ViewModel;
 using BelvaTra.UILibrary.Helper;

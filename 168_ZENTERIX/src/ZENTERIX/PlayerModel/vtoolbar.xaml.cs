@@ -5,6 +5,7 @@ using Zenterix.MsgBus;
 using Zenterix.MsgBus.Message;
 using Zenterix.MsgBus.Model.WatchRoom;
 using Zenterix.MsgBus.UPWork;
+using LoginService = BelvaTra.Login.LoginService;
 using Zenterix.PlayerModel.ViewModel;
 using System;
 using System.Threading.Tasks;

@@ -9,6 +9,7 @@ namespace Zenterix.MsgBus.Model
         {
             Normal,
             PlatBossEmcee,
+            VoiceChannel,
         }
     }
 }

@@ -5,5 +5,6 @@ namespace Zenterix.MsgBus.UPWork{
     public enum TitleTab{
         Lives,      // 我的直播
         Room,       // 直播间维护
+        TitleTab_Room = Room,
     }
 }

@@ -10,10 +10,7 @@ using BelvaTra;
 using BelvaTra.Dispatcher;
 using BelvaTra.Log;
 using BelvaTra.Login;
-using BelvaTra.LPF;
-using BelvaTra.LPF.Upgrade;
 using BelvaTra.Tools;
-using BelvaTra.Tools.Extends;
 using BelvaTra.UILibrary.Helper;
 using Zenterix.MsgBus;
 using Zenterix.MsgBus.AppEvent;
@@ -23,7 +20,6 @@ using Zenterix.MsgBus.UPBusiness;
 using Zenterix.PlayerModel.Model;
 using Zenterix.PlayerModel.Setting;
 using Zenterix.PlayerModel.ToolBar.ReportLive;
-using Zenterix.RoomInteractive.BarrageTools;
 using Zenterix.RoomInteractive.Speak;
 using Timer = System.Timers.Timer;
 

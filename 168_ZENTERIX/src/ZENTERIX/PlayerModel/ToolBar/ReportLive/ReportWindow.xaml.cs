@@ -9,7 +9,6 @@ using BelvaTra.Kit;
 using BelvaTra.UILibrary.Helper;
 using BelvaTra.LocalStorage;
 using Zenterix.MsgBus;
-using BelvaTra.Trace;
 
 
 
@@ -136,7 +135,7 @@ namespace Zenterix.PlayerModel.ToolBar.ReportLive
                 long uid = CenterInfo.Instance.UserId(false).lUid;
                 long pid = CenterInfo.Instance.lRoomPid;
                 string nick;
-                if (MsgBus.UPWork.ActivityWork.curRoomType == MsgBus.UPWork.ActivityWork.EnumRoomType.VoiceChannel)
+                if (MsgBus.UPWork.ActivityWork.curRoomType == MsgBus.Model.RoomInfo.RoomType.VoiceChannel)
                     nick = CenterInfo.Instance.UserInfo.sNick; //语音频道显示自己的昵称
                 else
                     nick = CenterInfo.Instance.sRoomPresenterNick;

@@ -1,0 +1,12 @@
+namespace Zenterix.MsgBus.UPWork
+{
+    /// <summary>
+    /// Posted when the player enters or leaves a special view: iMode 1 is full screen, 2 the mini
+    /// player.
+    /// </summary>
+    public class MiniVideo
+    {
+        public int iMode { get; set; }
+        public bool bEnter { get; set; }
+    }
+}
