@@ -13,6 +13,7 @@ namespace BelvaTra.Net
         Promise,
         WaitOpenId,
         SpecialThread,
-        NeverStop = Default
+        NeverStop = Default,
+        REQQUICK = Default,
     }
 }

@@ -1,65 +1,8 @@
-using System;
-using BelvaTra.Dispatcher;
-using Zenterix.MsgBus.UPWork;
-
-namespace Zenterix.MsgBus
-{
-    /// <summary>
-    /// Modules add to AppExitedAct what they save when the application exits (the mini window's
-    /// place, the player settings); it runs when the process exits.
-    /// </summary>
-    public static class MsgBusImpl
-    {
-        public static Action AppExitedAct { get; set; }
-
-        static MsgBusImpl()
-        {
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => AppExitedAct?.Invoke();
-        }
-    }
-
-    public static partial class DispatcherProxy
-    {
-        public static void GoToRoomActivity(ActivityRoom.UPType eType, bool bActive)
-        {
-            UIDispatcher.Instance.PostMessage(new ActivityRoom { eType = eType, bActive = bActive });
-        }
-    }
-}
-
 namespace Zenterix.MsgBus.UPWork
 {
     public class EnterWatch
     {
         public bool bEnter { get; set; }
-    }
-
-    /// <summary>
-    /// iMode 1 is full screen, 2 the mini window; g_roomPlayMode is the room's current mode (0 in
-    /// the page's own layout).
-    /// </summary>
-    public class MiniVideo
-    {
-        public static uint g_roomPlayMode = 0;
-
-        public bool bEnter { get; set; }
-        public int iMode { get; set; }
-    }
-
-    /// <summary>
-    /// Brings the live room back as the current activity (after the mini window is left).
-    /// </summary>
-    public class ActivityRoom
-    {
-        public enum UPType
-        {
-            attach,
-        }
-
-        public static UPType g_roomActivity = UPType.attach;
-
-        public UPType eType { get; set; }
-        public bool bActive { get; set; }
     }
 }
 
@@ -74,10 +17,6 @@ namespace Zenterix.MsgBus.UPLiving
 
 namespace Zenterix.MsgBus.UPBusiness
 {
-    public class MinimizedMiniWin
-    {
-    }
-
     public class NotifyReplaying
     {
         public bool bCanReplay { get; set; }
