@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.NetImpl;
+using static Zenterix.MessageBus.NetImpl;
 
 
 

@@ -25,6 +25,8 @@ namespace MsgBus
 		LC_UI2Mainframe_NotifyVideoMin = kNotifyVideoMin,
 		Center_StreamNone2 = kNotifyNoLiving,
 		Center_EnterRoomChangeInfo = kNotifyRoomChanged,
-		Center_StreamNone = kNotifyNoStream
+		Center_StreamNone = kNotifyNoStream,
+		// The name the mini video (166) posts its close under.
+		LC_Msg_EnterVideoMin = kNotifyVideoMin
 	}
 }

@@ -3,6 +3,8 @@ using System.Windows;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using MsgBus;
+using LocalComm = global::MsgBus.LocalComm;
+using LocalCenter = global::MsgBus.LocalCenter;
 using Zenterix.PlayerModel;
 using NetImpl = Zenterix.MessageBus.NetImpl;
 using System.Timers;
