@@ -14,6 +14,8 @@ namespace MsgBus
 		kAnchorEngineState = 12,
 		kShowLoginWnd = 20,
 		kShowBackButton,
+		// The name the mini video (166) posts its close under.
+		LC_Msg_EnterVideoMin = kNotifyVideoMin,
 		// The names the replay bar (119) reads the same notices under.
 		notifyRoomChanged = kNotifyRoomChanged,
 		notifyNoLivingInfo = kNotifyNoLiving,
@@ -25,8 +27,6 @@ namespace MsgBus
 		LC_UI2Mainframe_NotifyVideoMin = kNotifyVideoMin,
 		Center_StreamNone2 = kNotifyNoLiving,
 		Center_EnterRoomChangeInfo = kNotifyRoomChanged,
-		Center_StreamNone = kNotifyNoStream,
-		// The name the mini video (166) posts its close under.
-		LC_Msg_EnterVideoMin = kNotifyVideoMin
+		Center_StreamNone = kNotifyNoStream
 	}
 }

@@ -27,11 +27,11 @@ namespace MsgBus
 		kShowUserSafeVerifyWin,
 		kHideActivityPanel,
 		kAddMoreListener,
-		// The names the player model (168) registers the mini room notices under.
-		LocalComm_ShrinkToSmall = kEnterMinRoom,
-		LocalComm_ExpandToFullScreen = kExitMinRoom,
 		// The names the mini video (166) registers them under.
 		LC_Event_EnterMinRoom = kEnterMinRoom,
-		LC_Event_ExitMinRoom = kExitMinRoom
+		LC_Event_ExitMinRoom = kExitMinRoom,
+		// The names the player model (168) registers the mini room notices under.
+		LocalComm_ShrinkToSmall = kEnterMinRoom,
+		LocalComm_ExpandToFullScreen = kExitMinRoom
 	}
 }
