@@ -14,6 +14,8 @@ namespace MsgBus
 		kAnchorEngineState = 12,
 		kShowLoginWnd = 20,
 		kShowBackButton,
+		// The name the mini video (166) posts its close under.
+		LC_Msg_EnterVideoMin = kNotifyVideoMin,
 		// The names the replay bar (119) reads the same notices under.
 		notifyRoomChanged = kNotifyRoomChanged,
 		notifyNoLivingInfo = kNotifyNoLiving,
