@@ -41,6 +41,7 @@ namespace ZENTERIX
             _os.Write(iPresenterLevel, 1);
             _os.Write(sPresenterName, 2);
             _os.Write(iRoomId, 3);
+            _os.Write(iFreeze, 4);
         }
 
         public override void ReadFrom(JceInputStream _is)
@@ -49,6 +50,7 @@ namespace ZENTERIX
             iPresenterLevel = _is.Read(iPresenterLevel, 1, false);
             sPresenterName = _is.Read(sPresenterName, 2, false);
             iRoomId = _is.Read(iRoomId, 3, false);
+            iFreeze = _is.Read(iFreeze, 4, false);
         }
 
         public override void Display(StringBuilder _os, int _level)
