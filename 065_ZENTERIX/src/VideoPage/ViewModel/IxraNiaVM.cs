@@ -8,7 +8,6 @@ using BelvaTra.Net;
 using BelvaTra.Login;
 using System.Text.Json;
 using BelvaTra.Report;
-using BelvaTra.Core;
 using Zenterix.VideoPage.Module.VideoView;
 using Zenterix.VideoPage.Module.VodPlayer.ViewModel;
 

@@ -5,7 +5,6 @@ using BelvaTra;
 using BelvaTra.MsgBus;
 using BelvaTra.Net;
 using BelvaTra.Report;
-using BelvaTra.ServiceInterface;
 using BelvaTra.Tools;
 using BelvaTra.UI;
 using Zenterix.VideoPage.Model;
@@ -14,16 +13,11 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Text;
 using Zenterix.VideoPage.Module.VodPlayer.ViewModel;
-using BelvaTra.FloatVoice.ViewModel;
 using System.Windows.Controls;
 using System.IO;
 using Zenterix.VideoPage.Module.VideoView.WebSite;
 using System.Reflection;
 using System.Linq;
-using Zenterix.VideoPage.Module.VodLaucher;
-using Zenterix.VideoPage.Module.GameView.ViewModel;
-using Zenterix.VideoPage.Module.VodPlayer.ViewHost;
-using BelvaTra.UI.Plugins;
 
 namespace Zenterix.VideoPage.Module.VideoView
 {

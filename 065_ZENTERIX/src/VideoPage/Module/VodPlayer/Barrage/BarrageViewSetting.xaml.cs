@@ -7,13 +7,6 @@ using System.Windows.Input;
 using Zenterix.VideoPage.Module.VodPlayer.ViewModel;
 using BelvaTra;
 using BelvaTra.UI.Controls.Buttons;
-using BelvaTra.UI.Controls.Borders;
-using BelvaTra.UI.Controls.Texts;
-using BelvaTra.UI.Controls.Thumbs;
-using BelvaTra.UI.Controls.Misc;
-using BelvaTra.UI.Controls.Lights;
-using BelvaTra.UI.Controls.Panels;
-using BelvaTra.UI.Controls.ScrollViewers;
 using System.Timers;
 
 namespace Zenterix.VideoPage.Module.VodPlayer.Barrage

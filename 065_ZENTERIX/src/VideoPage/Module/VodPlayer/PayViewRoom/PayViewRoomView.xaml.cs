@@ -6,13 +6,6 @@ using System.Windows.Documents;
 using BelvaTra;
 
 using BelvaTra.UI.Controls.Buttons;
-using BelvaTra.UI.Controls.Borders;
-using BelvaTra.UI.Controls.Texts;
-using BelvaTra.UI.Controls.Thumbs;
-using BelvaTra.UI.Controls.Misc;
-using BelvaTra.UI.Controls.Lights;
-using BelvaTra.UI.Controls.Panels;
-using BelvaTra.UI.Controls.ScrollViewers;
 using Zenterix.VideoPage.Module.VodPlayer.ViewModel;
 
 namespace Zenterix.VideoPage.Module.VodPlayer.PayViewRoom
