@@ -11,7 +11,7 @@ namespace ZENTERIX
 	/// </summary>
 	public sealed class VideoTranscodeUrlRsp : JceStruct
 	{
-		public VideoRespHeader respHeader { get; set; }
+		public IXRANIA.VideoRespHeader respHeader { get; set; }
 
 		public Dictionary<long, IXRANIA.VideoData> transcodeInfos { get; set; }
 

@@ -23,6 +23,7 @@ using BelvaTra.Report;
 using System.Windows.Controls;
 using BelvaTra.Login;
 using BelvaTra.MsgBox;
+using TafRsp = BelvaTra.Net.TafRsp;
 
 namespace Zenterix.VideoPage.Module.VodPlayer.ViewModel
 {
