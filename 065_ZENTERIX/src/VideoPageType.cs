@@ -2,6 +2,7 @@ using System.Text;
 using System.Collections;
 using System.Collections.Generic;
 using Wup.Jce;
+using VideoRespHeader = IXRANIA.VideoRespHeader;
 
 namespace ZENTERIX
 {
@@ -11,7 +12,7 @@ namespace ZENTERIX
 	/// </summary>
 	public sealed class VideoTranscodeUrlRsp : JceStruct
 	{
-		public IXRANIA.VideoRespHeader respHeader { get; set; }
+		public VideoRespHeader respHeader { get; set; }
 
 		public Dictionary<long, IXRANIA.VideoData> transcodeInfos { get; set; }
 

@@ -24,6 +24,8 @@ using System.Windows.Controls;
 using BelvaTra.Login;
 using BelvaTra.MsgBox;
 using TafRsp = BelvaTra.Net.TafRsp;
+using TafReq = BelvaTra.Net.TafReq;
+using StreamInfo = QuaneRex.StreamInfo;
 
 namespace Zenterix.VideoPage.Module.VodPlayer.ViewModel
 {
@@ -2371,7 +2373,7 @@ namespace Zenterix.VideoPage.Module.VodPlayer.ViewModel
                 lVids.Add(lCurVid);
 
                 VideoTranscodeUrlReq req = new VideoTranscodeUrlReq();
-                req.reqHeader = new ZENTERIX.VideoReqHeader();
+                req.reqHeader = new IXRANIA.VideoReqHeader();
                 req.reqHeader.byPass = "default";
                 req.reqHeader.userId = FXService.Instance.UserId(false);
                 req.vids = lVids;
