@@ -9,3 +9,4 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("Zenterix.SearchPage")]
 [assembly: InternalsVisibleTo("Zenterix.HomePage2")]
 [assembly: InternalsVisibleTo("Zenterix.HomePage")]
+[assembly: InternalsVisibleTo("Zenterix.VideoPage")]

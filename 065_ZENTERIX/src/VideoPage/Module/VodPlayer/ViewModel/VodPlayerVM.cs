@@ -1,3 +1,4 @@
+extern alias teldavio;
 using BelvaTra.UI;
 using QuaneRex;
 using System;
@@ -26,6 +27,8 @@ using BelvaTra.MsgBox;
 using TafRsp = BelvaTra.Net.TafRsp;
 using TafReq = BelvaTra.Net.TafReq;
 using StreamInfo = QuaneRex.StreamInfo;
+using VideoData = IXRANIA.VideoData;
+using PlayerAbilityInfo = teldavio::QuaneRex.PlayerAbilityInfo;
 
 namespace Zenterix.VideoPage.Module.VodPlayer.ViewModel
 {
