@@ -29,6 +29,7 @@ using TafReq = BelvaTra.Net.TafReq;
 using StreamInfo = QuaneRex.StreamInfo;
 using VideoData = IXRANIA.VideoData;
 using PlayerAbilityInfo = teldavio::QuaneRex.PlayerAbilityInfo;
+using ZenterixReportHelper = Zenterix.VideoManagerWindow.ZenterixReportHelper;
 
 namespace Zenterix.VideoPage.Module.VodPlayer.ViewModel
 {
