@@ -2,6 +2,7 @@ using System.Text;
 using System.Collections;
 using System.Collections.Generic;
 using Wup.Jce;
+using VideoRespHeader = IXRANIA.VideoRespHeader;
 
 namespace ZENTERIX
 {

@@ -1,3 +1,4 @@
+extern alias teldavio;
 using BelvaTra.UI;
 using QuaneRex;
 using System;
@@ -23,6 +24,12 @@ using BelvaTra.Report;
 using System.Windows.Controls;
 using BelvaTra.Login;
 using BelvaTra.MsgBox;
+using TafRsp = BelvaTra.Net.TafRsp;
+using TafReq = BelvaTra.Net.TafReq;
+using StreamInfo = QuaneRex.StreamInfo;
+using VideoData = IXRANIA.VideoData;
+using PlayerAbilityInfo = teldavio::QuaneRex.PlayerAbilityInfo;
+using ZenterixReportHelper = Zenterix.VideoManagerWindow.ZenterixReportHelper;
 
 namespace Zenterix.VideoPage.Module.VodPlayer.ViewModel
 {
@@ -2370,7 +2377,7 @@ namespace Zenterix.VideoPage.Module.VodPlayer.ViewModel
                 lVids.Add(lCurVid);
 
                 VideoTranscodeUrlReq req = new VideoTranscodeUrlReq();
-                req.reqHeader = new ZENTERIX.VideoReqHeader();
+                req.reqHeader = new IXRANIA.VideoReqHeader();
                 req.reqHeader.byPass = "default";
                 req.reqHeader.userId = FXService.Instance.UserId(false);
                 req.vids = lVids;
