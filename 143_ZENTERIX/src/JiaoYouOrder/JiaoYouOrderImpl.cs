@@ -1,3 +1,4 @@
+extern alias order;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,13 +10,18 @@ using Zenterix.MessageBus.CmdJiaoYouOrder;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdWatchView;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.JiaoYou.RoomOrderModule.ViewModel;
 using Zenterix.JiaoYouOrder.Viwer;
 using Zenterix.JiaoYouOrder.ViewModel;
 using MsgBus;
 using MsgBus.LocalComm;
 using Wup;
+using GuruDetailVM = order::Zenterix.OrderModule.ViewModel.GuruDetailVM;
+using ACGetMasterSkillIdByGameIdReq = order::ZENTERIX.ACGetMasterSkillIdByGameIdReq;
+using ACGetMasterSkillIdByGameIdRsp = order::ZENTERIX.ACGetMasterSkillIdByGameIdRsp;
+using ACGetUserMasterProfileReq = order::ZENTERIX.ACGetUserMasterProfileReq;
+using ACGetUserMasterProfileRsp = order::ZENTERIX.ACGetUserMasterProfileRsp;
 
 namespace Zenterix.JiaoYouOrder
 {

@@ -1,3 +1,4 @@
+extern alias order;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,9 +14,11 @@ using ZENTERIX;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdPresenter;
 using Zenterix.MessageBus.CmdWin;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.JiaoYouOrder.ViewModel;
 using MsgBus;
+using AccompanyOrderInvitationNotice = order::ZENTERIX.AccompanyOrderInvitationNotice;
+using InfoProp = order::Zenterix.OrderModule.ViewModel.InfoProp;
 
 namespace Zenterix.JiaoYouOrder
 {
@@ -36,7 +39,7 @@ namespace Zenterix.JiaoYouOrder
 			}
 		}
 
-		ZENTERIX.AccompanyOrderInvitationNotice _notice;
+		AccompanyOrderInvitationNotice _notice;
 		private Timer showTimer = new Timer();
 		private string _sActionType = "";
 		public OrderBubble(AccompanyOrderInvitationNotice notice, string sActionType)

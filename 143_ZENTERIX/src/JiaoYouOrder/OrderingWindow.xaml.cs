@@ -1,3 +1,4 @@
+extern alias order;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,6 +15,7 @@ using Zenterix.MessageBus.CmdLogin;
 using Zenterix.MessageBus.CmdReport;
 using Zenterix.MessageBus.CmdWin;
 using MsgBus;
+using InfoProp = order::Zenterix.OrderModule.ViewModel.InfoProp;
 
 namespace Zenterix.JiaoYouOrder
 {

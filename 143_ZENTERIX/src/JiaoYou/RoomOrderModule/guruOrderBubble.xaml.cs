@@ -5,7 +5,7 @@ using GalaSoft.MvvmLight.Threading;
 using Zenterix.JiaoYou.RoomOrderModule.Module;
 using Zenterix.MessageBus.Login;
 using System.Windows.Controls;
-using Zenterix.MessageBus.CmdLogin.LoginNotice;
+using static Zenterix.MessageBus.CmdLogin.LoginNotice;
 
 namespace Zenterix.JiaoYou.RoomOrderModule
 {

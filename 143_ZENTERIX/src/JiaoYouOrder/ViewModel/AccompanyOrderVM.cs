@@ -1,3 +1,4 @@
+extern alias order;
 using System;
 using ZENTERIX;
 using GalaSoft.MvvmLight;
@@ -5,7 +6,7 @@ using GalaSoft.MvvmLight.Command;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdLog;
 using System.Collections.ObjectModel;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CMD.CmdJiaoYouOrder;
 using Zenterix.MessageBus.CmdNet;
 using System.Collections.Generic;
@@ -19,6 +20,28 @@ using Zenterix.MessageBus.CmdJiaoYou;
 using Zenterix.MessageBus.CmdReport;
 using System.Web;
 using Zenterix.JiaoYou.Xml;
+using AccompanyOrderInvitationNotice = order::ZENTERIX.AccompanyOrderInvitationNotice;
+using AccompanyRoomDispatchOrderNotice = order::ZENTERIX.AccompanyRoomDispatchOrderNotice;
+using AccompanyDispatchOrderStatRsp = order::ZENTERIX.AccompanyDispatchOrderStatRsp;
+using InfoProp = order::Zenterix.OrderModule.ViewModel.InfoProp;
+using AccompanySkillLevel = order::Zenterix.OrderModule.ViewModel.AccompanySkillLevel;
+using CmdNet = Zenterix.MessageBus.CmdNet;
+using CmdLog = Zenterix.MessageBus.CmdLog;
+using CmdWin = Zenterix.MessageBus.CmdWin;
+using CmdReport = Zenterix.MessageBus.CmdReport;
+using CmdSetting = Zenterix.MessageBus.CmdSetting;
+using LocalCenter = global::MsgBus.LocalCenter;
+using CmdJiaoYou = Zenterix.MessageBus.CmdJiaoYou;
+using CmdJiaoYouOrder = Zenterix.MessageBus.CMD.CmdJiaoYouOrder;
+using AccompanyDispatchOrderStatReq = order::ZENTERIX.AccompanyDispatchOrderStatReq;
+using AccompanyOrder = order::Zenterix.OrderModule.View.AccompanyOrder;
+using AccompanyOrderOptionReq = order::ZENTERIX.AccompanyOrderOptionReq;
+using AccompanyOrderOptionRsp = order::ZENTERIX.AccompanyOrderOptionRsp;
+using AuditorEnterLiveNotice = order::ZENTERIX.AuditorEnterLiveNotice;
+using EAuditorUserType = order::ZENTERIX.EAuditorUserType;
+using GetAuditorRoleReq = order::ZENTERIX.GetAuditorRoleReq;
+using PublishOrderInvitationReq = order::ZENTERIX.PublishOrderInvitationReq;
+using PublishOrderInvitationRsp = order::ZENTERIX.PublishOrderInvitationRsp;
 
 namespace Zenterix.JiaoYouOrder.ViewModel
 {
@@ -295,7 +318,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
             try
             {
                 var inputStream = new Wup.Jce.JceInputStream(vData.ToArray());
-                var dataToHandle = new ZENTERIX.AccompanyOrderInvitationNotice();
+                var dataToHandle = new AccompanyOrderInvitationNotice();
                 dataToHandle.ReadFrom(inputStream);
                 HandleAccompanyOrderInvitationNotice(dataToHandle);
             }
@@ -313,7 +336,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
             try
             {
                 var inputStream = new Wup.Jce.JceInputStream(vData.ToArray());
-                var dataToHandle = new ZENTERIX.AccompanyRoomDispatchOrderNotice();
+                var dataToHandle = new AccompanyRoomDispatchOrderNotice();
                 dataToHandle.ReadFrom(inputStream);
                 HandleAccompanyRoomDispatchOrderNotice(dataToHandle);
             }
@@ -335,7 +358,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
                 // Every press of the dispatch entry is reported before the status query, whichever
                 // window then opens.
                 PostInfo("Click/Menu/Peiwan/PushOrder", null);
-                ZENTERIX.AccompanyDispatchOrderStatReq req = new ZENTERIX.AccompanyDispatchOrderStatReq();
+                AccompanyDispatchOrderStatReq req = new AccompanyDispatchOrderStatReq();
                 ZENTERIX.UserId userId = CenterInfo.Instance().UserId(false);
                 req.tId = userId;
                 req.lPresenterUid = CenterInfo.Instance().lRoomPid;
@@ -349,11 +372,11 @@ namespace Zenterix.JiaoYouOrder.ViewModel
                         CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format("拉取派单信息失败：错误码 {0}", iRetCode), true));
                     }
 
-                    ZENTERIX.AccompanyDispatchOrderStatRsp pack = null;
+                    AccompanyDispatchOrderStatRsp pack = null;
 
                     try
                     {
-                        pack = Wup.WupHelper.PacketToResp<ZENTERIX.AccompanyDispatchOrderStatRsp>(obj);
+                        pack = Wup.WupHelper.PacketToResp<AccompanyDispatchOrderStatRsp>(obj);
                         if (obj != null)
                         {
                             // The version is taken even from a stopped dispatch, so notices older
@@ -432,7 +455,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
                     try
                     {
                         {
-                            var rsp = Wup.WupHelper.PacketToResp<ZENTERIX.AuditorEnterLiveNotice>(obj2);
+                            var rsp = Wup.WupHelper.PacketToResp<AuditorEnterLiveNotice>(obj2);
                             if (rsp == null)
                             {
                                 CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format("获取房管派单权限失败:iCode={0}", iRetCode), true));
@@ -463,7 +486,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
             }
         }
 
-        void HandleAccompanyRoomDispatchOrderNotice(ZENTERIX.AccompanyRoomDispatchOrderNotice pack)
+        void HandleAccompanyRoomDispatchOrderNotice(AccompanyRoomDispatchOrderNotice pack)
         {
             // A notice older than the known dispatch version is dropped, so a late packet cannot
             // stop or restart a newer dispatch; an equal version is still handled.
@@ -543,7 +566,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
             return strs[1];
         }
 
-        void HandleAccompanyOrderInvitationNotice(ZENTERIX.AccompanyOrderInvitationNotice pack)
+        void HandleAccompanyOrderInvitationNotice(AccompanyOrderInvitationNotice pack)
         {
 
             if (!CenterInfo.Instance().bLogined)
@@ -602,7 +625,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
 
         void getAccompanySkillOption()
         {
-            ZENTERIX.AccompanyOrderOptionReq req = new ZENTERIX.AccompanyOrderOptionReq();
+            AccompanyOrderOptionReq req = new AccompanyOrderOptionReq();
             req.tId = CenterInfo.Instance().UserId(false);
             CmdNet.TafReq taf = new CmdNet.TafReq();
             taf.Pack = Wup.WupHelper.MakeupPacket(req, "accompanyui", "getAccompanyOrderOption");
@@ -613,11 +636,11 @@ namespace Zenterix.JiaoYouOrder.ViewModel
                     CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format("拉取派单面板技能失败：错误码 {0}", iRetCode), false));
                 }
 
-                ZENTERIX.AccompanyOrderOptionRsp rsp = null;
+                AccompanyOrderOptionRsp rsp = null;
 
                 try
                 {
-                    rsp = Wup.WupHelper.PacketToResp<ZENTERIX.AccompanyOrderOptionRsp>(obj);
+                    rsp = Wup.WupHelper.PacketToResp<AccompanyOrderOptionRsp>(obj);
                     // When the response lists no skills, the current panel data is left as it was.
                     if (obj != null && rsp.vSkill.Count > 0)
                     {
@@ -780,11 +803,11 @@ namespace Zenterix.JiaoYouOrder.ViewModel
             }));
         }
 
-        void _pullOrder(System.Action<ZENTERIX.AccompanyDispatchOrderStatRsp> action)
+        void _pullOrder(System.Action<AccompanyDispatchOrderStatRsp> action)
         {
             try
             {
-                ZENTERIX.AccompanyDispatchOrderStatReq req = new ZENTERIX.AccompanyDispatchOrderStatReq();
+                AccompanyDispatchOrderStatReq req = new AccompanyDispatchOrderStatReq();
                 // The status query here sends an empty UserId, unlike toSendOrder, which sends the
                 // logged-in user's id.
                 ZENTERIX.UserId userId = new UserId();
@@ -800,11 +823,11 @@ namespace Zenterix.JiaoYouOrder.ViewModel
                         CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format("拉取派单信息失败：错误码 {0}", iRetCode), false));
                     }
 
-                    ZENTERIX.AccompanyDispatchOrderStatRsp pack = null;
+                    AccompanyDispatchOrderStatRsp pack = null;
 
                     try
                     {
-                        pack = Wup.WupHelper.PacketToResp<ZENTERIX.AccompanyDispatchOrderStatRsp>(obj);
+                        pack = Wup.WupHelper.PacketToResp<AccompanyDispatchOrderStatRsp>(obj);
                         if (obj != null)
                         {
                             if (pack.tNotice.iStop != 0)
@@ -842,7 +865,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
 
         public void CheckAndSendOrder()
         {
-            _pullOrder((ZENTERIX.AccompanyDispatchOrderStatRsp rsp) =>
+            _pullOrder((AccompanyDispatchOrderStatRsp rsp) =>
             {
                 try
                 {
@@ -920,7 +943,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
                 // The dispatching state is set before the request goes out; a failed request or a
                 // message in the response clears it again.
                 bIsDeliveringOrder = true;
-                ZENTERIX.PublishOrderInvitationReq req = new ZENTERIX.PublishOrderInvitationReq();
+                PublishOrderInvitationReq req = new PublishOrderInvitationReq();
 
                 req.tId = CenterInfo.Instance().UserId(false);
                 req.lPresenterUid = CenterInfo.Instance().lRoomPid;
@@ -947,10 +970,10 @@ namespace Zenterix.JiaoYouOrder.ViewModel
                         CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format("派单失败：错误码 {0}", iRetCode), false));
                     }
 
-                    ZENTERIX.PublishOrderInvitationRsp pack = null;
+                    PublishOrderInvitationRsp pack = null;
                     try
                     {
-                        pack = Wup.WupHelper.PacketToResp<ZENTERIX.PublishOrderInvitationRsp>(obj);
+                        pack = Wup.WupHelper.PacketToResp<PublishOrderInvitationRsp>(obj);
                         CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format("派单失败：错误信息:{0}", pack.sMessage), false));
                         // An empty sMessage means success; any text is a server refusal, which
                         // resets the state and is shown to the user.
@@ -997,7 +1020,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
 
                             // After a successful publish the status is fetched again so the window
                             // can show the server's version and invitation, not the local guess.
-                            _pullOrder((ZENTERIX.AccompanyDispatchOrderStatRsp orderDispatchRsp) => {
+                            _pullOrder((AccompanyDispatchOrderStatRsp orderDispatchRsp) => {
                                 DispatcherHelper.CheckBeginInvokeOnUI(() =>
                                 {
                                     try

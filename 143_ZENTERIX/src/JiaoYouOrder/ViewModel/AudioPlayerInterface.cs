@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.Threading;
 using Newtonsoft.Json;
 using Zenterix.MessageBus.CMD.CmdJiaoYouOrder;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus;
 
 namespace Zenterix.JiaoYouOrder.ViewModel

@@ -1,11 +1,8 @@
-using Zenterix.JiaoYouOrder.Data;
+extern alias order;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.CommandWpf;
 using Zenterix.JiaoYouOrder.ViewModel;
-using Zenterix.JiaoYouOrder.Convert;
-using Zenterix.JiaoYouOrder.Http;
-using Zenterix.User;
-using Zenterix.JiaoYouOrder.Util;
+using MasterListItem = order::ZENTERIX.MasterListItem;
 
 namespace Zenterix.JiaoYouOrder.ViewModel
 {
@@ -13,7 +10,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
     /// A companion card: the list data plus its position in the list.
     /// </summary>
     public class GuruCardItem : ViewModelBase {
-        public ZENTERIX.MasterListItem data { get; set; }
+        public MasterListItem data { get; set; }
         public int iIndex { get; set; }
     }
 }

@@ -1,18 +1,8 @@
 using System.Windows.Controls;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.CommandWpf;
-using Zenterix.JiaoYouOrder.Convert;
-using Zenterix.JiaoYouOrder.Data;
-using Zenterix.JiaoYouOrder.Http;
-using Zenterix.JiaoYouOrder.Model;
-using Zenterix.JiaoYouOrder.View;
-using Zenterix.JiaoYouOrder.VipUserService;
 using Zenterix.MessageBus;
-using Zenterix.MessageBus.CMD.CmdHome;
 using Zenterix.MessageBus.CMD.CmdJiaoYouOrder;
-using Zenterix.User;
-using HYClient.UI;
-using JetBrains.Annotations;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

@@ -1,9 +1,9 @@
+extern alias order;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Threading;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.CmdReq;
 using Zenterix.MessageBus.CmdReport;
 using ZENTERIX;
 using System;
@@ -14,6 +14,12 @@ using System.Threading;
 using System.Timers;
 using System.Windows;
 using System.Windows.Controls;
+using AccompanyOrderOptionReq = order::ZENTERIX.AccompanyOrderOptionReq;
+using AccompanyOrderOptionRsp = order::ZENTERIX.AccompanyOrderOptionRsp;
+using MasterFilter = order::ZENTERIX.MasterFilter;
+using MasterSorter = order::ZENTERIX.MasterSorter;
+using RecMasterListReq = order::ZENTERIX.RecMasterListReq;
+using RecMasterListRsp = order::ZENTERIX.RecMasterListRsp;
 
 namespace Zenterix.JiaoYouOrder.ViewModel
 {
@@ -360,7 +366,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
 
             //发送日志
             CommImpl.Impl.PostMessage(new ReportEvent { sEventKey =
-                    string.Format(@"View/Peiwan/pc_DashenList/pageView&uid={0}&time={1}&GameId={2}&TagId={3}",MsgBus.CenterInfo.Instance().bLogined?MsgBus.CenterInfo.Instance().UserId().lUid.ToString():"unlogin",DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss"),_gameid,_gametag)
+                    string.Format(@"View/Peiwan/pc_DashenList/pageView&uid={0}&time={1}&GameId={2}&TagId={3}",global::MsgBus.CenterInfo.Instance().bLogined?global::MsgBus.CenterInfo.Instance().UserId().lUid.ToString():"unlogin",DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss"),_gameid,_gametag)
             });
         }
         public void SelectSkill(int iSkillId)
@@ -423,7 +429,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
         {
             AccompanyOrderOptionReq reqData = new AccompanyOrderOptionReq()
             {
-                tId = MsgBus.CenterInfo.Instance().UserId()
+                tId = global::MsgBus.CenterInfo.Instance().UserId()
             };
             TafReq reqOrderOption = new TafReq()
             {
@@ -587,7 +593,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
         public  void getGuruListData(bool bIsFirstGet = true, bool bShowNextPage= false, int iSorterType = 0, int iSorterAcs=0, int iSkillId = 0, List<string> vSkillLevel = null, int iGender = 2, List<int> vPrice = null)
         {
             RecMasterListReq tReq = new RecMasterListReq();
-            tReq.tId = MsgBus.CenterInfo.Instance().UserId();
+            tReq.tId = global::MsgBus.CenterInfo.Instance().UserId();
             tReq.tFilter = new MasterFilter();
             tReq.tFilter.vSkillLevel = (vSkillLevel == null ? new List<string>() : vSkillLevel);
             // A skill id of 0 means "all". In that case the skill pinned by the first response, or
@@ -615,7 +621,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
                 tester += it.ToString() + ",";
             }
 
-            CommImpl.Impl.PostMessage(new TafLog(string.Format("ZENTERIX.RecMasterListReq " +
+            CommImpl.Impl.PostMessage(new TafLog(string.Format("RecMasterListReq " +
                 "tId.lUid={0}, " +
                 "vSkillLevel=[{1}]," +
                 "iSkillId={2}," +
@@ -757,7 +763,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
 
                                     //发送日志
                                     CommImpl.Impl.PostMessage(new ReportEvent { sEventKey =
-                                        string.Format(@"View/Peiwan/pc_DashenList/Show&uid={0}&time={1}&Dashen_uid={2}&Dashen_Nickname={3}&Index={4}&Skill={5}&Level={6}&OrdersCount={7}&Price={8}&GameId={9}&TagId={10}",MsgBus.CenterInfo.Instance().bLogined?MsgBus.CenterInfo.Instance().UserId().lUid.ToString():"unlogin",DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss"),it.lMasterUid,it.sNick,vGuruCardItems.Count,vSkill.ContainsKey(it.iSkillId)? vSkill[it.iSkillId]:"全部",it.sSkillLevel,it.iOrderCount,it.iPrice,_gameid,_gametag)
+                                        string.Format(@"View/Peiwan/pc_DashenList/Show&uid={0}&time={1}&Dashen_uid={2}&Dashen_Nickname={3}&Index={4}&Skill={5}&Level={6}&OrdersCount={7}&Price={8}&GameId={9}&TagId={10}",global::MsgBus.CenterInfo.Instance().bLogined?global::MsgBus.CenterInfo.Instance().UserId().lUid.ToString():"unlogin",DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss"),it.lMasterUid,it.sNick,vGuruCardItems.Count,vSkill.ContainsKey(it.iSkillId)? vSkill[it.iSkillId]:"全部",it.sSkillLevel,it.iOrderCount,it.iPrice,_gameid,_gametag)
                                     });
                                 }
                             }

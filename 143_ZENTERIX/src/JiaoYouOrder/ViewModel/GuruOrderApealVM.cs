@@ -1,3 +1,4 @@
+extern alias order;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Threading;
@@ -6,7 +7,7 @@ using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdWin;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using MsgBus;
 using Newtonsoft.Json;
 using System;
@@ -19,6 +20,12 @@ using System.Threading;
 using System.Windows.Forms;
 using Wup;
 using NetImpl = Zenterix.MessageBus.NetImpl;
+using ACCTRequestComplainReq = order::ZENTERIX.ACCTRequestComplainReq;
+using ACCTRequestComplainRsp = order::ZENTERIX.ACCTRequestComplainRsp;
+using ACGetOrderDetailReq = order::ZENTERIX.ACGetOrderDetailReq;
+using ACGetOrderDetailRsp = order::ZENTERIX.ACGetOrderDetailRsp;
+using ACMTResponseComplainReq = order::ZENTERIX.ACMTResponseComplainReq;
+using ACMTResponseComplainRsp = order::ZENTERIX.ACMTResponseComplainRsp;
 
 namespace Zenterix.JiaoYouOrder.ViewModel
 {
@@ -496,7 +503,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
                     return;
                 }
                 sOrderId = sId;
-                ZENTERIX.ACGetOrderDetailReq oReq = new ZENTERIX.ACGetOrderDetailReq();
+                ACGetOrderDetailReq oReq = new ACGetOrderDetailReq();
                 oReq.tId = CenterInfo.Instance().UserId();
                 oReq.sId = sOrderId;
                 TafReq oTaf = new TafReq();
@@ -527,7 +534,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
                     Impl.PostMessage(oLog);
                     return;
                 }
-                ZENTERIX.ACGetOrderDetailRsp oRsp = WupHelper.PacketToResp<ZENTERIX.ACGetOrderDetailRsp>(obj);
+                ACGetOrderDetailRsp oRsp = WupHelper.PacketToResp<ACGetOrderDetailRsp>(obj);
                 if (oRsp == null || oRsp.tOrder == null || oRsp.tOrder.tOrderBase == null)
                 {
                     TafLog oLog = new TafLog(string.Format("pack is null id = {0}", sOrderId));
@@ -932,7 +939,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
             try
             {
 
-                ZENTERIX.ACCTRequestComplainReq oReq = new ZENTERIX.ACCTRequestComplainReq();
+                ACCTRequestComplainReq oReq = new ACCTRequestComplainReq();
                 oReq.tId = CenterInfo.Instance().UserId();
                 oReq.tInfo = new ZENTERIX.ACUserComplainInfo();
                 oReq.tInfo.sOrderId = sOrderId;
@@ -978,7 +985,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
                     Impl.PostMessage(oLog);
                     return;
                 }
-                ZENTERIX.ACCTRequestComplainRsp oRsp = WupHelper.PacketToResp<ZENTERIX.ACCTRequestComplainRsp>(obj);
+                ACCTRequestComplainRsp oRsp = WupHelper.PacketToResp<ACCTRequestComplainRsp>(obj);
                 if (oRsp == null || oRsp.tRet == null)
                 {
                     sErrorMsg = sPromt;
@@ -1054,7 +1061,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
         {
             try
             {
-                ZENTERIX.ACMTResponseComplainReq oReq = new ZENTERIX.ACMTResponseComplainReq();
+                ACMTResponseComplainReq oReq = new ACMTResponseComplainReq();
                 oReq.tId = CenterInfo.Instance().UserId();
                 oReq.tInfo = new ZENTERIX.ACUserComplainInfo();
                 oReq.tInfo.sOrderId = sOrderId;
@@ -1097,7 +1104,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
                     Impl.PostMessage(oLog);
                     return;
                 }
-                ZENTERIX.ACMTResponseComplainRsp oRsp = WupHelper.PacketToResp<ZENTERIX.ACMTResponseComplainRsp>(obj);
+                ACMTResponseComplainRsp oRsp = WupHelper.PacketToResp<ACMTResponseComplainRsp>(obj);
                 if (oRsp == null || oRsp.tRet == null)
                 {
                     sErrorMsg = sPromt;

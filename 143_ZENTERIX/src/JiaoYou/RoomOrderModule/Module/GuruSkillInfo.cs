@@ -1,4 +1,6 @@
+extern alias order;
 using GalaSoft.MvvmLight;
+using ACOrderSource = order::ZENTERIX.ACOrderSource;
 
 namespace Zenterix.JiaoYou.RoomOrderModule.Module
 {
@@ -103,7 +105,7 @@ namespace Zenterix.JiaoYou.RoomOrderModule.Module
             set;
         }
 
-        public ZENTERIX.ACOrderSource iSrcType
+        public ACOrderSource iSrcType
         {
             get;
             set;

@@ -1,3 +1,4 @@
+extern alias order;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
@@ -5,20 +6,14 @@ using GalaSoft.MvvmLight.Threading;
 
 using ZENTERIX;
 
-using Zenterix.JiaoYou.View;
-using Zenterix.JiaoYou.RoomOrderModule.View;
-using Zenterix.MessageBus.CmdCrystalLibResDownload;
 using Zenterix.MessageBus.CmdIM;
 using Zenterix.MessageBus.CmdJiaoYou;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdLogin;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.CmdUI;
-using Zenterix.MessageBus.CmdVideoChat;
 using Zenterix.MessageBus.CmdWin;
 using Zenterix.MessageBus.LocalComm;
-using Zenterix.MessageBus.NetImpl;
-using Zenterix.Protocal;
+using static Zenterix.MessageBus.NetImpl;
 
 using System;
 using System.Collections.Generic;
@@ -28,6 +23,12 @@ using System.Windows;
 using System.Windows.Controls;
 
 using Wup;
+using ACOrderSource = order::ZENTERIX.ACOrderSource;
+using AccompanyMasterProfile = order::ZENTERIX.AccompanyMasterProfile;
+using Zenterix.JiaoYou.RoomOrderModule.Module;
+using wup = order::wup;
+using ACCreateOrderReq = order::ZENTERIX.ACCreateOrderReq;
+using ACCreateOrderRsp = order::ZENTERIX.ACCreateOrderRsp;
 
 namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
 {
@@ -548,7 +549,7 @@ namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
                     {
                         // Without a login the balance is not requested and a message box is shown
                         // instead.
-                        if (MsgBus.CenterInfo.Instance().bLogined == false)
+                        if (global::MsgBus.CenterInfo.Instance().bLogined == false)
                         {
                             MessageBoxReq msgBoxReq = new MessageBoxReq();
                             msgBoxReq.MsgText = "用户未登录";
@@ -558,7 +559,7 @@ namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
                             return;
                         }
 
-                        ZENTERIX.UserId tId = MsgBus.CenterInfo.Instance().UserId(false);
+                        ZENTERIX.UserId tId = global::MsgBus.CenterInfo.Instance().UserId(false);
 
                         wup.CommonRequest CommonReq = new wup.CommonRequest();
                         // Context and version are fixed at "1" for the balance query.
@@ -631,7 +632,7 @@ namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
 
                         try
                         {
-                            if (MsgBus.CenterInfo.Instance().bLogined == false)
+                            if (global::MsgBus.CenterInfo.Instance().bLogined == false)
                             {
                                 MessageBoxReq msgBoxReq = new MessageBoxReq();
                                 msgBoxReq.MsgText = "用户未登录";
@@ -665,7 +666,7 @@ namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
                                 return;
                             }
 
-                            ZENTERIX.UserId tId = MsgBus.CenterInfo.Instance().UserId(false);
+                            ZENTERIX.UserId tId = global::MsgBus.CenterInfo.Instance().UserId(false);
 
                             // Ordering from yourself is refused by comparing the provider uid with
                             // the logged-in uid.
@@ -712,10 +713,10 @@ namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
                                             // stayed open while the session changed. A logged-out
                                             // user is sent to the login window instead of
                                             // recharge.
-                                            if (MsgBus.CenterInfo.Instance().bLogined == true)
+                                            if (global::MsgBus.CenterInfo.Instance().bLogined == true)
                                             {
-                                                MsgBus.LocalCommImpl.Instance().PostMessage(
-                                                    MsgBus.LocalCommDefine.RechargeReq, 
+                                                global::MsgBus.LocalCommImpl.Instance().PostMessage(
+                                                    global::MsgBus.LocalCommDefine.RechargeReq, 
                                                     new RechargeWin() { SelectedOptionType = RechargeWin.RechargeWndType.Month }
                                                 );
                                             }
@@ -873,7 +874,7 @@ namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
 
                             // Without a login the pay window is not shown and the login window
                             // opens instead.
-                            if (!MsgBus.CenterInfo.Instance().bLogined)
+                            if (!global::MsgBus.CenterInfo.Instance().bLogined)
                             {                                
                                 Zenterix.MessageBus.CommImpl.Impl.PostMessage(new Zenterix.MessageBus.CmdLogin.ReqLoginWnd());
 
@@ -961,7 +962,7 @@ namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
 
             ACCreateOrderReq tReq = new ACCreateOrderReq();
 
-            tReq.tId = MsgBus.CenterInfo.Instance().UserId(false);
+            tReq.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
             tReq.lMTUid = CurrentSkill.lMTUid;
             tReq.iNum = iOrderCountInPay;
             tReq.iSkillId = CurrentSkill.iSkillId;
@@ -980,7 +981,7 @@ namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
                 // with the same skill therefore keep it and do not read lRoomPid again.
                 if (CurrentSkill.lPid == 0)
                 {
-                    CurrentSkill.lPid = MsgBus.CenterInfo.Instance().lRoomPid;//赋值房间号
+                    CurrentSkill.lPid = global::MsgBus.CenterInfo.Instance().lRoomPid;//赋值房间号
                 }
                 tReq.sSrcExt = CurrentSkill.lPid.ToString();
             }

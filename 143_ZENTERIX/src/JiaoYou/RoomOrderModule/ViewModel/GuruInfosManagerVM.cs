@@ -1,3 +1,4 @@
+extern alias order;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Threading;
@@ -6,7 +7,7 @@ using Zenterix.MessageBus.CmdIM;
 using Zenterix.MessageBus.CmdJiaoYouOrder;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdWin;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.Login;
 using System;
 using System.Windows;
@@ -14,15 +15,22 @@ using System.Collections.ObjectModel;
 using Wup;
 using ZENTERIX;
 using Zenterix.MessageBus.CmdLogin;
-using Zenterix.MessageBus.CmdAccompanyMessageBox;
 using Zenterix.MessageBus.CMD.CmdJiaoYou;
 using Zenterix.MessageBus.CMD.CmdJiaoYouOrder;
-using Zenterix.MessageBus.NetImpl;
+using static Zenterix.MessageBus.NetImpl;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.JiaoYouOrder.ViewModel;
-using Zenterix.MessageBus.CMD.CmdSetting;
 using Zenterix.MessageBus.CmdReport;
 using System.Collections.Generic;
+using ACOrderSource = order::ZENTERIX.ACOrderSource;
+using AccompanyMasterProfile = order::ZENTERIX.AccompanyMasterProfile;
+using CmdLog = Zenterix.MessageBus.CmdLog;
+using CmdLogin = Zenterix.MessageBus.CmdLogin;
+using CmdJiaoYou = Zenterix.MessageBus.CMD.CmdJiaoYou;
+using CmdJiaoYouOrder = Zenterix.MessageBus.CmdJiaoYouOrder;
+using GuruSkillInfo = Zenterix.JiaoYou.RoomOrderModule.Module.GuruSkillInfo;
+using MasterProfileInRoomReq = order::ZENTERIX.MasterProfileInRoomReq;
+using MasterProfileInRoomRsp = order::ZENTERIX.MasterProfileInRoomRsp;
 
 namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
 {
@@ -128,7 +136,7 @@ namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
                     GetUserProfileReq tReq = new GetUserProfileReq();
                     // UserId(false) is taken from the shared center info each time, so the request
                     // carries the identity of whoever is logged in right now.
-                    tReq.tId = MsgBus.CenterInfo.Instance().UserId(false);
+                    tReq.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
                     tReq.lUid = placingOrder.lMTUid;
 
                     Zenterix.MessageBus.CommImpl.Impl.PostMessage(new TafLog(string.Format("ZENTERIX.GetUserProfileReq tId.lUid={0},lUid={1}", tReq.tId.lUid, tReq.lUid)));
@@ -182,7 +190,7 @@ namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
                                     if (d.tBase.iId == placingOrder.iSkillId)
                                     {
                                         mGuruInfo.CurrentSkill = new GuruSkillInfo(d);
-                                        mGuruInfo.CurrentSkill.iSrcType = (ZENTERIX.ACOrderSource)placingOrder.iSrcType;
+                                        mGuruInfo.CurrentSkill.iSrcType = (ACOrderSource)placingOrder.iSrcType;
                                         mGuruInfo.CurrentSkill.lPid = placingOrder.lPid;
                                         break;
                                     }
@@ -300,8 +308,8 @@ namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
                 if (userRsp is CmdJiaoYou.SeatUserRsp)
                 {
                     MasterProfileInRoomReq Req = new MasterProfileInRoomReq();
-                    Req.tId = MsgBus.CenterInfo.Instance().UserId(false);
-                    Req.lPresenterUid = MsgBus.CenterInfo.Instance().lRoomPid;
+                    Req.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
+                    Req.lPresenterUid = global::MsgBus.CenterInfo.Instance().lRoomPid;
 
                     TafReq netReq = new TafReq();
                     netReq.Pack = WupHelper.MakeupPacket<MasterProfileInRoomReq>(Req, "accompanyui", "getMasterProfileInRoom");
@@ -314,10 +322,10 @@ namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
                             Zenterix.MessageBus.CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format("获取麦上大神用户失败：错误码 {0}", iRetCode)));
                         }
 
-                        ZENTERIX.MasterProfileInRoomRsp rsp = null;
+                        MasterProfileInRoomRsp rsp = null;
                         try
                         {
-                            rsp = ZENTERIX.WupHelper.PacketToResp<ZENTERIX.MasterProfileInRoomRsp>(obj);
+                            rsp = ZENTERIX.WupHelper.PacketToResp<MasterProfileInRoomRsp>(obj);
                             // This tests the packet, not rsp. If rsp is null, the else branch or
                             // the lambda throws on rsp.vMaster.
                             if (obj != null)

@@ -3,19 +3,21 @@ using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Threading;
 using Zenterix.JiaoYou.RoomOrderModule.Module;
 using Zenterix.JiaoYou.RoomOrderModule.Viwer;
-using Zenterix.MessageBus.CmdAccompanyMessageBox;
 using Zenterix.MessageBus.CmdIM;
 using Zenterix.MessageBus.CMD.CmdJiaoYouOrder;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdWin;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using System;
 using System.Collections.Generic;
 using System.Windows;
 using Wup.Jce;
 using ZENTERIX;
 using Zenterix.MessageBus.CmdReport;
+using CmdWin = Zenterix.MessageBus.CmdWin;
+using CmdReport = Zenterix.MessageBus.CmdReport;
+using CmdIM = Zenterix.MessageBus.CmdIM;
 
 namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
 {
@@ -63,7 +65,7 @@ namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
                             userid, Pack.tMTInfo.lUid, Pack.tCTInfo.lUid, Pack.tOrderBase.sId, Pack.tOrderBase.iStatus)));
 
                         //登录校验
-                        if (MsgBus.CenterInfo.Instance().bLogined == false)
+                        if (global::MsgBus.CenterInfo.Instance().bLogined == false)
                         {
                             Zenterix.MessageBus.CommImpl.Impl.PostMessage(new TafLog(string.Format("收到订单消息通知, 但用户未登录")));
                             return;

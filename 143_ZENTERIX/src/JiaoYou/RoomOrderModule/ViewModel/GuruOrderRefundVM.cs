@@ -1,3 +1,4 @@
+extern alias order;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Threading;
@@ -7,7 +8,7 @@ using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdSetting;
 using Zenterix.MessageBus.CmdWin;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -15,6 +16,9 @@ using System.Windows;
 using System.Web;
 using ZENTERIX;
 using Wup;
+using CmdWin = Zenterix.MessageBus.CmdWin;
+using ACCTRequestRefundReq = order::ZENTERIX.ACCTRequestRefundReq;
+using ACCTRequestRefundRsp = order::ZENTERIX.ACCTRequestRefundRsp;
 
 namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
 {
@@ -60,7 +64,7 @@ namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
         {
             //ZENTERIX.UserId
             ACCTRequestRefundReq tReq = new ACCTRequestRefundReq();
-            tReq.tId = MsgBus.CenterInfo.Instance().UserId(false);
+            tReq.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
             tReq.sId = _sId;
             tReq.sOtherReason = sTextReason;
             // Reasons are joined with ';'. For example, two entries "a" and "b" are sent as "a;b".
@@ -81,7 +85,7 @@ namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
                         return;
                     }
 
-                    ZENTERIX.ACCTRequestRefundRsp respGet = WupHelper.PacketToResp<ZENTERIX.ACCTRequestRefundRsp>(packet);
+                    ACCTRequestRefundRsp respGet = WupHelper.PacketToResp<ACCTRequestRefundRsp>(packet);
                     Zenterix.MessageBus.CommImpl.Impl.PostMessage(new TafLog(string.Format("老板申请退款,回包 uid={0},sid={1},iRet={2},sDes={3}",
                         tReq.tId.lUid, tReq.sId, respGet.tRet.iRet, respGet.tRet.sDes)));
 

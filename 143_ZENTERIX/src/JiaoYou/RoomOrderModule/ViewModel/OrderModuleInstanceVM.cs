@@ -1,14 +1,14 @@
 using GalaSoft.MvvmLight.Threading;
 using Zenterix.JiaoYou.RoomOrderModule.Module;
 using Zenterix.JiaoYou.RoomOrderModule.Viwer;
-using Zenterix.MessageBus.CmdAccompanyMessageBox;
 using Zenterix.MessageBus.CmdIM;
 using Zenterix.MessageBus.CMD.CmdJiaoYouOrder;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdWin;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using System.Windows;
+using CmdJiaoYouOrder = Zenterix.MessageBus.CmdJiaoYouOrder;
 
 namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
 {

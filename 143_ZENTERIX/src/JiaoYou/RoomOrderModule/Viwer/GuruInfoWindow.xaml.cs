@@ -1,12 +1,9 @@
-using Zenterix.JiaoYouOrder.UI.PlayGuru;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using GalaSoft.MvvmLight.Command;
-using Zenterix.JiaoYou.RoomOrderModule.Service;
-using Zenterix.JiaoYouOrder.Util;
 using Zenterix.JiaoYouOrder.ViewModel;
 using System.ComponentModel;
 using Zenterix.JiaoYouOrder.UI;

@@ -1,3 +1,4 @@
+extern alias order;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -8,6 +9,7 @@ using Zenterix.JiaoYou.RoomOrderModule.ViewModel;
 using System.Windows.Input;
 using System.Windows.Threading;
 using Zenterix.JiaoYouOrder.UI;
+using GuruDetailVM = order::Zenterix.OrderModule.ViewModel.GuruDetailVM;
 
 namespace Zenterix.JiaoYou.RoomOrderModule.Viwer
 {

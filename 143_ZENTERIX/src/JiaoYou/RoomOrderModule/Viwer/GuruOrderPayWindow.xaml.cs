@@ -1,4 +1,3 @@
-using Zenterix.JiaoYouOrder.UI.PlayGuru;
 using System;
 using System.Text.RegularExpressions;
 using System.Windows;
@@ -6,8 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using GalaSoft.MvvmLight.Command;
-using Zenterix.JiaoYou.RoomOrderModule.Service;
-using Zenterix.JiaoYouOrder.Util;
 using Zenterix.JiaoYouOrder.ViewModel;
 using Zenterix.JiaoYouOrder.UI;
 using Zenterix.JiaoYou.RoomOrderModule.ViewModel;

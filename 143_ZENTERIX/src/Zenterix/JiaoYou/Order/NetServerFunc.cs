@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.Utils;
 using ZENTERIX;
 
 namespace Zenterix.Jiaoyou.Order
