@@ -55,7 +55,7 @@ namespace Zenterix.JiaoYouOrder
                     // marked done and the remaining view models are not retried.
                     bInit = true;
                     OrderModuleInstanceVM.instance().initAction();
-                    GuruDetailVM.instance().InitAction();
+                    GuruDetailVM.Instance.InitAction();
                     AccompanyOrderVM.Instance();
                     GuruInfosManagerVM.Instance().InitAction();
                     GuruOrderBubbleManagerVM.instance().InitAction();
@@ -100,7 +100,7 @@ namespace Zenterix.JiaoYouOrder
                 }
                 else if (GuruListViewInstance().Parent != gr)
                 {
-                    ((GuruListViewInstance().Parent as Grid).Children.Remove(GuruListViewInstance()));
+                    (GuruListViewInstance().Parent as Grid).Children.Remove(GuruListViewInstance());
                     gr.Children.Add(GuruListViewInstance());
                 }
 
@@ -162,7 +162,7 @@ namespace Zenterix.JiaoYouOrder
                         }
                     case 2:
                         {
-                            GuruDetailVM.instance().OnCallAccompanyOrderStatusNotice(lUri, vData);
+                            GuruDetailVM.Instance.OnCallAccompanyOrderStatusNotice(lUri, vData);
                             break;
                         }
                 }

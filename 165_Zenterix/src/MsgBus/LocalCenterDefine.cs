@@ -16,6 +16,7 @@ namespace MsgBus
 		kShowBackButton,
 		// The names the replay bar (119) reads the same notices under.
 		notifyRoomChanged = kNotifyRoomChanged,
+		NotifyRoomChanged = kNotifyRoomChanged, // as the companion-order module (143) registers it
 		notifyNoLivingInfo = kNotifyNoLiving,
 		// The names the player model (168) posts and registers them under.
 		Center_FullScreen = kNotifyFullScreen,

@@ -42,6 +42,7 @@ using EAuditorUserType = order::ZENTERIX.EAuditorUserType;
 using GetAuditorRoleReq = order::ZENTERIX.GetAuditorRoleReq;
 using PublishOrderInvitationReq = order::ZENTERIX.PublishOrderInvitationReq;
 using PublishOrderInvitationRsp = order::ZENTERIX.PublishOrderInvitationRsp;
+using AccompanySkillProfile = order::ZENTERIX.AccompanySkillProfile;
 
 namespace Zenterix.JiaoYouOrder.ViewModel
 {
@@ -590,7 +591,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
 
             DispatcherHelper.CheckBeginInvokeOnUI(() =>
             {
-                Zenterix.JiaoYouOrder.Viwer.OrderBubble window = new Viwer.OrderBubble(pack, sActionType);
+                Zenterix.JiaoYouOrder.OrderBubble window = new Zenterix.JiaoYouOrder.OrderBubble(pack, sActionType);
                 window.WindowStartupLocation = WindowStartupLocation.Manual;
                 // The bubble is placed 10 pixels in from the bottom-right corner of the work area,
                 // so it sits above the taskbar.
@@ -1030,7 +1031,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
 
                                         // The order form is always hidden after the fetch, whether
                                         // the dispatch is running or already stopped.
-                                        Viwer.AccompanyOrder.Instance().Hide();
+                                        AccompanyOrder.Instance().Hide();
 
                                         // The version is taken only from a running dispatch, and
                                         // HandleAccompanyRoomDispatchOrderNotice uses it to drop

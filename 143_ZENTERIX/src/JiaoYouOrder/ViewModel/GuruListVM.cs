@@ -20,6 +20,7 @@ using MasterFilter = order::ZENTERIX.MasterFilter;
 using MasterSorter = order::ZENTERIX.MasterSorter;
 using RecMasterListReq = order::ZENTERIX.RecMasterListReq;
 using RecMasterListRsp = order::ZENTERIX.RecMasterListRsp;
+using AccompanySkillProfile = order::ZENTERIX.AccompanySkillProfile;
 
 namespace Zenterix.JiaoYouOrder.ViewModel
 {

@@ -26,6 +26,8 @@ using ACGetOrderDetailReq = order::ZENTERIX.ACGetOrderDetailReq;
 using ACGetOrderDetailRsp = order::ZENTERIX.ACGetOrderDetailRsp;
 using ACMTResponseComplainReq = order::ZENTERIX.ACMTResponseComplainReq;
 using ACMTResponseComplainRsp = order::ZENTERIX.ACMTResponseComplainRsp;
+using ACCommRsp = order::ZENTERIX.ACCommRsp;
+using ACUserComplainInfo = order::ZENTERIX.ACUserComplainInfo;
 
 namespace Zenterix.JiaoYouOrder.ViewModel
 {
@@ -452,7 +454,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
         public bool bIsCustomer = true;
         public bool bIsApeal = true;
 
-        public ZENTERIX.ACUserComplainInfo complainInfo;
+        public ACUserComplainInfo complainInfo;
         public GuruOrderApealWindow apealWin;
 
         /// <summary>
@@ -941,7 +943,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
 
                 ACCTRequestComplainReq oReq = new ACCTRequestComplainReq();
                 oReq.tId = CenterInfo.Instance().UserId();
-                oReq.tInfo = new ZENTERIX.ACUserComplainInfo();
+                oReq.tInfo = new ACUserComplainInfo();
                 oReq.tInfo.sOrderId = sOrderId;
                 oReq.tInfo.lCTUid = lCTUid;
                 oReq.tInfo.lMTUid = lMTUid;
@@ -1005,7 +1007,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
         /// iRet 0 means success: the form becomes read-only and the window closes. Any other value
         /// shows the server's sDes as the error.
         /// </summary>
-        private void HandleSubmitRspRet(ZENTERIX.ACCommRsp ret)
+        private void HandleSubmitRspRet(ACCommRsp ret)
         {
             try
             {
@@ -1063,7 +1065,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
             {
                 ACMTResponseComplainReq oReq = new ACMTResponseComplainReq();
                 oReq.tId = CenterInfo.Instance().UserId();
-                oReq.tInfo = new ZENTERIX.ACUserComplainInfo();
+                oReq.tInfo = new ACUserComplainInfo();
                 oReq.tInfo.sOrderId = sOrderId;
                 oReq.tInfo.lCTUid = lCTUid;
                 oReq.tInfo.lMTUid = lMTUid;

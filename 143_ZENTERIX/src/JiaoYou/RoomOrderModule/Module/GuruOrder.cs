@@ -1,6 +1,8 @@
+extern alias order;
 using System;
 using GalaSoft.MvvmLight;
 using Zenterix.MessageBus;
+using ACOrderInfo = order::ZENTERIX.ACOrderInfo;
 
 namespace Zenterix.JiaoYou.RoomOrderModule.Module
 {
@@ -76,7 +78,7 @@ namespace Zenterix.JiaoYou.RoomOrderModule.Module
         /// The receive time is stamped once, when the record is created; later updates leave it
         /// unchanged.
         /// </summary>
-        public GuruOrder(ZENTERIX.ACOrderInfo pack, long lSelfUid)
+        public GuruOrder(ACOrderInfo pack, long lSelfUid)
         {
             sReceiveTime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             UpdateData(pack, lSelfUid);
@@ -87,7 +89,7 @@ namespace Zenterix.JiaoYou.RoomOrderModule.Module
         /// the reverse. A uid matching neither is logged, and the status count and toast stay
         /// unchanged.
         /// </summary>
-        public void UpdateData(ZENTERIX.ACOrderInfo pack,long lUid)
+        public void UpdateData(ACOrderInfo pack,long lUid)
         {
             sOrderId    = pack.tOrderBase.sId;
             iOrderState = pack.tOrderBase.iStatus;

@@ -1,6 +1,7 @@
 extern alias order;
 using GalaSoft.MvvmLight;
 using ACOrderSource = order::ZENTERIX.ACOrderSource;
+using AccompanyMasterSkillDetail = order::ZENTERIX.AccompanyMasterSkillDetail;
 
 namespace Zenterix.JiaoYou.RoomOrderModule.Module
 {
@@ -117,7 +118,7 @@ namespace Zenterix.JiaoYou.RoomOrderModule.Module
             set;
         }
 
-        public GuruSkillInfo(ZENTERIX.AccompanyMasterSkillDetail d)
+        public GuruSkillInfo(AccompanyMasterSkillDetail d)
         {
             iOrderCount     = d.tStat.iOrderCount;
             // Integer division truncates, for example 1999 becomes 19.

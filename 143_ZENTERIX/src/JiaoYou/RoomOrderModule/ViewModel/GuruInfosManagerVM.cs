@@ -31,6 +31,7 @@ using CmdJiaoYouOrder = Zenterix.MessageBus.CmdJiaoYouOrder;
 using GuruSkillInfo = Zenterix.JiaoYou.RoomOrderModule.Module.GuruSkillInfo;
 using MasterProfileInRoomReq = order::ZENTERIX.MasterProfileInRoomReq;
 using MasterProfileInRoomRsp = order::ZENTERIX.MasterProfileInRoomRsp;
+using AccompanyMasterSkillDetail = order::ZENTERIX.AccompanyMasterSkillDetail;
 
 namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
 {
@@ -177,7 +178,7 @@ namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
                                     // Each skill detail arrives as raw bytes in the command and is
                                     // decoded one by one. One bad entry throws, and the catch
                                     // below then drops the whole order.
-                                    mAccProfile.vSkill.Add(ZENTERIX.WupHelper.ByteToResp<AccompanyMasterSkillDetail>(d.ToArray()));
+                                    mAccProfile.vSkill.Add(WupHelper.ByteToResp<AccompanyMasterSkillDetail>(d.ToArray()));
                                 }
 
                                 GuruInfo mGuruInfo = new GuruInfo(mAccProfile, "");
@@ -325,7 +326,7 @@ namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
                         MasterProfileInRoomRsp rsp = null;
                         try
                         {
-                            rsp = ZENTERIX.WupHelper.PacketToResp<MasterProfileInRoomRsp>(obj);
+                            rsp = WupHelper.PacketToResp<MasterProfileInRoomRsp>(obj);
                             // This tests the packet, not rsp. If rsp is null, the else branch or
                             // the lambda throws on rsp.vMaster.
                             if (obj != null)

@@ -1,3 +1,4 @@
+extern alias order;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Threading;
@@ -18,6 +19,7 @@ using Zenterix.MessageBus.CmdReport;
 using CmdWin = Zenterix.MessageBus.CmdWin;
 using CmdReport = Zenterix.MessageBus.CmdReport;
 using CmdIM = Zenterix.MessageBus.CmdIM;
+using ACOrderInfo = order::ZENTERIX.ACOrderInfo;
 
 namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
 {

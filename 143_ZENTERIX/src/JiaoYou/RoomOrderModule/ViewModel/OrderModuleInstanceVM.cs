@@ -9,6 +9,7 @@ using Zenterix.MessageBus.CmdWin;
 using static Zenterix.MessageBus.CommImpl;
 using System.Windows;
 using CmdJiaoYouOrder = Zenterix.MessageBus.CmdJiaoYouOrder;
+using ShowAccompanyOrderApealWindow = Zenterix.MessageBus.CmdJiaoYouOrder.ShowAccompanyOrderApealWindow;
 
 namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
 {

@@ -36,7 +36,8 @@ namespace Zenterix.MessageBus.CmdNet
             /// </summary>
             NetOnly,
             OnlyNetNoBlock = NetOnly,
-            REQ_MODE_TIMEOUT_ACT = NetOnly
+            REQ_MODE_TIMEOUT_ACT = NetOnly,
+            onlyNet = NetOnly
         };
 
         /// <summary>

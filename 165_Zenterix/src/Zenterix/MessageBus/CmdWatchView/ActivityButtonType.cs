@@ -15,6 +15,8 @@ namespace Zenterix.MessageBus.CmdWatchView
 		kActivityAccompanyOrder,
 		kActivityMiniPrograms,
 		kActivityReceptionResult,
-		kActivityAccompanyOrderCtrl
+		kActivityAccompanyOrderCtrl,
+		// 143 posts its order button as DIY with one element in activityData, the form this type is read in.
+		DIY = kActivityAccompanyOrderCtrl
 	}
 }
