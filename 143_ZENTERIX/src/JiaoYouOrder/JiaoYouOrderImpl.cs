@@ -1,3 +1,4 @@
+extern alias order;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,13 +10,18 @@ using Zenterix.MessageBus.CmdJiaoYouOrder;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdWatchView;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.JiaoYou.RoomOrderModule.ViewModel;
 using Zenterix.JiaoYouOrder.Viwer;
 using Zenterix.JiaoYouOrder.ViewModel;
 using MsgBus;
 using MsgBus.LocalComm;
 using Wup;
+using GuruDetailVM = order::Zenterix.OrderModule.ViewModel.GuruDetailVM;
+using ACGetMasterSkillIdByGameIdReq = order::ZENTERIX.ACGetMasterSkillIdByGameIdReq;
+using ACGetMasterSkillIdByGameIdRsp = order::ZENTERIX.ACGetMasterSkillIdByGameIdRsp;
+using ACGetUserMasterProfileReq = order::ZENTERIX.ACGetUserMasterProfileReq;
+using ACGetUserMasterProfileRsp = order::ZENTERIX.ACGetUserMasterProfileRsp;
 
 namespace Zenterix.JiaoYouOrder
 {
@@ -49,7 +55,7 @@ namespace Zenterix.JiaoYouOrder
                     // marked done and the remaining view models are not retried.
                     bInit = true;
                     OrderModuleInstanceVM.instance().initAction();
-                    GuruDetailVM.instance().InitAction();
+                    GuruDetailVM.Instance.InitAction();
                     AccompanyOrderVM.Instance();
                     GuruInfosManagerVM.Instance().InitAction();
                     GuruOrderBubbleManagerVM.instance().InitAction();
@@ -94,7 +100,7 @@ namespace Zenterix.JiaoYouOrder
                 }
                 else if (GuruListViewInstance().Parent != gr)
                 {
-                    ((GuruListViewInstance().Parent as Grid).Children.Remove(GuruListViewInstance()));
+                    (GuruListViewInstance().Parent as Grid).Children.Remove(GuruListViewInstance());
                     gr.Children.Add(GuruListViewInstance());
                 }
 
@@ -156,7 +162,7 @@ namespace Zenterix.JiaoYouOrder
                         }
                     case 2:
                         {
-                            GuruDetailVM.instance().OnCallAccompanyOrderStatusNotice(lUri, vData);
+                            GuruDetailVM.Instance.OnCallAccompanyOrderStatusNotice(lUri, vData);
                             break;
                         }
                 }

@@ -1,3 +1,4 @@
+extern alias order;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Threading;
@@ -6,7 +7,7 @@ using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdWin;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using MsgBus;
 using Newtonsoft.Json;
 using System;
@@ -19,6 +20,14 @@ using System.Threading;
 using System.Windows.Forms;
 using Wup;
 using NetImpl = Zenterix.MessageBus.NetImpl;
+using ACCTRequestComplainReq = order::ZENTERIX.ACCTRequestComplainReq;
+using ACCTRequestComplainRsp = order::ZENTERIX.ACCTRequestComplainRsp;
+using ACGetOrderDetailReq = order::ZENTERIX.ACGetOrderDetailReq;
+using ACGetOrderDetailRsp = order::ZENTERIX.ACGetOrderDetailRsp;
+using ACMTResponseComplainReq = order::ZENTERIX.ACMTResponseComplainReq;
+using ACMTResponseComplainRsp = order::ZENTERIX.ACMTResponseComplainRsp;
+using ACCommRsp = order::ZENTERIX.ACCommRsp;
+using ACUserComplainInfo = order::ZENTERIX.ACUserComplainInfo;
 
 namespace Zenterix.JiaoYouOrder.ViewModel
 {
@@ -445,7 +454,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
         public bool bIsCustomer = true;
         public bool bIsApeal = true;
 
-        public ZENTERIX.ACUserComplainInfo complainInfo;
+        public ACUserComplainInfo complainInfo;
         public GuruOrderApealWindow apealWin;
 
         /// <summary>
@@ -496,7 +505,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
                     return;
                 }
                 sOrderId = sId;
-                ZENTERIX.ACGetOrderDetailReq oReq = new ZENTERIX.ACGetOrderDetailReq();
+                ACGetOrderDetailReq oReq = new ACGetOrderDetailReq();
                 oReq.tId = CenterInfo.Instance().UserId();
                 oReq.sId = sOrderId;
                 TafReq oTaf = new TafReq();
@@ -527,7 +536,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
                     Impl.PostMessage(oLog);
                     return;
                 }
-                ZENTERIX.ACGetOrderDetailRsp oRsp = WupHelper.PacketToResp<ZENTERIX.ACGetOrderDetailRsp>(obj);
+                ACGetOrderDetailRsp oRsp = WupHelper.PacketToResp<ACGetOrderDetailRsp>(obj);
                 if (oRsp == null || oRsp.tOrder == null || oRsp.tOrder.tOrderBase == null)
                 {
                     TafLog oLog = new TafLog(string.Format("pack is null id = {0}", sOrderId));
@@ -932,9 +941,9 @@ namespace Zenterix.JiaoYouOrder.ViewModel
             try
             {
 
-                ZENTERIX.ACCTRequestComplainReq oReq = new ZENTERIX.ACCTRequestComplainReq();
+                ACCTRequestComplainReq oReq = new ACCTRequestComplainReq();
                 oReq.tId = CenterInfo.Instance().UserId();
-                oReq.tInfo = new ZENTERIX.ACUserComplainInfo();
+                oReq.tInfo = new ACUserComplainInfo();
                 oReq.tInfo.sOrderId = sOrderId;
                 oReq.tInfo.lCTUid = lCTUid;
                 oReq.tInfo.lMTUid = lMTUid;
@@ -978,7 +987,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
                     Impl.PostMessage(oLog);
                     return;
                 }
-                ZENTERIX.ACCTRequestComplainRsp oRsp = WupHelper.PacketToResp<ZENTERIX.ACCTRequestComplainRsp>(obj);
+                ACCTRequestComplainRsp oRsp = WupHelper.PacketToResp<ACCTRequestComplainRsp>(obj);
                 if (oRsp == null || oRsp.tRet == null)
                 {
                     sErrorMsg = sPromt;
@@ -998,7 +1007,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
         /// iRet 0 means success: the form becomes read-only and the window closes. Any other value
         /// shows the server's sDes as the error.
         /// </summary>
-        private void HandleSubmitRspRet(ZENTERIX.ACCommRsp ret)
+        private void HandleSubmitRspRet(ACCommRsp ret)
         {
             try
             {
@@ -1054,9 +1063,9 @@ namespace Zenterix.JiaoYouOrder.ViewModel
         {
             try
             {
-                ZENTERIX.ACMTResponseComplainReq oReq = new ZENTERIX.ACMTResponseComplainReq();
+                ACMTResponseComplainReq oReq = new ACMTResponseComplainReq();
                 oReq.tId = CenterInfo.Instance().UserId();
-                oReq.tInfo = new ZENTERIX.ACUserComplainInfo();
+                oReq.tInfo = new ACUserComplainInfo();
                 oReq.tInfo.sOrderId = sOrderId;
                 oReq.tInfo.lCTUid = lCTUid;
                 oReq.tInfo.lMTUid = lMTUid;
@@ -1097,7 +1106,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
                     Impl.PostMessage(oLog);
                     return;
                 }
-                ZENTERIX.ACMTResponseComplainRsp oRsp = WupHelper.PacketToResp<ZENTERIX.ACMTResponseComplainRsp>(obj);
+                ACMTResponseComplainRsp oRsp = WupHelper.PacketToResp<ACMTResponseComplainRsp>(obj);
                 if (oRsp == null || oRsp.tRet == null)
                 {
                     sErrorMsg = sPromt;
