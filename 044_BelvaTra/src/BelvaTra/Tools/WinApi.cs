@@ -8,7 +8,7 @@ namespace BelvaTra.Tools
 
     public delegate void MultimediaTimerCallback(uint id, uint msg, ref uint user, uint param1, uint param2);
 
-    public static class WinApi
+    public static partial class WinApi
     {
         public const int SWP_NOSIZE = 0x0001;
         public const int SWP_NOMOVE = 0x0002;

@@ -6,6 +6,7 @@ using Wup;
 using BelvaTra;
 using Zenterix.VideoPage.Pipe;
 using StopNotice = teldavio::QuaneRex.StopNotice;
+using BarrageCtrlMsg = teldavio::QuaneRex.BarrageCtrlMsg;
 
 namespace Zenterix.VideoPage
 {

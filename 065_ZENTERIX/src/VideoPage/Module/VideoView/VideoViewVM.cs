@@ -1027,7 +1027,7 @@ namespace Zenterix.VideoPage.Module.VideoView
                     return false;
 
                 var bytesReturned = WinApi.WritePrivateProfileString("Config", optionName, val, strPath);
-                return bytesReturned != 0;  
+                return bytesReturned;  
             }
             catch (Exception e)
             {

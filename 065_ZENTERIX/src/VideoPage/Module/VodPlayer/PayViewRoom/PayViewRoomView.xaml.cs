@@ -1,3 +1,4 @@
+extern alias order;
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -74,7 +75,7 @@ namespace Zenterix.VideoPage.Module.VodPlayer.PayViewRoom
                 }
                 // The pay window is parented to the toolbar window's handle so it opens over the
                 // player.
-                BelvaTra.MsgBus.MsgService.PostMsg(new VelreNex.WelriVo.ShowPayVideoWnd()
+                BelvaTra.MsgBus.MsgService.PostMsg(new order::VelreNex.WelriVo.ShowPayVideoWnd()
                 {
                     bClose = false,
                     sPayUrl = login_url,

@@ -1,4 +1,6 @@
 extern alias teldavio;
+extern alias order;
+extern alias protocal;
 using BelvaTra.UI;
 using QuaneRex;
 using System;
@@ -1712,7 +1714,7 @@ namespace Zenterix.VideoPage.Module.VodPlayer.ViewModel
             {
                 if (bOpenPayWnd)
                 {
-                    VelreNex.WelriVo.ShowPayVideoWnd temPayVideoWnd = new VelreNex.WelriVo.ShowPayVideoWnd();
+                    order::VelreNex.WelriVo.ShowPayVideoWnd temPayVideoWnd = new order::VelreNex.WelriVo.ShowPayVideoWnd();
                     temPayVideoWnd.bClose = true;
                     MsgService.PostMsg(temPayVideoWnd);
 
@@ -2277,7 +2279,7 @@ namespace Zenterix.VideoPage.Module.VodPlayer.ViewModel
         }
         #endregion
 
-        private List<VodStreamInfo> GetVodPlayerStreamInfo(List<IXRANIA.VideoStreamInfo> vVodTempStreams)
+        private List<VodStreamInfo> GetVodPlayerStreamInfo(List<protocal::IXRANIA.VideoStreamInfo> vVodTempStreams)
         {
             List<VodStreamInfo> vodStreams = new List<VodStreamInfo>();
 
@@ -2285,7 +2287,7 @@ namespace Zenterix.VideoPage.Module.VodPlayer.ViewModel
             {
                 if (vVodTempStreams != null)
                 {
-                    foreach (IXRANIA.VideoStreamInfo info in vVodTempStreams)
+                    foreach (protocal::IXRANIA.VideoStreamInfo info in vVodTempStreams)
                     {
                         VodStreamInfo temInfo = new VodStreamInfo();
                         temInfo.sFormat = info.sFormat;

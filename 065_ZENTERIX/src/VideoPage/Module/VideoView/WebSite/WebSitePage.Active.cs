@@ -1,0 +1,30 @@
+using BelvaTra;
+using BelvaTra.Tools;
+using System;
+using System.Windows;
+using System.Windows.Interop;
+
+namespace Zenterix.VideoPage.Module.VideoView.WebSite
+{
+    public partial class WebsitePage
+    {
+        // Written from its caller (the browser's activate notice) after 096's page: the browser
+        // window goes directly after the main window in z-order while the page is shown.
+        private void OnActive()
+        {
+            try
+            {
+                Window mainWnd = FXService.Instance.GetMainWnd();
+                IntPtr hwnd = new WindowInteropHelper(mainWnd).Handle;
+                if (hwnd != IntPtr.Zero && _webViewWnd != IntPtr.Zero && mainWnd.WindowState != WindowState.Minimized && mainWnd.IsVisible && _webViewSyncCtrl.IsVisible && _load)
+                {
+                    WinApi.SetWindowPos(_webViewWnd, hwnd, 0, 0, 0, 0, 83);
+                }
+            }
+            catch (Exception e)
+            {
+                LogHelper.LogError(e.Message);
+            }
+        }
+    }
+}
