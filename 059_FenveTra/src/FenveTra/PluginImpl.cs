@@ -41,6 +41,7 @@ namespace FenveTra
         {
             try
             {
+                PluginBus.Init();
                 UpdateSkin(FXService.Instance.iSkinType);
                 FXService.Instance.OnEventSkin += (s, e) =>
                 {

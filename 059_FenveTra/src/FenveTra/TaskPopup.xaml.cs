@@ -7,9 +7,6 @@ using System.Windows.Media.Effects;
 using BelvaTra.Report;
 using BelvaTra.Shader.Gray;
 using BelvaTra.UI;
-using FenveTra.Helper;
-using FenveTra.Model;
-using FenveTra.UI;
 using FenveTra.ViewModel;
 
 namespace FenveTra

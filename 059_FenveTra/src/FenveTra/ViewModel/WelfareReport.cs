@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BelvaTra.Report;
-using FenveTra.Model;
 
 namespace FenveTra.ViewModel
 {

@@ -31,7 +31,7 @@ using Wup.Jce;
 
 namespace DaldeVio.Module.Welfare.ViewModel
 {
-    public class WelfareVm : ViewModelBase
+    public partial class WelfareVm : ViewModelBase
     {        
         private bool _isRedPoint;
         private MsgBusImpl _busImpl;
