@@ -118,5 +118,8 @@ namespace ZENTERIX {
     EAR_NORMAL_USER = 4, //普通用户
     EAR_BLACK_USER = 5, //黑名单用户
     EAR_OWVP_USER = 6, // 被管理员超管禁言的用户
+    EUT_LivePresenterOwner = 7,
+    EUT_Mgr = 8,
+    EUT_ExtPresenter = 9,
   }
 }

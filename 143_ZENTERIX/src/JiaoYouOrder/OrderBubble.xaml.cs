@@ -275,7 +275,7 @@ namespace Zenterix.JiaoYouOrder
 						{
 							// long.Parse throws on a non-numeric uid; the catch below logs it and
 							// the method returns false.
-							CenterInfo.Instance().SwitchRoom(long.Parse(suid));
+							CenterInfo.Instance().SwitchRoom(long.Parse(suid), 0, 0);
 						}
 						return true;
 					}

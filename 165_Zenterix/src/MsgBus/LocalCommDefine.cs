@@ -34,6 +34,8 @@ namespace MsgBus
 		LocalComm_ShrinkToSmall = kEnterMinRoom,
 		LocalComm_ExpandToFullScreen = kExitMinRoom,
 		// The name the room rank's fans view (147) posts it under.
-		LocalCommDefine_SuperFans_usrclick = kOpenActivateSuperFansWin
+		LocalCommDefine_SuperFans_usrclick = kOpenActivateSuperFansWin,
+		// The name the order module (143) posts the recharge request under.
+		RechargeReq = kOpenRechargeWin
 	}
 }

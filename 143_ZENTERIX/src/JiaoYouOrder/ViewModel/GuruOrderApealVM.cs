@@ -387,6 +387,8 @@ namespace Zenterix.JiaoYouOrder.ViewModel
             kApealDetail = 1, //正常显示详情
             kOrderFinish = 2, //订单已经完成
             kUnknownOrderStatus = 3, //订单状态未知
+            kApealReady = 4,
+            kApealSubmit = 5,
         }
 
         private ObservableCollection<ApealPicItem> _vApealPics = new ObservableCollection<ApealPicItem>();
@@ -663,8 +665,8 @@ namespace Zenterix.JiaoYouOrder.ViewModel
 
                     }
                 });
-                TafLog oLog = new TafLog(string.Format("req order info finish id={0}, status={1}", sOrderId, oRsp.tOrder.tOrderBase.iStatus));
-                Impl.PostMessage(oLog);
+                TafLog oFinishLog = new TafLog(string.Format("req order info finish id={0}, status={1}", sOrderId, oRsp.tOrder.tOrderBase.iStatus));
+                Impl.PostMessage(oFinishLog);
             }
             catch
             {

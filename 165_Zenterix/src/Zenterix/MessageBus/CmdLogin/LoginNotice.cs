@@ -27,7 +27,9 @@ namespace Zenterix.MessageBus.CmdLogin
             /// <summary>
             /// 退出
             /// </summary>
-            kLoginTypeOut = 2
+            kLoginTypeOut = 2,
+            ennLoginNoticeLogout = kLoginTypeOut,
+            ennLoginNoticeKickoff = 3
         }
 
         /// <summary>
