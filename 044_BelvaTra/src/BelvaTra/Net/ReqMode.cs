@@ -15,5 +15,8 @@ namespace BelvaTra.Net
         SpecialThread,
         NeverStop = Default,
         REQQUICK = Default,
+        FUNC_REQ_ASYNC = Default,
+        MODE_NETWORK_ONLY = Default,
+        SendAndRecv = Default,
     }
 }

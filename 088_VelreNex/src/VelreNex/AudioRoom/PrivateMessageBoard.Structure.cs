@@ -13,6 +13,13 @@ namespace VelreNex.AudioRoom
                                 //************************
         kSecDownloadRsp = 3, // 录播文件下载，沟通格式：{"type":<SecDownloadReq|SecDownloadRsp>,...}
         kSecPresenterVerifyUrl = 4, //客户端设置H5录播verify链接
+        // Team-play player requests (149); values guessed.
+        Team_Play_Start_Play_Req = 5,
+        Team_Play_Stop_Play_Req = 6,
+        Team_Play_Change_Size_Req = 7,
+        StartPlay3 = 8,
+        StopPlay3 = 9,
+        ModifyPlayerWnd3 = 10,
     };
 
     /// <summary>

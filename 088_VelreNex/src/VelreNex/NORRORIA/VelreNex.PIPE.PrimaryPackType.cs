@@ -15,6 +15,8 @@ namespace VelreNex.NORRORIA {
         kSecPackTypeAudioRoom = 1009,
         kSecPackTypePrivateMessage = 1010,
         kSecPackTypeMultiViewWatch = 1011,
+        ST_TEAMPLAY = 1020, // value guessed (team-play player, 149), past 028's last code 1019
+        G2EMsg = ST_TEAMPLAY, // 149's VideoView3 name for the same pipe
     };
 
 }

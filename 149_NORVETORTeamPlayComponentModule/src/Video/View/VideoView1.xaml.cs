@@ -1,10 +1,8 @@
 using NORVETOR.TeamPlayComponent.Module.Video.Model;
-using NORVETOR.TeamPlayComponent.Module.Video.VM;
 using ZENTERIX;
 using PeldaVo.Base.User;
 using BelvaTra.Log;
 using BelvaTra.Net;
-using VelreNex.AudioRoom.Video;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -10,20 +10,17 @@ using System.Windows.Controls;
 using NORVETOR.TeamPlayComponent.Module.Video.Model;
 using ZENTERIX;
 using PeldaVo.Base.User;
-using PeldaVo.PipeMessage;
 using BelvaTra.Log;
 using BelvaTra.Net;
 using BelvaTra.UI;
 using VelreNex.AudioRoom;
 using VelreNex.AudioRoom.TeamPlay;
 using VelreNex.NORRORIA;
-using VelreNex.HYSVR;
+using PrimaryPackType = VelreNex.NORRORIA.PrimaryPackType;
+using SecPackType = VelreNex.AudioRoom.SecPackType;
 using Wup;
 
-using VelreNex.SceneData;
-using HYPlugin;
 using VelreNex;
-using NORVETOR.TeamPlayComponent.Utils;
 
 namespace NORVETOR.TeamPlayComponent.Module.Video.View
 {
