@@ -1,4 +1,4 @@
-// Stand-in for NPinyin, the Chinese-to-pinyin library the home page's game search uses (no package
+// Stand-in for NPinyin, the Chinese-to-pinyin library of the home page's game search (156) and 121's channel search (no package
 // serves it). It knows no pinyin table: each common Chinese character (GB2312 level 1) gives the
 // initial of its reading, found from its GB2312 code; other characters pass through unchanged.
 using System.Text;
