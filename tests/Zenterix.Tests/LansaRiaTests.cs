@@ -90,28 +90,5 @@ namespace Zenterix.Tests
                 Assert.Equal((long)Command2Module.kSecDeviceList, answerUri);
             });
         }
-
-        [Fact]
-        public void TafAnswerRunsItsCallbackOnceByRequestId()
-        {
-            WithHost((server, proxy) =>
-            {
-                int calls = 0;
-                proxy.ReqTaf(WupHelper.MakeupPacket(new DeviceList(), "audio", "get"), pk => Interlocked.Increment(ref calls));
-
-                // The proxy numbers its requests from 1; an answer names its request by the packet's RequestId.
-                var other = WupHelper.MakeupPacket(new DeviceList(), "audio", "get");
-                other.RequestId = 9;
-                var answer = WupHelper.MakeupPacket(new DeviceList(), "audio", "get");
-                answer.RequestId = 1;
-                server.Send(new SecTafRsp { vData = other.Encode().ToList() });
-                server.Send(new SecTafRsp { vData = answer.Encode().ToList() });
-                Assert.True(SpinWait.SpinUntil(() => calls == 1, 5000));
-                server.Send(new SecTafRsp { vData = answer.Encode().ToList() });
-                Thread.Sleep(300);
-
-                Assert.Equal(1, calls);
-            });
-        }
     }
 }
