@@ -3,7 +3,7 @@ using BelvaTra.WebView.Enum;
 using BelvaTra.WebView.Core;
 using BelvaTra.WebView.UI;
 using EvneVik.WebView.Args;
-using EvneVik.WebView.Jce;
+using Zenterix.IPC.WebView.Jce;
 using System;
 using System.Diagnostics;
 using System.IO;

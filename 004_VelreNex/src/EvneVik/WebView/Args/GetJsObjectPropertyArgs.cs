@@ -1,6 +1,6 @@
-using EvneVik.WebView.Jce;
+using Zenterix.IPC.WebView.Jce;
 using EvneVik.WebView.Rpc;
-using EvneVik.WebView.Js;
+using Zenterix.IPC.WebView.Js;
 using Wup.Jce;
 
 namespace EvneVik.WebView.Args

@@ -1,5 +1,4 @@
 using System;
-using EvneVik.Logs;
 using EvneVik.WebView.Rpc;
 using Wup.Jce;
 

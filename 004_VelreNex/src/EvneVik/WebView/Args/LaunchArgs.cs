@@ -1,10 +1,9 @@
 using System;
-using EvneVik.WebView.Jce;
 using Wup.Jce;
 
 namespace EvneVik.WebView.Args
 {
-    public class LaunchArgs : JceStruct
+    public partial class LaunchArgs : JceStruct
     {
         #region properties
 

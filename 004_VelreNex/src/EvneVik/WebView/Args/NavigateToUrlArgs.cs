@@ -1,4 +1,3 @@
-using EvneVik.WebView.Jce;
 using EvneVik.WebView.Rpc;
 using Wup.Jce;
 

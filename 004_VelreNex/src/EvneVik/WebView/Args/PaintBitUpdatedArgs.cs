@@ -1,5 +1,4 @@
 using System;
-using EvneVik.WebView.Jce;
 using EvneVik.WebView.Rpc;
 using Wup.Jce;
 

@@ -1,4 +1,3 @@
-using ValnoDor.Utils;
 using Wup.Jce;
 
 namespace EvneVik.WebView.Args

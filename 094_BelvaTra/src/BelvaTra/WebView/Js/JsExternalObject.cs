@@ -1,5 +1,5 @@
 using System;
-using EvneVik.WebView.Js;
+using Zenterix.IPC.WebView.Js;
 using BelvaTra.WebView.Core;
 using System.Collections.Generic;
 

@@ -1,5 +1,5 @@
 using System;
-using EvneVik.WebView.Js;
+using Zenterix.IPC.WebView.Js;
 using System.Collections.Generic;
 using static BelvaTra.WebView.Js.JsExternalObject;
 using BelvaTra.WebView.Core;

@@ -1,7 +1,7 @@
 using System.Collections;
 using BelvaTra.WebView.Core;
 using EvneVik.WebView.Enums;
-using EvneVik.WebView.Js;
+using Zenterix.IPC.WebView.Js;
 using Newtonsoft.Json;
 using Wup.Jce;
 using Logging = EvneVik.WebView.Logging;

@@ -1,5 +1,5 @@
 using EvneVik.WebView.Args;
-using EvneVik.WebView.Js;
+using Zenterix.IPC.WebView.Js;
 using UIBrowserHost = BelvaTra.WebView.UI.WebViewBaseHost;
 
 namespace BelvaTra.WebView.Js;

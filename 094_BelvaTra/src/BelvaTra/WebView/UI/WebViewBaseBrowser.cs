@@ -1,6 +1,7 @@
 using BelvaTra.WebView.Core;
 using BelvaTra.WebView.Js;
 using System.Diagnostics;
+using System.IO;
 using EvneVik.WebView.Args;
 
 
@@ -417,7 +418,7 @@ namespace BelvaTra.WebView.UI
                 var state = MBApi.wkeGlobalExec(_wkeWebView);
                 switch (javascriptRpcCall.Type)
                 {
-                    case EvneVik.WebView.Js.RpcCall.CallType.ByName:
+                    case Zenterix.IPC.WebView.Js.RpcCall.CallType.ByName:
                         {
                             var jsCode = javascriptRpcCall.GetFunctionCode();
                             var value = MBApi.wkeRunJSW(_wkeWebView, jsCode);
@@ -427,7 +428,7 @@ namespace BelvaTra.WebView.UI
                             break;
                         }
 
-                    case EvneVik.WebView.Js.RpcCall.CallType.ByIndex:
+                    case Zenterix.IPC.WebView.Js.RpcCall.CallType.ByIndex:
                         {
                             // For by-index calls the Name holds a numeric JS value handle, and
                             // long.Parse throws on anything else, which lands in the catch below.

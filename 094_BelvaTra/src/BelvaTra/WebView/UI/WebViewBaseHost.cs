@@ -5,8 +5,8 @@ using System.Windows.Threading;
 using EvneVik.WebView.Args;
 using EvneVik.WebView.Rpc;
 using EvneVik.WebView.Pipe;
-using EvneVik.WebView.Js;
-using EvneVik.WebView.Jce;
+using Zenterix.IPC.WebView.Js;
+using Zenterix.IPC.WebView.Jce;
 
 using BelvaTra.WebView.Core;
 using BelvaTra.WebView.Js;

@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using System.Diagnostics;
 
 using BelvaTra.WebView.Core;
-using BelvaTra.WebView.Enums;
 
 using EvneVik.WebView.Args;
 

@@ -1,11 +1,9 @@
 using BelvaTra.WebView.Core;
 using EvneVik.WebView.MemoryMappedFiles;
-using BelvaTra.WebView.UI.Comm;
 using EvneVik.WebView.Args;
 using EvneVik.WebView.Enums;
-using EvneVik.WebView.Jce;
+using Zenterix.IPC.WebView.Jce;
 using EvneVik.WebView.Rpc;
-using EvneVik.WebView.Rpc.EventHandlers;
 using System;
 using System.Windows;
 using System.Diagnostics;

@@ -1,9 +1,7 @@
 using BelvaTra.WebView.Core;
-using BelvaTra.WebView.UI.Comm;
 using EvneVik.WebView.Args;
 using EvneVik.WebView.Enums;
 using EvneVik.WebView.Rpc;
-using EvneVik.WebView.Rpc.EventHandlers;
 using System;
 
 namespace BelvaTra.WebView.UI

@@ -1,6 +1,7 @@
 using OblaRa;
 using System;
 using Wup;
+using Zenterix.IPC;
 
 namespace EvneVik.WebView.Pipe;
 

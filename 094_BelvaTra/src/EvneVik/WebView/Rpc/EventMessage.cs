@@ -1,6 +1,6 @@
 using EvneVik.WebView.Enums;
 
-using EvneVik.WebView.Jce;
+using Zenterix.IPC.WebView.Jce;
 
 using Wup.Jce;
 

@@ -1,6 +1,6 @@
 using EvneVik.WebView.Args;
 using EvneVik.WebView.Enums;
-using EvneVik.WebView.Jce;
+using Zenterix.IPC.WebView.Jce;
 using EvneVik.WebView.Pipe;
 using System;
 using Wup.Jce;
