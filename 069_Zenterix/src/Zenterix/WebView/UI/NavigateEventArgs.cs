@@ -1,6 +1,6 @@
 using System;
 
-using Zenterix.WebView.Core;
+using BelvaTra.WebView.Core;
 
 namespace Zenterix.WebView.UI
 {
