@@ -1,12 +1,12 @@
 namespace Zenterix.WebView.Enum
 {
     /// <summary>
-    /// The process exit code of each way App ends (ShutdownApp); numbered from 1, as the code gives no
-    /// values, so that 0 stays a normal exit.
+    /// Each way App ends (ShutdownApp logs it and passes it to Shutdown); the code gives no values, so
+    /// they are numbered from 0.
     /// </summary>
     public enum AppShutdownCode
     {
-        EmptyParam = 1,
+        EmptyParam,
         InvalidParam,
         InitFailed,
         StartFailed,

@@ -13,7 +13,7 @@ namespace BelvaTra.WebView.Core
         /// </summary>
         public static string PtrToStringUTF8(IntPtr ptr)
         {
-            return ptr == IntPtr.Zero ? string.Empty : Marshal.PtrToStringUTF8(ptr);
+            return Marshal.PtrToStringUTF8(ptr);
         }
     }
 }
