@@ -501,7 +501,7 @@ namespace Zenterix.WatchFrame
 
                 foreach (Type type in assembly.GetTypes())
                 {
-                    if (type.Name == @"Impl")
+                    if (type.Name == @"RankingViewImpl")
                     {
                         MethodInfo method = type.GetMethod(@"CreateInstance");
                         method.Invoke(null, null);

@@ -25,7 +25,7 @@ namespace Zenterix.UiComponent.FloatingCtrls
         /// <summary>
         /// Scale is read once at construction, so a later display scaling change is not picked up.
         /// </summary>
-        private readonly double _mDpiScale = DpiScale.GetDpiScale();
+        private readonly double _mDpiScale = Util.DpiScale.GetDpiScale();
 
         public FloatingControl()
         {

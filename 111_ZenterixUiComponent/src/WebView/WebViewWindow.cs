@@ -231,13 +231,13 @@ namespace Zenterix.UiComponent.WebView
         {
             // Handlers that touch dependency properties or raise routed events go through the
             // Dispatcher, since they must run on the UI thread.
-            _mMessenger.Handler.OnHandleSimple<int>(MessageType.ContentReady, ConnectToWindow).OnHandle(MessageType.CreateChildWindowError,
+            _mMessenger.Handler.OnHandleSimple<int>(MessageType.SyncWindowHandle, ConnectToWindow).OnHandle(MessageType.WindowCreateFailed,
                 () =>
                 {
                     Zenterix.MessageBus.CommImpl.Impl.PostMessage(new TafLog($"Create Window Failed! pipeName=>{_pipeName}"));
                     OnHandleError(WebViewErrorType.CreateWindowFailure);
-                }).OnHandle<RpcCall>(MessageType.CustomJavascriptObjectFunction, jsFunctionObject => { _scriptingObjectInvoker.Invoke(jsFunctionObject); })
-                .OnHandle<NavigateEventArgs>(MessageType.Navigation, OnHandleNavigateToUrl).OnHandleSimple<string>(MessageType.DocumentReady, OnHandleDocumentReady)
+                }).OnHandle<RpcCall>(MessageType.RpcCall, jsFunctionObject => { _scriptingObjectInvoker.Invoke(jsFunctionObject); })
+                .OnHandle<NavigateEventArgs>(MessageType.NavigateToUrl, OnHandleNavigateToUrl).OnHandleSimple<string>(MessageType.DocumentReady, OnHandleDocumentReady)
                 .OnHandleSimple<string>(MessageType.TitleChanged, newTitle => { Dispatcher?.BeginInvoke(new Action(() => { Title = newTitle ?? ""; })); });
         }
 
@@ -285,7 +285,7 @@ namespace Zenterix.UiComponent.WebView
                     Child = new WebViewHostWin(childWindowHandle);
 
                     // The child is shown only after it has been wrapped as Child.
-                    _mMessenger.PostMessage(EventMessage.OfSimpleMessage(MessageType.Visibility, true));
+                    _mMessenger.PostMessage(EventMessage.OfSimpleMessage(MessageType.ShowWindow, true));
                     // Must follow the Child assignment: only now is the pipe known to be
                     // connected, so navigation and script-object messages reach the child.
                     OnAfterConnected();
@@ -338,7 +338,7 @@ namespace Zenterix.UiComponent.WebView
 
         private void CreateServerPipe()
         {
-            var serverPipe = new ServerPipe(_pipeName);
+            var serverPipe = new ServerPipe(_pipeName, 0);
             // A closed pipe is reported as a crashed process.
             serverPipe.EventPipeClosed += OnHandlePipeClose;
             _mMessenger.Pipe = serverPipe;
@@ -393,7 +393,7 @@ namespace Zenterix.UiComponent.WebView
         {
             Zenterix.MessageBus.CommImpl.Impl.PostMessage(new TafLog($"Component unloaded. Notify Window Close! pipeName=>{_pipeName}"));
             // Only notifies the child; the pipe and the handlers stay attached.
-            _mMessenger.PostMessage(EventMessage.OfMessage(MessageType.Closed));
+            _mMessenger.PostMessage(EventMessage.OfMessage(MessageType.CloseWindow));
         }
 
         public void Navigate(string url)
@@ -406,7 +406,7 @@ namespace Zenterix.UiComponent.WebView
             // Reload is dropped while disconnected, as is NavigateTo.
             if (_mMessenger.IsConnected)
             {
-                _mMessenger.PostMessage(EventMessage.OfMessage(MessageType.Reload));
+                _mMessenger.PostMessage(EventMessage.OfMessage(MessageType.ReloadUrl));
             }
         }
 
@@ -414,14 +414,14 @@ namespace Zenterix.UiComponent.WebView
         {
             if (_mMessenger.IsConnected)
             {
-                _mMessenger.PostMessage(EventMessage.OfMessage(MessageType.Navigation, new NavigateToUrlArgs {Url = url, IsForceLoad = bForceLoad}));
+                _mMessenger.PostMessage(EventMessage.OfMessage(MessageType.NavigateToUrl, new NavigateToUrlArgs {Url = url, IsForceLoad = bForceLoad}));
             }
         }
 
         public void ShowWindow(bool bWindowVisible)
         {
             // Posted whether or not the pipe is connected.
-            _mMessenger.PostMessage(EventMessage.OfSimpleMessage(MessageType.Visibility, bWindowVisible));
+            _mMessenger.PostMessage(EventMessage.OfSimpleMessage(MessageType.ShowWindow, bWindowVisible));
         }
 
         /// <summary>
@@ -432,7 +432,7 @@ namespace Zenterix.UiComponent.WebView
             object retVal = null;
             try
             {
-                _mMessenger.SendEvent<RpcCall>(MessageType.CustomJavascriptObjectFunction, new RpcCall {Name = functionName, Args = args}, delegate(RpcCall jsFunctionRet)
+                _mMessenger.SendEvent<RpcCall>(MessageType.RpcCall, new RpcCall {Name = functionName, Args = args}, delegate(RpcCall jsFunctionRet)
                 {
                     if (jsFunctionRet != null)
                     {
@@ -455,8 +455,8 @@ namespace Zenterix.UiComponent.WebView
         public object CallFunction(JsFunction jsFunction, object[] parameters)
         {
             object callFunctionRet = null;
-            _mMessenger.SendEvent<RpcCall>(MessageType.CustomJavascriptObjectFunction,
-            new RpcCall {Type = RpcCall.CallType.CallJsFunction, Name = jsFunction.ToString(), Args = parameters},
+            _mMessenger.SendEvent<RpcCall>(MessageType.RpcCall,
+            new RpcCall {Type = RpcCall.CallType.ByIndex, Name = jsFunction.ToString(), Args = parameters},
             delegate(RpcCall call)
             {
                 callFunctionRet = call?.RetValue;

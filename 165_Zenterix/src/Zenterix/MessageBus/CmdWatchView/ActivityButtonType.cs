@@ -12,6 +12,8 @@ namespace Zenterix.MessageBus.CmdWatchView
 		kActivityGambleView,
 		kActivityTVView,
 		kActivityRanking,
+		// 133's ranking view posts its entries under this name.
+		activity_button_type_rankview = kActivityRanking,
 		kActivityAccompanyOrder,
 		kActivityMiniPrograms,
 		kActivityReceptionResult,

@@ -8,7 +8,6 @@ using Zenterix.WatchFrame.RankingView.win;
 using GalaSoft.MvvmLight.Threading;
 
 using GalaSoft.MvvmLight;
-using Zenterix.Utility;
 using Zenterix.MessageBus.CmdWatchView;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
@@ -278,7 +277,7 @@ namespace Zenterix.WatchFrame.RankingView.ViewModel
             {
                 // The tool window is preferred as owner. If it is null or reading it throws, the
                 // application main window is used.
-                Window ret = MsgBus.CenterInfo.Instance().toolWindow;
+                Window ret = global::MsgBus.CenterInfo.Instance().toolWindow;
                 if (ret != null)
                     return ret;
             }
@@ -371,8 +370,8 @@ namespace Zenterix.WatchFrame.RankingView.ViewModel
                         currentAnchorInfo.lPid = lPid;
                         currentAnchorInfo.lTid = lTid;
                         currentAnchorInfo.lSid = lSid;
-                        currentAnchorInfo.sHeaderPicUrl = MsgBus.CenterInfo.Instance().sRoomPresenterAvatar; // 头像
-                        currentAnchorInfo.sNickName = MsgBus.CenterInfo.Instance().sRoomPresenterNick;         // 昵称
+                        currentAnchorInfo.sHeaderPicUrl = global::MsgBus.CenterInfo.Instance().sRoomPresenterAvatar; // 头像
+                        currentAnchorInfo.sNickName = global::MsgBus.CenterInfo.Instance().sRoomPresenterNick;         // 昵称
                         // The streamer counts as living only when both tid and sid are positive.
                         // Zero or negative values mark it not living.
                         currentAnchorInfo.bRankAnchorLiving = lTid > 0 && lSid > 0;
@@ -672,7 +671,7 @@ namespace Zenterix.WatchFrame.RankingView.ViewModel
             }
 
             ActivityDIYReq diyReq = new ActivityDIYReq();
-            diyReq.tUserId = MsgBus.CenterInfo.Instance().UserId();
+            diyReq.tUserId = global::MsgBus.CenterInfo.Instance().UserId();
             diyReq.lPid = lPid;
             diyReq.lTid = lTid;
             diyReq.lSid = lSid;

@@ -12,10 +12,7 @@ using GalaSoft.MvvmLight.Threading;
 
 using Zenterix.WatchFrame.RankingView.Ui;
 
-using Zenterix.MessageBus.CommImpl;
-using Zenterix.MessageBus.NetImpl;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.CmdUi;
 using Zenterix.MessageBus.CmdLog;
 using Wup;
 using CommImpl = Zenterix.MessageBus.CommImpl;
@@ -160,14 +157,14 @@ namespace Zenterix.WatchFrame.RankingView.win
 
                 // A positive pid that differs from the current room's pid is ignored, so only
                 // jumps within the current pid, or with pid 0 or below, go ahead.
-                if (lJmpPid > 0 && lJmpPid != MsgBus.CenterInfo.Instance().lRoomPid)
+                if (lJmpPid > 0 && lJmpPid != global::MsgBus.CenterInfo.Instance().lRoomPid)
                 {
                     return;
                 }
 
                 //关闭窗口
                 this.CloseRankingViewWin();
-                MsgBus.CenterInfo.Instance().SwitchRoom(lJmpPid, lJmpTid, lJmpSid, string.Empty);
+                global::MsgBus.CenterInfo.Instance().SwitchRoom(lJmpPid, lJmpTid, lJmpSid, string.Empty);
             }
             catch (Exception ex)
             { 

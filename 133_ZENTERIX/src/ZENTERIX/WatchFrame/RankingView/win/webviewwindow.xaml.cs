@@ -10,10 +10,7 @@ using GalaSoft.MvvmLight.Threading;
 
 using Zenterix.WatchFrame.RankingView.Ui;
 
-using Zenterix.MessageBus.CommImpl;
-using Zenterix.MessageBus.NetImpl;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.CmdUi;
 using Zenterix.MessageBus.CmdLog;
 using Wup;
 using CommImpl = Zenterix.MessageBus.CommImpl;
