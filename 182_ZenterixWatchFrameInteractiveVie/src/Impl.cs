@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
-using Zenterix.MessageBus.NetImpl;
 using Zenterix.Protocal.Serializable;
 using Zenterix.Protocal.Serializable.CmdAddress;
 using Zenterix.Utility.Extends;

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Zenterix.Utility;
-using Zenterix.MessageBus.NetImpl;
 #endregion
 namespace Zenterix.WatchFrame.InteractiveView
 {

@@ -1,5 +1,4 @@
 using Zenterix.MessageBus;
-using Zenterix.RoomProtocal.ProtocalComm;
 using Zenterix.WatchFrame.InteractiveView.Model;
 using Zenterix.WatchFrame.InteractiveView.ViewModel;
 using System;

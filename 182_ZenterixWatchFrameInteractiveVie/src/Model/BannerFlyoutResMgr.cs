@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Media.Imaging;
 using System.IO;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
 using Zenterix.Converter.Interface;
 
 namespace Zenterix.WatchFrame.InteractiveView.Model

@@ -1,8 +1,5 @@
 using System.Windows;
-using Zenterix.Utility;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
-using Zenterix.Tool;
 
 
 namespace Zenterix.WatchFrame.InteractiveView.Model

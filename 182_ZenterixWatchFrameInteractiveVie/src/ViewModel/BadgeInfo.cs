@@ -1,14 +1,8 @@
-using Zenterix.RoomProtocal.ProtocalComm;
-using Zenterix.RoomProtocal.Utility;
-using Zenterix.Network;
 using ZENTERIX;
 using GalaSoft.MvvmLight;
-using LogHelper;
 using System;
 using System.Windows.Threading;
 using Zenterix.MessageBus;
-using Zenterix.WatchFrame.InteractiveView.WidgetSelect;
-using Tool;
 using System.Windows;
 using GalaSoft.MvvmLight.Threading;
 using Zenterix.WatchFrame.InteractiveView.Xml;

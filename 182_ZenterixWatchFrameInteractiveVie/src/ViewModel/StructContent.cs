@@ -1,14 +1,8 @@
-using Zenterix.RoomProtocal.ProtocalComm;
-using Zenterix.RoomProtocal.Utility;
-using Zenterix.Network;
 using ZENTERIX;
-using DataModel.Messages;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.CommandWpf;
-using LogHelper;
 using System.Windows.Threading;
 using Zenterix.MessageBus;
-using Zenterix.WatchFrame.InteractiveView.WidgetSelect;
 
 namespace Zenterix.WatchFrame.InteractiveView.ViewModel
 {
