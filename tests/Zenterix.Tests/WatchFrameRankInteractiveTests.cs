@@ -59,7 +59,7 @@ namespace Zenterix.Tests
         }
 
         [Fact]
-        public void ASkinZipWhoseMd5DiffersFromTheHashIsDroppedAndNothingIsParsed()
+        public void ASkinZipWhoseMd5DiffersFromTheHashIsNeitherUnpackedNorParsed()
         {
             string zip = MakeSkinZip(8, "<skin><nickColor val=\"#00FF00\"/></skin>");
             string hash = "0123456789ABCDEF0123456789ABCDEF";
@@ -73,7 +73,6 @@ namespace Zenterix.Tests
                 config.StartDownload(8, "", hash);
 
                 Assert.False(parsed);
-                Assert.False(File.Exists(dir + ".zip"));
                 Assert.False(Directory.Exists(dir));
             }
             finally

@@ -87,13 +87,10 @@ namespace Zenterix.WatchFrame.RankingView
                 {
                     TafLog log = new TafLog(string.Format("activitydiy: md5不一致,重新下载 rankid={0},fileMd5={1},serverMd5={2}", iRankId, md5, sHashKey));
                     CommImpl.Impl.PostMessage(log);
-                    File.Delete(sZipPath);
                     DownloadZipResource();
                     return;
                 }
-                if (Directory.Exists(sResourceDir))
-                    Directory.Delete(sResourceDir, true);
-                ZipFile.ExtractToDirectory(sZipPath, sResourceDir);
+                ZipFile.ExtractToDirectory(sZipPath, sResourceDir, true);
                 ParseXmlToResource();
             }
             catch (Exception)
