@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Wup;
 using BelvaTra.Log;
-using BelvaTra.NetService.Net;
+using BelvaTra.Net;
 
 namespace CP.MsgMgr.Utility
 {
@@ -36,9 +36,9 @@ namespace CP.MsgMgr.Utility
                     {
                         try
                         {
-                            if(tafRsp != null && tafRsp.iSuccess == 0 && tafRsp.retPack != null)
+                            if(tafRsp != null && tafRsp.iSuccess == 0 && tafRsp.rspPack != null)
                             {
-                                var rsp = WupHelper.PacketToResp<ZENTERIX.GetConfigRsp>(tafRsp.retPack);
+                                var rsp = WupHelper.PacketToResp<ZENTERIX.GetConfigRsp>(tafRsp.rspPack);
                                 if(rsp != null)
                                 {
                                     tcs.SetResult(rsp.mpConfig);

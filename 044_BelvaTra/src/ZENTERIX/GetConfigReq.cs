@@ -18,6 +18,7 @@ namespace ZENTERIX
         {
             _os.Write(this.tId, 0);
             _os.Write(this.mpVariable, 1);
+            _os.Write(this.sBizId, 2);
         }
 
         public override void ReadFrom(JceInputStream _is)
@@ -26,6 +27,7 @@ namespace ZENTERIX
             // The map is cast back from the untyped read. Its keys and values must stay strings on
             // both sides.
             this.mpVariable = (Dictionary<string, string>) _is.Read(this.mpVariable, 1, false);
+            this.sBizId = _is.Read(this.sBizId, 2, false);
         }
 
         public override void Display(StringBuilder _os, int _level)
@@ -36,6 +38,9 @@ namespace ZENTERIX
         public ZENTERIX.UserId tId { get; set; }
 
         public Dictionary<string, string> mpVariable { get; set; }
+
+        // The business of the config (the cloud-game client asks "hycloudgame"); tag 2 is not in the code.
+        public string sBizId { get; set; } = "";
     }
 
     /// <summary>
