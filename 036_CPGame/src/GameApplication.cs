@@ -178,7 +178,7 @@ namespace CP.Game
 
                 // Begin and End are exclusive bounds; any command outside them is dropped before
                 // dispatch.
-                if (packet.cmd <= (Int32)ProtocolID.Begin || packet.cmd >= (Int32)ProtocolID.End)
+                if (packet.cmd <= (Int32)ProtocolID.ePID_Begin || packet.cmd >= (Int32)ProtocolID.ePID_End)
                 {
                     Log.Logging.Impl.Error("invalid ipc command.");
                     return;
@@ -203,11 +203,11 @@ namespace CP.Game
             Log.Logging.Impl.Info("on pipe connected");
             try
             {
-                AddProtocolAction(ProtocolID.UpdateResolutionId, OnUpdateResolution);
-                AddProtocolAction(ProtocolID.StartLiveStream, OnStartLiveStream);
-                AddProtocolAction(ProtocolID.EndLiveStream, OnEndLiveStream);
-                AddProtocolAction(ProtocolID.SetMicStatus, OnSetMicphoneStatus);
-                AddProtocolAction(ProtocolID.BitRateChanged, OnBitrateChanged);
+                AddProtocolAction(ProtocolID.ePID_UpdateResType, OnUpdateResolution);
+                AddProtocolAction(ProtocolID.ePID_StartLiveStream, OnStartLiveStream);
+                AddProtocolAction(ProtocolID.ePID_EndLiveStream, OnEndLiveStream);
+                AddProtocolAction(ProtocolID.ePID_SetMicphoneStatus, OnSetMicphoneStatus);
+                AddProtocolAction(ProtocolID.ePID_BitrateChanged, OnBitrateChanged);
             }
             catch
             {
@@ -445,7 +445,7 @@ namespace CP.Game
                 // exactly that many bytes.
                 var buffer = new Byte[len];
                 Marshal.Copy(data, buffer, 0, len);
-                SendProcessMessage(ProtocolID.PlayerWrapperTSCallBackId, buffer);
+                SendProcessMessage(ProtocolID.ePID_SendTsEvent, buffer);
             }
             catch
             {
@@ -461,7 +461,7 @@ namespace CP.Game
                 {
                     fps = _fps,
                 };
-                SendProcessMessage(ProtocolID.UpdateFPSId, JceSerialize.ToBytes(packet));
+                SendProcessMessage(ProtocolID.ePID_SendFPSEvent, JceSerialize.ToBytes(packet));
             }
             catch
             {
@@ -480,7 +480,7 @@ namespace CP.Game
                     width = width_,
                     height = height_,
                 };
-                SendProcessMessage(ProtocolID.VideoSizeChangedId, JceSerialize.ToBytes(packet));
+                SendProcessMessage(ProtocolID.ePID_VideoSizeChanged, JceSerialize.ToBytes(packet));
             }
             catch (Exception ex)
             {
@@ -499,7 +499,7 @@ namespace CP.Game
                     {
                         streamId = streamId_
                     };
-                    SendProcessMessage(ProtocolID.AudioDataShowChangeId, JceSerialize.ToBytes(packet));
+                    SendProcessMessage(ProtocolID.ePID_AudioDataChanged, JceSerialize.ToBytes(packet));
                     Log.Logging.Impl.Info("on audio data event.");
                 }
             }
@@ -517,7 +517,7 @@ namespace CP.Game
                 {
                     StreamId = streamId_
                 };
-                SendProcessMessage(ProtocolID.VideoRequireAnIFrameId, JceSerialize.ToBytes(packet));
+                SendProcessMessage(ProtocolID.ePID_VideoRequireAnIFrame, JceSerialize.ToBytes(packet));
                 Log.Logging.Impl.Info("on video require an IFrame.");
             }
             catch (Exception ex)
