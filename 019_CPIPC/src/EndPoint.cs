@@ -108,7 +108,8 @@ namespace CP.IPC
                 NamedPipeServerStream np = new NamedPipeServerStream(pipeName,
                     PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous,
                     BUFFER_SIZE, BUFFER_SIZE);
-                if (np == null || np.SafePipeHandle.IsInvalid)
+                // Off Windows .NET sets a server pipe's handle only once a client connects.
+                if (np == null || (OperatingSystem.IsWindows() && np.SafePipeHandle.IsInvalid))
                 {
                     return false;
                 }
