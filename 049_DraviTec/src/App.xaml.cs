@@ -6,7 +6,6 @@ using System.Windows;
 
 using BelvaTra.Log;
 using BelvaTra.Dispatcher;
-using BelvaTra.Utility;
 
 using System.Windows.Forms;
 using System.Drawing;
@@ -15,7 +14,6 @@ using CP.MsgMgr;
 using CP.MsgMgr.UIWork;
 using CP.MainFrame.Module.Public.Model;
 using CP.Update;
-using BelvaTra.Protocal;
 using Application = System.Windows.Application;
 
 namespace DraviTec
