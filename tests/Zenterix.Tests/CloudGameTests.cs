@@ -3,6 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using CP.IPC;
 using CP.IPC.Protocol;
+using CP.MsgMgr.Login.LocalStorage;
 using Xunit;
 
 namespace Zenterix.Tests
@@ -90,6 +91,33 @@ namespace Zenterix.Tests
             {
                 game.Close();
                 client.Close();
+            }
+        }
+
+        [Fact]
+        public void LoginRecordLogsInAgainUntilLogout()
+        {
+            string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "cpmsgmgr_" + Guid.NewGuid().ToString("N"));
+            LocalLoginSettings.FilePath = System.IO.Path.Combine(dir, "login.json");
+            try
+            {
+                var settings = LocalLoginSettings.Instance;
+                Assert.False(settings.CanAutoLogin());
+
+                // LoginImpl.OnCallSuccess records the user; the next start's LoginInitAsync logs in by it.
+                settings.UpdateLoginRecord(42, "UP_Credit", new LocalLoginRecord { UserAccount = "acc" });
+                Assert.True(settings.CanAutoLogin());
+                Assert.Equal(42ul, settings.AutoLoginUid);
+                Assert.Contains("\"UP_Credit\"", System.IO.File.ReadAllText(LocalLoginSettings.FilePath));
+
+                // LoginImpl.Logout resets it.
+                settings.Reset();
+                Assert.False(settings.CanAutoLogin());
+                Assert.Contains("acc", System.IO.File.ReadAllText(LocalLoginSettings.FilePath));
+            }
+            finally
+            {
+                System.IO.Directory.Delete(dir, true);
             }
         }
     }
