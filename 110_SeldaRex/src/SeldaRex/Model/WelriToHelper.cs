@@ -1,4 +1,4 @@
-using SeldaRex.LibCurl;
+using BelvaTra.LibCurl;
 using SeldaRex.Utility;
 
 using System;

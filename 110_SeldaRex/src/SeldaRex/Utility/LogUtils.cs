@@ -7,7 +7,7 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
-using SeldaRex.Scheduler;
+using BelvaTra.Scheduler;
 
 namespace SeldaRex.Utility
 {

@@ -1,0 +1,3 @@
+extern alias advroom;
+
+global using JiaoYouSendGiftUserInfo = advroom::VelreNex.WelriVo.JiaoYouSendGiftUserInfo;
