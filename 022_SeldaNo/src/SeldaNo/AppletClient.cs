@@ -138,7 +138,7 @@ namespace SeldaNo
                 PrimaryProtocol primaryProtocol = WupHelper.ByteToResp<PrimaryProtocol>(e.byteBuf);
                 if (primaryProtocol != null)
                 {
-                    if (primaryProtocol.iUrl == (int)PrimaryPackType.Business)
+                    if (primaryProtocol.iUrl == (int)PrimaryPackType.kSecPackTypeAdvertiseVideo)
                     {
                         DoAdvMsg(ref primaryProtocol);
                     }

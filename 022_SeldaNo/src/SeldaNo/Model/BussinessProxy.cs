@@ -8,7 +8,6 @@ using Wup;
 using Wup.Jce;
 using VelreNex.WelriVo;
 using VelreNex.NORRORIA.SecPack;
-using VelreNex.Business.DynamicConfig;
 using PriviZa.Config;
 using SharedLiveRoomPopupMsg;
 

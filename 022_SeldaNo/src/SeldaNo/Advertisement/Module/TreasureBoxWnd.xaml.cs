@@ -21,15 +21,9 @@ using System.IO;
 using System.Windows.Threading;
 using System.Threading.Tasks;
 using VelreNex.Applet;
-using VelreNex.Ams;
-using VelreNex.Base;
-using VelreNex.SolteRen.Data;
-using VelreNex.HYAnchorInfo;
 using VelreNex.WelriVo;
 using VelreNex.NORRORIA;
-using VelreNex.HYUserInfo;
 using PriviZa;
-using VelreNex.Common;
 using PriviZa.Report;
 
 namespace SeldaNo.Advertisement.Module
@@ -1213,7 +1207,7 @@ namespace SeldaNo.Advertisement.Module
         /// calling thread and the window is moved on the UI thread. _isClosed is checked again
         /// inside the UI callback because the window may close in between.
         /// </summary>
-        public void LocationChangedEvent(VelreNex.WelriVo.LocationChangedVideoPlayer msg)
+        public void LocationChangedEvent(LocationChangedVideoPlayer msg)
         {
             try
             {

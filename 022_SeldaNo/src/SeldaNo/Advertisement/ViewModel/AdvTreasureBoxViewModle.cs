@@ -1,6 +1,7 @@
 using VelreNex.WelriVo;
 using BelvaTra.UI;
 using VelreNex.TeldaTix;
+using PriviZa;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -2,7 +2,6 @@ using BelvaTra.UI;
 using System.Collections.Generic;
 using System.Windows.Media.Imaging;
 using PriviZa;
-using VelreNex.Log;
 using SharedLiveRoomPopupMsg;
 using String = System.String;
 using System;
@@ -10,7 +9,6 @@ using PriviZa.Landing;
 using PriviZa.Report;
 using VelreNex.NORRORIA;
 using VelreNex.WelriVo;
-using HYSharedUI.Util;
 
 namespace SeldaNo.Advertisement.ViewModel
 {
@@ -445,7 +443,7 @@ namespace SeldaNo.Advertisement.ViewModel
         /// <summary>
         /// This forwards the popup click report unchanged. Send failures are logged and swallowed.
         /// </summary>
-        public void PopupClick(SharedLiveRoomPopupMsg.PopupClickReport msg)
+        public void PopupClick(PopupClickReport msg)
         {
             try
             {

@@ -2,7 +2,6 @@ using BelvaTra.UI;
 using System.Collections.Generic;
 using System.Windows.Media.Imaging;
 using PriviZa;
-using VelreNex.Log;
 using SharedLiveRoomPopupMsg;
 using String = System.String;
 using System;
@@ -13,7 +12,6 @@ using PriviZa.Landing;
 using PriviZa.Report;
 using VelreNex.NORRORIA;
 using VelreNex.WelriVo;
-using HYSharedUI.Util;
 
 namespace SeldaNo.Advertisement.ViewModel
 {
@@ -454,7 +452,7 @@ namespace SeldaNo.Advertisement.ViewModel
         /// <summary>
         /// This forwards the popup click report unchanged. Send failures are logged and swallowed.
         /// </summary>
-        public void PopupClick(SharedLiveRoomPopupMsg.PopupClickReport msg)
+        public void PopupClick(PopupClickReport msg)
         {
             try
             {

@@ -79,7 +79,7 @@ namespace SeldaNo.Advertisement.ViewModel
 		/// Invoked after bIsFullWnd is stored, so the handler already reads the new value.
 		/// </summary>
 		public Action fullWndHandle;
-		public Action<VelreNex.WelriVo.LocationChangedVideoPlayer> LocationChanged;
+		public Action<LocationChangedVideoPlayer> LocationChanged;
 		public Action<object, MouseButtonEventArgs> jumpToUrlHandle;
 		/// <summary>
 		/// Public plain field with no change notification; binding to it will not refresh the view.
@@ -910,7 +910,7 @@ namespace SeldaNo.Advertisement.ViewModel
 		/// bMeIsThirdReport and bMeIsZenterixReport are passed through as given, and hs may be
 		/// null.
 		/// </summary>
-		public void ReportTrack(ETrackType reportType, bool bMeIsThirdReport, NewHsReportInfo hs = null, bool bMeIsZenterixReport = true)
+		public void ReportTrack(ETrackType reportType, bool bMeIsThirdReport = true, NewHsReportInfo hs = null, bool bMeIsZenterixReport = true)
 		{
 			AdvertiseTrackNotice treasureBoxTrackNotice = new AdvertiseTrackNotice();
 			treasureBoxTrackNotice.TrackType = (int)reportType;
