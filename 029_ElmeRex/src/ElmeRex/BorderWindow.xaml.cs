@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Media.Effects;
-using ElmeRex.Utility.Platform;
+using Zenterix.Association;
 
 namespace ElmeRex
 {
