@@ -16,11 +16,11 @@ namespace SeldaNo
         [STAThread]
         public static void Main(string[] args)
         {
-            long processId = ParseProcessId(args);
+            long processId = StartParam.ParseProcessId(args);
             if (processId <= 0)
                 return;
             // The live room starts no second helper while this mutex stands.
-            m_mutex = new Mutex(true, MutexName(processId), out bool bCreated);
+            m_mutex = new Mutex(true, StartParam.MutexName(processId), out bool bCreated);
             if (!bCreated)
                 return;
             LogHelper.LogInfo("start " + processId);
@@ -32,7 +32,11 @@ namespace SeldaNo
             };
             app.Run();
         }
+    }
 
+    /// <summary>The start argument, read without WPF.</summary>
+    internal static class StartParam
+    {
         /// <summary>The starter's process id, the only argument; 0 when absent or not a number.</summary>
         internal static long ParseProcessId(string[] args)
         {

@@ -21,7 +21,7 @@ namespace ElmeRex
         [STAThread]
         public static void Main(string[] args)
         {
-            Args = ReadStartArgs(args);
+            Args = StartParam.Read(args);
             if (Args == null)
                 return;
             WritePipe.CreatePipe(Args.sPipeName + "1");
@@ -33,9 +33,13 @@ namespace ElmeRex
             };
             app.Run();
         }
+    }
 
+    /// <summary>The start argument, read without WPF.</summary>
+    internal static class StartParam
+    {
         /// <summary>The start arguments, or null without a first argument or when it does not decode.</summary>
-        internal static StartArgs ReadStartArgs(string[] args)
+        internal static StartArgs Read(string[] args)
         {
             if (args == null || args.Length == 0 || string.IsNullOrEmpty(args[0]))
                 return null;
