@@ -9,9 +9,7 @@ using System.Windows.Media;
 using System.Runtime.InteropServices;
 using System.Windows.Documents;
 using System.Windows.Controls.Primitives;
-using Zenterix.Protocal;
 using GalaSoft.MvvmLight.Messaging;
-using Zenterix.MessageBus.Messages;
 using Zenterix.ViewFrame.BarrageView.ViewModel;
 
 namespace Zenterix.ViewFrame.BarrageView

@@ -8,8 +8,6 @@ using ZENTERIX;
 using System.Windows;
 
 using Zenterix.MessageBus;
-using Zenterix.MessageBus.NetImpl;
-using Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdVideo;
@@ -167,7 +165,7 @@ namespace Zenterix.ViewFrame.BarrageView.ViewModel
                 // Handlers are registered before the saved settings are loaded, so a notice can
                 // arrive while the switches still hold their defaults.
                 InitAction();
-                FilterVideoTV = MsgBus.CenterInfo.Instance().bFilterVideoTV;
+                FilterVideoTV = global::MsgBus.CenterInfo.Instance().bFilterVideoTV;
 
                 xmlFunc = new Xml.XmlFunc();
                 if (xmlFunc.InitializeSetting())
