@@ -8,8 +8,6 @@ using Zenterix.MessageBus.CmdWin;
 using Zenterix.MessageBus.Login;
 using Zenterix.Utility.DebugInfo;
 using GalaSoft.MvvmLight.Threading;
-using BusImpl = Zenterix.MessageBus.CommImpl.Impl;
-using NetImpl = Zenterix.MessageBus.NetImpl.Impl;
 
 namespace Zenterix.WatchFrame.Recharge
 {
