@@ -395,7 +395,7 @@ namespace Zenterix.WatchFrame.EmojiView
     using Zenterix.Converter;
     using Zenterix.MessageBus;
     using Zenterix.MessageBus.CmdLog;
-    using MessageBus.NetImpl;
+    using static Zenterix.MessageBus.NetImpl;
     using SevenZip;
     
     
@@ -956,7 +956,7 @@ namespace Zenterix.WatchFrame.EmojiView {
         
         private void Emoji_Click(object sender, System.Windows.RoutedEventArgs e) {
             try {
-                if (!MsgBus.CenterInfo.Instance().bLogined) {
+                if (!global::MsgBus.CenterInfo.Instance().bLogined) {
                     Zenterix.MessageBus.CmdLogin.ReqLoginWnd logwnd = new Zenterix.MessageBus.CmdLogin.ReqLoginWnd();
                     Zenterix.MessageBus.CommImpl.Impl.PostMessage(logwnd);
                     return;

@@ -1,7 +1,9 @@
 // Stand-in for SevenZipSharp's SevenZipExtractor: opens the archive (7z, zip, rar, tar, ...) with
 // SharpCompress and extracts it with its folder layout, as 7z.dll would.
 using System;
+using System.Collections.ObjectModel;
 using System.IO;
+using System.Linq;
 using SharpCompress.Archives;
 using SharpCompress.Common;
 
@@ -17,6 +19,12 @@ namespace SevenZip
         }
 
         public event EventHandler<ProgressEventArgs> Extracting;
+
+        // The entries with their paths inside the archive, as SevenZipSharp lists them.
+        public ReadOnlyCollection<ArchiveFileInfo> ArchiveFileData
+        {
+            get { return _archive.Entries.Select(entry => new ArchiveFileInfo { FileName = entry.Key }).ToList().AsReadOnly(); }
+        }
 
         public void ExtractArchive(string directory)
         {

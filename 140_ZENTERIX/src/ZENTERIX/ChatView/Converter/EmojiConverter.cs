@@ -16,7 +16,7 @@ namespace Zenterix.ChatView.Converter
     /// <summary>
     /// 用于小表情 
     /// </summary>
-    public class EmojiConverter : IValueConverter
+    public partial class EmojiConverter : IValueConverter
     {
         /// <summary>
         /// Holds images for built-in emoji that come from application resources; InitEmojiTagDic
