@@ -202,11 +202,11 @@ namespace Zenterix.WatchFrame.FansView {
                 // current room's lRoomPid, so when they are equal the super-fans window opens in
                 // place, otherwise the viewer switches to that room.
                 if (this.vm.CurBadgeInfo.iBadgeType == 0 && this.vm.CurBadgeInfo.lBadgeId > 0L) {
-                    if (this.vm.CurBadgeInfo.lBadgeId == MsgBus.CenterInfo.Instance().lRoomPid) {
-                        MsgBus.LocalCommImpl.Instance().PostMessage(MsgBus.LocalCommDefine.OpenSuperFansWnd, null);
+                    if (this.vm.CurBadgeInfo.lBadgeId == global::MsgBus.CenterInfo.Instance().lRoomPid) {
+                        global::MsgBus.LocalCommImpl.Instance().PostMessage(global::MsgBus.LocalCommDefine.OpenSuperFansWnd, null);
                     }
                     else {
-                        MsgBus.CenterInfo.Instance().SwitchRoom(this.vm.CurBadgeInfo.lBadgeId, 0L, 0L, "");
+                        global::MsgBus.CenterInfo.Instance().SwitchRoom(this.vm.CurBadgeInfo.lBadgeId, 0L, 0L, "");
                     }
                 }
             }
@@ -276,7 +276,7 @@ namespace Zenterix.WatchFrame.FansView {
                             this.SuperFansDayWindow = new SuperFansDayWnd();
                             this.SuperFansDayWindow.Owner = FansViewModel.Instance().GetVideoPlayWindow();
                             Point screenPoint = this.PointToScreen(new Point(0d, 0d));
-                            double dip = MsgBus.CenterInfo.Instance().cWndDip;
+                            double dip = global::MsgBus.CenterInfo.Instance().cWndDip;
                             // PointToScreen returns device pixels, which are divided by cWndDip to
                             // get the DIPs used by Window.Left/Top; the window is placed 11 DIP
                             // left of the control and 42 DIP above its top edge plus its own
@@ -337,7 +337,7 @@ namespace Zenterix.WatchFrame.FansView {
                     FansViewModel viewModel = FansViewModel.Instance();
                     this.FansBadgeInfoWnd.Owner = viewModel.GetVideoPlayWindow();
                     Point screenPoint = this.PointToScreen(new Point(0d, 0d));
-                    double dip = MsgBus.CenterInfo.Instance().cWndDip;
+                    double dip = global::MsgBus.CenterInfo.Instance().cWndDip;
                     // The 272-wide window is centred horizontally on the photo; for example, with
                     // a photo width of 72 it starts 100 DIP left of the control.
                     this.FansBadgeInfoWnd.Left = screenPoint.X / dip - (272 - FansViewModel.Instance().FansPhotoCtrlWidth) / 2;

@@ -240,9 +240,9 @@ namespace Zenterix.WatchFrame.FansView.ViewModel
                     ReqCustomBadgeLogoInfo();
                     // Falls back to the bundled placeholder image when the room has no presenter
                     // avatar.
-                    if (!string.IsNullOrEmpty(MsgBus.CenterInfo.Instance().sRoomPresenterAvatar))
+                    if (!string.IsNullOrEmpty(global::MsgBus.CenterInfo.Instance().sRoomPresenterAvatar))
                     {
-                        this.sPresenterAvatar = MsgBus.CenterInfo.Instance().sRoomPresenterAvatar;
+                        this.sPresenterAvatar = global::MsgBus.CenterInfo.Instance().sRoomPresenterAvatar;
                     }
                     else
                     {
@@ -335,7 +335,7 @@ namespace Zenterix.WatchFrame.FansView.ViewModel
                             // Only the current room's presenter badge is reported; its level and
                             // V-flag are taken only when it is the worn badge, and 0 and false
                             // otherwise.
-                            if (MsgBus.CenterInfo.Instance().lRoomPid == item.lBadgeId)
+                            if (global::MsgBus.CenterInfo.Instance().lRoomPid == item.lBadgeId)
                             {
                                 badgeRsp.bHaveBadgeOfAnchor = true;
                                 if (item.lBadgeId == this.CurBadgeInfo.lBadgeId)
@@ -389,7 +389,7 @@ namespace Zenterix.WatchFrame.FansView.ViewModel
                 }
             });
 
-            MsgBus.CenterInfo centerInfo = MsgBus.CenterInfo.Instance();
+            global::MsgBus.CenterInfo centerInfo = global::MsgBus.CenterInfo.Instance();
             // Every login or logout clears the badge state on the UI thread; after login the badge
             // list is requested again.
             centerInfo.ActLoginState += new Action<long, bool>((uid, b) =>
@@ -409,13 +409,13 @@ namespace Zenterix.WatchFrame.FansView.ViewModel
                 }
                 catch { }
             });
-            this.IsLogin = MsgBus.CenterInfo.Instance().bLogined;
+            this.IsLogin = global::MsgBus.CenterInfo.Instance().bLogined;
         }
         public System.Windows.Window GetVideoPlayWindow()
         {
             try
             {
-                System.Windows.Window wnd = MsgBus.CenterInfo.Instance().toolWindow;
+                System.Windows.Window wnd = global::MsgBus.CenterInfo.Instance().toolWindow;
                 if (wnd != null)
                     return wnd;
             }
@@ -430,7 +430,7 @@ namespace Zenterix.WatchFrame.FansView.ViewModel
         {
             try
             {
-                ZENTERIX.UserId uid = MsgBus.CenterInfo.Instance().UserId(false);
+                ZENTERIX.UserId uid = global::MsgBus.CenterInfo.Instance().UserId(false);
                 // Guests and users who are not logged in return false and send nothing. True is
                 // returned even when sending throws, because the exception is only logged.
                 if (!this.IsLogin || uid.lUid <= 0) //嗨视频关于游客不能获取列表问题
@@ -489,7 +489,7 @@ namespace Zenterix.WatchFrame.FansView.ViewModel
                     {
                         HandleBadgeNameForFaithInfo(tempBadgeInfo);
                     }
-                    else if (tempBadgeInfo.lBadgeId == MsgBus.CenterInfo.Instance().lRoomPid
+                    else if (tempBadgeInfo.lBadgeId == global::MsgBus.CenterInfo.Instance().lRoomPid
                         && tempBadgeInfo.tSuperFansInfo != null
                         && tempBadgeInfo.tSuperFansInfo.iSFFlag > 0)
                     {
@@ -592,7 +592,7 @@ namespace Zenterix.WatchFrame.FansView.ViewModel
                     this.iCurBadgeScorePercentage = (int)(i / info.iNextScore);
                 }
                 // add super function
-                long presenterUid = MsgBus.CenterInfo.Instance().lRoomPid;
+                long presenterUid = global::MsgBus.CenterInfo.Instance().lRoomPid;
                 bool isAnchorSuperFansBadge = false;
                 if (null != this.FansSupportList && null != this.FansSupportList.tSuperFansConfig)
                 {
@@ -654,8 +654,8 @@ namespace Zenterix.WatchFrame.FansView.ViewModel
                 if (bIsMiniModel) { return; }
 
                 //4. 判断是否是主播天使一天体验，需同时满足3点：（1）房间主播开通了天使功能；（2）用户进的不是自己的直播间；（3）不是当天重复进入当前直播间
-                long anchorUid = MsgBus.CenterInfo.Instance().lRoomPid;
-                long userUid = MsgBus.CenterInfo.Instance().UserId(false).lUid;
+                long anchorUid = global::MsgBus.CenterInfo.Instance().lRoomPid;
+                long userUid = global::MsgBus.CenterInfo.Instance().UserId(false).lUid;
                 // When the presenter has not opened the one-day trial, bHasShowSuperFansDayWnd
                 // stays false, so a later list reply in another room can still trigger the window.
                 if (null != this.FansSupportList && null != this.FansSupportList.tSuperFansConfig
@@ -719,8 +719,8 @@ namespace Zenterix.WatchFrame.FansView.ViewModel
             try
             {
                 // Notices for other users or for a logged-out client are ignored.
-                if (MsgBus.CenterInfo.Instance().bLogined == false
-                    || InfoNotice.lUid != MsgBus.CenterInfo.Instance().UserId(false).lUid)
+                if (global::MsgBus.CenterInfo.Instance().bLogined == false
+                    || InfoNotice.lUid != global::MsgBus.CenterInfo.Instance().UserId(false).lUid)
                 {
                     return;
                 }
@@ -811,7 +811,7 @@ namespace Zenterix.WatchFrame.FansView.ViewModel
                                         NewFansBadgeWnd.Owner.SizeChanged += Owner_SizeChanged;
                                         NewFansBadgeWnd.Owner.IsVisibleChanged += Owner_IsVisibleChanged;
                                         Point pt = FansCtrl.PointToScreen(new Point(0, 0));
-                                        double deviceScall = MsgBus.CenterInfo.Instance().cWndDip;
+                                        double deviceScall = global::MsgBus.CenterInfo.Instance().cWndDip;
                                         // PointToScreen gives device pixels; dividing by cWndDip
                                         // turns them into WPF units. The window sits 11 units left
                                         // of the control's left edge, with its bottom at the
@@ -853,7 +853,7 @@ namespace Zenterix.WatchFrame.FansView.ViewModel
                                         HandleBadgeNameForFaithInfo(ChangeInfo.tBadgeInfo);
                                     }
                                     else
-                                    if (ChangeInfo.tBadgeInfo.lBadgeId == MsgBus.CenterInfo.Instance().lRoomPid
+                                    if (ChangeInfo.tBadgeInfo.lBadgeId == global::MsgBus.CenterInfo.Instance().lRoomPid
                                         && ChangeInfo.tBadgeInfo.tSuperFansInfo != null
                                         && ChangeInfo.tBadgeInfo.tSuperFansInfo.iSFFlag > 0)
                                     {
@@ -909,7 +909,7 @@ namespace Zenterix.WatchFrame.FansView.ViewModel
                     if (NewFansBadgeWnd.IsVisible)
                     {
                         Point pt = FansCtrl.PointToScreen(new Point(0, 0));
-                        double deviceScall = MsgBus.CenterInfo.Instance().cWndDip;
+                        double deviceScall = global::MsgBus.CenterInfo.Instance().cWndDip;
                         NewFansBadgeWnd.Left = pt.X / deviceScall - 11;
                         NewFansBadgeWnd.Top = pt.Y / deviceScall - NewFansBadgeWnd.Height;
                     }
@@ -927,7 +927,7 @@ namespace Zenterix.WatchFrame.FansView.ViewModel
                     if (NewFansBadgeWnd.IsVisible)
                     {
                         Point pt = FansCtrl.PointToScreen(new Point(0, 0));
-                        double deviceScall = MsgBus.CenterInfo.Instance().cWndDip;
+                        double deviceScall = global::MsgBus.CenterInfo.Instance().cWndDip;
                         NewFansBadgeWnd.Left = pt.X / deviceScall - 11;
                         NewFansBadgeWnd.Top = pt.Y / deviceScall - NewFansBadgeWnd.Height;
                     }
@@ -1003,7 +1003,7 @@ namespace Zenterix.WatchFrame.FansView.ViewModel
         {
             try
             {
-                if (MsgBus.CenterInfo.Instance().bLogined == false)
+                if (global::MsgBus.CenterInfo.Instance().bLogined == false)
                 {
                     return;
                 }
@@ -1014,7 +1014,7 @@ namespace Zenterix.WatchFrame.FansView.ViewModel
 
                 ZENTERIX.UseBadgeReq req = new ZENTERIX.UseBadgeReq();
                 // Unlike the list request, this passes true to UserId.
-                req.tUserId = MsgBus.CenterInfo.Instance().UserId(true);
+                req.tUserId = global::MsgBus.CenterInfo.Instance().UserId(true);
                 req.lBadgeId = badgeInfo.lBadgeId;
                 req.iBadgeType = badgeInfo.iBadgeType;
 
@@ -1195,7 +1195,7 @@ namespace Zenterix.WatchFrame.FansView.ViewModel
                 // An empty user id is sent because this asks for the room's badge configuration,
                 // not for the viewer's own badges.
                 req.tUserId = new ZENTERIX.UserId();
-                req.lPid = MsgBus.CenterInfo.Instance().lRoomPid;
+                req.lPid = global::MsgBus.CenterInfo.Instance().lRoomPid;
 
                 Zenterix.MessageBus.CmdNet.TafReq net = new Zenterix.MessageBus.CmdNet.TafReq();
                 net.Pack = Wup.WupHelper.MakeupPacket<ZENTERIX.BadgeItemReq>(req, "liveui", "getBadgeItem");
@@ -1304,7 +1304,7 @@ namespace Zenterix.WatchFrame.FansView.ViewModel
                 }
                 else
                 {
-                    WhereToGetFaithUrl = FaithBadge.sActionUrl + "?pid=" + MsgBus.CenterInfo.Instance().lRoomPid.ToString();
+                    WhereToGetFaithUrl = FaithBadge.sActionUrl + "?pid=" + global::MsgBus.CenterInfo.Instance().lRoomPid.ToString();
                 }
             }
             catch (Exception es)
@@ -1370,7 +1370,7 @@ namespace Zenterix.WatchFrame.FansView.ViewModel
             try
             {
                 ZENTERIX.CustomBadgeLogoReq req = new ZENTERIX.CustomBadgeLogoReq();
-                req.tUserId = MsgBus.CenterInfo.Instance().UserId(false);
+                req.tUserId = global::MsgBus.CenterInfo.Instance().UserId(false);
 
                 Zenterix.MessageBus.CmdNet.TafReq net = new Zenterix.MessageBus.CmdNet.TafReq();
                 net.Pack = Wup.WupHelper.MakeupPacket<ZENTERIX.CustomBadgeLogoReq>(req, "revenueui", "getCustomBadgeLogo");

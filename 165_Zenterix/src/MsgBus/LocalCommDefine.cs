@@ -36,6 +36,9 @@ namespace MsgBus
 		// The name the room rank's fans view (147) posts it under.
 		LocalCommDefine_SuperFans_usrclick = kOpenActivateSuperFansWin,
 		// The name the order module (143) posts the recharge request under.
-		RechargeReq = kOpenRechargeWin
+		RechargeReq = kOpenRechargeWin,
+		// The names the fans pane (106) posts the super-fans window under.
+		OpenSuperFansWnd = kOpenActivateSuperFansWin,
+		LM_MSG_OPEN_OR_RENEW_SUPER_FANS = kOpenActivateSuperFansWin
 	}
 }

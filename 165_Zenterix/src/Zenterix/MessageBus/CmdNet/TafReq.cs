@@ -37,7 +37,9 @@ namespace Zenterix.MessageBus.CmdNet
             NetOnly,
             OnlyNetNoBlock = NetOnly,
             REQ_MODE_TIMEOUT_ACT = NetOnly,
-            onlyNet = NetOnly
+            onlyNet = NetOnly,
+            // The fans pane's (106) name for the default mode.
+            RequestDefaultProxy = ReqMode_Default
         };
 
         /// <summary>
