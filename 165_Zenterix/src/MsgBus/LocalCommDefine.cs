@@ -36,6 +36,8 @@ namespace MsgBus
 		// The name the room rank's fans view (147) posts it under.
 		LocalCommDefine_SuperFans_usrclick = kOpenActivateSuperFansWin,
 		// The name the order module (143) posts the recharge request under.
-		RechargeReq = kOpenRechargeWin
+		RechargeReq = kOpenRechargeWin,
+		// Posted by the boat lotto (179) to open the IM window; it follows the last value.
+		HOTKEY_ACTION_OPEN_IM = kAddMoreListener + 1
 	}
 }

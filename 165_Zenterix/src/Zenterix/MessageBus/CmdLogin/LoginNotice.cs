@@ -29,7 +29,10 @@ namespace Zenterix.MessageBus.CmdLogin
             /// </summary>
             kLoginTypeOut = 2,
             ennLoginNoticeLogout = kLoginTypeOut,
-            ennLoginNoticeKickoff = 3
+            ennLoginNoticeKickoff = 3,
+            // The names the boat lotto (179) reads them under.
+            NT_LOGIN = kLoginTypeSuccessed,
+            NT_UNLOGIN = kLoginTypeOut
         }
 
         /// <summary>

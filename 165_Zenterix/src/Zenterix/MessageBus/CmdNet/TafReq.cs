@@ -37,7 +37,9 @@ namespace Zenterix.MessageBus.CmdNet
             NetOnly,
             OnlyNetNoBlock = NetOnly,
             REQ_MODE_TIMEOUT_ACT = NetOnly,
-            onlyNet = NetOnly
+            onlyNet = NetOnly,
+            // The boat lotto (179) sends its requests under this name; it asks for no other handling.
+            ER_Notify = ReqMode_Default
         };
 
         /// <summary>

@@ -1083,7 +1083,7 @@ namespace Zenterix.WatchFrame.BoatLottoView.ViewModel
             try
             {
                 ZENTERIX.GetSequenceReq req = new ZENTERIX.GetSequenceReq();
-                req.tId = MsgBus.CenterInfo.Instance().UserId();
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId();
                 req.iSeqNum = 1;
                 req.iFromType = 9;
                 req.iBusinessType = 1;
@@ -1150,7 +1150,7 @@ namespace Zenterix.WatchFrame.BoatLottoView.ViewModel
             try
             {
                 ZENTERIX.SendCardPackageItemReq req = new ZENTERIX.SendCardPackageItemReq();
-                req.tId = MsgBus.CenterInfo.Instance().UserId();
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId();
                 // The request's lSid is filled from this model's lTid, and its lSubSid from lSid.
                 req.lSid = this.lTid;
                 req.lSubSid = this.lSid;
@@ -1740,7 +1740,7 @@ namespace Zenterix.WatchFrame.BoatLottoView.ViewModel
         private void UpdateLotteryPanel()
         {
             ZENTERIX.LotteryUserReq req = new ZENTERIX.LotteryUserReq();
-            req.tUserId = MsgBus.CenterInfo.Instance().UserId();
+            req.tUserId = global::MsgBus.CenterInfo.Instance().UserId();
             req.lTid = lTid;
             req.lSid = lSid;
             req.lPid = lPid;
@@ -2154,7 +2154,7 @@ namespace Zenterix.WatchFrame.BoatLottoView.ViewModel
                     return;
                 }
                 ZENTERIX.QueryCardPackageReq req  = new ZENTERIX.QueryCardPackageReq();
-                req.tUserId = MsgBus.CenterInfo.Instance().UserId();
+                req.tUserId = global::MsgBus.CenterInfo.Instance().UserId();
                 req.iType = (Int32)ZENTERIX.ECardTemplateType.ECTT_PresenterPkg;
                 req.vUids = new List<long>();
                 req.vUids.Add(lUid);
@@ -2237,7 +2237,7 @@ namespace Zenterix.WatchFrame.BoatLottoView.ViewModel
                     return;
                 }
                 ZENTERIX.LotteryUserReq req = new ZENTERIX.LotteryUserReq();
-                req.tUserId = MsgBus.CenterInfo.Instance().UserId();
+                req.tUserId = global::MsgBus.CenterInfo.Instance().UserId();
                 req.lTid = lTid;
                 req.lSid = lSid;
                 req.lPid = lPid;
@@ -2376,7 +2376,7 @@ namespace Zenterix.WatchFrame.BoatLottoView.ViewModel
                 }
 
                 ZENTERIX.BuyTicketReq req = new ZENTERIX.BuyTicketReq();
-                req.tUserId = MsgBus.CenterInfo.Instance().UserId();
+                req.tUserId = global::MsgBus.CenterInfo.Instance().UserId();
                 req.lTid = lTid;
                 req.lSid = lSid;
                 req.lPid = lPid;
@@ -2588,7 +2588,7 @@ namespace Zenterix.WatchFrame.BoatLottoView.ViewModel
             {
                 // Falls back to the application main window when the tool window is null or
                 // reading it throws.
-                Window VideoPlayWindow = MsgBus.CenterInfo.Instance().toolWindow;
+                Window VideoPlayWindow = global::MsgBus.CenterInfo.Instance().toolWindow;
                 if (VideoPlayWindow != null)
                 {
 

@@ -203,7 +203,7 @@ namespace Zenterix.WatchFrame.BoatLottoView.Win
 				}
 
 				string strChargeURL = string.Format("http://i.portal.example/index.php?m=MyAccount&do=beanDetail&t=999901");
-				string url = MsgBus.CenterInfo.Instance().GetWebtokenUri(strChargeURL);
+				string url = global::MsgBus.CenterInfo.Instance().GetWebtokenUri(strChargeURL);
 				// The browser is only started when a non-empty address comes back.
 				if (url.Length > 0)
 				{

@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+
+namespace Zenterix.Converter.Interface
+{
+    /// <summary>
+    /// What the prop panel (102) got with the prop list (image paths, names, package md5s), kept for
+    /// the panes that show a gift by id.
+    /// </summary>
+    public static class PropertyImpl
+    {
+        private static string _sPropListMd5 = "";
+        private static Dictionary<int, string> _vCachePath = new Dictionary<int, string>();
+        private static Dictionary<int, string> _vName = new Dictionary<int, string>();
+        private static PropExternalInfo _externalInfo = new PropExternalInfo();
+        private static Dictionary<int, string> _vCommonResPackageMd5 = new Dictionary<int, string>();
+
+        public static void SetPropertyCachePath(string sMd5, Dictionary<int, string> vCachePath)
+        {
+            _sPropListMd5 = sMd5 ?? "";
+            _vCachePath = vCachePath ?? new Dictionary<int, string>();
+        }
+
+        public static void ResetImage()
+        {
+            _sPropListMd5 = "";
+            _vCachePath = new Dictionary<int, string>();
+        }
+
+        public static void SetPropertyName(Dictionary<int, string> vName)
+        {
+            _vName = vName ?? new Dictionary<int, string>();
+        }
+
+        public static void ResetName()
+        {
+            _vName = new Dictionary<int, string>();
+        }
+
+        public static string GetPropName(int iPropId)
+        {
+            string sName;
+            return _vName.TryGetValue(iPropId, out sName) ? sName : "";
+        }
+
+        public static void SetPropertyExternalInfo(PropExternalInfo externalInfo)
+        {
+            _externalInfo = externalInfo ?? new PropExternalInfo();
+        }
+
+        public static void ResetPropExternalInfo()
+        {
+            _externalInfo = new PropExternalInfo();
+        }
+
+        public static void SetCommonResPackageMd5(Dictionary<int, string> vPackageMd5)
+        {
+            _vCommonResPackageMd5 = vPackageMd5 ?? new Dictionary<int, string>();
+        }
+
+        public static void ResetCommonResPackageMd5()
+        {
+            _vCommonResPackageMd5 = new Dictionary<int, string>();
+        }
+    }
+}
