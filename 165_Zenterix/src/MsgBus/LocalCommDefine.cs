@@ -38,6 +38,9 @@ namespace MsgBus
 		// The name the order module (143) posts the recharge request under.
 		RechargeReq = kOpenRechargeWin,
 		// Posted by the boat lotto (179) to open the IM window; it follows the last value.
-		HOTKEY_ACTION_OPEN_IM = kAddMoreListener + 1
+		HOTKEY_ACTION_OPEN_IM = kAddMoreListener + 1,
+		// The prop panel (102): the super-fans window it asks for, and the answer code 26 it passes on (nothing handles it).
+		WM_PROP_OPENSUPERFANS = kOpenActivateSuperFansWin,
+		WM_PROP_SUPPORT_SPEED = kAddMoreListener + 2
 	}
 }

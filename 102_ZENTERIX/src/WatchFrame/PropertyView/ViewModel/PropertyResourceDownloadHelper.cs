@@ -9,7 +9,6 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
     using System.Runtime.InteropServices;
     using System.Text;
     using System.Threading;
-    using Zenterix.Protocal;
     using Zenterix.Utility;
     using System.Windows;
     using System.Windows.Controls;

@@ -4,7 +4,6 @@ using System.Timers;
 using System.Windows;
 using Zenterix.MessageBus.CMD.CmdLive;
 using Zenterix.MessageBus.Login;
-using Zenterix.MessageBus.NetImpl;
 using Zenterix.WatchFrame.PropertyView.LocalProtocol;
 using Zenterix.WatchFrame.PropertyView.Xml;
 using Wup;
@@ -17,7 +16,6 @@ using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdPresenter;
 using Zenterix.MessageBus.CmdVideo;
-using Zenterix.MessageBus.CommImpl;
 using System.Net;
 using System.IO;
 using GalaSoft.MvvmLight.Threading;
@@ -27,7 +25,6 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Text;
 using System.Security.Cryptography;
-using CommImpl = Zenterix.MessageBus.CommImpl.Impl;
 using NetImpl = Zenterix.MessageBus.NetImpl;
 using Zenterix.Converter;
 using Zenterix.Converter.Interface;
@@ -227,7 +224,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
         {
             try
             {
-                CommImpl.PostMessage(new TafLog(string.Format(" pid={0},tid={1},sid={2},roomid={3},gameid={4},sourceType={5}", pid, tid, sid, roomdId, gamdId, sourceType)));
+                CommImpl.Impl.PostMessage(new TafLog(string.Format(" pid={0},tid={1},sid={2},roomid={3},gameid={4},sourceType={5}", pid, tid, sid, roomdId, gamdId, sourceType)));
                 ResetPropShowSetting();
                 lPid = pid;
                 lSid = sid;
@@ -277,7 +274,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
         void InitializeAction()
         {
             // 专门用于播放器中PresenterInfo改变时
-            CommImpl.Register(typeof(PresenterLiveInfo), (obj) =>
+            CommImpl.Impl.Register(typeof(PresenterLiveInfo), (obj) =>
             {
                 PresenterLiveInfo arg = obj as PresenterLiveInfo;
                 if (arg == null) return;
@@ -300,14 +297,14 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
                 ReqPropertyList();
 
             });
-            CommImpl.Register(typeof(UpdateTigerFoodNotice), (obj) =>
+            CommImpl.Impl.Register(typeof(UpdateTigerFoodNotice), (obj) =>
             {
                 UpdateTigerFoodNotice arg = obj as UpdateTigerFoodNotice;
                 if (arg == null)
                     return;
                 UpdateTigerFood(arg.changeCount);
             });
-            CommImpl.Register(typeof(ReqPropList), (obj) =>
+            CommImpl.Impl.Register(typeof(ReqPropList), (obj) =>
             {
                 ReqPropList arg;
                 if ((arg = obj as ReqPropList) == null)
@@ -357,7 +354,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
                         lOnceLimitGodBean = -1;
                         UpdateTigerFoodCount(0);
                         TafLog log = new TafLog(string.Format("NetImpl.Impl.loginProxy.EventLogin logout: tigerFoodCount={0}", iTigerFoodCount));
-                        CommImpl.PostMessage(log);
+                        CommImpl.Impl.PostMessage(log);
                     }
                 }
                 catch
@@ -365,7 +362,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
 
                 }
             };
-            CommImpl.Register(typeof(ReqSendProperty), (obj) =>
+            CommImpl.Impl.Register(typeof(ReqSendProperty), (obj) =>
             {
                 try
                 {
@@ -389,7 +386,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
                 }
                 catch (Exception e)
                 {
-                    CommImpl.PostMessage(new TafLog("Req Send Property Failed! exception=>" + e, true));
+                    CommImpl.Impl.PostMessage(new TafLog("Req Send Property Failed! exception=>" + e, true));
                 }
 
                 // This is reached both when the lookup throws and after the "missing gift"
@@ -443,7 +440,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
                 {
                     ShowMsgBox = xmlFunc.NeedShow;
 
-                    JceInputStream jis = new JceInputStream(Convert.FromBase64String(xmlFunc.PropsListRsp));
+                    JceInputStream jis = new JceInputStream(System.Convert.FromBase64String(xmlFunc.PropsListRsp));
                     PropList = new GetPropsListRsp();
                     PropList.ReadFrom(jis);
                     PropListMd5 = PropList.sMd5;
@@ -470,7 +467,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
                 JceOutputStream jos = new JceOutputStream();
                 PropList.WriteTo(jos);
 
-                string sBase64 = Convert.ToBase64String(jos.toByteArray());
+                string sBase64 = System.Convert.ToBase64String(jos.toByteArray());
 
                 xmlFunc.SaveToXmlFile(ShowMsgBox, sBase64);
             }
@@ -490,7 +487,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
             {
                 GetPropsListReq req = new GetPropsListReq();
 
-                req.tUserId = Zenterix.MessageBus.CenterInfo.Instance().UserId();
+                req.tUserId = global::MsgBus.CenterInfo.Instance().UserId();
                 req.lSid = this.lTid;
                 req.lSubSid = this.lSid;
                 req.lPresenterUid = this.lPid;
@@ -503,7 +500,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
                 tarReq.act += OnPropListAction;
                 NetImpl.Impl.NetRequest(tarReq);
                 TafLog log = new TafLog(string.Format("uid={0},sid={1},subid={2},pid={3}", req.tUserId.lUid, req.lSid, req.lSubSid, req.lPresenterUid));
-                CommImpl.PostMessage(log);
+                CommImpl.Impl.PostMessage(log);
             }
             catch (Exception e)
             {
@@ -525,13 +522,13 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
                 var rsp = WupHelper.PacketToResp<GetPropsListRsp>(pack);
 
                 // The per-send limit is taken from the reply only while the user is logged in.
-                if (CenterInfo.Instance().bLogined)
+                if (global::MsgBus.CenterInfo.Instance().bLogined)
                 {
                     if (rsp != null)
                     {
                         lOnceLimitGodBean = rsp.lOnceLimitGreenBean;
                         var log = new TafLog(string.Format("limit godbean :{0}", lOnceLimitGodBean));
-                        CommImpl.PostMessage(log);
+                        CommImpl.Impl.PostMessage(log);
                     }
                 }
 
@@ -626,7 +623,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
                                 uiItem.bIsWeekStart = _vWeekStartBankProIdList.ContainsKey(item.iPropsId);
                                 vTemp.Add(uiItem);
                                 TafLog log = new TafLog(string.Format("name={0}, id={1}, iUpgrade={2}", item.sPropsName, item.iPropsId, item.iPropsUpgradeType));
-                                CommImpl.PostMessage(log);
+                                CommImpl.Impl.PostMessage(log);
                             }
                         }
                     }
@@ -843,7 +840,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
             catch (Exception ex)
             {
                 var tafLog = new TafLog(ex.Message, true);
-                CommImpl.PostMessage(tafLog);
+                CommImpl.Impl.PostMessage(tafLog);
             }
 
             return false;
@@ -877,7 +874,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
             catch (Exception e)
             {
                 var tafLog = new TafLog(e.Message, true);
-                CommImpl.PostMessage(tafLog);
+                CommImpl.Impl.PostMessage(tafLog);
             }
 
             return "";
@@ -922,7 +919,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
             catch (Exception e)
             {
                 var tafLog = new TafLog(e.Message.ToString(), true);
-                CommImpl.PostMessage(tafLog);
+                CommImpl.Impl.PostMessage(tafLog);
             }
 
             return "";
@@ -1023,7 +1020,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
         {
             try
             {
-                var window = CenterInfo.Instance().toolWindow;
+                var window = global::MsgBus.CenterInfo.Instance().toolWindow;
                 if (window != null)
                 {
                     return window;
@@ -1327,7 +1324,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
             try
             {
                 GetAppNobleResourceListReq req = new GetAppNobleResourceListReq();
-                req.tId = MsgBus.CenterInfo.Instance().UserId(false);
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
                 TafReq tarReq = new TafReq();
 
                 tarReq.Pack = WupHelper.MakeupPacket<GetAppNobleResourceListReq>(req, "wupui", "getAppNobleResourceList");
@@ -1802,7 +1799,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
             try
             {
                 WeekStarPropsIdsReq req = new WeekStarPropsIdsReq();
-                req.tUserId = Zenterix.MessageBus.CenterInfo.Instance().UserId(false);
+                req.tUserId = global::MsgBus.CenterInfo.Instance().UserId(false);
                 req.iGameID = lGameId;
                 req.iWeekStarType = 0; //新版所有的周星(周、月、新秀)都包含在一起
                 TafReq tarReq = new TafReq();
@@ -1849,7 +1846,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
                 notice.iWeekStarType = rsp.iWeekStarType;
                 notice.lPid = lPid;
                 notice.lTid = lTid;
-                CommImpl.PostMessage(notice);
+                CommImpl.Impl.PostMessage(notice);
 
                 ReqPropertyList();
             }
@@ -1869,7 +1866,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
             UpdateTigerFoodCount(iTigerFoodCountNew);
 
             TafLog log = new TafLog(string.Format("UpdateTigerFood: changeCount={0}, tigerFoodCount={1}", changeCount, iTigerFoodCount));
-            CommImpl.PostMessage(log);
+            CommImpl.Impl.PostMessage(log);
             if (_updateTigerFoodTimer.Enabled)
             {
                 _updateTigerFoodTimer.Stop();
@@ -1891,7 +1888,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
                 }
 
                 GetUserCardPackageReq req = new GetUserCardPackageReq();
-                req.tId = Zenterix.MessageBus.CenterInfo.Instance().UserId(false);
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
                 req.eTempleteType = (int)CardTemplateType.CARDTEMPLATETYPE_PROPS;
                 req.eSource = (int)CardDataReqSource.CARDDATAREQSOURCE_PROPSPANEL;
                 TafReq tarReq = new TafReq();
@@ -1901,12 +1898,12 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
                 NetImpl.Impl.NetRequest(tarReq);
 
                 TafLog log = new TafLog(string.Format("Req Is Sended: Uid={0}, TokenType={1}", req.tId.lUid, req.tId.iTokenType));
-                CommImpl.PostMessage(log);
+                CommImpl.Impl.PostMessage(log);
             }
             catch (Exception e)
             {
                 TafLog log = new TafLog(e.Message.ToString(), true);
-                CommImpl.PostMessage(log);
+                CommImpl.Impl.PostMessage(log);
             }
         }
 
@@ -1917,7 +1914,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
                 if (pack == null)
                 {
                     TafLog log = new TafLog("Pack Is Null", true);
-                    CommImpl.PostMessage(log);
+                    CommImpl.Impl.PostMessage(log);
                     return;
                 }
                 var rsp = WupHelper.PacketToResp<GetUserCardPackageResp>(pack);
@@ -1925,7 +1922,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
                 if (rsp == null)
                 {
                     TafLog log = new TafLog("Rsp Is Null", true);
-                    CommImpl.PostMessage(log);
+                    CommImpl.Impl.PostMessage(log);
                     return;
                 }
 
@@ -1937,14 +1934,14 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
                         UpdateTigerFoodCount((int)info.iItemCount);
 
                         TafLog log = new TafLog(string.Format("UpdateTigerFood OnGetCardPackageAction: tigerFoodCount={0}", iTigerFoodCount));
-                        CommImpl.PostMessage(log);
+                        CommImpl.Impl.PostMessage(log);
                     }
                 }
             }
             catch (Exception e)
             {
                 TafLog log = new TafLog(e.Message.ToString(), true);
-                CommImpl.PostMessage(log);
+                CommImpl.Impl.PostMessage(log);
             }
         }
 
@@ -1979,7 +1976,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
             try
             {
                 GetPropsListReq req = new GetPropsListReq();
-                req.tUserId = MsgBus.CenterInfo.Instance().UserId();
+                req.tUserId = global::MsgBus.CenterInfo.Instance().UserId();
                 req.lSid = this.lTid;
                 req.lSubSid = this.lSid;
                 req.lPresenterUid = this.lPid;
@@ -1991,7 +1988,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
                 tarReq.act3 += OnUpdateOnceLimitGodBeanAction;
                 NetImpl.Impl.NetRequest(tarReq);
                 var log = new TafLog(string.Format("req limit godbean uid={0},pid={1}", req.tUserId.lUid, req.lPresenterUid));
-                CommImpl.PostMessage(log);
+                CommImpl.Impl.PostMessage(log);
             }
             catch
             {
@@ -2013,7 +2010,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
                 // previous limit in place.
                 lOnceLimitGodBean = rsp.lOnceLimitGreenBean;
                 var log = new TafLog(string.Format("limit godbean :{0}", lOnceLimitGodBean));
-                CommImpl.PostMessage(log);
+                CommImpl.Impl.PostMessage(log);
             }
             catch
             {

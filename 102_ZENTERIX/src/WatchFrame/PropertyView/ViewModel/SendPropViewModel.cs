@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
-using GalaSoft.MvvmLight.Messenger;
 using System.Collections.ObjectModel;
 using ZENTERIX;
 using MsgBus.Utility;
-using MsgBus.LocalCommData;
 
 namespace Zenterix.WatchFrame.PropertyView.ViewModel
 {
@@ -21,7 +19,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
         {
             try
             {
-                MsgBus.Utility.SendGiftHelper.ReqestSendGift(pid, itemId, itemCount, itemGoldBean, picUrl, isJiaoYou, receiverUid, roomId, OnSendGiftAction, actBack);
+                global::MsgBus.Utility.SendGiftHelper.ReqestSendGift(pid, itemId, itemCount, itemGoldBean, picUrl, isJiaoYou, receiverUid, roomId, OnSendGiftAction, actBack);
             }
             catch (Exception ex)
             {
@@ -186,7 +184,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
                 }
                 else if (code == 26)
                 {
-                    MsgBus.LocalCommImpl.Instance().PostMessage(MsgBus.LocalCommDefine.WM_PROP_SUPPORT_SPEED, null);
+                    global::MsgBus.LocalCommImpl.Instance().PostMessage(global::MsgBus.LocalCommDefine.WM_PROP_SUPPORT_SPEED, null);
                 }
                 else
                 {
@@ -630,7 +628,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
 
         public void ShowSuperFansOpenDlg()
         {
-            MsgBus.LocalCommImpl.Instance().PostMessage(MsgBus.LocalCommDefine.WM_PROP_OPENSUPERFANS, null);
+            global::MsgBus.LocalCommImpl.Instance().PostMessage(global::MsgBus.LocalCommDefine.WM_PROP_OPENSUPERFANS, null);
         }
     }
 }
