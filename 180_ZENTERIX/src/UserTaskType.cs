@@ -1,7 +1,6 @@
 namespace ZENTERIX
 {
 	using System.Runtime.CompilerServices;
-	using TarsStream;
 	
 	/// <summary>
 	/// Codes 0 to 3 are implicit and run in order. Daily presenter tasks are 10, so 4 to 9 stay

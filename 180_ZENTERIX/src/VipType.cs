@@ -1,7 +1,6 @@
 namespace ZENTERIX
 {
 	using System.Runtime.CompilerServices;
-	using TarsStream;
 	
 	public enum VipType
 	{

@@ -41,6 +41,8 @@ namespace MsgBus
 		HOTKEY_ACTION_OPEN_IM = kAddMoreListener + 1,
 		// The prop panel (102): the super-fans window it asks for, and the answer code 26 it passes on (nothing handles it).
 		WM_PROP_OPENSUPERFANS = kOpenActivateSuperFansWin,
-		WM_PROP_SUPPORT_SPEED = kAddMoreListener + 2
+		WM_PROP_SUPPORT_SPEED = kAddMoreListener + 2,
+		// Posted by the express lottery (180) when a payment asks for a bound phone; nothing handles it.
+		ShowPayBindPhone = kAddMoreListener + 3
 	}
 }

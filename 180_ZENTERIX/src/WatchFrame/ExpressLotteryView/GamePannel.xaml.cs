@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using GalaSoft.MvvmLight.Threading;
 using Zenterix.WatchFrame.ExpressLotteryView.ViewModel;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 
 
 namespace Zenterix.WatchFrame.ExpressLotteryView

@@ -1,21 +1,12 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Zenterix.WatchFrame.ExpressLotteryView.Ui;
 using Zenterix.WatchFrame.ExpressLotteryView.ViewModel;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Threading;
-using Zenterix.Protocal;
-using Zenterix.RoomProtocal;
-using OpenEL.BroadCast;
 using Zenterix.MessageBus;
-using Zenterix.MessageBus.CommImpl;
-using Zenterix.MessageBus.CommImpl.Abstract;
-using Zenterix.MessageBus.Facility;
-using Zenterix.FansBadge;
 using System.Windows.Threading;
-using Zenterix.Converter.Interface;
 
 namespace Zenterix.WatchFrame.ExpressLotteryView
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Zenterix;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;

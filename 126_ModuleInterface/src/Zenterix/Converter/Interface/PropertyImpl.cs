@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Windows.Media.Imaging;
 
 namespace Zenterix.Converter.Interface
 {
@@ -24,6 +27,22 @@ namespace Zenterix.Converter.Interface
         {
             _sPropListMd5 = "";
             _vCachePath = new Dictionary<int, string>();
+        }
+
+        // The gift's image from the cache the panel downloads to; null while it is not there yet.
+        public static BitmapImage GetPropertyImageById(int iPropId)
+        {
+            string sPath;
+            if (!_vCachePath.TryGetValue(iPropId, out sPath) || !File.Exists(sPath))
+            {
+                return null;
+            }
+            BitmapImage image = new BitmapImage();
+            image.BeginInit();
+            image.CacheOption = BitmapCacheOption.OnLoad;
+            image.UriSource = new Uri(sPath);
+            image.EndInit();
+            return image;
         }
 
         public static void SetPropertyName(Dictionary<int, string> vName)

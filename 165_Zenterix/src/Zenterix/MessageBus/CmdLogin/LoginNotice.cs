@@ -32,7 +32,10 @@ namespace Zenterix.MessageBus.CmdLogin
             ennLoginNoticeKickoff = 3,
             // The names the boat lotto (179) reads them under.
             NT_LOGIN = kLoginTypeSuccessed,
-            NT_UNLOGIN = kLoginTypeOut
+            NT_UNLOGIN = kLoginTypeOut,
+            // The names the express lottery (180) reads them under.
+            LoginSuccess = kLoginTypeSuccessed,
+            Logout = kLoginTypeOut
         }
 
         /// <summary>

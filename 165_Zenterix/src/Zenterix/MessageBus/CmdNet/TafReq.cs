@@ -39,7 +39,9 @@ namespace Zenterix.MessageBus.CmdNet
             REQ_MODE_TIMEOUT_ACT = NetOnly,
             onlyNet = NetOnly,
             // The boat lotto (179) sends its requests under this name; it asks for no other handling.
-            ER_Notify = ReqMode_Default
+            ER_Notify = ReqMode_Default,
+            // The express lottery (180): both ways at once, http first.
+            wx_internet_first = ReqMode_WSAndHttp
         };
 
         /// <summary>

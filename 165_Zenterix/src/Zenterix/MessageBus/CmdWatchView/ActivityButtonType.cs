@@ -19,6 +19,8 @@ namespace Zenterix.MessageBus.CmdWatchView
 		// 143 posts its order button as DIY with one element in activityData, the form this type is read in.
 		DIY = kActivityAccompanyOrderCtrl,
 		// The boat lotto's button (179); the code gives no value, so it follows the last one.
-		ABT_BOAT_LOTTO
+		ABT_BOAT_LOTTO,
+		// The express lottery's button (180), after it.
+		ExpressLottery
 	}
 }

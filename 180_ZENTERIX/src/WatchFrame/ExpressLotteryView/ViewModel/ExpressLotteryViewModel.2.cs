@@ -9,7 +9,6 @@ using Zenterix.MessageBus.CmdLogin;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdWin;
 using Zenterix.MessageBus.Login;
-using Zenterix.WatchFrame.ExpressLotteryView.Helper;
 using Zenterix.WatchFrame.ExpressLotteryView.Win;
 using Zenterix.WatchFrame.ExpressLotteryView.Xml;
 using MsgBus;
@@ -1379,7 +1378,7 @@ namespace Zenterix.WatchFrame.ExpressLotteryView.ViewModel
         {
             try
             {
-                Window wnd = MsgBus.CenterInfo.Instance().toolWindow;
+                Window wnd = global::MsgBus.CenterInfo.Instance().toolWindow;
                 if (wnd != null)
                     return wnd;
             }

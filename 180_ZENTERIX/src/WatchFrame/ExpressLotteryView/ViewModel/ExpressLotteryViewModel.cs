@@ -4,35 +4,16 @@ using System.Collections.ObjectModel;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Threading;
-using OpenEL.BroadCast;
-using SystemImpl = Zenterix.Converter.Impl.SystemImpl;
 using Zenterix.MessageBus;
-using Zenterix.MessageBus.CommImpl;
-using Zenterix.MessageBus.CommImpl.Abstract;
-using Zenterix.MessageBus.Facility;
-using Zenterix.Protocal;
-using Zenterix.RoomProtocal;
-using Zenterix.WatchFrame.OpenEL.WatchViewControl;
 using Zenterix.WatchFrame.ExpressLotteryView.Win;
-using Zenterix.WatchFrame.ExpressLotteryView.Ui;
 using Zenterix.WatchFrame.ExpressLotteryView.Xml;
 using System.Windows;
 using System.Windows.Media.Imaging;
-using Zenterix.Converter.Interface;
-using Hz.Kernel.Facility;
-using Zenterix.MessageBus.OpenELImplPro;
-using Lib4Net.WindowHelper;
-using Zenterix.MessageBus.ExpressLottery;
 
 using WinPoint = System.Windows.Point;
-using GiftPropsList = System.Collections.Generic.List<Zenterix.Protocal.GiftProps>;
-using Zenterix.BaseLib.Componments;
-using Zenterix.WatchFrame.ExpressLotteryView.ViewModel.Presenter;
 using System.Timers;
 using System.Windows.Controls;
 using Zenterix.Converter;
-using Zenterix.WatchFrame.ExpressLotteryView.Util;
-using Zenterix.Applib.Util;
 
 namespace Zenterix.WatchFrame.ExpressLotteryView.ViewModel
 {

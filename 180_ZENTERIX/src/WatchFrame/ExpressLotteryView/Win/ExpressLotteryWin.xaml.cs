@@ -2,11 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Zenterix.WatchFrame.ExpressLotteryView.Ui;
 using Zenterix.WatchFrame.ExpressLotteryView.ViewModel;
-using Zenterix.MessageBus.CommImpl;
-using Zenterix.MessageBus.ExpressLottery;
-using Zenterix.WatchFrame.OpenEL.WatchViewControl;
 using System.Windows.Threading;
 
 

@@ -1,0 +1,8 @@
+namespace Zenterix.WatchFrame.ExpressLotteryView.ViewModel
+{
+    class SendModel
+    {
+        public int iItemId { get; set; }
+        public int iItemCount { get; set; }
+    }
+}
