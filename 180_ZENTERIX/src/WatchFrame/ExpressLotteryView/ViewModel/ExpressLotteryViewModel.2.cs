@@ -1047,8 +1047,8 @@ namespace Zenterix.WatchFrame.ExpressLotteryView.ViewModel
                 bIsShowExpressLottery = false;
                 if (bLiving)
                 {
-                    lTid = lpid;
-                    lSid = ltid;
+                    lTid = ltid;
+                    lSid = lsid;
                     lPid = lpid;
                     Cleanup();
                     CleanState();

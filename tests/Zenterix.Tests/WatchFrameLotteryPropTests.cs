@@ -1,0 +1,113 @@
+extern alias boatlotto;
+extern alias propview;
+
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Wup;
+using Xunit;
+using ZENTERIX;
+using Zenterix.MessageBus;
+using Zenterix.MessageBus.CmdLogin;
+using Zenterix.MessageBus.CmdNet;
+using Zenterix.MessageBus.CmdWatchView;
+using BoatLottoViewModel = boatlotto::Zenterix.WatchFrame.BoatLottoView.ViewModel.BoatLottoViewModel;
+using LotteryUserReq = boatlotto::ZENTERIX.LotteryUserReq;
+using SendGiftHelper = propview::Zenterix.WatchFrame.PropertyView.ViewModel.SendGiftHelper;
+
+namespace Zenterix.Tests
+{
+    // The watch frame's panes: the boat lotto (179) and the gift bar's send (102). Their views and the
+    // express lottery's view model (180) hold WPF types and are not reached here.
+    public class WatchFrameLotteryPropTests
+    {
+        private static List<TafReq> CaptureRequests(out Action<TafReq> old)
+        {
+            var reqs = new List<TafReq>();
+            old = NetImpl.Impl.TafReqAction;
+            NetImpl.Impl.TafReqAction = r => { lock (reqs) reqs.Add(r); };
+            return reqs;
+        }
+
+        private static UniPacket Answer<T>(T rsp)
+        {
+            var pack = new UniPacket();
+            pack.Put("tRsp", rsp);
+            return pack;
+        }
+
+        [Fact]
+        public void EnteringARoomAsksTheBoatLotteryPanelOfThatRoom()
+        {
+            var reqs = CaptureRequests(out var old);
+            try
+            {
+                BoatLottoViewModel.Instance();
+                CommImpl.Impl.SendMessage(new EnterRoomDelayNotice { lPid = 11, lTid = 22, lSid = 33 });
+
+                TafReq panel = reqs.Single(r => r.Pack.FuncName == "getLotteryPanel");
+                Assert.Equal("revenueui", panel.Pack.ServantName);
+                var req = WupHelper.PacketToReq<LotteryUserReq>(panel.Pack);
+                Assert.Equal((11L, 22L, 33L), (req.lPid, req.lTid, req.lSid));
+            }
+            finally
+            {
+                NetImpl.Impl.TafReqAction = old;
+            }
+        }
+
+        [Fact]
+        public void AGuestBuyingTicketsIsSentToTheLoginAndNothingIsOrdered()
+        {
+            var reqs = CaptureRequests(out var old);
+            var asked = new ManualResetEventSlim();
+            Action<object> onLogin = o => asked.Set();
+            CommImpl.Impl.Register(typeof(ReqLoginWnd), onLogin);
+            try
+            {
+                Assert.Equal(0, NetImpl.Impl.loginProxy.LoginArgs.lUid);
+                BoatLottoViewModel.Instance().reqQuickSendGift(20, 1);
+
+                Assert.True(asked.Wait(5000));
+                Assert.DoesNotContain(reqs, r => r.Pack.FuncName == "getSequence");
+            }
+            finally
+            {
+                CommImpl.Impl.Unregister(typeof(ReqLoginWnd), onLogin);
+                NetImpl.Impl.TafReqAction = old;
+            }
+        }
+
+        [Fact]
+        public void AGiftIsOrderedThenConsumedAndARefusalReachesTheSenderWithTheServersText()
+        {
+            var reqs = CaptureRequests(out var old);
+            var center = global::MsgBus.CenterInfo.Instance();
+            bool wasLogined = center.bLogined;
+            center.bLogined = true;
+            try
+            {
+                bool? sent = null;
+                string text = null;
+                SendGiftHelper.ReqSendGift(5, 6, 7, 4, 10, 100, "pic", false, 0, 0, (ok, msg) => { sent = ok; text = msg; });
+
+                TafReq seq = reqs.Single(r => r.Pack.FuncName == "getSequence");
+                seq.act3(Answer(new GetSequenceRsp { iRetCode = 0, sSeq = "ab12" }), seq.TempObj, 0);
+
+                TafReq consume = reqs.Single(r => r.Pack.FuncName == "consumeGift");
+                var req = WupHelper.PacketToReq<ConsumeGiftReq>(consume.Pack);
+                Assert.Equal((4, 10, 5L, "AB12"), (req.iItemType, req.iItemCount, req.lPresenterUid, req.sPayId));
+
+                consume.act3(Answer(new ConsumeGiftRsp { iPayRespCode = 3, sMsg = "余额不足" }), consume.TempObj, 0);
+                Assert.False(sent);
+                Assert.Equal("余额不足", text);
+            }
+            finally
+            {
+                center.bLogined = wasLogined;
+                NetImpl.Impl.TafReqAction = old;
+            }
+        }
+    }
+}
