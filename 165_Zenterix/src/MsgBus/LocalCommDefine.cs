@@ -39,6 +39,13 @@ namespace MsgBus
 		RechargeReq = kOpenRechargeWin,
 		// The names the fans pane (106) posts the super-fans window under.
 		OpenSuperFansWnd = kOpenActivateSuperFansWin,
-		LM_MSG_OPEN_OR_RENEW_SUPER_FANS = kOpenActivateSuperFansWin
+		LM_MSG_OPEN_OR_RENEW_SUPER_FANS = kOpenActivateSuperFansWin,
+		// Posted by the boat lotto (179) to open the IM window; it follows the last value.
+		HOTKEY_ACTION_OPEN_IM = kAddMoreListener + 1,
+		// The prop panel (102): the super-fans window it asks for, and the answer code 26 it passes on (nothing handles it).
+		WM_PROP_OPENSUPERFANS = kOpenActivateSuperFansWin,
+		WM_PROP_SUPPORT_SPEED = kAddMoreListener + 2,
+		// Posted by the express lottery (180) when a payment asks for a bound phone; nothing handles it.
+		ShowPayBindPhone = kAddMoreListener + 3
 	}
 }
