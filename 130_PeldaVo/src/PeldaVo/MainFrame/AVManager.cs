@@ -4,14 +4,12 @@ using System.Diagnostics;
 using System.Reflection;
 using System.Threading.Tasks;
 using FXPipeWrapper.IO;
-using PeldaVo.Base.Protocal.AudioRoom;
 using PeldaVo.Base.User;
 using PeldaVo.MainFrame.Pipe;
 using BelvaTra;
 using BelvaTra.Log;
 using ModulePlayerInterface;
 using Wup;
-using Journey;
 
 namespace PeldaVo.MainFrame
 {

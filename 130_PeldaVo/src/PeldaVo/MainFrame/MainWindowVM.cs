@@ -1,6 +1,4 @@
 using PeldaVo.Base;
-using PeldaVo.MainFrame.ModuleRoom.Lobby.Room;
-using PeldaVo.MainFrame.ModuleRoom.RoomDetail;
 using BelvaTra;
 using BelvaTra.Config;
 using BelvaTra.MsgBus;

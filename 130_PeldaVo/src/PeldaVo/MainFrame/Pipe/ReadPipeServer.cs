@@ -1,7 +1,4 @@
-using AudioRoomSDK;
 using PeldaVo.Base;
-using PeldaVo.MainFrame.Statistics;
-using PeldaVo.MainFrame.Tools;
 using BelvaTra.Log;
 using BelvaTra.Net;
 using System;
@@ -11,7 +8,6 @@ using System.Linq;
 using System.Threading;
 using Wup;
 using Wup.Jce;
-using VelreNex.AudioRoom.Player;
 using QuaneRex;
 
 namespace PeldaVo.MainFrame.Pipe

@@ -1,4 +1,3 @@
-using PeldaVo.Base.Room;
 using BelvaTra.UI.Controls.Buttons;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,5 +1,3 @@
-using Zenterix.CloudGameEntry.Sdk.Framework.Utils;
-using PeldaVo.Base.kaiheiComponent;
 using PeldaVo.Base.Protocal.Business;
 using PeldaVo.Base.User;
 using PeldaVo.MainFrame.Module.TitleBar.Views;

@@ -1,4 +1,3 @@
-using PeldaVo.Base.Funcs;
 using PeldaVo.MainFrame.Module.Lobby;
 using System.Windows;
 using System.Windows.Controls;

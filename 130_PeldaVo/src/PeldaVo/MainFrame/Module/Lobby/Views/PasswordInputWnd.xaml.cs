@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Input;
 using BelvaTra.UI.Controls.Buttons;
 using PeldaVo.MainFrame.Module.Lobby.Controls;
-using PeldaVo.Base.Funcs;
 using System.Windows.Controls;
 
 namespace PeldaVo.MainFrame.Module.Lobby.Views

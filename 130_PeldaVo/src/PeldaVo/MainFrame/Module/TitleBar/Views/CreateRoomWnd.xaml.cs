@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Input;
-using PeldaVo.MainFrame.Module.Navigation.ViewModels;
 
 namespace PeldaVo.MainFrame.Module.TitleBar.Views
 {
