@@ -3,7 +3,7 @@ namespace CP.Game.Model
     /// <summary>
     /// 上行流信息
     /// </summary>
-    public class Stream
+    public partial class Stream
     {
         /// <summary>
         /// Property names are snake_case to match the JSON keys handed to the native player.

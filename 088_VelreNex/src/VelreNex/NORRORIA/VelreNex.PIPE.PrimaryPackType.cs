@@ -14,6 +14,7 @@ namespace VelreNex.NORRORIA {
         kSecPackTypeNetSignal = 1008,
         kSecPackTypeAudioRoom = 1009,
         kSecPackTypePrivateMessage = 1010,
+        MsgPrivateToParentReq = kSecPackTypePrivateMessage, // the room process's (130) name for it
         kSecPackTypeMultiViewWatch = 1011,
         ST_TEAMPLAY = 1020, // value guessed (team-play player, 149), past 028's last code 1019
         G2EMsg = ST_TEAMPLAY, // 149's VideoView3 name for the same pipe

@@ -1,4 +1,5 @@
-using AudioRoomShare.Jce;
+extern alias audioroomshare;
+using audioroomshare::AudioRoomShare.Jce;
 using FXPipeWrapper;
 using FXPipeWrapper.IO;
 using PeldaVo.Base;
@@ -27,6 +28,7 @@ using System.Windows;
 using System.Windows.Media.Animation;
 using Wup;
 using Wup.Jce;
+using PrimaryPackType = VelreNex.NORRORIA.PrimaryPackType;
 
 namespace PeldaVo.MainFrame
 {
@@ -34,7 +36,7 @@ namespace PeldaVo.MainFrame
     /// Process entry point. The host passes a Jce-encoded ProcessStartParam as the first
     /// command-line argument, and all state here is static.
     /// </summary>
-    public class ModInterface
+    public partial class ModInterface
     {
         /// <summary>
         /// Login and signal verification are tracked separately. A login packet skips verification
@@ -245,10 +247,10 @@ namespace PeldaVo.MainFrame
 
                 if (null == comPipe) return;
 
-                if (comPipe.iUrl != (int)PrimaryPackType.eNotice)
+                if (comPipe.iUrl != (int)PrimaryPackType.kSecPackTypeAudioRoom)
                     return;
 
-                if (comPipe.sSecPck == SecPackType.eLogin.ToString())
+                if (comPipe.sSecPck == SecPackType.kSecPackTypeUpdateUserId.ToString())
                 {
                     //登录验证
                     var userId = WupHelper.ByteToResp<SimpleJceObject<ZENTERIX.UserId>>(comPipe.vData.ToArray());
@@ -273,25 +275,25 @@ namespace PeldaVo.MainFrame
                     NetService.Instance.VerifyToken(UserService.Instance.UserId());
                     bLoginVerifyTokened = true;
                 }
-                else if (comPipe.sSecPck == SecPackType.eCommonData.ToString())
+                else if (comPipe.sSecPck == SecPackType.kSecPackTypeAppCommonData.ToString())
                 {
                     var obj = WupHelper.ByteToResp<SimpleJceObject<string>>(comPipe.vData.ToArray());
                     if (obj == null) return;
                     UserService.Instance.UpdateAppCommonData(obj.Object);
                 }
                 //退出登录
-                else if (comPipe.sSecPck == SecPackType.eLogout.ToString())
+                else if (comPipe.sSecPck == SecPackType.kSecPackTypeLogOut.ToString())
                 {
                     UserService.Instance.HandleLogout();
                 }
                 //下载礼物图片及Svga
-                else if (comPipe.sSecPck == SecPackType.eDownloadRsp.ToString())
+                else if (comPipe.sSecPck == SecPackType.kSecDownloadRsp.ToString())
                 {
                     var obj = WupHelper.ByteToResp<SecDownloadRsp>(comPipe.vData.ToArray());
                     // obj may be null, and handlers receive a null sender.
                     DownloadRspEvent?.Invoke(null, obj);
                 }
-                else if (comPipe.sSecPck == SecPackType.eRequestVerifyPhoneUrl.ToString())
+                else if (comPipe.sSecPck == SecPackType.kSecPresenterVerifyUrl.ToString())
                 {
                     var obj = WupHelper.ByteToResp<SimpleJceObject<string>>(comPipe.vData.ToArray());
                     if (obj == null) return;

@@ -15,5 +15,11 @@ namespace PeldaVo.Base.Communicate
 
         ERROR_INTERFACE_NOT_FOUND = 1,//找不到该协议的处理逻辑
         ERROR_ARGS_WRONG = 2,//协议相关参数的检查出错，或有错误
+
+        // The names the room process's member panel (130) gives them.
+        IE_INVALID = ERROR_UNKNOWN,
+        IE_SUCCESS = ERROR_OK,
+        SUCCESS = ERROR_OK,
+        IE_PARAM_TYPE_ERR = ERROR_ARGS_WRONG,
     }
 }

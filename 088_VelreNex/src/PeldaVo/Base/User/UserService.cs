@@ -22,6 +22,10 @@ namespace PeldaVo.Base.User
             Owner,
             MicUser,
             Audience,
+            // The names the room process (130) gives the same three.
+            president = Owner,
+            Speaker = MicUser,
+            Listener = Audience,
         }
 
         public static UserService Instance

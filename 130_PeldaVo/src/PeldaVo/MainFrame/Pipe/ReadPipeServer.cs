@@ -1,4 +1,5 @@
 using PeldaVo.Base;
+using PeldaVo.MainFrame.Tools;
 using BelvaTra.Log;
 using BelvaTra.Net;
 using System;
@@ -228,7 +229,7 @@ namespace PeldaVo.MainFrame.Pipe
                                 if(notice.iUri==(int)VSdkParaEvType._NOTIFY_CLOUD_STREAM_TASK_RSP)
                                 {
                                     var info = WupHelper.ByteToResp<ModulePlayerInterface.CloudStreamTaskRes>(notice.vData.ToArray());
-                                    LogUtils.Log("MainFrame", $"CloudStreamTaskRes retCode=>{ info.resCode }", LogType.Error);
+                                    LogUtils.Log("MainFrame", $"CloudStreamTaskRes retCode=>{ info.resCode }", LogUtils.LogLevel.ERROR);
                                 }
                             }
                         }

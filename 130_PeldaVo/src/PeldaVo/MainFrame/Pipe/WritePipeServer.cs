@@ -18,7 +18,7 @@ namespace PeldaVo.MainFrame.Pipe
     /// Queues audio settings as framed packets and writes them from one background thread to the
     /// pipe named after the name passed to CreatePipe plus a "2" suffix.
     /// </summary>
-    public class WritePipeServer
+    public partial class WritePipeServer
 
     {
         private NamedPipeServerStream? m_pipe;
@@ -260,12 +260,12 @@ namespace PeldaVo.MainFrame.Pipe
                 var res = new PlayAudioSetStatus { status = (int)EAudleSetStatus.E_AUDIT_SET_ALL_STREAM_LIST, param = WupHelper.RespToBytes(streams).ToList() };
                 AddProtocalToPipe(res, (int)PipeKeyValue.RecvUserControAudioSetStatus);
 
-                BelvaTra.Log.LogUtils.Log("MainFrame", $"sdk-param=", (int)(LogHelper.LogLevel.INFO));
+                BelvaTra.Log.LogUtils.Log("MainFrame", $"sdk-param=", (int)(BelvaTra.Log.LogUtils.LogLevel.INFO));
                 // Throws if vInfos is null. The stream list is already queued by then, and the
                 // catch only logs.
                 foreach (var v in streams.vInfos)
                 {
-                    BelvaTra.Log.LogUtils.Log("MainFrame", $"isPusher={v.isPusher} uid={v.lUid} streamName={v.sStreamName} nick={v.sNick}", (int)(LogHelper.LogLevel.INFO));
+                    BelvaTra.Log.LogUtils.Log("MainFrame", $"isPusher={v.isPusher} uid={v.lUid} streamName={v.sStreamName} nick={v.sNick}", (int)(BelvaTra.Log.LogUtils.LogLevel.INFO));
                 }
             }
             catch(Exception ex)

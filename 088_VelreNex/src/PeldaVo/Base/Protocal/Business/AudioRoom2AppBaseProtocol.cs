@@ -45,5 +45,21 @@ namespace PeldaVo.Base.Protocal.Business
         EBASE_NotifyStartWatch = 11001,       //开始进入区域观看模式
         EBASE_NotifyStopWatch,     //取消观看模式
         EBASE_NotifyWatchingState,     //观看模式状态
+
+        // The names the room process's member panel (130) gives them.
+        ApplyMic = EBASE_ApplyMic,
+        CancelMic = EBASE_CancelMic,
+        CloseMic = EBASE_CloseMic,
+        OpenMic = EBASE_OpenMic,
+        CancelApplyMic = EBASE_CancelApplyMic,
+        NotifyMicPassed = EBASE_NotifyMicPassed,
+        NotifyMicRejected = EBASE_NotifyMicRejected,
+        NotifyMicClosed = EBASE_NotifyMicClosed,
+        NotifyMicOpened = EBASE_NotifyMicOpened,
+        NotifyMicBanned = EBASE_NotifyMicBanned,
+        NotifyMicBanDismissed = EBASE_NotifyMicBanDismissed,
+        NotifyMicCancelled = EBASE_NotifyMicCancelled,
+        NotifyAllMicCancelled = EBASE_NotifyAllMicCancelled,
+        NotifyMicInfoUpdate = EBASE_NotifyMicInfoUpdated,
     }
 }

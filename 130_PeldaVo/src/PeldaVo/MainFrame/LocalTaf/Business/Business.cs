@@ -1,6 +1,6 @@
 using Wup.Jce;
 
-namespace PeldaVo.MainFrame.LocalTaf.Business
+namespace PeldaVo.Base.Protocal.Business
 {
     /// <summary>
     /// Jce structs keyed by tag number. A reader and a writer must agree on the tag for each field.

@@ -1,3 +1,4 @@
+using PeldaVo.Base.Room;
 using BelvaTra.UI.Controls.Buttons;
 using System.Windows;
 using System.Windows.Controls;

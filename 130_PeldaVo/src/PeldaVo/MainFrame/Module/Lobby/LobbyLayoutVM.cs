@@ -19,7 +19,7 @@ namespace PeldaVo.MainFrame.Module.Lobby
     /// layout, and enters rooms. Request methods swallow exceptions and log failures instead of
     /// throwing, so callers see only a default return value.
     /// </summary>
-    class LobbyLayoutVM : ViewModelBase
+    partial class LobbyLayoutVM : ViewModelBase
     {
         AllLobbyView allLobbyView_ = new AllLobbyView();
         LobbyLayout lobbyLayout_ = null;

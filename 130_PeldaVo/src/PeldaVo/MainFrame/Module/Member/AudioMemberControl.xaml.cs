@@ -6,9 +6,11 @@ using VelreNex.NORRORIA.SecPack;
 using PeldaVo.Base.User;
 using PeldaVo.Base.Utility;
 using PeldaVo.MainFrame.Module.Member.Controls;
+using PeldaVo.MainFrame.Module.Member.Model;
 using PeldaVo.MainFrame.Module.Member.ViewModules;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
+using PeldaVo.Base.Room;
 
 namespace PeldaVo.MainFrame.Module.Member
 {

@@ -151,7 +151,7 @@ namespace PeldaVo.MainFrame.Module.TitleBar
         {
             // Unlike the other handlers, this one has no try/catch. An exception from the user or
             // room service lookup reaches the WPF event dispatcher.
-            LogUtils.Log("MainFrame", $"Goback exit room, uid={UserService.Instance.UserId().lUid} roomid={PeldaVo.Base.Room.RoomService.Instance.sRoomId}", (int)(LogHelper.LogLevel.INFO));
+            LogUtils.Log("MainFrame", $"Goback exit room, uid={UserService.Instance.UserId().lUid} roomid={PeldaVo.Base.Room.RoomService.Instance.sRoomId}", (int)(BelvaTra.Log.LogUtils.LogLevel.INFO));
 
             // The room exit itself is done by whoever handles ExitRoom on the bus. The Lobby
             // button is checked later, when ExitRoomNotice arrives.

@@ -111,7 +111,7 @@ namespace PeldaVo.MainFrame.Module.Lobby.Controls
                     {
                         // Loads at size 24, bypassing the cache, and gives up after a 6000 ms
                         // timeout.
-                        BitmapImage resultImage = await BelvaTra.UI.ImageFunc.GetImageAsync(sAvatarUri, imageSize: 24, useCache: false, resizeWithAspectRatio: false, timeout: 6000);
+                        BitmapImage resultImage = await BelvaTra.UI.ImageFunc.GetImageAsync(sAvatarUri, imageSize: 24, useCache: false, useSpilth: false, timeout: 6000);
                         // A null result from a failed or timed-out load falls back to the default
                         // avatar.
                         ctrl.AvatarImg = (resultImage == null) ? defaultAvatar_ : resultImage;

@@ -103,7 +103,7 @@ namespace PeldaVo.MainFrame.Module.Lobby.Controls
                     {
                         // Loads at size 24, bypassing the cache, and gives up after a 6000 ms
                         // timeout. A null result falls back to the default avatar.
-                        BitmapImage resultImage = await BelvaTra.UI.ImageFunc.GetImageAsync(sAvatarUri, imageSize: 24, useCache: false, resizeWithAspectRatio: false, timeout: 6000);
+                        BitmapImage resultImage = await BelvaTra.UI.ImageFunc.GetImageAsync(sAvatarUri, imageSize: 24, useCache: false, useSpilth: false, timeout: 6000);
                         ctrl.AvatarImg = (resultImage == null) ? defaultAvatar_ : resultImage;
                     }
                     else

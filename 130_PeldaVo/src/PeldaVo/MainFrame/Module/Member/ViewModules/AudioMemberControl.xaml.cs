@@ -1,3 +1,4 @@
+extern alias chatview;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,11 +13,14 @@ using BelvaTra.Net;
 using BelvaTra.UI;
 using BelvaTra.MsgBus;
 using PeldaVo.Base;
+using PeldaVo.Base.Room;
 using PeldaVo.Base.User;
 using PeldaVo.Base.Utility;
 using PeldaVo.Base.Protocal.Business;
 using PeldaVo.Base.Communicate;
+using PeldaVo.MainFrame.Module.Member.Model;
 using PeldaVo.MainFrame.Module.DataInfo;
+using CP.Game.Model;
 using Wup;
 using Wup.Jce;
 
@@ -623,9 +627,9 @@ namespace PeldaVo.MainFrame.Module.Member.ViewModules
         {
             try
             {
-                List<VelreNex.WelriVo.JiaoYouSendGiftUserInfo> userList = new List<VelreNex.WelriVo.JiaoYouSendGiftUserInfo>();
+                List<chatview::VelreNex.WelriVo.JiaoYouSendGiftUserInfo> userList = new List<chatview::VelreNex.WelriVo.JiaoYouSendGiftUserInfo>();
                 //房主
-                var user = new VelreNex.WelriVo.JiaoYouSendGiftUserInfo()
+                var user = new chatview::VelreNex.WelriVo.JiaoYouSendGiftUserInfo()
                 {
                     bIsPresenter = true,
                     sNick = RoomService.Instance.sOwnerNick,
@@ -640,7 +644,7 @@ namespace PeldaVo.MainFrame.Module.Member.ViewModules
                 {
                     if (!micUpdateNotice.micUserInfo[i].bEmpty)
                     {
-                        var singerInfo = new VelreNex.WelriVo.JiaoYouSendGiftUserInfo()
+                        var singerInfo = new chatview::VelreNex.WelriVo.JiaoYouSendGiftUserInfo()
                         {
                             bIsPresenter = false,
                             sNick = micUpdateNotice.micUserInfo[i].sNick,
@@ -652,7 +656,7 @@ namespace PeldaVo.MainFrame.Module.Member.ViewModules
                     }
                 }
 
-                var notify = new VelreNex.WelriVo.JiaoYouSeatListChangeNotice()
+                var notify = new chatview::VelreNex.WelriVo.JiaoYouSeatListChangeNotice()
                 {
                     From = 1,
                     vUserList = userList

@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using PeldaVo.MainFrame.Module.TitleBar.Controls;
 using ZENTERIX;
 using PeldaVo.Base;
 using PeldaVo.Base.User;
