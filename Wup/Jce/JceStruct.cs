@@ -1,10 +1,14 @@
+using System.Runtime.InteropServices;
 using System.Text;
 
 namespace Wup.Jce
 {
     /// <summary>
-    /// Base for tag-serialized structs; Display is a no-op unless overridden.
+    /// Base for tag-serialized structs; Display is a no-op unless overridden. Sequential, so that the
+    /// generated structs marked [StructLayout(Sequential, Pack = 1)] load (.NET refuses a sequential
+    /// class on an auto-layout base).
     /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
     public abstract class JceStruct
     {
         public abstract void WriteTo(JceOutputStream _os);

@@ -1,0 +1,131 @@
+extern alias peldavo;
+extern alias homepage2;
+extern alias audioroomshare;
+extern alias teamplay;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using BelvaTra;
+using BelvaTra.Net;
+using BelvaTra.Net.Interface;
+using ModulePlayerInterface;
+using Wup;
+using Xunit;
+using AVManager = peldavo::PeldaVo.MainFrame.AVManager;
+using DataArgs = FXPipeWrapper.IO.DataArgs;
+using EPlayerServiceUriType = peldavo::PeldaVo.MainFrame.EPlayerServiceUriType;
+using JceSerializer = audioroomshare::AudioRoomShare.Jce.JceSerializer;
+using ModInterface = peldavo::PeldaVo.MainFrame.ModInterface;
+using PrimaryProtocol = VelreNex.NORRORIA.PrimaryProtocol;
+using ProcessStartParam = homepage2::VelreNex.AudioRoom.ProcessStartParam;
+using UserService = teamplay::PeldaVo.Base.User.UserService;
+
+namespace Zenterix.Tests
+{
+    /// <summary>
+    /// The room process (130): its start argument, the host's pipe messages, the ops log notice and
+    /// the player's volume push.
+    /// </summary>
+    [Collection("BelvaTra state")]
+    public class PeldaVoTests
+    {
+        private class Agent : ICrossNetAgent
+        {
+            public void SendPack(UniPacket pack) { }
+            public void RegChatAndLive(long lPid, bool bReg, Action<JceRsp> actCall) { }
+            public void RegGlobalGroup(string sGroup, bool bReg, Action<JceRsp> actCall) { }
+            public void RegP2PGroup(bool bReg, List<string> vGroup) { }
+        }
+
+        private static readonly MethodInfo OnHostMessage =
+            typeof(ModInterface).GetMethod("PipeServer_ServerMessage", BindingFlags.NonPublic | BindingFlags.Static);
+
+        private static void HostSends(int iUrl, string sSecPck, Wup.Jce.JceStruct data)
+        {
+            var buf = new PrimaryProtocol { iUrl = iUrl, sSecPck = sSecPck, vData = data.RespToBytes().ToList() }.RespToBytes();
+            OnHostMessage.Invoke(null, new object[] { null, new DataArgs(ref buf, buf.Length) });
+        }
+
+        [Fact]
+        public void StartArgumentGivesPipeAndRoom()
+        {
+            // The host passes one base64 argument; Init reads it from args[1].
+            var arg = JceSerializer.ToString(new ProcessStartParam { pipeName = "room_pipe", startupRoomId = "r42" });
+
+            var param = JceSerializer.FromString<ProcessStartParam>(arg);
+
+            Assert.Equal(new[] { "room_pipe", "r42" }, new[] { param.pipeName, param.startupRoomId });
+            // A broken argument reads as null, which makes Init fail and the process exit.
+            Assert.Null(JceSerializer.FromString<ProcessStartParam>("%%"));
+        }
+
+        [Fact]
+        public void HostLoginAndLogoutOnThePipe()
+        {
+            NetService.Instance.CrossInit(new Agent());
+            try
+            {
+                var id = new ZENTERIX.UserId { lUid = 4242, sToken = "tok", iTokenType = 1, sZenteRixUA = "ua" };
+                // Only the audio room's pipe type (1009) is read.
+                HostSends(1010, "kSecPackTypeUpdateUserId", audioroomshare::AudioRoomShare.Jce.SimpleJceObject<ZENTERIX.UserId>.New(id));
+                Assert.NotEqual(4242, UserService.Instance.UserId().lUid);
+
+                HostSends(1009, "kSecPackTypeUpdateUserId", audioroomshare::AudioRoomShare.Jce.SimpleJceObject<ZENTERIX.UserId>.New(id));
+                Assert.Equal(4242, UserService.Instance.UserId().lUid);
+                Assert.Equal(new object[] { 4242L, "tok" }, new object[] { FXService.Instance.lUid, FXService.Instance.UserId(false).sToken });
+
+                HostSends(1009, "kSecPackTypeAppCommonData", audioroomshare::AudioRoomShare.Jce.SimpleJceObject<string>.New("{\"k\":1}"));
+                Assert.Equal("{\"k\":1}", UserService.Instance.AppCommonData());
+
+                var loggedOut = 0;
+                EventHandler onLogout = (s, e) => loggedOut++;
+                UserService.Instance.LogoutEvent += onLogout;
+                HostSends(1009, "kSecPackTypeLogOut", audioroomshare::AudioRoomShare.Jce.SimpleJceObject<string>.New(""));
+                UserService.Instance.LogoutEvent -= onLogout;
+                Assert.Equal(1, loggedOut);
+            }
+            finally
+            {
+                NetService.Instance.CrossInit(null);
+            }
+        }
+
+        [Fact]
+        public void UploadLogNoticeFieldsAreScannedFromItsText()
+        {
+            var scan = typeof(ModInterface).GetMethod("GetArribute", BindingFlags.NonPublic | BindingFlags.Static);
+            Func<string, string, string> get = (json, key) => (string)scan.Invoke(null, new object[] { json, key });
+            const string msg = "{\"fbId\":\"12\",\"deviceType\":\"9\",\"logBeginTime\":1700}";
+
+            Assert.Equal("12", get(msg, "fbId"));
+            Assert.Equal("9", get(msg, "deviceType"));
+            Assert.Equal("1700", get(msg, "logBeginTime"));
+            Assert.Equal("", get(msg, "missing"));
+            // No comma or closing brace after the value: the text is broken.
+            Assert.Equal("", get("{\"fbId\":\"12\"", "fbId"));
+        }
+
+        [Fact]
+        public void PlayerVolumePushReachesTheRoomUnlessEmpty()
+        {
+            var got = new List<UsersVolume>();
+            Action<UsersVolume> onVolume = v => got.Add(v);
+            AVManager.Instance.EventUsersVolume += onVolume;
+            try
+            {
+                var push = new UsersVolume { vVolumes = new List<UserStreamVolume> { new UserStreamVolume { lUid = 7, iVolume = 55 } } };
+                AVManager.Instance.OnRecvData((int)EPlayerServiceUriType.ePUT_USER_VOLUME_PUSH_REQ, push.RespToBytes().ToList());
+                AVManager.Instance.OnRecvData((int)EPlayerServiceUriType.ePUT_USER_VOLUME_PUSH_REQ,
+                    new UsersVolume { vVolumes = new List<UserStreamVolume>() }.RespToBytes().ToList());
+
+                var v = Assert.Single(got);
+                Assert.Equal(new object[] { 7L, 55 }, new object[] { v.vVolumes[0].lUid, v.vVolumes[0].iVolume });
+            }
+            finally
+            {
+                AVManager.Instance.EventUsersVolume -= onVolume;
+            }
+        }
+    }
+}
