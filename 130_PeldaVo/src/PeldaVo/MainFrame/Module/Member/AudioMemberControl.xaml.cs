@@ -11,7 +11,6 @@ using PeldaVo.MainFrame.Module.Member.ViewModules;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using PeldaVo.Base.Room;
-using PeldaVo.Base.Logger;
 
 namespace PeldaVo.MainFrame.Module.Member
 {
