@@ -18,5 +18,8 @@ namespace BelvaTra.Net
         FUNC_REQ_ASYNC = Default,
         MODE_NETWORK_ONLY = Default,
         SendAndRecv = Default,
+        TARS_FUNCTIONCALL_MODE = Default,
+        REQUEST_ALLOW_CACHE = Default,
+        RT_SYNC_RSP = Default,
     }
 }

@@ -10,13 +10,9 @@ using VelreNex;
 using BelvaTra.MsgBus;
 using Zenterix.AngleLive.Protocal.Business;
 using Wup;
-using Zenterix.AngleLive.Protocal.Base;
 using ZENTERIX;
 using VelreNex.MultiViewWatch;
 using BelvaTra.Log;
-using BelvaTra.Immerser;
-using Zenterix.AngleLive.Helper;
-using Zenterix.AngleLive.Common;
 using Zenterix.AngleLive.Module.PropBar.ViewModel;
 
 namespace Zenterix.AngleLive.Module.AnchorPanel

@@ -1,4 +1,3 @@
-using Zenterix.AngleLive.Immerser;
 using Zenterix.AngleLive.Protocal.Business;
 using ZENTERIX;
 using BelvaTra.Log;

@@ -7,7 +7,6 @@ using System.Windows.Input;
 using BelvaTra;
 using BelvaTra.UI;
 using Zenterix.AngleLive;
-using BelvaTra.UI.Controls.Panels;
 using System.Windows.Interop;
 using Zenterix.AngleLive.Module.PropBar.ViewModel;
 

@@ -6,7 +6,6 @@ using System.Windows.Input;
 using BelvaTra;
 using BelvaTra.UI;
 using Zenterix.AngleLive.Module.PropBar.ViewModel;
-using BelvaTra.Qualities;
 using BelvaTra.Login;
 using Zenterix.AngleLive.Module.PropBar.Model;
 

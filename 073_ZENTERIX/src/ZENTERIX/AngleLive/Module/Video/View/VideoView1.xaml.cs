@@ -41,7 +41,7 @@ namespace Zenterix.AngleLive.Module.Video.View
                     typeof(Protocal.Business.StreamStateChanged).ToString(),
                 };
                 msgBusImpl_.vRegisters = vRegisters;
-                msgBusImpl_.InvokeBusRecv = OnInvokeBusRecv;
+                msgBusImpl_.InvokeBusRecv = (uri, data, s, b, m) => OnInvokeBusRecv(Wup.WupHelper.ByteToResp<Protocal.Business.StreamStateChanged>(data), s);
                 msgBusImpl_.RegiserMsg();
             }
         }

@@ -49,7 +49,7 @@ namespace Zenterix.AngleLive.Module.Video.View
             };
 
             this.msgBusImpl_.vRegisters = vRegisters;
-            this.msgBusImpl_.InvokeBusRecv = OnInvokeBusRecv;
+            this.msgBusImpl_.InvokeBusRecv = (uri, data, s, b, m) => OnInvokeBusRecv(Wup.WupHelper.ByteToResp<Protocal.Business.StreamStateChanged>(data), s);
             this.msgBusImpl_.RegiserMsg();
 
         }

@@ -50,7 +50,7 @@ namespace Zenterix.AngleLive.Module.Video.View
             };
 
             msgBusImpl_.vRegisters = s;
-            msgBusImpl_.InvokeBusRecv = this.OnInvokeBusRecv;
+            msgBusImpl_.InvokeBusRecv = (uri, data, s, b, m) => OnInvokeBusRecv(Wup.WupHelper.ByteToResp<Protocal.Business.StreamStateChanged>(data), s);
             msgBusImpl_.RegiserMsg();
         }
 
