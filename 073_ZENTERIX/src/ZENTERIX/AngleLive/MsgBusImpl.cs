@@ -11,7 +11,7 @@ using Wup.Jce;
 
 namespace Zenterix.AngleLive
 {
-    public partial class MsgBusImpl : IMsgBus
+    public class MsgBusImpl : IMsgBus
     {
         public Action<string, List<byte>, IMsgBus, bool,
             Dictionary<string, object>> InvokeBusRecv { get; set; } = null;
