@@ -1,7 +1,7 @@
 namespace CP.Game.Model
 {
     /// <summary>
-    /// The room's mix task also names the output codec (036's Stream holds only the name).
+    /// The audio room's (130) mix task also names the output codec.
     /// </summary>
     public partial class Stream
     {
