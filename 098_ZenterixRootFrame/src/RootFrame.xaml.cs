@@ -140,8 +140,8 @@ namespace Zenterix.RootFrame
 
         /// <summary>
         /// Each loader runs once per page: it loads the DLL from the "Local" folder under the
-        /// current directory, finds the first type named FrameImpl and calls its static
-        /// CreateFrame. If no such type exists, or the result is not a Page, the field stays null
+        /// current directory, finds the first type named FrameImpl and has it make its
+        /// page. If no such type exists, or the result is not a Page, the field stays null
         /// and the lookup runs again on the next call.
         /// </summary>
         private Page _loadViewFrame()
@@ -154,9 +154,10 @@ namespace Zenterix.RootFrame
                 {
                     if (i.Name == "FrameImpl")
                     {
-                        MethodInfo method = i.GetMethod("CreateFrame");
+                        // The frames are components: a static CreateInstance and the instance's CreatePage.
+                        MethodInfo method = i.GetMethod("CreateInstance");
 
-                        _viewFrame = method.Invoke(null, null) as Page;
+                        _viewFrame = i.GetMethod("CreatePage").Invoke(method.Invoke(null, null), null) as Page;
 
                         break;
                     }
@@ -174,9 +175,10 @@ namespace Zenterix.RootFrame
                 {
                     if (i.Name == "FrameImpl")
                     {
-                        MethodInfo method = i.GetMethod("CreateFrame");
+                        // The frames are components: a static CreateInstance and the instance's CreatePage.
+                        MethodInfo method = i.GetMethod("CreateInstance");
 
-                        _watchFrame = method.Invoke(null, null) as Page;
+                        _watchFrame = i.GetMethod("CreatePage").Invoke(method.Invoke(null, null), null) as Page;
 
                         break;
                     }

@@ -13,6 +13,7 @@ namespace Zenterix.Tests
         }
     }
 
+    [Collection("deploy.xml")]
     public class ComponentTests
     {
         [Fact]

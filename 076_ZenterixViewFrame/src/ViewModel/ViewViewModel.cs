@@ -6,7 +6,7 @@ using System.Windows;
 using GalaSoft.MvvmLight;
 
 using System.Reflection;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdReport;
 using Zenterix.MessageBus.CmdVideoMgr;
 using GalaSoft.MvvmLight.Threading;
@@ -140,7 +140,7 @@ namespace Zenterix.ViewFrame.ViewModel
                             GalaSoft.MvvmLight.Threading.DispatcherHelper.CheckBeginInvokeOnUI(new Action(() =>
                             {
                                 try {
-                                    System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFile(Environment.CurrentDirectory + @"\Local\Zenterix.VideoManagerWindow.dll");
+                                    System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFile(Environment.CurrentDirectory + @"\Zenterix.VideoManagerWindow.dll");
                                     foreach (System.Type t1 in assembly.GetTypes())
                                     {
                                         if (t1.Name == "VideoManagerWndImpl")
