@@ -1,8 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Interop;
-using Zenterix.MessageBus.BaseImpl;
-using Zenterix.MessageBus.CommImpl;
+using Zenterix.Association;
 using Zenterix.MessageBus.CmdWin;
 using System.Windows.Controls;
 

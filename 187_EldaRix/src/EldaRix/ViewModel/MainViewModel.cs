@@ -4,11 +4,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Timers;
-using Zenterix.MessageBus.CommImpl;
+using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdWin;
-using Zenterix.MessageBus.NetImpl;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.JalteNix.Model;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
@@ -18,8 +16,7 @@ using Zenterix.MessageBus.CmdPage;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdPresenter;
 using EldaRix;
-using Zenterix.JalteNix.ViewModel.YYVM;
-using Zenterix.MessageBus.CmdShow.Common;
+using static Zenterix.JalteNix.ViewModel.YYVM;
 
 namespace EldaRix.ViewModel
 {
@@ -696,9 +693,6 @@ namespace EldaRix.ViewModel
                 if (App.startupEventArgs.ContainsKey("-ssid"))
                     lShortId = Int64.Parse(App.getStartEventParamItem("-ssid"));
 
-                // Audience experiment results come back through this static callback, not through
-                // a per-request callback.
-                ReqDynamicConfig.experimentCallBack = new Action<Dictionary<string,string>>(OnAudienceExpInfoArrived);
                 if (DelayReqExperiment == null)
                 {
                     DelayReqExperiment = new Timer();
@@ -727,6 +721,7 @@ namespace EldaRix.ViewModel
                 // An empty condition asks for the general experiment config. The reply arrives
                 // through OnAudienceExpInfoArrived.
                 s.condition = new Dictionary<string, string>();
+                s.experimentCallBack = new Action<Dictionary<string,string>>(OnAudienceExpInfoArrived);
                 NetImpl.Impl.GetDynamicConfig(s);
 
                 GetTitleStartLiveBtnVisibility();

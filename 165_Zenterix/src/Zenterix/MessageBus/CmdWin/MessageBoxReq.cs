@@ -70,7 +70,7 @@ namespace Zenterix.MessageBus.CmdWin
         public Action<double> act { get; set; }
     }
 
-    public class WinCloseNotice
+    public partial class WinCloseNotice
     {
     }
 
