@@ -213,7 +213,8 @@ namespace Zenterix.RootFrame
         {
             if (_associationFrame == null)
             {
-                foreach (var i in Assembly.LoadFile(Environment.CurrentDirectory + "\\Local\\Zenterix.Association.dll").GetTypes())
+                // The guild plug-in sits in the client folder, where PluginService loads it too.
+                foreach (var i in Assembly.LoadFile(Environment.CurrentDirectory + "\\Zenterix.Association.dll").GetTypes())
                 {
                     if (i.Name == "AssociationPage")
                     {
