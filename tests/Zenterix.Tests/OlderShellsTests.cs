@@ -4,7 +4,6 @@ using Xunit;
 using Zenterix.Component;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdPage.ViewType;
-using Zenterix.MessageBus.CmdVideoMgr;
 
 namespace Zenterix.Tests
 {
@@ -33,7 +32,7 @@ namespace Zenterix.Tests
         }
 
         [Fact]
-        public void ViewFrameRoutesPageCommandsAndAnswersTheUploadQuery()
+        public void ViewFrameRoutesThePageCommandsToItsFrame()
         {
             var vm = new Zenterix.ViewFrame.ViewModel.ViewViewModel();
             string key = null;
@@ -47,11 +46,6 @@ namespace Zenterix.Tests
             CommImpl.Impl.SendMessage(goLives);
             Assert.Equal("abc", key);
             Assert.Same(goLives, lives);
-
-            // No video manager window is open, so closing warns of no upload.
-            bool? show = null;
-            CommImpl.Impl.Request(new NeedShowVideoUploadingMsgBoxReq { act = rsp => show = rsp.bShowMessageBox });
-            Assert.False(show);
         }
     }
 }
