@@ -7,7 +7,6 @@ namespace Zenterix.WatchFrame
     using Zenterix.WatchFrame.ViewModel;
     using Zenterix.MessageBus.CmdReport;
 	using Zenterix.MessageBus.CmdPresenter;
-    using Zenterix.Utility.SkinLoader;
 
 	/// <summary>
 	/// 推荐页UI

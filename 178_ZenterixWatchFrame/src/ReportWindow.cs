@@ -1,4 +1,4 @@
-using Zenterix.MessageBus.NetImpl;
+using static Zenterix.MessageBus.NetImpl;
 using System;
 using System.Text;
 using System.Web;

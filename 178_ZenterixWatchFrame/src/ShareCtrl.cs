@@ -9,7 +9,7 @@ namespace Zenterix.WatchFrame
 	using System.Windows.Controls;
 	using System.Windows;
 	using GalaSoft.MvvmLight.Threading;
-	using Zenterix.MessageBus.NetImpl;
+	using static Zenterix.MessageBus.NetImpl;
 	using Gma.QrCodeNet.Encoding;
 	using Gma.QrCodeNet.Encoding.Windows.Render;
 	using System.Net.NetworkInformation;

@@ -10,10 +10,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using GalaSoft.MvvmLight.Threading;
-using Zenterix.DataCenter.Entity.Room;
-using Zenterix.Main.HdBitRate;
 using Zenterix.MessageBus;
-using Zenterix.MessageBus.Cmd;
 using Zenterix.MessageBus.CmdVideo;
 using Zenterix.MessageBus.CmdWatchView;
 using Zenterix.WatchFrame.ViewModel;
@@ -22,17 +19,11 @@ using Zenterix.MessageBus.CmdReport;
 using Zenterix.MessageBus.CmdRoomMgr;
 using Zenterix.MessageBus.CmdWin;
 using Zenterix.Utility;
-using Zenterix.Utility.Base;
 using Zenterix.Utility.DebugInfo;
 using System.Windows.Media.Imaging;
-using Zenterix.Converter.Interface;
 using System.Globalization;
-using ZENTERIX.Role;
-using Zenterix.MessageBus.CmdRoom;
 using System.Collections.Generic;
-using Zenterix.Protocal.Market;
-using Zenterix.Room.Barrage.PubChat;
-using Zenterix.WatchFrame.ViewModel.Palt;
+using FrameworkElement = System.Windows.FrameworkElement;
 
 #endregion
 

@@ -8,14 +8,11 @@ using System.Windows.Forms.Integration;
 using Zenterix.WatchFrame.VideoFunc;
 using Zenterix.Utility.DebugInfo;
 using Zenterix.WatchFrame.Model;
-using Zenterix.Utility.Helper;
 using Zenterix.WatchFrame.ViewModel;
 using QuaneRex;
-using Zenterix.MessageBus.CmdForbid;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using GalaSoft.MvvmLight.Threading;
-using Zenterix.MessageBus.CmdPremiumInfo;
 
 namespace Zenterix.WatchFrame
 {

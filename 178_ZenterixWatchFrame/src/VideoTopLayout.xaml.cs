@@ -4,16 +4,10 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media.Animation;
 using Zenterix.WatchFrame.ViewModel;
-using Zenterix.Utility.Image;
 using Zenterix.Utility.DebugInfo;
-using Zenterix.Rpc.IUserPrxCallback;
 using Zenterix.WatchFrame.Model;
-using Zenterix.Utility.Web;
-using Zenterix.Utility.Util;
 using System.Security.Cryptography;
-using Zenterix.Utility.RenewSkin;
-using Zenterix.ClientConverter;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using System.Windows.Input;
 
 namespace Zenterix.WatchFrame

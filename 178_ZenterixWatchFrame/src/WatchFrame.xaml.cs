@@ -6,22 +6,13 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Reflection;
 
-using Zenterix.Utility.Web;
 using Zenterix.Utility.DebugInfo;
 using Zenterix.WatchFrame.ViewModel;
-using Zenterix.Rpc.IWebSvrPrxCallback;
-using Zenterix.Rpc.ITafAdapterPrxCallback;
 using Zenterix.WatchFrame.Model;
-using Zenterix.Utility.Resources;
-using Zenterix.Rpc.IUserPrxCallback;
-using Zenterix.ClientConverter;
 using Zenterix.WatchFrame.Ui;
-using Zenterix.Utility.Util;
-using Zenterix.Utility.Script;
 using System.Windows.Resources;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdWin;
-using Zenterix.MessageBus.CmdCfg;
 using GalaSoft.MvvmLight.Threading;
 
 namespace Zenterix.WatchFrame

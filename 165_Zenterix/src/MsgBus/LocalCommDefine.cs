@@ -27,6 +27,8 @@ namespace MsgBus
 		kShowUserSafeVerifyWin,
 		kHideActivityPanel,
 		kAddMoreListener,
+		// The box pane (057) posts it when a prize claim answers 929 (app id error).
+		LCID_AppId_Errno,
 		// The names the mini video (166) registers them under.
 		LC_Event_EnterMinRoom = kEnterMinRoom,
 		LC_Event_ExitMinRoom = kExitMinRoom,

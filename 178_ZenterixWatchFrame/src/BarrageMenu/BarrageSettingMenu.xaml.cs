@@ -4,13 +4,14 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Zenterix.WatchFrame.Ui;
 using Zenterix.MessageBus;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdLog;
 using System.Windows.Threading;
 using System.Windows.Interop;
 using Zenterix.WatchFrame.ViewModel;
 using GalaSoft.MvvmLight.Threading;
 using Zenterix.MessageBus.CmdReport;
+using CmdReport = Zenterix.MessageBus.CmdReport;
 
 using System.Timers;
 namespace Zenterix.WatchFrame.BarrageMenu
@@ -272,7 +273,7 @@ namespace Zenterix.WatchFrame.BarrageMenu
 
                  // Mapping goes by x:Name, so a renamed radio silently stops matching. An
                  // unmatched name still runs the command with the value unchanged.
-                 WatchFrame.Ui.ImageTextRadio s = sender as WatchFrame.Ui.ImageTextRadio;
+                 Ui.ImageTextRadio s = sender as Ui.ImageTextRadio;
                  if (s == null)
                      return;
                  if (s.Name == "modeGreatFull")
@@ -306,7 +307,7 @@ namespace Zenterix.WatchFrame.BarrageMenu
          {
              try
              {
-                 WatchFrame.Ui.ImageTextRadio s = sender as WatchFrame.Ui.ImageTextRadio;
+                 Ui.ImageTextRadio s = sender as Ui.ImageTextRadio;
                  if (s == null)
                      return;
 
@@ -347,7 +348,7 @@ namespace Zenterix.WatchFrame.BarrageMenu
              try
              {
 
-                 WatchFrame.Ui.ImageTextRadio s = sender as WatchFrame.Ui.ImageTextRadio;
+                 Ui.ImageTextRadio s = sender as Ui.ImageTextRadio;
                  if (s == null)
                      return;
                  if (s.Name == "transLow")
@@ -374,7 +375,7 @@ namespace Zenterix.WatchFrame.BarrageMenu
          {
              try
              {
-                 WatchFrame.Ui.ImageTextRadio s = sender as WatchFrame.Ui.ImageTextRadio;
+                 Ui.ImageTextRadio s = sender as Ui.ImageTextRadio;
                  if (s == null)
                      return;
                  String key = "";
@@ -406,7 +407,7 @@ namespace Zenterix.WatchFrame.BarrageMenu
              try
              {
 
-                 WatchFrame.Ui.ImageTextRadio s = sender as WatchFrame.Ui.ImageTextRadio;
+                 Ui.ImageTextRadio s = sender as Ui.ImageTextRadio;
                  if (s == null)
                      return;
                  if (s.Name == "fontSizeLow")
@@ -433,7 +434,7 @@ namespace Zenterix.WatchFrame.BarrageMenu
          {
              try
              {
-                 WatchFrame.Ui.ImageTextRadio s = sender as WatchFrame.Ui.ImageTextRadio;
+                 Ui.ImageTextRadio s = sender as Ui.ImageTextRadio;
                  if (s == null)
                      return;
                  String key = "";

@@ -2,8 +2,6 @@ using System;
 using System.Globalization;
 using System.Windows.Data;
 using System.Windows.Media;
-using Zenterix.WatchFrame.Views;
-using Zenterix.MessageBus.Env;
 
 namespace Zenterix.WatchFrame.Convert
 {

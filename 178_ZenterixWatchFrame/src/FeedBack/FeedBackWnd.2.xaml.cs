@@ -3,11 +3,9 @@ using System.Windows;
 using GalaSoft.MvvmLight.Ioc;
 
 using System.Windows.Input;
-using Zenterix.MessageBus.Win;
-using Zenterix.MessageBus.CommImpl;
-using Zenterix.MessageBus.NetImpl;
+using static Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.NetImpl;
 using Zenterix.WatchFrame.FeedBack;
-using Zenterix.WatchFrame.Views;
 using Zenterix.MessageBus.CmdWin;
 using Zenterix.MessageBus.Login;
 using System;

@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Input;
 using Zenterix.Utility;
 using Zenterix.WatchFrame.Ui;
-using Zenterix.MessageBus.NetImpl;
+using static Zenterix.MessageBus.NetImpl;
 using System.Windows.Controls;
 using Zenterix.MessageBus.Login;
 using Zenterix.MessageBus.CmdReport;

@@ -1,6 +1,5 @@
-using Zenterix.MessageBus.CmdAudit;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using ZENTERIX;
 using System;
 using System.Windows.Forms;

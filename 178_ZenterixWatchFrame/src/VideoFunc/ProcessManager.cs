@@ -1,6 +1,4 @@
-using Gma.QrCodeNet.Encoding.Net45;
 using Zenterix.Component;
-using Zenterix.Converter;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
@@ -9,9 +7,8 @@ using Zenterix.MessageBus.CmdReport;
 using Zenterix.MessageBus.CmdSetting;
 using Zenterix.MessageBus.CmdVideo;
 using Zenterix.MessageBus.CmdWin;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.Login;
-using Zenterix.Protocal;
 using Zenterix.Utility;
 using Zenterix.WatchFrame;
 using QuaneRex;

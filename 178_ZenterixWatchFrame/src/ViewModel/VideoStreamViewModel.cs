@@ -1,6 +1,5 @@
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
-using Zenterix.Utility.Server;
 using System.Windows;
 
 namespace Zenterix.WatchFrame.ViewModel

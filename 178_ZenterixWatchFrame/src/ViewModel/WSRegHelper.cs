@@ -1,9 +1,9 @@
 using ZENTERIX;
 using System;
 using System.Collections.Generic;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.NetImpl;
+using static Zenterix.MessageBus.NetImpl;
 using Zenterix.MessageBus.Login;
 using Zenterix.MessageBus.CmdNet;
 using Wup;

@@ -4,7 +4,6 @@ namespace Zenterix.WatchFrame.ViewModel
     using GalaSoft.MvvmLight.Command;
     using GalaSoft.MvvmLight.Threading;
     using ZENTERIX;
-    using HYUDB;
     using Zenterix.MessageBus;
     using Zenterix.MessageBus.CmdJiaoYou;
     using Zenterix.MessageBus.CmdLog;

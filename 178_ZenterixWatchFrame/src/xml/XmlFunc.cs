@@ -6,10 +6,6 @@ using System.Windows.Shapes;
 using System.Xml;
 using Zenterix.Utility.DebugInfo;
 using Zenterix.WatchFrame.LocalProtocol;
-using Zenterix.WatchFrame.wup;
-using Zenterix.Converter;
-using Zenterix.Utility.Log.Core;
-using Zenterix.Utility.Log.Enum;
 using Zenterix.WatchFrame.ViewModel;
 using Wup.Jce;
 
@@ -96,7 +92,7 @@ namespace Zenterix.WatchFrame.xml
                     // Bad Base64 or a stream ReadFrom cannot parse lands in the catch; the
                     // property may then already be a fresh, partly read object while the method
                     // returns false.
-                    JceInputStream _is = new JceInputStream(Convert.FromBase64String(config));
+                    JceInputStream _is = new JceInputStream(System.Convert.FromBase64String(config));
                     ShowMiniGuideCfg = new LocalShowMiniGuide();
                     ShowMiniGuideCfg.ReadFrom(_is);
                     return true;
@@ -111,7 +107,7 @@ namespace Zenterix.WatchFrame.xml
             try {
                 string config = "";
                 if (ReadXmlFile(ref config, "MinSizeInfo", MinSizeXmlPath)) {
-                    JceInputStream _is = new JceInputStream(Convert.FromBase64String(config));
+                    JceInputStream _is = new JceInputStream(System.Convert.FromBase64String(config));
                     minWndSize = new LocalMinWindowSize();
                     minWndSize.ReadFrom(_is);
                     return true;
@@ -130,7 +126,7 @@ namespace Zenterix.WatchFrame.xml
             try {
                 string config = "";
                 if (ReadXmlFile(ref config, "BarrageSetting", BarrageSettingInfoPath)) {
-                    JceInputStream _is = new JceInputStream(Convert.FromBase64String(config));
+                    JceInputStream _is = new JceInputStream(System.Convert.FromBase64String(config));
                     BarrageSettingInfoCfg = new LocalBarrageSettingInfo();
                     BarrageSettingInfoCfg.ReadFrom(_is);
                     return true;
@@ -145,7 +141,7 @@ namespace Zenterix.WatchFrame.xml
             try {
                 string config = "";
                 if (ReadXmlFile(ref config, "MinPositionInfo", MinPositionXmlPath)) {
-                    JceInputStream _is = new JceInputStream(Convert.FromBase64String(config));
+                    JceInputStream _is = new JceInputStream(System.Convert.FromBase64String(config));
                     minWndPosition = new LocalMinWindowPosition();
                     minWndPosition.ReadFrom(_is);
                     return true;
@@ -160,7 +156,7 @@ namespace Zenterix.WatchFrame.xml
             try {
                 string config = "";
                 if (ReadXmlFile(ref config, "VideoPlayerSetting", VideoPlayerSettingXmlPath)) {
-                    JceInputStream _is = new JceInputStream(Convert.FromBase64String(config));
+                    JceInputStream _is = new JceInputStream(System.Convert.FromBase64String(config));
                     videoPlayerSetting = new LocalVideoPlayerSetting();
                     videoPlayerSetting.ReadFrom(_is);
                     return true;

@@ -1,14 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
 using Zenterix.MessageBus;
-using Zenterix.MessageBus.Model;
-using Zenterix.MessageBus.CommImpl;
-using Zenterix.MessageBus.CmdRoom;
-using Zenterix.MessageBus.CmdLive;
-using Zenterix.MessageBus.ModelRoom;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdWatchView;
-using Zenterix.MessageBus.ModelWatchView;
-using Zenterix.Protocal.PacketItemPropsList;
 using Zenterix.MessageBus.CmdPresenter;
 using Zenterix.WatchFrame.TreasureBox.ViewModel;
 

@@ -4,15 +4,8 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Timers;
 using Zenterix.MessageBus;
-using Zenterix.MessageBus.Model;
-using Zenterix.MessageBus.CmdView;
-using Zenterix.MessageBus.CmdMsgCenter;
-using Zenterix.MessageBus.CmdAudience;
-using Zenterix.MessageBus.CmdTreasure;
 using Zenterix.MessageBus.CmdPresenter;
-using Zenterix.Protocal;
-using Zenterix.MessageBus.CommImpl;
-using Zenterix.MessageBus.CmdPropsList;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.WatchFrame.TreasureBox.ViewModel;
 using System.Windows.Threading;
 
@@ -98,10 +91,10 @@ namespace Zenterix.WatchFrame.TreasureBox
             try
             {
                 // The more-activity window is hidden before the box panel opens.
-                Impl.PostMessage(new Zenterix.MessageBus.CmdWatchView.HideMoreActivityWnd());
+                CommImpl.Impl.PostMessage(new Zenterix.MessageBus.CmdWatchView.HideMoreActivityWnd());
                 Zenterix.MessageBus.CmdReport.ClickEvent clickEvent = new Zenterix.MessageBus.CmdReport.ClickEvent();
                 clickEvent.sEventKey = "Audience/LiveRoom/TreasureChest";
-                Impl.PostMessage(clickEvent);
+                CommImpl.Impl.PostMessage(clickEvent);
 
                 // Closing first makes a call on an already open popup reopen it instead of doing
                 // nothing.
@@ -145,7 +138,7 @@ namespace Zenterix.WatchFrame.TreasureBox
                 var msg = new Zenterix.MessageBus.CmdWatchView.ShowActivityButtons();
                 msg.activityButtonType = Zenterix.MessageBus.CmdWatchView.ActivityButtonType.TreasureBox;
                 msg.activityData.bShow = true;
-                Impl.PostMessage(msg);
+                CommImpl.Impl.PostMessage(msg);
             }
             catch (Exception ex)
             {

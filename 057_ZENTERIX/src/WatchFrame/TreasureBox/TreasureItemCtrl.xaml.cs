@@ -4,12 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Media.Effects;
 using System.Windows.Media.Animation;
 using Zenterix.MessageBus;
-using Zenterix.MessageBus.CmdUi;
-using Zenterix.MessageBus.CmdView;
-using Zenterix.MessageBus.CommImpl;
-using Zenterix.MessageBus.Model;
-using Zenterix.Protocal;
-using Zenterix.MessageBus.CmdTreasure;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.WatchFrame.TreasureBox.ViewModel;
 
 namespace Zenterix.WatchFrame.TreasureBox
@@ -27,7 +22,7 @@ namespace Zenterix.WatchFrame.TreasureBox
             {
                 // Tag holds the task's sequence id. A null Tag gives 0, and a non-numeric or
                 // negative value throws, which drops the click.
-                var seqId = Convert.ToUInt32(this.Tag);
+                var seqId = System.Convert.ToUInt32(this.Tag);
 
                 TreasureBoxViewModel.Instance().ReqAwardBoxPrizeDataAsync(seqId);
             }

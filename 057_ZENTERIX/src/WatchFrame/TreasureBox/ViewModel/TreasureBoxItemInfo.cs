@@ -2,7 +2,6 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using Zenterix.Utility;
 using Zenterix.MessageBus;
-using Zenterix.Protocal;
 using System.Windows.Threading;
 
 namespace Zenterix.WatchFrame.TreasureBox.ViewModel

@@ -3,14 +3,12 @@ using GalaSoft.MvvmLight.Threading;
 using ZENTERIX;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdLogin;
-using Zenterix.MessageBus.CmdLogin.LoginNotice;
+using static Zenterix.MessageBus.CmdLogin.LoginNotice;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdReport;
 using Zenterix.MessageBus.CmdVideo;
 using Zenterix.MessageBus.CmdWatchView;
-using CommImpl = Zenterix.MessageBus.CommImpl.Impl;
 using Zenterix.MessageBus.Login;
-using NetImpl = Zenterix.MessageBus.NetImpl.Impl;
 using Zenterix.Utility;
 using Zenterix.Utility.DebugInfo;
 using Zenterix.WatchFrame.TreasureBox.Convert;
@@ -28,7 +26,7 @@ using Wup.Jce;
 
 namespace Zenterix.WatchFrame.TreasureBox.ViewModel
 {
-	internal class TreasureBoxViewModel : ViewModelBase
+	internal partial class TreasureBoxViewModel : ViewModelBase
 	{
 		public const uint kTreasureBoxTipTime = 2000u;
 

@@ -57,7 +57,7 @@ namespace Zenterix.WatchFrame.TreasureBox.Xml
                 // previous setting. A failure inside ReadFrom leaves a partly filled new one.
                 if (ReadXmlFile(ref szBase64, "TreasureBoxSetting", treasureBoxSettingPath))
                 {
-                    var inputStream = new Wup.Jce.JceInputStream(Convert.FromBase64String(szBase64));
+                    var inputStream = new Wup.Jce.JceInputStream(System.Convert.FromBase64String(szBase64));
                     treasureBoxSetting = new LocalTreasureBoxSetting();
                     treasureBoxSetting.ReadFrom(inputStream);
                     return true;
@@ -79,7 +79,7 @@ namespace Zenterix.WatchFrame.TreasureBox.Xml
                 // and decoded.
                 if (ReadXmlFile(ref szBase64, "ShowMiniGuide", showMiniGuidePath))
                 {
-                    var inputStream = new Wup.Jce.JceInputStream(Convert.FromBase64String(szBase64));
+                    var inputStream = new Wup.Jce.JceInputStream(System.Convert.FromBase64String(szBase64));
                     showMiniGuideCfg = new LocalShowMiniGuide();
                     showMiniGuideCfg.ReadFrom(inputStream);
                     return true;

@@ -29,7 +29,10 @@ namespace Zenterix.MessageBus.CmdLogin
             /// </summary>
             kLoginTypeOut = 2,
             ennLoginNoticeLogout = kLoginTypeOut,
-            ennLoginNoticeKickoff = 3
+            ennLoginNoticeKickoff = 3,
+            // The names the box pane (057) reads them under.
+            LoginSuccess = kLoginTypeSuccessed,
+            FromServerLogout = kLoginTypeOut
         }
 
         /// <summary>

@@ -31,6 +31,8 @@ namespace Zenterix.MessageBus.CmdNet
             /// </summary>
             ReqMode_Default,
             ModeDefault = ReqMode_Default,
+            // The box pane's (057) mode; the bus does not tell the modes apart.
+            eReq_ForceCluster = ReqMode_Default,
             /// <summary>
             /// 只走网络 (the IM's requests, 141)
             /// </summary>

@@ -52,7 +52,7 @@ namespace Zenterix.MessageBus.CmdVideo
         /// <summary>
         /// The GetLivingInfoRsp and BeginLiveNotice the notice was built from, still Jce-encoded.
         /// </summary>
-        public byte[] beginLiveRspTafByte { get; set; }
+        public List<byte> beginLiveRspTafByte { get; set; }
         public List<byte> vBeginLiveNotice { get; set; }
     }
 

@@ -9,6 +9,8 @@ namespace Zenterix.MessageBus.CmdWatchView
 	{
 		kActivityUnknown,
 		kActivityTreasureBox,
+		// The box pane (057) posts its button under this name.
+		TreasureBox = kActivityTreasureBox,
 		kActivityGambleView,
 		kActivityTVView,
 		kActivityRanking,
