@@ -33,9 +33,11 @@ namespace Zenterix.MessageBus.CmdLogin
             // The names the boat lotto (179) reads them under.
             NT_LOGIN = kLoginTypeSuccessed,
             NT_UNLOGIN = kLoginTypeOut,
-            // The names the express lottery (180) reads them under.
+            // The names the express lottery (180) and the box pane (057) read them under.
             LoginSuccess = kLoginTypeSuccessed,
-            Logout = kLoginTypeOut
+            Logout = kLoginTypeOut,
+            // The box pane (057) reads the logout as FromServerLogout.
+            FromServerLogout = kLoginTypeOut
         }
 
         /// <summary>
