@@ -10,6 +10,8 @@ namespace MinoVia
         [STAThread]
         static void Main(string[] args)
         {
+            // HttpClientManager.HttpPost writes its body as gb2312, which .NET knows only through this provider.
+            System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
             try
             {
                 // The arguments are positional: dump path, show-window flag, app version and

@@ -1,0 +1,81 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using MinoVia;
+using Xunit;
+
+namespace Zenterix.Tests
+{
+    /// <summary>
+    /// The repair window MinoVia.exe (115): the steps that stage today's logs and pack them for the
+    /// upload, and the upload's refusal of a file it cannot send. Its start arguments are read in
+    /// MainApp.Main, which goes on to the WPF App, so no test reaches them.
+    /// </summary>
+    public class RepairAppletProgramsTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "minovia_" + Guid.NewGuid().ToString("N"));
+
+        public RepairAppletProgramsTests()
+        {
+            Directory.CreateDirectory(_root);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_root, true);
+        }
+
+        /// <summary>
+        /// MainWindow.CreateZip's chain: the log folder with its subfolders is staged and packed into an
+        /// archive the upload takes (more than 23 bytes). The dump's copy (CopyFileToDir) is left out:
+        /// it joins its path with '\', which names a folder only on Windows.
+        /// </summary>
+        [Fact]
+        public void LogsArePackedIntoOneArchive()
+        {
+            string logs = Path.Combine(_root, "log");
+            Directory.CreateDirectory(Path.Combine(logs, "sub"));
+            File.WriteAllText(Path.Combine(logs, "a.log"), "first log line");
+            File.WriteAllText(Path.Combine(logs, "sub", "b.log"), "second log line");
+            string stage = Path.Combine(_root, "huyapclog");
+            string zip = Path.Combine(_root, "crash.zip");
+
+            bool packed = FileToolHelper.DirectoryCopy(logs, stage, true)
+                && FileToolHelper.Compress(zip, stage);
+
+            Assert.True(packed);
+            Assert.True(new FileInfo(zip).Length > 23);
+            using (ZipArchive archive = ZipFile.OpenRead(zip))
+            {
+                var names = archive.Entries.Select(e => e.FullName.Replace('\\', '/')).OrderBy(n => n).ToArray();
+                Assert.Equal(new[] { "a.log", "sub/b.log" }, names);
+            }
+        }
+
+        /// <summary>
+        /// With no log folder for today the chain stops at the copy: nothing is staged, so the window
+        /// falls back to uploading the bare dump.
+        /// </summary>
+        [Fact]
+        public void MissingLogFolderStopsTheStaging()
+        {
+            string stage = Path.Combine(_root, "huyapclog");
+
+            Assert.False(FileToolHelper.DirectoryCopy(Path.Combine(_root, "no_log_today"), stage, true));
+            Assert.False(Directory.Exists(stage));
+        }
+
+        /// <summary>
+        /// An empty dump is refused before any request is made.
+        /// </summary>
+        [Fact]
+        public void EmptyFileIsNotUploaded()
+        {
+            string dump = Path.Combine(_root, "empty.dmp");
+            File.WriteAllBytes(dump, new byte[0]);
+
+            Assert.False(UploadDmp.uploadFile(dump, "42"));
+        }
+    }
+}
