@@ -298,7 +298,7 @@ namespace Zenterix.ViewFrame.DorvaLia.ViewModel
 
         private void InitializeAction()
         {
-            CommImpl.Impl.Register(typeof(CmdPage.Refresh), obj =>
+            CommImpl.Impl.Register(typeof(Refresh), obj =>
             {
                 try
                 {
