@@ -7,7 +7,7 @@ using System.Windows.Media.Animation;
 using Zenterix.ViewFrame.LivesPage.Ui;
 using Zenterix.ViewFrame.LivesPage.Model;
 using Zenterix.ViewFrame.LivesPage.ViewModel;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdReport;
 
 namespace Zenterix.ViewFrame.LivesPage

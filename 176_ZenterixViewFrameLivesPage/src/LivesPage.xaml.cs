@@ -15,7 +15,7 @@ using Newtonsoft.Json.Linq;
 using System.IO.Compression;
 using System.Security.Cryptography;
 using ZENTERIX;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdReport;
 
 namespace Zenterix.ViewFrame.LivesPage

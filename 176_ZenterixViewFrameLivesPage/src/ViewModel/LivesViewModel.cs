@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Zenterix.ViewFrame.LivesPage.Model;
-using Zenterix.ViewFrame.LivesPage.Service;
 using System.IO;
 using System.Threading;
 using ZENTERIX;
@@ -324,11 +323,11 @@ namespace Zenterix.ViewFrame.LivesPage.ViewModel
         {
             try
             {
-                CommImpl.Impl.Register(typeof(CmdPage.ViewType.GoLives), (obj) =>
+                CommImpl.Impl.Register(typeof(MessageBus.CmdPage.ViewType.GoLives), (obj) =>
                 {
                     try
                     {
-                        CmdPage.ViewType.GoLives cmd = obj as CmdPage.ViewType.GoLives;
+                        MessageBus.CmdPage.ViewType.GoLives cmd = obj as MessageBus.CmdPage.ViewType.GoLives;
 
                         if (cmd == null)
                         {
@@ -544,7 +543,7 @@ namespace Zenterix.ViewFrame.LivesPage.ViewModel
                 // The old picture is cleared first, so while the download is pending the slot
                 // never shows the previous image alongside the new item's data.
                 banner.byteData = null;
-                banner.Item = vBanners[pos].Item;
+                banner.Item = vBanners[pos].Item0;
                 ImageDownloadHelper.Instance().DownLoadImage(banner.Item.sImage, banner.Item.sImage,
                     (bSuccess, DownoadImageInfo, CallBackUrl) =>
                     {
@@ -670,7 +669,7 @@ namespace Zenterix.ViewFrame.LivesPage.ViewModel
                 for (int i = 0; i < rsp.vBanners.Count; i++)
                 {
                     GameBannerItem item = new GameBannerItem();
-                    item.Item = rsp.vBanners[i];
+                    item.Item0 = rsp.vBanners[i];
                     item.iIndex = i;
                     ObMessage.Add(item);
                 }
