@@ -6,7 +6,7 @@ using Zenterix.MessageBus.CommImpl;
 
 namespace Zenterix.ViewFrame.HomePageEx
 {
-    public class PageImpl
+    public partial class PageImpl
     {
         /// <summary>
         /// The page is created once and reused for every call. Only the UI thread should call this,

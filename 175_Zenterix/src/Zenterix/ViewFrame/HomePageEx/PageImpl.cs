@@ -8,7 +8,7 @@ namespace Zenterix.ViewFrame.HomePageEx
     /// <summary>
     /// Has no members beyond an empty constructor, so creating one has no effect.
     /// </summary>
-    public class PageImpl
+    public partial class PageImpl
     {
        public PageImpl()
         {
