@@ -14,7 +14,7 @@ namespace Zenterix.GameCenterProxy
     /// key names the event. It also caches app info JSON per package name so later download or
     /// launch requests can omit it.
     /// </summary>
-    public class BusImpl : IMsgBus
+    public partial class BusImpl : IMsgBus
     {
         /// <summary>
         /// Stays null until SetGameCenterPlugin is called. Until then most handlers drop messages
