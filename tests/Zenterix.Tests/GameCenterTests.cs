@@ -1,7 +1,12 @@
 extern alias gamecenter;
+extern alias gamecenterroom;
 using System.Collections.Generic;
 using Xunit;
 using gamecenter::Zenterix.GameCenterProxy;
+using gamecenterroom::ShareGameCenterMsg;
+using gamecenterroom::ShareGameCenterMsg.CrossMsg;
+using gamecenterroom::Zenterix.GameCenterRoom.GameButton.ViewModel;
+using AppStateEnum = gamecenterroom::Zenterix.GameCenterRoom.Model.AppStateEnum;
 
 namespace Zenterix.Tests
 {
@@ -28,6 +33,40 @@ namespace Zenterix.Tests
             Assert.False((bool)v2["SupportGameCenterV2"]);
             Assert.False((bool)emulator["GetSupportEmulator"]);
             Assert.Single(other);
+        }
+
+        // A live-room game button: the app game is cached by package name, and the game center's
+        // answer over the pipe sets the state the button reports.
+        [Fact]
+        public void RoomButtonFollowsTheGameCenterStateOfItsAppGame()
+        {
+            var msg = new GameBusinessMsgInfo { AppGameInfo = new GameManageModel { GameType = 1, PackageName = "com.test.room" } };
+            var first = GameBtnManager.Instance.GetGameBusinessInfo(msg);
+            var second = GameBtnManager.Instance.GetGameBusinessInfo(msg);
+            Assert.Same(first.AppGameInfo, second.AppGameInfo);
+            Assert.Equal("download", GameBtnManager.Instance.GetButtonReportName(first.AppGameInfo, false));
+
+            GameBtnManager.Instance.HandleCrossInsertGameRsp(new CrossInsertGameRsp
+            {
+                tGameState = new CrossGameStateInfo { sPackageName = "com.test.room", eGameState = GameState.Downloading, fDownloadProgress = 40 }
+            });
+
+            Assert.Equal(AppStateEnum.Downloading, first.AppGameInfo.AppState);
+            Assert.Equal(40, first.AppGameInfo.DownloadProgress);
+            Assert.Equal("pause", GameBtnManager.Instance.GetButtonReportName(first.AppGameInfo, false));
+            Assert.Equal("qrcode", GameBtnManager.Instance.GetButtonReportName(first.AppGameInfo, true));
+        }
+
+        [Fact]
+        public void RoomButtonOfAMiniGameIsReadyToPlayAndNotCached()
+        {
+            var msg = new GameBusinessMsgInfo { AppGameInfo = new GameManageModel { GameType = 5, GameId = "mg1" } };
+            var first = GameBtnManager.Instance.GetGameBusinessInfo(msg);
+            var second = GameBtnManager.Instance.GetGameBusinessInfo(msg);
+
+            Assert.NotSame(first.AppGameInfo, second.AppGameInfo);
+            Assert.StartsWith("Zenterix_5_", first.AppGameInfo.PackageName);
+            Assert.Equal("play", GameBtnManager.Instance.GetButtonReportName(first.AppGameInfo, false));
         }
     }
 }

@@ -1328,6 +1328,8 @@ namespace Zenterix.GameCenterRoom.Model
     public enum GameTypeEnum
     {
         MobileGame = 1,
+        // the app (mobile) games, as GameBtnManager names them
+        APPGame = MobileGame,
         WebGame = 2,
         PCGame = 3,
         H5Game = 4,

@@ -1,6 +1,8 @@
 using BelvaTra.UI;
 using Zenterix.GameCenterRoom.Model;
 using ShareGameCenterMsg;
+using AppStateEnum = Zenterix.GameCenterRoom.Model.AppStateEnum;
+using GameTypeEnum = Zenterix.GameCenterRoom.Model.GameTypeEnum;
 
 namespace Zenterix.GameCenterRoom.GameButton.Model
 {

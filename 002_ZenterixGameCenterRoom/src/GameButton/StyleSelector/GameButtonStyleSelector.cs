@@ -39,7 +39,7 @@ namespace Zenterix.GameCenterRoom.GameButton.StyleSelector
                     // Text that won't parse leaves the version at 0, which matches no branch and
                     // yields null.
                     int.TryParse(values[0].ToString(), out styleVerion);
-                    AppStateEnum appStateEnum = AppStateEnum.DOWNLOADED;
+                    AppStateEnum appStateEnum = AppStateEnum.Downloaded;
                     Enum.TryParse<AppStateEnum>(values[1].ToString(), out appStateEnum);
                     // Version 1 maps to ButtonStyleV2 and version 2 to ButtonStyleV1. Keep this
                     // crossed mapping in step with the bindings that supply the version.

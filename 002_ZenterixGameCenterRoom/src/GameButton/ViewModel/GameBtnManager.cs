@@ -6,6 +6,8 @@ using Zenterix.GameCenterRoom.Model;
 using BelvaTra.Tools;
 using BelvaTra.UI;
 using ShareGameCenterMsg;
+using AppStateEnum = Zenterix.GameCenterRoom.Model.AppStateEnum;
+using GameTypeEnum = Zenterix.GameCenterRoom.Model.GameTypeEnum;
 using ShareGameCenterMsg.CrossMsg;
 using Wup;
 using Wup.Jce;
