@@ -1,6 +1,14 @@
 extern alias gamecenter;
 extern alias gamecenterroom;
+extern alias gameserver;
+using System;
+using System.Buffers.Binary;
 using System.Collections.Generic;
+using System.IO.Pipes;
+using System.Threading;
+using System.Threading.Tasks;
+using Wup;
+using gameserver::Zenterix.GameServerProxy.IPC;
 using Xunit;
 using gamecenter::Zenterix.GameCenterProxy;
 using gamecenterroom::ShareGameCenterMsg;
@@ -67,6 +75,64 @@ namespace Zenterix.Tests
             Assert.NotSame(first.AppGameInfo, second.AppGameInfo);
             Assert.StartsWith("Zenterix_5_", first.AppGameInfo.PackageName);
             Assert.Equal("play", GameBtnManager.Instance.GetButtonReportName(first.AppGameInfo, false));
+        }
+
+        // The game server's pipe: a request goes out framed with its id, and the answer carrying the
+        // same id reaches the request's callback.
+        [Fact]
+        public async Task GameServerRequestIsAnsweredThroughItsCallback()
+        {
+            var name = "gameserver-test-" + Guid.NewGuid().ToString("N");
+            using var cts = new CancellationTokenSource(TimeSpan.FromSeconds(20));
+            using var server = new NamedPipeServerStream(name, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
+            var accepted = server.WaitForConnectionAsync(cts.Token);
+            var client = new PipeClient(name);
+            await client.ConnectAsync();
+            await accepted;
+
+            var answered = new TaskCompletionSource<ResponseCommand>();
+            client.Request(new InstallAppReq { PkgName = "com.test.app" }, Protocol.InstallApp, rsp => answered.TrySetResult(rsp));
+
+            var len = new byte[4];
+            await server.ReadExactlyAsync(len, cts.Token);
+            var body = new byte[BinaryPrimitives.ReadInt32BigEndian(len)];
+            await server.ReadExactlyAsync(body, cts.Token);
+            var sent = WupHelper.ByteToResp<RequestCommand>(body);
+            Assert.Equal(Protocol.InstallApp, sent.FuncName);
+            Assert.Equal("com.test.app", WupHelper.ByteToResp<InstallAppReq>(sent.Data).PkgName);
+
+            var reply = WupHelper.RespToBytes(new ResponseCommand { RequestId = sent.RequestId, Data = new byte[] { 7 } });
+            var frame = new byte[reply.Length + 4];
+            BinaryPrimitives.WriteInt32BigEndian(frame, reply.Length);
+            reply.CopyTo(frame, 4);
+            await server.WriteAsync(frame, cts.Token);
+
+            var got = await answered.Task.WaitAsync(cts.Token);
+            Assert.Equal(sent.RequestId, got.RequestId);
+            Assert.Equal(new byte[] { 7 }, got.Data);
+            client.Disconnected();
+        }
+
+        [Fact]
+        public async Task GameServerPipeClosingAnswersThePendingRequestWithAnError()
+        {
+            var name = "gameserver-test-" + Guid.NewGuid().ToString("N");
+            using var cts = new CancellationTokenSource(TimeSpan.FromSeconds(20));
+            var server = new NamedPipeServerStream(name, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
+            var accepted = server.WaitForConnectionAsync(cts.Token);
+            var client = new PipeClient(name);
+            await client.ConnectAsync();
+            await accepted;
+
+            var answered = new TaskCompletionSource<ResponseCommand>();
+            client.Request(new InstallAppReq { PkgName = "com.test.app" }, Protocol.InstallApp, rsp => answered.TrySetResult(rsp));
+            var len = new byte[4];
+            await server.ReadExactlyAsync(len, cts.Token);
+            server.Dispose();
+
+            var got = await answered.Task.WaitAsync(cts.Token);
+            Assert.Equal(1, got.CommandType);
+            Assert.False(client.IsConnected());
         }
     }
 }
