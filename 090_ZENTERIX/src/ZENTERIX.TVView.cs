@@ -9,6 +9,8 @@ namespace ZENTERIX
         ETV_AWARD_MODE_AUTO = 1,
         ETV_AWARD_MODE_SENTITEM = 2,
         ETV_AWARD_MODE_ACCOMPANY = 3,
+        // The barrage lottery the pane handles beside the other modes; no value in the code, the next.
+        ETV_AWARD_MODE_BARRAGE = 4,
     };
 
     /// <summary>

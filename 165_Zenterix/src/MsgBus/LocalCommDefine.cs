@@ -46,6 +46,11 @@ namespace MsgBus
 		WM_PROP_OPENSUPERFANS = kOpenActivateSuperFansWin,
 		WM_PROP_SUPPORT_SPEED = kAddMoreListener + 2,
 		// Posted by the express lottery (180) when a payment asks for a bound phone; nothing handles it.
-		ShowPayBindPhone = kAddMoreListener + 3
+		ShowPayBindPhone = kAddMoreListener + 3,
+		// The TV pane (090): its recharge, super-fans (buy or renew) and answer-code-26 posts, as 102 names them.
+		MODULE_DO_NAV_PAY = kOpenRechargeWin,
+		ToBuySuperFans = kOpenActivateSuperFansWin,
+		COMM_REQ_UPDATE_SFAN_INFO = kOpenActivateSuperFansWin,
+		OpenFansCrad2 = WM_PROP_SUPPORT_SPEED
 	}
 }

@@ -1,6 +1,6 @@
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdReport;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CMD.CmdJiaoYouOrder;
 using Zenterix.WatchFrame.TVView.ViewModel;
 using System;

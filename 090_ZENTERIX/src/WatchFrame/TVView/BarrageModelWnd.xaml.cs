@@ -1,7 +1,7 @@
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdLogin;
 using Zenterix.MessageBus.CmdReport;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.WatchFrame.TVView.ViewModel;
 using System;
 using System.Windows;
@@ -140,7 +140,7 @@ namespace Zenterix.WatchFrame.TVView
             {
                 // The tool window is the preferred owner. The main window is used when the tool
                 // window is null or reading it throws.
-                Window toolWnd = Zenterix.MsgBus.CenterInfo.Instance().toolWindow;
+                Window toolWnd = global::MsgBus.CenterInfo.Instance().toolWindow;
                 if (toolWnd != null)
                     return toolWnd;
             }
@@ -166,7 +166,7 @@ namespace Zenterix.WatchFrame.TVView
             }
             // Unlike OnBecomeSuperFanClick, this posts ToBuySuperFans on the local bus instead of
             // ShowOpenSuperFansWnd.
-            MsgBus.LocalCommImpl.Instance().PostMessage(MsgBus.LocalCommDefine.ToBuySuperFans);
+            global::MsgBus.LocalCommImpl.Instance().PostMessage(global::MsgBus.LocalCommDefine.ToBuySuperFans, null);
         }
     }
 }

@@ -150,7 +150,7 @@ namespace Zenterix.WatchFrame.TVView
         {
             try
             {
-                Window wnd = MsgBus.CenterInfo.Instance().toolWindow;
+                Window wnd = global::MsgBus.CenterInfo.Instance().toolWindow;
                 if (wnd != null)
                 {
                     return wnd;

@@ -64,7 +64,7 @@ namespace Zenterix.WatchFrame.TVView
         /// </summary>
         private void OnSFUpdateClick(object sender, RoutedEventArgs e)
         {
-            MsgBus.LocalCommImpl.Instance().PostMessage(MsgBus.LocalCommDefine.COMM_REQ_UPDATE_SFAN_INFO, null);
+            global::MsgBus.LocalCommImpl.Instance().PostMessage(global::MsgBus.LocalCommDefine.COMM_REQ_UPDATE_SFAN_INFO, null);
         }
     }
 }

@@ -78,7 +78,7 @@ namespace Zenterix.WatchFrame.TVView
         {
             try
             {
-                System.Windows.Window wnd = MsgBus.CenterInfo.Instance().toolWindow;
+                System.Windows.Window wnd = global::MsgBus.CenterInfo.Instance().toolWindow;
                 if (wnd != null)
                 {
                     return wnd;

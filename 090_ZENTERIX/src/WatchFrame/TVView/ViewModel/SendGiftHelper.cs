@@ -1,8 +1,7 @@
 using System;
 
-using Zenterix.WatchFrame.ViewModel;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdWin;
 using GalaSoft.MvvmLight.Threading;
 using System.Windows;
@@ -19,7 +18,7 @@ namespace Zenterix.WatchFrame.TVView.ViewModel
             {
                 // The operate flag is passed through the request and comes back in the response's
                 // extra info, where OnSendGiftAction parses it.
-                MsgBus.Utility.SendGiftHelper.ReqestSendGift(pid, itemId, itemCount, 0, "", false, 0, 0, OnSendGiftAction, operateFlag);
+                global::MsgBus.Utility.SendGiftHelper.ReqestSendGift(pid, itemId, itemCount, 0, "", false, 0, 0, OnSendGiftAction, operateFlag);
             }
             catch (Exception ex)
             {
@@ -36,7 +35,7 @@ namespace Zenterix.WatchFrame.TVView.ViewModel
         /// 响应送礼结果
         /// </summary>
         /// <param name="rsp"></param>
-        private static void OnSendGiftAction(MsgBus.Utility.SendGiftRsp rsp)
+        private static void OnSendGiftAction(global::MsgBus.Utility.SendGiftRsp rsp)
         {
             try
             {
@@ -143,7 +142,7 @@ namespace Zenterix.WatchFrame.TVView.ViewModel
                     }
                     else if (code == 26)
                     {
-                        MsgBus.LocalCommImpl.Instance().PostMessage(MsgBus.LocalCommDefine.OpenFansCrad2, null);
+                        global::MsgBus.LocalCommImpl.Instance().PostMessage(global::MsgBus.LocalCommDefine.OpenFansCrad2, null);
                     }
                     else
                     {

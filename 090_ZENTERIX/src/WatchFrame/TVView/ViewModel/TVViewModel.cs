@@ -9,11 +9,9 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Timers;
-using Zenterix.Protocal;
-using Zenterix.WatchFrame.TVView.LocalProtocol;
+using Zenterix.RoomExtra.TVView.LocalProtocol;
 using Wup;
 using Wup.Jce;
-using Zenterix.WatchFrame.TVView.WeekType;
 
 namespace Zenterix.WatchFrame.TVView.ViewModel
 {
@@ -624,7 +622,7 @@ namespace Zenterix.WatchFrame.TVView.ViewModel
 
 		public bool IsAnchor()
 		{
-			return MsgBus.CenterInfo.Instance().bAnchorStartLive;
+			return global::MsgBus.CenterInfo.Instance().bAnchorStartLive;
 		}
 
 		internal void DoPush(long lUri, List<byte> vData)
@@ -762,7 +760,7 @@ namespace Zenterix.WatchFrame.TVView.ViewModel
 			};
 
 			//主页关注状态改变
-			MsgBus.CenterInfo centerInfo = MsgBus.CenterInfo.Instance();
+			global::MsgBus.CenterInfo centerInfo = global::MsgBus.CenterInfo.Instance();
 			centerInfo.ActUpdateSubscribe += (b) =>
 			{
 				try
@@ -944,7 +942,7 @@ namespace Zenterix.WatchFrame.TVView.ViewModel
 				}
 
 				OnTVUserReq req = new OnTVUserReq();
-				req.tUserId = MsgBus.CenterInfo.Instance().UserId(false);
+				req.tUserId = global::MsgBus.CenterInfo.Instance().UserId(false);
 				req.lPid = pid;
 				req.lTid = tid;
 				req.lSid = sid;
@@ -1300,7 +1298,7 @@ namespace Zenterix.WatchFrame.TVView.ViewModel
 				}
 
 				OnTVUserReq userReq = new OnTVUserReq();
-				userReq.tUserId = MsgBus.CenterInfo.Instance().UserId(false);
+				userReq.tUserId = global::MsgBus.CenterInfo.Instance().UserId(false);
 				userReq.lPid = pid;
 				userReq.lTid = tid;
 				userReq.lSid = sid;
@@ -1366,7 +1364,7 @@ namespace Zenterix.WatchFrame.TVView.ViewModel
 			}
 
 			GetRelationReq req = new GetRelationReq();
-			req.tId = MsgBus.CenterInfo.Instance().UserId(false);
+			req.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
 			req.lUid = lPid;
 			Zenterix.MessageBus.CmdNet.TafReq tafReq = new Zenterix.MessageBus.CmdNet.TafReq();
 			tafReq.Pack = WupHelper.MakeupPacket<GetRelationReq>(req, "huyauserui", "getRelation");
@@ -1406,7 +1404,7 @@ namespace Zenterix.WatchFrame.TVView.ViewModel
 				}
 
 				ModRelationReq req = new ModRelationReq();
-				req.tId = MsgBus.CenterInfo.Instance().UserId(false);
+				req.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
 				req.lUid = lPid;
 				req.iOp = 1;
 
@@ -1429,7 +1427,7 @@ namespace Zenterix.WatchFrame.TVView.ViewModel
 					bIsSubscribe = rsp.sMessage.Length == 0 ? true : false;
 					if (bIsSubscribe)
 					{
-						MsgBus.CenterInfo.Instance().ActUpdateSubscribe?.Invoke(true);
+						global::MsgBus.CenterInfo.Instance().ActUpdateSubscribe?.Invoke(true);
 
 						// After a successful subscribe from the combined action, the gift is sent
 						// directly through GiftSendCmd, skipping the toast.
@@ -1674,7 +1672,7 @@ namespace Zenterix.WatchFrame.TVView.ViewModel
 				{
 					try
 					{
-						int index = Convert.ToInt32(obj);
+						int index = System.Convert.ToInt32(obj);
 
 						// Only indices 0 to 8 are accepted. Any other value leaves the current
 						// selection unchanged.
@@ -1723,7 +1721,7 @@ namespace Zenterix.WatchFrame.TVView.ViewModel
 				{
 					try
 					{
-						int index = Convert.ToInt32(obj);
+						int index = System.Convert.ToInt32(obj);
 
 						// Indices outside 0 to 8 are ignored. The chosen index is matched against
 						// vPack[i].iTVColor in GiftSendCmd.
@@ -2009,7 +2007,7 @@ namespace Zenterix.WatchFrame.TVView.ViewModel
 						}
 
 						SendOnTVBarrageReq req = new SendOnTVBarrageReq();
-						req.tUserId = MsgBus.CenterInfo.Instance().UserId(false);
+						req.tUserId = global::MsgBus.CenterInfo.Instance().UserId(false);
 						req.lPid = lPid;
 						req.lSid = lSid;
 						req.lTid = lTid;
@@ -2391,7 +2389,7 @@ namespace Zenterix.WatchFrame.TVView.ViewModel
 			{
 				// The tool window is preferred as owner. The main window is used when the tool
 				// window is null or reading it throws.
-				System.Windows.Window wnd = MsgBus.CenterInfo.Instance().toolWindow;
+				System.Windows.Window wnd = global::MsgBus.CenterInfo.Instance().toolWindow;
 
 				if (wnd != null)
 				{
@@ -2412,8 +2410,8 @@ namespace Zenterix.WatchFrame.TVView.ViewModel
 			{
 				if (loginProxy != null && loginProxy.LoginArgs.bLogin)
 				{
-					MsgBus.LocalCommImpl.Instance().PostMessage(
-						MsgBus.LocalCommDefine.MODULE_DO_NAV_PAY,
+					global::MsgBus.LocalCommImpl.Instance().PostMessage(
+						global::MsgBus.LocalCommDefine.MODULE_DO_NAV_PAY,
 						null);
 				}
 				else
@@ -2475,7 +2473,7 @@ namespace Zenterix.WatchFrame.TVView.ViewModel
 				}
 
 				BadgeItemReq req = new BadgeItemReq();
-				req.tUserId = MsgBus.CenterInfo.Instance().UserId(false);
+				req.tUserId = global::MsgBus.CenterInfo.Instance().UserId(false);
 				req.lPid = pid;
 
 				Zenterix.MessageBus.CmdNet.TafReq cmdNet = new Zenterix.MessageBus.CmdNet.TafReq();
@@ -2630,7 +2628,7 @@ namespace Zenterix.WatchFrame.TVView.ViewModel
 				}
 				data.WriteTo(stream);
 
-				string text = Convert.ToBase64String(stream.toByteArray());
+				string text = System.Convert.ToBase64String(stream.toByteArray());
 				xmlFunc.SaveSubscribeAndGiftSendToXmlFile(text);
 			}
 			catch (Exception exp)

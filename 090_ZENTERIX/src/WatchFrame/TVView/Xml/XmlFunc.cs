@@ -1,7 +1,7 @@
 using System;
 using System.Xml;
 using System.IO;
-using Zenterix.WatchFrame.TVView.LocalProtocol;
+using Zenterix.RoomExtra.TVView.LocalProtocol;
 using Zenterix.Utility.DebugInfo;
 using Wup.Jce;
 
@@ -48,7 +48,7 @@ namespace Zenterix.WatchFrame.TVView.Xml
                 // leaving the default settings from the constructor in place.
                 if (ReadXmlFile(ref subscribeAndGiftSendBase64, "SubscribeAndGiftSend", subscribeAndGiftSendPath))
                 {
-                    JceInputStream stream = new JceInputStream(Convert.FromBase64String(subscribeAndGiftSendBase64));
+                    JceInputStream stream = new JceInputStream(System.Convert.FromBase64String(subscribeAndGiftSendBase64));
                     // A fresh object is built before decoding, so a decode that throws partway
                     // leaves the earlier instance assigned and the method returns false.
                     subscribeAndGiftSend = new LocalSubscribeAndGiftSend();

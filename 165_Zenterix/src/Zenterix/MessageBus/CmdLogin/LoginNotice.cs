@@ -33,6 +33,9 @@ namespace Zenterix.MessageBus.CmdLogin
             // The names the boat lotto (179) reads them under.
             NT_LOGIN = kLoginTypeSuccessed,
             NT_UNLOGIN = kLoginTypeOut,
+            // The TV pane's (090) names.
+            LOGIN_SUCC = kLoginTypeSuccessed,
+            LOGOUT = kLoginTypeOut,
             // The names the express lottery (180) reads them under.
             LoginSuccess = kLoginTypeSuccessed,
             Logout = kLoginTypeOut

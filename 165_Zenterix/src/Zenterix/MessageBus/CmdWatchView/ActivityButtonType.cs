@@ -23,6 +23,8 @@ namespace Zenterix.MessageBus.CmdWatchView
 		// The boat lotto's button (179); the code gives no value, so it follows the last one.
 		ABT_BOAT_LOTTO,
 		// The express lottery's button (180), after it.
-		ExpressLottery
+		ExpressLottery,
+		// The TV pane (090) posts its button under this name.
+		ONTV = kActivityTVView
 	}
 }
