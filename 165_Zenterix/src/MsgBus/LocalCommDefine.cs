@@ -51,6 +51,9 @@ namespace MsgBus
 		MODULE_DO_NAV_PAY = kOpenRechargeWin,
 		ToBuySuperFans = kOpenActivateSuperFansWin,
 		COMM_REQ_UPDATE_SFAN_INFO = kOpenActivateSuperFansWin,
-		OpenFansCrad2 = WM_PROP_SUPPORT_SPEED
+		OpenFansCrad2 = WM_PROP_SUPPORT_SPEED,
+		// The quiz pane (092): posted after its open-round window closes (nothing handles it), and its recharge.
+		HYNOTIFY_SHOW_GAMBLE = kAddMoreListener + 4,
+		OpenRecharge = kOpenRechargeWin
 	}
 }

@@ -123,7 +123,7 @@ namespace Zenterix.WatchFrame.GambleView
             {
                 // Reachable only in NoMoney mode, the only mode in which the recharge label is
                 // visible.
-                MsgBus.LocalCommImpl.Instance().PostMessage(MsgBus.LocalCommDefine.OpenRecharge, null);
+                global::MsgBus.LocalCommImpl.Instance().PostMessage(global::MsgBus.LocalCommDefine.OpenRecharge, null);
             }
             catch (Exception)
             {

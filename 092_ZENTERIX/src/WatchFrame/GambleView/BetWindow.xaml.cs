@@ -103,7 +103,7 @@ namespace Zenterix.WatchFrame.GambleView
                     ProfitLabel.Content = "最多可得 0";
                     return;
                 }
-                long amount = Convert.ToInt64(text);
+                long amount = System.Convert.ToInt64(text);
                 double percent = GambleViewModel.Instance().percent;
                 // A percent outside 0–100 is treated as 0, which means no deduction.
                 if (percent < 0d || percent > 100d)
@@ -504,7 +504,7 @@ namespace Zenterix.WatchFrame.GambleView
             {
                 // The dialog closes before the recharge request is posted.
                 Close();
-                MsgBus.LocalCommImpl.Instance().PostMessage(MsgBus.LocalCommDefine.OpenRecharge, null);
+                global::MsgBus.LocalCommImpl.Instance().PostMessage(global::MsgBus.LocalCommDefine.OpenRecharge, null);
                 Zenterix.MessageBus.CommImpl.Impl.PostMessage(new Zenterix.MessageBus.CmdReport.ClickEvent() { sEventKey = "Audience/LiveRoom/Quiz/Bohnanza/Recharge" });
             }
             catch (Exception)

@@ -9,7 +9,7 @@ using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdReport;
 using Zenterix.MessageBus.CmdVideo;
 using Zenterix.MessageBus.CmdWatchView;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.Login;
 using Zenterix.WatchFrame.GambleView.Model;
 using MsgBus;

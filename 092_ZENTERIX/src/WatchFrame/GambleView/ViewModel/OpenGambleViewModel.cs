@@ -65,9 +65,9 @@ namespace Zenterix.WatchFrame.GambleView.ViewModel
 
                 //构建请求
                 QueryPackageReq req = new QueryPackageReq();
-                req.tId = MsgBus.CenterInfo.Instance().UserId(false);
-                req.lTopSid = MsgBus.CenterInfo.Instance().lRoomTid;
-                req.lSubSid = MsgBus.CenterInfo.Instance().lRoomSid;
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
+                req.lTopSid = global::MsgBus.CenterInfo.Instance().lRoomTid;
+                req.lSubSid = global::MsgBus.CenterInfo.Instance().lRoomSid;
 
                 TafReq tafReq = new TafReq();
                 tafReq.Pack = WupHelper.MakeupPacket<QueryPackageReq>(req, "gameui", "queryCardPackage");
@@ -158,7 +158,7 @@ namespace Zenterix.WatchFrame.GambleView.ViewModel
             try
             {
                 GetSequenceReq req = new GetSequenceReq();
-                req.tId = MsgBus.CenterInfo.Instance().UserId(false);
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
                 req.iSeqNum = 1;
                 req.iFromType = 9;
                 req.iBusinessType = 3;
@@ -236,9 +236,9 @@ namespace Zenterix.WatchFrame.GambleView.ViewModel
                 }
 
                 BetReq req = new BetReq();
-                req.tId = MsgBus.CenterInfo.Instance().UserId(false);
-                req.lTopSid = MsgBus.CenterInfo.Instance().lRoomTid;
-                req.lSubSid = MsgBus.CenterInfo.Instance().lRoomSid;
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
+                req.lTopSid = global::MsgBus.CenterInfo.Instance().lRoomTid;
+                req.lSubSid = global::MsgBus.CenterInfo.Instance().lRoomSid;
                 req.lPid = GambleViewModel.Instance().PresenterUid;
                 req.sBankerName = GetUserNick();
                 req.iBetAmount = model.BetAmount;

@@ -36,6 +36,9 @@ namespace Zenterix.MessageBus.CmdLogin
             // The TV pane's (090) names.
             LOGIN_SUCC = kLoginTypeSuccessed,
             LOGOUT = kLoginTypeOut,
+            // The quiz pane's (092) names.
+            LoginInSuccess = kLoginTypeSuccessed,
+            LoginOut = kLoginTypeOut,
             // The names the express lottery (180) reads them under.
             LoginSuccess = kLoginTypeSuccessed,
             Logout = kLoginTypeOut

@@ -45,7 +45,11 @@ namespace Zenterix.MessageBus.CmdNet
             // The express lottery (180): both ways at once, http first.
             wx_internet_first = ReqMode_WSAndHttp,
             // The TV pane (090) sends its requests under this name; it asks for no other handling.
-            Tag_Async = ReqMode_Default
+            Tag_Async = ReqMode_Default,
+            // The quiz pane's (092) names; it asks for no other handling.
+            DEFAULT = ReqMode_Default,
+            RMT_SENDONLY_RECVONLY = ReqMode_Default,
+            Cache_Then_Network = ReqMode_Default
         };
 
         /// <summary>

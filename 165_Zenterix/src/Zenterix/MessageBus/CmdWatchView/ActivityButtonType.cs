@@ -25,6 +25,8 @@ namespace Zenterix.MessageBus.CmdWatchView
 		// The express lottery's button (180), after it.
 		ExpressLottery,
 		// The TV pane (090) posts its button under this name.
-		ONTV = kActivityTVView
+		ONTV = kActivityTVView,
+		// The quiz pane (092) posts its button under this name.
+		GambleIcon = kActivityGambleView
 	}
 }
