@@ -33,6 +33,12 @@ namespace Zenterix.MessageBus.CmdLogin
             // The names the boat lotto (179) reads them under.
             NT_LOGIN = kLoginTypeSuccessed,
             NT_UNLOGIN = kLoginTypeOut,
+            // The TV pane's (090) names.
+            LOGIN_SUCC = kLoginTypeSuccessed,
+            LOGOUT = kLoginTypeOut,
+            // The quiz pane's (092) names.
+            LoginInSuccess = kLoginTypeSuccessed,
+            LoginOut = kLoginTypeOut,
             // The names the express lottery (180) and the box pane (057) read them under.
             LoginSuccess = kLoginTypeSuccessed,
             Logout = kLoginTypeOut,
