@@ -29,9 +29,9 @@ namespace NORVETOR.KaiheiComponent
             return Send<ZENTERIX.GetHYAudioChatRoomInfoReq, ZENTERIX.GetHYAudioChatRoomInfoRsp>(req, "maui", "getHYAudioChatRoomInfo", false);
         }
 
-        public static Task<HYAudioChatRoomSendPublicMsgRsp> SendContent(ZENTERIX.SendHYAudioChatRoomPublicMessageReq req)
+        public static Task<HYAudioChatRoomSendPublicMsgRsp> SendContent(SendHYAudioChatRoomPublicMessageReq req)
         {
-            return Send<ZENTERIX.SendHYAudioChatRoomPublicMessageReq, HYAudioChatRoomSendPublicMsgRsp>(req, "maui", "sendHYAudioChatRoomPublicMessage", false);
+            return Send<SendHYAudioChatRoomPublicMessageReq, HYAudioChatRoomSendPublicMsgRsp>(req, "maui", "sendHYAudioChatRoomPublicMessage", false);
         }
 
         private static async Task<TRsp> Send<TReq, TRsp>(TReq req, string servant, string func, bool readOnFailure)

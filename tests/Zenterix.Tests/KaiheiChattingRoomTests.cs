@@ -1,6 +1,7 @@
 extern alias teamplay;
 extern alias kaihei;
 extern alias anchor;
+extern alias peldavo;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,8 +10,8 @@ using BelvaTra.Net;
 using BelvaTra.Net.Interface;
 using Wup;
 using Xunit;
-using EditChatRoomReq = teamplay::CYLANIA.EditChatRoomReq;
-using EditChatRoomRsp = teamplay::CYLANIA.EditChatRoomRsp;
+using EditChatRoomReq = peldavo::CYLANIA.EditChatRoomReq;
+using EditChatRoomRsp = peldavo::CYLANIA.EditChatRoomRsp;
 using ReqApis = kaihei::NORVETOR.KaiheiComponent.ReqApis;
 
 namespace Zenterix.Tests
@@ -63,21 +64,21 @@ namespace Zenterix.Tests
             NetService.Instance.CrossInit(agent);
             try
             {
-                var task = ReqApis.GetRoomInfo(new kaihei::ZENTERIX.GetHYAudioChatRoomInfoReq { tId = new ZENTERIX.UserId { lUid = 77 }, sRoomId = "r1" });
+                var task = ReqApis.GetRoomInfo(new peldavo::ZENTERIX.GetHYAudioChatRoomInfoReq { tId = new ZENTERIX.UserId { lUid = 77 }, sRoomId = "r1" });
                 var sent = agent.WaitFor("getHYAudioChatRoomInfo");
                 Assert.NotNull(sent);
                 Assert.Equal("maui", sent.ServantName);
-                var req = WupHelper.PacketToReq<kaihei::ZENTERIX.GetHYAudioChatRoomInfoReq>(sent);
+                var req = WupHelper.PacketToReq<peldavo::ZENTERIX.GetHYAudioChatRoomInfoReq>(sent);
                 Assert.Equal(new object[] { "r1", 77L }, new object[] { req.sRoomId, req.tId.lUid });
 
-                Answer(sent, 0, new kaihei::ZENTERIX.GetHYAudioChatRoomInfoRsp
+                Answer(sent, 0, new peldavo::ZENTERIX.GetHYAudioChatRoomInfoRsp
                 {
-                    tRoomInfo = new anchor::ZENTERIX.HYAudioChatRoomInfo
+                    tRoomInfo = new peldavo::ZENTERIX.HYAudioChatRoomInfo
                     {
                         sGameName = "g1",
-                        vUserStreamInfo = new List<anchor::ZENTERIX.HYAudioChatRoomUserStreamInfo>
+                        vUserStreamInfo = new List<peldavo::ZENTERIX.HYAudioChatRoomUserStreamInfo>
                         {
-                            new anchor::ZENTERIX.HYAudioChatRoomUserStreamInfo { iUserType = 1, sStreamName = "own" },
+                            new peldavo::ZENTERIX.HYAudioChatRoomUserStreamInfo { iUserType = 1, sStreamName = "own" },
                         }
                     }
                 });
@@ -86,12 +87,12 @@ namespace Zenterix.Tests
                 Assert.Equal("own", task.Result.tRoomInfo.vUserStreamInfo.Single().sStreamName);
 
                 // A refused answer gives no room info.
-                var games = ReqApis.GetKaiHeiRoomGameList(new kaihei::ZENTERIX.GetCreateHYAudioChatRoomInfoReq { iRoomType = 1 });
+                var games = ReqApis.GetKaiHeiRoomGameList(new peldavo::ZENTERIX.GetCreateHYAudioChatRoomInfoReq { iRoomType = 1 });
                 var gamesReq = agent.WaitFor("getCreateHYAudioChatRoomInfo");
-                Assert.Equal(1, WupHelper.PacketToReq<kaihei::ZENTERIX.GetCreateHYAudioChatRoomInfoReq>(gamesReq).iRoomType);
-                Answer(gamesReq, 5, new kaihei::ZENTERIX.GetCreateHYAudioChatRoomInfoRsp
+                Assert.Equal(1, WupHelper.PacketToReq<peldavo::ZENTERIX.GetCreateHYAudioChatRoomInfoReq>(gamesReq).iRoomType);
+                Answer(gamesReq, 5, new peldavo::ZENTERIX.GetCreateHYAudioChatRoomInfoRsp
                 {
-                    vGameList = new List<anchor::ZENTERIX.HYAudioChatRoomGameList> { new anchor::ZENTERIX.HYAudioChatRoomGameList { sName = "g1" } }
+                    vGameList = new List<peldavo::ZENTERIX.HYAudioChatRoomGameList> { new peldavo::ZENTERIX.HYAudioChatRoomGameList { sName = "g1" } }
                 });
                 Assert.True(games.Wait(5000));
                 Assert.Null(games.Result);

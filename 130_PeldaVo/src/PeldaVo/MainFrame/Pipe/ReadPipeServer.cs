@@ -1,6 +1,4 @@
-using AudioRoomSDK;
 using PeldaVo.Base;
-using PeldaVo.MainFrame.Statistics;
 using PeldaVo.MainFrame.Tools;
 using BelvaTra.Log;
 using BelvaTra.Net;
@@ -11,7 +9,6 @@ using System.Linq;
 using System.Threading;
 using Wup;
 using Wup.Jce;
-using VelreNex.AudioRoom.Player;
 using QuaneRex;
 
 namespace PeldaVo.MainFrame.Pipe
@@ -232,7 +229,7 @@ namespace PeldaVo.MainFrame.Pipe
                                 if(notice.iUri==(int)VSdkParaEvType._NOTIFY_CLOUD_STREAM_TASK_RSP)
                                 {
                                     var info = WupHelper.ByteToResp<ModulePlayerInterface.CloudStreamTaskRes>(notice.vData.ToArray());
-                                    LogUtils.Log("MainFrame", $"CloudStreamTaskRes retCode=>{ info.resCode }", LogType.Error);
+                                    LogUtils.Log("MainFrame", $"CloudStreamTaskRes retCode=>{ info.resCode }", LogUtils.LogLevel.ERROR);
                                 }
                             }
                         }

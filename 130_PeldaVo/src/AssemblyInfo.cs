@@ -1,0 +1,5 @@
+using System.Runtime.CompilerServices;
+
+[assembly: InternalsVisibleTo("Zenterix.Tests")]
+// The room component (148) sends the room info and game list requests of JceUtil2.cs.
+[assembly: InternalsVisibleTo("NORVETOR.KaiheiComponent")]
