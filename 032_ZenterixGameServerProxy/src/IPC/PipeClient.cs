@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.IO.Pipes;
 using System.Threading;
 using System.Threading.Tasks;
-using Zenterix.GameServerProxy.Logging;
 using Wup;
 using Wup.Jce;
 
