@@ -19,7 +19,7 @@ using Zenterix.GameAcceleratorProxy.Wzwxq;
 
 namespace Zenterix.GameAcceleratorProxy.ViewModels
 {
-    class MainViewModel : ViewModelBase
+    partial class MainViewModel : ViewModelBase
     {
         public static MainViewModel Instance;
 
