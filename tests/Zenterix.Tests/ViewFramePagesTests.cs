@@ -1,0 +1,89 @@
+extern alias classpage;
+extern alias homepage;
+
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Wup;
+using Xunit;
+using Zenterix.MessageBus;
+using Zenterix.MessageBus.CmdNet;
+using Zenterix.MessageBus.CmdPage.ViewType;
+using ClassViewModel = classpage::Zenterix.ClassContainer.ViewModel.ClassViewModel;
+using GameFixInfo = homepage::ZENTERIX.GameFixInfo;
+using GetAllCategoryGameRsp = homepage::ZENTERIX.GetAllCategoryGameRsp;
+using AllGameMd5Info = homepage::ZENTERIX.AllGameMd5Info;
+using MapGameFixInfo = homepage::ZENTERIX.MapGameFixInfo;
+
+namespace Zenterix.Tests
+{
+    // The pages 076's ViewPage loads from Local: their requests and answers, without their views.
+    public class ViewFramePagesTests
+    {
+        private static List<TafReq> CaptureRequests(out Action<TafReq> old)
+        {
+            var reqs = new List<TafReq>();
+            old = NetImpl.Impl.TafReqAction;
+            NetImpl.Impl.TafReqAction = r => { lock (reqs) reqs.Add(r); };
+            return reqs;
+        }
+
+        private static UniPacket Answer<T>(T rsp)
+        {
+            var pack = new UniPacket();
+            pack.Put("tRsp", rsp);
+            return pack;
+        }
+
+        [Fact]
+        public void ClassPageAsksAllCategoriesAndListsTheAnsweredGames()
+        {
+            var reqs = CaptureRequests(out var old);
+            try
+            {
+                var vm = new ClassViewModel();
+                vm.UpdateClassList();
+                TafReq req;
+                lock (reqs) req = reqs.Single(r => r.Pack.FuncName == "getAllCategoryGame");
+                Assert.Equal("liveui", req.Pack.ServantName);
+
+                var rsp = new GetAllCategoryGameRsp
+                {
+                    tAllGameMd5Info = new AllGameMd5Info
+                    {
+                        tMapGameFixInfo = new MapGameFixInfo
+                        {
+                            mGameFixInfo = new Dictionary<int, GameFixInfo> { { 1, new GameFixInfo { iGameId = 1, sGameFullName = "英雄联盟" } } }
+                        }
+                    }
+                };
+                req.act(Answer(rsp));
+                Assert.Equal("英雄联盟", vm.vCurGameFixInfo.Single().sGameFullName);
+            }
+            finally
+            {
+                NetImpl.Impl.TafReqAction = old;
+            }
+        }
+
+        [Fact]
+        public void ClassPageClickOnAGameOpensItsLives()
+        {
+            var got = new ManualResetEventSlim();
+            GoLives sent = null;
+            Action<object> onGo = o => { sent = o as GoLives; got.Set(); };
+            CommImpl.Impl.Register(typeof(GoLives), onGo);
+            try
+            {
+                new ClassViewModel().ClassCtrlCommand.Execute(new GameFixInfo { iGameId = 7, sGameFullName = "Dota2" });
+                Assert.True(got.Wait(5000));
+                Assert.Equal((7, "Dota2"), (sent.iGameId, sent.GameName));
+            }
+            finally
+            {
+                CommImpl.Impl.Unregister(typeof(GoLives), onGo);
+            }
+        }
+    }
+}
