@@ -1,5 +1,6 @@
 extern alias classpage;
 extern alias homepage;
+extern alias searchpage;
 
 using System;
 using System.Collections.Generic;
@@ -15,6 +16,7 @@ using GameFixInfo = homepage::ZENTERIX.GameFixInfo;
 using GetAllCategoryGameRsp = homepage::ZENTERIX.GetAllCategoryGameRsp;
 using AllGameMd5Info = homepage::ZENTERIX.AllGameMd5Info;
 using MapGameFixInfo = homepage::ZENTERIX.MapGameFixInfo;
+using SearchViewModel = searchpage::Zenterix.ViewFrame.SearchPage.ViewModel.SearchViewModel;
 
 namespace Zenterix.Tests
 {
@@ -83,6 +85,45 @@ namespace Zenterix.Tests
             finally
             {
                 CommImpl.Impl.Unregister(typeof(GoLives), onGo);
+            }
+        }
+    
+        [Fact]
+        public void SearchPageSearchesTheKeyOfGoSearchAndShowsMoreLivesOnDemand()
+        {
+            var reqs = CaptureRequests(out var old);
+            try
+            {
+                var vm = new SearchViewModel();
+                var reset = new ManualResetEventSlim();
+                vm.ResetTabAction = () => reset.Set();
+                CommImpl.Impl.PostMessage(new GoSearch { sSearchKey = "dota" });
+
+                TafReq req = null;
+                for (int i = 0; i < 250 && req == null; i++)
+                {
+                    Thread.Sleep(20);
+                    lock (reqs) req = reqs.FirstOrDefault(r => r.Pack.FuncName == "getResultByKeyWord");
+                }
+                Assert.NotNull(req);
+                Assert.Equal("dota", WupHelper.PacketToReq<ZENTERIX.GetResultByKeyWordReq>(req.Pack).sKeyWord);
+
+                var rsp = new ZENTERIX.GetResultByKeyWordRsp { vSubChannelInfo = Enumerable.Range(0, 30).Select(n => new ZENTERIX.LiveChannelInfo { lSid = n }).ToList() };
+                req.act(Answer(rsp));
+                Assert.True(reset.Wait(5000));
+                Assert.Equal(24, vm.vSubChannelInfo.Count);
+                vm.IncreaseLiveData();
+                Assert.Equal(30, vm.vSubChannelInfo.Count);
+
+                vm.SearchPresenterList(2);
+                TafReq page;
+                lock (reqs) page = reqs.Single(r => r.Pack.FuncName == "getPresenterPageInfo");
+                var pageReq = WupHelper.PacketToReq<ZENTERIX.GetPresenterPageInfoReq>(page.Pack);
+                Assert.Equal((2, "dota"), (pageReq.iPageNum, pageReq.sCacheId));
+            }
+            finally
+            {
+                NetImpl.Impl.TafReqAction = old;
             }
         }
     }

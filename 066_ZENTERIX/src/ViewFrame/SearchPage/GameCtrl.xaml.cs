@@ -32,7 +32,7 @@ namespace Zenterix.ViewFrame.SearchPage
                     return;
                 // Exceptions from this call are swallowed, so a failed navigation leaves the tile
                 // unchanged.
-                MsgBus.CenterInfo.Instance().CommLives(g.iGameId, g.sGameName);
+                global::MsgBus.CenterInfo.Instance().CommLives(g.iGameId, g.sGameName);
             }
             catch (Exception) { }
         }
