@@ -1,6 +1,7 @@
 extern alias classpage;
 extern alias homepage;
 extern alias searchpage;
+extern alias subscribe;
 
 using System;
 using System.Collections.Generic;
@@ -17,6 +18,7 @@ using GetAllCategoryGameRsp = homepage::ZENTERIX.GetAllCategoryGameRsp;
 using AllGameMd5Info = homepage::ZENTERIX.AllGameMd5Info;
 using MapGameFixInfo = homepage::ZENTERIX.MapGameFixInfo;
 using SearchViewModel = searchpage::Zenterix.ViewFrame.SearchPage.ViewModel.SearchViewModel;
+using SubscribeViewModel = subscribe::Zenterix.Subscribe.ViewModel.SubscribeViewModel;
 
 namespace Zenterix.Tests
 {
@@ -123,6 +125,33 @@ namespace Zenterix.Tests
             }
             finally
             {
+                NetImpl.Impl.TafReqAction = old;
+            }
+        }
+    
+        [Fact]
+        public void SubscribePageAsksTheFollowListAndCountsTheLiving()
+        {
+            var reqs = CaptureRequests(out var old);
+            bool logined = global::MsgBus.CenterInfo.Instance().bLogined;
+            try
+            {
+                global::MsgBus.CenterInfo.Instance().bLogined = true;
+                var vm = SubscribeViewModel.Instance();
+                vm.UpdateSubscribe2();
+                TafReq req;
+                lock (reqs) req = reqs.Last(r => r.Pack.FuncName == "getSubscribeToUserList");
+                Assert.Equal("huyauserui", req.Pack.ServantName);
+
+                var living = new ZENTERIX.SubscriberStat { bLiving = true, tLive = new ZENTERIX.GameLiveInfo { sNick = "a" } };
+                var rsp = new ZENTERIX.SubscribeToUserListRsp { vSubscribers = new List<ZENTERIX.SubscriberStat> { living } };
+                req.act2(Answer(rsp), false);
+                Assert.True(vm.bHasSubscribe);
+                Assert.Equal("我订阅的有1个主播正在直播", vm.sLivingTip);
+            }
+            finally
+            {
+                global::MsgBus.CenterInfo.Instance().bLogined = logined;
                 NetImpl.Impl.TafReqAction = old;
             }
         }

@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Zenterix.Subscribe.ViewModel;
+using BelvaTra.UILibrary.UI;
 using Zenterix.Subscribe.Ui;
 
 namespace Zenterix.Subscribe.Layout

@@ -236,7 +236,7 @@ namespace Zenterix.Subscribe.ViewModel
                     return;
                 }
 
-                bool bRefresh = Convert.ToBoolean(param);
+                bool bRefresh = System.Convert.ToBoolean(param);
                 int iCount = 0;
                 // The full list is rebuilt in place on this thread. When tag 0 is selected,
                 // vSubscribe is this same collection.
@@ -451,8 +451,8 @@ namespace Zenterix.Subscribe.ViewModel
                         {
                             try
                             {
-                                var data = new MsgBus.LocalComm.CommActivity();
-                                data.iActivityType = MsgBus.LocalComm.CommActivity.ActivityType.CAT_SUBSCRIBE;
+                                var data = new global::MsgBus.LocalComm.CommActivity();
+                                data.iActivityType = global::MsgBus.LocalComm.CommActivity.ActivityType.CAT_SUBSCRIBE;
                                 LocalCommImpl.Instance().PostMessage(LocalCommDefine.LCD_ACTIVITY, data);
                             }
                             catch (Exception)

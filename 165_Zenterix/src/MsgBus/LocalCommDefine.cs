@@ -46,6 +46,9 @@ namespace MsgBus
 		WM_PROP_OPENSUPERFANS = kOpenActivateSuperFansWin,
 		WM_PROP_SUPPORT_SPEED = kAddMoreListener + 2,
 		// Posted by the express lottery (180) when a payment asks for a bound phone; nothing handles it.
-		ShowPayBindPhone = kAddMoreListener + 3
+		ShowPayBindPhone = kAddMoreListener + 3,
+		// The subscribe page (063): its activity notice, and the login it asks for on answer code 929 (nothing handles it).
+		LCD_ACTIVITY = kCommActivity,
+		LCD_LOGIN = kAddMoreListener + 4
 	}
 }

@@ -22,7 +22,9 @@ namespace MsgBus.LocalComm
             kActivityGoMatchRoom = 202,
             kActivityGoAnchor = 301,
             kActivityGoJiaoYou = 302,
-            kActivityGoJiaoYouPresenter = 303
+            kActivityGoJiaoYouPresenter = 303,
+            // The subscribe page's (063) name for it.
+            CAT_SUBSCRIBE = kActivityGoPageSubscribe
         }
         public ActivityType iActivityType { get; set; }
 

@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// The tests reach SubscribeViewModel.Instance(), which is internal.
+[assembly: InternalsVisibleTo("Zenterix.Tests")]
