@@ -15,7 +15,8 @@ namespace Zenterix.HistoryRecord
         }
         public static Page CreateFrame()
         {
-            return new HistoryPage();
+            // HistoryPage is a UserControl; the frame takes a Page.
+            return new Page() { Content = new HistoryPage() };
         }
         /// <summary>
         /// Each call builds a new navigation-bar panel; callers hosting it in several places get

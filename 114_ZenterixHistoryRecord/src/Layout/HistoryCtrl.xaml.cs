@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
 using Zenterix.MessageBus.CmdWin;
-using Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdReport;
 using MsgBus.LocalComm;
 using System.Windows.Controls.Primitives;

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Zenterix.MessageBus.CmdReport;
-using Zenterix.MessageBus.CommImpl;
 
 namespace Zenterix.HistoryRecord.Layout
 {

@@ -2,13 +2,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using MsgBus.LocalComm;
-using Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdReport;
 
 using GalaSoft.MvvmLight.Threading;
 using GalaSoft.MvvmLight;
 
-using Zenterix.Converter.Common;
 
 namespace Zenterix.HistoryRecord.Ui
 {

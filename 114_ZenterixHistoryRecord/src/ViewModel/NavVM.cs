@@ -9,9 +9,7 @@ using GalaSoft.MvvmLight.Command;
 using Zenterix.HistoryRecord.Model;
 using Zenterix.HistoryRecord;
 using Zenterix.Converter.Utility;
-using Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdReport;
-using Zenterix.MessageBus.MiniPubBus;
 
 namespace Zenterix.HistoryRecord.ViewModel
 {
@@ -228,7 +226,7 @@ namespace Zenterix.HistoryRecord.ViewModel
                                 }
                                 // Switches to the clicked channel, then reports the click from the
                                 // side list.
-                                MsgBus.CenterInfo.Instance().SwitchRoom(item.lPid, item.lTid, item.lSid, "");
+                                global::MsgBus.CenterInfo.Instance().SwitchRoom(item.lPid, item.lTid, item.lSid, "");
                                 Zenterix.MessageBus.CommImpl.Impl.PostMessage(new ClickEvent() { sEventKey = "Audience/LeftColumn/History/Anchor" });
                             }
                             catch (Exception ex) { }
@@ -246,10 +244,10 @@ namespace Zenterix.HistoryRecord.ViewModel
                         {
                             try
                             {
-                                MsgBus.LocalComm.CommActivity msg = new MsgBus.LocalComm.CommActivity { iActivityType = MsgBus.LocalComm.CommActivity.ActivityType.OpenHistoryPage };
+                                global::MsgBus.LocalComm.CommActivity msg = new global::MsgBus.LocalComm.CommActivity { iActivityType = global::MsgBus.LocalComm.CommActivity.ActivityType.kActivityGoPageHistory };
                                 // Opening the history page goes through the local bus rather than
                                 // by direct navigation.
-                                MsgBus.LocalCommImpl.Instance().PostMessage(MsgBus.LocalCommDefine.OnActivity, msg);
+                                global::MsgBus.LocalCommImpl.Instance().PostMessage(global::MsgBus.LocalCommDefine.kCommActivity, msg);
 
                                 Zenterix.MessageBus.CommImpl.Impl.PostMessage(new ClickEvent() { sEventKey = "Audience/LeftColumn/History/AllHistory" });
                             }
