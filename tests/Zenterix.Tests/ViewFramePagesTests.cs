@@ -2,8 +2,11 @@ extern alias classpage;
 extern alias homepage;
 extern alias searchpage;
 extern alias subscribe;
+extern alias history;
 
 using System;
+using System.Collections.ObjectModel;
+using System.IO;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
@@ -19,6 +22,9 @@ using AllGameMd5Info = homepage::ZENTERIX.AllGameMd5Info;
 using MapGameFixInfo = homepage::ZENTERIX.MapGameFixInfo;
 using SearchViewModel = searchpage::Zenterix.ViewFrame.SearchPage.ViewModel.SearchViewModel;
 using SubscribeViewModel = subscribe::Zenterix.Subscribe.ViewModel.SubscribeViewModel;
+using history::Zenterix.HistoryRecord.TafLocal;
+using XmlFunc = history::Zenterix.HistoryRecord.ViewModel.XmlFunc;
+using Record = history::Zenterix.HistoryRecord.TafLocal.Record;
 
 namespace Zenterix.Tests
 {
@@ -153,6 +159,27 @@ namespace Zenterix.Tests
             {
                 global::MsgBus.CenterInfo.Instance().bLogined = logined;
                 NetImpl.Impl.TafReqAction = old;
+            }
+        }
+    
+        [Fact]
+        public void HistoryRecordsAreKeptInTheirFileAndReadBack()
+        {
+            string old = XmlFunc.sXmlUri;
+            XmlFunc.sXmlUri = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "LocalHistoryRecord.xml");
+            try
+            {
+                var day = new DayRecord { sDate = "d", vRecords = new ObservableCollection<RecordItem> { new RecordItem { lPid = 5, sPresenter = "p", sLiveDesc = "", sGameName = "", sAvatarUri = "" } } };
+                var record = new Record { vUserRecords = new Dictionary<long, UserRecord> { { 9, new UserRecord { lUid = 9, vDayRecords = new ObservableCollection<DayRecord> { day } } } } };
+                XmlFunc.WriteRecord(record);
+
+                Record read = null;
+                XmlFunc.InitRecord(ref read);
+                Assert.Equal(5, read.vUserRecords[9].vDayRecords.Single().vRecords.Single().lPid);
+            }
+            finally
+            {
+                XmlFunc.sXmlUri = old;
             }
         }
     }
