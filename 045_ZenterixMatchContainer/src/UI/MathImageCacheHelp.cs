@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using System.Windows.Media.Animation;
-using System.Runtime.Remoting.Messaging;
 using System.Security.Cryptography;
 using System.Threading;
 using GalaSoft.MvvmLight.Threading;

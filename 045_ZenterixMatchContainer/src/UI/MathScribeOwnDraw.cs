@@ -1,5 +1,4 @@
 using Zenterix.MatchContainer.ViewModel;
-using Zenterix.MatchContainer.Util;
 
 using System;
 using System.Collections.Generic;
@@ -477,7 +476,7 @@ namespace Zenterix.MatchContainer.UI
             Rect hjTxtRect = new Rect(rtDraw.Left + _curWidth - 80, rtDraw.Y + 15, 70, 15);
             DrawText(ref dc, "直播间>", hjTxtRect, hjTxt, 12, false, 0, false);
 
-            if (data.eItemType == CompetitionViewModel.ScheduleItemType.TVT)
+            if (data.eItemType == CompetitionViewModel.ScheduleItemType.kIsVs)
             {
                 //左侧队伍
                 Rect imgRectA = new Rect(rtDraw.X + 30, rtDraw.Y + 60, 60, 60);

@@ -482,7 +482,7 @@ namespace Zenterix.MatchContainer.ViewModel
                        if (itemInfo == null)
                            return;
 
-                       MsgBus.CenterInfo.Instance().SwitchRoom(itemInfo.lPresenterId, itemInfo.lChannelId, itemInfo.lSubChannelId, "");
+                       global::MsgBus.CenterInfo.Instance().SwitchRoom(itemInfo.lPresenterId, itemInfo.lChannelId, itemInfo.lSubChannelId, "");
                        Zenterix.MessageBus.CommImpl.Impl.PostMessage(new ClickEvent() { sEventKey = ("Audience/Match/AllMatch/List") });
                    }));
             }
@@ -1207,7 +1207,7 @@ namespace Zenterix.MatchContainer.ViewModel
                 if ( lPid <= 0)
                     return;
 
-                MsgBus.CenterInfo.Instance().SwitchRoom(lPid, 0, 0, "");
+                global::MsgBus.CenterInfo.Instance().SwitchRoom(lPid, 0, 0, "");
             }
             catch
             { }
