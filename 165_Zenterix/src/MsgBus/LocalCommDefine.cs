@@ -56,6 +56,9 @@ namespace MsgBus
 		OpenFansCrad2 = WM_PROP_SUPPORT_SPEED,
 		// The quiz pane (092): posted after its open-round window closes (nothing handles it), and its recharge.
 		HYNOTIFY_SHOW_GAMBLE = kAddMoreListener + 4,
-		OpenRecharge = kOpenRechargeWin
+		OpenRecharge = kOpenRechargeWin,
+		// The subscribe page (063): its activity notice, and the login it asks for on answer code 929 (nothing handles it).
+		LCD_ACTIVITY = kCommActivity,
+		LCD_LOGIN = kAddMoreListener + 5
 	}
 }
