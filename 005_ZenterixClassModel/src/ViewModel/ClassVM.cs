@@ -76,7 +76,7 @@ namespace Zenterix.ClassModel.ViewModel
         /// <summary>
         /// 游戏分类列表
         /// </summary>
-        private ZENTERIX.GetAllCategoryGameRsp categoryGameRsp = null;
+        private GetAllCategoryGameRsp categoryGameRsp = null;
         /// <summary>
         /// 分类Id
         /// </summary>

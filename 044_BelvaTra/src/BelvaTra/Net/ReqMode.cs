@@ -21,5 +21,7 @@ namespace BelvaTra.Net
         TARS_FUNCTIONCALL_MODE = Default,
         REQUEST_ALLOW_CACHE = Default,
         RT_SYNC_RSP = Default,
+        NETIMPL = Default,
+        Silent = Default,
     }
 }
