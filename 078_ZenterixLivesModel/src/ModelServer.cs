@@ -1,4 +1,3 @@
-using BelvaTra.Logger;
 using BelvaTra.Dispatcher;
 using BelvaTra.Config;
 using BelvaTra.NetServer;
