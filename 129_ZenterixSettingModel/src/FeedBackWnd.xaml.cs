@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Input;
-using BelvaTra.Kit.Config;
+using static BelvaTra.Kit.Config;
 using BelvaTra.Login;
 using BelvaTra.Report;
 using Zenterix.SettingModel.ViewModel;
