@@ -1,6 +1,7 @@
 namespace Zenterix.NaviBar.Views
 {
     using BelvaTra.Report;
+    using BelvaTra.Utility;
     using Zenterix.MsgBus;
     using Zenterix.NaviBar.UI;
     using Zenterix.NaviBar.ViewModel;

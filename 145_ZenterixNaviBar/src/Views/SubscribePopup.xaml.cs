@@ -1,6 +1,7 @@
 namespace Zenterix.NaviBar.Views
 {
     using BelvaTra;
+    using BelvaTra.Utility;
     using Zenterix.MsgBus;
     using Zenterix.NaviBar.ViewModel;
     using System;

@@ -2,6 +2,7 @@ namespace Zenterix.NaviBar.Views
 {
     using BelvaTra;
     using BelvaTra.Report;
+    using BelvaTra.Utility;
     using Zenterix.MsgBus;
     using Zenterix.NaviBar.ViewModel;
     using System;
