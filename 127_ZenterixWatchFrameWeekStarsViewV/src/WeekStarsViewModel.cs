@@ -779,7 +779,7 @@ namespace Zenterix.WatchFrame.WeekStarsView.ViewModel
                 }
                 lastReqGameCurWeekStarPropsIds = curTickCount;
                 ZENTERIX.WeekStarPropsIdsReq reqData = new ZENTERIX.WeekStarPropsIdsReq();
-                reqData.tUserId = MsgBus.CenterInfo.Instance().UserId();
+                reqData.tUserId = global::MsgBus.CenterInfo.Instance().UserId();
                 reqData.iWeekStarType = 2;
                 reqData.iGameID = 0;
                 TafReq req = new TafReq();
@@ -840,7 +840,7 @@ namespace Zenterix.WatchFrame.WeekStarsView.ViewModel
                 }
                 lastReqYuleCurWeekStarPropsIds = curTickCount;
                 ZENTERIX.WeekStarPropsIdsReq reqData = new ZENTERIX.WeekStarPropsIdsReq();
-                reqData.tUserId = MsgBus.CenterInfo.Instance().UserId();
+                reqData.tUserId = global::MsgBus.CenterInfo.Instance().UserId();
                 reqData.iWeekStarType = 3;
                 reqData.iGameID = 0;
                 TafReq req = new TafReq();
@@ -896,7 +896,7 @@ namespace Zenterix.WatchFrame.WeekStarsView.ViewModel
                 }
                 lastReqLastGamePropsDetail = curTickCount;
                 ZENTERIX.WeekStarPropsReq reqData = new ZENTERIX.WeekStarPropsReq();
-                reqData.tUserId = MsgBus.CenterInfo.Instance().UserId();
+                reqData.tUserId = global::MsgBus.CenterInfo.Instance().UserId();
                 reqData.iWeekStarType = 2;
                 reqData.iWeekDelta = -1;
                 TafReq req = new TafReq();
@@ -933,7 +933,7 @@ namespace Zenterix.WatchFrame.WeekStarsView.ViewModel
                                             tmpImage.BeginInit();
                                             tmpImage.UriSource = new System.Uri(sFaceURL);
                                             tmpImage.EndInit();
-                                            data.sImage = tmpImage;
+                                            data.sImage = sFaceURL;
                                         }
                                         data.lPid = rsp.vStartProps.ElementAt(i).vTopNPresenterItem.ElementAt(0).lPId;
                                         data.iCount = rsp.vStartProps.ElementAt(i).vTopNPresenterItem.ElementAt(0).iPropsNum;
@@ -979,7 +979,7 @@ namespace Zenterix.WatchFrame.WeekStarsView.ViewModel
                 }
                 lastReqLastYulePropsDetail = curTickCount;
                 ZENTERIX.WeekStarPropsReq reqData = new ZENTERIX.WeekStarPropsReq();
-                reqData.tUserId = MsgBus.CenterInfo.Instance().UserId();
+                reqData.tUserId = global::MsgBus.CenterInfo.Instance().UserId();
                 reqData.iWeekStarType = 3;
                 reqData.iWeekDelta = -1;
                 TafReq req = new TafReq();
@@ -1013,7 +1013,7 @@ namespace Zenterix.WatchFrame.WeekStarsView.ViewModel
                                             tmpImage.BeginInit();
                                             tmpImage.UriSource = new System.Uri(sFaceURL);
                                             tmpImage.EndInit();
-                                            data.sImage = tmpImage;
+                                            data.sImage = sFaceURL;
                                         }
                                         data.iCount = rsp.vStartProps.ElementAt(i).vTopNPresenterItem.ElementAt(0).iPropsNum;
                                         data.lPid = rsp.vStartProps.ElementAt(i).vTopNPresenterItem.ElementAt(0).lPId;
@@ -1065,7 +1065,7 @@ namespace Zenterix.WatchFrame.WeekStarsView.ViewModel
                 }
                 lastReqCurGamePropsDetail = curTickCount;
                 ZENTERIX.WeekStarPropsReq reqData = new ZENTERIX.WeekStarPropsReq();
-                reqData.tUserId = MsgBus.CenterInfo.Instance().UserId();
+                reqData.tUserId = global::MsgBus.CenterInfo.Instance().UserId();
                 reqData.iWeekStarType = 2;
                 reqData.iWeekDelta = 0;
                 TafReq req = new TafReq();
@@ -1112,7 +1112,7 @@ namespace Zenterix.WatchFrame.WeekStarsView.ViewModel
                                                 tmpImage.BeginInit();
                                                 tmpImage.UriSource = new System.Uri(sFaceURL);
                                                 tmpImage.EndInit();
-                                                anchor.sImage = tmpImage;
+                                                anchor.sImage = sFaceURL;
                                             }
                                         }
                                         else
@@ -1179,7 +1179,7 @@ namespace Zenterix.WatchFrame.WeekStarsView.ViewModel
                 }
                 lastReqCurYulePropsDetail = curTickCount;
                 ZENTERIX.WeekStarPropsReq reqData = new ZENTERIX.WeekStarPropsReq();
-                reqData.tUserId = MsgBus.CenterInfo.Instance().UserId();
+                reqData.tUserId = global::MsgBus.CenterInfo.Instance().UserId();
                 reqData.iWeekStarType = 3;
                 reqData.iWeekDelta = 0;
                 TafReq req = new TafReq();
@@ -1219,7 +1219,7 @@ namespace Zenterix.WatchFrame.WeekStarsView.ViewModel
                                                 tmpImage.BeginInit();
                                                 tmpImage.UriSource = new System.Uri(sFaceURL);
                                                 tmpImage.EndInit();
-                                                anchor.sImage = tmpImage;
+                                                anchor.sImage = sFaceURL;
                                             }
                                         }
                                         else
@@ -1280,7 +1280,7 @@ namespace Zenterix.WatchFrame.WeekStarsView.ViewModel
                     return;
                 }
                 ZENTERIX.PrensenterRankingReq reqData = new ZENTERIX.PrensenterRankingReq();
-                reqData.tUserId = MsgBus.CenterInfo.Instance().UserId();
+                reqData.tUserId = global::MsgBus.CenterInfo.Instance().UserId();
                 reqData.lPresenterId = Zenterix.MessageBus.NetImpl.Impl.tafRegister.lPid;
                 reqData.lPropsId = propId;
                 reqData.iWeekStarType = 2;
@@ -1329,7 +1329,7 @@ namespace Zenterix.WatchFrame.WeekStarsView.ViewModel
                     return;
                 }
                 ZENTERIX.PrensenterRankingReq reqData = new ZENTERIX.PrensenterRankingReq();
-                reqData.tUserId = MsgBus.CenterInfo.Instance().UserId();
+                reqData.tUserId = global::MsgBus.CenterInfo.Instance().UserId();
                 reqData.lPresenterId = Zenterix.MessageBus.NetImpl.Impl.tafRegister.lPid;
                 reqData.lPropsId = propId;
                 reqData.iWeekStarType = 3;
@@ -1366,7 +1366,7 @@ namespace Zenterix.WatchFrame.WeekStarsView.ViewModel
         {
             try
             {
-                Window mainWindow = MsgBus.CenterInfo.Instance().toolWindow;
+                Window mainWindow = global::MsgBus.CenterInfo.Instance().toolWindow;
                 if (mainWindow != null)
                 {
                     return mainWindow;
@@ -1576,14 +1576,14 @@ namespace Zenterix.WatchFrame.WeekStarsView.ViewModel
                 {
                     return;
                 }
-                if (lJmpPid > 0 && lJmpPid == MsgBus.CenterInfo.Instance().lRoomPid)
+                if (lJmpPid > 0 && lJmpPid == global::MsgBus.CenterInfo.Instance().lRoomPid)
                 {
                     return;
                 }
                 // Closes the window and stops the refresh before leaving the room, so no refresh
                 // is left running against the room being left.
                 CleanState();
-                MsgBus.CenterInfo.Instance().SwitchRoom(lJmpPid, lJmpTid, lJmpSid);
+                global::MsgBus.CenterInfo.Instance().SwitchRoom(lJmpPid, lJmpTid, lJmpSid);
             }
             catch (Exception ex)
             {

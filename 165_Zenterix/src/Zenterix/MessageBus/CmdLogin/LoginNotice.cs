@@ -35,7 +35,10 @@ namespace Zenterix.MessageBus.CmdLogin
             NT_UNLOGIN = kLoginTypeOut,
             // The names the express lottery (180) reads them under.
             LoginSuccess = kLoginTypeSuccessed,
-            Logout = kLoginTypeOut
+            Logout = kLoginTypeOut,
+            // The week-star view model's (127) names.
+            SSUCCESS = kLoginTypeSuccessed,
+            LOGGINGOUT = kLoginTypeOut
         }
 
         /// <summary>

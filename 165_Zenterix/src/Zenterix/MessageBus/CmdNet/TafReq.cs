@@ -43,7 +43,9 @@ namespace Zenterix.MessageBus.CmdNet
             // The boat lotto (179) sends its requests under this name; it asks for no other handling.
             ER_Notify = ReqMode_Default,
             // The express lottery (180): both ways at once, http first.
-            wx_internet_first = ReqMode_WSAndHttp
+            wx_internet_first = ReqMode_WSAndHttp,
+            // The week-star view model (127): its answers go to the request's act.
+            FUNC_RESP = ReqMode_Default
         };
 
         /// <summary>
