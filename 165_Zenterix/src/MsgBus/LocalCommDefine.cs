@@ -43,22 +43,22 @@ namespace MsgBus
 		OpenSuperFansWnd = kOpenActivateSuperFansWin,
 		LM_MSG_OPEN_OR_RENEW_SUPER_FANS = kOpenActivateSuperFansWin,
 		// Posted by the boat lotto (179) to open the IM window; it follows the last value.
-		HOTKEY_ACTION_OPEN_IM = kAddMoreListener + 1,
+		HOTKEY_ACTION_OPEN_IM = LCID_AppId_Errno + 1,
 		// The prop panel (102): the super-fans window it asks for, and the answer code 26 it passes on (nothing handles it).
 		WM_PROP_OPENSUPERFANS = kOpenActivateSuperFansWin,
-		WM_PROP_SUPPORT_SPEED = kAddMoreListener + 2,
+		WM_PROP_SUPPORT_SPEED = LCID_AppId_Errno + 2,
 		// Posted by the express lottery (180) when a payment asks for a bound phone; nothing handles it.
-		ShowPayBindPhone = kAddMoreListener + 3,
+		ShowPayBindPhone = LCID_AppId_Errno + 3,
 		// The TV pane (090): its recharge, super-fans (buy or renew) and answer-code-26 posts, as 102 names them.
 		MODULE_DO_NAV_PAY = kOpenRechargeWin,
 		ToBuySuperFans = kOpenActivateSuperFansWin,
 		COMM_REQ_UPDATE_SFAN_INFO = kOpenActivateSuperFansWin,
 		OpenFansCrad2 = WM_PROP_SUPPORT_SPEED,
 		// The quiz pane (092): posted after its open-round window closes (nothing handles it), and its recharge.
-		HYNOTIFY_SHOW_GAMBLE = kAddMoreListener + 4,
+		HYNOTIFY_SHOW_GAMBLE = LCID_AppId_Errno + 4,
 		OpenRecharge = kOpenRechargeWin,
 		// The subscribe page (063): its activity notice, and the login it asks for on answer code 929 (nothing handles it).
 		LCD_ACTIVITY = kCommActivity,
-		LCD_LOGIN = kAddMoreListener + 5
+		LCD_LOGIN = LCID_AppId_Errno + 5
 	}
 }

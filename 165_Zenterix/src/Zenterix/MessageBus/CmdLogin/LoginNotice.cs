@@ -43,7 +43,10 @@ namespace Zenterix.MessageBus.CmdLogin
             LoginSuccess = kLoginTypeSuccessed,
             Logout = kLoginTypeOut,
             // The box pane (057) reads the logout as FromServerLogout.
-            FromServerLogout = kLoginTypeOut
+            FromServerLogout = kLoginTypeOut,
+            // The week-star view model's (127) names.
+            SSUCCESS = kLoginTypeSuccessed,
+            LOGGINGOUT = kLoginTypeOut
         }
 
         /// <summary>

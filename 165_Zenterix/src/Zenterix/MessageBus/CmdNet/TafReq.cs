@@ -51,7 +51,9 @@ namespace Zenterix.MessageBus.CmdNet
             // The quiz pane's (092) names; it asks for no other handling.
             DEFAULT = ReqMode_Default,
             RMT_SENDONLY_RECVONLY = ReqMode_Default,
-            Cache_Then_Network = ReqMode_Default
+            Cache_Then_Network = ReqMode_Default,
+            // The week-star view model (127): its answers go to the request's act.
+            FUNC_RESP = ReqMode_Default
         };
 
         /// <summary>
