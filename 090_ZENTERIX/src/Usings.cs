@@ -7,9 +7,10 @@ global using Model = Zenterix.RoomExtra.TVView.Model;
 global using CmdWin = Zenterix.MessageBus.CmdWin;
 global using CmdLogin = Zenterix.MessageBus.CmdLogin;
 global using CmdReport = Zenterix.MessageBus.CmdReport;
-// Structs that referenced parts compile (140: BadgeInfo, which 026's badge notice names; 147: the badge
+// Structs that referenced parts compile (140: BadgeInfo and 026's badge notice; 147: the badge
 // and fans score requests); the rest of both stays out of sight, as their other ZENTERIX types clash with 139's.
 global using BadgeInfo = chatview::ZENTERIX.BadgeInfo;
+global using BadgeScoreChanged = chatview::ZENTERIX.BadgeScoreChanged;
 global using FansScoreUpReq = roomrank::ZENTERIX.FansScoreUpReq;
 global using FansScoreUpRsp = roomrank::ZENTERIX.FansScoreUpRsp;
 global using BadgeItemReq = roomrank::ZENTERIX.BadgeItemReq;
