@@ -5,7 +5,7 @@ using Wup.Jce;
 using Xunit;
 using Zenterix.Converter.Interface;
 using BadgeInfo = chatview::ZENTERIX.BadgeInfo;
-using BadgeScoreChanged = fansview::ZENTERIX.BadgeScoreChanged;
+using BadgeScoreChanged = chatview::ZENTERIX.BadgeScoreChanged;
 using FansImpl = fansview::Zenterix.WatchFrame.FansView.FansImpl;
 using FansViewModel = fansview::Zenterix.WatchFrame.FansView.ViewModel.FansViewModel;
 
