@@ -117,9 +117,9 @@ namespace NORVETOR.WatchWithChattingComponent
 			}
 			return rsp;
 		}
-		public static async Task<ZENTERIX.SendHYAudioChatRoomPublicMessageRsp> SendContent(ZENTERIX.SendHYAudioChatRoomPublicMessageReq req)
+		public static async Task<SendHYAudioChatRoomPublicMessageRsp> SendContent(SendHYAudioChatRoomPublicMessageReq req)
 		{
-			ZENTERIX.SendHYAudioChatRoomPublicMessageRsp rsp = null;
+			SendHYAudioChatRoomPublicMessageRsp rsp = null;
 			try
 			{
 				TafReq reqCmd = new TafReq();
@@ -140,7 +140,7 @@ namespace NORVETOR.WatchWithChattingComponent
 				}
 				else
 				{
-					rsp = WupHelper.PacketToResp<ZENTERIX.SendHYAudioChatRoomPublicMessageRsp>(o.rspPack);
+					rsp = WupHelper.PacketToResp<SendHYAudioChatRoomPublicMessageRsp>(o.rspPack);
 				}
 			}
 			catch

@@ -489,7 +489,7 @@ namespace NORVETOR.WatchWithChattingComponent
                 // marshalled back to the UI thread.
                 Thread thread = new Thread(() =>
                 {
-                    var rsp = obj.rspPack.PacketToResp<GetLivingInfoRsp>();
+                    var rsp = WupHelper.PacketToResp<GetLivingInfoRsp>(obj.rspPack);
                     if (rsp is null)
                     {
                         LogUtils.Error("WatchWithChattingCom", $"getPcRecListByGame error, rsp == null");
@@ -711,7 +711,7 @@ namespace NORVETOR.WatchWithChattingComponent
                     }
 
                     // A failed decode only makes the logged message empty, because of rsp?.
-                    var rsp = tafRsp.rspPack.PacketToResp<BrocastToChatRoomRsp>();
+                    var rsp = WupHelper.PacketToResp<BrocastToChatRoomRsp>(tafRsp.rspPack);
                     LogUtils.Log("WatchWithChattingCom",
                         $"Broadcast retCode=>{tafRsp.retCode}; roomid=>{req.sRoomId}; uid=>{req.tId.lUid}; message=>{rsp?.sMessage}");
                 };
@@ -756,7 +756,7 @@ namespace NORVETOR.WatchWithChattingComponent
                         return;
                     }
 
-                    var rsp = tafRsp.rspPack.PacketToResp<UnicastToChatRoomMemberRsp>();
+                    var rsp = WupHelper.PacketToResp<UnicastToChatRoomMemberRsp>(tafRsp.rspPack);
                     LogUtils.Log("WatchWithChattingCom",
                         $"Unicast retCode=>{tafRsp.retCode}; roomid=>{req.sRoomId}; uid=>{req.tId.lUid}; message=>{rsp?.sMessage}");
                 };

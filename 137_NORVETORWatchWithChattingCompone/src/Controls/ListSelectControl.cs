@@ -1,5 +1,4 @@
 using BelvaTra.UI.Controls.Buttons;
-using BelvaTra.UI.Controls.Texts;
 using System;
 using System.Windows;
 using System.Windows.Controls;

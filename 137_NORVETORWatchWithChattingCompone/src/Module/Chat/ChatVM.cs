@@ -248,7 +248,7 @@ namespace NORVETOR.WatchWithChattingComponent.Module.Chat
         {
             try
             {
-                var rsp = WupHelper.ByteToResp<ZENTERIX.HYAudioChatRoomPublicMessageNotice>(packetBytes.ToArray());
+                var rsp = WupHelper.ByteToResp<HYAudioChatRoomPublicMessageNotice>(packetBytes.ToArray());
                 if (rsp == null)
                 {
                     LogUtils.Error("WatchWithChattingCom", "rsp == null");
@@ -594,7 +594,7 @@ namespace NORVETOR.WatchWithChattingComponent.Module.Chat
             try
             {
                 // 发送消息
-                var req_sendMsg = new ZENTERIX.SendHYAudioChatRoomPublicMessageReq()
+                var req_sendMsg = new SendHYAudioChatRoomPublicMessageReq()
                 {
                     tId = UserService.Instance.UserId(),
                     sRoomId = RoomService.Instance.sRoomId,

@@ -3,7 +3,6 @@ namespace NORVETOR.WatchWithChattingComponent.Module.MovieHub
     using System.Collections.ObjectModel;
     using System.Collections.Generic;
     using System;
-    using PeldaVo.Base.App;
     using PeldaVo.Base.Protocal;
     using PeldaVo.Base.User;
 
