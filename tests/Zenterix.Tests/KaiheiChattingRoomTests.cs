@@ -2,6 +2,7 @@ extern alias teamplay;
 extern alias kaihei;
 extern alias anchor;
 extern alias peldavo;
+extern alias watch;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -146,6 +147,31 @@ namespace Zenterix.Tests
                 Answer(sent, 0, new anchor::ZENTERIX.SendHYAudioChatRoomPublicMessageRsp());
                 Assert.True(task.Wait(5000));
                 Assert.NotNull(task.Result);
+            }
+            finally
+            {
+                NetService.Instance.CrossInit(null);
+            }
+        }
+
+        [Fact]
+        public void WatchRoomChatMessageIsSentAndItsAnswerRead()
+        {
+            // The watch-together room (137) sends its chat line the same way.
+            var agent = new Agent();
+            NetService.Instance.CrossInit(agent);
+            try
+            {
+                var task = watch::NORVETOR.WatchWithChattingComponent.ReqApis.SendContent(new anchor::ZENTERIX.SendHYAudioChatRoomPublicMessageReq { tId = new ZENTERIX.UserId { lUid = 77 }, sRoomId = "r3", sContent = "hi" });
+                var sent = agent.WaitFor("sendHYAudioChatRoomPublicMessage");
+                Assert.NotNull(sent);
+                Assert.Equal("maui", sent.ServantName);
+                var req = WupHelper.PacketToReq<anchor::ZENTERIX.SendHYAudioChatRoomPublicMessageReq>(sent);
+                Assert.Equal(new object[] { "r3", "hi", 77L }, new object[] { req.sRoomId, req.sContent, req.tId.lUid });
+
+                Answer(sent, 0, new anchor::ZENTERIX.SendHYAudioChatRoomPublicMessageRsp { sMessage = "ok" });
+                Assert.True(task.Wait(5000));
+                Assert.Equal("ok", task.Result.sMessage);
             }
             finally
             {
