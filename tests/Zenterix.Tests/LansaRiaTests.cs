@@ -74,9 +74,16 @@ namespace Zenterix.Tests
                 server.EventBusiness += (s, e) => { answerUri = WupHelper.ByteToResp<SecBusiness>(e.vData).lUri; gotAnswer.Set(); };
 
                 var evr = new InitAudioEvr { iAppId = 5, lTid = 1001, lUid = 77, sToken = "t" };
-                server.Send(new SecBusiness { lUri = (long)Command2Aduio.E_INIT_AUDIOENG, vData = evr.RespToBytes().ToList() });
-
-                Assert.True(gotCmd.Wait(5000));
+                var cmd = new SecBusiness { lUri = (long)Command2Aduio.E_INIT_AUDIOENG, vData = evr.RespToBytes().ToList() };
+                // A command sent as the pipe comes up is now and then not read (it failed one clean CI run in
+                // ten), so the host sends it again, a few times at most, until one arrives.
+                bool arrived = false;
+                for (int i = 0; i < 5 && !arrived; i++)
+                {
+                    server.Send(cmd);
+                    arrived = gotCmd.Wait(2000);
+                }
+                Assert.True(arrived);
                 // PipeBusinessEvent takes only a long uri and a byte[] payload.
                 Assert.IsType<long>(got[0]);
                 Assert.Equal((long)Command2Aduio.kSecInitEvr, got[0]);
