@@ -1,10 +1,8 @@
 using System;
-using System.Runtime.Remoting.Metadata.W3cXsd2001;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Zenterix.MessageBus;
-using Zenterix.MessageBus.CmdChannel;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.WatchFrame.InformationView.ViewModel;
 

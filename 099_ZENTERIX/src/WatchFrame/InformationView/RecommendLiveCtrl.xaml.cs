@@ -1,7 +1,7 @@
 namespace Zenterix.WatchFrame.InformationView
 {
     using GalaSoft.MvvmLight.Command;
-    using Zenterix.MessageBus.CommImpl;
+    using Zenterix.MessageBus;
     using Zenterix.MessageBus.CmdReport;
     using Zenterix.WatchFrame.InformationView.ViewModel;
     using System.Collections.Generic;
@@ -41,7 +41,7 @@ namespace Zenterix.WatchFrame.InformationView
             {
                 sEventKey = "Audience/LiveRoom/Category/List/Pre"
             };
-            Impl.PostMessage(vent);
+            CommImpl.Impl.PostMessage(vent);
         }
 
         private void BtnRight_Click(object sender, RoutedEventArgs e)
@@ -51,7 +51,7 @@ namespace Zenterix.WatchFrame.InformationView
             {
                 sEventKey = "Audience/LiveRoom/Category/List/Next"
             };
-            Impl.PostMessage(vent);
+            CommImpl.Impl.PostMessage(vent);
         }
 
         /// <summary>

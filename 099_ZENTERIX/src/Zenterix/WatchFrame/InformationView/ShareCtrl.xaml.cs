@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
-using Zenterix.MessageBus.CommImpl;
+using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdReport;
 using Gma.QrCodeNet.Encoding;
 using Gma.QrCodeNet.Encoding.Windows.Render;

@@ -46,7 +46,10 @@ namespace Zenterix.MessageBus.CmdLogin
             FromServerLogout = kLoginTypeOut,
             // The week-star view model's (127) names.
             SSUCCESS = kLoginTypeSuccessed,
-            LOGGINGOUT = kLoginTypeOut
+            LOGGINGOUT = kLoginTypeOut,
+            // The information pane's (099) names.
+            Login = kLoginTypeSuccessed,
+            LogOut = kLoginTypeOut
         }
 
         /// <summary>
