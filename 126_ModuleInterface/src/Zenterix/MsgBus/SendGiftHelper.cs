@@ -15,6 +15,17 @@ namespace Zenterix.MsgBus
                 (rsp) => payRespBack?.Invoke(rsp.iPayRespCode, rsp.sRspMsg, rsp.iItemType, rsp.iItemCount, rsp.iItemGoldBean, rsp.sItemGiftPicUrl));
         }
 
+        /// <summary>
+        /// As ReqSendGift, handing objInfo back with the answer so that the caller's own state
+        /// reaches its answer handler.
+        /// </summary>
+        public static void ReqSendGiftEx(long pid, long tid, long sid, int itemId, int itemCount, int itemGoldBean, string picUrl,
+            bool isJiaoYou, long receiverUid, long roomId, object objInfo, Action<int, string, int, int, int, string, object> payRespBack)
+        {
+            ReqSendGift(pid, tid, sid, itemId, itemCount, itemGoldBean, picUrl, isJiaoYou, receiverUid, roomId,
+                (code, msg, type, count, goldBean, pic) => payRespBack?.Invoke(code, msg, type, count, goldBean, pic, objInfo));
+        }
+
         /// <summary>The text shown for a pay code when the server sends none.</summary>
         public static string GetPropRetCode(int code)
         {

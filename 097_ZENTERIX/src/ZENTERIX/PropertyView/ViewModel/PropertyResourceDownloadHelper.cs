@@ -3,12 +3,10 @@ using System.Linq;
 using System.Text;
 using System.Diagnostics;
 using System.Windows;
-using BelvaTra.Service;
 using BelvaTra.Log;
-using BelvaTra.Threading;
 using BelvaTra.Dispatcher;
 using System.Security.Cryptography.X509Certificates;
-using Zenterix.PropertyView.LocalProtocol;
+using Zenterix.WatchFrame.PropertyView.LocalProtocol;
 using System.Runtime.InteropServices;
 using System.IO;
 
@@ -83,7 +81,7 @@ namespace Zenterix.PropertyView.ViewModel
             return _instance;
         }
 
-        private void DoSendMessageToService(Zenterix.PropertyView.LocalProtocol.ZipPackageDownloadInfo downloadInfo, IntPtr hWnd)
+        private void DoSendMessageToService(Zenterix.WatchFrame.PropertyView.LocalProtocol.ZipPackageDownloadInfo downloadInfo, IntPtr hWnd)
         {
             try
             {

@@ -7,6 +7,7 @@ using Zenterix.MsgBus;
 using Zenterix.MsgBus.TPBusiness.JiaoYou;
 using Zenterix.MsgBus.UPBusiness;
 using Zenterix.MsgBus.UPWork;
+using Zenterix.MessageBus.CmdWin;
 using BelvaTra.UILibrary.Helper;
 using System;
 using System.Collections.Generic;

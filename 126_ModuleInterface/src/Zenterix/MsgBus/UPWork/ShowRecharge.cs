@@ -22,6 +22,7 @@ namespace Zenterix.MsgBus.UPWork
             Gold = SHOW_RECHARGE,
             Noble = SHOW_NOBLE,
             Normal = SHOW_RECHARGE,
+            Recharge = SHOW_RECHARGE,
         }
 
         /// <summary>
@@ -34,6 +35,7 @@ namespace Zenterix.MsgBus.UPWork
             Guard = 2,
             GuardKing = 3,
             Recharge = All,
+            MasterSuperFans = 4,
         }
     }
 }

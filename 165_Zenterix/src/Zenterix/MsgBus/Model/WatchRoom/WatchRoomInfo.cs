@@ -37,6 +37,15 @@ namespace Zenterix.MsgBus.Model.WatchRoom
             get { return BulletScreenFilterKeywords.Instance(); }
         }
 
+        /// <summary>Set by the fans badge module, which knows the user's badge in this room.</summary>
+        public Func<LocalBadgeInfo> FunGetBadgeInfo { get; set; }
+
+        /// <summary>The user's badge in this room; empty while no badge module answers.</summary>
+        public LocalBadgeInfo GetLocalBadgeInfo()
+        {
+            return FunGetBadgeInfo?.Invoke() ?? new LocalBadgeInfo();
+        }
+
         public MiniWinSetting GetMiniWinSetting()
         {
             return _miniWinSetting;
@@ -53,6 +62,15 @@ namespace Zenterix.MsgBus.Model.WatchRoom
                 FilterVideoTV = _info.bFilterVideoTV,
             };
         }
+    }
+
+    /// <summary>The user's fans badge in the watched room.</summary>
+    public class LocalBadgeInfo
+    {
+        public bool bIsSuperFan { get; set; }
+
+        /// <summary>Unix seconds.</summary>
+        public long lSuperFanExpiredTime { get; set; }
     }
 
     public class UserRoomRoleInfo
