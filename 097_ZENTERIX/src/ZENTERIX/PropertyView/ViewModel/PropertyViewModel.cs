@@ -1,4 +1,3 @@
-using System;
 using System.Windows;
 using BelvaTra.LocalStorage.Settings;
 using BelvaTra.UILibrary.Helper;
