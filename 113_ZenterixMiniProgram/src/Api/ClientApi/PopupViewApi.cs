@@ -6,7 +6,6 @@ using Zenterix.MiniProgram.Api.Manager;
 using Zenterix.MiniProgram.Api.Model;
 using Zenterix.MiniProgram.Ext;
 using Zenterix.MiniProgram.Layout;
-using Zenterix.MiniProgram.MiniLogger;
 using Zenterix.MiniProgram.Util;
 using Newtonsoft.Json.Linq;
 
