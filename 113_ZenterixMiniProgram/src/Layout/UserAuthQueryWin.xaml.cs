@@ -9,9 +9,24 @@ namespace Zenterix.MiniProgram.Layout
     /// </summary>
     public partial class UserAuthQueryWin : MovableWindow
     {
-        public string NickName { get; set; }
+        public static readonly DependencyProperty NickNameProperty = DependencyProperty.Register("NickName", typeof(string), typeof(UserAuthQueryWin), new PropertyMetadata(null));
 
-        public string ServiceName { get; set; }
+        public static readonly DependencyProperty ServiceNameProperty = DependencyProperty.Register("ServiceName", typeof(string), typeof(UserAuthQueryWin), new PropertyMetadata(null));
+
+        /// <summary>
+        /// Set after the window is built, hence dependency properties the XAML's bindings follow.
+        /// </summary>
+        public string NickName
+        {
+            get => (string)GetValue(NickNameProperty);
+            set => SetValue(NickNameProperty, value);
+        }
+
+        public string ServiceName
+        {
+            get => (string)GetValue(ServiceNameProperty);
+            set => SetValue(ServiceNameProperty, value);
+        }
 
         public bool AuthGranted { get; private set; }
 
