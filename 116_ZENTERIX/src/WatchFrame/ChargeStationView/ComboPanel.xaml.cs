@@ -9,9 +9,7 @@ using System.Windows.Media.Imaging;
 using GalaSoft.MvvmLight.Command;
 using ZENTERIX;
 using Zenterix.WatchFrame.ChargeStationView.ViewModel;
-using Zenterix.WatchFrame.ChargeStationView.Model;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
 
 namespace Zenterix.WatchFrame.ChargeStationView {
     /// <summary>

@@ -7,7 +7,6 @@ using System.Windows.Threading;
 using System.Timers;
 using GalaSoft.MvvmLight.Threading;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
 using Zenterix.WatchFrame.ChargeStationView.ViewModel;
 
 namespace Zenterix.WatchFrame.ChargeStationView {

@@ -1,6 +1,5 @@
 using System.Windows;
 using GalaSoft.MvvmLight.Threading;
-using Zenterix.MessageBus.ChannelController;
 using Zenterix.MessageBus.CmdLog;
 
 namespace Zenterix.WatchFrame.ChargeStationView {

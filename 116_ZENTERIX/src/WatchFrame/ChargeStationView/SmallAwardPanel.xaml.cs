@@ -5,7 +5,6 @@ using ZENTERIX;
 using GalaSoft.MvvmLight.Threading;
 using Zenterix.WatchFrame.ChargeStationView.ViewModel;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
 
 namespace Zenterix.WatchFrame.ChargeStationView {
     /// <summary>

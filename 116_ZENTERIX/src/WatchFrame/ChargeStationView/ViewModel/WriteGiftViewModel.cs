@@ -4,11 +4,7 @@ using Zenterix.Converter;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdWin;
-using CommImpl = Zenterix.MessageBus.CommImpl.Impl;
-using Zenterix.MessageBus.GoodsProp;
 using Zenterix.MessageBus.Login;
-using NetImpl = Zenterix.MessageBus.NetImpl.Impl;
-using Zenterix.Protocal;
 using ZENTERIX;
 using Zenterix.WatchFrame.ChargeStationView.ViewModel;
 using System;
@@ -48,7 +44,7 @@ namespace Zenterix.WatchFrame.ChargeStationView.ViewModel
     }
 
     //统一赠送道具接口
-    class SendGiftHelper
+    partial class SendGiftHelper
     {
         //请求服务器
         public static void ReqSendGift(long pid, long tid, long sid, int iCode, int iCount)

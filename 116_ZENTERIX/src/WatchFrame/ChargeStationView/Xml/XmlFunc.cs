@@ -49,7 +49,7 @@ namespace Zenterix.WatchFrame.ChargeStationView.Xml {
                     string key = string.Format("{0}", uid);
                     StringBuilder strValue = new StringBuilder(255);
                     if(Win32.GetPrivateProfileString("ChargeStationView", key, "", strValue, 1024, ChargeStationViewXmlPath) != 0) {
-                        isShowPayMsgBox = Convert.ToInt32(strValue.ToString()) == 1;
+                        isShowPayMsgBox = System.Convert.ToInt32(strValue.ToString()) == 1;
                         ExpressLotteryShowPayMsgBox[uid] = isShowPayMsgBox;
                     }
                 }

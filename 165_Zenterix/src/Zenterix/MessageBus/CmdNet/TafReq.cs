@@ -52,6 +52,8 @@ namespace Zenterix.MessageBus.CmdNet
             DEFAULT = ReqMode_Default,
             RMT_SENDONLY_RECVONLY = ReqMode_Default,
             Cache_Then_Network = ReqMode_Default,
+            // The charge station's (116) paid send; it asks for no other handling.
+            RequestTypeUnique = ReqMode_Default,
             // The week-star view model (127): its answers go to the request's act.
             FUNC_RESP = ReqMode_Default
         };
