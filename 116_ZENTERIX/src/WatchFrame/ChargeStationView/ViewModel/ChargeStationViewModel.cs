@@ -41,8 +41,11 @@ namespace Zenterix.WatchFrame.ChargeStationView.ViewModel
         public ComboPanel _playComboCtrl;
         public HarvesTipsCtrl _harvesTipsCtrl;
         public BitmapImage _multiplyBimapImage;
-        private Dictionary<int, BitmapImage> _numBitmapCache = new Dictionary<int, BitmapImage>();
+        // Made on first use, so that the view model itself loads no WPF type.
+        private Dictionary<int, BitmapImage> _numBitmapCache;
         private ChargeStationMainWindow _mainWin;
+        // Read where the window itself is not touched, so that those paths load no WPF type.
+        private bool _bMainWinOpen;
 
         public long lPid { get; private set; }
         public long lTid { get; private set; }
@@ -76,7 +79,7 @@ namespace Zenterix.WatchFrame.ChargeStationView.ViewModel
                 lTid = register.lTid;
                 lSid = register.lSid;
                 lPid = register.lPid;
-                if (_mainWin != null)
+                if (_bMainWinOpen)
                 {
                     reqPanelInfo();
                     reqRankList();
@@ -163,8 +166,13 @@ namespace Zenterix.WatchFrame.ChargeStationView.ViewModel
                         if (_mainWin == null)
                         {
                             _mainWin = new ChargeStationMainWindow();
-                            _mainWin.Closed += (s, e) => _mainWin = null;
+                            _mainWin.Closed += (s, e) =>
+                            {
+                                _mainWin = null;
+                                _bMainWinOpen = false;
+                            };
                         }
+                        _bMainWinOpen = true;
                         _mainWin.Show();
                         _mainWin.Activate();
 
@@ -234,16 +242,15 @@ namespace Zenterix.WatchFrame.ChargeStationView.ViewModel
             _vPrizeUserList = rsp.vPrizeUserList ?? new List<GiftInventPrizeUserInfo>();
             _iPrizeIndex = -1;
             ShowNextPrize();
-
-            if (_awardComboCtrl != null || _playComboCtrl != null)
-            {
-                SetComboOnUI();
-            }
+            SetComboOnUI();
         }
 
         private void SetComboOnUI()
         {
-            DispatcherHelper.CheckBeginInvokeOnUI(setCombo);
+            if (_awardComboCtrl != null || _playComboCtrl != null)
+            {
+                DispatcherHelper.CheckBeginInvokeOnUI(setCombo);
+            }
         }
 
         /// <summary>
@@ -362,6 +369,10 @@ namespace Zenterix.WatchFrame.ChargeStationView.ViewModel
 
         public BitmapImage getBitmapCacheByNum(int num)
         {
+            if (_numBitmapCache == null)
+            {
+                _numBitmapCache = new Dictionary<int, BitmapImage>();
+            }
             BitmapImage image;
             if (!_numBitmapCache.TryGetValue(num, out image))
             {
