@@ -9,11 +9,6 @@ using Zenterix.TitleLayout.SearchCtrl.Model;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdWin;
 using Zenterix.Utility.DebugInfo;
-using Zenterix.Utility.Message.MessageNorm;
-using Zenterix.Utility.Otp;
-using Zenterix.Utility.Utils;
-using Zenterix.Utility.Message;
-using NetInterface = Zenterix.Utility.Interface.Net;
 using MsgBus;
 using MsgBus.LocalComm;
 using GalaSoft.MvvmLight.Threading;
@@ -67,7 +62,7 @@ namespace Zenterix.TitleLayout.SearchCtrl
                             DebugView.WriteLine(ex.Message);
                         }
                     });
-                MsgBus.LocalCommImpl.Instance().Register(LocalCommDefine.ToSearchPage, (uri, pk) =>
+                global::MsgBus.LocalCommImpl.Instance().Register(LocalCommDefine.ToSearchPage, (uri, pk) =>
                     {
                         try
                         {
@@ -362,7 +357,7 @@ namespace Zenterix.TitleLayout.SearchCtrl
                 SearchPage _searchPage = new SearchPage { sSearch = _strSearch};
                 // Both messages are posted together, the activity change first, so the search page
                 // is active before it gets its term.
-                MsgBus.LocalCommImpl.Instance().PostMessage(
+                global::MsgBus.LocalCommImpl.Instance().PostMessage(
                 new KeyValuePair<LocalCommDefine, Object>(LocalCommDefine.NotifyActivityChanged, activity),
                 new KeyValuePair<LocalCommDefine, Object>(LocalCommDefine.ToSearchPage, _searchPage)
                 );

@@ -6,10 +6,6 @@ using System.Windows.Input;
 using Zenterix.TitleLayout.SearchCtrl.ViewModel;
 using Wup.Jce;
 using Zenterix.Utility.DebugInfo;
-using Zenterix.Utility.Message.MessageNorm;
-using Zenterix.Utility.Otp;
-using Zenterix.Utility.Utils;
-using NetInterface = Zenterix.Utility.Interface.Net;
 using MsgBus.LocalComm;
 using MsgBus;
 using GalaSoft.MvvmLight.Command;
@@ -47,7 +43,7 @@ namespace Zenterix.TitleLayout.SearchCtrl
                 Zenterix.MessageBus.CommImpl.Impl.PostMessage(new GoView());
                 CommActivity activity = new CommActivity { iActivityType = CommActivity.ActivityType.SearchPage };
                 SearchPage _searchPage = new SearchPage { sSearch = str };
-                MsgBus.LocalCommImpl.Instance().PostMessage(
+                global::MsgBus.LocalCommImpl.Instance().PostMessage(
                  new KeyValuePair<LocalCommDefine, Object>(LocalCommDefine.NotifyActivityChanged, activity),
                  new KeyValuePair<LocalCommDefine, Object>(LocalCommDefine.ToSearchPage, _searchPage));
                 SearchViewModel.Instance().ReportClickEvent("History", str);
@@ -74,7 +70,7 @@ namespace Zenterix.TitleLayout.SearchCtrl
                Zenterix.MessageBus.CommImpl.Impl.PostMessage(new GoView());
                CommActivity activity = new CommActivity { iActivityType = CommActivity.ActivityType.SearchPage };
                SearchPage _searchPage = new SearchPage { sSearch =str};
-               MsgBus.LocalCommImpl.Instance().PostMessage(
+               global::MsgBus.LocalCommImpl.Instance().PostMessage(
                 new KeyValuePair<LocalCommDefine, Object>(LocalCommDefine.NotifyActivityChanged, activity),
                 new KeyValuePair<LocalCommDefine, Object>(LocalCommDefine.ToSearchPage, _searchPage));
                SearchViewModel.Instance().ReportClickEvent("HotSearch", str);
@@ -136,7 +132,7 @@ namespace Zenterix.TitleLayout.SearchCtrl
                 {
                     if (_modle.lPid > 0)
                     {
-                        MsgBus.CenterInfo.Instance().SwitchRoom(_modle.lPid, 0, 0, "");
+                        global::MsgBus.CenterInfo.Instance().SwitchRoom(_modle.lPid, 0, 0, "");
                     }
                     else//未获取pid
                     {
@@ -148,7 +144,7 @@ namespace Zenterix.TitleLayout.SearchCtrl
                     // Convert.ToInt32 throws on an id above int.MaxValue; the catch then skips the
                     // history insert.
                     int iCateId = Convert.ToInt32(_modle.lId);
-                    MsgBus.CenterInfo.Instance().CommLives(iCateId, _modle.HotKey);
+                    global::MsgBus.CenterInfo.Instance().CommLives(iCateId, _modle.HotKey);
                 }
                 else
                 {

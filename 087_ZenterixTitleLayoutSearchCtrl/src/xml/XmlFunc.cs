@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Xml;
 using Zenterix.TitleLayout.SearchCtrl.LocalProtocol;
-using Zenterix.Utility.Message;
 using Zenterix.Utility.DebugInfo;
 using Wup.Jce;
 

@@ -57,6 +57,9 @@ namespace MsgBus
 		// The quiz pane (092): posted after its open-round window closes (nothing handles it), and its recharge.
 		HYNOTIFY_SHOW_GAMBLE = LCID_AppId_Errno + 4,
 		OpenRecharge = kOpenRechargeWin,
+		// The title bar's search box (087): the page switch and the search it posts.
+		NotifyActivityChanged = kCommActivity,
+		ToSearchPage = kCommSearchPage,
 		// The subscribe page (063): its activity notice, and the login it asks for on answer code 929 (nothing handles it).
 		LCD_ACTIVITY = kCommActivity,
 		LCD_LOGIN = LCID_AppId_Errno + 5

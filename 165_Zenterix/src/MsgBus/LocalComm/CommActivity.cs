@@ -23,6 +23,8 @@ namespace MsgBus.LocalComm
             kActivityGoAnchor = 301,
             kActivityGoJiaoYou = 302,
             kActivityGoJiaoYouPresenter = 303,
+            // The title bar's search box's (087) name for it.
+            SearchPage = kActivityGoPageSearch,
             // The subscribe page's (063) name for it.
             CAT_SUBSCRIBE = kActivityGoPageSubscribe
         }
