@@ -29,6 +29,8 @@ namespace MsgBus
 		Center_StreamNone2 = kNotifyNoLiving,
 		Center_EnterRoomChangeInfo = kNotifyRoomChanged,
 		Center_StreamNone = kNotifyNoStream,
+		// The name the title bar (172) registers the back button under.
+		GAME_SHOW_BACK = kShowBackButton,
 		// The names the PK panel (146) reads them under.
 		LocalCenter_NotifyRoomChanged = kNotifyRoomChanged,
 		LocalCenter_NotifyNoLivingInfo = kNotifyNoLiving

@@ -60,6 +60,11 @@ namespace MsgBus
 		// The title bar's search box (087): the page switch and the search it posts.
 		NotifyActivityChanged = kCommActivity,
 		ToSearchPage = kCommSearchPage,
+		// The title bar (172): the anchor side entered and left, the teaching room left, and the page it switches back to.
+		SWITCH_ANCHOR = kCommAnchor,
+		EXIT_ANCHOR = kExitAnchor,
+		EXIT_JIAOYOU = kExitJiaoYouRoom,
+		SWITCH_PAGE_ACTIVITY = kCommActivity,
 		// The subscribe page (063): its activity notice, and the login it asks for on answer code 929 (nothing handles it).
 		LCD_ACTIVITY = kCommActivity,
 		LCD_LOGIN = LCID_AppId_Errno + 5

@@ -25,6 +25,8 @@ namespace MsgBus.LocalComm
             kActivityGoJiaoYouPresenter = 303,
             // The title bar's search box's (087) name for it.
             SearchPage = kActivityGoPageSearch,
+            // The title bar's (172) name for it.
+            Anchor = kActivityGoAnchor,
             // The subscribe page's (063) name for it.
             CAT_SUBSCRIBE = kActivityGoPageSubscribe
         }

@@ -41,7 +41,7 @@ namespace Zenterix.TitleLayout
         private void _playTogetherNewIcoInit()
         {
             string result = "0";
-            ConfigXmlSet.getConfig(ref result, "hasClickNewPlayTogetherIco", "0", "DaldeVio.config.xml");
+            ConfigXmlSet.getConfig(out result, "hasClickNewPlayTogetherIco", "0", "DaldeVio.config.xml");
             // Any value other than "0" hides the badge, but only "1" skips starting the timer.
             vm.playTogetherNewIcoVisible = result == "0" ? true : false;
             // The null check stops a repeated call from starting a second timer.

@@ -121,12 +121,12 @@ namespace Zenterix.TitleLayout.ViewModel
         public TitleViewModel()
         {
             // 本地通道
-            MsgBus.LocalCommImpl.Instance().Register(LocalCommDefine.SWITCH_ANCHOR, new Action<MsgBus.LocalCommDefine, object>(OnCallEnterAnchor));
-            MsgBus.LocalCommImpl.Instance().Register(LocalCommDefine.EXIT_ANCHOR, new Action<MsgBus.LocalCommDefine, object>(OnCallExitAnchor));
-            MsgBus.LocalCommImpl.Instance().Register(LocalCommDefine.EXIT_JIAOYOU, new Action<MsgBus.LocalCommDefine, object>(OnCallExitJiaoYou));
+            global::MsgBus.LocalCommImpl.Instance().Register(LocalCommDefine.SWITCH_ANCHOR, new Action<global::MsgBus.LocalCommDefine, object>(OnCallEnterAnchor));
+            global::MsgBus.LocalCommImpl.Instance().Register(LocalCommDefine.EXIT_ANCHOR, new Action<global::MsgBus.LocalCommDefine, object>(OnCallExitAnchor));
+            global::MsgBus.LocalCommImpl.Instance().Register(LocalCommDefine.EXIT_JIAOYOU, new Action<global::MsgBus.LocalCommDefine, object>(OnCallExitJiaoYou));
 
             // 核心注册
-            MsgBus.CenterInfo.Instance().Register(LocalCenterDefine.GAME_SHOW_BACK, new Action<object>(OnCallShowBack));
+            global::MsgBus.CenterInfo.Instance().Register(LocalCenterDefine.GAME_SHOW_BACK, new Action<object>(OnCallShowBack));
 
             // 教游开关
             Zenterix.MessageBus.CommImpl.Impl.Register(typeof(PresenterToJiaoYouViwer), (object obj) =>
@@ -170,7 +170,7 @@ namespace Zenterix.TitleLayout.ViewModel
             {
                 // Only ShowBackButton payloads are acted on; null or other types return without
                 // touching bBackEnable.
-                MsgBus.LocalCenter.ShowBackButton evt = obj as MsgBus.LocalCenter.ShowBackButton;
+                global::MsgBus.LocalCenter.ShowBackButton evt = obj as global::MsgBus.LocalCenter.ShowBackButton;
                 if (null == evt)
                     return;
                 bBackEnable = evt.bShow;
@@ -245,7 +245,7 @@ namespace Zenterix.TitleLayout.ViewModel
                        try
                        {
                            // 主播侧上麦了。显示toast
-                           if (MsgBus.CenterInfo.Instance().bAnchorStartLive)
+                           if (global::MsgBus.CenterInfo.Instance().bAnchorStartLive)
                            {
                                MessageBoxReq msgBoxReq = new MessageBoxReq();
                                msgBoxReq.MsgText = "您正在直播中，暂时无法切换到观众端，请停播后重试！";
@@ -256,7 +256,7 @@ namespace Zenterix.TitleLayout.ViewModel
                            else
                            {
                                // Game id 0 with the all-lives label opens the full live list.
-                               MsgBus.CenterInfo.Instance().CommLives(0, "全部直播");
+                               global::MsgBus.CenterInfo.Instance().CommLives(0, "全部直播");
                            }
 
                            // The click is reported whether or not navigation happened.
@@ -395,10 +395,10 @@ namespace Zenterix.TitleLayout.ViewModel
                                                   // live list of the current game with its name;
                                                   // otherwise the last page activity is switched back
                                                   // to.
-                                                  if (MsgBus.CenterInfo.Instance().LastActivity == MsgBus.LocalComm.CommActivity.ActivityType.Anchor)
+                                                  if (global::MsgBus.CenterInfo.Instance().LastActivity == global::MsgBus.LocalComm.CommActivity.ActivityType.Anchor)
                                                   {
-                                                      MsgBus.CenterInfo.Instance().CommLives(MsgBus.CenterInfo.Instance().iCurLiveGameId
-                                                         , MsgBus.CenterInfo.Instance().sCurGameName);
+                                                      global::MsgBus.CenterInfo.Instance().CommLives(global::MsgBus.CenterInfo.Instance().iCurLiveGameId
+                                                         , global::MsgBus.CenterInfo.Instance().sCurGameName);
                                                       
                                                   }
                                                   else
@@ -406,13 +406,13 @@ namespace Zenterix.TitleLayout.ViewModel
                                                       // The local bus takes an array of define/payload
                                                       // pairs, so even a single event is wrapped in a
                                                       // list.
-                                                      List<KeyValuePair<MsgBus.LocalCommDefine, object>> param =
-                                                      new List<KeyValuePair<MsgBus.LocalCommDefine, object>>();
+                                                      List<KeyValuePair<global::MsgBus.LocalCommDefine, object>> param =
+                                                      new List<KeyValuePair<global::MsgBus.LocalCommDefine, object>>();
 
-                                                      MsgBus.LocalComm.CommActivity evt = new MsgBus.LocalComm.CommActivity();
-                                                      evt.iActivityType = MsgBus.CenterInfo.Instance().LastActivity;
-                                                      param.Add(new KeyValuePair<MsgBus.LocalCommDefine, object>(MsgBus.LocalCommDefine.SWITCH_PAGE_ACTIVITY, evt));
-                                                      MsgBus.LocalCommImpl.Instance().PostMessage(param.ToArray());
+                                                      global::MsgBus.LocalComm.CommActivity evt = new global::MsgBus.LocalComm.CommActivity();
+                                                      evt.iActivityType = global::MsgBus.CenterInfo.Instance().LastActivity;
+                                                      param.Add(new KeyValuePair<global::MsgBus.LocalCommDefine, object>(global::MsgBus.LocalCommDefine.SWITCH_PAGE_ACTIVITY, evt));
+                                                      global::MsgBus.LocalCommImpl.Instance().PostMessage(param.ToArray());
                                                   }
                                                   // Reported after either branch, as long as nothing
                                                   // above threw.
@@ -443,7 +443,7 @@ namespace Zenterix.TitleLayout.ViewModel
                                               {
                                                   // Same guard as the logo: no switching to the viewer
                                                   // side while live.
-                                                  if (MsgBus.CenterInfo.Instance().bAnchorStartLive)
+                                                  if (global::MsgBus.CenterInfo.Instance().bAnchorStartLive)
                                                   {
                                                       MessageBoxReq msgBoxReq = new MessageBoxReq();
                                                       msgBoxReq.MsgText = "您正在直播中，暂时无法切换到观众端，请停播后重试！";
@@ -452,22 +452,22 @@ namespace Zenterix.TitleLayout.ViewModel
                                                   }
                                                   else
                                                   {
-                                                      if (MsgBus.CenterInfo.Instance().LastActivity == MsgBus.LocalComm.CommActivity.ActivityType.Anchor)
+                                                      if (global::MsgBus.CenterInfo.Instance().LastActivity == global::MsgBus.LocalComm.CommActivity.ActivityType.Anchor)
                                                       {
                                                           // Unlike BackCmd, the game name is passed as an
                                                           // empty string here.
-                                                          MsgBus.CenterInfo.Instance().CommLives(MsgBus.CenterInfo.Instance().iCurLiveGameId
+                                                          global::MsgBus.CenterInfo.Instance().CommLives(global::MsgBus.CenterInfo.Instance().iCurLiveGameId
                                                              , "");
                                                       }
                                                       else
                                                       {
-                                                          List<KeyValuePair<MsgBus.LocalCommDefine, object>> param =
-                                                          new List<KeyValuePair<MsgBus.LocalCommDefine, object>>();
+                                                          List<KeyValuePair<global::MsgBus.LocalCommDefine, object>> param =
+                                                          new List<KeyValuePair<global::MsgBus.LocalCommDefine, object>>();
 
-                                                          MsgBus.LocalComm.CommActivity evt = new MsgBus.LocalComm.CommActivity();
-                                                          evt.iActivityType = MsgBus.CenterInfo.Instance().LastActivity;
-                                                          param.Add(new KeyValuePair<MsgBus.LocalCommDefine, object>(MsgBus.LocalCommDefine.SWITCH_PAGE_ACTIVITY, evt));
-                                                          MsgBus.LocalCommImpl.Instance().PostMessage(param.ToArray());
+                                                          global::MsgBus.LocalComm.CommActivity evt = new global::MsgBus.LocalComm.CommActivity();
+                                                          evt.iActivityType = global::MsgBus.CenterInfo.Instance().LastActivity;
+                                                          param.Add(new KeyValuePair<global::MsgBus.LocalCommDefine, object>(global::MsgBus.LocalCommDefine.SWITCH_PAGE_ACTIVITY, evt));
+                                                          global::MsgBus.LocalCommImpl.Instance().PostMessage(param.ToArray());
                                                       }
                                                       // Posted only on the successful switch path, after
                                                       // navigation has been requested.
@@ -501,7 +501,7 @@ namespace Zenterix.TitleLayout.ViewModel
                                                   // test and production network environments.
                                                   int lGameId = Zenterix.MessageBus.NetImpl.Impl.IsTestEnviroment() ? 4111:5367;
                                                   string sGameName = "陪玩";
-                                                  MsgBus.CenterInfo.Instance().CommLives(lGameId, sGameName);
+                                                  global::MsgBus.CenterInfo.Instance().CommLives(lGameId, sGameName);
 
 
                                                   //上报新导航点击数据
@@ -509,7 +509,7 @@ namespace Zenterix.TitleLayout.ViewModel
                                                   // The report key carries query-style fields; for
                                                   // example a first click yields
                                                   // "click/topbar/menu/peiwan&uid=<uid>&time=<yyyyMMddHHmmss>&firstClick=1".
-                                                  strKey += "&uid=" + MsgBus.CenterInfo.Instance().UserId(false).lUid;
+                                                  strKey += "&uid=" + global::MsgBus.CenterInfo.Instance().UserId(false).lUid;
                                                   strKey += "&time=" + DateTime.Now.ToString("yyyyMMddHHmmss");
                                                   // Must be read before playTogetherNewIcoVisible is
                                                   // cleared below, otherwise firstClick would always
@@ -802,15 +802,15 @@ namespace Zenterix.TitleLayout.ViewModel
         {
             try
             {
-                if (!MsgBus.CenterInfo.Instance().bLogined)
+                if (!global::MsgBus.CenterInfo.Instance().bLogined)
                 {
-                    MsgBus.CenterInfo.Instance().ShowLoginWnd();
+                    global::MsgBus.CenterInfo.Instance().ShowLoginWnd();
                     return;
                 }
 
                 CheckPhoneBindReq req = new CheckPhoneBindReq();
                 req.header = GenerateThirdAuthCommonHeader();
-                req.lUid = MsgBus.CenterInfo.Instance().UserId(false).lUid;
+                req.lUid = global::MsgBus.CenterInfo.Instance().UserId(false).lUid;
                 TafReq reqM = new TafReq();
                 // Packs the request for the servant and function names given; the response arrives
                 // in reqM.act.
