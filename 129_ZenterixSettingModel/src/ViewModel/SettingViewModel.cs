@@ -90,6 +90,9 @@ namespace Zenterix.SettingModel.ViewModel
         {
             try
             {
+                // HttpClientManager writes the feedback request in gb2312, which .NET Core only has
+                // from the code pages provider.
+                System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
                 // Runs before the getters are hooked up, so the close and minimize modes they
                 // report come from the loaded file. A failed load is swallowed inside
                 // LoadAppConfig, so hooking still happens, with the values from a fresh
@@ -333,7 +336,7 @@ namespace Zenterix.SettingModel.ViewModel
                          {
                              if (!CenterInfo.Instance.UserInfo.bLogined)
                              {
-                                Zenterix.MsgBus.LoginService.Instance.Login(null);
+                                BelvaTra.Login.LoginService.Instance.Login(null);
                                 return;
                              }
                          }
@@ -562,7 +565,7 @@ namespace Zenterix.SettingModel.ViewModel
                            // and nothing opens.
                            if (!CenterInfo.Instance.UserInfo.bLogined)
                            {
-                                Zenterix.MsgBus.LoginService.Instance.Login(null);
+                                BelvaTra.Login.LoginService.Instance.Login(null);
                                 return;
                            }
                            string tokenURL = "";

@@ -10,5 +10,7 @@ namespace Zenterix.MsgBus
     {
         Light,
         Dark,
+        // 142's match list names the dark skin so; the same skin as Dark.
+        ZenterixDarkSkin = Dark,
     }
 }
