@@ -557,7 +557,7 @@ namespace Zenterix.MatchModel.UI
 
             // Two layouts: team-versus-team cards show both avatars with time and title between
             // them; other cards show one avatar with text to its right.
-            if (data.eItemType == CompetitionViewModel.ScheduleInfoType.Confrontation)
+            if (data.eItemType == CompetitionViewModel.ScheduleItemType.kIsVs)
             {
                 // 对抗型
                 Rect rect_Att_1 = new Rect(rtDraw.X + 30, rtDraw.Y + 60, 60, 60);
