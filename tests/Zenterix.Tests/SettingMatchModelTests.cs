@@ -86,5 +86,21 @@ namespace Zenterix.Tests
             Assert.Equal("ok", SettingViewModel.GetArribute(answer, "description"));
             Assert.Equal("", SettingViewModel.GetArribute(answer, "missing"));
         }
+
+        [Fact]
+        public async Task MatchList_CardsKeepTheirPlaceholdersUntilTheHeldImagesAreApplied()
+        {
+            var card = new Zenterix.MatchModel.Model.LiveGameInfo { sVideoTemp = "http://img.example/cover.jpg", sAvatarTemp = "http://img.example/head.jpg" };
+            Assert.EndsWith("Resources/default_video_icon.png", card.sVideoCaptureUrl);
+            Assert.EndsWith("Resources/header.png", card.sAvatarUrl);
+
+            Zenterix.MatchModel.Model.LiveGameInfo.UpdateDict();
+            for (int i = 0; i < 250 && card.sAvatarUrl != card.sAvatarTemp; i++)
+            {
+                await Task.Delay(20);
+            }
+            Assert.Equal("http://img.example/cover.jpg", card.sVideoCaptureUrl);
+            Assert.Equal("http://img.example/head.jpg", card.sAvatarUrl);
+        }
     }
 }
