@@ -20,7 +20,7 @@ namespace Zenterix.Login
     /// LoginEventHandlers. Every wrapper call is null-guarded and wrapped in try/catch, so a
     /// failure is logged and never reaches the caller.
     /// </summary>
-    internal class LoginProxy
+    internal partial class LoginProxy
     {
         public Zenterix.Login.Procedure.EventHandler.OnionEventHandler LoginEventHandlers { get; } = new Zenterix.Login.Procedure.EventHandler.OnionEventHandler();
 
@@ -185,7 +185,7 @@ namespace Zenterix.Login
 
                 // A malformed base64 string or packet throws here, is logged, and likewise leaves
                 // the SDK request unanswered.
-                var bs = Convert.FromBase64String(data);
+                var bs = System.Convert.FromBase64String(data);
                 var packet = new UniPacket();
                 packet.Decode(bs, 0);
 
@@ -220,14 +220,14 @@ namespace Zenterix.Login
                 }
 
                 //仅回消息唯一标识，internal id
-                var sId = (ulong)Convert.ToUInt64(param);
+                var sId = (ulong)System.Convert.ToUInt64(param);
                 var bs = packet.Encode();
                 if (bs == null || bs.Length == 0)
                 {
                     return;
                 }
 
-                var sBase64 = Convert.ToBase64String(bs);
+                var sBase64 = System.Convert.ToBase64String(bs);
 
                 // Re-encodes the reply as base64, the same format the SDK sent out in
                 // OnSendToServer.

@@ -31,6 +31,16 @@ namespace BelvaTra.Login
         public Action ActShowUserSafeVerifyWnd { get; set; }
         /// <summary>Replaces the agent's logout when set.</summary>
         public Action<LoginContext.LogoutReasonType> ActLogout { get; set; }
+        /// <summary>
+        /// Set by a login that answers these itself (030's session login); otherwise the agent
+        /// answers.
+        /// </summary>
+        public Func<OTPInfo> FuncGetOTP { get; set; }
+        public Func<string> FuncGetWebtoken { get; set; }
+        public Func<string, string> FuncWebtokenUri { get; set; }
+        public Func<string> FuncGetBindMobileWebUrl { get; set; }
+        public Func<string> FuncFindPwdWebUrl { get; set; }
+        public Func<long, string> FuncGetELRILIASafeVerifyData { get; set; }
 
         public static void LogInfo(string msg)
         {
@@ -170,6 +180,11 @@ namespace BelvaTra.Login
         {
             int iTokenType = 0;
             string sToken = "";
+            if (FuncGetOTP != null)
+            {
+                var otp = FuncGetOTP();
+                return new KeyValuePair<int, string>(otp?.iTokenType ?? 0, otp?.sToken ?? "");
+            }
             if (_agent != null && FXService.Instance.bLogined)
                 _agent.GetOTP(out iTokenType, out sToken);
             return new KeyValuePair<int, string>(iTokenType, sToken ?? "");
@@ -191,6 +206,8 @@ namespace BelvaTra.Login
         /// <summary>The address with the login's web token added, so the page opens logged in.</summary>
         public string GetWebTokenUri(string sBaseUri)
         {
+            if (FuncWebtokenUri != null)
+                return FuncWebtokenUri(sBaseUri);
             if (_agent == null || !FXService.Instance.bLogined)
                 return sBaseUri;
             return _agent.GetWebtokenUri(sBaseUri);
@@ -198,6 +215,8 @@ namespace BelvaTra.Login
 
         public string GetSafeVerifyData(long lUid)
         {
+            if (FuncGetELRILIASafeVerifyData != null)
+                return FuncGetELRILIASafeVerifyData(lUid);
             return _agent?.GetSafeVerifyData(lUid) ?? "";
         }
 
@@ -208,6 +227,8 @@ namespace BelvaTra.Login
 
         public string GetBindMobileWebUrl()
         {
+            if (FuncGetBindMobileWebUrl != null)
+                return FuncGetBindMobileWebUrl();
             return _agent?.GetBindMobileWebUrl() ?? "";
         }
 

@@ -1,6 +1,5 @@
 using Zenterix.Login.Exceptions;
 using Zenterix.Login.Procedure.EventHandler;
-using Zenterix.Login.ResManager;
 using Zenterix.Login.Session;
 
 namespace Zenterix.Login.Procedure

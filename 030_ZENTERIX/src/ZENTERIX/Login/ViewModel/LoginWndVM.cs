@@ -18,7 +18,7 @@ namespace Zenterix.Login.ViewModel
     /// Shared state for the login and register pages. Properties raise change notifications by name
     /// for the XAML bindings.
     /// </summary>
-    class LoginWndVM : ViewModelBase
+    partial class LoginWndVM : ViewModelBase
     {
         public enum WndMode
         {
@@ -533,7 +533,7 @@ namespace Zenterix.Login.ViewModel
             var procedure = new AccountLoginProcedure(){
                 LoginVm = this,
                 LoginEventHandler = loginClap,
-                AccountInfo = new SessionCache.LoginAccountParameters()
+                AccountInfo = new Procedure.SessionCache.LoginAccountParameters()
                 {
                     Account = sAccountUser,
                     Password = sAccountPassword

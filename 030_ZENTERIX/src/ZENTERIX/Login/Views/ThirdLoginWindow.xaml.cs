@@ -26,6 +26,29 @@ namespace Zenterix.Login.Views
         {
             this.InitializeComponent();
             ThirdWeb.ObjectForScripting = new ThirdLoginScript(this);
+            Loaded += (sender, e) =>
+            {
+                if (!string.IsNullOrEmpty(LoginUrl))
+                {
+                    ThirdWeb.Navigate(new Uri(LoginUrl));
+                }
+            };
+        }
+
+        /// <summary>The session login's web login windows (Procedure/Windows): their page, script and procedure.</summary>
+        internal Procedure.ILoginProcedure LoginProcedure { get; set; }
+
+        public string LoginUrl { get; set; }
+
+        public object ObjectForScripting
+        {
+            get => ThirdWeb.ObjectForScripting;
+            set => ThirdWeb.ObjectForScripting = value;
+        }
+
+        public void CloseWindow()
+        {
+            Close();
         }
 
         public void InitLoginInfo(ThirdLoginMode mode)

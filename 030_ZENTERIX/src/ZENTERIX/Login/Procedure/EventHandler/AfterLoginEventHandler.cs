@@ -1,5 +1,4 @@
-using BelvaTra.Log.Logging;
-using Zenterix.Login.Impl;
+using BelvaTra.Log;
 using Zenterix.Login.Procedure.EventHandler.EventArgs;
 using BelvaTra.Login;
 

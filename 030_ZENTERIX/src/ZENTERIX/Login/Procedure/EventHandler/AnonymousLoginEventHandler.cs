@@ -1,4 +1,4 @@
-using BelvaTra.Log.Logging;
+using BelvaTra.Log;
 using Zenterix.Login.Procedure.EventHandler.EventArgs;
 using Zenterix.Login.Procedure.Result;
 

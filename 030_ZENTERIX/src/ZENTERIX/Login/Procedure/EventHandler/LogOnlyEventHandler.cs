@@ -1,5 +1,5 @@
 using System;
-using BelvaTra.Log.Logging;
+using BelvaTra.Log;
 using Zenterix.Login.Procedure.EventHandler.EventArgs;
 using Zenterix.Login.Procedure.Result;
 

@@ -43,7 +43,7 @@ namespace Zenterix.Login.Procedure.EventHandler
         {
             // Url is Base64 text; Convert.FromBase64String throws FormatException on malformed
             // input, and this is not caught here.
-            var byteArray = Convert.FromBase64String(args.Url);
+            var byteArray = System.Convert.FromBase64String(args.Url);
             // An empty payload has no page to open, so the flow ends as failed.
             if (byteArray.Length == 0)
             {

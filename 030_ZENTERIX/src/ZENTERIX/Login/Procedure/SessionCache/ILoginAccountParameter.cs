@@ -1,7 +1,5 @@
-using Zenterix.Login.IO;
 using Zenterix.Login.Procedure.Result;
 using Zenterix.Login.Procedure.Scripts;
-using Zenterix.Login.Savings;
 
 namespace Zenterix.Login.Procedure.SessionCache
 {

@@ -1,0 +1,55 @@
+using System;
+using System.Diagnostics;
+using System.Windows;
+using Zenterix.Login.Procedure;
+using Zenterix.Login.Procedure.Scripts;
+using Zenterix.Login.Procedure.SessionCache;
+
+namespace Zenterix.Login.Views
+{
+    /// <summary>
+    /// The QR login page: its script's code or quick-login ticket goes on as the H5 or ticket
+    /// login under the window's LoginProcedure; "账号登录" goes back to the window it came from.
+    /// </summary>
+    public partial class QrCodeLoginWnd : Window
+    {
+        internal ILoginProcedure LoginProcedure { get; set; }
+        internal LoginProxy LoginProxy { get; set; }
+        public string QrLoginUrl { get; set; }
+        public Model.LoginType SourceLoginType { get; set; }
+
+        public QrCodeLoginWnd()
+        {
+            InitializeComponent();
+        }
+
+        private void OnLoaded(object sender, RoutedEventArgs e)
+        {
+            QrWeb.ObjectForScripting = new QrCodeLoginScript
+            {
+                LoginProxy = LoginProxy,
+                ActQrCodeLogin = data => Dispatcher.BeginInvoke(new Action(() =>
+                    NextProcedure(new H5LoginProcedure { LoginParams = new H5LoginParameters { H5LoginCode = data } }))),
+                ActQrQuickLogin = (uid, ticket) => Dispatcher.BeginInvoke(new Action(() =>
+                    NextProcedure(new YYTicketLoginProcedure { LoginParams = new YYTicketLoginParameters { Uid = (long)uid, Ticket = ticket } }))),
+                ActOpenUrl = url => Process.Start(new ProcessStartInfo(url) { UseShellExecute = true })
+            };
+            if (!string.IsNullOrEmpty(QrLoginUrl))
+            {
+                QrWeb.Navigate(new Uri(QrLoginUrl));
+            }
+        }
+
+        private void OnClickBackLogin(object sender, RoutedEventArgs e)
+        {
+            NextProcedure(new LoginWindowProcedure { LoginType = SourceLoginType });
+        }
+
+        private void NextProcedure(ILoginProcedure procedure)
+        {
+            Close();
+            LoginProcedure?.AppendProcedure(procedure);
+            LoginProcedure?.ExecuteNext();
+        }
+    }
+}
