@@ -1,6 +1,8 @@
+using System;
 using System.ComponentModel;
 using System.Windows;
 using Zenterix.Login.Procedure;
+using Zenterix.Login.Procedure.Result;
 using Zenterix.Login.Procedure.EventHandler;
 using Zenterix.Login.Procedure.SessionCache;
 using Zenterix.Login.Procedure.Utils;
@@ -15,6 +17,7 @@ namespace Zenterix.Login.Views
     public partial class LoginWnd : Window
     {
         private LoginWndVM _vm;
+        private bool _handedOver;
         private readonly MobileBasedProcedureHelper _procedureHelper = new MobileBasedProcedureHelper();
 
         internal ILoginProcedure LoginProcedure { get; set; }
@@ -27,7 +30,23 @@ namespace Zenterix.Login.Views
         /// <summary>Closed by a login that went on (success, another window), not by the user.</summary>
         public void CloseWindow()
         {
+            _handedOver = true;
             Close();
+        }
+
+        /// <summary>Closed by the user, the login ends canceled, so the next login can open the window again.</summary>
+        private void OnClosed(object sender, EventArgs e)
+        {
+            if (!_handedOver)
+            {
+                LoginProcedure?.FinishExecute(ProcedureResult.New(FinishReason.Canceled, null));
+            }
+        }
+
+        private void OnClickQrCodeLogin(object sender, RoutedEventArgs e)
+        {
+            _handedOver = true;
+            _vm?.ShowQrCodeLoginWindowCommand.Execute(null);
         }
 
         private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Windows;
 using Zenterix.Login.Procedure;
+using Zenterix.Login.Procedure.Result;
 using Zenterix.Login.Procedure.Scripts;
 using Zenterix.Login.Procedure.SessionCache;
 
@@ -13,6 +14,8 @@ namespace Zenterix.Login.Views
     /// </summary>
     public partial class QrCodeLoginWnd : Window
     {
+        private bool _handedOver;
+
         internal ILoginProcedure LoginProcedure { get; set; }
         internal LoginProxy LoginProxy { get; set; }
         public string QrLoginUrl { get; set; }
@@ -45,8 +48,18 @@ namespace Zenterix.Login.Views
             NextProcedure(new LoginWindowProcedure { LoginType = SourceLoginType });
         }
 
+        /// <summary>Closed by the user, the login ends canceled.</summary>
+        private void OnClosed(object sender, EventArgs e)
+        {
+            if (!_handedOver)
+            {
+                LoginProcedure?.FinishExecute(ProcedureResult.New(FinishReason.Canceled, null));
+            }
+        }
+
         private void NextProcedure(ILoginProcedure procedure)
         {
+            _handedOver = true;
             Close();
             LoginProcedure?.AppendProcedure(procedure);
             LoginProcedure?.ExecuteNext();
