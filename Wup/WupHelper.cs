@@ -133,7 +133,7 @@ namespace Wup
             }
         }
 
-        public static T PacketToResp<T>(UniPacket pack)
+        public static T PacketToResp<T>(this UniPacket pack)
         {
             return pack == null ? default : pack.Get<T>(RspKey);
         }

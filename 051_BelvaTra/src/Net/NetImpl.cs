@@ -6,7 +6,7 @@ namespace BelvaTra.Net
     /// <summary>
     /// Modules' entry to the network service: requests, and the pushes they listen for.
     /// </summary>
-    public static class NetImpl
+    public static partial class NetImpl
     {
         private static Action<PushItemData> _anchorPush;
         private static bool _bAnchorHooked;

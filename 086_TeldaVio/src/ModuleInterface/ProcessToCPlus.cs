@@ -7,7 +7,7 @@ namespace ModuleInterface
     /// <summary>
     /// Carries a protocol id at tag 0 and raw payload bytes at tag 1.
     /// </summary>
-    public sealed class ProcessToCPlus : JceStruct
+    public sealed partial class ProcessToCPlus : JceStruct
     {
         private int _iProtocolId;
 

@@ -21,10 +21,7 @@ using BelvaTra.Net;
 using BelvaTra.Report;
 using ModuleInterface;
 using Wup;
-using Zenterix.AnchorModel.Global;
 using ZENTERIX;
-using Zenterix.MsgBus.Wss;
-using BelvaTra.Utils;
 
 namespace Zenterix.AnchorModel.Func
 {

@@ -6,7 +6,7 @@ namespace Zenterix.AnchorModel.TafLocal
 {
     class PipeProtocol : JceStruct
     {
-        public int iUri { get; set; }    //协议ID
+        public long iUri { get; set; }    //协议ID
         public List<byte> vData { get; set; }    //协议数据
 
          public override void WriteTo(JceOutputStream _os)

@@ -4,7 +4,7 @@ using Wup.Jce;
 
 namespace Zenterix.AnchorModel.TafLocal {
     class ProessToCSharp : JceStruct {
-        public int iUri {
+        public long iUri {
             get;
             set;
         }

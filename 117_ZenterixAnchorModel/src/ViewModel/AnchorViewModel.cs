@@ -116,7 +116,7 @@ namespace Zenterix.AnchorModel.ViewModel
                 });
             }
         }
-        public CenterInfo CenterInfoInstance { get => CenterInfo.Instance; }
+        public global::MsgBus.CenterInfo CenterInfoInstance { get => CenterInfo.Instance; }
         public event Action AuthRefreshEvent;
 
         ProcessManager processMgr = null;
@@ -124,7 +124,7 @@ namespace Zenterix.AnchorModel.ViewModel
         /// Captures CenterInfo.Instance when this field initialises; other members read
         /// CenterInfo.Instance directly.
         /// </summary>
-        CenterInfo _centerInfoInstace = CenterInfo.Instance;
+        global::MsgBus.CenterInfo _centerInfoInstace = CenterInfo.Instance;
         long lCurrentLoginUid;
         /// <summary>
         /// Set when a logout is seen while another room is open, so the next entry to the anchor

@@ -42,7 +42,7 @@ namespace MsgBus
             public int iNobleState { get { return _info.iNobleState; } set { _info.iNobleState = value; } }
         }
 
-        public class AnchorStateInfo
+        public partial class AnchorStateInfo
         {
             private readonly CenterInfo _info;
 

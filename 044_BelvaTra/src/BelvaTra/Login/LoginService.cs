@@ -16,7 +16,7 @@ namespace BelvaTra.Login
     /// The client's login: drives the login agent plug-in, keeps FXService's user and token in
     /// step with its notices, posts them on the bus and raises LoginStateChanged.
     /// </summary>
-    public class LoginService
+    public partial class LoginService
     {
         public static readonly LoginService Instance = new LoginService();
 

@@ -6,7 +6,7 @@ namespace Zenterix.MsgBus
     /// The "model" parts' view of the client process: its name (the AppData folder) and the action
     /// run when it exits, both FXService's.
     /// </summary>
-    public static class MsgBusImpl
+    public static partial class MsgBusImpl
     {
         public static string AppName
         {
