@@ -10,3 +10,4 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("Zenterix.HomePage2")]
 [assembly: InternalsVisibleTo("Zenterix.HomePage")]
 [assembly: InternalsVisibleTo("Zenterix.VideoPage")]
+[assembly: InternalsVisibleTo("Zenterix.VideoPlayer")]

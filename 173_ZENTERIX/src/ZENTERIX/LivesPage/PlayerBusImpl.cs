@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Zenterix.LivesPage;
 using BelvaTra.MsgBus;
-using BelvaTra.Trace;
 using VelreNex.Applet;
 using VelreNex.TeldaTix;
 using VelreNex.WelriVo;

@@ -5,7 +5,7 @@ namespace Zenterix.VideoPlayer
 {
     public partial class ReplayControl : UserControl
     {
-        private ReplayBar replayBar;
+        private Zenterix.ReplayBar.ReplayBar replayBar;
         public ReplayControl()
         {
             InitializeComponent();
@@ -25,7 +25,7 @@ namespace Zenterix.VideoPlayer
                     // The bar is created once and reused.
                     if (replayBar == null)
                     {
-                        replayBar = new ReplayBar();
+                        replayBar = new Zenterix.ReplayBar.ReplayBar();
                     }
                     if (replayBar.Parent == null)
                     {

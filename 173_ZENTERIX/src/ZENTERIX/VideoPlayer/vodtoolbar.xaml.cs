@@ -8,11 +8,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using Zenterix.VideoPlayer.Model;
 using Zenterix.VideoPlayer.ViewModel;
-using BelvaTra.Base.Dependency;
-using BelvaTra.Core;
 using BelvaTra.Report;
-using BelvaTra.Report.BiReprt;
-using BelvaTra.Report.Model;
 using BelvaTra.UI;
 
 namespace Zenterix.VideoPlayer

@@ -1,0 +1,20 @@
+// The bus messages PlayerBusImpl registers, from parts seen under an alias (see the project file).
+extern alias externalproxy;
+extern alias order;
+extern alias recharge;
+extern alias watchpageex;
+extern alias mainframe;
+extern alias homepage;
+
+global using BulletFilterList = order::VelreNex.WelriVo.BulletFilterList;
+global using EmojiTagDict = recharge::VelreNex.WelriVo.EmojiTagDict;
+global using AWatchMode = mainframe::VelreNex.WelriVo.AWatchMode;
+global using ExperimentInfo = homepage::VelreNex.WelriVo.ExperimentInfo;
+global using EmojiCompatibilityDictData = order::VelreNex.WelriVo.EmojiCompatibilityDictData;
+global using ChangeVolume = externalproxy::VelreNex.SolvoVo.ChangeVolume;
+global using SwitchLine = watchpageex::VelreNex.WelriVo.SwitchLine;
+global using GetCurLineInfoReq = watchpageex::VelreNex.WelriVo.GetCurLineInfoReq;
+global using GetNativeLayout = watchpageex::VelreNex.Applet.GetNativeLayout;
+global using RegistNativeLayout = watchpageex::VelreNex.Applet.RegistNativeLayout;
+global using UnRegistNativeLayout = watchpageex::VelreNex.Applet.UnRegistNativeLayout;
+global using OpenLiveRoomSoundMsg = watchpageex::PriviZa.SeldaNo.OpenLiveRoomSoundMsg;
