@@ -23,7 +23,6 @@ namespace Zenterix.VideoPlayer.ViewModel
         public Action ActClosePopups;
         public Action<bool> actShowVolumeToastPopup;
         public Action<int, int> actSeedVod;
-        public Action ActUpdatePos;
 
         public long lVideoWindowHandle { get; private set; }
         public List<string> vP2PGroup { get; private set; } = new List<string>();
@@ -105,6 +104,9 @@ namespace Zenterix.VideoPlayer.ViewModel
                             // The tool window lies over the barrage and hands it its right clicks;
                             // the barrage's menu is not in the code.
                             LogHelper.LogInfo("ToolWndRightClick " + kv.Value);
+                            break;
+                        case "OfflineAdvToClient":
+                            Module.OfflineAdv.OfflineAdvViewModel.Instance.DoOfflineAdvToClient(kv.Value as Dictionary<string, object>);
                             break;
                         default:
                             if (kv.Key == typeof(VelreNex.WelriVo.BeginLiving).ToString())
@@ -198,9 +200,12 @@ namespace Zenterix.VideoPlayer.ViewModel
             LogHelper.LogInfo($"PlayMatchVod lVid={msg.tVodInfo.lVid} sPaymentId={msg.tVodInfo.sPaymentId}");
         }
 
+        /// <summary>
+        /// The replay bar redraws its points for the player's new place and size.
+        /// </summary>
         public void NotifyUIUpdatePos()
         {
-            ActUpdatePos?.Invoke();
+            Zenterix.ReplayBar.ViewModel.ReplayVM.Instance().NotifyUIUpdatePos();
         }
 
         public void SetPlayNowSpeedItem(PlaySpeedItem speed)
