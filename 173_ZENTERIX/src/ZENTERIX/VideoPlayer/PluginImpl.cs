@@ -14,7 +14,7 @@ namespace Zenterix.VideoPlayer
     public class PluginImpl : IModulePlugin
     {
         /// <summary>
-        /// With no key: the player (168's video control, with the barrage hint over it). The keys
+        /// With no key: the player (168's video control, with the barrage layer and its hint over it). The keys
         /// name the player's pieces the page places itself; those that stand in no file give null.
         /// </summary>
         public override FrameworkElement CreateElement(UIElementCollection parent = null, Dictionary<string, object> cfg = null)
@@ -28,6 +28,7 @@ namespace Zenterix.VideoPlayer
                     VideoImpl.CreateVideoView(gr);
                     if (cfg == null || cfg.Count == 0)
                     {
+                        gr.Children.Add(new BarrageView());
                         gr.Children.Add(new BarrageEffectHint());
                     }
                     view = gr;

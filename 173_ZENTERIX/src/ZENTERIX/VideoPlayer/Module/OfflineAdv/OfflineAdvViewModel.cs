@@ -83,7 +83,6 @@ namespace Zenterix.VideoPlayer.Module.OfflineAdv
         public void SetOfflineAdv()
         {
             bPlayingAdv = true;
-            ReportTrack(ETrackType.Play, true, null, true);
         }
 
         public void MuteOfflineAdv()
