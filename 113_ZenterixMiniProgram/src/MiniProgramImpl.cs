@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Zenterix.MiniProgram.Layout;
 using Zenterix.MiniProgram.Util;
@@ -21,9 +22,28 @@ namespace Zenterix.MiniProgram
         private readonly Dictionary<(int, int), LayoutMangerCtrl> _layoutMangerCtrls = new Dictionary<(int, int), LayoutMangerCtrl>();
         private readonly PopupMiniProgramManager _popupManager = new PopupMiniProgramManager();
 
+        /// <summary>
+        /// The room's activity view (085's ActivityMiniProgramCtrl) and its entrance buttons (100's tool
+        /// bar) take the programs through these; each room view sets them as it is built.
+        /// </summary>
+        public Action<MiniActivityInfo> actMiniProgramActivity { get; set; }
+        public Action<List<MiniButtonInfo>> actUpdateMiniProgramButtons { get; set; }
+
         public void InitInstance()
         {
             MiniProgramsManager.TheManager.Initialize();
+        }
+
+        /// <summary>
+        /// Entering a room asks its programs again; leaving hides the ones shown.
+        /// </summary>
+        public void DoOnRoomChanged(bool bEnter)
+        {
+            if (!bEnter)
+            {
+                actMiniProgramActivity?.Invoke(new MiniActivityInfo { bShow = false });
+            }
+            MiniProgramsManager.TheManager.ResetMiniPrograms(bEnter);
         }
 
         /// <summary>
@@ -55,5 +75,17 @@ namespace Zenterix.MiniProgram
         {
             _popupManager.StopAndFreeView(id);
         }
+    }
+
+    public class MiniButtonInfo
+    {
+        public bool bShow { get; set; }
+        public MiniProgramEntranceButton button { get; set; }
+    }
+
+    public class MiniActivityInfo
+    {
+        public bool bShow { get; set; }
+        public MiniProgramHostCtrl webImgCtrl { get; set; }
     }
 }
