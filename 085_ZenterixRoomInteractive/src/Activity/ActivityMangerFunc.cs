@@ -11,7 +11,7 @@ using Zenterix.MsgBus;
 using Zenterix.RoomExtra.DIYActivity.Tool;
 using BelvaTra;
 using BelvaTra.Dispatcher;
-using BelvaTra.Log.Logging;
+using BelvaTra.Log;
 using BelvaTra.Net;
 
 namespace Zenterix.RoomInteractive.Activity

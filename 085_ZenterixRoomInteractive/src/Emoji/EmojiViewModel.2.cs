@@ -2,7 +2,6 @@ using BelvaTra.Dispatcher;
 using BelvaTra.Kit;
 using BelvaTra.UILibrary.Helper;
 using Zenterix.MsgBus;
-using Zenterix.RoomInteractive.Localizations;
 using System.IO;
 using Wup;
 using Zenterix.Converter;

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using BelvaTra.Dispatcher;
 using BelvaTra.UILibrary;
 using BelvaTra.Kit;
-using Zenterix.RoomInteractive.Resources;
 using BelvaTra.UILibrary.Wnd.Utils;
 using System.Windows.Threading;
 using System.Windows.Controls.Primitives;

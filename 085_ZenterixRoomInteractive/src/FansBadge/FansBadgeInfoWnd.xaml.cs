@@ -1,4 +1,3 @@
-using BelvaTra.Protocal;
 using ZENTERIX;
 using System;
 using System.Collections.Generic;

@@ -1,9 +1,10 @@
+extern alias rankview;
 using System;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using BelvaTra.Dispatcher;
-using BelvaTra.Log.Logging;
+using BelvaTra.Log;
 using BelvaTra.Login;
 using BelvaTra.Net;
 using BelvaTra.UILibrary.Helper;
@@ -147,8 +148,8 @@ namespace Zenterix.RoomInteractive.FansBadge
             }
         }
 
-        private ZENTERIX.BadgeItemRsp _fansSupportList = new ZENTERIX.BadgeItemRsp();
-        public ZENTERIX.BadgeItemRsp FansSupportList
+        private rankview::ZENTERIX.BadgeItemRsp _fansSupportList = new rankview::ZENTERIX.BadgeItemRsp();
+        public rankview::ZENTERIX.BadgeItemRsp FansSupportList
         {
             get
             {
@@ -193,8 +194,8 @@ namespace Zenterix.RoomInteractive.FansBadge
             }
         }
 
-        private ZENTERIX.FaithBadgeItem _FaithBadge = new ZENTERIX.FaithBadgeItem();
-        public ZENTERIX.FaithBadgeItem FaithBadge
+        private rankview::ZENTERIX.FaithBadgeItem _FaithBadge = new rankview::ZENTERIX.FaithBadgeItem();
+        public rankview::ZENTERIX.FaithBadgeItem FaithBadge
         {
             get
             {
@@ -506,7 +507,7 @@ namespace Zenterix.RoomInteractive.FansBadge
         private void RoomFaithBadgeInfoCleanUp()
         {
             RoomHasFaith = false;
-            FaithBadge = new ZENTERIX.FaithBadgeItem();
+            FaithBadge = new rankview::ZENTERIX.FaithBadgeItem();
             FaithId = 0;
         }
 
@@ -667,7 +668,7 @@ namespace Zenterix.RoomInteractive.FansBadge
                     return;
                 }
 
-                var rsp = WupHelper.PacketToResp<ZENTERIX.BadgeItemRsp>(pack);
+                var rsp = WupHelper.PacketToResp<rankview::ZENTERIX.BadgeItemRsp>(pack);
                 if (rsp == null)
                 {
                     if (CenterInfo.Instance.UserInfo.bLogined)
@@ -714,7 +715,7 @@ namespace Zenterix.RoomInteractive.FansBadge
         /// <summary>
         /// 更新房间徽章信息
         /// </summary>
-        private void HandleFaithBadgeInfo(ZENTERIX.BadgeItemRsp rsp)
+        private void HandleFaithBadgeInfo(rankview::ZENTERIX.BadgeItemRsp rsp)
         {
             try
             {
@@ -744,7 +745,7 @@ namespace Zenterix.RoomInteractive.FansBadge
         /// <summary>
         /// 是否展示信物徽章
         /// </summary>
-        private bool HasFaithBadgeInFaithItem(ZENTERIX.FaithBadgeItem item)
+        private bool HasFaithBadgeInFaithItem(rankview::ZENTERIX.FaithBadgeItem item)
         {
             // A faith badge is shown only when every text field is non-empty and there is at least
             // one picture.

@@ -1,5 +1,4 @@
 using BelvaTra.Dispatcher;
-using BelvaTra.UILibrary.Common;
 using BelvaTra.UILibrary.Wnd.Utils;
 using Zenterix.MsgBus;
 using System;

@@ -1,4 +1,3 @@
-using BelvaTra.Log.Logging;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,8 +1,6 @@
 using Zenterix.MsgBus;
 using BelvaTra.Dispatcher;
-using BelvaTra.Log.Logging;
 using BelvaTra.Net;
-using BelvaTra.UILibrary.Command;
 using BelvaTra.UILibrary.Helper;
 using System;
 using System.Windows;

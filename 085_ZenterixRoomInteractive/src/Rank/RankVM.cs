@@ -11,7 +11,6 @@ using System.Windows;
 
 using Zenterix.RoomInteractive.Rank.Child;
 using Zenterix.MsgBus;
-using BelvaTra.Log.Logging;
 using System.Text.Json;
 
 namespace Zenterix.RoomInteractive.Rank

@@ -1,6 +1,5 @@
 using BelvaTra.MsgBox;
 using BelvaTra.MsgBox.Option;
-using Zenterix.MiniProgram.Barrage;
 using Zenterix.MsgBus;
 using Zenterix.MsgBus.Model.WatchRoom;
 using Zenterix.RoomInteractive.Module.ToolBar;

@@ -16,7 +16,6 @@ using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
 using Wup;
 using Zenterix.Converter.Interface;
-using Zenterix.MsgBus.Net;
 
 namespace Zenterix.RoomInteractive.UserInfo
 {

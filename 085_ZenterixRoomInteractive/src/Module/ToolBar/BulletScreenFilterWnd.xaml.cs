@@ -1,6 +1,5 @@
 using BelvaTra.Dispatcher;
 using BelvaTra.UILibrary.UI;
-using Zenterix.RoomInteractive.Performance;
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -11,7 +10,6 @@ using ZENTERIX;
 using BelvaTra.UILibrary;
 using BelvaTra.Report;
 using BelvaTra.UILibrary.Wnd.Utils;
-using Zenterix.RoomInteractive.Localizations;
 using BelvaTra.Kit;
 using Zenterix.MsgBus;
 

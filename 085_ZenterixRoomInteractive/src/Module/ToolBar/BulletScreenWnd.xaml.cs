@@ -1,6 +1,5 @@
 using BelvaTra.UILibrary.UI;
 using Zenterix.MsgBus;
-using Zenterix.RoomInteractive.Localizations;
 using BelvaTra.Dispatcher;
 using BelvaTra.Report;
 using System.Windows;

@@ -5,12 +5,11 @@ namespace Zenterix.RoomInteractive.Module.ToolBar
     using Zenterix.MsgBus.Model.WatchRoom;
     using Zenterix.MsgBus.UPBusiness;
     using Zenterix.RoomInteractive.Model;
-    using Zenterix.RoomInteractive.Module.ToolBar.RMessageList;
     using Zenterix.RoomInteractive.Module.ToolBar.RoomMgr;
     using Zenterix.RoomInteractive.UPInter;
     using Zenterix.RoomInteractive.ViewModel;
     using BelvaTra.Dispatcher;
-    using BelvaTra.Log.Logging;
+    using BelvaTra.Log;
     using BelvaTra.Login;
     using BelvaTra.MsgBox;
     using BelvaTra.MsgBox.Option;

@@ -1,17 +1,10 @@
-using Zenterix.HyMp.Orientation;
 using Zenterix.MsgBus;
 using Zenterix.RoomInteractive.Chat;
 using Zenterix.RoomInteractive.Model;
-using Zenterix.RoomInteractive.Status;
-using Zenterix.RoomInteractive.Util;
-using Zenterix.Taf;
 using ZENTERIX;
-using BelvaTra.Log.Logging;
 using BelvaTra.MsgBox;
 using BelvaTra.MsgBox.Option;
-using BelvaTra.NetRequest.Servant;
 using BelvaTra.Report;
-using BelvaTra.UILibrary.Model;
 using System;
 using System.Windows;
 using System.Windows.Controls;

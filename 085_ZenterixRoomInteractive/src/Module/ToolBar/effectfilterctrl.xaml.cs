@@ -2,13 +2,12 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using BelvaTra.UILibrary.Model;
 using BelvaTra.UILibrary.UI;
 using BelvaTra.Dispatcher;
 using System.Threading;
 using Zenterix.MsgBus;
 using Zenterix.MsgBus.Model;
-using Zenterix.RoomInteractive.Util;
+using Zenterix.MsgBus.Model.WatchRoom;
 using BelvaTra.Report;
 
 namespace Zenterix.RoomInteractive.Module.ToolBar

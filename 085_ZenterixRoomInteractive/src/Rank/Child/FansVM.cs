@@ -1,4 +1,3 @@
-using BelvaTra.ClientComponent.ServiceMgr;
 using ZENTERIX;
 using BelvaTra.UILibrary.Helper;
 using System;
@@ -10,10 +9,7 @@ using Zenterix.MsgBus;
 using BelvaTra.Net;
 using Zenterix.RoomInteractive.Model;
 using Wup;
-using BelvaTra.UILibrary.UI.Cards;
-using BelvaTra.Common;
 using System.Net.Http;
-using Zenterix.RoomInteractive.Service;
 using Zenterix.RoomExtra;
 
 namespace Zenterix.RoomInteractive.Rank.Child

@@ -9,9 +9,7 @@ using Zenterix.RoomInteractive.Model;
 using BelvaTra;
 using BelvaTra.UILibrary.Helper;
 using Zenterix.MsgBus;
-using Zenterix.RoomInteractive.Service;
 using BelvaTra.UILibrary;
-using BelvaTra.UILibrary.Helper.ViewModelCommon;
 using BelvaTra.UILibrary.UI;
 
 using Zenterix.RoomExtra;

@@ -1,11 +1,9 @@
 using ZENTERIX;
 using BelvaTra.UILibrary.Helper;
-using BelvaTra.UILibrary.Helper.ViewModelCommon;
 using Zenterix.MsgBus;
 using Wup;
 using BelvaTra.Net;
 using Zenterix.RoomInteractive.Model;
-using Zenterix.RoomInteractive.Service;
 
 namespace Zenterix.RoomInteractive.Rank.Child
 {

@@ -4,7 +4,6 @@ using Zenterix.RoomInteractive.Model;
 using BelvaTra.Kit;
 using BelvaTra.Login;
 using BelvaTra.Net;
-using BelvaTra.Protocal;
 using BelvaTra.UILibrary.Helper;
 using System;
 using System.Collections.Generic;

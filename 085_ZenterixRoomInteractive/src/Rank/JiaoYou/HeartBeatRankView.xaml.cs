@@ -4,13 +4,11 @@ using System.Windows.Controls;
 using Wup;
 using ZENTERIX;
 using BelvaTra;
-using BelvaTra.Converter;
 using BelvaTra.Dispatcher;
 using BelvaTra.Kit;
 using BelvaTra.Log;
 using BelvaTra.MsgBox;
 using BelvaTra.Net;
-using BelvaTra.Protocal;
 using BelvaTra.UILibrary;
 using BelvaTra.UILibrary.Helper;
 using BelvaTra.UILibrary.UI;
@@ -18,7 +16,6 @@ using Zenterix.MsgBus;
 using Zenterix.MsgBus.UPBusiness;
 using Zenterix.MsgBus.Model.JiaoYou.PeiWan;
 
-using Peiwan = BelvaTra.Protocal.HYAA<Zenterix.RoomInteractive.Remote.PeiwanAdapter>;
 
 namespace Zenterix.RoomInteractive.Rank.JiaoYou
 {

@@ -1,4 +1,3 @@
-using BelvaTra.UILibrary.Skin.Common;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,3 +1,4 @@
+extern alias chatview;
 using BelvaTra.UILibrary.Helper;
 using System.Collections.ObjectModel;
 
@@ -139,7 +140,7 @@ namespace Zenterix.RoomInteractive.Rank.JiaoYou
         /// either curItem or vRankItem is null, nothing changes and the throttle time is not
         /// stamped.
         /// </summary>
-        internal void UpdateHourRank(ZENTERIX.RevenueHourRankItem curItem, System.Collections.Generic.List<ZENTERIX.RevenueHourRankItem> vRankItem, bool bShowScore, bool bShowScoreIcon)
+        internal void UpdateHourRank(chatview::ZENTERIX.RevenueHourRankItem curItem, System.Collections.Generic.List<chatview::ZENTERIX.RevenueHourRankItem> vRankItem, bool bShowScore, bool bShowScoreIcon)
         {
             try
             {
@@ -202,7 +203,7 @@ namespace Zenterix.RoomInteractive.Rank.JiaoYou
             try
             {
                 if ((System.DateTime.Now.Ticks - lLastUpdateTime) < System.TimeSpan.FromSeconds(3).Ticks) { return; }
-                var notice = Wup.WupHelper.ByteToResp<ZENTERIX.RevenueHourRankNotice>(bytes.ToArray());
+                var notice = Wup.WupHelper.ByteToResp<chatview::ZENTERIX.RevenueHourRankNotice>(bytes.ToArray());
                 // The room match uses the pid of the current-room entry inside the notice.
                 if (notice == null || notice.tCurRankItem.lPid != Zenterix.MsgBus.CenterInfo.Instance.lRoomPid) { return; }
                 bool bShowScore = notice.iShowScoreMode != 0;

@@ -1,3 +1,4 @@
+extern alias order;
 using System;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
@@ -10,6 +11,8 @@ using System.Threading;
 
 using Zenterix.MsgBus;
 using Zenterix.RoomInteractive.Rank.JiaoYou;
+using ACGetCustomerRankReq = order::ZENTERIX.ACGetCustomerRankReq;
+using ACGetCustomerRankRsp = order::ZENTERIX.ACGetCustomerRankRsp;
 
 namespace Zenterix.RoomInteractive.Rank.PeiWan
 {
@@ -142,7 +145,7 @@ namespace Zenterix.RoomInteractive.Rank.PeiWan
                 lLastReqPid = lPid;
 
 
-                ZENTERIX.ACGetCustomerRankReq req = new ZENTERIX.ACGetCustomerRankReq();
+                ACGetCustomerRankReq req = new ACGetCustomerRankReq();
                 req.tId = CenterInfo.Instance.UserId();
                 req.lPid = lPid;
                 req.iType = 1;
@@ -162,7 +165,7 @@ namespace Zenterix.RoomInteractive.Rank.PeiWan
                                 return;
                             }
 
-                            ZENTERIX.ACGetCustomerRankRsp rankList = Wup.WupHelper.PacketToResp<ZENTERIX.ACGetCustomerRankRsp>(pack);
+                            ACGetCustomerRankRsp rankList = Wup.WupHelper.PacketToResp<ACGetCustomerRankRsp>(pack);
 
                             if (rankList != null)
                             {
@@ -177,7 +180,7 @@ namespace Zenterix.RoomInteractive.Rank.PeiWan
             }
             catch { }
         }
-        private void UpdateContributionRank(ZENTERIX.ACGetCustomerRankRsp rsp)
+        private void UpdateContributionRank(ACGetCustomerRankRsp rsp)
         {
             try
             {
@@ -227,7 +230,7 @@ namespace Zenterix.RoomInteractive.Rank.PeiWan
                 {
                     return;
                 }
-                ZENTERIX.ACGetCustomerRankRsp rsp = Wup.WupHelper.ByteToResp<ZENTERIX.ACGetCustomerRankRsp>(bytes.ToArray());
+                ACGetCustomerRankRsp rsp = Wup.WupHelper.ByteToResp<ACGetCustomerRankRsp>(bytes.ToArray());
 
                 // Pushes for another room are ignored.
                 if (rsp == null || rsp.lPid != CenterInfo.Instance.lRoomPid)

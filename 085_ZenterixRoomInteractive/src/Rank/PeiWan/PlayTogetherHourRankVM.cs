@@ -1,6 +1,6 @@
+extern alias order;
 using BelvaTra.Log;
 using BelvaTra.Net;
-using BelvaTra.Protocal;
 using BelvaTra.UILibrary.Helper;
 using Zenterix.MsgBus;
 using Zenterix.RoomInteractive.Rank.JiaoYou;
@@ -13,6 +13,8 @@ using System.Threading.Tasks;
 using BelvaTra.Dispatcher;
 using System.Linq;
 using BelvaTra.Kit;
+using ACGetRoomHourRankReq = order::ZENTERIX.ACGetRoomHourRankReq;
+using ACGetRoomHourRankRsp = order::ZENTERIX.ACGetRoomHourRankRsp;
 
 namespace Zenterix.RoomInteractive.Rank.PeiWan
 {

@@ -1,6 +1,6 @@
+extern alias order;
 using BelvaTra.Log;
 using BelvaTra.Net;
-using BelvaTra.Protocal;
 using BelvaTra.UILibrary.Helper;
 using Zenterix.MsgBus;
 using BelvaTra.Kit;
@@ -12,6 +12,11 @@ using Wup;
 using System.Threading.Tasks;
 using System.Linq;
 using BelvaTra.Dispatcher;
+using ACGetMasterRankReq = order::ZENTERIX.ACGetMasterRankReq;
+using ACGetMasterRankRsp = order::ZENTERIX.ACGetMasterRankRsp;
+using ACMasterRankItem = order::ZENTERIX.ACMasterRankItem;
+using AccompanyMasterSkillDetail = order::ZENTERIX.AccompanyMasterSkillDetail;
+using AccompanySkillProfile = order::ZENTERIX.AccompanySkillProfile;
 
 namespace Zenterix.RoomInteractive.Rank.PeiWan
 {
