@@ -7,3 +7,5 @@ global using VipBarListRsp = rankview::ZENTERIX.VipBarListRsp;
 // The "model" bus's request (126) goes through 051's NetImpl, as in 113.
 global using TafReq = Zenterix.MsgBus.TafReq;
 global using NetImpl = BelvaTra.Net.NetImpl;
+// The login window is 044's, as for 017.
+global using LoginService = BelvaTra.Login.LoginService;

@@ -24,12 +24,12 @@ namespace Zenterix.RoomInteractive.Emoji
                 if (this.wndPopup == null)
                 {
                     this.wndPopup = new EmojiPopupWindow();
-                    this.wndPopup.Owner = GetWindow(this);
+                    this.wndPopup.Owner = Window.GetWindow(this);
                 }
                 Point pPos = this.btnEmoji.PointToScreen(new Point(0.0, 0.0));
                 // The owner is set again on every click in case the control has moved to another
                 // window.
-                this.wndPopup.Owner = GetWindow(this);
+                this.wndPopup.Owner = Window.GetWindow(this);
                 double dDip = SystemHelper.dWndDIP;
                 // Screen pixels become WPF units; the popup is centred on the button and shifted
                 // 161 units right, with its bottom edge at the button's top.

@@ -147,7 +147,7 @@ namespace Zenterix.RoomInteractive.FansBadge
                         if (SuperFansDayWindow == null)
                         {
                             this.SuperFansDayWindow = new SuperFansDayWnd();
-                            this.SuperFansDayWindow.Owner = GetWindow(this);
+                            this.SuperFansDayWindow.Owner = Window.GetWindow(this);
                             Point ssPoint = this.PointToScreen(new Point(0.0, 0.0));
                             double dWndDIP = SystemHelper.dWndDIP;
                             // Screen pixels are divided by the DIP factor to get WPF units; the
@@ -209,7 +209,7 @@ namespace Zenterix.RoomInteractive.FansBadge
                 {
                     this.FansBadgeInfoWnd = new FansBadgeInfoWnd();
                     FansBadgeViewModel viewModel = FansBadgeViewModel.Instance;
-                    this.FansBadgeInfoWnd.Owner = GetWindow(this);
+                    this.FansBadgeInfoWnd.Owner = Window.GetWindow(this);
                     Point ssPoint = this.PointToScreen(new Point(0.0, 0.0));
                     double dWndDIP = SystemHelper.dWndDIP;
                     // Centres the 272-unit-wide window over the picture. For example, a 72-wide

@@ -43,7 +43,7 @@ namespace Zenterix.RoomInteractive.FansBadge
                 string config = "";
                 if (this.ReadXmlFile(ref config))
                 {
-                    Wup.Jce.JceInputStream jceIS = new Wup.Jce.JceInputStream(Convert.FromBase64String(config));
+                    Wup.Jce.JceInputStream jceIS = new Wup.Jce.JceInputStream(System.Convert.FromBase64String(config));
                     this.ReadFrom(jceIS);
                 }
             }
@@ -63,7 +63,7 @@ namespace Zenterix.RoomInteractive.FansBadge
             {
                 Wup.Jce.JceOutputStream jceOS = new Wup.Jce.JceOutputStream();
                 this.WriteTo(jceOS);
-                string pre_settingInfo = Convert.ToBase64String(jceOS.toByteArray());
+                string pre_settingInfo = System.Convert.ToBase64String(jceOS.toByteArray());
                 if (pre_settingInfo == null || pre_settingInfo.Length == 0)
                 {
                     return;

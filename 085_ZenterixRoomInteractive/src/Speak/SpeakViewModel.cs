@@ -632,38 +632,38 @@ namespace Zenterix.RoomInteractive.Speak
                 {
                     String sTimeNormal = result.mpConfig["TWO_TIMES_SPEAK_NORMAL"];
                     if (!String.IsNullOrEmpty(sTimeNormal))
-                        iTimeNormal = Convert.ToInt32(sTimeNormal);
+                        iTimeNormal = System.Convert.ToInt32(sTimeNormal);
                 }
                 if (result.mpConfig.ContainsKey("BAN_SPEAK_TIME_NORMAL"))
                 {
                     String sBanTimeNormal = result.mpConfig["BAN_SPEAK_TIME_NORMAL"];
                     if (!String.IsNullOrEmpty(sBanTimeNormal))
-                        iBanTimeNormal = Convert.ToInt32(sBanTimeNormal);
+                        iBanTimeNormal = System.Convert.ToInt32(sBanTimeNormal);
                 }
                 if (result.mpConfig.ContainsKey("MAX_SPEAK_TIMES_NORMAL"))
                 {
                     String sMaxTimeNormal = result.mpConfig["MAX_SPEAK_TIMES_NORMAL"];
                     if (!String.IsNullOrEmpty(sMaxTimeNormal))
-                        iMaxTimeNormal = Convert.ToInt32(sMaxTimeNormal);
+                        iMaxTimeNormal = System.Convert.ToInt32(sMaxTimeNormal);
                 }
 
                 if (result.mpConfig.ContainsKey("TWO_TIMES_SPEAK_SPECIAL"))
                 {
                     String sTimeSpec = result.mpConfig["TWO_TIMES_SPEAK_SPECIAL"];
                     if (!String.IsNullOrEmpty(sTimeSpec))
-                        iTimeSpecial = Convert.ToInt32(sTimeSpec);
+                        iTimeSpecial = System.Convert.ToInt32(sTimeSpec);
                 }
                 if (result.mpConfig.ContainsKey("BAN_SPEAK_TIME_SPECIAL"))
                 {
                     String sBanTimeSpec = result.mpConfig["BAN_SPEAK_TIME_SPECIAL"];
                     if (!String.IsNullOrEmpty(sBanTimeSpec))
-                        iBanTimeSpecial = Convert.ToInt32(sBanTimeSpec);
+                        iBanTimeSpecial = System.Convert.ToInt32(sBanTimeSpec);
                 }
                 if (result.mpConfig.ContainsKey("MAX_SPEAK_TIMES_SPECIAL"))
                 {
                     String sMaxTimeSpec = result.mpConfig["MAX_SPEAK_TIMES_SPECIAL"];
                     if (!String.IsNullOrEmpty(sMaxTimeSpec))
-                        iMaxTimeSpecial = Convert.ToInt32(sMaxTimeSpec);
+                        iMaxTimeSpecial = System.Convert.ToInt32(sMaxTimeSpec);
                 }
 
                 // All six values must be positive or none are applied. One missing or zero key

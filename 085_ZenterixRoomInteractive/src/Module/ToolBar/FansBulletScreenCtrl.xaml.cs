@@ -103,7 +103,7 @@ namespace Zenterix.RoomInteractive.Module.ToolBar
                 var cTag = (iconItem.Tag).ToString();
                 // The Tag text must parse as an integer. A non-numeric tag throws, the exception
                 // is swallowed, and nothing changes.
-                vm.iSelectorId = Convert.ToInt32(cTag.ToString());
+                vm.iSelectorId = System.Convert.ToInt32(cTag.ToString());
                 // Colours are 0xRRGGBB values. An id outside 0 to 7 still updates iSelectorId but
                 // keeps the previous colour.
                 switch (vm.iSelectorId)

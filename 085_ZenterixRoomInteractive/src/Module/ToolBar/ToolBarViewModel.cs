@@ -14,6 +14,8 @@ namespace Zenterix.RoomInteractive.Module.ToolBar
     using BelvaTra.MsgBox;
     using BelvaTra.MsgBox.Option;
     using BelvaTra.Net;
+    using NetImpl = BelvaTra.Net.NetImpl;
+    using TafReq = Zenterix.MsgBus.TafReq;
     using BelvaTra.Report;
     using BelvaTra.UILibrary.Helper;
     using System;
