@@ -272,11 +272,11 @@ namespace Zenterix.LiveInfoContainer
                 listRegister.Add((long)UriType.OnCallBeginLiveNotice, LiveInfoVM.Instance().DoOnCallBeginLiveNotice);
                 listRegister.Add((long)UriType.ContributionPresenterNotify, LiveInfoVM.Instance().DoContributionPresenterNotify);
 
-                listRegister.Add((long)UriType.TVImageUpdateNotify, WatchFrame.TVView.TVImpl.DoPush);
-                listRegister.Add((long)UriType.TVStatusUpdateNotify, WatchFrame.TVView.TVImpl.DoPush);
-                listRegister.Add((long)UriType.TVCommodityAddedNotify, WatchFrame.TVView.TVImpl.DoPush);
-                listRegister.Add((long)UriType.TVCommodityDeleteNotify, WatchFrame.TVView.TVImpl.DoPush);
-                listRegister.Add((long)UriType.TVSwitchNotify, WatchFrame.TVView.TVImpl.DoPush);
+                listRegister.Add((long)UriType.TVImageUpdateNotify, TVImpl.DoPush);
+                listRegister.Add((long)UriType.TVStatusUpdateNotify, TVImpl.DoPush);
+                listRegister.Add((long)UriType.TVCommodityAddedNotify, TVImpl.DoPush);
+                listRegister.Add((long)UriType.TVCommodityDeleteNotify, TVImpl.DoPush);
+                listRegister.Add((long)UriType.TVSwitchNotify, TVImpl.DoPush);
 
                 listRegister.Add((long)UriType.GambleEntryUpdateNotify, WatchFrame.GambleView.GambleImpl.DoPush);
                 listRegister.Add((long)UriType.GambleDeleteNotify, WatchFrame.GambleView.GambleImpl.DoPush);

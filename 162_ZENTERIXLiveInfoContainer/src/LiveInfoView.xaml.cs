@@ -5,7 +5,6 @@ using ZENTERIX;
 
 using MsgBus;
 
-using Zenterix.Utility.AppSetting;
 using Zenterix.LiveInfoContainer.ViewModel;
 
 namespace Zenterix.LiveInfoContainer

@@ -3,8 +3,6 @@ using System.Windows.Controls;
 using ZENTERIX;
 using MsgBus;
 using Zenterix.LiveInfoContainer.ViewModel;
-using MessageBus;
-using Zenterix.Utility.AppSetting;
 using Zenterix.MessageBus.CmdLogin;
 using Zenterix.MessageBus.CmdReport;
 
@@ -37,7 +35,7 @@ namespace Zenterix.LiveInfoContainer
                     var lSubChannel = info.lSubchannel;
                     // The empty last argument is passed as is; uid, channel and subchannel
                     // together identify the target room.
-                    MsgBus.CenterInfo.Instance().SwitchRoom(lUid, lChannelId, lSubChannel, "");
+                    global::MsgBus.CenterInfo.Instance().SwitchRoom(lUid, lChannelId, lSubChannel, "");
                 }
             }
             catch { }

@@ -4,14 +4,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 
-using Zenterix.Utility.AppSetting;
 using Zenterix.Utility.DebugInfo;
 using Zenterix.LiveInfoContainer.ViewModel;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdReport;
 using Zenterix.MessageBus.CmdLogin;
-using Zenterix.MessageBus.NetImpl;
-using Zenterix.MessageBus.CommImpl;
 
 namespace Zenterix.LiveInfoContainer
 {

@@ -2,16 +2,13 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 
-using Zenterix.Utility.AppSetting;
 
 
-using MessageBus;
 using MsgBus;
 using Zenterix.MessageBus.CmdLogin;
 using Zenterix.MessageBus.CmdRenew;
 using Zenterix.MessageBus.CmdReport;
-using Zenterix.MessageBus.NetImpl;
-using Zenterix.MessageBus.CommImpl;
+using Zenterix.MessageBus;
 using Zenterix.Utility.DebugInfo;
 using Zenterix.LiveInfoContainer.ViewModel;
 
@@ -43,7 +40,7 @@ namespace Zenterix.LiveInfoContainer
 
                 // Logged-in users get the recharge window; everyone else is asked to log in first.
                 // The click is reported in either case.
-                if (MsgBus.CenterInfo.Instance().bLogined)
+                if (global::MsgBus.CenterInfo.Instance().bLogined)
                 {
                     LocalCommImpl.Instance().PostMessage((LocalCommDefine.LCD_M_SHOWRECHARGE), null);
                 }

@@ -5,12 +5,10 @@ using System.Windows.Input;
 
 
 using MsgBus;
-using Zenterix.Utility.AppSetting;
 
 
 using Zenterix.LiveInfoContainer.ViewModel;
-using Zenterix.UiComponent.CommonUi;
-using Zenterix.MessageBus.CommImpl;
+using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdReport;
 using Zenterix.LiveInfoContainer.Ui;
 

@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using MsgBus;
-using Zenterix.MessageBus.NetImpl;
+using static Zenterix.MessageBus.NetImpl;
 using Zenterix.LiveInfoContainer.ViewModel;
 using Zenterix.UiComponent.WebView;
 using System.Web;

@@ -134,7 +134,7 @@ namespace Zenterix.LiveInfoContainer
             {
                 // Signed-out users are sent to the login window instead of the report window and
                 // must click again after signing in.
-                if (MsgBus.CenterInfo.Instance().bLogined == false)
+                if (global::MsgBus.CenterInfo.Instance().bLogined == false)
                 {
                     MessageBus.CmdLogin.ReqLoginWnd req = new MessageBus.CmdLogin.ReqLoginWnd();
                     MessageBus.CommImpl.Impl.PostMessage(req);

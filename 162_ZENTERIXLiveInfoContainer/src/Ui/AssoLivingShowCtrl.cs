@@ -1,4 +1,3 @@
-using Zenterix.Converter.Converter;
 using Zenterix.Converter.Utility;
 using System.Windows;
 using System.Windows.Controls;

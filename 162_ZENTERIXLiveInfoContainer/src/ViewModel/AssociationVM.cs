@@ -152,7 +152,7 @@ namespace Zenterix.LiveInfoContainer.ViewModel
                         {
                             return;
                         }
-                        MsgBus.CenterInfo.Instance().SwitchRoom(extInfo.lPid, extInfo.lChannelId, extInfo.lSubchannel, "");
+                        global::MsgBus.CenterInfo.Instance().SwitchRoom(extInfo.lPid, extInfo.lChannelId, extInfo.lSubchannel, "");
                     }
                     catch
                     { }
@@ -177,7 +177,7 @@ namespace Zenterix.LiveInfoContainer.ViewModel
                 ZENTERIX.GetGuildIdReq req = new ZENTERIX.GetGuildIdReq();
                 req.vPids = new List<long>();
                 req.vPids.Add(pid);
-                req.tId = MsgBus.CenterInfo.Instance().UserId();
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId();
                 MessageBus.CmdNet.TafReq tReq = new MessageBus.CmdNet.TafReq();
                 tReq.Pack = WupHelper.MakeupPacket<ZENTERIX.GetGuildIdReq>(req, "guildui", "getGuildId");
                 tReq.act = new Action<UniPacket>(OnCallbackGuild);
@@ -224,7 +224,7 @@ namespace Zenterix.LiveInfoContainer.ViewModel
             try
             {
                 ZENTERIX.GetGuildBaseReq req = new ZENTERIX.GetGuildBaseReq();
-                req.tId = MsgBus.CenterInfo.Instance().UserId();
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId();
                 req.lGuildId = guildId;
 
                 
@@ -278,7 +278,7 @@ namespace Zenterix.LiveInfoContainer.ViewModel
                 lLastPid = lCurPid;
                 lLastTime = DateTime.Now.Ticks;
                 ZENTERIX.GetLivingInfoByChannelReq req = new ZENTERIX.GetLivingInfoByChannelReq();
-                req.tId = MsgBus.CenterInfo.Instance().UserId();
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId();
                 // The channel comes from LiveInfoVM, not from lSid; lCurPid only drives the
                 // throttle.
                 req.lTopSid = LiveInfoVM.Instance().lCurTid;

@@ -101,15 +101,15 @@ namespace Zenterix.LiveInfoContainer.ViewModel
         {
             try
             {
-				long pid = MsgBus.CenterInfo.Instance().lRoomPid;
-				long tid = MsgBus.CenterInfo.Instance().lRoomTid;
-				long sid = MsgBus.CenterInfo.Instance().lRoomSid;
-				bool bLiving = MsgBus.CenterInfo.Instance().bRoomLiving;
+				long pid = global::MsgBus.CenterInfo.Instance().lRoomPid;
+				long tid = global::MsgBus.CenterInfo.Instance().lRoomTid;
+				long sid = global::MsgBus.CenterInfo.Instance().lRoomSid;
+				bool bLiving = global::MsgBus.CenterInfo.Instance().bRoomLiving;
 
 				// All three panels are started with the same room snapshot read just before. If
 				// one call throws, the later ones are skipped.
 				GambleImpl.DoStart(pid, tid, sid, bLiving);
-				Zenterix.WatchFrame.TVView.TVImpl.DoStart(pid, tid, sid, bLiving);
+				TVImpl.DoStart(pid, tid, sid, bLiving);
 				Zenterix.WatchFrame.RankingView.RankingViewImpl.DoStart(pid, tid, sid, bLiving);
             }
             catch
@@ -124,7 +124,7 @@ namespace Zenterix.LiveInfoContainer.ViewModel
 				// Stopping is done by starting with zero ids and not living; the panels receive no
 				// separate stop call.
 				GambleImpl.DoStart(0, 0, 0, false);
-				Zenterix.WatchFrame.TVView.TVImpl.DoStart(0, 0, 0, false);
+				TVImpl.DoStart(0, 0, 0, false);
 				Zenterix.WatchFrame.RankingView.RankingViewImpl.DoStart(0, 0, 0, false);
 			}
 			catch

@@ -8,7 +8,6 @@ using ZENTERIX;
 using MsgBus.LocalComm;
 using MsgBus.LocalCenter;
 using Wup;
-using Zenterix.RoomProtocal.Base;
 using System.Windows;
 using GalaSoft.MvvmLight.Threading;
 using Zenterix.MessageBus.CmdLog;
@@ -54,7 +53,7 @@ namespace Zenterix.LiveInfoContainer.ViewModel
             try
             {
                 ZENTERIX.MGetLiveListReq recommendLiveReq = new ZENTERIX.MGetLiveListReq();
-                recommendLiveReq.tId = MsgBus.CenterInfo.Instance().UserId(true);
+                recommendLiveReq.tId = global::MsgBus.CenterInfo.Instance().UserId(true);
                 recommendLiveReq.iSectionId = gameid;
                 recommendLiveReq.iPage = 0;
                 recommendLiveReq.iPageSize = 3;
@@ -83,7 +82,7 @@ namespace Zenterix.LiveInfoContainer.ViewModel
                     Zenterix.MessageBus.CommImpl.Impl.PostMessage(log);
 
                     ZENTERIX.MGetLiveListReq request = new ZENTERIX.MGetLiveListReq();
-                    request.tId = MsgBus.CenterInfo.Instance().UserId(false);
+                    request.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
                     request.iSectionId = 10000000;
                     request.iPage = 0;
                     request.iPageSize = 3;
@@ -274,7 +273,7 @@ namespace Zenterix.LiveInfoContainer.ViewModel
                     });
 
                 //通信: 非直播状态时的房间信息及回放
-                MsgBus.CenterInfo.Instance().Register(MsgBus.LocalCenterDefine.CENTER_NOLIVING_INFO,
+                global::MsgBus.CenterInfo.Instance().Register(global::MsgBus.LocalCenterDefine.CENTER_NOLIVING_INFO,
                     (obj) =>
                     {
                         try
@@ -388,12 +387,12 @@ namespace Zenterix.LiveInfoContainer.ViewModel
             {
                 ZENTERIX.ContributionPresenterReq tafReq = new ZENTERIX.ContributionPresenterReq();
 
-                tafReq.tUserId = MsgBus.CenterInfo.Instance().UserId(false);
+                tafReq.tUserId = global::MsgBus.CenterInfo.Instance().UserId(false);
                 // The contribution request uses the room ids held by CenterInfo, not the lCur ids
                 // copied in DoLiveInfo.
-                tafReq.lPid = MsgBus.CenterInfo.Instance().lRoomPid;
-                tafReq.lSid = MsgBus.CenterInfo.Instance().lRoomSid;
-                tafReq.lTid = MsgBus.CenterInfo.Instance().lRoomTid;
+                tafReq.lPid = global::MsgBus.CenterInfo.Instance().lRoomPid;
+                tafReq.lSid = global::MsgBus.CenterInfo.Instance().lRoomSid;
+                tafReq.lTid = global::MsgBus.CenterInfo.Instance().lRoomTid;
 
                 Zenterix.MessageBus.CmdNet.TafReq tafReq1 = new Zenterix.MessageBus.CmdNet.TafReq();
 
@@ -424,7 +423,7 @@ namespace Zenterix.LiveInfoContainer.ViewModel
         {
             ZENTERIX.GetUserProfileReq req = new ZENTERIX.GetUserProfileReq();
 
-            req.tId = MsgBus.CenterInfo.Instance().UserId(true);
+            req.tId = global::MsgBus.CenterInfo.Instance().UserId(true);
             req.lUid = pid;
 
             Zenterix.MessageBus.CmdNet.TafReq tafReq = new Zenterix.MessageBus.CmdNet.TafReq();
@@ -455,8 +454,8 @@ namespace Zenterix.LiveInfoContainer.ViewModel
 
                 // iFreeze 2 and 3 both count as frozen for the shared room state. The raw status
                 // is stored alongside it for other readers.
-                MsgBus.CenterInfo.Instance().bRoomFreezed = (rsp.tUserProfile.tPresenterBase.iFreeze == 2 || rsp.tUserProfile.tPresenterBase.iFreeze == 3);
-                MsgBus.CenterInfo.Instance().iRoomFreezedStatus = rsp.tUserProfile.tPresenterBase.iFreeze;
+                global::MsgBus.CenterInfo.Instance().bRoomFreezed = (rsp.tUserProfile.tPresenterBase.iFreeze == 2 || rsp.tUserProfile.tPresenterBase.iFreeze == 3);
+                global::MsgBus.CenterInfo.Instance().iRoomFreezedStatus = rsp.tUserProfile.tPresenterBase.iFreeze;
 
                 if (rsp != null && rsp.tUserProfile != null)
                 {
@@ -464,14 +463,14 @@ namespace Zenterix.LiveInfoContainer.ViewModel
                     // posted on the local channel, and bFreeze is left unchanged.
                     if (rsp.tUserProfile.tPresenterBase.iFreeze == 3)
                     {
-                        MsgBus.LocalComm.CommActivity data = new CommActivity();
+                        global::MsgBus.LocalComm.CommActivity data = new CommActivity();
                         data.iActivityType = CommActivity.ActivityType.ACTIVITY_WATCH_BANNED;
-                        MsgBus.LocalCommImpl.Instance().PostMessage(MsgBus.LocalCommDefine.LIVEINFO_SELFNOTICE, data);
+                        global::MsgBus.LocalCommImpl.Instance().PostMessage(global::MsgBus.LocalCommDefine.LIVEINFO_SELFNOTICE, data);
                     }
                     else if (rsp.tUserProfile.tPresenterBase.iFreeze == 2)
                     {
                         bFreeze = true;
-                        ReqRecommendLiveItems(MsgBus.CenterInfo.Instance().iRoomGameID);
+                        ReqRecommendLiveItems(global::MsgBus.CenterInfo.Instance().iRoomGameID);
                     }
                     else
                     {
@@ -581,7 +580,7 @@ namespace Zenterix.LiveInfoContainer.ViewModel
                     {
                         // Private chat needs a login. Without one, the login window is requested
                         // and nothing else happens.
-                        if (!MsgBus.CenterInfo.Instance().bLogined)
+                        if (!global::MsgBus.CenterInfo.Instance().bLogined)
                         {
                             Zenterix.MessageBus.CmdLogin.ReqLoginWnd reqLoginWnd = new Zenterix.MessageBus.CmdLogin.ReqLoginWnd();
                             Zenterix.MessageBus.CommImpl.Impl.PostMessage(reqLoginWnd);
@@ -620,7 +619,7 @@ namespace Zenterix.LiveInfoContainer.ViewModel
                         // the user is not logged in.
                         Zenterix.MessageBus.CommImpl.Impl.PostMessage(new Zenterix.MessageBus.CmdReport.ClickEvent { sEventKey = "Audience/LiveRoom/GuardianAnchor" });
 
-                        if (!MsgBus.CenterInfo.Instance().bLogined)
+                        if (!global::MsgBus.CenterInfo.Instance().bLogined)
                         {
                             Zenterix.MessageBus.CmdLogin.ReqLoginWnd reqLoginWnd = new Zenterix.MessageBus.CmdLogin.ReqLoginWnd();
                             Zenterix.MessageBus.CommImpl.Impl.PostMessage(reqLoginWnd);
@@ -628,7 +627,7 @@ namespace Zenterix.LiveInfoContainer.ViewModel
                         }
 
                         ZENTERIX.GetOneUserGuardianReq request = new ZENTERIX.GetOneUserGuardianReq();
-                        request.tUid = MsgBus.CenterInfo.Instance().UserId(true);
+                        request.tUid = global::MsgBus.CenterInfo.Instance().UserId(true);
                         request.lPid = obj;
 
                         Zenterix.MessageBus.CmdNet.TafReq tafReq = new Zenterix.MessageBus.CmdNet.TafReq();
@@ -665,7 +664,7 @@ namespace Zenterix.LiveInfoContainer.ViewModel
                                         // the dispatcher because the lookup replies off the UI
                                         // thread.
                                         guardWnd.Owner = System.Windows.Application.Current.MainWindow;
-                                        guardWnd.InitGuildWnd(obj, iGuardWndType, MsgBus.CenterInfo.Instance().lRoomTid, MsgBus.CenterInfo.Instance().iRoomGameID);
+                                        guardWnd.InitGuildWnd(obj, iGuardWndType, global::MsgBus.CenterInfo.Instance().lRoomTid, global::MsgBus.CenterInfo.Instance().iRoomGameID);
                                         guardWnd.ShowDialog();
                                     }
                                     catch(Exception)
@@ -695,7 +694,7 @@ namespace Zenterix.LiveInfoContainer.ViewModel
                 {
                     // The current room presenter is passed through the same path as the
                     // message-driven open, so login and lookup behave the same.
-                    GuardCmdEx?.Execute(MsgBus.CenterInfo.Instance().lRoomPid);
+                    GuardCmdEx?.Execute(global::MsgBus.CenterInfo.Instance().lRoomPid);
                 }));
             }
         }
@@ -1049,10 +1048,10 @@ namespace Zenterix.LiveInfoContainer.ViewModel
         public void RequestPresenterLevelInfo(bool bHideLogoOnFail)
         {
             ZENTERIX.PresenterLevelProgressReq req = new ZENTERIX.PresenterLevelProgressReq();
-            req.tId = MsgBus.CenterInfo.Instance().UserId(true);
+            req.tId = global::MsgBus.CenterInfo.Instance().UserId(true);
             // The presenter comes from the shared room state, not from lCurPid. So this reports on
             // whichever room CenterInfo currently holds.
-            req.lPid = MsgBus.CenterInfo.Instance().lRoomPid;
+            req.lPid = global::MsgBus.CenterInfo.Instance().lRoomPid;
             Zenterix.MessageBus.CmdNet.TafReq tafReq = new Zenterix.MessageBus.CmdNet.TafReq();
             tafReq.Pack = WupHelper.MakeupPacket<ZENTERIX.PresenterLevelProgressReq>(req,
                                                              "presenterui",

@@ -5,8 +5,6 @@ using Zenterix.MessageBus.CMD.CmdLive;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdWin;
-using Zenterix.MessageBus.CommImpl;
-using Zenterix.MessageBus.NetImpl;
 using MsgBus;
 using System;
 using System.Collections.Generic;

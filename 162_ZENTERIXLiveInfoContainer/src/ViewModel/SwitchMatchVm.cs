@@ -5,8 +5,7 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command; 
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.CommImpl;
-using Zenterix.MessageBus.NetImpl;
+using Zenterix.MessageBus;
 using MsgBus;
 using System.Collections.ObjectModel;
 using Wup;
@@ -173,7 +172,7 @@ namespace Zenterix.LiveInfoContainer.ViewModel
         {
             try
             {
-                ZENTERIX.GetMatchPresenterListReq stReq = new ZENTERIX.GetMatchPresenterListReq();
+                GetMatchPresenterListReq stReq = new GetMatchPresenterListReq();
                 {
                     stReq.tId = CenterInfo.Instance().UserId(false);
                     stReq.lPid = lCurPid;
@@ -181,7 +180,7 @@ namespace Zenterix.LiveInfoContainer.ViewModel
 
                 TafReq req = new TafReq()
                 {
-                    Pack = WupHelper.MakeupPacket<ZENTERIX.GetMatchPresenterListReq>(stReq, "mobileui", "getMatchPresenterList"),
+                    Pack = WupHelper.MakeupPacket<GetMatchPresenterListReq>(stReq, "mobileui", "getMatchPresenterList"),
                     TempObj = lCurPid,
                     act3 = OnReqMathPresenterList,
                 };
@@ -215,7 +214,7 @@ namespace Zenterix.LiveInfoContainer.ViewModel
                     return;
                 }
 
-                ZENTERIX.GetMatchPresenterListRsp rsp = WupHelper.PacketToResp<ZENTERIX.GetMatchPresenterListRsp>(packet);
+                GetMatchPresenterListRsp rsp = WupHelper.PacketToResp<GetMatchPresenterListRsp>(packet);
 
                 if (rsp == null || rsp.vList == null)
                 {

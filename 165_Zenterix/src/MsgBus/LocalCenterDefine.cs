@@ -33,6 +33,12 @@ namespace MsgBus
 		GAME_SHOW_BACK = kShowBackButton,
 		// The names the PK panel (146) reads them under.
 		LocalCenter_NotifyRoomChanged = kNotifyRoomChanged,
-		LocalCenter_NotifyNoLivingInfo = kNotifyNoLiving
+		LocalCenter_NotifyNoLivingInfo = kNotifyNoLiving,
+		// The names the live info container (162) registers them under.
+		NotifyFullScreen = kNotifyFullScreen,
+		DEF_LOCAL_CENTER_NOTIFY_FULL_SCREEN = kNotifyFullScreen,
+		NOTIFY_ROOM_CHANGED = kNotifyRoomChanged,
+		NOTIFY_NO_LIVEING_INFO = kNotifyNoLiving,
+		CENTER_NOLIVING_INFO = kNotifyNoLiving
 	}
 }

@@ -67,6 +67,10 @@ namespace MsgBus
 		SWITCH_PAGE_ACTIVITY = kCommActivity,
 		// The subscribe page (063): its activity notice, and the login it asks for on answer code 929 (nothing handles it).
 		LCD_ACTIVITY = kCommActivity,
-		LCD_LOGIN = LCID_AppId_Errno + 5
+		LCD_LOGIN = LCID_AppId_Errno + 5,
+		// The live info container (162): its recharge button, the answer 929 to a subscribe, and its watch-banned notice.
+		LCD_M_SHOWRECHARGE = kOpenRechargeWin,
+		LCMD_LOCAL_COMM_FORBID_LOGIN = LCID_AppId_Errno,
+		LIVEINFO_SELFNOTICE = kCommActivity
 	}
 }

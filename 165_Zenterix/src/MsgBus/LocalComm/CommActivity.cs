@@ -28,7 +28,9 @@ namespace MsgBus.LocalComm
             // The title bar's (172) name for it.
             Anchor = kActivityGoAnchor,
             // The subscribe page's (063) name for it.
-            CAT_SUBSCRIBE = kActivityGoPageSubscribe
+            CAT_SUBSCRIBE = kActivityGoPageSubscribe,
+            // The live info container (162) sends a super-black (watch banned) room here.
+            ACTIVITY_WATCH_BANNED = kActivityGoPageFreeze
         }
         public ActivityType iActivityType { get; set; }
 

@@ -29,6 +29,15 @@ namespace Zenterix.MessageBus.CmdWatchView
 		// The TV pane (090) posts its button under this name.
 		ONTV = kActivityTVView,
 		// The quiz pane (092) posts its button under this name.
-		GambleIcon = kActivityGambleView
+		GambleIcon = kActivityGambleView,
+		// The names the live info container's bottom bar (162) reads; its operation button has no value in the code.
+		kActivityButtonTypeTreasureBox = kActivityTreasureBox,
+		kActivityButtonTypeGamble = kActivityGambleView,
+		kActivityButtonTypeTVView = kActivityTVView,
+		kActivityButtonTypeAccompanyOrder = kActivityAccompanyOrder,
+		kActivityButtonTypeReceptionResult = kActivityReceptionResult,
+		kActivityButtonTypeMiniProgram = kActivityMiniPrograms,
+		kActivityButtonTypeAccompanyOrderCtrl = kActivityAccompanyOrderCtrl,
+		kActivityButtonTypeOperation = ExpressLottery + 1
 	}
 }
