@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Zenterix.MiniProgram.Layout;
 using Zenterix.MiniProgram.Util;
@@ -54,6 +55,14 @@ namespace Zenterix.MiniProgram
         public void StopAndFreeView(long id)
         {
             _popupManager.StopAndFreeView(id);
+        }
+
+        /// <summary>
+        /// The room containers (162) hand their push map here. This host has no reader of the
+        /// developer-message pushes yet (056's DevMessageCenter is not part of it), so it adds none.
+        /// </summary>
+        public void SetRegisterList(Dictionary<long, Action<long, List<byte>>> dict)
+        {
         }
     }
 }

@@ -252,7 +252,7 @@ namespace Zenterix.LiveInfoContainer.ViewModel
                 {
                     return;
                 }
-                GuildLevel = rsp.tInfo.iGuildTypeBits;
+                GuildLevel = rsp.tInfo.iGuildType;
                 sAssociationName = rsp.tInfo.sName;
                 sAssoLogo = rsp.tInfo.sLogo;
                 lAssociationNo = rsp.tInfo.lGuildNo;

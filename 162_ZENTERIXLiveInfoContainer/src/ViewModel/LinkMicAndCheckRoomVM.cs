@@ -348,7 +348,7 @@ namespace Zenterix.LiveInfoContainer.ViewModel
         /// </summary>
         internal void DoCheckRoomStatusNotice(long uri, List<byte> data)
         {
-            var notice = Wup.WupHelper.ByteToResp<ZENTERIX.CheckRoomStatus>(data.ToArray());
+            var notice = Wup.WupHelper.ByteToResp<CheckRoomStatus>(data.ToArray());
             if (notice == null)
             {
                 return;
@@ -446,7 +446,7 @@ namespace Zenterix.LiveInfoContainer.ViewModel
         {          
             try
             {
-                ZENTERIX.GetCurCheckRoomStatusReq req = new ZENTERIX.GetCurCheckRoomStatusReq();
+                GetCurCheckRoomStatusReq req = new GetCurCheckRoomStatusReq();
                 req.tUserId = CenterInfo.Instance().UserId(false);
                 req.lPid = CenterInfo.Instance().lRoomPid;
                 var tafReq = new global::Zenterix.MessageBus.CmdNet.TafReq();
@@ -466,7 +466,7 @@ namespace Zenterix.LiveInfoContainer.ViewModel
             try
             {
                 if (pack == null) return;
-                var rsp = Wup.WupHelper.PacketToResp<ZENTERIX.CheckRoomStatus>(pack);
+                var rsp = Wup.WupHelper.PacketToResp<CheckRoomStatus>(pack);
                 if (rsp == null)
                 {
                     return;

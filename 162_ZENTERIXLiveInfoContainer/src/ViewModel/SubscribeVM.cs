@@ -417,7 +417,7 @@ namespace Zenterix.LiveInfoContainer.ViewModel
                                                     // text must parse as a boolean; only true goes on to
                                                     // unfollow, and text that is not a boolean throws
                                                     // and is swallowed by the outer catch.
-                                                    if (!Convert.ToBoolean(obj.ToString()))
+                                                    if (!System.Convert.ToBoolean(obj.ToString()))
                                                     {
                                                         return;
                                                     }
