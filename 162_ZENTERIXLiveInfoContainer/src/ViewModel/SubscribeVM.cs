@@ -5,8 +5,6 @@ using Zenterix.MessageBus.CMD.CmdLive;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdWin;
-using Zenterix.MessageBus.CommImpl;
-using Zenterix.MessageBus.NetImpl;
 using MsgBus;
 using System;
 using System.Collections.Generic;
@@ -419,7 +417,7 @@ namespace Zenterix.LiveInfoContainer.ViewModel
                                                     // text must parse as a boolean; only true goes on to
                                                     // unfollow, and text that is not a boolean throws
                                                     // and is swallowed by the outer catch.
-                                                    if (!Convert.ToBoolean(obj.ToString()))
+                                                    if (!System.Convert.ToBoolean(obj.ToString()))
                                                     {
                                                         return;
                                                     }
