@@ -1,0 +1,1 @@
+namespace Zenterix.PropModule.Control { internal static class _Placeholder { } }

@@ -1,0 +1,1 @@
+namespace Zenterix.PropModule.Helper { internal static class _Placeholder { } }

@@ -1,0 +1,1 @@
+namespace Win32 { internal static class _Placeholder { } }

@@ -1,0 +1,1 @@
+namespace Zenterix.PropModule.LocalUI.Common { internal static class _Placeholder { } }

@@ -1,0 +1,1 @@
+namespace Zenterix.PropModule.Model.Animation { internal static class _Placeholder { } }

@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Zenterix.PropModule.Model.Effect
+{
+    public class layoutCtrlInfo
+    {
+    }
+}

@@ -1,0 +1,1 @@
+namespace Zenterix.PropModule.SocketMsgProcess { internal static class _Placeholder { } }
