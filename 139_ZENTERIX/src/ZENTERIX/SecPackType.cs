@@ -14,5 +14,8 @@ namespace ZENTERIX
         ZenterixPlayTogetherWeekListReq = 6241,
         ZenterixPlayTogetherAmountListReq = 6242,
         ZenterixPlayTogetherHourListReq = 6243,
+        // The world banner's pushes, registered by 038's WorldBannerVM (181 names the same uris).
+        kSecPackBannerNotice = 6291,
+        kSecPackConsumTopNotify = 6502,
     }
 }

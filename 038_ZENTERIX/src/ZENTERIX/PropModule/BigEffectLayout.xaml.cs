@@ -6,11 +6,9 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using ZENTERIX;
 using BelvaTra;
-using Zenterix.PropModule.Helper;
 using Zenterix.PropModule.Model.Effect;
 using Zenterix.PropModule.ViewModel;
 using Zenterix.PropModule.LocalUI.Effect;
-using Zenterix.PropModule.LocalUI.Common;
 using VelreNex.WelriVo;
 namespace Zenterix.PropModule
 {

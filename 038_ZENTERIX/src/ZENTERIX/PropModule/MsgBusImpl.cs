@@ -73,7 +73,7 @@ namespace Zenterix.PropModule
                         EffectVM.Instance.bEffectFifter = data.FilterGiftEffect;
                         BigEffectVM.Instance.bEffectFifter = data.FilterGiftEffect;
                         BigEffectVM.Instance.bEffectEnterFifter = data.FilterEnter;
-                        WorldBannerVM.Instance.bEffectFilter = data.FilterVideoEffect;
+                        WorldBannerVM.Instance.BEffectFilter = data.FilterVideoEffect;
                         HorseRaceVM.Instance.bEffectFilter = data.FilterVideoEffect;
 
 
@@ -90,7 +90,7 @@ namespace Zenterix.PropModule
                     AWatchMode watchMode = Wup.WupHelper.JceToResp<AWatchMode>(jce);
                     // Mode 1 means the mini window; any other value switches both banner views
                     // back to normal.
-                    WorldBannerVM.Instance.bIsMiniWnd = (watchMode.iWndMode == 1);
+                    WorldBannerVM.Instance.BIsMiniWnd = (watchMode.iWndMode == 1);
                     HorseRaceVM.Instance.bIsMiniWnd = (watchMode.iWndMode == 1);
                 }
                 //direct_cfg web2native_conf AppServerCfg		应用层配置推送 
@@ -103,7 +103,7 @@ namespace Zenterix.PropModule
                     // update and leaves the previous wait count in place.
                     Dictionary<string, object> obj = System.Text.Json.JsonSerializer.Deserialize<Dictionary<string, object>>(data.sConfig);
                     //预置的100
-                    WorldBannerVM.Instance.iUpdatePropBannerWaitNum = 100;
+                    WorldBannerVM.Instance.UpdatePropBannerWaitNum = 100;
 
 
                  
@@ -114,10 +114,10 @@ namespace Zenterix.PropModule
                         // A failed TryParse sets count to 0, not 100, so a non-numeric value
                         // leaves the wait count at 0.
                         int.TryParse(value, out count);
-                        WorldBannerVM.Instance.iUpdatePropBannerWaitNum = count;
+                        WorldBannerVM.Instance.UpdatePropBannerWaitNum = count;
 
                         string slog = string.Format("UpdatePropBannerWaitCount, value:{0} \r\n", count);
-                        BelvaTra.Log.LogUtils.Log("PropModule", slog, BelvaTra.Log.LogLevel.INFO);
+                        BelvaTra.Log.LogUtils.Log("PropModule", slog, BelvaTra.Log.LogUtils.LogLevel.INFO);
 
 
                     }

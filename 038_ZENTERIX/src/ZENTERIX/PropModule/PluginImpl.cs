@@ -78,6 +78,7 @@ namespace Zenterix.PropModule
             {
                 return;
             }
+            PropBarVM.Instance.SetBusData(cfg);
             EffectVM.Instance.SetBusData(cfg);
             WorldBannerVM.Instance.SetBusData(cfg);
             WeekStarViewModel.Instance.SetBusData(cfg);

@@ -6,7 +6,7 @@ namespace Zenterix.PropModule.Model
     /// FreeCount raises change notification for bound views; the other properties are set once and
     /// do not notify.
     /// </summary>
-    public class UIPropItem : BelvaTra.UI.ViewModelBase
+    public partial class UIPropItem : BelvaTra.UI.ViewModelBase
     {
         public PropsRawInfoModel propertyNewItem { get; set; }
         public int iPropId { get; set; }

@@ -10,7 +10,6 @@ using VelreNex.WelriVo;
 using Zenterix.PropModule.LocalUI;
 using Wup;
 using ZENTERIX;
-using Zenterix.PropModule.SocketMsgProcess;
 using BelvaTra.UI.Converter;
 using Zenterix.PropModule.Model.Effect;
 using Zenterix.PropModule.Model;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-//using SharedLiveRoomPopupMsg;
+using SharedLiveRoomPopupMsg;
 using BelvaTra;
 using BelvaTra.MsgBus;
 using BelvaTra.Report;

@@ -595,7 +595,7 @@ namespace Zenterix.PropModule.Module.WeekStar.ViewModel
                             Url = imgUrl,
                             BusinessName = "propAndEffect",
                             SaveFile = true
-                        });
+                        }, null, null);
                     }
                 }
                 else

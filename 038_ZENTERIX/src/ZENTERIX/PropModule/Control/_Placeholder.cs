@@ -1,1 +1,0 @@
-namespace Zenterix.PropModule.Control { internal static class _Placeholder { } }

@@ -1,1 +1,0 @@
-namespace Zenterix.PropModule.Helper { internal static class _Placeholder { } }

@@ -1,1 +1,0 @@
-namespace Win32 { internal static class _Placeholder { } }

@@ -1,1 +1,0 @@
-namespace Zenterix.PropModule.LocalUI.Common { internal static class _Placeholder { } }

@@ -1,1 +1,0 @@
-namespace Zenterix.PropModule.Model.Animation { internal static class _Placeholder { } }

@@ -1,1 +1,0 @@
-namespace Zenterix.PropModule.SocketMsgProcess { internal static class _Placeholder { } }
