@@ -20,3 +20,4 @@ global using AWatchMode = mainframe::VelreNex.WelriVo.AWatchMode;
 global using SendItemSubBroadcastPacket = chatview::ZENTERIX.SendItemSubBroadcastPacket;
 global using PopupType = appletlive::SharedLiveRoomPopupMsg.PopupType;
 global using ClickAreaType = appletlive::SharedLiveRoomPopupMsg.ClickAreaType;
+global using DecorationInfoRsp = chatview::ZENTERIX.DecorationInfoRsp;

@@ -387,8 +387,8 @@ namespace Zenterix.PropModule.ViewModel
         {
             try
             {
-                AppDynamicResMgr.Instance.OnRecvSecDownloadRsp(WupHelper.RespToBytes(jce).ToList());
                 SpecialEffectsDownloader.Instance.OnDownloadFinish(jce as VelreNex.NORRORIA.SecPack.SecDownloadRsp);
+                AppDynamicResMgr.Instance.OnRecvSecDownloadRsp(WupHelper.RespToBytes(jce).ToList());
             }
             catch (Exception ex)
             {
