@@ -4,3 +4,4 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("Zenterix.WatchPage")]
 [assembly: InternalsVisibleTo("Zenterix.JiaoYouOrder")]
 [assembly: InternalsVisibleTo("Zenterix.VideoPlayer")]
+[assembly: InternalsVisibleTo("Zenterix.PropModule")]
