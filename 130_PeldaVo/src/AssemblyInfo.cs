@@ -5,3 +5,5 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("NORVETOR.KaiheiComponent")]
 // The watch-together component (137) sends the room info requests of JceUtil2.cs.
 [assembly: InternalsVisibleTo("NORVETOR.WatchWithChattingComponent")]
+
+[assembly: InternalsVisibleTo("Zenterix.CloudGame")]

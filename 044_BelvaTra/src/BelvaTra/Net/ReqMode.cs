@@ -23,5 +23,6 @@ namespace BelvaTra.Net
         RT_SYNC_RSP = Default,
         NETIMPL = Default,
         Silent = Default,
+        UseResultCache = Default,
     }
 }

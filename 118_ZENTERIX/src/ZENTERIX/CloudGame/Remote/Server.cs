@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Zenterix.CloudGame.Utility;
-using PeldaVo.Domain;
 using BelvaTra.Net;
 using Wup;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using PeldaVo.Domain;
 using BelvaTra.Net;
 using BelvaTra.Scheduler;
 using Wup;

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using PeldaVo.Domain;
 using BelvaTra.Net;
 using Wup;
 

@@ -1,6 +1,5 @@
 using System.Text.Json;
 using System.Text.Json.Serialization;
-using Zenterix.CloudGame.Interface;
 using PeldaVo.Base.Communicate;
 using Zenterix.CloudGame.Utility;
 
