@@ -41,6 +41,8 @@ using Wup;
 using Wup.Jce;
 using Timer = System.Timers.Timer;
 using ProtocolPacket = Zenterix.CloudGame.Shared.IPC.ProtocolPacket;
+// The game process (036) reads the argument in CP.IPC's layout.
+using GameProcessArgs = CP.IPC.GameProcessArgs;
 
 
 namespace Zenterix.CloudGame.Module.GamePlayer
@@ -365,9 +367,10 @@ namespace Zenterix.CloudGame.Module.GamePlayer
                     ResType = resType,
                     ratio = 1.7777777777777777,
                     ua = UserService.Instance.UserId().sZenteRixUA,
-                    loginMode = login,
-                    GameType = gameType,
-                    GameID = gameId,
+                    gameType = gameType,
+                    gameID = gameId,
+                    // The game requires the tag; the client has no report session to give.
+                    reportSession = "",
                     debugEnv = FXService.Instance.bDevEnv,
                 };
 
