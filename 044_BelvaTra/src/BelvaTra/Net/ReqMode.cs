@@ -24,5 +24,6 @@ namespace BelvaTra.Net
         NETIMPL = Default,
         Silent = Default,
         OnlyNetCall = Default,
+        UseResultCache = Default,
     }
 }
