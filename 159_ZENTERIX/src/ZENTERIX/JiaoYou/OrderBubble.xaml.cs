@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using Zenterix.JiaoYou.ViewModel;
-using Zenterix.MessageBus.CmdInfo;
 using Zenterix.MessageBus.CmdJiaoYou;
 using Zenterix.MessageBus.CmdLogin;
 using Zenterix.MessageBus.CmdNet;

@@ -2,7 +2,6 @@ using Zenterix.JiaoYou;
 using Zenterix.JiaoYouRoom.ViewModel;
 using Zenterix.JiaoYouRoom.Viwer;
 using Zenterix.JiaoYou.RoomModule.Viwer;
-using Zenterix.MessageBus.CMD;
 using Zenterix.MessageBus.CMD.CmdJiaoYou;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;

@@ -5,7 +5,6 @@ using System.Windows.Input;
 using System.Windows.Interop;
 using ZENTERIX;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.JiaoYou.Tool;
 using Zenterix.JiaoYou;
 using System.Windows.Media.Effects;
 using Zenterix.JiaoYouRoom;

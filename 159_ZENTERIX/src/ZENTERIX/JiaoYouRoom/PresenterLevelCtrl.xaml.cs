@@ -5,7 +5,6 @@ using System.Windows.Input;
 using Zenterix.JiaoYouRoom.ViewModel;
 using Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdReport;
-using Zenterix.MessageBus.CmdReport.Report;
 
 namespace Zenterix.JiaoYouRoom
 {

@@ -1,11 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Zenterix.Taf;
-using Zenterix.WeekStar;
-using Zenterix.TinyT.GetAnchorSpeedResp;
-using BelvaTra.NetProtocol.Utils;
-using Zenterix.Yong.linkRoom;
 
 namespace Zenterix.Jiaoyou.ImOrder
 {

@@ -1,22 +1,13 @@
 using System;
 using System.Threading;
-using BelvaTra.NetProtocol.Protocol;
-using BelvaTra.NetProtocol.Data;
 using Zenterix.Jiaoyou.ImOrder;
-using Zenterix.TinyT;
 using System.Windows.Controls;
-using Zenterix.Taf;
-using Zenterix.WeekStar;
 using BelvaTra.Log;
 using Zenterix.Jiaoyou.ImOrder.ViewModel;
 using Zenterix.Jiaoyou.ImOrder.LocalTaf;
 using System.Windows;
 
 using Zenterix.JiaoYou;
-using BelvaTra.LocalStorage.Impl;
-using Zenterix.Jiaoyou.Base.Model;
-using Zenterix.Yong.linkRoom;
-using Zenterix.TinyT.GetAnchorSpeedResp;
 
 namespace Zenterix.Jiaoyou.ImOrder
 {

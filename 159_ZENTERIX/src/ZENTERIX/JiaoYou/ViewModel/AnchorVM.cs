@@ -1,6 +1,5 @@
 using GalaSoft.MvvmLight;
 using Zenterix.MessageBus.NetImpl;
-using Zenterix.MessageBus.Audio;
 using System;
 using System.Collections.Generic;
 using System.Linq;

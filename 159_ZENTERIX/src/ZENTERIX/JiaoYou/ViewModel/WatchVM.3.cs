@@ -3,13 +3,10 @@ using System.Linq;
 using System.Windows;
 using System.Threading;
 using GalaSoft.MvvmLight;
-using Zenterix.Protocal;
 using Zenterix.MessageBus.CommImpl;
 using NetImpl = Zenterix.MessageBus.NetImpl;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.UrlImpl;
-using Zenterix.MessageBus.Url;
 using Zenterix.MessageBus.Login;
 
 
@@ -18,7 +15,6 @@ using Zenterix.MessageBus.CmdPage;
 using Zenterix.MessageBus.CmdPage.Notice;
 using Zenterix.MessageBus.CmdVideo;
 using Zenterix.MessageBus.CmdJiaoYou;
-using Zenterix.Common.Util;
 using Wup;
 using Wup.Jce;
 

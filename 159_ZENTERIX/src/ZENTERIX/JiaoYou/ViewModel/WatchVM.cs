@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Security.Principal;
 using GalaSoft.MvvmLight;
-using Zenterix.JiaoYou.AWin.CommWin;
-using Zenterix.JiaoYou.Converter;
 using Zenterix.JiaoYou.ViewModel;
 using System.Timers;
 using Zenterix.JiaoYou.Model;
@@ -11,7 +9,6 @@ using Image2 = System.Windows.Controls.Image;
 using HorizontalAlignment = System.Windows.HorizontalAlignment;
 using VerticalAlignment = System.Windows.VerticalAlignment;
 using Zenterix.MessageBus.CmdAudio;
-using Zenterix.JiaoYou.MessageCenter;
 using ModuleInterface;
 
 

@@ -1,10 +1,8 @@
 using System;
 using System.Windows.Data;
 using System.Windows.Media.Imaging;
-using zenterix.taf.log;
 using ZENTERIX;
 using System.Windows;
-using Zenterix.JiaoYou.RoomModule;
 
 namespace Zenterix.JiaoYouRoom.Convert
 {

@@ -14,21 +14,13 @@ using Wup;
 using System.Collections.ObjectModel;
 using Zenterix.Jiaoyou.MediaModule.Interface;
 using Zenterix.MessageBus.CmdAudio;
-using Zenterix.MessageBus.CmdUserInfo;
 using Zenterix.MessageBus.CmdJiaoYou;
-using Zenterix.MessageBus.CmdRoom;
-using Zenterix.MessageBus.CmdHome;
 using Wup.Jce;
 using RalsaVel;
-using Zenterix.JiaoYouRoom.AudioStream;
 using Zenterix.JiaoYouRoom.VideoStream;
 using Zenterix.MessageBus.CmdFans;
-using Zenterix.MessageBus.CmdCharge;
 using Zenterix.MessageBus.CmdReport;
 using Zenterix.MessageBus.CmdVideo;
-using Zenterix.JiaoYou.Live.Login;
-using Zenterix.MessageBus.CmdNotification;
-using Zenterix.JiaoYouRoom.Views;
 using System.Timers;
 
 namespace Zenterix.JiaoYouRoom.ViewModel

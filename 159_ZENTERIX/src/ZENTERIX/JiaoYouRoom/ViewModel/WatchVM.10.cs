@@ -1,15 +1,11 @@
 using GalaSoft.MvvmLight.Messaging;
 using ZENTERIX;
 using Zenterix.MessageBus;
-using Zenterix.MessageBus.CmdAnchor;
 using Zenterix.MessageBus.CmdJiaoYou;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.CmdPlugin;
-using Zenterix.MessageBus.CmdPlugin.Anchor;
 using Zenterix.MessageBus.CmdVideo;
 using Zenterix.MessageBus.CmdWin;
-using Zenterix.MessageBus.ComPageLink;
 using Zenterix.MessageBus.NetImpl;
 using MsgBus;
 using System;

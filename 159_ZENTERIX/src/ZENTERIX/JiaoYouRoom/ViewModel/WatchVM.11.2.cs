@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using Zenterix.JiaoYouRoom.ViewModel;
 using Wup;
 using Zenterix.Converter.Utility;
-using Zenterix.MediaModule.Interface;
 using Zenterix.MessageBus.CmdNet;
 using System.Windows.Media.Imaging;
 using System.Windows.Media.Animation;

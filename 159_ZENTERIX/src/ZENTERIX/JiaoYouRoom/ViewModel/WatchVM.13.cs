@@ -8,7 +8,6 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using GalaSoft.MvvmLight.Threading;
-using Zenterix.JiaoYou.MediaModule.Impl;
 using Zenterix.JiaoYouRoom.Model;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdLog;

@@ -6,8 +6,6 @@ using System.Windows;
 
 using ZENTERIX;
 using Wup;
-using Convert;
-using Zenterix.Jiaoyou.Media.interfaces;
 
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.NetImpl;
@@ -15,9 +13,7 @@ using Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdLog;
 
-using Zenterix.JiaoYouRoom.Common;
 using Zenterix.JiaoYouRoom.ViewModel;
-using Zenterix.JiaoYouRoom.Controller;
 using Zenterix.JiaoYouRoom.Model;
 using System.Net.NetworkInformation;
 using System.Windows.Threading;

@@ -1,18 +1,13 @@
-using Common.Exception;
-using Common.Singleton;
 using Zenterix.Converter;
-using Zenterix.JiaoYouRoom.Model;
 using Zenterix.JiaoYouRoom.VideoStream;
 using Zenterix.MessageBus.CmdAudio;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.CmdUser;
 using Zenterix.MessageBus.CmdVideo;
 using Zenterix.MessageBus.CmdWin;
 using Zenterix.MessageBus.CommImpl;
 using NetImpl = Zenterix.MessageBus.NetImpl;
 using Zenterix.Jiaoyou.MediaModule.Interface;
-using Zenterix.RoomProtocal;
 using System;
 using System.Diagnostics;
 using System.Linq;
@@ -26,8 +21,6 @@ using GalaSoft.MvvmLight.Command;
 using Wup;
 using Wup.Jce;
 using System.Xml.XPath;
-using Zenterix.Protocal;
-using Zenterix.MessageBus.CmdUser.Model;
 using GalaSoft.MvvmLight.Messaging;
 using MsgBus;
 

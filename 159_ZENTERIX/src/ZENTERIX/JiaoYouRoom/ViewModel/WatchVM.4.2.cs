@@ -6,19 +6,14 @@ using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.NetImpl;
-using Zenterix.MessageBus.UserComponentData;
 using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Windows;
-using Zenterix.JiaoYouRoom.Control;
 using Zenterix.Jiaoyou.MediaModule.Interface;
-using Zenterix.MessageBus.UserCommponent;
 using MsgBus;
 using Wup;
 using MessageBox = System.Windows.MessageBox;
-using Zenterix.JiaoYouRoom.QQVip;
-using wpf.lib.hyconvertor;
 
 namespace Zenterix.JiaoYouRoom.ViewModel
 {

@@ -14,14 +14,11 @@ using GalaSoft.MvvmLight.Threading;
 
 using Zenterix.Jiaoyou.MediaModule.Interface;
 using Zenterix.JiaoYou.RoomModule.Viwer;
-using Zenterix.JiaoYou.RoomModule;
 
 using MsgBus;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdWatchView;
 
-using Zenterix.JiaoYouRoom.Stat;
-using Zenterix.JiaoYouRoom.Video.CutDownTime;
 using Zenterix.JiaoYouRoom.Model;
 using Zenterix.JiaoYouRoom.VideoStream;
 using System.Timers;

@@ -1,31 +1,19 @@
 using Zenterix.Converter;
-using Zenterix.Jiaoyou.MediaModule.ModuleInterface;
 using Zenterix.JiaoYou.RoomModule.Viwer;
-using Zenterix.JiaoYouRoom.Model;
-using Zenterix.JiaoYouRoom.View;
-using Zenterix.MessageBus.CMD.CmdJiaoBizModule;
 using Zenterix.MessageBus.CMD.CmdJiaoYou;
-using Zenterix.MessageBus.CMD.CmdRoomDataBus;
-using Zenterix.MessageBus.CmdBarrage;
-using Zenterix.MessageBus.CmdGiftView;
 using Zenterix.MessageBus.CmdJiaoYou;
 using Zenterix.MessageBus.CmdJiaoYouOrder;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdLogin;
-using Zenterix.MessageBus.CmdMedia;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdReport;
 using Zenterix.MessageBus.CmdRoomMgr;
-using Zenterix.MessageBus.CmdSound;
-using Zenterix.MessageBus.CmdUI;
 using Zenterix.MessageBus.CmdVideo;
 using Zenterix.MessageBus.CmdWatchView;
 using Zenterix.MessageBus.CmdWin;
 using Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.NetImpl;
-using Zenterix.MessageBus.Tools;
 using ZENTERIX;
-using ZENTERIX.NT.Module.Game;
 using Wup;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
@@ -37,10 +25,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Timers;
 using System.Windows;
-using Zenterix.MediaModule.ModuleInterface;
-using Zenterix.MessageBus.CMD.CmdAccount;
-using Zenterix.MessageBus.CMD.CmdRoomDataBus.Model;
-using Zenterix.MessageBus.CmdRoomMgr.Model;
 
 namespace Zenterix.JiaoYouRoom.ViewModel
 {

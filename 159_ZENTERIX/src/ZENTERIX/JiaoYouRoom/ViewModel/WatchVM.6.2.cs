@@ -11,9 +11,6 @@ using Application = System.Windows.Application;
 using CenterInfo = MsgBus.CenterInfo;
 using ModuleInterface;
 using Zenterix.MessageBus;
-using Zenterix.JiaoYou.RoomModule.Viwer.ViewModels;
-using Zenterix.JiaoYou.RoomModule.Viwer.ViewModel;
-using Zenterix.JiaoYou.RoomModule.Viwer.WindowPage;
 
 namespace Zenterix.JiaoYouRoom.ViewModel
 {

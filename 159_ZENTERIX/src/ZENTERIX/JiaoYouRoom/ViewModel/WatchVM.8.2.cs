@@ -3,33 +3,21 @@ using GalaSoft.MvvmLight;
 using Zenterix.MessageBus;
 using System.ComponentModel;
 using System.Windows;
-using Zenterix.Milk.Model;
 using System.Windows.Forms.Integration;
 using Zenterix.Update;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Zenterix.Milk;
 using System.Threading;
-using Zenterix.Protocal;
 
-using MessageBus.CmdRoom;
-using MessageBus.CmdMediaControlPanel;
-using Zenterix.MessageBus.CmdMain;
-using Zenterix.Milk.View;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdWatchView;
-using CustomWindow;
-using Zenterix.Milk.Common;
 using ZENTERIX;
 using MsgBus;
 using GalaSoft.MvvmLight.Threading;
-using Zenterix.JiaoYou.View;
 using Zenterix.Jiaoyou.MediaModule.Interface;
 using Zenterix.JiaoYouRoom.Model;
-using Zenterix.MessageBus.CmdJiaoYouLianMai;
 using System.Timers;
-using Zenterix.Jiaoyou.JiaoYou.Common;
 
 
 

@@ -5,7 +5,6 @@ using System.Collections.ObjectModel;
 using System.Collections.Generic;
 using Zenterix.Converter;
 using Zenterix.JiaoYouRoom.Model;
-using Zenterix.Protocal;
 using System.Linq;
 
 namespace Zenterix.JiaoYouRoom.ViewModel

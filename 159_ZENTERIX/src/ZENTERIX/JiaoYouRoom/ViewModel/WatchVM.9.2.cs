@@ -3,7 +3,6 @@ using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Threading;
 using ZENTERIX;
 using Zenterix.JiaoYouRoom.Model;
-using Zenterix.JiaoYouRoom.Service;
 using Zenterix.JiaoYouRoom.UI;
 using Zenterix.JiaoYouRoom.VideoStream;
 using Zenterix.Jiaoyou.MediaModule.Interface;
@@ -11,8 +10,6 @@ using Zenterix.MessageBus.CmdAudio;
 using Zenterix.MessageBus.CmdJiaoYou;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.CmdRoom;
-using Zenterix.MessageBus.CmdTheme;
 using Zenterix.MessageBus.CmdWatchView;
 using Zenterix.MessageBus.CmdWin;
 using Zenterix.MessageBus.CommImpl;
@@ -25,7 +22,6 @@ using System.Timers;
 using System.Windows;
 using System.Windows.Media.Imaging;
 using Wup;
-using YyScriptYycard;
 
 namespace Zenterix.JiaoYouRoom.ViewModel
 {

@@ -1,7 +1,5 @@
-using Zenterix.JiaoYouRoom.Model;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.Protocal;
 using System;
 using System.Collections.Generic;
 using System.Linq;

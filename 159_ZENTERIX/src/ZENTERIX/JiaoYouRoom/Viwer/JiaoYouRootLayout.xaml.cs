@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Zenterix.JiaoYou.Basic.ViewModel;
 using Zenterix.JiaoYouRoom.ViewModel;
 
 namespace Zenterix.JiaoYouRoom.Viwer

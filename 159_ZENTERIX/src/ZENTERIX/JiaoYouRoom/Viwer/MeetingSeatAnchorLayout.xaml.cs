@@ -10,26 +10,16 @@ using GalaSoft.MvvmLight.Threading;
 using Zenterix.MessageBus;
 using Zenterix.JiaoYouRoom.ViewModel;
 using Zenterix.JiaoYouRoom.Model;
-using Zenterix.JiaoYouRoom.Protocal;
 using Zenterix.JiaoYouRoom.UI;
-using Zenterix.MessageBus.CMD.CmdMainPage;
 using Zenterix.MessageBus.CmdReport;
 using Zenterix.MessageBus.CommImpl;
-using Zenterix.MessageBus.Protocal;
-using Zenterix.MessageBus.UI.Viwer;
-using Zenterix.JiaoyouRoom.UIComp.Popup;
-using CommCS;
 using Zenterix.MessageBus.CmdWin;
 using ZENTERIX;
-using Zenterix.MessageBus.CmdError;
 using Zenterix.JiaoYou.UI;
 using Zenterix.MessageBus.CMD.CmdJiaoYouOrder;
-using Zenterix.Converter.SVGA;
 using Zenterix.Converter;
 using Zenterix.JiaoYou.RoomModule.Viwer;
-using Zenterix.MessageBus.CMD.CmdCommon;
 using Zenterix.MessageBus.CmdLogin;
-using Zenterix.MessageBus.Entertainment.CmdLog;
 using MsgBus;
 
 namespace Zenterix.JiaoYouRoom.Viwer

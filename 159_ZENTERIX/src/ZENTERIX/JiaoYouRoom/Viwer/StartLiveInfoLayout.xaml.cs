@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
-using Zenterix.JiaoYou.Basic.ViewModel;
 using Zenterix.JiaoYouRoom.ViewModel;
 using Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdWin;

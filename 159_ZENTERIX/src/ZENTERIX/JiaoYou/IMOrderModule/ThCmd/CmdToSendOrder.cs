@@ -1,8 +1,3 @@
-using Zenterix.JiaoYou.Cmd;
-using Zenterix.Jiaoyou.Cmd;
-using BelvaTra.Utility.Cmd;
-using Zenterix.OfflineMessage;
-using Zenterix.Jiaoyou.Base;
 
 namespace Zenterix.JiaoYou.IMOrderModule.ThCmd
 {

@@ -1,6 +1,4 @@
 using Zenterix.Jiaoyou.ImOrder.LocalTaf;
-using Zenterix.Jiaoyou.ImOrder.Manager.Transparent;
-using Zenterix.Jiaoyou.ImOrder.Module;
 using Zenterix.MsgBus;
 using Zenterix.MsgBus.Model.JiaoYou.PeiWan;
 using BelvaTra.Dispatcher;

@@ -7,8 +7,6 @@ using System.Windows.Resources;
 using System.Globalization;
 using System.Windows.Media.Imaging;
 using System.Windows.Media;
-using Zenterix.JiaoYou.Module.Config;
-using Zenterix.JiaoYou.Module.ClientMsgs.View.PageGameSolitaire;
 using Zenterix.JiaoYou.Module.WatchRoom;
 using BelvaTra.Log.Logging;
 

@@ -1,4 +1,3 @@
-using BelvaTra.NetServer;
 
 namespace Zenterix.JiaoYou.Module.ToolFun
 {

@@ -1,12 +1,9 @@
 using System.Windows.Controls;
-using Zenterix.JiaoYou.Module.Anchor.View;
 using Zenterix.JiaoYou.Module.Anchor.ViewModel;
 using Zenterix.MsgBus;
-using BelvaTra.LocalStorage;
 using System.Windows;
 using System.Windows.Media.Animation;
 using System.Windows.Controls.Primitives;
-using BelvaTra.Log.Logging;
 
 namespace Zenterix.JiaoYou.Module.WatchRoom
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Zenterix.JiaoYou.Module.WatchRoom.View;
 using Zenterix.JiaoYou.Module.WatchRoom.ViewModel;
 using BelvaTra.Log;
 

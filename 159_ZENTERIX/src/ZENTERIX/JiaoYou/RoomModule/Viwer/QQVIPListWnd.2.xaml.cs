@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Input;
-using zenterix.taf.log;
 using Zenterix.JiaoYouRoom.ViewModel;
 
 namespace Zenterix.JiaoYou.RoomModule.Viwer

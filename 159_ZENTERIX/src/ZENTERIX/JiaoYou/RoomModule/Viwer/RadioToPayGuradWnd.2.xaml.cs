@@ -1,10 +1,8 @@
 using System.Windows;
 using System.Windows.Input;
-using zenterix.taf.log;
 using ZENTERIX;
 using Zenterix.JiaoYouRoom.ViewModel;
 using Zenterix.MessageBus;
-using Zenterix.MessageBus.CMD;
 using Zenterix.MessageBus.CMD.CmdLive;
 using Zenterix.MessageBus.CmdLog;
 using System.Windows.Controls;

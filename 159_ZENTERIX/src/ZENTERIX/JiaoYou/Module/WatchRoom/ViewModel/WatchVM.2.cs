@@ -5,28 +5,23 @@ using System.Linq;
 using System.Timers;
 using System.Windows;
 using Zenterix.JiaoYou.Module.Model;
-using Zenterix.JiaoYou.Module.Room.ViewModel;
 using Zenterix.MsgBus;
 using Zenterix.RoomExtra;
 using Zenterix.MsgBus.Model;
 using Zenterix.MsgBus.Model.JiaoYou.PeiWan;
 using Zenterix.RoomExtra.UPActivity;
-using Zenterix.RoomInfo;
-using Zenterix.JiaoYou.Module.WatchRoom.Common;
 using BelvaTra;
 using BelvaTra.Log;
 using BelvaTra.Dispatcher;
 using BelvaTra.UILibrary.Helper;
 using Wup;
 using BelvaTra.Net;
-using Zenterix.Taf;
 using BelvaTra.MsgBox;
 using BelvaTra.Login;
 using System.Web;
 using Zenterix.PlayerModel;
 
 using System.Threading;
-using BelvaTra.LocalStorage;
 
 namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
 {

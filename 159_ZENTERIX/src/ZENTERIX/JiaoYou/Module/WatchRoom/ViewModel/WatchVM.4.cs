@@ -4,59 +4,30 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Threading;
 
-using Zenterix.JiaoYou.Module.Cmd;
 using Zenterix.MsgBus;
-using Zenterix.JiaoYou.Module.Cmd.UI;
 using Zenterix.MsgBus.TPBusiness.JiaoYou;
-using Zenterix.TPBusiness.CommonLive;
-using Zenterix.MsgBus.TPBusiness.Report;
-using Zenterix.MsgBus.TPBusiness.LivingRealInfo;
 
 using BelvaTra.MsgBox.Option;
-using Zenterix.MsgBus.Dialog.Cmd;
 
 using Zenterix.JiaoYou.Module.Model;
 using BelvaTra.UILibrary.Helper;
-using Zenterix.Component.UD;
 using BelvaTra.Dispatcher;
-using BelvaTra.Task;
 using Zenterix.Jiaoyou.MediaModule.Interface;
-using Zenterix.JiaoYou.Module.Model.Event;
-using Zenterix.MsgBus.TPBusiness.Event.Cmd;
 using BelvaTra.MsgBox;
 using BelvaTra.Report;
-using BelvaTra.Report.Cmd;
-using Zenterix.MsgBus.TPBusiness.HYSideBar;
-using Zenterix.MsgBus.TPBusiness.Security;
-using Zenterix.MsgBus.TPBusiness.CertifyRealName;
 using BelvaTra.Log;
-using Zenterix.MsgBus.TPBusiness.Login;
-using Zenterix.MsgBus.Dialog.CommonAPI;
 using System.Timers;
-using Zenterix.MsgBus.TPBusiness.JiaoYou.BusinessLib;
 using ZENTERIX;
 using Wup;
 using BelvaTra.Net;
-using Zenterix.JiaoYou.Module.Widgets;
 
 using BelvaTra;
 using BelvaTra.Config;
-using BelvaTra.NetServer.Api;
-using BelvaTra.NetServer.Km;
-using BelvaTra.AppHelper;
-using BelvaTra.Encrypt;
 using BelvaTra.Component;
-using BelvaTra.UILibrary.UI.Image;
 using System.Windows.Controls;
-using Zenterix.MsgBus.TPBusiness.BarrageText;
-using BelvaTra.LocalStorage;
 using System.Web;
-using Zenterix.Component.Webp;
-using Zenterix.MsgBus.NBusiness;
-using Zenterix.JiaoYou.Module.DataModels;
 
 using RalsaVel;
-using Zenterix.TPBusiness.AnonymousEntrance;
 using Zenterix.JiaoYou.Module.Anchor.ViewModel;
 
 

@@ -1,37 +1,11 @@
-using BelvaTra.Data;
-using BelvaTra.Item;
-using BelvaTra.Json;
 using BelvaTra.Log;
-using BelvaTra.Media;
-using BelvaTra.Media.MediaProvider;
-using BelvaTra.Media.MediaProvider.Player;
-using BelvaTra.Media.MediaComponent;
-using BelvaTra.Media.MediaEvent;
-using BelvaTra.Media.MediaResource;
-using BelvaTra.Media.MediaResource.LineFix;
 using BelvaTra.MsgBox;
-using BelvaTra.MsgBox.Button;
 using BelvaTra.MsgBox.Option;
-using BelvaTra.MsgBox.Window;
 using BelvaTra.Net;
-using BelvaTra.Net.Common;
 using BelvaTra.Report;
-using BelvaTra.UILibrary.GlobalDialog;
 using BelvaTra.UILibrary.Helper;
-using BelvaTra.UILibrary.Impl.Control;
-using BelvaTra.UILibrary.Skin;
-using BelvaTra.Taf;
-using BelvaTra.Taf.Net;
-using BelvaTra.Taf.Util;
-using Zenterix.JiaoYou.Module.Anchor.Model;
-using Zenterix.JiaoYou.Module.Anchor.View;
 using Zenterix.JiaoYou.Module.Anchor.ViewModel;
-using Zenterix.JiaoYou.Module.MediaModule.Api;
 using Zenterix.JiaoYou.Module.Model;
-using Zenterix.JiaoYou.Module.Util;
-using Zenterix.JiaoYou.Module.WatchRoom.Callback;
-using Zenterix.JiaoYou.Module.WatchRoom.View;
-using Zenterix.JiaoYou.Module.Config;
 using Zenterix.MsgBus;
 using ZENTERIX;
 using Wup;
@@ -44,8 +18,6 @@ using System.Windows.Media.Effects;
 using JceStruct = Wup.Jce.JceStruct;
 using System.Timers;
 using System.Windows.Threading;
-using Zenterix.RoomInfo;
-using Gifing;
 
 namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
 {

@@ -1,7 +1,6 @@
 using Zenterix.JiaoYou.OrderModule.Guru.ViewModel;
 using Zenterix.MsgBus.Model.JiaoYou.PeiWan;
 using BelvaTra.Dispatcher;
-using BelvaTra.Log.Logging;
 using System;
 using System.Text.RegularExpressions;
 using System.Windows;

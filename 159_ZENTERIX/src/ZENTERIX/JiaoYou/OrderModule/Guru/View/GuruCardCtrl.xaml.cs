@@ -1,4 +1,3 @@
-using Zenterix.JiaoYou.OrderModule.Guru;
 using Zenterix.JiaoYou.OrderModule.Guru.ViewModel;
 using Zenterix.MsgBus;
 using Zenterix.MsgBus.Model.JiaoYou.PeiWan;

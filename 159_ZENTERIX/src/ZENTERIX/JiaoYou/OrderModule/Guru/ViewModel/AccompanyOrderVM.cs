@@ -1,19 +1,11 @@
-using System.Reactive;
 using System.Windows;
 using BelvaTra.Dispatcher;
 using BelvaTra.MsgBox;
 using BelvaTra.UILibrary.Helper;
-using Zenterix.JiaoYou.OrderModule.Guru.I;
 using Zenterix.JiaoYou.OrderModule.Guru.View;
-using Zenterix.JiaoYou.PlayerModule;
 using Zenterix.MsgBus;
-using Zenterix.MsgBus.LocalProperty;
 using Zenterix.MsgBus.Model.JiaoYou.PeiWan;
-using Zenterix.MsgBus.PropertyManager;
-using Zenterix.Protocol.Service.TUlogicProtocol;
 using ZENTERIX;
-using HyPlayerControl;
-using Zenterix.MsgBus.RecordCollectors;
 
 namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
 {

@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows;
 
 using BelvaTra.Dispatcher;
-using BelvaTra.Log.Logging;
 using BelvaTra.Net;
 using BelvaTra.Login;
 using BelvaTra.MsgBox;

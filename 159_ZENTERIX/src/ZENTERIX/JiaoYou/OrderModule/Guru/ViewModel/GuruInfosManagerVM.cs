@@ -12,11 +12,6 @@ using BelvaTra.Net;
 using Zenterix.MsgBus.Model.JiaoYou.PeiWan;
 using ZENTERIX;
 using BelvaTra.Login;
-using HYCoin.Service;
-using HYCoin.Model;
-using Zenterix.JiaoYou.ChatImageAnimate;
-using Zenterix.JiaoYou.Core;
-using Zenterix.JiaoYou.Component.Model;
 using Newtonsoft.Json;
 
 namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel

@@ -5,7 +5,6 @@ using Wup;
 using BelvaTra;
 using System.Linq;
 using BelvaTra.Net;
-using BelvaTra.Log.Logging;
 using System.Threading;
 using BelvaTra.UILibrary.Helper;
 using BelvaTra.Dispatcher;

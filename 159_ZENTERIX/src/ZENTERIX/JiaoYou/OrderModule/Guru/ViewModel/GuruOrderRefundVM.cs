@@ -1,5 +1,4 @@
 using BelvaTra;
-using BelvaTra.LocalStorage;
 using BelvaTra.Log;
 using BelvaTra.Login;
 using BelvaTra.MsgBox;

@@ -1,18 +1,12 @@
-using HYCoin.Service;
-using HYCoin.Model;
 using ZENTERIX;
 
 using BelvaTra.UILibrary.Helper;
 using BelvaTra.Log;
 using Zenterix.JiaoYou.JiaoYouOrder.Model;
-using Zenterix.JiaoYou.Session.Helper;
-using Zenterix.JiaoYou.Core.Session;
 using Wup;
 using BelvaTra.Net;
-using HYCoin.Service.ECMService;
 using BelvaTra.Dispatcher;
 using Newtonsoft.Json;
-using BelvaTra.LocalStorage;
 
 namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
 {
