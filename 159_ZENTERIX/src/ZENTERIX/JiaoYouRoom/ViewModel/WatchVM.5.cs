@@ -404,7 +404,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 						{
 							return;
 						}
-						ZENTERIX.ACGetUserMasterProfileRsp rsp = WupHelper.PacketToResp<ZENTERIX.ACGetUserMasterProfileRsp>(pack);
+						ACGetUserMasterProfileRsp rsp = WupHelper.PacketToResp<ACGetUserMasterProfileRsp>(pack);
 						if (rsp == null)
 						{
 							Zenterix.MessageBus.CommImpl.Impl.PostMessage(new Zenterix.MessageBus.CmdLog.TafLog(string.Format(" 陪玩下单：获取主播技能列表异常，返回为空"), bTest: true));

@@ -278,7 +278,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         {
             // This sends two requests in sequence: the presenter's master profile, then the skill
             // id for the game. The panel appears only if the presenter has at least one skill.
-            var req = new ZENTERIX.ACGetUserMasterProfileReq();
+            var req = new ACGetUserMasterProfileReq();
             req.tId = new ZENTERIX.UserId() { lUid = lPid };
             var h = new Zenterix.MessageBus.CmdNet.TafReq();
             h.Pack = Wup.WupHelper.MakeupPacket(req, "accompanyui", "acGetUserMasterProfile");
@@ -289,7 +289,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                     if (lPid != req.tId.lUid)
                         return;
 
-                    var rsp = Wup.WupHelper.PacketToResp<ZENTERIX.ACGetUserMasterProfileRsp>(pack);
+                    var rsp = Wup.WupHelper.PacketToResp<ACGetUserMasterProfileRsp>(pack);
                     if (rsp == null)
                     {
                         CommImpl.Impl.PostMessage(new CmdLog.TafLog($" 陪玩下单：获取主播技能列表异常，返回为空"));

@@ -472,7 +472,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                     info.bMaster = false;
                     return;
                 }
-                ZENTERIX.ACGetUserMasterProfileReq req = new ZENTERIX.ACGetUserMasterProfileReq();
+                ACGetUserMasterProfileReq req = new ACGetUserMasterProfileReq();
                 req.tId = new ZENTERIX.UserId();
                 req.tId.lUid = lUid;
                 Zenterix.MessageBus.CmdNet.TafReq net = new Zenterix.MessageBus.CmdNet.TafReq();
@@ -488,7 +488,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                         {
                             return;
                         }
-                        ZENTERIX.ACGetUserMasterProfileRsp resp = Wup.WupHelper.PacketToResp<ZENTERIX.ACGetUserMasterProfileRsp>(pack);
+                        ACGetUserMasterProfileRsp resp = Wup.WupHelper.PacketToResp<ACGetUserMasterProfileRsp>(pack);
                         if (null == resp)
                         {
                             return;
@@ -497,7 +497,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                         // kept as serialized bytes in MasterProfile.
                         bool bolVal = resp.data.vSkill.Count > 0;
                         info.bMaster = bolVal;
-                        info.MasterProfile = Wup.WupHelper.RespToBytes<ZENTERIX.ACGetUserMasterProfileRsp>(resp).ToList<byte>();                       
+                        info.MasterProfile = Wup.WupHelper.RespToBytes<ACGetUserMasterProfileRsp>(resp).ToList<byte>();                       
                     }
                     catch (Exception ex)
                     {

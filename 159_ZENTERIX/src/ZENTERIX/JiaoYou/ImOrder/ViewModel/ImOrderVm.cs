@@ -751,7 +751,7 @@ namespace Zenterix.Jiaoyou.ImOrder.ViewModel
         {
             try
             {
-                ZENTERIX.ACGetOrderDetailReq req = new ZENTERIX.ACGetOrderDetailReq();
+                ACGetOrderDetailReq req = new ACGetOrderDetailReq();
                 req.tId = CenterInfo.Instance.UserId();
                 req.sId = baseOrdersID;
                 TafReq tafReq = new TafReq()
@@ -767,7 +767,7 @@ namespace Zenterix.Jiaoyou.ImOrder.ViewModel
                                 Logging.Impl.Error(string.Format("没有首个订单，获取订单及技能请求失败. 返回为空,iRet ={0}", iRet));
                                 return;
                             }
-                            ZENTERIX.ACGetOrderDetailRsp rsp = WupHelper.PacketToResp<ZENTERIX.ACGetOrderDetailRsp>(packet);
+                            ACGetOrderDetailRsp rsp = WupHelper.PacketToResp<ACGetOrderDetailRsp>(packet);
                             updatePannel(rsp.tOrder, vSkill);
 
                         }

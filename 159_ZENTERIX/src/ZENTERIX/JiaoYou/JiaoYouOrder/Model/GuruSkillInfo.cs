@@ -70,12 +70,14 @@ namespace Zenterix.JiaoYou.JiaoYouOrder.Model
         }
         public int iSkillId { get; set; }
         public long lMTUid { get; set; }
-        public ZENTERIX.ACOrderSource iSrcType { get; set; }
+        public ACOrderSource iSrcType { get; set; }
         public long lPid { get; set; }
 
 
 
 
+        int _iOrderCount;
+        int _iSkillPrice;
         string _sSkillName = "";
         string _sSkillLevelName = "";
         string _sSkillUnit = "局";

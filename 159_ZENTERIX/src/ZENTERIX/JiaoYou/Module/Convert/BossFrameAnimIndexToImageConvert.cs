@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using System.Windows.Data;
 using System.Windows.Media.Imaging;
-using BelvaTra.Log.Logging;
+using BelvaTra.Log;
 
 namespace Zenterix.JiaoYou.Module.Convert
 {

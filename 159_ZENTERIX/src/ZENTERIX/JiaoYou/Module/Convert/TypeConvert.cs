@@ -8,7 +8,7 @@ using System.Globalization;
 using System.Windows.Media.Imaging;
 using System.Windows.Media;
 using Zenterix.JiaoYou.Module.WatchRoom;
-using BelvaTra.Log.Logging;
+using BelvaTra.Log;
 
 namespace Zenterix.JiaoYou.Module.Convert
 {

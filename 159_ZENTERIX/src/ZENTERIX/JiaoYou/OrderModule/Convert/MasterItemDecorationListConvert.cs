@@ -19,7 +19,7 @@ namespace Zenterix.JiaoYou.OrderModule.Convert
         {
             try
             {
-                var tmpList = value as List<ZENTERIX.MasterItemDecoration>;
+                var tmpList = value as List<MasterItemDecoration>;
                 if (tmpList!= null && tmpList.Count > 0)
                 {
                     BitmapImage logo = new BitmapImage();

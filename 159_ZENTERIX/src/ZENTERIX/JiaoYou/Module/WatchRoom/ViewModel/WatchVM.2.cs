@@ -188,7 +188,7 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
                                         return;
                                 }
 
-                                ZENTERIX.ACGetUserMasterProfileReq req = new ZENTERIX.ACGetUserMasterProfileReq();
+                                ACGetUserMasterProfileReq req = new ACGetUserMasterProfileReq();
                                 req.tId = new ZENTERIX.UserId();
                                 // The request is built from the uid currently hovered, not from
                                 // the parameter. The callback below drops the reply once the hover
@@ -205,7 +205,7 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
                                                         // discarded, so a slow reply cannot tag the wrong
                                                         // seat.
                                                         if (lCurrentHoverUid != lUserId) return;
-                                                        ZENTERIX.ACGetUserMasterProfileRsp rsp = WupHelper.PacketToResp<ZENTERIX.ACGetUserMasterProfileRsp>(pack);
+                                                        ACGetUserMasterProfileRsp rsp = WupHelper.PacketToResp<ACGetUserMasterProfileRsp>(pack);
                                                         if (rsp == null) return;
                                                         // A user counts as a master when the profile lists
                                                         // at least one skill.
@@ -218,7 +218,7 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
                                                                         // because the loop breaks after it.
                                                                         item.bMaster = bIsMaster;
                                                                         // 为延迟操作准备
-                                                                        item.MasterProfile = Wup.WupHelper.RespToBytes<ZENTERIX.ACGetUserMasterProfileRsp>(rsp).ToList();
+                                                                        item.MasterProfile = Wup.WupHelper.RespToBytes<ACGetUserMasterProfileRsp>(rsp).ToList();
                                                                         break;
                                                                 }
                                                         }
@@ -337,7 +337,7 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
                                 // is placed.
                                 if (user.MasterProfile == null || user.MasterProfile.Count == 0) return; //非模特
                                 //模特存在
-                                ZENTERIX.ACGetUserMasterProfileRsp en = WupHelper.ByteToResp<ZENTERIX.ACGetUserMasterProfileRsp>(user.MasterProfile.ToArray());
+                                ACGetUserMasterProfileRsp en = WupHelper.ByteToResp<ACGetUserMasterProfileRsp>(user.MasterProfile.ToArray());
                                 // A profile that fails to decode is dropped silently.
                                 if (en != null)
                                 {

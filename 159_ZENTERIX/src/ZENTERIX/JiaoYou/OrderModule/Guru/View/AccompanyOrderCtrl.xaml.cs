@@ -1,7 +1,7 @@
 using Zenterix.MsgBus;
 using Zenterix.MsgBus.Model.JiaoYou.PeiWan;
 using BelvaTra.Dispatcher;
-using BelvaTra.Log.Logging;
+using BelvaTra.Log;
 using BelvaTra.Login;
 using BelvaTra.Report;
 using System.Windows;

@@ -263,7 +263,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.View
         /// <summary>
         /// 点击下单时，先拉取大神的个人信息
         /// </summary>
-        private void _reqMasterProfile( ZENTERIX.MasterListItem masteritem )
+        private void _reqMasterProfile( MasterListItem masteritem )
         {
             if ( !CenterInfo.Instance.UserInfo.bLogined )
             {

@@ -7,14 +7,9 @@ using BelvaTra.Dispatcher;
 using BelvaTra.LocalStorage;
 using BelvaTra.MsgBox;
 using BelvaTra.UILibrary.Helper;
-using Zenterix.JiaoYou.OrderModule.Guru.I;
 using Zenterix.JiaoYou.OrderModule.Guru.ViewModel;
-using Zenterix.JiaoYou.PlayerModule;
 using Zenterix.MsgBus;
-using Zenterix.MsgBus.LocalProperty;
 using Zenterix.MsgBus.Model.JiaoYou.PeiWan;
-using Zenterix.MsgBus.PropertyManager;
-using Zenterix.MsgBus.RecordCollectors;
 using MsgBox = BelvaTra.MsgBox.Impl;
 using Newtonsoft.Json;
 

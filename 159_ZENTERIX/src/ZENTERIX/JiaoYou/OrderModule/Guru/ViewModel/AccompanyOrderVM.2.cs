@@ -223,7 +223,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
             try
             {
                 // A payload that fails to unpack is logged and the notice is dropped.
-                ZENTERIX.AccompanyOrderInvitationNotice tReq = WupHelper.ByteToResp<ZENTERIX.AccompanyOrderInvitationNotice>(vData.ToArray());  // 解包
+                AccompanyOrderInvitationNotice tReq = WupHelper.ByteToResp<AccompanyOrderInvitationNotice>(vData.ToArray());  // 解包
 
                 HandleAccompanyOrderInvitationNotice(tReq);  // 处理解包得到的数据
             }
@@ -237,7 +237,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
         {
             try
             {
-                ZENTERIX.AccompanyRoomDispatchOrderNotice tReq = WupHelper.ByteToResp<ZENTERIX.AccompanyRoomDispatchOrderNotice>(vData.ToArray());  // 解包
+                AccompanyRoomDispatchOrderNotice tReq = WupHelper.ByteToResp<AccompanyRoomDispatchOrderNotice>(vData.ToArray());  // 解包
 
                 HandleAccompanyRoomDispatchOrderNotice(tReq);  // 处理解包得到的数据
             }
@@ -252,7 +252,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
             try
             {
                 PostInfo("Click/Menu/Peiwan/PushOrder", null);
-                ZENTERIX.AccompanyDispatchOrderStatReq tReq = new ZENTERIX.AccompanyDispatchOrderStatReq
+                AccompanyDispatchOrderStatReq tReq = new AccompanyDispatchOrderStatReq
                 {
                     tId = Zenterix.MsgBus.CenterInfo.Instance.UserId(),
                     lPresenterUid = Zenterix.MsgBus.CenterInfo.Instance.lRoomPid,
@@ -260,7 +260,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
 
                 NetImpl.Req(new TafReq()
                 {
-                    Pack = WupHelper.MakeupPacket<ZENTERIX.AccompanyDispatchOrderStatReq>(tReq, "accompanyui", "getAccompanyDispatchOrderStat"),
+                    Pack = WupHelper.MakeupPacket<AccompanyDispatchOrderStatReq>(tReq, "accompanyui", "getAccompanyDispatchOrderStat"),
                     ActOnCall = (obj, id, iRetCode, context) =>
                     {
                         // A non-zero code is only logged; parsing still goes ahead and decides the
@@ -270,11 +270,11 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
                             Logging.Impl.Error($"拉取派单信息失败：错误码 {iRetCode}");
                         }
 
-                        ZENTERIX.AccompanyDispatchOrderStatRsp rsp = null;
+                        AccompanyDispatchOrderStatRsp rsp = null;
 
                         try
                         {
-                            rsp = WupHelper.PacketToResp<ZENTERIX.AccompanyDispatchOrderStatRsp>(obj);
+                            rsp = WupHelper.PacketToResp<AccompanyDispatchOrderStatRsp>(obj);
                             if (obj != null)
                             {
                                 iVersion = rsp.tNotice.iVersion;
@@ -380,7 +380,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
             }
         }
 
-        private void HandleAccompanyRoomDispatchOrderNotice(ZENTERIX.AccompanyRoomDispatchOrderNotice pack)
+        private void HandleAccompanyRoomDispatchOrderNotice(AccompanyRoomDispatchOrderNotice pack)
         {
             // Room notices carrying an older version than the one last synced are stale and
             // dropped; an equal or newer version is accepted. This branch never advances iVersion,
@@ -459,7 +459,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
             return sList[1];
         }
 
-        private void HandleAccompanyOrderInvitationNotice(ZENTERIX.AccompanyOrderInvitationNotice pack)
+        private void HandleAccompanyOrderInvitationNotice(AccompanyOrderInvitationNotice pack)
         {
             if (!Zenterix.MsgBus.CenterInfo.Instance.UserInfo.bLogined)
             {
@@ -520,14 +520,14 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
 
         private void getAccompanySkillOption()
         {
-            ZENTERIX.AccompanyOrderOptionReq req = new ZENTERIX.AccompanyOrderOptionReq
+            AccompanyOrderOptionReq req = new AccompanyOrderOptionReq
             {
                 tId = CenterInfo.Instance.UserId(),
             };
 
             NetImpl.Req(new TafReq()
             {
-                Pack = WupHelper.MakeupPacket<ZENTERIX.AccompanyOrderOptionReq>(req, "accompanyui", "getAccompanyOrderOption"),
+                Pack = WupHelper.MakeupPacket<AccompanyOrderOptionReq>(req, "accompanyui", "getAccompanyOrderOption"),
                 ActOnCall = (obj, id, iRetCode, context) =>
                 {
                     if (iRetCode != 0)
@@ -535,10 +535,10 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
                         Logging.Impl.Error(string.Format("拉取派单面板技能失败：错误码 {0}", iRetCode));
                     }
 
-                    ZENTERIX.AccompanyOrderOptionRsp rsp = null;
+                    AccompanyOrderOptionRsp rsp = null;
                     try
                     {
-                        rsp = WupHelper.PacketToResp<ZENTERIX.AccompanyOrderOptionRsp>(obj);
+                        rsp = WupHelper.PacketToResp<AccompanyOrderOptionRsp>(obj);
                         // An empty skill list leaves the current panel as it was.
                         if (obj != null && rsp.vSkill.Count > 0)
                         {
@@ -722,11 +722,11 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
             }
         }
 
-        private void _pullOrder(Action<ZENTERIX.AccompanyDispatchOrderStatRsp> action)
+        private void _pullOrder(Action<AccompanyDispatchOrderStatRsp> action)
         {
             try
             {
-                ZENTERIX.AccompanyDispatchOrderStatReq tReq = new ZENTERIX.AccompanyDispatchOrderStatReq
+                AccompanyDispatchOrderStatReq tReq = new AccompanyDispatchOrderStatReq
                 {
                     tId = new ZENTERIX.UserId(),
                     lPresenterUid = Zenterix.MsgBus.CenterInfo.Instance.lRoomPid,
@@ -734,7 +734,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
 
                 NetImpl.Req(new TafReq()
                 {
-                    Pack = WupHelper.MakeupPacket<ZENTERIX.AccompanyDispatchOrderStatReq>(tReq, "accompanyui", "getAccompanyDispatchOrderStat"),
+                    Pack = WupHelper.MakeupPacket<AccompanyDispatchOrderStatReq>(tReq, "accompanyui", "getAccompanyDispatchOrderStat"),
                     ActOnCall = (obj, id, iRetCode, context) =>
                     {
                         if (iRetCode != 0)
@@ -742,11 +742,11 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
                             Logging.Impl.Error($"拉取派单信息失败：错误码 {iRetCode}");
                         }
 
-                        ZENTERIX.AccompanyDispatchOrderStatRsp rsp = null;
+                        AccompanyDispatchOrderStatRsp rsp = null;
 
                         try
                         {
-                            rsp = WupHelper.PacketToResp<ZENTERIX.AccompanyDispatchOrderStatRsp>(obj);
+                            rsp = WupHelper.PacketToResp<AccompanyDispatchOrderStatRsp>(obj);
                             if (obj != null)
                             {
                                 // Here, iStop alone decides the local timer state. Callers that

@@ -749,7 +749,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
             foreach (var item in tReq.tFilter.vPrice)
                 strPrice += item + ",";
 
-            string str2 = $"ZENTERIX.RecMasterListReq tId.lUid={tReq.tId.lUid}, vSkillLevel=[{strtemp}],iSkillId={tReq.tFilter.iSkillId},iGameId={tReq.tFilter.iGameId},sListTagId={tReq.tFilter.sListTagId},iGender={tReq.tFilter.iGender},vPrice=[{strPrice}],iPage={tReq.iPage},iSorter={tReq.tSorter.iSorter},iAsc={tReq.tSorter.iAsc}";
+            string str2 = $"RecMasterListReq tId.lUid={tReq.tId.lUid}, vSkillLevel=[{strtemp}],iSkillId={tReq.tFilter.iSkillId},iGameId={tReq.tFilter.iGameId},sListTagId={tReq.tFilter.sListTagId},iGender={tReq.tFilter.iGender},vPrice=[{strPrice}],iPage={tReq.iPage},iSorter={tReq.tSorter.iSorter},iAsc={tReq.tSorter.iAsc}";
             Logging.Impl.Info(str2);
             NetImpl.Req(req);
         }

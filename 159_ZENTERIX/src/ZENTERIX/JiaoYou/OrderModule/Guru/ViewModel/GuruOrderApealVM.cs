@@ -485,13 +485,13 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
                     return;
                 }
                 sOrderId = sId;
-                ZENTERIX.ACGetOrderDetailReq tReq = new ZENTERIX.ACGetOrderDetailReq();
+                ACGetOrderDetailReq tReq = new ACGetOrderDetailReq();
                 tReq.tId = MsgBus.CenterInfo.Instance.UserId();
                 tReq.sId = sOrderId;
                 NetImpl.Req(new TafReq
                 {
                     eReqMode = ReqMode.NoLimitedAsyncRetry,
-                    Pack = Wup.WupHelper.MakeupPacket<ZENTERIX.ACGetOrderDetailReq>(tReq, "accompanyui", "acGetOrderDetail"),
+                    Pack = Wup.WupHelper.MakeupPacket<ACGetOrderDetailReq>(tReq, "accompanyui", "acGetOrderDetail"),
                     ActOnCall = OnReqOrderInfoFinish
                 });
                 
@@ -514,7 +514,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
                     return;
                 }
 
-                ZENTERIX.ACGetOrderDetailRsp tRsp = Wup.WupHelper.PacketToResp<ZENTERIX.ACGetOrderDetailRsp>(obj);
+                ACGetOrderDetailRsp tRsp = Wup.WupHelper.PacketToResp<ACGetOrderDetailRsp>(obj);
                 if (null == tRsp || null == tRsp.tOrder || null == tRsp.tOrder.tOrderBase)
                 {
                     Logging.Impl.Error(string.Format("pack is null id = {0}", sOrderId));
@@ -930,7 +930,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
         {
             try
             {
-                ZENTERIX.ACCTRequestComplainReq tReq = new ZENTERIX.ACCTRequestComplainReq();
+                ACCTRequestComplainReq tReq = new ACCTRequestComplainReq();
                 tReq.tId = MsgBus.CenterInfo.Instance.UserId();
                 tReq.tInfo = new ZENTERIX.ACUserComplainInfo();
                 tReq.tInfo.sOrderId = sOrderId;
@@ -953,7 +953,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
 
                 NetImpl.Req(new TafReq
                 {
-                    Pack = Wup.WupHelper.MakeupPacket<ZENTERIX.ACCTRequestComplainReq>(tReq, "accompanyui", "acCTRequestComplain"),
+                    Pack = Wup.WupHelper.MakeupPacket<ACCTRequestComplainReq>(tReq, "accompanyui", "acCTRequestComplain"),
                     ActOnCall = OnSubmitCustomerComplainFinish,
                     eReqMode = ReqMode.NoLimitedAsyncRetry
                 });
@@ -979,7 +979,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
                     return;
                 }
 
-                ZENTERIX.ACCTRequestComplainRsp tRsp = Wup.WupHelper.PacketToResp<ZENTERIX.ACCTRequestComplainRsp>(obj);
+                ACCTRequestComplainRsp tRsp = Wup.WupHelper.PacketToResp<ACCTRequestComplainRsp>(obj);
                 if (null == tRsp || null == tRsp.tRet)
                 {
                     sErrorMsg = tips;
@@ -1053,7 +1053,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
         {
             try
             {
-                ZENTERIX.ACMTResponseComplainReq tReq = new ZENTERIX.ACMTResponseComplainReq();
+                ACMTResponseComplainReq tReq = new ACMTResponseComplainReq();
                 tReq.tId = MsgBus.CenterInfo.Instance.UserId();
                 tReq.tInfo = new ZENTERIX.ACUserComplainInfo();
                 tReq.tInfo.sOrderId = sOrderId;
@@ -1075,7 +1075,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
 
                 NetImpl.Req(new TafReq
                 {
-                    Pack = Wup.WupHelper.MakeupPacket<ZENTERIX.ACMTResponseComplainReq>(tReq, "accompanyui", "acMTResponseComplain"),
+                    Pack = Wup.WupHelper.MakeupPacket<ACMTResponseComplainReq>(tReq, "accompanyui", "acMTResponseComplain"),
                     ActOnCall = OnSubmitMasterComplainComplainFinish,
                     eReqMode = ReqMode.NoLimitedAsyncRetry
                 });
@@ -1099,7 +1099,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
                     return;
                 }
 
-                ZENTERIX.ACMTResponseComplainRsp tRsp = Wup.WupHelper.PacketToResp<ZENTERIX.ACMTResponseComplainRsp>(obj);
+                ACMTResponseComplainRsp tRsp = Wup.WupHelper.PacketToResp<ACMTResponseComplainRsp>(obj);
                 if (null == tRsp || null == tRsp.tRet)
                 {
                     sErrorMsg = tips;

@@ -130,7 +130,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
     /// </summary>
     public class GuruCardItem : ViewModelBase
     {
-        public ZENTERIX.MasterListItem data { get; set; }
+        public MasterListItem data { get; set; }
         public int iIndex { get; set; }
     }
 }
