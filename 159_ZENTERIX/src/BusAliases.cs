@@ -1,3 +1,2 @@
-// The model generation means the bus request of 126 and the sender of 044 where both names are seen.
+// The model generation means the bus request of 126 where both TafReq names are seen.
 global using TafReq = Zenterix.MsgBus.TafReq;
-global using NetImpl = BelvaTra.Net.NetImpl;

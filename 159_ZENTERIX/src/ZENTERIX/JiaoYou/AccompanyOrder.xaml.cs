@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Input;
 using Zenterix.JiaoYou.ViewModel;
 using Zenterix.MessageBus.CmdJiaoYou;
-using Zenterix.MessageBus.CommImpl;
+using CommImpl = Zenterix.MessageBus.CommImpl;
 
 namespace Zenterix.JiaoYou
 {

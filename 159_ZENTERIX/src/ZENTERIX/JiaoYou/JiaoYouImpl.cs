@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Zenterix.JiaoYou;
 using Zenterix.MessageBus.Login;
-using Zenterix.MessageBus.NetImpl;
+using NetImpl = Zenterix.MessageBus.NetImpl;
 
 namespace Zenterix.JiaoYou
 {

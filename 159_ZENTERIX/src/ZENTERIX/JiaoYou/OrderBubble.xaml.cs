@@ -8,7 +8,7 @@ using Zenterix.MessageBus.CmdLogin;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdPresenter;
 using Zenterix.MessageBus.CmdWin;
-using Zenterix.MessageBus.CommImpl;
+using CommImpl = Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.Login;
 using System;
 using System.Timers;

@@ -12,7 +12,7 @@ using System.Threading;
 using GalaSoft.MvvmLight.Threading;
 using System.Runtime.InteropServices;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.CommImpl;
+using CommImpl = Zenterix.MessageBus.CommImpl;
 using Wup;
 using ZENTERIX;
 using Zenterix.MessageBus.CmdReport;

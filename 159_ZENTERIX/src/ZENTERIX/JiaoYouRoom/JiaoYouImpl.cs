@@ -5,7 +5,7 @@ using Zenterix.JiaoYou.RoomModule.Viwer;
 using Zenterix.MessageBus.CMD.CmdJiaoYou;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.CommImpl;
+using CommImpl = Zenterix.MessageBus.CommImpl;
 using MsgBus.LocalComm;
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Zenterix.JiaoYouRoom.ViewModel;
-using Zenterix.MessageBus.CommImpl;
+using CommImpl = Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdReport;
 
 namespace Zenterix.JiaoYouRoom

@@ -1,5 +1,5 @@
 using GalaSoft.MvvmLight;
-using Zenterix.MessageBus.NetImpl;
+using NetImpl = Zenterix.MessageBus.NetImpl;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,7 +20,7 @@ using System.Timers;
 using Zenterix.MessageBus.CmdPage;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.JiaoYou.TafLocal;
-using Zenterix.MessageBus.CommImpl;
+using CommImpl = Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdPage.Notice;
 using Zenterix.MessageBus.CmdAudio;
 using Zenterix.MessageBus.CmdVideo;

@@ -11,7 +11,7 @@ using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdPush;
 using Zenterix.MessageBus.CmdPush.Base;
 using Zenterix.MessageBus.CmdWin;
-using Zenterix.MessageBus.CommImpl;
+using CommImpl = Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.Login;
 using NetImpl = Zenterix.MessageBus.NetImpl;
 using Zenterix.Protocal;

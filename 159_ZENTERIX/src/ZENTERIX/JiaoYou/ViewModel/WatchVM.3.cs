@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Threading;
 using GalaSoft.MvvmLight;
-using Zenterix.MessageBus.CommImpl;
+using CommImpl = Zenterix.MessageBus.CommImpl;
 using NetImpl = Zenterix.MessageBus.NetImpl;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;

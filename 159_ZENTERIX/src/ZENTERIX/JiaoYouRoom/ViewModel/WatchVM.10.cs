@@ -6,7 +6,7 @@ using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdVideo;
 using Zenterix.MessageBus.CmdWin;
-using Zenterix.MessageBus.NetImpl;
+using NetImpl = Zenterix.MessageBus.NetImpl;
 using MsgBus;
 using System;
 using System.Collections.Generic;

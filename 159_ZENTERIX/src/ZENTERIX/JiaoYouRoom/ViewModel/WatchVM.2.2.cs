@@ -8,8 +8,8 @@ using ZENTERIX;
 using Wup;
 
 using Zenterix.MessageBus;
-using Zenterix.MessageBus.NetImpl;
-using Zenterix.MessageBus.CommImpl;
+using NetImpl = Zenterix.MessageBus.NetImpl;
+using CommImpl = Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdLog;
 

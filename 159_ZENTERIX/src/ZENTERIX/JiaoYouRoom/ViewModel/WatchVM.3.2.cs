@@ -5,7 +5,7 @@ using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdVideo;
 using Zenterix.MessageBus.CmdWin;
-using Zenterix.MessageBus.CommImpl;
+using CommImpl = Zenterix.MessageBus.CommImpl;
 using NetImpl = Zenterix.MessageBus.NetImpl;
 using Zenterix.Jiaoyou.MediaModule.Interface;
 using System;

@@ -10,7 +10,7 @@ using Zenterix.MessageBus.CmdAudio;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdWatchView;
-using Zenterix.MessageBus.NetImpl;
+using NetImpl = Zenterix.MessageBus.NetImpl;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Threading;
 using ZENTERIX;

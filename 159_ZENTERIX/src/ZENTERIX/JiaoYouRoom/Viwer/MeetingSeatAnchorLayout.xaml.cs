@@ -12,7 +12,7 @@ using Zenterix.JiaoYouRoom.ViewModel;
 using Zenterix.JiaoYouRoom.Model;
 using Zenterix.JiaoYouRoom.UI;
 using Zenterix.MessageBus.CmdReport;
-using Zenterix.MessageBus.CommImpl;
+using CommImpl = Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdWin;
 using ZENTERIX;
 using Zenterix.JiaoYou.UI;

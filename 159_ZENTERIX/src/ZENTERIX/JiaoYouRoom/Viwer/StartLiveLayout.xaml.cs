@@ -1,7 +1,7 @@
 using Zenterix.JiaoYou.UI;
 using Zenterix.JiaoYouRoom.ViewModel;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
+using CommImpl = Zenterix.MessageBus.CommImpl;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;

@@ -6,7 +6,7 @@ using System.Windows.Threading;
 using System.Windows.Controls.Primitives;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdWin;
-using Zenterix.MessageBus.CommImpl;
+using CommImpl = Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdLog;
 using GalaSoft.MvvmLight.Messaging;
 using System.Windows.Interop;

@@ -1,6 +1,6 @@
 using Zenterix.JiaoYouRoom.ViewModel;
 using Zenterix.MessageBus.CmdLogin;
-using Zenterix.MessageBus.CommImpl;
+using CommImpl = Zenterix.MessageBus.CommImpl;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;

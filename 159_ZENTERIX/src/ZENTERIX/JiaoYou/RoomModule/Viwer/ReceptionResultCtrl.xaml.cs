@@ -1,5 +1,5 @@
 using Zenterix.JiaoYouRoom.ViewModel;
-using Zenterix.MessageBus.CommImpl;
+using CommImpl = Zenterix.MessageBus.CommImpl;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;

@@ -1,0 +1,7 @@
+namespace Zenterix.JiaoYou.UI
+{
+    // The library's button under the name the room's XAML gives it.
+    public class TextButton : BelvaTra.UILibrary.UI.TextButton
+    {
+    }
+}
