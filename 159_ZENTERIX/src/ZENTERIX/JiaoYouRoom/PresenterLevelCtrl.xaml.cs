@@ -3,9 +3,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Zenterix.JiaoYouRoom.ViewModel;
-using Zenterix.MessageBus.CommImpl;
+using CommImpl = Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdReport;
-using Zenterix.MessageBus.CmdReport.Report;
 
 namespace Zenterix.JiaoYouRoom
 {

@@ -3,7 +3,6 @@ using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Threading;
 using ZENTERIX;
 using Zenterix.JiaoYouRoom.Model;
-using Zenterix.JiaoYouRoom.Service;
 using Zenterix.JiaoYouRoom.UI;
 using Zenterix.JiaoYouRoom.VideoStream;
 using Zenterix.Jiaoyou.MediaModule.Interface;
@@ -11,12 +10,10 @@ using Zenterix.MessageBus.CmdAudio;
 using Zenterix.MessageBus.CmdJiaoYou;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.CmdRoom;
-using Zenterix.MessageBus.CmdTheme;
 using Zenterix.MessageBus.CmdWatchView;
 using Zenterix.MessageBus.CmdWin;
-using Zenterix.MessageBus.CommImpl;
-using Zenterix.MessageBus.NetImpl;
+using CommImpl = Zenterix.MessageBus.CommImpl;
+using NetImpl = Zenterix.MessageBus.NetImpl;
 using MsgBus;
 using System;
 using System.Collections.Generic;
@@ -25,7 +22,6 @@ using System.Timers;
 using System.Windows;
 using System.Windows.Media.Imaging;
 using Wup;
-using YyScriptYycard;
 
 namespace Zenterix.JiaoYouRoom.ViewModel
 {

@@ -3,9 +3,8 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
-using Zenterix.JiaoYou.Basic.ViewModel;
 using Zenterix.JiaoYouRoom.ViewModel;
-using Zenterix.MessageBus.CommImpl;
+using CommImpl = Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdWin;
 using Zenterix.MessageBus.CmdReport;
 

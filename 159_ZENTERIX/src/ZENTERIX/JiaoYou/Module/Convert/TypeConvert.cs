@@ -7,10 +7,8 @@ using System.Windows.Resources;
 using System.Globalization;
 using System.Windows.Media.Imaging;
 using System.Windows.Media;
-using Zenterix.JiaoYou.Module.Config;
-using Zenterix.JiaoYou.Module.ClientMsgs.View.PageGameSolitaire;
 using Zenterix.JiaoYou.Module.WatchRoom;
-using BelvaTra.Log.Logging;
+using BelvaTra.Log;
 
 namespace Zenterix.JiaoYou.Module.Convert
 {

@@ -1,18 +1,12 @@
-using HYCoin.Service;
-using HYCoin.Model;
 using ZENTERIX;
 
 using BelvaTra.UILibrary.Helper;
 using BelvaTra.Log;
 using Zenterix.JiaoYou.JiaoYouOrder.Model;
-using Zenterix.JiaoYou.Session.Helper;
-using Zenterix.JiaoYou.Core.Session;
 using Wup;
 using BelvaTra.Net;
-using HYCoin.Service.ECMService;
 using BelvaTra.Dispatcher;
 using Newtonsoft.Json;
-using BelvaTra.LocalStorage;
 
 namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
 {
@@ -136,7 +130,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
     /// </summary>
     public class GuruCardItem : ViewModelBase
     {
-        public ZENTERIX.MasterListItem data { get; set; }
+        public MasterListItem data { get; set; }
         public int iIndex { get; set; }
     }
 }
