@@ -12,10 +12,8 @@ using BelvaTra.Dispatcher;
 using Zenterix.RoomExtra.ViewModel;
 using BelvaTra.UILibrary.Util;
 using BelvaTra;
-using Zenterix.RoomExtra.Layout;
 using Zenterix.RoomExtra.UPActivity;
-using Zenterix.RoomExtra.ActivityMgr.Model;
-using Zenterix.MsgBus.UPWork.ShowRecharge;
+using static Zenterix.MsgBus.UPWork.ShowRecharge;
 using Zenterix.RoomExtra.UPLoad;
 using Zenterix.RoomExtra.DIYActivity.ViewModel;
 
@@ -447,7 +445,7 @@ namespace Zenterix.RoomExtra
                 // the position is divided by the DPI scale. For example, at a scale of 1.5, a
                 // screen X of 900 becomes 600.
                 Point pos = btnMore.PointToScreen(new Point(0, 0));
-                double dpi = DpiScale.GetDpiScale();
+                double dpi = BelvaTra.UILibrary.Util.DpiScale.GetDpiScale();
 
                 //窗口中心点对齐按钮中心点
                 popWin.Left = pos.X / dpi - (popWin.ActualWidth / 2) + (btnMore.ActualWidth / 2);

@@ -6,7 +6,6 @@ using Zenterix.PropertyView;
 using BelvaTra;
 using System.Windows.Controls.Primitives;
 using System.Windows.Threading;
-using Zenterix.RoomExtra.Layout;
 using BelvaTra.Dispatcher;
 using Zenterix.RoomExtra.UPLoad;
 using BelvaTra.UILibrary;

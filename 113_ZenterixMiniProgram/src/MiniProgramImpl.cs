@@ -8,7 +8,7 @@ namespace Zenterix.MiniProgram
     /// Entry of the mini-program host: the rooms' layout panels (by layout type and level) and the
     /// program views opened in them.
     /// </summary>
-    public class MiniProgramImpl
+    public partial class MiniProgramImpl
     {
         /// <summary>
         /// Popups show in the host's pop-up endpoint; a popup's own popups are thus kept apart from

@@ -240,13 +240,13 @@ namespace Zenterix.RoomExtra.DIYActivity
                     else if (childNode.Name == "headerHeight")
                     {
                         //头部高度
-                        int iVal = Convert.ToInt32(childNode.Attributes["val"].Value.ToString());
+                        int iVal = System.Convert.ToInt32(childNode.Attributes["val"].Value.ToString());
                         rankingResourceData.headerHeight = iVal;
                     }
                     else if (childNode.Name == "shaderBegPosY")
                     {
                         //背景阴影层Y坐标
-                        int iVal = Convert.ToInt32(childNode.Attributes["val"].Value.ToString());
+                        int iVal = System.Convert.ToInt32(childNode.Attributes["val"].Value.ToString());
                         rankingResourceData.shaderBegPosY = iVal;
                     }
                     else if (childNode.Name == "shaderPic")
@@ -270,7 +270,7 @@ namespace Zenterix.RoomExtra.DIYActivity
                     else if (childNode.Name == "anchorBegPosY")
                     {
                         //主播信息显示区域起始Y坐标
-                        int iVal = Convert.ToInt32(childNode.Attributes["val"].Value.ToString());
+                        int iVal = System.Convert.ToInt32(childNode.Attributes["val"].Value.ToString());
                         rankingResourceData.anchorBegPosY = iVal;
                     }
                     else if (childNode.Name == "rankBkPic")
@@ -285,7 +285,7 @@ namespace Zenterix.RoomExtra.DIYActivity
                     else if (childNode.Name == "rankBegPosY")
                     {
                         //名次列表数据背景的起始Y坐标
-                        int iVal = Convert.ToInt32(childNode.Attributes["val"].Value.ToString());
+                        int iVal = System.Convert.ToInt32(childNode.Attributes["val"].Value.ToString());
                         rankingResourceData.rankBegPosY = iVal;
                     }
                     else if (childNode.Name == "rankBkEmptyPic")
@@ -399,7 +399,7 @@ namespace Zenterix.RoomExtra.DIYActivity
                     else if (childNode.Name == "boderWidth")
                     {
                         //边框线宽度
-                        int iVal = Convert.ToInt32(childNode.Attributes["val"].Value.ToString());
+                        int iVal = System.Convert.ToInt32(childNode.Attributes["val"].Value.ToString());
                         rankingResourceData.boderWidth = iVal;
                     }
 

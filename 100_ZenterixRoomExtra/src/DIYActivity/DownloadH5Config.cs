@@ -188,7 +188,7 @@ namespace Zenterix.RoomExtra.DIYActivity
                 {
                     if (xn.Name == "WinWidth")
                     {
-                        int iWidth = Convert.ToInt32(xn.Attributes["val"].Value.ToString());
+                        int iWidth = System.Convert.ToInt32(xn.Attributes["val"].Value.ToString());
                         // Sizes of zero or below are ignored and the class defaults stay in place;
                         // the same applies to the other size and offset entries that follow.
                         if (iWidth > 0)
@@ -198,7 +198,7 @@ namespace Zenterix.RoomExtra.DIYActivity
                     }
                     else if (xn.Name == "WinHeight")
                     {
-                        int iHeight = Convert.ToInt32(xn.Attributes["val"].Value.ToString());
+                        int iHeight = System.Convert.ToInt32(xn.Attributes["val"].Value.ToString());
                         if (iHeight > 0)
                         {
                             tData.WinHeight = iHeight;
@@ -218,7 +218,7 @@ namespace Zenterix.RoomExtra.DIYActivity
                     }
                     else if (xn.Name == "H5Width")
                     {
-                        int iWidth = Convert.ToInt32(xn.Attributes["val"].Value.ToString());
+                        int iWidth = System.Convert.ToInt32(xn.Attributes["val"].Value.ToString());
                         if (iWidth > 0)
                         {
                             tData.H5Width = iWidth;
@@ -226,7 +226,7 @@ namespace Zenterix.RoomExtra.DIYActivity
                     }
                     else if (xn.Name == "H5Height")
                     {
-                        int iHeight = Convert.ToInt32(xn.Attributes["val"].Value.ToString());
+                        int iHeight = System.Convert.ToInt32(xn.Attributes["val"].Value.ToString());
                         if (iHeight > 0)
                         {
                             tData.H5Height = iHeight;
@@ -234,7 +234,7 @@ namespace Zenterix.RoomExtra.DIYActivity
                     }
                     else if (xn.Name == "H5PosX")
                     {
-                        int iPosX = Convert.ToInt32(xn.Attributes["val"].Value.ToString());
+                        int iPosX = System.Convert.ToInt32(xn.Attributes["val"].Value.ToString());
                         if (iPosX > 0)
                         {
                             nH5PosX = iPosX;
@@ -242,7 +242,7 @@ namespace Zenterix.RoomExtra.DIYActivity
                     }
                     else if (xn.Name == "H5PosY")
                     {
-                        int iPosY = Convert.ToInt32(xn.Attributes["val"].Value.ToString());
+                        int iPosY = System.Convert.ToInt32(xn.Attributes["val"].Value.ToString());
                         if (iPosY > 0)
                         {
                             nH5PosY = iPosY;
@@ -252,7 +252,7 @@ namespace Zenterix.RoomExtra.DIYActivity
                     //---------------------------拖拽按钮配置------------------------------------
                     else if (xn.Name == "DragWidth")
                     {
-                        int iWidth = Convert.ToInt32(xn.Attributes["val"].Value.ToString());
+                        int iWidth = System.Convert.ToInt32(xn.Attributes["val"].Value.ToString());
                         if (iWidth > 0)
                         {
                             tData.DragWidth = iWidth;
@@ -260,7 +260,7 @@ namespace Zenterix.RoomExtra.DIYActivity
                     }
                     else if (xn.Name == "DragHeight")
                     {
-                        int iHeight = Convert.ToInt32(xn.Attributes["val"].Value.ToString());
+                        int iHeight = System.Convert.ToInt32(xn.Attributes["val"].Value.ToString());
                         if (iHeight > 0)
                         {
                             tData.DragHeight = iHeight;
@@ -268,7 +268,7 @@ namespace Zenterix.RoomExtra.DIYActivity
                     }
                     else if (xn.Name == "DragPosX")
                     {
-                        int iPosX = Convert.ToInt32(xn.Attributes["val"].Value.ToString());
+                        int iPosX = System.Convert.ToInt32(xn.Attributes["val"].Value.ToString());
                         if (iPosX > 0)
                         {
                             nDragPosX = iPosX;
@@ -276,7 +276,7 @@ namespace Zenterix.RoomExtra.DIYActivity
                     }
                     else if (xn.Name == "DragPosY")
                     {
-                        int iPosY = Convert.ToInt32(xn.Attributes["val"].Value.ToString());
+                        int iPosY = System.Convert.ToInt32(xn.Attributes["val"].Value.ToString());
                         if (iPosY > 0)
                         {
                             nDragPosY = iPosY;
@@ -286,7 +286,7 @@ namespace Zenterix.RoomExtra.DIYActivity
                     //--------------------------关闭按钮配置参数-----------------------
                     else if (xn.Name == "CloseBtnPosRightX")
                     {
-                        int iRightX = Convert.ToInt32(xn.Attributes["val"].Value.ToString());
+                        int iRightX = System.Convert.ToInt32(xn.Attributes["val"].Value.ToString());
                         // Close-button offsets accept zero, unlike the other offsets, so the
                         // button can sit flush with the top-right corner.
                         if (iRightX >= 0)
@@ -296,7 +296,7 @@ namespace Zenterix.RoomExtra.DIYActivity
                     }
                     else if (xn.Name == "CloseBtnPosY")
                     {
-                        int iPosY = Convert.ToInt32(xn.Attributes["val"].Value.ToString());
+                        int iPosY = System.Convert.ToInt32(xn.Attributes["val"].Value.ToString());
                         if (iPosY >= 0)
                         {
                             nCloseBtnPosY = iPosY;
@@ -304,7 +304,7 @@ namespace Zenterix.RoomExtra.DIYActivity
                     }
                     else if (xn.Name == "CloseBtnSize")
                     {
-                        int iSize = Convert.ToInt32(xn.Attributes["val"].Value.ToString());
+                        int iSize = System.Convert.ToInt32(xn.Attributes["val"].Value.ToString());
                         if (iSize > 0)
                         {
                             tData.closeBtnSize = iSize;

@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Zenterix.RoomExtra.Common;
-using Zenterix.RoomExtra.LocalSetting;
 using ZENTERIX;
 
 namespace Zenterix.RoomExtra.ExpressLottery

@@ -1,5 +1,4 @@
 using BelvaTra.Dispatcher;
-using BelvaTra.Taf;
 using System;
 using System.Timers;
 using System.Windows;

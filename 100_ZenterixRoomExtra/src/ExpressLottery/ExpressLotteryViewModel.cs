@@ -13,11 +13,9 @@ using BelvaTra.Log;
 using BelvaTra.Login;
 using BelvaTra.Net;
 using BelvaTra.Dispatcher;
-using BelvaTra.Protocol;
 using BelvaTra.MsgBox;
 using BelvaTra.MsgBox.Option;
 using BelvaTra.UILibrary.Helper;
-using BelvaTra.UILibrary.Model;
 using Zenterix.RoomExtra.UPLoad;
 using Zenterix.MsgBus;
 using Zenterix.RoomExtra.UPActivity;
@@ -2765,7 +2763,7 @@ namespace Zenterix.RoomExtra.ExpressLottery
                     {
                         // The command parameter must be the tab index as text, "0" or "1". A value
                         // that does not parse is swallowed.
-                        iTabIndex = Convert.ToInt32(obj.ToString());
+                        iTabIndex = System.Convert.ToInt32(obj.ToString());
                         UpdataGiftInfo();
                         if(_expressBoxCtrl != null)
                         {
@@ -2967,7 +2965,7 @@ namespace Zenterix.RoomExtra.ExpressLottery
                     try
                     {
                         // The command parameter is the gift count as text.
-                        int count = Convert.ToInt32(obj.ToString());
+                        int count = System.Convert.ToInt32(obj.ToString());
                         reqQuickSendGift(iGiftId, count);
                     }
                     catch

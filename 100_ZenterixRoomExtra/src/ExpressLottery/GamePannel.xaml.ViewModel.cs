@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using BelvaTra.UILibrary.Helper;
 using BelvaTra.UILibrary.UI;
-using Zenterix.RoomExtra.Module.ExpressLottery.Module;
-using Zenterix.Converter.Interface.HImage;
 using Zenterix.Converter.Interface;
 
 namespace Zenterix.RoomExtra.ExpressLottery

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Zenterix.MsgBus.UPBusiness;
 using BelvaTra.Dispatcher;
-using BelvaTra.UILibrary.UI.UserControls;
 using Zenterix.Converter.Interface;
 
 namespace Zenterix.RoomExtra.ExpressLottery

@@ -6,8 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using Zenterix.Converter.Interface;
-using Zenterix.Converter.Interface.SceneResourceUtil;
-using Zenterix.RoomExtra.Module.ExpressLottery.Core.Util;
 using BelvaTra.Dispatcher;
 
 namespace Zenterix.RoomExtra.ExpressLottery

@@ -1,6 +1,5 @@
 using System.Windows.Media.Imaging;
 using Zenterix.Converter.Interface;
-using Zenterix.Converter.Interface.LiveProperty;
 using BelvaTra.UILibrary.Helper;
 
 namespace Zenterix.RoomExtra.ExpressLottery

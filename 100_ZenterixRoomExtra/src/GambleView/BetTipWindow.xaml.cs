@@ -6,7 +6,7 @@ using System.Windows.Threading;
 using BelvaTra.UILibrary.Util;
 using Zenterix.RoomExtra.GambleView.ViewModel;
 using Zenterix.MsgBus;
-using Zenterix.MsgBus.UPWork.ShowRecharge;
+using static Zenterix.MsgBus.UPWork.ShowRecharge;
 
 namespace Zenterix.RoomExtra.GambleView
 {

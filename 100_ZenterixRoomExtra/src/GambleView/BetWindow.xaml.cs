@@ -12,7 +12,7 @@ using BelvaTra.Report;
 using Zenterix.MiniProgram;
 using BelvaTra.UILibrary.Util;
 using Zenterix.MsgBus;
-using Zenterix.MsgBus.UPWork.ShowRecharge;
+using static Zenterix.MsgBus.UPWork.ShowRecharge;
 
 namespace Zenterix.RoomExtra.GambleView
 {

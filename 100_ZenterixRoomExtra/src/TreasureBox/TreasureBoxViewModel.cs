@@ -7,8 +7,6 @@ using System.ComponentModel;
 using System.Collections.ObjectModel;
 using System.Windows.Media.Animation;
 using System.Timers;
-using Zenterix.RoomExtra.TreasureBox.Struct;
-using Zenterix.RoomExtra.TreasureBox.Protocol;
 using Zenterix.RoomExtra.TreasureBox.Convert;
 using Zenterix.RoomExtra.TreasureBox.LocalProtocol;
 using BelvaTra.Dispatcher;
@@ -17,12 +15,8 @@ using System.Runtime.CompilerServices;
 using BelvaTra.Net;
 using Zenterix.MsgBus;
 using BelvaTra.Kit;
-using Zenterix.MiniProgram.Base.Model;
-using Zenterix.MiniProgram.Base.View;
-using Zenterix.MiniProgram.Buffer;
 using Zenterix.RoomExtra.UPLoad;
 using BelvaTra.UILibrary.Helper;
-using BelvaTra.Protocal.Taf;
 
 namespace Zenterix.RoomExtra.TreasureBox
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Controls;
-using Zenterix.MiniProgram.Animation;
-using Zenterix.RoomExtra.RoomMessage;
 
 namespace Zenterix.RoomExtra.TreasureBox
 {
@@ -22,7 +20,7 @@ namespace Zenterix.RoomExtra.TreasureBox
             {
                 // The Tag holds the item's index; a missing or non-numeric Tag throws and the
                 // click is ignored.
-                uint index = Convert.ToUInt32(this.Tag);
+                uint index = System.Convert.ToUInt32(this.Tag);
                 TreasureBoxViewModel.Instance().ReqAwardBoxPrizeDataAsync(index);
             }
             catch (Exception)

@@ -103,7 +103,7 @@ namespace Zenterix.RoomExtra.DIYActivity.RenraVel
                 }
                 else if (code == 25) //豪华守护的提示
                 {
-                    var showOpenSuperFansWnd = new Zenterix.MsgBus.UPBusiness.ShowOpenSuperFansWnd();
+                    var showOpenSuperFansWnd = new Zenterix.MessageBus.CmdWin.ShowOpenSuperFansWnd();
                     BelvaTra.Dispatcher.UIDispatcher.Instance.PostMessage(showOpenSuperFansWnd);
                     return;
                 }

@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using Zenterix.RoomExtra.Common;
 using ZENTERIX;
 
 namespace Zenterix.RoomExtra.DIYActivity.ViewModel

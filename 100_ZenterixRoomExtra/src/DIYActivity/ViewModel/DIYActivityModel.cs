@@ -6,9 +6,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Threading;
-using Zenterix.RoomExtra.DIYActivity.Model;
 using Zenterix.RoomExtra.DIYActivity.Win;
-using Zenterix.RoomExtra.DIYActivity.ItemCtl;
 using System.Timers;
 using BelvaTra.UILibrary.Helper;
 

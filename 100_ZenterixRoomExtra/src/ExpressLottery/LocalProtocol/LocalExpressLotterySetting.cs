@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 
-using DataStruct = Wup.Jce.DataStruct;
-using Zenterix.Taf;
 using BelvaTra.LocalStorage.Settings;
 using Wup.Jce;
 

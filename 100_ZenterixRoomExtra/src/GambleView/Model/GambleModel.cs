@@ -1,4 +1,3 @@
-using Zenterix.RoomExtra.Common;
 
 namespace Zenterix.RoomExtra.GambleView.Model
 {

@@ -15,7 +15,6 @@ using BelvaTra.Dispatcher;
 using BelvaTra.Log;
 using BelvaTra.Login;
 using BelvaTra.Net;
-using BelvaTra.Protocal;
 using BelvaTra.Report;
 using BelvaTra.UILibrary.Helper;
 using ZENTERIX;

@@ -1,5 +1,6 @@
 using Zenterix.MsgBus.Model;
 using Zenterix.MsgBus.Model.JiaoYou.PeiWan;
+using Zenterix.MessageBus.CmdJiaoYouOrder;
 using Zenterix.RoomExtra.UPActivity;
 using Wup;
 using System;

@@ -1,5 +1,4 @@
 using Wup.Jce;
-using BelvaTra.LocalStorage.Protocol;
 using BelvaTra.LocalStorage.Settings;
 
 namespace Zenterix.RoomExtra.TreasureBox.LocalProtocol

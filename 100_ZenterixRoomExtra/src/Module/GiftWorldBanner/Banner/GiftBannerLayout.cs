@@ -459,12 +459,12 @@ namespace Zenterix.RoomExtra.Module.GiftWorldBanner.Banner
                 {
                     // Convert throws if UseData holds non-numeric values, and the catch below then
                     // turns the click into a no-op.
-                    int iLevel = Zenterix.Converter.Interface.PropertyImpl.GetTreasureBoxPropertyLevel(Convert.ToInt32(sItems[0]));
+                    int iLevel = Zenterix.Converter.Interface.PropertyImpl.GetTreasureBoxPropertyLevel(System.Convert.ToInt32(sItems[0]));
                     if ((iLevel != 2) && (iLevel != 3))
                     {
                         return;
                     }
-                    long lPid = Convert.ToInt64(sItems[3]);
+                    long lPid = System.Convert.ToInt64(sItems[3]);
                     // A click does nothing if the banner's room is the one already open, or if
                     // this user is currently live as an anchor.
                     if ((lPid == Zenterix.MsgBus.CenterInfo.Instance.lRoomPid) || Zenterix.MsgBus.CenterInfo.Instance.AnchorState.bAnchorStartLive)

@@ -1,9 +1,6 @@
 using System;
-using Zenterix.RoomExtra.Common;
 using System.Windows;
 using System.Windows.Controls;
-using Zenterix.RoomExtra.LocalSetting.BannerSetting;
-using Zenterix.RoomExtra.LocalSetting;
 
 namespace Zenterix.RoomExtra.Module.GiftWorldBanner.Banner.Model
 {

@@ -1,6 +1,4 @@
-using Zenterix.RoomExtra.Common;
-using Zenterix.RoomExtra.Util;
-using BelvaTra.Log.Logging;
+using BelvaTra.Log;
 using System;
 using System.Collections.Generic;
 using System.IO;

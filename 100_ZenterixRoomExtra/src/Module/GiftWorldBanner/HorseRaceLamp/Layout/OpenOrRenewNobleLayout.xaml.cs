@@ -1,6 +1,6 @@
 using Zenterix.MsgBus;
 using Zenterix.RoomExtra.Module.GiftWorldBanner.HorseRaceLamp.Model;
-using BelvaTra.Log.Logging;
+using BelvaTra.Log;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,12 +1,9 @@
 using System;
-using Zenterix.RoomExtra.Common;
 using ZENTERIX;
 using System.Resources;
 using System.Reflection;
 using System.Windows.Controls;
-using Zenterix.RoomExtra.LocalSetting.BannerSetting;
 using System.Windows;
-using Zenterix.RoomExtra.LocalSetting;
 
 namespace Zenterix.RoomExtra.Module.GiftWorldBanner.HorseRaceLamp.Model
 {

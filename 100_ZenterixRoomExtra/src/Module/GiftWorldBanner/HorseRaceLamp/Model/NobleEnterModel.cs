@@ -1,6 +1,5 @@
 using ZENTERIX;
 using Zenterix.RoomExtra.Module.GiftWorldBanner.HorseRaceLamp;
-using Zenterix.Taf;
 using BelvaTra.Log;
 using System;
 using System.Collections.Generic;
