@@ -7,6 +7,7 @@ using System.ComponentModel;
 using System.Collections.ObjectModel;
 using System.Windows.Media.Animation;
 using System.Timers;
+using Zenterix.RoomExtra.TreasureBox.Struct;
 using Zenterix.RoomExtra.TreasureBox.Convert;
 using Zenterix.RoomExtra.TreasureBox.LocalProtocol;
 using BelvaTra.Dispatcher;

@@ -3,6 +3,7 @@ using Zenterix.Converter.Interface;
 using Zenterix.MsgBus;
 using Zenterix.MsgBus.UPWork;
 using Zenterix.RoomExtra.Module.GiftWorldBanner.Banner.Model;
+using Zenterix.RoomExtra.Resources.WorldBanner;
 using Zenterix.RoomExtra.UPLoad;
 using BelvaTra.Dispatcher;
 using BelvaTra.Log;
