@@ -52,9 +52,6 @@ namespace MsgBus
             }
 
             public bool bAnchorStartLive { get { return _info.bAnchorStartLive; } set { _info.bAnchorStartLive = value; } }
-
-            /// <summary>Raised by the anchor tool to open the week-star ranking window.</summary>
-            public System.Action ActShowWeekStarRank { get; set; }
         }
     }
 }
