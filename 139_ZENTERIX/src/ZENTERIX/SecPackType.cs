@@ -14,5 +14,9 @@ namespace ZENTERIX
         ZenterixPlayTogetherWeekListReq = 6241,
         ZenterixPlayTogetherAmountListReq = 6242,
         ZenterixPlayTogetherHourListReq = 6243,
+        // The mini programs (056) forward the room's chat messages and the viewer's sent gifts:
+        // the same pushes as 165's kSecPackTypeMessageNotice and kSecPackTypeItemConsumSubNotify.
+        msgCenter = 1400,
+        sendItemSuccess = 6501,
     }
 }

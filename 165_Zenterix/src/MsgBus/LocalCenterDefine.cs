@@ -33,6 +33,8 @@ namespace MsgBus
 		GAME_SHOW_BACK = kShowBackButton,
 		// The names the PK panel (146) reads them under.
 		LocalCenter_NotifyRoomChanged = kNotifyRoomChanged,
+		// The mini programs (056) reset on it under this name.
+		LC_NOTIFY_ROOM_CHANGED = kNotifyRoomChanged,
 		LocalCenter_NotifyNoLivingInfo = kNotifyNoLiving
 	}
 }

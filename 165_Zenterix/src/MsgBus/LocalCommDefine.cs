@@ -67,6 +67,8 @@ namespace MsgBus
 		SWITCH_PAGE_ACTIVITY = kCommActivity,
 		// The subscribe page (063): its activity notice, and the login it asks for on answer code 929 (nothing handles it).
 		LCD_ACTIVITY = kCommActivity,
-		LCD_LOGIN = LCID_AppId_Errno + 5
+		LCD_LOGIN = LCID_AppId_Errno + 5,
+		// The mini programs (056) take more push listeners (TafData) under this key; nothing in the tree posts it yet.
+		ADD_MESSAGE_LISTENER = LCID_AppId_Errno + 6
 	}
 }

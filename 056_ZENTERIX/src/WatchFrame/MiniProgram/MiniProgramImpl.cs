@@ -24,11 +24,11 @@ namespace Zenterix.WatchFrame.MiniProgram
 
         private void InitializeActions()
         {
-            MsgBus.CenterInfo.Instance().Register(MsgBus.LocalCenterDefine.LC_NOTIFY_ROOM_CHANGED, (param) =>
+            global::MsgBus.CenterInfo.Instance().Register(global::MsgBus.LocalCenterDefine.LC_NOTIFY_ROOM_CHANGED, (param) =>
             {
                 // Payloads of any other type are ignored, so a notification without a
                 // NotifyRoomChanged object leaves extensions untouched.
-                if (param is MsgBus.LocalCenter.NotifyRoomChanged notifyRoomChanged)
+                if (param is global::MsgBus.LocalCenter.NotifyRoomChanged notifyRoomChanged)
                 {
                     OnRoomChanged(notifyRoomChanged.bEnter);
                 }

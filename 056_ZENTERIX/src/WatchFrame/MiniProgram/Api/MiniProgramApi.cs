@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using Zenterix.MessageBus.CmdLog;
-using CommImpl = Zenterix.MessageBus.CommImpl.Impl;
 using Zenterix.WatchFrame.MiniProgram.Api.Authorize;
 using Zenterix.WatchFrame.MiniProgram.Api.Manager;
 using Zenterix.WatchFrame.MiniProgram.Api.Model;
@@ -14,7 +13,7 @@ namespace Zenterix.WatchFrame.MiniProgram.Api
     /// Base for script-callable APIs. Calls run on the thread pool, so callbacks into the page come
     /// back on a worker thread.
     /// </summary>
-    internal class MiniProgramApi : IMiniProgramApi
+    internal partial class MiniProgramApi : IMiniProgramApi
     {
         private readonly UserAuthorizeProcedure _userAuthorizeProcedure = new UserAuthorizeProcedure();
         protected IApiManager ApiManager;
@@ -96,7 +95,7 @@ namespace Zenterix.WatchFrame.MiniProgram.Api
             CommImpl.PostMessage(new TafLog($"Catch Unhandled Method! api:{apiProperty}"));
 
             // 未支持的操作
-            InvokeCallback(apiProperty, apiProperty.CallbackName, new JsonResult { res = (int) ApiErrorCode.UnSupported, msg = "未支持的操作!" });
+            InvokeCallback(apiProperty, apiProperty.CallbackName, new JsonResult { res = (int) ApiErrorCode.UnsupportedOperation, msg = "未支持的操作!" });
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using ZENTERIX;
-using Zenterix.MessageBus.CommImpl;
 using Zenterix.WatchFrame.MiniProgram.Util;
 
 namespace Zenterix.WatchFrame.MiniProgram.Layout

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Zenterix.MessageBus;
+using CmdReport = Zenterix.MessageBus.CmdReport;
 
 namespace Zenterix.WatchFrame.MiniProgram.Report
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Newtonsoft.Json;
 
 namespace Zenterix.WatchFrame.MiniProgram.Util

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using GalaSoft.MvvmLight.Threading;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.WatchFrame.MiniProgram.Api.Manager;
 using Zenterix.WatchFrame.MiniProgram.Layout;
 using Zenterix.WatchFrame.MiniProgram.ViewModel;
@@ -47,7 +47,7 @@ namespace Zenterix.WatchFrame.MiniProgram.Util
             // The owner falls back to the application main window when there is no tool window.
             var hostWnd = new MiniProgramHostWnd
             {
-                Owner     = MsgBus.CenterInfo.Instance().toolWindow ?? Application.Current.MainWindow,
+                Owner     = global::MsgBus.CenterInfo.Instance().toolWindow ?? Application.Current.MainWindow,
                 ViewModel = new MiniProgramHostWndViewModel
                 {
                     ApiInvoker     = new MiniProgramApiInvoker { ApiManager = _miniProgramApi, ExtMain = extMain },

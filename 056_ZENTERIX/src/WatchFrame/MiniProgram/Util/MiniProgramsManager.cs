@@ -8,7 +8,7 @@ using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdLogin;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdWatchView;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.WatchFrame.MiniProgram.Api.Manager;
 using Zenterix.WatchFrame.MiniProgram.Api.Message;
 using Zenterix.WatchFrame.MiniProgram.Api.Message.Dev;
@@ -30,7 +30,7 @@ namespace Zenterix.WatchFrame.MiniProgram.Util
         {
             _mHostWndManager.Initialize();
 
-            var centerInfo = MsgBus.CenterInfo.Instance();
+            var centerInfo = global::MsgBus.CenterInfo.Instance();
             centerInfo.ActLoginState += OnHandleLoginProxyLoginEvent;
             // A developer message goes only to the window whose uuid matches header.extUuid. With
             // no such window, it is dropped.
@@ -71,8 +71,8 @@ namespace Zenterix.WatchFrame.MiniProgram.Util
             // Queries by user id and room pid, with an empty experience code.
             var req = new GetProfileExtListReq
             {
-                tId             = MsgBus.CenterInfo.Instance().UserId(false),
-                uid             = MsgBus.CenterInfo.Instance().lRoomPid,
+                tId             = global::MsgBus.CenterInfo.Instance().UserId(false),
+                uid             = global::MsgBus.CenterInfo.Instance().lRoomPid,
                 extExperienceCode = string.Empty
             };
 
@@ -127,7 +127,7 @@ namespace Zenterix.WatchFrame.MiniProgram.Util
         public void ExecuteMiniProgram(ExtMain extMain)
         {
             // When not logged in, asks for the login window and stops before opening anything.
-            if (!MsgBus.CenterInfo.Instance().bLogined)
+            if (!global::MsgBus.CenterInfo.Instance().bLogined)
             {
                 var reqLoginWnd = new ReqLoginWnd();
                 Impl.PostMessage(reqLoginWnd);

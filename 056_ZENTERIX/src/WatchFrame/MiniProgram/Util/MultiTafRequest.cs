@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.NetImpl;
+using static Zenterix.MessageBus.NetImpl;
 using Wup;
 
 namespace Zenterix.WatchFrame.MiniProgram.Util

@@ -2,7 +2,6 @@ using System;
 using GalaSoft.MvvmLight;
 using ZENTERIX;
 using Zenterix.WatchFrame.MiniProgram.Api.Manager;
-using Zenterix.WatchFrame.MiniProgram.Api.Method;
 using Zenterix.WatchFrame.MiniProgram.Ext;
 using Zenterix.WatchFrame.MiniProgram.Layout;
 

@@ -18,6 +18,8 @@ namespace Zenterix.MessageBus.CmdWatchView
 		activity_button_type_rankview = kActivityRanking,
 		kActivityAccompanyOrder,
 		kActivityMiniPrograms,
+		// The mini programs (056) post their entrance buttons under this name.
+		BtnMiniProgram = kActivityMiniPrograms,
 		kActivityReceptionResult,
 		kActivityAccompanyOrderCtrl,
 		// 143 posts its order button as DIY with one element in activityData, the form this type is read in.

@@ -25,7 +25,7 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.Authorize
         {
             var getUserExtAuthorizeReq = new ZENTERIX.GetUserExtAuthorizeReq()
                 {
-                    tId = MsgBus.CenterInfo.Instance().UserId(false),
+                    tId = global::MsgBus.CenterInfo.Instance().UserId(false),
                     extUuids = new List<string>() { extUuid }
                 };
             var request = new TafReq
@@ -89,7 +89,7 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.Authorize
         {
             var userExtAuthorizeReq = new ZENTERIX.UserExtAuthorizeReq()
                 {
-                    tId = MsgBus.CenterInfo.Instance().UserId(false),
+                    tId = global::MsgBus.CenterInfo.Instance().UserId(false),
                     extUuid = extUuid,
                     isAuthorize = (int) authorizeStatus
                 };
@@ -127,11 +127,11 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.Authorize
                     {
                         appId = extMain.authorAppId,
                         extUuid = extMain.extUuid,
-                        pid = MsgBus.CenterInfo.Instance().lRoomPid,
-                        roomId = (int) MsgBus.CenterInfo.Instance().lRoomID,
+                        pid = global::MsgBus.CenterInfo.Instance().lRoomPid,
+                        roomId = (int) global::MsgBus.CenterInfo.Instance().lRoomID,
                     };
                 // tId is filled with the user id only when the request did not already set one.
-                if (getJwtReq.tId == null) getJwtReq.tId = MsgBus.CenterInfo.Instance().UserId(false);
+                if (getJwtReq.tId == null) getJwtReq.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
 
                 var request = new TafReq
                     {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
 using ZENTERIX;
 using MsgBus;
 

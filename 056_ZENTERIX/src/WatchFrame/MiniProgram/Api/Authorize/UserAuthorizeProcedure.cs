@@ -94,8 +94,8 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.Authorize
                         {
                             UserAuthQueryWin userAuthQueryWin = new UserAuthQueryWin
                                 {
-                                    Owner = MsgBus.CenterInfo.Instance().toolWindow ?? System.Windows.Application.Current.MainWindow,
-                                    NickName = MsgBus.CenterInfo.Instance().sRoomPresenterNick,
+                                    Owner = global::MsgBus.CenterInfo.Instance().toolWindow ?? System.Windows.Application.Current.MainWindow,
+                                    NickName = global::MsgBus.CenterInfo.Instance().sRoomPresenterNick,
                                     ServiceName = extMain.extName
                                 };
                             userAuthQueryWin.ShowDialog();

@@ -42,7 +42,7 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.ClientApi
     {
       try
       {
-        ZENTERIX.UserId userId = MsgBus.CenterInfo.Instance().UserId(false);
+        ZENTERIX.UserId userId = global::MsgBus.CenterInfo.Instance().UserId(false);
         if (userId != null)
         {
           Tid data = new Tid()
@@ -76,7 +76,7 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.ClientApi
     {
       try
       {
-        if (!MsgBus.CenterInfo.Instance().bLogined)
+        if (!global::MsgBus.CenterInfo.Instance().bLogined)
         {
           this.OnExecuteError(apiProperty, ApiErrorCode.InternalFailure, "获取当前用户信息失败!");
         }
@@ -84,34 +84,34 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.ClientApi
         {
           CurrentUserInfo currentUserInfo = new CurrentUserInfo()
           {
-            imid = MsgBus.CenterInfo.Instance().lYYId.ToString(),
-            uid = MsgBus.CenterInfo.Instance().UserId(false).lUid,
+            imid = global::MsgBus.CenterInfo.Instance().lYYId.ToString(),
+            uid = global::MsgBus.CenterInfo.Instance().UserId(false).lUid,
             status = "ok",
             err_code = 0,
-            elriliaToken = MsgBus.CenterInfo.Instance().UserId(false).sToken,
-            ticketType = MsgBus.CenterInfo.Instance().UserId(false).iTokenType.ToString(),
-            avatarUrl = MsgBus.CenterInfo.Instance().sAvatarUrl,
-            sex = MsgBus.CenterInfo.Instance().iGender == 1 ? "male" : "female",
-            name = MsgBus.CenterInfo.Instance().sLoginUserNick,
-            sign = MsgBus.CenterInfo.Instance().sUserSign,
-            userLevel = MsgBus.CenterInfo.Instance().iUserLevel,
-            userCurrentExp = MsgBus.CenterInfo.Instance().lUserExp.ToString(),
+            elriliaToken = global::MsgBus.CenterInfo.Instance().UserId(false).sToken,
+            ticketType = global::MsgBus.CenterInfo.Instance().UserId(false).iTokenType.ToString(),
+            avatarUrl = global::MsgBus.CenterInfo.Instance().sAvatarUrl,
+            sex = global::MsgBus.CenterInfo.Instance().iGender == 1 ? "male" : "female",
+            name = global::MsgBus.CenterInfo.Instance().sLoginUserNick,
+            sign = global::MsgBus.CenterInfo.Instance().sUserSign,
+            userLevel = global::MsgBus.CenterInfo.Instance().iUserLevel,
+            userCurrentExp = global::MsgBus.CenterInfo.Instance().lUserExp.ToString(),
             nextLevelExp = "",
             dailyExp = "",
             nobleInfo = new NobleInfo()
             {
-              isNoble = MsgBus.CenterInfo.Instance().iNobleState != 1,
-              uid = MsgBus.CenterInfo.Instance().UserId(false).lUid,
+              isNoble = global::MsgBus.CenterInfo.Instance().iNobleState != 1,
+              uid = global::MsgBus.CenterInfo.Instance().UserId(false).lUid,
               validDate = "",
-              nobleName = MsgBus.CenterInfo.Instance().sNobleName,
-              nobleLevel = MsgBus.CenterInfo.Instance().iNobleLevel,
+              nobleName = global::MsgBus.CenterInfo.Instance().sNobleName,
+              nobleLevel = global::MsgBus.CenterInfo.Instance().iNobleLevel,
               nobleNick = "",
               channelInfo = new ChannelInfo()
               {
-                tid = MsgBus.CenterInfo.Instance().lRoomTid,
-                sid = MsgBus.CenterInfo.Instance().lRoomSid,
-                pid = MsgBus.CenterInfo.Instance().lRoomPid,
-                presenterNick = MsgBus.CenterInfo.Instance().sRoomPresenterNick
+                tid = global::MsgBus.CenterInfo.Instance().lRoomTid,
+                sid = global::MsgBus.CenterInfo.Instance().lRoomSid,
+                pid = global::MsgBus.CenterInfo.Instance().lRoomPid,
+                presenterNick = global::MsgBus.CenterInfo.Instance().sRoomPresenterNick
               }
             }
           };
@@ -133,7 +133,7 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.ClientApi
     {
       JwtInfo data = new JwtInfo()
       {
-        jwt = MsgBus.CenterInfo.Instance().FuncGetWebtoken?.Invoke()
+        jwt = global::MsgBus.CenterInfo.Instance().FuncGetWebtoken?.Invoke()
       };
       this.OnExecuteFinish(apiProperty, (object) data);
     }

@@ -2,6 +2,6 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.Manager
 {
   internal interface IJsInvoker
   {
-    object InvokeScript(string functionName, object[] args);
+    object InvokeScript(string functionName, params object[] args);
   }
 }

@@ -1,6 +1,6 @@
 using Zenterix.IPC.WebView.Jce;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.WatchFrame.MiniProgram.Util;
 using Newtonsoft.Json;
 

@@ -1,6 +1,5 @@
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
 
 namespace Zenterix.WatchFrame.MiniProgram.Api.Model
 {

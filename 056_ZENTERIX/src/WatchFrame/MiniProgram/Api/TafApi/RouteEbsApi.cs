@@ -3,8 +3,7 @@ using Wup;
 using ZENTERIX;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
-using CommImpl = Zenterix.MessageBus.CommImpl.Impl;
-using Zenterix.MessageBus.NetImpl;
+using static Zenterix.MessageBus.NetImpl;
 using Zenterix.WatchFrame.MiniProgram.Api.Authorize;
 using Zenterix.WatchFrame.MiniProgram.Api.Model;
 
@@ -53,8 +52,8 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.TafApi
                 req.appId = extMain.authorAppId;
                 req.extUuid = extMain.extUuid;
                 req.extVersion = extMain.extVersion;
-                req.tId = MsgBus.CenterInfo.Instance().UserId(false);
-                req.uid = MsgBus.CenterInfo.Instance().lRoomPid;
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
+                req.uid = global::MsgBus.CenterInfo.Instance().lRoomPid;
                 req.jwt = jwtString;
 
                 var tafReq = new TafReq
@@ -113,11 +112,11 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.TafApi
             try
             {
                 var extMain = apiProperty.ExtMain;
-                tReq.tId = MsgBus.CenterInfo.Instance().UserId(false);
+                tReq.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
                 tReq.appId = extMain.authorAppId;
                 tReq.extUuid = extMain.extUuid;
                 tReq.extVersion = extMain.extVersion;
-                tReq.uid = MsgBus.CenterInfo.Instance().lRoomPid;
+                tReq.uid = global::MsgBus.CenterInfo.Instance().lRoomPid;
                 tReq.jwt = jwtString;
                 var tafReq = new TafReq
                 {

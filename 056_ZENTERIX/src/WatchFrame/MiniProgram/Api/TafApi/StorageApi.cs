@@ -3,8 +3,7 @@ using Wup;
 using ZENTERIX;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
-using CommImpl = Zenterix.MessageBus.CommImpl.Impl;
-using Zenterix.MessageBus.NetImpl;
+using static Zenterix.MessageBus.NetImpl;
 using Zenterix.WatchFrame.MiniProgram.Api.Model;
 
 namespace Zenterix.WatchFrame.MiniProgram.Api.TafApi
@@ -23,10 +22,10 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.TafApi
             try
             {
                 var extMain = apiProperty.ExtMain;
-                jceReq.tId = MsgBus.CenterInfo.Instance().UserId(false);
+                jceReq.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
                 jceReq.appId = extMain.authorAppId;
                 jceReq.extUuid = extMain.extUuid;
-                jceReq.pid = MsgBus.CenterInfo.Instance().lRoomPid;
+                jceReq.pid = global::MsgBus.CenterInfo.Instance().lRoomPid;
                 var tafReq = new TafReq
                 {
                     Pack = WupHelper.MakeupPacket(jceReq, "extCapabilityUI", "getStorageKey")

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using Wup.Jce;
 using Zenterix.MessageBus.CmdLog;
-using CommImpl = Zenterix.MessageBus.CommImpl.Impl;
 using Zenterix.WatchFrame.MiniProgram.Api.Authorize;
 using Zenterix.WatchFrame.MiniProgram.Api.Model;
 using Zenterix.IPC.WebView.Jce;

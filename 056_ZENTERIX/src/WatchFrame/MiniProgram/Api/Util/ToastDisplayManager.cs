@@ -77,10 +77,10 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.Util
         {
             var textReportSdkFormExtReq = new ZENTERIX.TextReportSDKFormExtReq()
                 {
-                    tId = MsgBus.CenterInfo.Instance().UserId(false),
+                    tId = global::MsgBus.CenterInfo.Instance().UserId(false),
                     extUuid = extMain.extUuid,
                     appId = extMain.authorAppId,
-                    pid = MsgBus.CenterInfo.Instance().lRoomPid,
+                    pid = global::MsgBus.CenterInfo.Instance().lRoomPid,
                     content = toastMessage
                 };
 

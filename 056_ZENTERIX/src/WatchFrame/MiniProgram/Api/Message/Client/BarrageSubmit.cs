@@ -1,7 +1,7 @@
 using ZENTERIX;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.WatchFrame.MiniProgram.Api.Model;
 using MsgBus;
 using Wup;

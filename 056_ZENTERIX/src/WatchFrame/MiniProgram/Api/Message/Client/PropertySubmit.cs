@@ -2,7 +2,7 @@ using System;
 using ZENTERIX;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.WatchFrame.MiniProgram.Api.Model;
 using MsgBus;
 using Wup;

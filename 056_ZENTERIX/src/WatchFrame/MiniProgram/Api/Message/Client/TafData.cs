@@ -2,7 +2,7 @@ using System;
 using ZENTERIX;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.WatchFrame.MiniProgram.Api.Model;
 
 namespace Zenterix.WatchFrame.MiniProgram.Api.Message.Client
@@ -28,7 +28,7 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.Message.Client
             {
                 // Raw payload goes to script as base64 because the bytes aren't decoded here; the
                 // script callback named by cbName does the parsing.
-                string databuf = Convert.ToBase64String(args.vData.ToArray());
+                string databuf = System.Convert.ToBase64String(args.vData.ToArray());
                 apiProperty.JsInvoker.InvokeScript(cbName, databuf);
                 // Returning true starts the traffic-control interval for this listener.
                 return true;

@@ -4,7 +4,7 @@ using System.Linq;
 using Zenterix.IPC.WebView.Jce;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.WatchFrame.MiniProgram.Api.Message.Dev.Handler;
 using ZENTERIX;
 using MsgBus;

@@ -1,5 +1,4 @@
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
 
 namespace Zenterix.WatchFrame.MiniProgram.Api.Message.Dev.Handler
 {

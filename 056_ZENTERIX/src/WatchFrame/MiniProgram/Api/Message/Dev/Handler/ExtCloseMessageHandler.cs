@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ZENTERIX;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
 using Zenterix.WatchFrame.MiniProgram.Util;
 using Newtonsoft.Json;
 

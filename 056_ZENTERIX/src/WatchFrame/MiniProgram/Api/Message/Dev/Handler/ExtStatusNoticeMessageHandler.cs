@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using ZENTERIX;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
 using Zenterix.WatchFrame.MiniProgram.Util;
 using Newtonsoft.Json;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 
 namespace Zenterix.WatchFrame.MiniProgram.Api.Message.Dev.Model
 {

@@ -1,0 +1,3 @@
+extern alias chatview;
+
+global using BadgeInfo = chatview::ZENTERIX.BadgeInfo;

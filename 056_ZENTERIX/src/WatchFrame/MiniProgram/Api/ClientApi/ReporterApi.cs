@@ -1,0 +1,6 @@
+namespace Zenterix.WatchFrame.MiniProgram.Api.ClientApi
+{
+    internal class ReporterApi : ClientBaseApi
+    {
+    }
+}
