@@ -18,7 +18,7 @@ namespace MsgBus
 
         /// <summary>
         /// The anchor page (117) and the room panes it shows hand each other these: the DIY activity
-        /// ranks asked by the anchor process and their answer, the week-star window, the stop of a
+        /// ranks asked by the anchor process and their answer, the stop of a
         /// live show when the client exits, and the event that is set while the anchor process is ready.
         /// </summary>
         public partial class AnchorStateInfo
@@ -26,7 +26,6 @@ namespace MsgBus
             public EventWaitHandle AnchorEventHandle { get; set; }
             public Action<GetDIYActivityRankIdInfoReq> ActGetDIYActivityRankIdInfo { get; set; }
             public Action<List<DIYActivityRankIdData>> ActDIYActivityRankIdInfoRsp { get; set; }
-            public Action ActShowWeekStarRank { get; set; }
             public Action ActExitAppOnLiving { get; set; }
         }
     }
