@@ -52,6 +52,9 @@ namespace MsgBus
             }
 
             public bool bAnchorStartLive { get { return _info.bAnchorStartLive; } set { _info.bAnchorStartLive = value; } }
+
+            /// <summary>Raised by the anchor tool to open the week-star ranking window.</summary>
+            public System.Action ActShowWeekStarRank { get; set; }
         }
     }
 }
