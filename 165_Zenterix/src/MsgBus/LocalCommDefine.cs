@@ -56,6 +56,8 @@ namespace MsgBus
 		OpenFansCrad2 = WM_PROP_SUPPORT_SPEED,
 		// The quiz pane (092): posted after its open-round window closes (nothing handles it), and its recharge.
 		HYNOTIFY_SHOW_GAMBLE = LCID_AppId_Errno + 4,
+		// The mini programs (056) take more push listeners (TafData) under this key; nothing in the tree posts it yet.
+		ADD_MESSAGE_LISTENER = LCID_AppId_Errno + 6,
 		OpenRecharge = kOpenRechargeWin,
 		// The title bar's search box (087): the page switch and the search it posts.
 		NotifyActivityChanged = kCommActivity,
@@ -67,8 +69,6 @@ namespace MsgBus
 		SWITCH_PAGE_ACTIVITY = kCommActivity,
 		// The subscribe page (063): its activity notice, and the login it asks for on answer code 929 (nothing handles it).
 		LCD_ACTIVITY = kCommActivity,
-		LCD_LOGIN = LCID_AppId_Errno + 5,
-		// The mini programs (056) take more push listeners (TafData) under this key; nothing in the tree posts it yet.
-		ADD_MESSAGE_LISTENER = LCID_AppId_Errno + 6
+		LCD_LOGIN = LCID_AppId_Errno + 5
 	}
 }
