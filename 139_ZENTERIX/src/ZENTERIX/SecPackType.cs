@@ -7,6 +7,10 @@ namespace ZENTERIX
     public enum SecPackType
     {
         ZenterixVipListReq = 6210,
+        // The mini programs (056) forward the room's chat messages and the viewer's sent gifts:
+        // the same pushes as 165's kSecPackTypeMessageNotice and kSecPackTypeItemConsumSubNotify.
+        msgCenter = 1400,
+        sendItemSuccess = 6501,
         ZenterixWeekListReq = 6220,
         ZenterixHourListReq = 1030003,
         ZenterixHeartPlugListReq = 6238,
@@ -14,9 +18,5 @@ namespace ZENTERIX
         ZenterixPlayTogetherWeekListReq = 6241,
         ZenterixPlayTogetherAmountListReq = 6242,
         ZenterixPlayTogetherHourListReq = 6243,
-        // The mini programs (056) forward the room's chat messages and the viewer's sent gifts:
-        // the same pushes as 165's kSecPackTypeMessageNotice and kSecPackTypeItemConsumSubNotify.
-        msgCenter = 1400,
-        sendItemSuccess = 6501,
     }
 }

@@ -19,6 +19,8 @@ namespace MsgBus
 		// The names the replay bar (119) reads the same notices under.
 		notifyRoomChanged = kNotifyRoomChanged,
 		NotifyRoomChanged = kNotifyRoomChanged, // as the companion-order module (143) registers it
+		// The mini programs (056) reset on it under this name.
+		LC_NOTIFY_ROOM_CHANGED = kNotifyRoomChanged,
 		notifyNoLivingInfo = kNotifyNoLiving,
 		// The names the player model (168) posts and registers them under.
 		Center_FullScreen = kNotifyFullScreen,
@@ -33,8 +35,6 @@ namespace MsgBus
 		GAME_SHOW_BACK = kShowBackButton,
 		// The names the PK panel (146) reads them under.
 		LocalCenter_NotifyRoomChanged = kNotifyRoomChanged,
-		// The mini programs (056) reset on it under this name.
-		LC_NOTIFY_ROOM_CHANGED = kNotifyRoomChanged,
 		LocalCenter_NotifyNoLivingInfo = kNotifyNoLiving
 	}
 }
