@@ -19,6 +19,8 @@ namespace MsgBus
 		// The names the replay bar (119) reads the same notices under.
 		notifyRoomChanged = kNotifyRoomChanged,
 		NotifyRoomChanged = kNotifyRoomChanged, // as the companion-order module (143) registers it
+		// The mini programs (056) reset on it under this name.
+		LC_NOTIFY_ROOM_CHANGED = kNotifyRoomChanged,
 		notifyNoLivingInfo = kNotifyNoLiving,
 		// The names the player model (168) posts and registers them under.
 		Center_FullScreen = kNotifyFullScreen,

@@ -56,6 +56,8 @@ namespace MsgBus
 		OpenFansCrad2 = WM_PROP_SUPPORT_SPEED,
 		// The quiz pane (092): posted after its open-round window closes (nothing handles it), and its recharge.
 		HYNOTIFY_SHOW_GAMBLE = LCID_AppId_Errno + 4,
+		// The mini programs (056) take more push listeners (TafData) under this key; nothing in the tree posts it yet.
+		ADD_MESSAGE_LISTENER = LCID_AppId_Errno + 6,
 		OpenRecharge = kOpenRechargeWin,
 		// The title bar's search box (087): the page switch and the search it posts.
 		NotifyActivityChanged = kCommActivity,
