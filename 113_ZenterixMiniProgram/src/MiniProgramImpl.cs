@@ -75,14 +75,6 @@ namespace Zenterix.MiniProgram
         {
             _popupManager.StopAndFreeView(id);
         }
-
-        /// <summary>
-        /// The room containers (162) hand their push map here. This host has no reader of the
-        /// developer-message pushes yet (056's DevMessageCenter is not part of it), so it adds none.
-        /// </summary>
-        public void SetRegisterList(Dictionary<long, Action<long, List<byte>>> dict)
-        {
-        }
     }
 
     public class MiniButtonInfo

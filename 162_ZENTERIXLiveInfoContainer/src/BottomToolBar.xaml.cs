@@ -6,7 +6,7 @@ using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdReport;
 using Zenterix.MessageBus.CmdWatchView;
 using Zenterix.WatchFrame.GambleView;
-using Zenterix.MiniProgram;
+using Zenterix.WatchFrame.MiniProgram;
 using Zenterix.WatchFrame.RankingView;
 using Zenterix.WatchFrame.TreasureBox;
 using MsgBus;

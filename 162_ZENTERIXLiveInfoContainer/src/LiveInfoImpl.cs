@@ -286,7 +286,7 @@ namespace Zenterix.LiveInfoContainer
                 listRegister.Add((long)UriType.EndLiveNotice, OnCallEndLiveNotice);
                 // Lets the mini-program module add its own entries to the same map; a key it
                 // repeats throws and is swallowed by the catch.
-                Zenterix.MiniProgram.MiniProgramImpl.TheInstance.SetRegisterList(listRegister);
+                WatchFrame.MiniProgram.MiniProgramImpl.TheInstance.SetRegisterList(listRegister);
             }
             catch (Exception )
             { }
