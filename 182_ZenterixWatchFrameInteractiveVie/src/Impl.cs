@@ -3,9 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
-using Zenterix.Protocal.Serializable;
-using Zenterix.Protocal.Serializable.CmdAddress;
-using Zenterix.Utility.Extends;
 using Zenterix.WatchFrame.InteractiveView.ViewModel;
 using Zenterix.WatchFrame.InteractiveView.RoomManager;
 using Zenterix.WatchFrame.InteractiveView.Effect;

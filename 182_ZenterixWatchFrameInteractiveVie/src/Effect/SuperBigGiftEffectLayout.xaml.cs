@@ -8,7 +8,6 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Media.Animation;
 using System.Timers;
-using Zenterix.Tool.Logg;
 using GalaSoft.MvvmLight.Threading;
 using Zenterix.WatchFrame.InteractiveView.Model;
 

@@ -26,7 +26,6 @@ using System.IO;
 using System.Collections.ObjectModel;
 using Zenterix.WatchFrame.InteractiveView.Model;
 using Zenterix.Converter;
-using Zenterix.WatchFrame.InteractiveView.View;
 using Zenterix.Converter.Interface;
 using System.Diagnostics;
 using System.Globalization;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows;
 using Zenterix.WatchFrame.InteractiveView.Ui;
 using ZENTERIX;
-using Module.socket;
 
 namespace Zenterix.WatchFrame.InteractiveView.ViewModel
 {
