@@ -28,9 +28,9 @@ namespace Zenterix.WatchFrame.InteractiveView
 
                 // The click is reported before this check, so guest clicks are counted too; guests
                 // get the login window instead.
-                if (!MsgBus.CenterInfo.Instance().bLogined)
+                if (!global::MsgBus.CenterInfo.Instance().bLogined)
                 {
-                    MsgBus.CenterInfo.Instance().ShowLoginWnd();
+                    global::MsgBus.CenterInfo.Instance().ShowLoginWnd();
                     return;
                 }
                 // A new window is made only when none exists or the last one is no longer visible,

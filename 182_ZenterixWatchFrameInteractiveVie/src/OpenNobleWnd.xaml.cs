@@ -83,7 +83,7 @@ namespace Zenterix.WatchFrame.InteractiveView
                     strUri = String.Format("https://activity.example/gzopen/reChargeLayer.html?anchorUid={0}&channelId={1}&subChannelId={2}&gameid={3}", Puid, Tid, Sid, GameId);
                 }
 
-                string uri = MsgBus.CenterInfo.Instance().GetWebtokenUri(strUri);
+                string uri = global::MsgBus.CenterInfo.Instance().GetWebtokenUri(strUri);
 
                 // Navigation happens only for a non-empty result, but the result is logged below
                 // either way.

@@ -31,6 +31,8 @@ namespace MsgBus
 		Center_StreamNone = kNotifyNoStream,
 		// The names the PK panel (146) reads them under.
 		LocalCenter_NotifyRoomChanged = kNotifyRoomChanged,
-		LocalCenter_NotifyNoLivingInfo = kNotifyNoLiving
+		LocalCenter_NotifyNoLivingInfo = kNotifyNoLiving,
+		// The name the chat pane (182) reads it under.
+		LocalEnterRoomChanged = kNotifyRoomChanged
 	}
 }

@@ -147,7 +147,7 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
                     // Cross-room transfer items appear only when the room source type is 10, the
                     // viewer is the presenter, the target is not the presenter and the transfer
                     // option is enabled; otherwise both stay collapsed from the lines above.
-                    if (MsgBus.CenterInfo.Instance().iRoomSourceType == 10 //直播间类型为公会跨房道聊
+                    if (global::MsgBus.CenterInfo.Instance().iRoomSourceType == 10 //直播间类型为公会跨房道聊
                         && AuditorUid!= RoomMgrViewModel.Instance().PresenterUid && RoomMgrViewModel.Instance().IsPresenter()
                         && RoomMgrViewModel.Instance().getNeedAcceptTransMeetingUser().bEnableOption)
                     {

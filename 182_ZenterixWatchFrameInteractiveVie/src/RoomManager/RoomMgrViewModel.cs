@@ -28,7 +28,7 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
     /// mute timer and reported-message list, and answers role queries from other views over the
     /// message bus.
     /// </summary>
-    class RoomMgrViewModel : ViewModelBase
+    partial class RoomMgrViewModel : ViewModelBase
     {
 		#region Variable
 		public static RoomMgrViewModel _instance;

@@ -68,7 +68,7 @@ namespace Zenterix.WatchFrame.InteractiveView.UserInfo
         {
             Zenterix.MessageBus.CmdNet.TafReq req = new Zenterix.MessageBus.CmdNet.TafReq();
             GetUserCardReq getReq = new GetUserCardReq();
-            getReq.tId = MsgBus.CenterInfo.Instance().UserId(true);
+            getReq.tId = global::MsgBus.CenterInfo.Instance().UserId(true);
             getReq.lReqUid = lUserId;
             _sUserSpeak = sUserSpeak;
             req.Pack = Wup.WupHelper.MakeupPacket(getReq, "huyauserui", "getUserCard");
@@ -114,7 +114,7 @@ namespace Zenterix.WatchFrame.InteractiveView.UserInfo
                                 userInfoCard.Owner = Window.GetWindow(ChatUserCtrl);
                                 userInfoCard.InitCardUI();
 
-                                double cWndDip = MsgBus.CenterInfo.Instance().cWndDip;
+                                double cWndDip = global::MsgBus.CenterInfo.Instance().cWndDip;
 
                                 // A NaN in either LocationX or LocationY means no spot was given,
                                 // so the card is centred over ChatUserCtrl. Screen coordinates are

@@ -102,7 +102,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
             try
             {
                 // While the global gift-effect filter is on, no new banner is queued.
-                if (MsgBus.CenterInfo.Instance().bFilterChatGiftEffect)
+                if (global::MsgBus.CenterInfo.Instance().bFilterChatGiftEffect)
                 {
                     return;
                 }
@@ -139,7 +139,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                     Boolean bHigherLev = pack.tNobleLevel != null && pack.tNobleLevel.iAttrType == 66;
 
                     //如果有，或者刚刚下载过
-                    if (!MsgBus.CenterInfo.Instance().bIsLowResolutionScreen && BannerFlyoutResMgr.Instance().GiftHasSuperEffect(pack.iItemType, bHigherLev))
+                    if (!global::MsgBus.CenterInfo.Instance().bIsLowResolutionScreen && BannerFlyoutResMgr.Instance().GiftHasSuperEffect(pack.iItemType, bHigherLev))
                     {
                         return;
                     }

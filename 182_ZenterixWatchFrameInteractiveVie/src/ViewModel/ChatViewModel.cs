@@ -88,7 +88,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
 
                 // Callers of ActInsertMySelfMsg feed the user's own chat straight into
                 // DoAddMessageNotice, without the echo check in OnCallMessageNotice.
-                MsgBus.CenterInfo.Instance().ActInsertMySelfMsg = DoAddMessageNotice;
+                global::MsgBus.CenterInfo.Instance().ActInsertMySelfMsg = DoAddMessageNotice;
 
                 _initAction();         
 
@@ -320,12 +320,12 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                     });
                     // The banner is cleared only while the chat gift filter is off. Effects are
                     // cleared unless both the gift effect filter and the noble filter are on.
-                    if (!MsgBus.CenterInfo.Instance().bFilterChatGift)
+                    if (!global::MsgBus.CenterInfo.Instance().bFilterChatGift)
                     {
                         BannerFlyoutViewModel.Instance().CleanAll();
                     }
 
-                    if (!MsgBus.CenterInfo.Instance().bFilterChatGiftEffect || !MsgBus.CenterInfo.Instance().bFilterChatNoble)
+                    if (!global::MsgBus.CenterInfo.Instance().bFilterChatGiftEffect || !global::MsgBus.CenterInfo.Instance().bFilterChatNoble)
                     {
                         EffectViewModel.Instance().CleanAll();
                     }
@@ -380,7 +380,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                         }
                     }
 
-                    if (argsEnter != null && !MsgBus.CenterInfo.Instance().bFilterChatNoble)
+                    if (argsEnter != null && !global::MsgBus.CenterInfo.Instance().bFilterChatNoble)
                     {
                         _lastFloatEnterMsg = argsEnter;
                         DispatcherHelper.CheckBeginInvokeOnUI(() =>
@@ -418,7 +418,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                             }
                         }
                     }
-                    if (!MsgBus.CenterInfo.Instance().bFilterChatNoble)
+                    if (!global::MsgBus.CenterInfo.Instance().bFilterChatNoble)
                     {
                         if (argsEnter != null)
                         {
@@ -477,7 +477,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                             lastNobel3MsgTime = DateTime.Now.Ticks;
                         }
                     }
-                    if (args != null && !MsgBus.CenterInfo.Instance().bFilterChatNoble)
+                    if (args != null && !global::MsgBus.CenterInfo.Instance().bFilterChatNoble)
                     {
                         DispatcherHelper.CheckBeginInvokeOnUI(
                            () =>
@@ -589,7 +589,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                 {
                     return;
                 }
-                UserId user = MsgBus.CenterInfo.Instance().UserId();
+                UserId user = global::MsgBus.CenterInfo.Instance().UserId();
                 // Notices from this same uid and guid are skipped. The current user's messages
                 // reach the list through ActInsertMySelfMsg, which calls DoAddMessageNotice
                 // directly.
@@ -622,7 +622,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                     return;
 
                 if (null != rsp.tUserInfo
-                    && rsp.tUserInfo.lUid != MsgBus.CenterInfo.Instance().UserId().lUid
+                    && rsp.tUserInfo.lUid != global::MsgBus.CenterInfo.Instance().UserId().lUid
                     && BulletScreenFilterKeywords.Instance().IsContainKeyword(rsp.sContent))
                 {
                     return;
@@ -648,7 +648,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                 //插入普通消息
                 InsertMsg(ref rsp, ref message, ref lenBefor);
 
-                if (rsp.tUserInfo.lUid == MsgBus.CenterInfo.Instance().UserId().lUid)
+                if (rsp.tUserInfo.lUid == global::MsgBus.CenterInfo.Instance().UserId().lUid)
                 {
                     lock (vSpecialCache)
                     {
@@ -694,8 +694,8 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
             {
                 // Returns early only when both gift filters are on. Below, each filter gates its
                 // own half: chat text or banner and effects.
-                if (MsgBus.CenterInfo.Instance().bFilterChatGift
-                    && MsgBus.CenterInfo.Instance().bFilterChatGiftEffect)
+                if (global::MsgBus.CenterInfo.Instance().bFilterChatGift
+                    && global::MsgBus.CenterInfo.Instance().bFilterChatGiftEffect)
                 {
                     return;
                 }           
@@ -706,7 +706,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                     return;
                 }
 
-                if (!MsgBus.CenterInfo.Instance().bFilterChatGift)
+                if (!global::MsgBus.CenterInfo.Instance().bFilterChatGift)
                 {
                     // Gifts with iItemGroup > 1 are merged per sender and iItemCount. A new packet
                     // raises the shown numbers only when its count × group is larger, and it
@@ -743,7 +743,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                                     message.GetGiftNick = rsp.sPresenterNick;
                                     message.GetGiftUid = rsp.lPresenterUid;
                                     // The flag is true only when iRoomSourceType is 10.
-                                    message.IsMakeFriendsGift = MsgBus.CenterInfo.Instance().iRoomSourceType == 10 ? true : false;
+                                    message.IsMakeFriendsGift = global::MsgBus.CenterInfo.Instance().iRoomSourceType == 10 ? true : false;
                                     message.lTicks = System.DateTime.Now.Ticks;
                                     if (!dictPropCache.ContainsKey(rsp.lSenderUid))
                                     {
@@ -765,10 +765,10 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                         message.Uid = rsp.lSenderUid;
                         message.GetGiftNick = rsp.sPresenterNick;
                         message.GetGiftUid = rsp.lPresenterUid;
-                        message.IsMakeFriendsGift = MsgBus.CenterInfo.Instance().iRoomSourceType == 10 ? true : false;
+                        message.IsMakeFriendsGift = global::MsgBus.CenterInfo.Instance().iRoomSourceType == 10 ? true : false;
                         // Only the user's own single gifts jump the queue. Own combos still go
                         // through dictPropCache.
-                        if (rsp.lSenderUid == MsgBus.CenterInfo.Instance().UserId().lUid)
+                        if (rsp.lSenderUid == global::MsgBus.CenterInfo.Instance().UserId().lUid)
                         {
                             lock (vSpecialCache)
                             {
@@ -798,7 +798,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                     }
                 }
 
-                if (!MsgBus.CenterInfo.Instance().bFilterChatGiftEffect)
+                if (!global::MsgBus.CenterInfo.Instance().bFilterChatGiftEffect)
                 {
                     BannerFlyoutViewModel.Instance().DoBannerFlyout(rsp);
                     EffectViewModel.Instance().DoItemConsumSubNotify(rsp);
@@ -813,7 +813,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
         {
             try
             {
-                if (MsgBus.CenterInfo.Instance().bFilterChatNoble)
+                if (global::MsgBus.CenterInfo.Instance().bFilterChatNoble)
                 {
                     return;
                 }
@@ -843,7 +843,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                         message.iDiyPetId = rsp.tNobleInfo.tPetAttr.iPetId;
                     }
 
-                    if (rsp.lUid == MsgBus.CenterInfo.Instance().UserId().lUid)
+                    if (rsp.lUid == global::MsgBus.CenterInfo.Instance().UserId().lUid)
                     {
                         lock (vSpecialCache)
                         {
@@ -886,7 +886,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                 PublicMessage message = new PublicMessage();
                 message.kMsgKind = PublicMessage.MsgKind.IsTextCollection;
                 message.textCollection = collectText;
-                if (rsp.lUserUid == MsgBus.CenterInfo.Instance().UserId().lUid)
+                if (rsp.lUserUid == global::MsgBus.CenterInfo.Instance().UserId().lUid)
                 {
                     lock (vSpecialCache)
                     {
@@ -914,7 +914,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
         {
             try
             {
-                if (MsgBus.CenterInfo.Instance().bFilterChatTV)
+                if (global::MsgBus.CenterInfo.Instance().bFilterChatTV)
                 {
                     return;
                 }
@@ -937,7 +937,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
 
                     // The badge shows only with a level above 0 and a non-empty name.
                     message.IsHasFans = rsp.iBadgeLevel > 0 && rsp.sBadgeName != "" ? true : false;
-                    message.Fans = new BadgeInfo();
+                    message.Fans = new ZENTERIX.BadgeInfo();
                     message.Fans.iBadgeLevel = rsp.iBadgeLevel;
                     message.Fans.sBadgeName = rsp.sBadgeName;
                     message.Fans.lBadgeId = rsp.lBadgeId;
@@ -953,7 +953,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                     message.Noble.iLevel = rsp.iNobleLevel;
                     message.Noble.tLevel = rsp.tNobleLv;
 
-                    if (rsp.lUid == MsgBus.CenterInfo.Instance().UserId().lUid)
+                    if (rsp.lUid == global::MsgBus.CenterInfo.Instance().UserId().lUid)
                     {
                         lock (vSpecialCache)
                         {
@@ -983,7 +983,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
         {
             try
             {
-                if (MsgBus.CenterInfo.Instance().bFilterChatGift)
+                if (global::MsgBus.CenterInfo.Instance().bFilterChatGift)
                 {
                     return;
                 }
@@ -1007,7 +1007,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                 
                 message.sPropName = PropertyImpl.GetPropName(message.iLotteryPropId);
                 
-                if (rsp.lSenderUid == MsgBus.CenterInfo.Instance().UserId().lUid)
+                if (rsp.lSenderUid == global::MsgBus.CenterInfo.Instance().UserId().lUid)
                 {
                     lock (vSpecialCache)
                     {
@@ -1031,7 +1031,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
         {
             try
             {
-                if (MsgBus.CenterInfo.Instance().bFilterChatNoble)
+                if (global::MsgBus.CenterInfo.Instance().bFilterChatNoble)
                 {
                     return;
                 }
@@ -1041,7 +1041,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                 rsp.ReadFrom(jis);
 
                 // Notices for any room but the current lRoomPid are ignored.
-                if (rsp.tNobleInfo.lPid != MsgBus.CenterInfo.Instance().lRoomPid)
+                if (rsp.tNobleInfo.lPid != global::MsgBus.CenterInfo.Instance().lRoomPid)
                 {
                     return;
                 }
@@ -1049,11 +1049,11 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                 PublicMessage message = new PublicMessage();
                 message.kMsgKind = PublicMessage.MsgKind.IsNewNoble;
                 message.bIsRenew = rsp.tNobleInfo.iOpenFlag == 2 ? true : false;
-                message.Noble = rsp.tNobleInfo;
+                message.Noble = rsp.tNobleInfo.JceToResp<NobleBase>();
                 message.Uid = rsp.tNobleInfo.lUid;
                 message.Nick = rsp.tNobleInfo.sNickName;
 
-                if (rsp.tNobleInfo.lUid == MsgBus.CenterInfo.Instance().UserId().lUid)
+                if (rsp.tNobleInfo.lUid == global::MsgBus.CenterInfo.Instance().UserId().lUid)
                 {
                     lock (vSpecialCache)
                     {
@@ -1225,7 +1225,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                         {
                             // With the gift filter on, the expired combo is dropped and uses none
                             // of the budget.
-                            if (MsgBus.CenterInfo.Instance().bFilterChatGift)
+                            if (global::MsgBus.CenterInfo.Instance().bFilterChatGift)
                             {
                                 break;
                             }
@@ -1278,7 +1278,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                         vPropCache.Remove(item);
                         // A gift taken while the gift filter is on is dropped, but it still counts
                         // against the budget.
-                        if (item != null && !MsgBus.CenterInfo.Instance().bFilterChatGift)
+                        if (item != null && !global::MsgBus.CenterInfo.Instance().bFilterChatGift)
                         {
                             insertMsgList.Add(item);
                         }
@@ -1308,7 +1308,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                         vTVCache.Remove(item);
                         // A TV item taken while the TV filter is on is dropped, but it still
                         // counts against the budget.
-                        if (item != null && !MsgBus.CenterInfo.Instance().bFilterChatTV)
+                        if (item != null && !global::MsgBus.CenterInfo.Instance().bFilterChatTV)
                         {
                             insertMsgList.Add(item);
                         }
@@ -1515,11 +1515,11 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
            });
 
   
-            MsgBus.CenterInfo.Instance().Register(MsgBus.LocalCenterDefine.LocalEnterRoomChanged, (obj) =>
+            global::MsgBus.CenterInfo.Instance().Register(global::MsgBus.LocalCenterDefine.LocalEnterRoomChanged, (obj) =>
             {
                 try
                 {
-                    MsgBus.LocalCenter.NotifyRoomChanged msg = (obj as MsgBus.LocalCenter.NotifyRoomChanged);
+                    global::MsgBus.LocalCenter.NotifyRoomChanged msg = (obj as global::MsgBus.LocalCenter.NotifyRoomChanged);
                     if (msg == null)
                     {
                         return;
@@ -1594,10 +1594,10 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
             try
             {
                 GetGameAdReq req = new GetGameAdReq();
-                req.tUserId = MsgBus.CenterInfo.Instance().UserId();
-                req.lTid = MsgBus.CenterInfo.Instance().lRoomTid;
-                req.lSid = MsgBus.CenterInfo.Instance().lRoomSid;
-                req.lPid = MsgBus.CenterInfo.Instance().lRoomPid;
+                req.tUserId = global::MsgBus.CenterInfo.Instance().UserId();
+                req.lTid = global::MsgBus.CenterInfo.Instance().lRoomTid;
+                req.lSid = global::MsgBus.CenterInfo.Instance().lRoomSid;
+                req.lPid = global::MsgBus.CenterInfo.Instance().lRoomPid;
 
                 Zenterix.MessageBus.CmdNet.TafReq tafReq = new TafReq();
                 tafReq.Pack = WupHelper.MakeupPacket<GetGameAdReq>(req, "liveui", "getCurrentGameAd");
@@ -2257,7 +2257,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                     switch (item.iAppId)
                     {
                         case 10400: //粉丝                          
-                            BadgeInfo fans = new BadgeInfo();
+                            ZENTERIX.BadgeInfo fans = new ZENTERIX.BadgeInfo();
                             if (item.vData.Count > 10 
                                 && WupHelper.ReadJceStruct(fans, item.vData) 
                                 && fans != null)
@@ -2598,7 +2598,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
             try
             {
                 // Logging out resets both counts to 0.
-                MsgBus.CenterInfo.Instance().ActLoginState += (long uid, bool b) =>
+                global::MsgBus.CenterInfo.Instance().ActLoginState += (long uid, bool b) =>
                 {
                     try
                     {
@@ -2629,14 +2629,14 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
             {
                 if (model == null 
                     || model.lUid == 0
-                    || !MsgBus.CenterInfo.Instance().bLogined
-                    || MsgBus.CenterInfo.Instance().lRoomPid == 0)
+                    || !global::MsgBus.CenterInfo.Instance().bLogined
+                    || global::MsgBus.CenterInfo.Instance().lRoomPid == 0)
                 {
                     return;
                 }
                 BadgeInfoReq req = new BadgeInfoReq();
-                req.tUserId = MsgBus.CenterInfo.Instance().UserId(true);
-                req.lPid = MsgBus.CenterInfo.Instance().lRoomPid;
+                req.tUserId = global::MsgBus.CenterInfo.Instance().UserId(true);
+                req.lPid = global::MsgBus.CenterInfo.Instance().lRoomPid;
                 req.lToUid = model.lUid;
 
                 Zenterix.MessageBus.CmdNet.TafReq tafReq = new TafReq();
@@ -2663,7 +2663,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                     return;
                 }
 
-                BadgeInfo rsp = WupHelper.PacketToResp<BadgeInfo>(pack);
+                ZENTERIX.BadgeInfo rsp = WupHelper.PacketToResp<ZENTERIX.BadgeInfo>(pack);
                 VFansInfoModel model = param as VFansInfoModel;
                 if (rsp == null || model == null)
                 {
@@ -2685,7 +2685,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                 {
                     if (rsp.iVFlag == 0)
                     {
-                        ReqAnchorVFansCount(MsgBus.CenterInfo.Instance().lRoomPid,model);       
+                        ReqAnchorVFansCount(global::MsgBus.CenterInfo.Instance().lRoomPid,model);       
                     }
                     else if (rsp.iVFlag == 1)
                     {
@@ -2727,8 +2727,8 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
             try
             {
                 if (model.lUid == 0
-                    || !MsgBus.CenterInfo.Instance().bLogined
-                    || MsgBus.CenterInfo.Instance().lRoomPid == 0)
+                    || !global::MsgBus.CenterInfo.Instance().bLogined
+                    || global::MsgBus.CenterInfo.Instance().lRoomPid == 0)
                 {
                     return;
                 }
@@ -2749,9 +2749,9 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                 }
      
                 SetBadgeVReq setReq = new SetBadgeVReq();
-                setReq.tUserId = MsgBus.CenterInfo.Instance().UserId(true);
+                setReq.tUserId = global::MsgBus.CenterInfo.Instance().UserId(true);
                 setReq.lFansUid = model.lUid;
-                setReq.lBadgeId = MsgBus.CenterInfo.Instance().lRoomPid;
+                setReq.lBadgeId = global::MsgBus.CenterInfo.Instance().lRoomPid;
                 setReq.iVFlag = model.iOperate;
                 setReq.iEffectiveDay = model.iEffectDay;
 
@@ -2900,14 +2900,14 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
         {
             try
             {
-                if (!MsgBus.CenterInfo.Instance().bLogined
+                if (!global::MsgBus.CenterInfo.Instance().bLogined
                     || _lpid == 0)
                 {
                     return;
                 }
 
                 FansNumReq request = new FansNumReq();
-                request.tUserId = MsgBus.CenterInfo.Instance().UserId(true);
+                request.tUserId = global::MsgBus.CenterInfo.Instance().UserId(true);
                 request.lPid = _lpid;
 
                 TafReq tafReq = new TafReq();

@@ -25,7 +25,7 @@ using CmdRenew = Zenterix.MessageBus.CmdRenew;
 
 namespace Zenterix.WatchFrame.InteractiveView.ViewModel
 {
-	public class InteractiveViewViewModel : ViewModelBase
+	public partial class InteractiveViewViewModel : ViewModelBase
 	{
 		public FilterBulletScreenWnd filterWindow = null;
 		RelayCommand<object> _FilterItemDeleteCommand;
@@ -130,7 +130,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
 		public void FetchUserFilterBulletScreenKeyword()
 		{
 			ZENTERIX.SettingFetchReq req = new ZENTERIX.SettingFetchReq();
-			req.tId = MsgBus.CenterInfo.Instance().UserId();
+			req.tId = global::MsgBus.CenterInfo.Instance().UserId();
 			req.vKeys = new List<string> { "blockwords" };
 			TafReq tafReq = new TafReq();
 			tafReq.Pack = WupHelper.MakeupPacket(req, "liveui", "getUserSetting");
@@ -184,7 +184,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
 		public void SetUserFilterBulletScreenKeyword()
 		{
 			ZENTERIX.SettingSetupReq req = new ZENTERIX.SettingSetupReq();
-			req.tId = MsgBus.CenterInfo.Instance().UserId();
+			req.tId = global::MsgBus.CenterInfo.Instance().UserId();
 
 			CmdSetting.BulletScreenFilterKeywordChange cmdKW = new CmdSetting.BulletScreenFilterKeywordChange();
 			cmdKW.vkeywordList = new List<string>();
@@ -338,7 +338,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
 							// The parameter must convert to an integer; anything else throws and
 							// is swallowed, leaving the selection unchanged. Ids outside 0 to 7
 							// update iSelectorId but keep the previous colour.
-							this.iSelectorId = Convert.ToInt32(obj.ToString());
+							this.iSelectorId = System.Convert.ToInt32(obj.ToString());
 							switch (this.iSelectorId)
 							{
 								case 0:
@@ -520,7 +520,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
 		{
 			try
 			{
-				if (!MsgBus.CenterInfo.Instance().bLogined)
+				if (!global::MsgBus.CenterInfo.Instance().bLogined)
 				{
 					this.iSelectorId = 0;
 					this.iBulletScreenColor = 16777215;
@@ -583,7 +583,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
 		{
 			try
 			{
-				MsgBus.CenterInfo cInfo = MsgBus.CenterInfo.Instance();
+				global::MsgBus.CenterInfo cInfo = global::MsgBus.CenterInfo.Instance();
 				// Logging out empties the keyword list and posts a notice with no list; logging in
 				// fetches the account's stored keywords.
 				cInfo.ActLoginState += (uid, b) =>
@@ -635,17 +635,17 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
 						 {
 							 // A viewer who is not logged in gets the login window instead of the
 							 // purchase dialog.
-							 if (!MsgBus.CenterInfo.Instance().bLogined)
+							 if (!global::MsgBus.CenterInfo.Instance().bLogined)
 							 {
-								 MsgBus.CenterInfo.Instance().ShowLoginWnd();
+								 global::MsgBus.CenterInfo.Instance().ShowLoginWnd();
 								 return;
 							 }
 							 OpenNobleWnd wnd = new OpenNobleWnd();
 							 wnd.Owner = Application.Current.MainWindow;
-							 long lPid = MsgBus.CenterInfo.Instance().lRoomPid;
-							 long lTid = MsgBus.CenterInfo.Instance().lRoomTid;
-							 long lSid = MsgBus.CenterInfo.Instance().lRoomSid;
-							 long gmid = MsgBus.CenterInfo.Instance().iRoomGameID;
+							 long lPid = global::MsgBus.CenterInfo.Instance().lRoomPid;
+							 long lTid = global::MsgBus.CenterInfo.Instance().lRoomTid;
+							 long lSid = global::MsgBus.CenterInfo.Instance().lRoomSid;
+							 long gmid = global::MsgBus.CenterInfo.Instance().iRoomGameID;
 							 // The dialog is given the current room's ids and game id from
 							 // CenterInfo.
 							 wnd.InitOpenNobleWnd(lPid, lTid, lSid, gmid);
@@ -834,7 +834,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
 			set
 			{
 				this.Set("FilterVideoEffect", ref _filterVideoEffect, value);
-				MsgBus.CenterInfo.Instance().bFilterVideoEffect = value;
+				global::MsgBus.CenterInfo.Instance().bFilterVideoEffect = value;
 			}
 		}
 
@@ -847,7 +847,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
 			set
 			{
 				this.Set("FilterVideoTV", ref _filterVideoTV, value);
-				MsgBus.CenterInfo.Instance().bFilterVideoTV = value;
+				global::MsgBus.CenterInfo.Instance().bFilterVideoTV = value;
 			}
 		}
 
@@ -860,7 +860,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
 			set
 			{
 				this.Set("FilterGift", ref _filterGift, value);
-				MsgBus.CenterInfo.Instance().bFilterChatGift = value;
+				global::MsgBus.CenterInfo.Instance().bFilterChatGift = value;
 			}
 		}
 
@@ -873,7 +873,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
 			set
 			{
 				this.Set("FilterTV", ref _filterTV, value);
-				MsgBus.CenterInfo.Instance().bFilterChatTV = value;
+				global::MsgBus.CenterInfo.Instance().bFilterChatTV = value;
 			}
 		}
 
@@ -886,7 +886,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
 			set
 			{
 				this.Set("FilterGiftEffect", ref _filterGiftEffect, value);
-				MsgBus.CenterInfo.Instance().bFilterChatGiftEffect = value;
+				global::MsgBus.CenterInfo.Instance().bFilterChatGiftEffect = value;
 			}
 		}
 
@@ -900,7 +900,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
 			{
 				this.Set("FilterEnter", ref _filterEnter, value);
 				// FilterEnter is mirrored into bFilterChatNoble.
-				MsgBus.CenterInfo.Instance().bFilterChatNoble = value;
+				global::MsgBus.CenterInfo.Instance().bFilterChatNoble = value;
 			}
 		}
 

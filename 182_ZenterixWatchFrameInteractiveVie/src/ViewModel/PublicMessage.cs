@@ -115,7 +115,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
         /// Stays null until assigned. IsHasFans is set on its own and is not kept in step with this
         /// value.
         /// </summary>
-        public BadgeInfo Fans
+        public ZENTERIX.BadgeInfo Fans
         {
             get;
             set;

@@ -5,6 +5,10 @@ using Wup;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdWin;
+using CmdSpeak = Zenterix.MessageBus.CmdSpeak;
+using CmdLog = Zenterix.MessageBus.CmdLog;
+using CmdWin = Zenterix.MessageBus.CmdWin;
+using CmdReport = Zenterix.MessageBus.CmdReport;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 
@@ -225,7 +229,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
         {
             try
             {
-                MsgBus.CenterInfo centerInfo = MsgBus.CenterInfo.Instance();
+                global::MsgBus.CenterInfo centerInfo = global::MsgBus.CenterInfo.Instance();
                 // Each login resets the throttle and redoes the role check, since the limits
                 // depend on the signed-in user. The current state is read after subscribing, so
                 // bLogin also reflects a login that happened earlier.
@@ -242,7 +246,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                     }
                     catch { }
                 };
-                bLogin = MsgBus.CenterInfo.Instance().bLogined;
+                bLogin = global::MsgBus.CenterInfo.Instance().bLogined;
             }
             catch { }
         }
@@ -386,10 +390,10 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
         private void _doSpeakContent(string sText)
         {
             ZENTERIX.SendMessageReq rq = new ZENTERIX.SendMessageReq();
-            rq.tUserId = Zenterix.MsgBus.CenterInfo.Instance().UserId(true);
-            rq.lTid = MsgBus.CenterInfo.Instance().lRoomTid;
-            rq.lSid = MsgBus.CenterInfo.Instance().lRoomSid;
-            rq.lPid = MsgBus.CenterInfo.Instance().lRoomPid;
+            rq.tUserId = Zenterix.MsgBus.CenterInfo.Instance.UserId(true);
+            rq.lTid = global::MsgBus.CenterInfo.Instance().lRoomTid;
+            rq.lSid = global::MsgBus.CenterInfo.Instance().lRoomSid;
+            rq.lPid = global::MsgBus.CenterInfo.Instance().lRoomPid;
             rq.sContent = sText;
 
             //加入自定义弹幕的信息
@@ -439,7 +443,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                     }
                     else if (rsp.tNotice != null)
                     {
-                        MsgBus.CenterInfo.Instance().ActInsertMySelfMsg(rsp.tNotice);
+                        global::MsgBus.CenterInfo.Instance().ActInsertMySelfMsg(rsp.tNotice);
                     }
                 }
                 catch
@@ -612,10 +616,10 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                 SetNormal();
                 UserRoleToReport = 0;
 
-                if (MsgBus.CenterInfo.Instance().bLogined && MsgBus.CenterInfo.Instance().lRoomPid != 0)
+                if (global::MsgBus.CenterInfo.Instance().bLogined && global::MsgBus.CenterInfo.Instance().lRoomPid != 0)
                 {
                     //主播
-                    if (MsgBus.CenterInfo.Instance().UserId(false).lUid == MsgBus.CenterInfo.Instance().lRoomPid)
+                    if (global::MsgBus.CenterInfo.Instance().UserId(false).lUid == global::MsgBus.CenterInfo.Instance().lRoomPid)
                     {
                         SetSpecial();
                         return;
@@ -636,10 +640,10 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
             try
             {
                 ZENTERIX.GetAuditorRoleReq req = new ZENTERIX.GetAuditorRoleReq();
-                req.tId = MsgBus.CenterInfo.Instance().UserId(true);
-                req.lPresenterUid = MsgBus.CenterInfo.Instance().lRoomPid;
-                req.lTid = MsgBus.CenterInfo.Instance().lRoomTid;
-                req.lSubcid = MsgBus.CenterInfo.Instance().lRoomSid;
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId(true);
+                req.lPresenterUid = global::MsgBus.CenterInfo.Instance().lRoomPid;
+                req.lTid = global::MsgBus.CenterInfo.Instance().lRoomTid;
+                req.lSubcid = global::MsgBus.CenterInfo.Instance().lRoomSid;
 
                 Zenterix.MessageBus.CmdNet.TafReq msgReq = new Zenterix.MessageBus.CmdNet.TafReq();
                 msgReq.Pack = Wup.WupHelper.MakeupPacket(req, "liveui", "getAuditorRole");
@@ -676,7 +680,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                 }
                 else
                 {
-                    if (rsp.lUid == MsgBus.CenterInfo.Instance().UserId(false).lUid && rsp.lSubcid == MsgBus.CenterInfo.Instance().lRoomSid)
+                    if (rsp.lUid == global::MsgBus.CenterInfo.Instance().UserId(false).lUid && rsp.lSubcid == global::MsgBus.CenterInfo.Instance().lRoomSid)
                     {
                         ZENTERIX.EAuditorUserType nType = (ZENTERIX.EAuditorUserType)rsp.iUserType;
                         if (nType == ZENTERIX.EAuditorUserType.EUT_GUILD || nType == ZENTERIX.EAuditorUserType.EUT_ADMIN || nType == ZENTERIX.EAuditorUserType.EUT_MODERATOR)
@@ -706,10 +710,10 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
         {
             try
             {
-                ZENTERIX.GetGuildCardReq req = new ZENTERIX.GetGuildCardReq();
-                req.tId = MsgBus.CenterInfo.Instance().UserId(true);
-                req.lPid = MsgBus.CenterInfo.Instance().lRoomPid;
-                req.lUid = MsgBus.CenterInfo.Instance().UserId(false).lUid;
+                GetGuildCardReq req = new GetGuildCardReq();
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId(true);
+                req.lPid = global::MsgBus.CenterInfo.Instance().lRoomPid;
+                req.lUid = global::MsgBus.CenterInfo.Instance().UserId(false).lUid;
 
                 Zenterix.MessageBus.CmdNet.TafReq msgReq = new Zenterix.MessageBus.CmdNet.TafReq();
                 msgReq.Pack = Wup.WupHelper.MakeupPacket(req, "guildui", "getGuildCard");
@@ -726,7 +730,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
         {
             try
             {
-                ZENTERIX.GetGuildCardRsp rsp = Wup.WupHelper.PacketToResp<ZENTERIX.GetGuildCardRsp>(packet);
+                GetGuildCardRsp rsp = Wup.WupHelper.PacketToResp<GetGuildCardRsp>(packet);
                 if (rsp == null)
                 {
                     return;
@@ -739,7 +743,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
 
                 else
                 {
-                    if (MsgBus.CenterInfo.Instance().UserId(false).lUid == rsp.tCard.lUid)
+                    if (global::MsgBus.CenterInfo.Instance().UserId(false).lUid == rsp.tCard.lUid)
                     {
                         // A card for this user with a non-zero iPos gives special limits;
                         // otherwise the normal limits set earlier stay.
@@ -767,7 +771,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
             try
             {
                 ZENTERIX.GetDynamicConfigReq req = new ZENTERIX.GetDynamicConfigReq();
-                req.tId = MsgBus.CenterInfo.Instance().UserId(true);
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId(true);
                 req.mpParams = new Dictionary<string, string>();
                 req.mpParams.Add("platform", "pc_exe");
                 req.mpParams.Add("tag","speaklimit");
@@ -820,7 +824,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                     {
                         // A non-numeric value throws here. The catch then skips applying anything,
                         // leaving all six stored limits as they were.
-                        nTwoTimesSpeak_Normal = Convert.ToInt32(sConstent);
+                        nTwoTimesSpeak_Normal = System.Convert.ToInt32(sConstent);
                     }
                 }
                 if (rsp.mpConfig.ContainsKey("BAN_SPEAK_TIME_NORMAL"))
@@ -828,7 +832,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                     string sConstent = rsp.mpConfig["BAN_SPEAK_TIME_NORMAL"];
                     if (!string.IsNullOrEmpty(sConstent))
                     {
-                        nBanSpeakTime_Normal = Convert.ToInt32(sConstent);
+                        nBanSpeakTime_Normal = System.Convert.ToInt32(sConstent);
                     }
                 }
                 if (rsp.mpConfig.ContainsKey("MAX_SPEAK_TIMES_NORMAL"))
@@ -836,7 +840,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                     string sConstent = rsp.mpConfig["MAX_SPEAK_TIMES_NORMAL"];
                     if (!string.IsNullOrEmpty(sConstent))
                     {
-                        nMaxSpeakTimes_Normal = Convert.ToInt32(sConstent);
+                        nMaxSpeakTimes_Normal = System.Convert.ToInt32(sConstent);
                     }
                 }
                 if (rsp.mpConfig.ContainsKey("TWO_TIMES_SPEAK_SPECIAL"))
@@ -844,7 +848,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                     string sConstent = rsp.mpConfig["TWO_TIMES_SPEAK_SPECIAL"];
                     if (!string.IsNullOrEmpty(sConstent))
                     {
-                        nTwoTimesSpeak_Special = Convert.ToInt32(sConstent);
+                        nTwoTimesSpeak_Special = System.Convert.ToInt32(sConstent);
                     }
                 }
                 if (rsp.mpConfig.ContainsKey("BAN_SPEAK_TIME_SPECIAL"))
@@ -852,7 +856,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                     string sConstent = rsp.mpConfig["BAN_SPEAK_TIME_SPECIAL"];
                     if (!string.IsNullOrEmpty(sConstent))
                     {
-                        nBanSpeakTime_Special = Convert.ToInt32(sConstent);
+                        nBanSpeakTime_Special = System.Convert.ToInt32(sConstent);
                     }
                 }
                 if (rsp.mpConfig.ContainsKey("MAX_SPEAK_TIMES_SPECIAL"))
@@ -860,7 +864,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                     string sConstent = rsp.mpConfig["MAX_SPEAK_TIMES_SPECIAL"];
                     if (!string.IsNullOrEmpty(sConstent))
                     {
-                        nMaxSpeakTimes_Special = Convert.ToInt32(sConstent);
+                        nMaxSpeakTimes_Special = System.Convert.ToInt32(sConstent);
                     }
                 }
 
@@ -909,9 +913,9 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                                               {
                                                   // When not signed in, the login window opens instead
                                                   // of sending.
-                                                  if (!Zenterix.MsgBus.CenterInfo.Instance().bLogined)
+                                                  if (!Zenterix.MsgBus.CenterInfo.Instance.bLogined)
                                                   {
-                                                      MsgBus.CenterInfo.Instance().ShowLoginWnd();
+                                                      global::MsgBus.CenterInfo.Instance().ShowLoginWnd();
                                                       return;
                                                   }
                                                   // SpeakMessage calls Replace on the text, so null

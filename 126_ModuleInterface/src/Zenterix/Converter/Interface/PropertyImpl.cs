@@ -80,5 +80,20 @@ namespace Zenterix.Converter.Interface
         {
             _vCommonResPackageMd5 = new Dictionary<int, string>();
         }
+
+        // The chat pane (182) reads the package md5s back: "" while the panel has none.
+        public static string GetCommonResPackageMd5(int iType)
+        {
+            string sMd5;
+            return _vCommonResPackageMd5.TryGetValue(iType, out sMd5) ? sMd5 : "";
+        }
+
+        public static string GetPropertyPackageMd5ById(int iPackageType, int iPropId)
+        {
+            Dictionary<int, string> vMd5;
+            string sMd5;
+            return _externalInfo.dictAllTypePropertyPackageMd5.TryGetValue(iPackageType, out vMd5)
+                && vMd5.TryGetValue(iPropId, out sMd5) ? sMd5 : "";
+        }
     }
 }

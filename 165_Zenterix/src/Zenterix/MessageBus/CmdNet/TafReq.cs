@@ -53,7 +53,12 @@ namespace Zenterix.MessageBus.CmdNet
             RMT_SENDONLY_RECVONLY = ReqMode_Default,
             Cache_Then_Network = ReqMode_Default,
             // The week-star view model (127): its answers go to the request's act.
-            FUNC_RESP = ReqMode_Default
+            FUNC_RESP = ReqMode_Default,
+            // The chat pane (182): Retry is the default http + websocket retry, ReqNoBlock goes by
+            // the network only, ReqMode_Async asks for no other handling.
+            Retry = ReqMode_Default,
+            ReqNoBlock = NetOnly,
+            ReqMode_Async = ReqMode_Default
         };
 
         /// <summary>

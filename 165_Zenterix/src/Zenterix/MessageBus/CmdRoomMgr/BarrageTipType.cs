@@ -6,6 +6,9 @@ namespace Zenterix.MessageBus.CmdRoomMgr
 	public enum BarrageTipType
 	{
 		BARRAGE_TIPTYPE_FORBID,
-		BARRAGE_TIPTYPE_AGAINST
+		BARRAGE_TIPTYPE_AGAINST,
+		// The chat pane's (182) names: a manager mutes, anyone else reports.
+		BarrageTip_Shut = BARRAGE_TIPTYPE_FORBID,
+		BarrageTip_Report = BARRAGE_TIPTYPE_AGAINST
 	}
 }

@@ -1,6 +1,6 @@
 using System.Collections.ObjectModel;
 
-namespace Zenterix.WatchFrame.InteractiveView.Ui
+namespace Zenterix.WatchFrame.InteractiveView
 {
     /// <summary>
     /// One coloured piece of a text-collection message (colour, text, and a link when not empty).
