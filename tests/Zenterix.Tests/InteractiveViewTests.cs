@@ -1,0 +1,61 @@
+extern alias interactive;
+using System;
+using System.IO;
+using Xunit;
+using InteractiveVmXml = interactive::Zenterix.WatchFrame.InteractiveView.Xml.InteractiveVmXml;
+using XmlFunc = interactive::Zenterix.WatchFrame.InteractiveView.Xml.XmlFunc;
+
+namespace Zenterix.Tests
+{
+    /// <summary>
+    /// The room's chat pane (182, Zenterix.WatchFrame.InteractiveView): its view models and views
+    /// need WPF; its two setting files (the chat filters and the muted-tip switch) do not.
+    /// </summary>
+    public class InteractiveViewTests
+    {
+        private static string SettingFile(string name)
+        {
+            // Where the two setting classes put their files.
+            var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"ZenterixPc\Setting");
+            return path + @"\" + name;
+        }
+
+        [Fact]
+        public void TheChatFiltersAreSavedAndReadBack()
+        {
+            Assert.True(new InteractiveVmXml().SaveToXmlFile(false, true, false, true, true, false));
+
+            var read = new InteractiveVmXml();
+            Assert.True(read.InitializeInterVmSetting());
+            Assert.False(read.FilterVideoEffect);
+            Assert.True(read.FilterGift);
+            Assert.False(read.FilterGiftEffect);
+            Assert.True(read.FilterEnter);
+            Assert.True(read.FilterVideoTV);
+            Assert.False(read.FilterTV);
+        }
+
+        [Fact]
+        public void AFiltersFileMissingARequiredFlagIsRejectedAndTheDefaultsStay()
+        {
+            var setting = new InteractiveVmXml();
+            File.WriteAllText(SettingFile("LocalInterVmSetting.xml"),
+                "<Root><VideoEffect>0</VideoEffect><Gift>1</Gift><GiftEffect>1</GiftEffect><TV>1</TV></Root>");
+
+            Assert.False(setting.InitializeInterVmSetting());
+            Assert.True(setting.FilterVideoEffect);
+            Assert.False(setting.FilterGift);
+            Assert.False(setting.FilterTV);
+        }
+
+        [Fact]
+        public void TheMutedTipSwitchIsSavedAndReadBack()
+        {
+            Assert.True(new XmlFunc().SaveToXmlFile(false));
+
+            var read = new XmlFunc();
+            Assert.True(read.InitializeInteractiveSetting());
+            Assert.False(read.ShowForbidTip);
+        }
+    }
+}
