@@ -41,6 +41,8 @@ namespace MsgBus
 		DEF_LOCAL_CENTER_NOTIFY_FULL_SCREEN = kNotifyFullScreen,
 		NOTIFY_ROOM_CHANGED = kNotifyRoomChanged,
 		NOTIFY_NO_LIVEING_INFO = kNotifyNoLiving,
-		CENTER_NOLIVING_INFO = kNotifyNoLiving
+		CENTER_NOLIVING_INFO = kNotifyNoLiving,
+		// The name the chat pane (182) reads it under.
+		LocalEnterRoomChanged = kNotifyRoomChanged
 	}
 }

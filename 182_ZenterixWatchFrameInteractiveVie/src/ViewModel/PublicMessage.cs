@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows;
 using Zenterix.WatchFrame.InteractiveView.Ui;
 using ZENTERIX;
-using Module.socket;
 
 namespace Zenterix.WatchFrame.InteractiveView.ViewModel
 {
@@ -116,7 +115,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
         /// Stays null until assigned. IsHasFans is set on its own and is not kept in step with this
         /// value.
         /// </summary>
-        public BadgeInfo Fans
+        public ZENTERIX.BadgeInfo Fans
         {
             get;
             set;
