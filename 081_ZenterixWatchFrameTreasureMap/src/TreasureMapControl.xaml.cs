@@ -8,7 +8,6 @@ using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
 using Zenterix.WatchFrame.TreasureMap.ViewModel;
 using Zenterix.MessageBus;
-using Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdLogin;
 using Zenterix.MessageBus.CmdWin;
 using Zenterix.Utility.DebugInfo;
@@ -46,7 +45,7 @@ namespace Zenterix.WatchFrame.TreasureMap
             checkHideTimer.Interval = new TimeSpan(0, 0, 0, 0, 200);
             checkHideTimer.Tick   += new EventHandler(CheckHideTimer_Tick);
 
-            Impl.Register(typeof(ActivityPanelBottomAreaReserve), (obj) =>
+            CommImpl.Impl.Register(typeof(ActivityPanelBottomAreaReserve), (obj) =>
             {
                 try
                 {
@@ -104,7 +103,7 @@ namespace Zenterix.WatchFrame.TreasureMap
             {
                 if (vm != null)
                 {
-                    vm.RestTreasureMap();
+                    vm.ResetTreasureMap();
                 }
             }
             catch (Exception ex)
@@ -223,7 +222,7 @@ namespace Zenterix.WatchFrame.TreasureMap
             try
             {                
                 //状态数据通知    
-                Impl.Register(typeof(TreasureMapInfo), (obj) =>
+                CommImpl.Impl.Register(typeof(TreasureMapInfo), (obj) =>
                 {
                     if (obj is TreasureMapInfo)
                     {
@@ -262,7 +261,7 @@ namespace Zenterix.WatchFrame.TreasureMap
                         });
                     }
                 });
-                Impl.Register(typeof(WinFullScreenNotice), (obj) =>
+                CommImpl.Impl.Register(typeof(WinFullScreenNotice), (obj) =>
                 {
                     try
                     {
@@ -282,7 +281,7 @@ namespace Zenterix.WatchFrame.TreasureMap
                     }
                 });
                 //获奖通知
-                Impl.Register(typeof(AwardNotice), (obj) =>
+                CommImpl.Impl.Register(typeof(AwardNotice), (obj) =>
                 {
                     if (obj is AwardNotice)
                     {
@@ -699,7 +698,7 @@ namespace Zenterix.WatchFrame.TreasureMap
                 // and nothing else happens on that click.
                 if (!vm.loginProxy.LoginArgs.bLogin)
                 {
-                    Impl.PostMessage(new ReqLoginWnd());
+                    CommImpl.Impl.PostMessage(new ReqLoginWnd());
                     return;
                 }
                 System.Diagnostics.Debugger.Log(3, null, string.Format("[huyainfo] app mapState={0}",vm.treasureMapState));
@@ -735,7 +734,7 @@ namespace Zenterix.WatchFrame.TreasureMap
         {
             try
             {
-                vm.RestTreasureMap();
+                vm.ResetTreasureMap();
             }
             catch (Exception ex)
             {

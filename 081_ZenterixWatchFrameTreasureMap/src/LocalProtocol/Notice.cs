@@ -16,7 +16,7 @@ namespace Zenterix.WatchFrame.TreasureMap.LocalProtocol
     /// <summary>
     /// 更新宝箱数据
     /// </summary>
-    public class TreasureMapInfo
+    public partial class TreasureMapInfo
     {
         public TreasureMapInfo()
         {

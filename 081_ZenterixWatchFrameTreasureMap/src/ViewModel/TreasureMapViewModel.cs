@@ -7,6 +7,8 @@ using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdNet;
 using ZENTERIX;
 using Wup;
+using CmdLog = Zenterix.MessageBus.CmdLog;
+using CmdNet = Zenterix.MessageBus.CmdNet;
 
 
 namespace Zenterix.WatchFrame.TreasureMap.ViewModel
@@ -17,7 +19,7 @@ namespace Zenterix.WatchFrame.TreasureMap.ViewModel
     /// reqGetTreasureAwardInfo. Bound properties are changed on the UI thread through
     /// DispatcherHelper.
     /// </summary>
-    public class TreasureMapViewModel : GalaSoft.MvvmLight.ViewModelBase
+    public partial class TreasureMapViewModel : GalaSoft.MvvmLight.ViewModelBase
     {
         public static TreasureMapViewModel _instance = null;
         private static object LockInstance = new object();
@@ -444,6 +446,7 @@ namespace Zenterix.WatchFrame.TreasureMap.ViewModel
                         tempQueueSize = pack.iQueneSize;
                         sendNickName = pack.sSendNick;
                         iPropertyId = pack.iItemType;
+                        treasureInfoType = pack.iTreasureType;
                         string strNick = sendNickName;
                         // Long names are cut to five characters plus "...": "ABCDEFGH" ->
                         // "ABCDE...".
@@ -576,7 +579,7 @@ namespace Zenterix.WatchFrame.TreasureMap.ViewModel
             try
             {
                 QueryTreasureInfoReq req = new QueryTreasureInfoReq();
-                req.tId = MsgBus.CenterInfo.Instance().UserId();
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId();
                 req.lSid = lTid;
                 req.lSubSid = lSid;
                 req.lPid = lPid;
@@ -613,6 +616,7 @@ namespace Zenterix.WatchFrame.TreasureMap.ViewModel
                                         sendNickTextList = TextList;
 
                                         treasureMapCount = rsp.iQueneSize;
+                                        treasureInfoType = rsp.iTreasureType;
                                         // Same one-below offset as the push path: the timer counts
                                         // from iCountDown - 1 while the label shows iCountDown.
                                         CountDownTime = rsp.iCountDown - 1;
@@ -806,7 +810,7 @@ namespace Zenterix.WatchFrame.TreasureMap.ViewModel
         {
             string url = "http://i.portal.example/index.php?m=MyGift&do=listMyGift";
 
-            return Zenterix.WatchFrame.MsgBus.CenterInfo.Instance().GetWebtokenUri(url);
+            return global::MsgBus.CenterInfo.Instance().GetWebtokenUri(url);
         }
         public bool showAwardTip
         {
