@@ -16,7 +16,7 @@ namespace Zenterix.AnchorFrame
             {
                 if (AnchorViewModel.Instance().IsEngineActive() == false)
                 {
-                    AnchorViewModel.Instance().UpdateStartLiveState(MsgBus.CenterInfo.Instance().bLogined);
+                    AnchorViewModel.Instance().UpdateStartLiveState(global::MsgBus.CenterInfo.Instance().bLogined);
                 }
             }
             catch (Exception)

@@ -14,6 +14,14 @@ using Wup;
 using System.Threading;
 using ZENTERIX;
 using Zenterix.AnchorFrame.TafLocal;
+using PipeProtocol = Zenterix.AnchorFrame.TafLocal.PipeProtocol;
+using ProcessToCSharpTag = Zenterix.AnchorFrame.TafLocal.ProcessToCSharpTag;
+using PipeProtocolTag = Zenterix.AnchorFrame.TafLocal.PipeProtocolTag;
+using ProcessToCPlus = Zenterix.AnchorFrame.TafLocal.ProcessToCPlus;
+using ProcessToCPlusTag = Zenterix.AnchorFrame.TafLocal.ProcessToCPlusTag;
+using StopLive = Zenterix.AnchorFrame.TafLocal.StopLive;
+using WebSocketState = Zenterix.AnchorFrame.TafLocal.WebSocketState;
+using ActivityDIYReq = Zenterix.AnchorFrame.TafLocal.ActivityDIYReq;
 using Zenterix.AnchorFrame.ViewModel;
 using Zenterix.MessageBus.CmdVideoMgr;
 
@@ -312,7 +320,7 @@ namespace Zenterix.AnchorFrame.Func
             try
             {
                 // During app shutdown, pipe breaks are expected and are not reported.
-                if (MsgBus.CenterInfo.Instance().bOperationShutdown)
+                if (global::MsgBus.CenterInfo.Instance().bOperationShutdown)
                 {
                     return;
                 }
@@ -328,7 +336,7 @@ namespace Zenterix.AnchorFrame.Func
                 {
                     bPipeConnected = false;
 
-                    if (MsgBus.CenterInfo.Instance().bLogined)
+                    if (global::MsgBus.CenterInfo.Instance().bLogined)
                     {
                         // The UI is told about the failure only when a user is logged in.
                         EventError?.Invoke(this, null);
@@ -508,10 +516,10 @@ namespace Zenterix.AnchorFrame.Func
 
                 StartArgs args = new StartArgs
                 {
-                    lUid = MsgBus.CenterInfo.Instance().UserId(false).lUid,
+                    lUid = global::MsgBus.CenterInfo.Instance().UserId(false).lUid,
                     lTid = lTid,
                     lSid = lSid,
-                    sNick = MsgBus.CenterInfo.Instance().FuncGetUserName(),
+                    sNick = global::MsgBus.CenterInfo.Instance().FuncGetUserName(),
                     hWnd = this.hClientWnd.ToInt64(),
                     sReadPipeName = _readPipe.sPipeName,
                     sWritePipeName = _readPipe.sPipeName, // read and write pipe one name for server
@@ -811,12 +819,12 @@ namespace Zenterix.AnchorFrame.Func
             if(state !=null)
             {
                 CommImpl.Impl.PostMessage(new TafLog(String.Format("_presenterInitState:state.iState= {0},sVersion={1}", state.iState, state.sVersion), false));
-                MsgBus.CenterInfo.Instance().sCurrentAnchorVersion = state.sVersion;
+                global::MsgBus.CenterInfo.Instance().sCurrentAnchorVersion = state.sVersion;
                 AnchorViewModel.Instance().iAnchorInitState = state.iState;
             }
             else
             {
-                MsgBus.CenterInfo.Instance().sCurrentAnchorVersion = "";
+                global::MsgBus.CenterInfo.Instance().sCurrentAnchorVersion = "";
                 CommImpl.Impl.PostMessage(new TafLog("_presenterInitState: unknow packet.", true));
             }
             NoticeWSState();
@@ -886,11 +894,11 @@ namespace Zenterix.AnchorFrame.Func
         {
             try
             {
-                if (MsgBus.CenterInfo.Instance().FuncGetOTP == null)
+                if (global::MsgBus.CenterInfo.Instance().FuncGetOTP == null)
                 {
                     return;
                 }
-                MsgBus.Login.OTPInfo otp = MsgBus.CenterInfo.Instance().FuncGetOTP();
+                global::MsgBus.Login.OTPInfo otp = global::MsgBus.CenterInfo.Instance().FuncGetOTP();
                 if (otp != null)
                 {
                     TokenRsp rsp = new TokenRsp();
@@ -917,8 +925,8 @@ namespace Zenterix.AnchorFrame.Func
 
                 PresenterInfo info = new PresenterInfo();
                 // uid and nick match what was passed in StartArgs at launch.
-                info.lUid = MsgBus.CenterInfo.Instance().UserId(false).lUid;
-                info.sNick = MsgBus.CenterInfo.Instance().FuncGetUserName();
+                info.lUid = global::MsgBus.CenterInfo.Instance().UserId(false).lUid;
+                info.sNick = global::MsgBus.CenterInfo.Instance().FuncGetUserName();
                 _writePipe?.SendToCPlusProtocal(info);
 
                 var log = string.Format("back presenter userinfo: uid={0}, nick={1}", info.lUid, info.sNick);
@@ -947,9 +955,9 @@ namespace Zenterix.AnchorFrame.Func
                     {
                         // The room ids are written only when going live; on stop they keep their
                         // last values.
-                        MsgBus.CenterInfo.Instance().iRoomGameID = (int)obj.iGameId;
-                        MsgBus.CenterInfo.Instance().lRoomTid = lTid;
-                        MsgBus.CenterInfo.Instance().lRoomSid = lSid;
+                        global::MsgBus.CenterInfo.Instance().iRoomGameID = (int)obj.iGameId;
+                        global::MsgBus.CenterInfo.Instance().lRoomTid = lTid;
+                        global::MsgBus.CenterInfo.Instance().lRoomSid = lSid;
                     }
                     LivingStateEventArgs eventArg = new LivingStateEventArgs();
                     eventArg.bLiving = this.bLivingState;
@@ -961,14 +969,14 @@ namespace Zenterix.AnchorFrame.Func
                     var state = new Zenterix.MessageBus.CmdPresenter.PresenterLiveInfo()
                     {
                         IsLiving = this.bLivingState,
-                        lPid = MsgBus.CenterInfo.Instance().UserId(false).lUid,
+                        lPid = global::MsgBus.CenterInfo.Instance().UserId(false).lUid,
                         lTid = lTid,
                         lSid = lSid,
                         lLiveId = obj.liveId,
                         iSourceType = (int)obj.iSourceType,
                         iGameId = (int)obj.iGameId
                     };
-                    MsgBus.CenterInfo.Instance().iRoomSourceType = state.iSourceType;
+                    global::MsgBus.CenterInfo.Instance().iRoomSourceType = state.iSourceType;
 
                     CommImpl.Impl.PostMessage(state);
                 }
@@ -995,9 +1003,9 @@ namespace Zenterix.AnchorFrame.Func
                         this.lTid = regObj.lTid;
                         this.lSid = regObj.lSid;
 
-                        MsgBus.CenterInfo.Instance().lRoomPid = MsgBus.CenterInfo.Instance().UserId(false).lUid;
-                        MsgBus.CenterInfo.Instance().lRoomTid = regObj.lTid; ;
-                        MsgBus.CenterInfo.Instance().lRoomSid = regObj.lSid;
+                        global::MsgBus.CenterInfo.Instance().lRoomPid = global::MsgBus.CenterInfo.Instance().UserId(false).lUid;
+                        global::MsgBus.CenterInfo.Instance().lRoomTid = regObj.lTid; ;
+                        global::MsgBus.CenterInfo.Instance().lRoomSid = regObj.lSid;
 
                         string sLog = "";
                         string time = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss:fff");
@@ -1016,8 +1024,8 @@ namespace Zenterix.AnchorFrame.Func
                         }
 			            else
                         {
-                            NetImpl.Impl.WsRegLiveAndChat(MsgBus.CenterInfo.Instance().UserId(false).lUid, regObj.iRegState == 0 ? false : true);
-                            sLog = string.Format("presenter reg channel with Uid {0}", MsgBus.CenterInfo.Instance().UserId(false).lUid);
+                            NetImpl.Impl.WsRegLiveAndChat(global::MsgBus.CenterInfo.Instance().UserId(false).lUid, regObj.iRegState == 0 ? false : true);
+                            sLog = string.Format("presenter reg channel with Uid {0}", global::MsgBus.CenterInfo.Instance().UserId(false).lUid);
                         }
                         TafLog log = new TafLog(sLog, false);
                         CommImpl.Impl.PostMessage(log);
@@ -1035,7 +1043,7 @@ namespace Zenterix.AnchorFrame.Func
         {
             try
             {
-                string token = MsgBus.CenterInfo.Instance().FuncGetWebtoken();
+                string token = global::MsgBus.CenterInfo.Instance().FuncGetWebtoken();
                 WebTokenRsp rsp = new WebTokenRsp();
                 // Token type 1 is always sent for the web token.
                 rsp.iTokenType = 1;
@@ -1145,14 +1153,14 @@ namespace Zenterix.AnchorFrame.Func
 
                     //新增，模板切换后立马更新了CenterInfo 里面的房间类型，所以之前用public CommentSetting(long iRoomGameID, long iRoomSourceType ,bool bAnchorPortrait = false)
                     //构造函数创建对象的地方需要重新判断了 比如：CommentDocView comment = new CommentDocView(CenterInfo.Instance().iRoomGameID, CenterInfo.Instance().iRoomSourceType, anchorPortrait);
-                    MsgBus.CenterInfo.Instance().iRoomSourceType = (int)changeTemplate.lSourceType;
+                    global::MsgBus.CenterInfo.Instance().iRoomSourceType = (int)changeTemplate.lSourceType;
 
                     // Source type 10 is the one that switches to the jiaoyou activity;
                     // _doSdkServiceRsp sets 10 for a jiaoyou room in the same way.
                     if (changeType.lSourceType == 10)
                     {
-                        MsgBus.LocalComm.CommActivity comm = new MsgBus.LocalComm.CommActivity();
-                        comm.iActivityType = MsgBus.LocalComm.CommActivity.ActivityType.JiaoYouLiving;
+                        global::MsgBus.LocalComm.CommActivity comm = new global::MsgBus.LocalComm.CommActivity();
+                        comm.iActivityType = global::MsgBus.LocalComm.CommActivity.ActivityType.JiaoYouLiving;
 
                         ModuleInterface.PresenterIDInfo id = new ModuleInterface.PresenterIDInfo();
                         id.lUid = changeTemplate.lUid;
@@ -1165,7 +1173,7 @@ namespace Zenterix.AnchorFrame.Func
                         id.lGameId = changeTemplate.lGameId;
                         id.bIsLiving = true;
 
-                        MsgBus.LocalComm.JiaoYouRoom jiaoyou = new MsgBus.LocalComm.JiaoYouRoom();
+                        global::MsgBus.LocalComm.JiaoYouRoom jiaoyou = new global::MsgBus.LocalComm.JiaoYouRoom();
                         jiaoyou.bAnchor = true;
                         jiaoyou.lPid = changeTemplate.lUid; ;
                         jiaoyou.lTid = changeTemplate.lTid;
@@ -1176,21 +1184,21 @@ namespace Zenterix.AnchorFrame.Func
 
                         // Both messages are posted as one batch, so the activity change and its
                         // data arrive together.
-                        MsgBus.LocalCommImpl.Instance().PostMessage(new KeyValuePair<MsgBus.LocalCommDefine, object>[] {
-                                                                        new KeyValuePair<MsgBus.LocalCommDefine, object>(MsgBus.LocalCommDefine.COMM_SIDE_ACTIVITY_CHANGE, comm),
-                                                                        new KeyValuePair<MsgBus.LocalCommDefine, object>(MsgBus.LocalCommDefine.COMM_SIDE_JIAOYOUIDINFO, jiaoyou) });
+                        global::MsgBus.LocalCommImpl.Instance().PostMessage(new KeyValuePair<global::MsgBus.LocalCommDefine, object>[] {
+                                                                        new KeyValuePair<global::MsgBus.LocalCommDefine, object>(global::MsgBus.LocalCommDefine.COMM_SIDE_ACTIVITY_CHANGE, comm),
+                                                                        new KeyValuePair<global::MsgBus.LocalCommDefine, object>(global::MsgBus.LocalCommDefine.COMM_SIDE_JIAOYOUIDINFO, jiaoyou) });
 
                     }
                     else
                     {
-                        MsgBus.LocalComm.CommActivity comm = new MsgBus.LocalComm.CommActivity();
-                        comm.iActivityType = MsgBus.LocalComm.CommActivity.ActivityType.AnchorLiving;
+                        global::MsgBus.LocalComm.CommActivity comm = new global::MsgBus.LocalComm.CommActivity();
+                        comm.iActivityType = global::MsgBus.LocalComm.CommActivity.ActivityType.AnchorLiving;
 
-                        MsgBus.LocalComm.CommAnchor anchorConfig = new MsgBus.LocalComm.CommAnchor();
+                        global::MsgBus.LocalComm.CommAnchor anchorConfig = new global::MsgBus.LocalComm.CommAnchor();
 
-                        MsgBus.LocalCommImpl.Instance().PostMessage(new KeyValuePair<MsgBus.LocalCommDefine, object>[] {
-                                                                        new KeyValuePair<MsgBus.LocalCommDefine, object>(MsgBus.LocalCommDefine.COMM_SIDE_ACTIVITY_CHANGE, comm),
-                                                                        new KeyValuePair<MsgBus.LocalCommDefine, object>(MsgBus.LocalCommDefine.COMM_SIDE_ANCHOR_CONFIG, anchorConfig) });
+                        global::MsgBus.LocalCommImpl.Instance().PostMessage(new KeyValuePair<global::MsgBus.LocalCommDefine, object>[] {
+                                                                        new KeyValuePair<global::MsgBus.LocalCommDefine, object>(global::MsgBus.LocalCommDefine.COMM_SIDE_ACTIVITY_CHANGE, comm),
+                                                                        new KeyValuePair<global::MsgBus.LocalCommDefine, object>(global::MsgBus.LocalCommDefine.COMM_SIDE_ANCHOR_CONFIG, anchorConfig) });
 
                         Zenterix.MessageBus.CmdPage.Notice.AnchorLiving anLiving = new Zenterix.MessageBus.CmdPage.Notice.AnchorLiving();
                         anLiving.bAnchorLiving = true;
@@ -1267,22 +1275,22 @@ namespace Zenterix.AnchorFrame.Func
                 else if (actionRsp.iAction == (int)AnchorProtoAction.GET_JIAOYOU_ROOM)
                 {
                     // Marks the room as jiaoyou before the room ids are decoded and applied.
-                    MsgBus.CenterInfo.Instance().iRoomSourceType = 10;
+                    global::MsgBus.CenterInfo.Instance().iRoomSourceType = 10;
 
                     _answerEnableJiaoyouLive();
 
                     ModuleInterface.PresenterIDInfo jiaoyouRoom = null;
                     jiaoyouRoom = WupHelper.ByteToResp<ModuleInterface.PresenterIDInfo>(actionRsp.param.ToArray());
-                    MsgBus.CenterInfo.Instance().lRoomPid = jiaoyouRoom.lUid;
-                    MsgBus.CenterInfo.Instance().lRoomTid = jiaoyouRoom.lTid;
-                    MsgBus.CenterInfo.Instance().lRoomSid = jiaoyouRoom.lSid;
-                    MsgBus.CenterInfo.Instance().lRoomID = jiaoyouRoom.lRoomId;
+                    global::MsgBus.CenterInfo.Instance().lRoomPid = jiaoyouRoom.lUid;
+                    global::MsgBus.CenterInfo.Instance().lRoomTid = jiaoyouRoom.lTid;
+                    global::MsgBus.CenterInfo.Instance().lRoomSid = jiaoyouRoom.lSid;
+                    global::MsgBus.CenterInfo.Instance().lRoomID = jiaoyouRoom.lRoomId;
 
-                    MsgBus.CenterInfo.Instance().iRoomGameID = (int)jiaoyouRoom.lGameId;
-                    MsgBus.LocalComm.CommActivity comm = new MsgBus.LocalComm.CommActivity();
-                    comm.iActivityType = MsgBus.LocalComm.CommActivity.ActivityType.JiaoYouLiving;
+                    global::MsgBus.CenterInfo.Instance().iRoomGameID = (int)jiaoyouRoom.lGameId;
+                    global::MsgBus.LocalComm.CommActivity comm = new global::MsgBus.LocalComm.CommActivity();
+                    comm.iActivityType = global::MsgBus.LocalComm.CommActivity.ActivityType.JiaoYouLiving;
 
-                    MsgBus.LocalComm.JiaoYouRoom roomData = new MsgBus.LocalComm.JiaoYouRoom();
+                    global::MsgBus.LocalComm.JiaoYouRoom roomData = new global::MsgBus.LocalComm.JiaoYouRoom();
                     roomData.bAnchor = true;
                     roomData.lPid = jiaoyouRoom.lUid;
                     roomData.lTid = jiaoyouRoom.lTid;
@@ -1291,9 +1299,9 @@ namespace Zenterix.AnchorFrame.Func
                     // bLiving true once the live starts.
                     roomData.bLiving = false;
                     roomData.vData = actionRsp.param;
-                    MsgBus.LocalCommImpl.Instance().PostMessage(new KeyValuePair<MsgBus.LocalCommDefine, object>[] {
-                                                                    new KeyValuePair<MsgBus.LocalCommDefine, object>(MsgBus.LocalCommDefine.COMM_SIDE_ACTIVITY_CHANGE, comm),
-                                                                    new KeyValuePair<MsgBus.LocalCommDefine, object>(MsgBus.LocalCommDefine.COMM_SIDE_JIAOYOUIDINFO, roomData) });
+                    global::MsgBus.LocalCommImpl.Instance().PostMessage(new KeyValuePair<global::MsgBus.LocalCommDefine, object>[] {
+                                                                    new KeyValuePair<global::MsgBus.LocalCommDefine, object>(global::MsgBus.LocalCommDefine.COMM_SIDE_ACTIVITY_CHANGE, comm),
+                                                                    new KeyValuePair<global::MsgBus.LocalCommDefine, object>(global::MsgBus.LocalCommDefine.COMM_SIDE_JIAOYOUIDINFO, roomData) });
                 }
 
                 // The raw payload is always posted to the bus last, after any jiaoyou handling.
@@ -1509,7 +1517,7 @@ namespace Zenterix.AnchorFrame.Func
                 obj.iRetCode = iRetCode;
 
                 ZENTERIX.MetricSet metricSet = new ZENTERIX.MetricSet();
-                metricSet.tId = MsgBus.CenterInfo.Instance().UserId(false);
+                metricSet.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
                 metricSet.vMetric = new List<Metric>(); 
                 metricSet.vMetric.Add(obj);
 

@@ -16,13 +16,11 @@ using System.Security.Cryptography;
 using MsgBus;
 using Wup;
 using Zenterix.AnchorFrame.Model;
-using CommImpl = Zenterix.MessageBus.CommImpl.Impl;
-using NetImpl = Zenterix.MessageBus.NetImpl.Impl;
 
 
 namespace Zenterix.AnchorFrame.Func
 {
-    class UpdateManager
+    partial class UpdateManager
     {
         #region private enum
         //定义上报前端结果枚举项
@@ -689,7 +687,7 @@ namespace Zenterix.AnchorFrame.Func
                 nReadSize = netStream.Read(nbytes, 0, nbytes.Length);
                 while (nReadSize > 0)
                 {
-                    if (!MsgBus.CenterInfo.Instance().bLogined)
+                    if (!global::MsgBus.CenterInfo.Instance().bLogined)
                     {
                         netStream.Close();
                         localStream.Close();
@@ -1009,7 +1007,7 @@ namespace Zenterix.AnchorFrame.Func
                     return;
                 }
                 ZENTERIX.ReportMobileUpdateResultReq req = new ZENTERIX.ReportMobileUpdateResultReq();
-                req.tId = MsgBus.CenterInfo.Instance().UserId(false);
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
                 string versionstr = System.Reflection.Assembly.GetEntryAssembly().GetName().Version.ToString();
                 string strZenterixUa = String.Format("pc_exe&{0}&huyapc", versionstr); 
                 req.tId.sZenteRixUA = strZenterixUa;

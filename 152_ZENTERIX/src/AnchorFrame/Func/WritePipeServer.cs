@@ -8,6 +8,7 @@ using System.Management;
 using System.Text;
 using System.Windows;
 using Wup;
+using ExperimentInfo = Zenterix.AnchorFrame.TafLocal.ExperimentInfo;
 
 namespace Zenterix.AnchorFrame.Func
 {

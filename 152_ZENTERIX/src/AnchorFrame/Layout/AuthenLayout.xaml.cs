@@ -7,7 +7,6 @@ using GalaSoft.MvvmLight.Threading;
 using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Controls;
-using Zenterix.AnchorFrame.Command;
 using System.Windows.Navigation;
 using System.Reflection;
 using System.Windows.Threading;

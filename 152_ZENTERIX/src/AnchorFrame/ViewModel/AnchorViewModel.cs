@@ -22,11 +22,11 @@ using Wup;
 using ZENTERIX;
 using Zenterix.MessageBus.CMD.CmdPresenter;
 using Zenterix.MessageBus.CmdPresenter;
-using Zenterix.WatchFrame.PropertyView;
 using Zenterix.MessageBus.CmdLogin;
 using Zenterix.MessageBus.CmdJiaoYou;
 using MsgBus;
 using NetImpl = Zenterix.MessageBus.NetImpl;
+using TafReq = Zenterix.MessageBus.CmdNet.TafReq;
 
 namespace Zenterix.AnchorFrame.ViewModel
 {
