@@ -277,7 +277,7 @@ namespace Zenterix.AnchorFrame.Func
                         // The encoded body is carried as Base64 text turned into ASCII bytes. An
                         // empty encoding gives an empty string and is skipped by the length check
                         // below.
-                        temp = Convert.ToBase64String(WupHelper.RespToBytes(tafRsp));
+                        temp = System.Convert.ToBase64String(WupHelper.RespToBytes(tafRsp));
                     }
                 }
                 else if (type == typeof(ProcessToCPlus))
@@ -286,7 +286,7 @@ namespace Zenterix.AnchorFrame.Func
                     if (processToCPlus != null)
                     {
                         pipeObj.iUri = 4;
-                        temp = Convert.ToBase64String(WupHelper.RespToBytes(processToCPlus));
+                        temp = System.Convert.ToBase64String(WupHelper.RespToBytes(processToCPlus));
                     }
                 }
                 else if (type == typeof(TafPush))
@@ -295,7 +295,7 @@ namespace Zenterix.AnchorFrame.Func
                     if (tafPush != null)
                     {
                         pipeObj.iUri = 3;
-                        temp = Convert.ToBase64String(WupHelper.RespToBytes(tafPush));
+                        temp = System.Convert.ToBase64String(WupHelper.RespToBytes(tafPush));
                     }
                 }
                 #endregion ~pipeobj
@@ -323,7 +323,7 @@ namespace Zenterix.AnchorFrame.Func
                 // inner ProcessToCPlus wrapper.
                 pipeProtocol.iUri = 4;
                 // An empty vData gives an empty Base64 string, so nothing is written.
-                temp = Convert.ToBase64String(vData.ToArray());
+                temp = System.Convert.ToBase64String(vData.ToArray());
                 if (temp.Length > 0)
                 {
                     pipeProtocol.vData = Encoding.ASCII.GetBytes(temp).ToList();//要传的值

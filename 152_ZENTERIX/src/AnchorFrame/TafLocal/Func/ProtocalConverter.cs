@@ -31,7 +31,7 @@ namespace Zenterix.AnchorFrame.TafLocal.Func
                 // Output bytes become standard base64; an empty struct still yields a string,
                 // possibly empty.
                 MethodWriteTo.Invoke(rsp, new object[] { os });
-                sBase64 = Convert.ToBase64String(os.toByteArray());
+                sBase64 = System.Convert.ToBase64String(os.toByteArray());
             }
             catch (Exception e)
             {
@@ -53,7 +53,7 @@ namespace Zenterix.AnchorFrame.TafLocal.Func
                 Type _type = typeof(T);
 
                 //base64 to is
-                JceInputStream _is = new JceInputStream(Convert.FromBase64String(sBase64));
+                JceInputStream _is = new JceInputStream(System.Convert.FromBase64String(sBase64));
                 // T needs a public parameterless constructor.
                 T _req = (T)Activator.CreateInstance(_type, null);
                 // Reflection wraps errors raised inside ReadFrom in TargetInvocationException; the
