@@ -1,4 +1,3 @@
-using Zenterix.MessageBus.CmdLiveInfo;
 using Zenterix.PlayerModel;
 using Zenterix.WatchContainer.ViewModel;
 using System;
@@ -12,7 +11,6 @@ using Zenterix.LiveInfoContainer;
 using System.Windows.Threading;
 
 using GalaSoft.MvvmLight.Threading;
-using Zenterix.Log;
 using System.Threading;
 
 namespace Zenterix.WatchContainer

@@ -1,13 +1,8 @@
-using MsgBus.Message;
 using GalaSoft.MvvmLight.Command;
-using Zenterix.MessageBus.RankProtocal;
-using Zenterix.MessageBus.Constant;
-using Zenterix.Log;
-using Zenterix.RoomProtocal;
 using GalaSoft.MvvmLight;
 using Zenterix.PlayerModel;
 using Zenterix.MessageBus.CmdRoomMgr;
-using Impl = Zenterix.MessageBus.NetImpl.Impl;
+using static Zenterix.MessageBus.NetImpl;
 using Zenterix.MessageBus.Login;
 
 namespace  Zenterix.WatchContainer.ViewModel

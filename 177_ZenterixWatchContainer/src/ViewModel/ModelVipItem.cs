@@ -1,11 +1,6 @@
-using Zenterix.MessageBus.RankProtocal;
-using Zenterix.MessageBus.Constant;
-using Zenterix.Log;
-using Zenterix.RoomProtocal;
 using GalaSoft.MvvmLight;
-using MsgBus.Message;
 using GalaSoft.MvvmLight.Command;
-using Impl = Zenterix.MessageBus.NetImpl.Impl;
+using static Zenterix.MessageBus.NetImpl;
 using Zenterix.MessageBus.Login;
 using Zenterix.MessageBus.CmdRoomMgr;
 

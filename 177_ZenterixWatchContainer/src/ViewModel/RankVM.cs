@@ -1,7 +1,7 @@
 using GalaSoft.MvvmLight;
 using ZENTERIX;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.NetImpl;
+using static Zenterix.MessageBus.NetImpl;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

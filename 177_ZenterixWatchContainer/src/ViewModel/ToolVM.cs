@@ -1,11 +1,7 @@
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
-using Zenterix.MessageBus.RankProtocal;
-using Zenterix.MessageBus.Constant;
-using Zenterix.Log;
-using Zenterix.RoomProtocal;
 using Zenterix.MessageBus.CmdRoomMgr;
-using Impl = Zenterix.MessageBus.NetImpl.Impl;
+using static Zenterix.MessageBus.NetImpl;
 using Zenterix.MessageBus.Login;
 using Zenterix.MessageBus.CmdLogin;
 using Zenterix.LiveInfoContainer.ViewModel;

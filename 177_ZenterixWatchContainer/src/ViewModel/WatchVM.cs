@@ -20,7 +20,6 @@ using Zenterix.RoomRankView;
 using Zenterix.PlayerModel;
 using QuaneRex;
 using Zenterix.RecommendLives;
-using Zenterix.JiaoYouModuleEntry.ViewModel;
 using Zenterix.WatchFrame.GiftWorldBanner;
 using System.Reflection;
 
