@@ -141,7 +141,7 @@ namespace Zenterix.WatchContainer
                 }
                 if (toolWin != null)
                 {
-                    MsgBus.CenterInfo.Instance().toolWindow = toolWin;
+                    global::MsgBus.CenterInfo.Instance().toolWindow = toolWin;
                     // Show must come before ArrangeToolWin, because arranging returns early while
                     // the window is not visible.
                     toolWin.Show();
@@ -219,8 +219,8 @@ namespace Zenterix.WatchContainer
                 toolWin.Height = VideoLayout.ActualHeight;
                 // PointToScreen returns device pixels, while Left and Top take device-independent
                 // units. A pixel offset of 300 with a ratio of 1.5 in cWndDip gives 200.
-                toolWin.Left = VideoLayout.PointToScreen(new Point(0, 0)).X / MsgBus.CenterInfo.Instance().cWndDip;
-                toolWin.Top = VideoLayout.PointToScreen(new Point(0, 0)).Y / MsgBus.CenterInfo.Instance().cWndDip;                
+                toolWin.Left = VideoLayout.PointToScreen(new Point(0, 0)).X / global::MsgBus.CenterInfo.Instance().cWndDip;
+                toolWin.Top = VideoLayout.PointToScreen(new Point(0, 0)).Y / global::MsgBus.CenterInfo.Instance().cWndDip;                
             }
             catch (Exception)
             {

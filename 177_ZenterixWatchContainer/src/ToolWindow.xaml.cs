@@ -168,7 +168,7 @@ namespace Zenterix.WatchContainer
             try
             {
                 // 加载配置
-                ToolVM.Instance().bFilterVideoEffect = MsgBus.CenterInfo.Instance().bFilterVideoEffect;
+                ToolVM.Instance().bFilterVideoEffect = global::MsgBus.CenterInfo.Instance().bFilterVideoEffect;
 
                 NetServerFunc.Instance().RegisterByUri(LiveInfoImpl.GetRegisterLMCRList());
             }
@@ -240,7 +240,7 @@ namespace Zenterix.WatchContainer
             {
                 // Outside fullscreen the toolbar hides at once; in fullscreen it hides after the
                 // 2.5 s timer instead.
-                if (!MsgBus.CenterInfo.Instance().bRoomFullScreen)
+                if (!global::MsgBus.CenterInfo.Instance().bRoomFullScreen)
                 {
                     ToolVM.Instance().bVideoToolVisible = false;
                     LiveInfoImpl.OnVideoToolVisibleChanged(false);
@@ -265,10 +265,10 @@ namespace Zenterix.WatchContainer
             {
                 // Toggles: requests the opposite of the current fullscreen state, which is read
                 // from CenterInfo rather than kept locally.
-                bool bFull = !MsgBus.CenterInfo.Instance().bRoomFullScreen;
-                MsgBus.LocalCenter.NotifyFullScreen cmd = new MsgBus.LocalCenter.NotifyFullScreen();
+                bool bFull = !global::MsgBus.CenterInfo.Instance().bRoomFullScreen;
+                global::MsgBus.LocalCenter.NotifyFullScreen cmd = new global::MsgBus.LocalCenter.NotifyFullScreen();
                 cmd.bFull = bFull;
-                MsgBus.CenterInfo.Instance().PostMessage(MsgBus.LocalCenterDefine.FULLSCREEN, cmd);
+                global::MsgBus.CenterInfo.Instance().PostMessage(global::MsgBus.LocalCenterDefine.FULLSCREEN, cmd);
 
                 // Focus is taken so PreviewKeyUp receives Esc after entering fullscreen.
                 this.Focus();
@@ -315,13 +315,13 @@ namespace Zenterix.WatchContainer
         {
             if (e.Key == Key.Escape)                                // ESC 退出全屏
             {
-                if (!MsgBus.CenterInfo.Instance().bRoomFullScreen)  // 全屏才跳，窗口就不用捕捉ESC
+                if (!global::MsgBus.CenterInfo.Instance().bRoomFullScreen)  // 全屏才跳，窗口就不用捕捉ESC
                 {
                     return;
                 }
-                MsgBus.LocalCenter.NotifyFullScreen cmd = new MsgBus.LocalCenter.NotifyFullScreen();
+                global::MsgBus.LocalCenter.NotifyFullScreen cmd = new global::MsgBus.LocalCenter.NotifyFullScreen();
                 cmd.bFull = false;
-                MsgBus.CenterInfo.Instance().PostMessage(MsgBus.LocalCenterDefine.FULLSCREEN, cmd);
+                global::MsgBus.CenterInfo.Instance().PostMessage(global::MsgBus.LocalCenterDefine.FULLSCREEN, cmd);
             }
 
             // Key events are forwarded only when the toolbar holds exactly one child, the bar
@@ -355,7 +355,7 @@ namespace Zenterix.WatchContainer
                 }
 
                 // Outside fullscreen there is no auto-hide; the toolbar stays until OnMouseLeave.
-                if (!MsgBus.CenterInfo.Instance().bRoomFullScreen)
+                if (!global::MsgBus.CenterInfo.Instance().bRoomFullScreen)
                 {
                     return;
                 }
@@ -389,8 +389,8 @@ namespace Zenterix.WatchContainer
                 Zenterix.MessageBus.CmdVideo.ToolWindwoRightBtnUp cmd2 = new Zenterix.MessageBus.CmdVideo.ToolWindwoRightBtnUp();
                 // Converts WPF device-independent units to pixels with cWndDip, truncating to int;
                 // e.g. 100.6 × 1.5 becomes 150.
-                cmd2.PointX = (int)(p.X * MsgBus.CenterInfo.Instance().cWndDip);
-                cmd2.PointY = (int)(p.Y * MsgBus.CenterInfo.Instance().cWndDip);
+                cmd2.PointX = (int)(p.X * global::MsgBus.CenterInfo.Instance().cWndDip);
+                cmd2.PointY = (int)(p.Y * global::MsgBus.CenterInfo.Instance().cWndDip);
                 Zenterix.MessageBus.CommImpl.Impl.PostMessage(cmd2);
             }
             catch (Exception)

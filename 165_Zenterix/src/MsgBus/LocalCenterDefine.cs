@@ -39,6 +39,9 @@ namespace MsgBus
 		DEF_LOCAL_CENTER_NOTIFY_FULL_SCREEN = kNotifyFullScreen,
 		NOTIFY_ROOM_CHANGED = kNotifyRoomChanged,
 		NOTIFY_NO_LIVEING_INFO = kNotifyNoLiving,
-		CENTER_NOLIVING_INFO = kNotifyNoLiving
+		CENTER_NOLIVING_INFO = kNotifyNoLiving,
+		// The names the watch container (177) posts and registers it under.
+		FULLSCREEN = kNotifyFullScreen,
+		LocalCenterFullScreen = kNotifyFullScreen
 	}
 }

@@ -29,6 +29,9 @@ namespace MsgBus
 		kAddMoreListener,
 		// The box pane (057) posts it when a prize claim answers 929 (app id error).
 		LCID_AppId_Errno,
+		// The names the watch container (177) registers the watch room's enter and exit under.
+		LcUpdateRoom = kCommWatchRoom,
+		LcExitRoom = kExitWatchRoom,
 		// The names the mini video (166) registers them under.
 		LC_Event_EnterMinRoom = kEnterMinRoom,
 		LC_Event_ExitMinRoom = kExitMinRoom,

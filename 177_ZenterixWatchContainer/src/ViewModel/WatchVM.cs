@@ -3,6 +3,8 @@ using GalaSoft.MvvmLight.Command;
 using Zenterix.LiveInfoContainer;
 using Zenterix.MessageBus;
 using MsgBus;
+using LocalComm = MsgBus.LocalComm;
+using LocalCenter = MsgBus.LocalCenter;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,7 +21,9 @@ using Zenterix.WatchFrame.TreasureMap;
 using Zenterix.RoomRankView;
 using Zenterix.PlayerModel;
 using QuaneRex;
+using TafReq = Zenterix.MessageBus.CmdNet.TafReq;
 using Zenterix.RecommendLives;
+using Zenterix.JiaoYouModuleEntry.ViewModel;
 using Zenterix.WatchFrame.GiftWorldBanner;
 using System.Reflection;
 
