@@ -43,6 +43,9 @@ namespace MsgBus
 		NOTIFY_NO_LIVEING_INFO = kNotifyNoLiving,
 		CENTER_NOLIVING_INFO = kNotifyNoLiving,
 		// The name the chat pane (182) reads it under.
-		LocalEnterRoomChanged = kNotifyRoomChanged
+		LocalEnterRoomChanged = kNotifyRoomChanged,
+		// The names the watch container (177) posts and registers it under.
+		FULLSCREEN = kNotifyFullScreen,
+		LocalCenterFullScreen = kNotifyFullScreen
 	}
 }
