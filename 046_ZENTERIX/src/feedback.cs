@@ -1,4 +1,3 @@
-using Taf;
 
 
 namespace ZENTERIX

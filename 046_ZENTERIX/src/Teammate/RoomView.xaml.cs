@@ -1,4 +1,4 @@
-using Zenterix.MessageBus.NetImpl.Impl;
+using Zenterix.MessageBus;
 using Zenterix.Teammate.LocalTaf;
 using Zenterix.Teammate.Ui;
 using Zenterix.Teammate.ViewModel;
@@ -221,7 +221,7 @@ namespace Zenterix.Teammate
 					else
 					{
 						TafLeaveMaixu tafLeaveMaixu = new TafLeaveMaixu();
-						tafLeaveMaixu.lUid = loginProxy.LoginArgs.lUid;
+						tafLeaveMaixu.lUid = NetImpl.Impl.loginProxy.LoginArgs.lUid;
 						tafLeaveMaixu.lTUid = user.lUid;
 						TeammateViewModel.Instance().reqRoomMessageTransmit<TafLeaveMaixu>(tafLeaveMaixu, TransmitUri_const.LeaveMaixu_URI, TeammateViewModel.Instance().lJoinRoomId, null);
 					}
@@ -305,7 +305,7 @@ namespace Zenterix.Teammate
 						else
 						{
 							TafLeaveMaixu tafLeaveMaixu = new TafLeaveMaixu();
-							tafLeaveMaixu.lUid = loginProxy.LoginArgs.lUid;
+							tafLeaveMaixu.lUid = NetImpl.Impl.loginProxy.LoginArgs.lUid;
 							tafLeaveMaixu.lTUid = onMaixuUser.lUid;
 							TeammateViewModel.Instance().reqRoomMessageTransmit<TafLeaveMaixu>(tafLeaveMaixu, TransmitUri_const.LeaveMaixu_URI, TeammateViewModel.Instance().lJoinRoomId, null);
 						}
@@ -324,8 +324,8 @@ namespace Zenterix.Teammate
 				// The MediaPlayer surface is sized in device pixels, so WPF units are scaled by
 				// the DPI factor. For example, at a scale of 1.5 a 800x440 layout minus the
 				// 40-unit control bar gives 1200x600.
-				this.vlcPlay.MediaPlayer.Width = (int)((double)this.vlclayout.ActualWidth * NoTitleWindowBase.dDpiScale);
-				this.vlcPlay.MediaPlayer.Height = (int)(((double)this.vlclayout.ActualHeight - this.GridVideoControl.Height) * NoTitleWindowBase.dDpiScale);
+				this.vlcPlay.MediaPlayer.Width = (int)((double)this.vlclayout.ActualWidth * TeammateWindow.dDpiScale);
+				this.vlcPlay.MediaPlayer.Height = (int)(((double)this.vlclayout.ActualHeight - this.GridVideoControl.Height) * TeammateWindow.dDpiScale);
 			}
 			catch
 			{

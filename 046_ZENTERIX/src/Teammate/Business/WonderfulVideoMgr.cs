@@ -4,7 +4,6 @@ using System.Linq;
 using ZENTERIX;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.NetImpl;
 using Wup;
 using Zenterix.Teammate.ViewModel.Model;
 
