@@ -137,7 +137,7 @@ namespace Zenterix.Teammate
                 if (TeammateViewModel.Instance().lJoinRoomId != 0)
                 {
                     TipWindow proWin = new TipWindow("提示", "你已在房间内，是否退出并创建新的房间？", "确定");
-                    proWin.Owner = GetWindow(this);
+                    proWin.Owner = Window.GetWindow(this);
                     proWin.ShowDialog();
 
                     if (!proWin.bConfirm)
@@ -175,7 +175,7 @@ namespace Zenterix.Teammate
 
                 _createWin = new CreateRoomWindow(bPresenter);
                 _createWin.bTagLayoutVisible = false;
-                _createWin.Owner = GetWindow(this);
+                _createWin.Owner = Window.GetWindow(this);
                 _createWin.ShowDialog();
                 if (_createWin.bConfirm)
                 {
@@ -220,7 +220,7 @@ namespace Zenterix.Teammate
                 if (TeammateViewModel.Instance().lJoinRoomId != 0)
                 {
                     TipWindow proWin = new TipWindow("提示", "你已在房间内，是否退出并创建新的房间？", "确定");
-                    proWin.Owner = GetWindow(this);
+                    proWin.Owner = Window.GetWindow(this);
                     proWin.ShowDialog();
 
                     if (!proWin.bConfirm)
@@ -244,7 +244,7 @@ namespace Zenterix.Teammate
                 CommImpl.Impl.SendMessage(fansReq);
                 _createWin = new CreateRoomWindow(false);
                 _createWin.bTagLayoutVisible = false;
-                _createWin.Owner = GetWindow(this);
+                _createWin.Owner = Window.GetWindow(this);
                 _createWin.ShowDialog();
                 if (_createWin.bConfirm)
                 {

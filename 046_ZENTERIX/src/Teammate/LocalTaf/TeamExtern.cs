@@ -46,17 +46,20 @@ namespace TeamExtern
     {
         public List<TafExtern> vExternDataList { get; set; } = new List<TafExtern>();
         public string strGuid { get; set; } = "";
+        public int iUpdateClick { get; set; }
 
         public override void WriteTo(JceOutputStream _os)
         {
             _os.Write(vExternDataList, 0);
             _os.Write(strGuid, 1);
+            _os.Write(iUpdateClick, 2);
         }
 
         public override void ReadFrom(JceInputStream _is)
         {
             vExternDataList = (List<TafExtern>)_is.Read<List<TafExtern>>(vExternDataList, 0, false);
             strGuid = _is.Read(strGuid, 1, false);
+            iUpdateClick = _is.Read(iUpdateClick, 2, false);
         }
 
         public override void Display(StringBuilder _os, int _level)
@@ -64,6 +67,7 @@ namespace TeamExtern
             JceDisplayer _ds = new JceDisplayer(_os, _level);
             _ds.Display(vExternDataList, "vExternDataList");
             _ds.Display(strGuid, "strGuid");
+            _ds.Display(iUpdateClick, "iUpdateClick");
         }
     }
 

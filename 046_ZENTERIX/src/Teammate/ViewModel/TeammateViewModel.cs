@@ -1842,7 +1842,7 @@ namespace Zenterix.Teammate.ViewModel
             /// <param name="uri"></param>
             /// <param name="listData"></param>
             /// <returns></returns>
-            T getExternData<T>(TeamExtern.RoomExternDataUri_const uri, TeamExtern.TafExternList listData)
+            T getExternData<T>(TeamExtern.RoomExternDataUri_const uri, TeamExtern.TafExternList listData) where T : Wup.Jce.JceStruct, new()
             {
                 lock (_externDataLock)
                 {
@@ -1859,15 +1859,15 @@ namespace Zenterix.Teammate.ViewModel
                     return default(T);
                 }
             }
-            T getUserExternData<T>(TeamExtern.RoomExternDataUri_const uri)
+            T getUserExternData<T>(TeamExtern.RoomExternDataUri_const uri) where T : Wup.Jce.JceStruct, new()
             {
                 return (T)getExternData<T>(uri, false);
             }
-            T getAdminExernData<T>(TeamExtern.RoomExternDataUri_const uri)
+            T getAdminExernData<T>(TeamExtern.RoomExternDataUri_const uri) where T : Wup.Jce.JceStruct, new()
             {
                 return (T)getExternData<T>(uri,true);
             }
-            T getExternData<T>(TeamExtern.RoomExternDataUri_const uri, bool isAdmin)
+            T getExternData<T>(TeamExtern.RoomExternDataUri_const uri, bool isAdmin) where T : Wup.Jce.JceStruct, new()
             {
                 lock (_externDataLock)
                 {
@@ -2026,13 +2026,13 @@ namespace Zenterix.Teammate.ViewModel
                                     needSync = true;
                                 }
                             }
-                            foreach (TeamExtern.TafExtern data in list.vExternDataList)
+                            foreach (TeamExtern.TafExtern externData in list.vExternDataList)
                             {
-                                if (!hasSameDataInList(oldList,data))
+                                if (!hasSameDataInList(oldList,externData))
                                 {
                                     // 需要修改，因为额外数据中guid变...所以数据都修改
-                                    byte[] bret = Convert.FromBase64String(data.strExternData);
-                                    _doRoomExternDataDetail(bret.ToList(), (TeamExtern.RoomExternDataUri_const)data.lUri);
+                                    byte[] bret = Convert.FromBase64String(externData.strExternData);
+                                    _doRoomExternDataDetail(bret.ToList(), (TeamExtern.RoomExternDataUri_const)externData.lUri);
                                 }
                             }
                             if (needSync)
