@@ -2,7 +2,7 @@ using GalaSoft.MvvmLight.Threading;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdMsg;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.WatchFrame.GiftWorldBanner.Banner;
 using Zenterix.WatchFrame.GiftWorldBanner.Banner.Func;
 using Zenterix.WatchFrame.GiftWorldBanner.Effect;

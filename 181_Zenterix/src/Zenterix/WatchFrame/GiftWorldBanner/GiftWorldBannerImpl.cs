@@ -6,7 +6,7 @@ using Zenterix.WatchFrame.GiftWorldBanner.HorseRaceLamp;
 using Zenterix.Utility.DebugInfo;
 using System.Windows.Controls;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 
 namespace Zenterix.WatchFrame.GiftWorldBanner
 {
@@ -134,11 +134,11 @@ namespace Zenterix.WatchFrame.GiftWorldBanner
         {
             try
             {
-                if (Zenterix.MsgBus.CenterInfo.Instance().bFilterVideoEffect)
+                if (Zenterix.MsgBus.CenterInfo.Instance.bFilterVideoEffect)
                 {
                     return;
                 }
-                if (Zenterix.MsgBus.CenterInfo.Instance().bRoomFreezed)
+                if (Zenterix.MsgBus.CenterInfo.Instance.bRoomFreezed)
                 {
                     return;
                 }

@@ -1,7 +1,6 @@
 using Zenterix.Converter;
 using Zenterix.Converter.Interface;
 using Zenterix.MessageBus;
-using Zenterix.MessageBus.Cataglog.Notice;
 using Zenterix.MessageBus.CmdSetting;
 using Zenterix.MessageBus.CmdVideo;
 using Zenterix.Utility.DebugInfo;

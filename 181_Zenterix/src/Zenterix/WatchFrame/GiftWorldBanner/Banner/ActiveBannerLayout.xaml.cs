@@ -10,7 +10,7 @@ using Zenterix.Converter;
 using Zenterix.Converter.Interface;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdVideo;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.WatchFrame.GiftWorldBanner.Banner.Interface;
 using Zenterix.WatchFrame.GiftWorldBanner.ViewModel;
 

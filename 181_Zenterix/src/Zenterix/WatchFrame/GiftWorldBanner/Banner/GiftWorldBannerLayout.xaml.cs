@@ -15,7 +15,7 @@ using Zenterix.Converter;
 using Zenterix.Converter.Interface;
 using Zenterix.Utility;
 using Zenterix.MessageBus;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdLog;
 
 namespace Zenterix.WatchFrame.GiftWorldBanner.Banner
@@ -554,14 +554,14 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.Banner
                 Int64 lPid = System.Convert.ToInt64(itemArr[3]);
 
                 // Clicking a banner for the room already being watched does nothing.
-                if (lPid == MsgBus.CenterInfo.Instance().lRoomPid)
+                if (lPid == global::MsgBus.CenterInfo.Instance().lRoomPid)
                 {//为当前房间，不做跳转
                     return;
                 }
 
                 // The room is switched by pid, tid and sid. The last argument is always empty
                 // here.
-                MsgBus.CenterInfo.Instance().SwitchRoom(lPid, lTid, lSid, "");
+                global::MsgBus.CenterInfo.Instance().SwitchRoom(lPid, lTid, lSid, "");
             }
             catch (Exception exp)
             {

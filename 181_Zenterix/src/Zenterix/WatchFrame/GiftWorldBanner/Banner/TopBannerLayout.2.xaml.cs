@@ -7,7 +7,7 @@ using System.Windows.Media.Animation;
 using Zenterix.WatchFrame.GiftWorldBanner.Banner.Factory;
 using Zenterix.WatchFrame.GiftWorldBanner.Banner.Interface;
 using Zenterix.WatchFrame.GiftWorldBanner.ViewModel;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdLog;
 
 

@@ -5,7 +5,7 @@ using Zenterix.WatchFrame.GiftWorldBanner.Banner.Factory;
 using Zenterix.Utility;
 using Zenterix.WatchFrame.GiftWorldBanner.ViewModel;
 using Zenterix.MessageBus;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdLog;
 
 namespace Zenterix.WatchFrame.GiftWorldBanner.Banner

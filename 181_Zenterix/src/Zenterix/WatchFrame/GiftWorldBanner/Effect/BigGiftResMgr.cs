@@ -6,7 +6,7 @@ using System.Text;
 using System.Windows.Media.Imaging;
 using Zenterix.Converter.Interface;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 
 namespace Zenterix.WatchFrame.GiftWorldBanner.Effect
 {

@@ -74,16 +74,16 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.Effect
         {
             try
             {
-                if (MsgBus.CenterInfo.Instance().bFilterVideoEffect)
+                if (global::MsgBus.CenterInfo.Instance().bFilterVideoEffect)
                 {
                     return;
                 }
-                if (!MsgBus.CenterInfo.Instance().bRoomFullScreen)
+                if (!global::MsgBus.CenterInfo.Instance().bRoomFullScreen)
                 {
                     return;
                 }
                 JceInputStream jso = new JceInputStream(vData.ToArray());
-                ZENTERIX.SendItemSubBroadcastPacket pack = new ZENTERIX.SendItemSubBroadcastPacket();
+                SendItemSubBroadcastPacket pack = new SendItemSubBroadcastPacket();
                 pack.ReadFrom(jso);
                 HandleBigGiftEffectNotice(pack);
             }
@@ -96,11 +96,11 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.Effect
         {
             try
             {
-                if (MsgBus.CenterInfo.Instance().bFilterVideoEffect)
+                if (global::MsgBus.CenterInfo.Instance().bFilterVideoEffect)
                 {
                     return;
                 }
-                if (!MsgBus.CenterInfo.Instance().bRoomFullScreen)
+                if (!global::MsgBus.CenterInfo.Instance().bRoomFullScreen)
                 {
                     return;
                 }
@@ -118,11 +118,11 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.Effect
         {
             try
             {
-                if (MsgBus.CenterInfo.Instance().bFilterVideoEffect)
+                if (global::MsgBus.CenterInfo.Instance().bFilterVideoEffect)
                 {
                     return;
                 }
-                if (!MsgBus.CenterInfo.Instance().bRoomFullScreen)
+                if (!global::MsgBus.CenterInfo.Instance().bRoomFullScreen)
                 {
                     return;
                 }
@@ -154,7 +154,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.Effect
                 if (1 == pack.tNobleInfo.iOpenFlag)
                 {
                     // 贵族全局特效，需要房间ID匹配
-                    if (pack.tNobleInfo.lPid != MsgBus.CenterInfo.Instance().lRoomPid)
+                    if (pack.tNobleInfo.lPid != global::MsgBus.CenterInfo.Instance().lRoomPid)
                     {
                         return;
                     }
@@ -164,7 +164,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.Effect
                     if (pack.tNobleInfo.iLevel == 1)
                     {
                         // 新开
-                        if (pack.tNobleInfo.lUid != MsgBus.CenterInfo.Instance().UserId(false).lUid)
+                        if (pack.tNobleInfo.lUid != global::MsgBus.CenterInfo.Instance().UserId(false).lUid)
                         {
                             // 只展示自己的新开
                             return;
@@ -172,7 +172,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.Effect
                     }
                     else
                     {
-                        if (pack.tNobleInfo.lPid != MsgBus.CenterInfo.Instance().lRoomPid)
+                        if (pack.tNobleInfo.lPid != global::MsgBus.CenterInfo.Instance().lRoomPid)
                         {
                             return;
                         }
@@ -212,7 +212,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.Effect
                 // Only attribute type 66 for the current room passes. The rank name is fixed here
                 // rather than read from the packet, and iMonths and bIsReNew keep their defaults.
                 if (null == notice || null == notice.tNobleInfo || null == notice.tNobleInfo.tLevel || 66 != notice.tNobleInfo.tLevel.iAttrType ||
-                    notice.tNobleInfo.lPid != MsgBus.CenterInfo.Instance().lRoomPid)
+                    notice.tNobleInfo.lPid != global::MsgBus.CenterInfo.Instance().lRoomPid)
                 {
                     return;
                 }
@@ -244,7 +244,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.Effect
             try
             {
                 bool bIsPriority = false;
-                if (MsgBus.CenterInfo.Instance().UserId(false).lUid == modelUid || 66 == model.NobleAttachType)
+                if (global::MsgBus.CenterInfo.Instance().UserId(false).lUid == modelUid || 66 == model.NobleAttachType)
                 {
                     bIsPriority = true;
                 }
@@ -349,7 +349,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.Effect
             }
         }
 
-        private void HandleBigGiftEffectNotice(ZENTERIX.SendItemSubBroadcastPacket pack)
+        private void HandleBigGiftEffectNotice(SendItemSubBroadcastPacket pack)
         {
             try
             {
@@ -436,7 +436,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.Effect
 
                                     // Same priority rule as rank banners.
                                     bool bIsPriority = false;
-                                    if (MsgBus.CenterInfo.Instance().UserId(false).lUid == lUserId || bIsGod)
+                                    if (global::MsgBus.CenterInfo.Instance().UserId(false).lUid == lUserId || bIsGod)
                                     {
                                         bIsPriority = true;
                                     }

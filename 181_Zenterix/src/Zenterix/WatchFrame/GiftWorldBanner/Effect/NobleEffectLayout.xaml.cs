@@ -9,7 +9,6 @@ using Zenterix.MessageBus.CmdLog;
 using System.Windows.Media;
 using Zenterix.MessageBus.CmdSetting;
 using Zenterix.Utility;
-using Zenterix.Utility.Env;
 using Zenterix.MessageBus;
 namespace Zenterix.WatchFrame.GiftWorldBanner.Effect
 {

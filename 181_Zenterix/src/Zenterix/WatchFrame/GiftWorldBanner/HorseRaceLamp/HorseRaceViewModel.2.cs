@@ -10,7 +10,6 @@ using System.Windows;
 using Zenterix.Utility;
 using ZENTERIX;
 using GalaSoft.MvvmLight.Threading;
-using Zenterix.MessageBus.CmdMail;
 using Zenterix.WatchFrame.GiftWorldBanner.Model;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdSetting;

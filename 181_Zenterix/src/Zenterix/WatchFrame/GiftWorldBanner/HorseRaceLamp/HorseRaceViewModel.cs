@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Collections.Generic;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdLog;
 using System.Linq;
 using Zenterix.WatchFrame.GiftWorldBanner.Model;
@@ -125,7 +125,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.HorseRaceLamp
             }
         }
 
-        public void AddOpenOrRenewGuardModel(ZENTERIX.GuardianPresenterInfoNotice pack)
+        public void AddOpenOrRenewGuardModel(GuardianPresenterInfoNotice pack)
         {
             try
             {
@@ -172,7 +172,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.HorseRaceLamp
             }
         }
 
-        public void AddVipEnterModel(ZENTERIX.VipEnterBanner pack)
+        public void AddVipEnterModel(VipEnterBanner pack)
         {
             try
             {
@@ -271,7 +271,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.HorseRaceLamp
                 bool isMySelf = false;
                 // If the user lookup throws, the catch below swallows it and the entry is never
                 // queued.
-                if (MsgBus.CenterInfo.Instance().UserId(false).lUid== modelUid)
+                if (global::MsgBus.CenterInfo.Instance().UserId(false).lUid== modelUid)
                 {
                     isMySelf = true;
                 }
@@ -644,14 +644,14 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.HorseRaceLamp
             {
                 // When video effects are filtered, the packet is not even decoded. Every broadcast
                 // handler below follows the same rule.
-                if(MsgBus.CenterInfo.Instance().bFilterVideoEffect)
+                if(global::MsgBus.CenterInfo.Instance().bFilterVideoEffect)
                 {
                     return;
                 }
                 // A malformed payload throws while decoding. The catch below drops that packet
                 // without any log.
                 Wup.Jce.JceInputStream jis = new Wup.Jce.JceInputStream(vData.ToArray());
-                ZENTERIX.VipEnterBanner pack = new ZENTERIX.VipEnterBanner();
+                VipEnterBanner pack = new VipEnterBanner();
                 pack.ReadFrom(jis);
 
                 AddVipEnterModel(pack);
@@ -665,7 +665,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.HorseRaceLamp
         {
             try
             {
-                if (MsgBus.CenterInfo.Instance().bFilterVideoEffect)
+                if (global::MsgBus.CenterInfo.Instance().bFilterVideoEffect)
                 {
                     return;
                 }
@@ -684,12 +684,12 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.HorseRaceLamp
         {
             try
             {
-                if (MsgBus.CenterInfo.Instance().bFilterVideoEffect)
+                if (global::MsgBus.CenterInfo.Instance().bFilterVideoEffect)
                 {
                     return;
                 }
                 Wup.Jce.JceInputStream jis = new Wup.Jce.JceInputStream(vData.ToArray());
-                ZENTERIX.GuardianPresenterInfoNotice pack = new ZENTERIX.GuardianPresenterInfoNotice();
+                GuardianPresenterInfoNotice pack = new GuardianPresenterInfoNotice();
                 pack.ReadFrom(jis);
 
                 AddOpenOrRenewGuardModel(pack);
@@ -704,7 +704,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.HorseRaceLamp
         {
             try
             {
-                if (MsgBus.CenterInfo.Instance().bFilterVideoEffect)
+                if (global::MsgBus.CenterInfo.Instance().bFilterVideoEffect)
                 {
                     return;
                 }
@@ -724,7 +724,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.HorseRaceLamp
         {
             try
             {
-                if (MsgBus.CenterInfo.Instance().bFilterVideoEffect)
+                if (global::MsgBus.CenterInfo.Instance().bFilterVideoEffect)
                 {
                     return;
                 }
@@ -743,12 +743,12 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.HorseRaceLamp
         {
             try
             {
-                if (MsgBus.CenterInfo.Instance().bFilterVideoEffect)
+                if (global::MsgBus.CenterInfo.Instance().bFilterVideoEffect)
                 {
                     return;
                 }
                 Wup.Jce.JceInputStream jis = new Wup.Jce.JceInputStream(vData.ToArray());
-                ZENTERIX.NewsTicker pack = new ZENTERIX.NewsTicker();
+                NewsTicker pack = new NewsTicker();
                 pack.ReadFrom(jis);
                 HandleGeneralTextHorseRaceNotify(pack);
             }
@@ -762,7 +762,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.HorseRaceLamp
         {
             try
             {
-                if (MsgBus.CenterInfo.Instance().bFilterVideoEffect)
+                if (global::MsgBus.CenterInfo.Instance().bFilterVideoEffect)
                 {
                     return;
                 }
@@ -859,7 +859,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.HorseRaceLamp
 
         private Typeface _typeface = new Typeface(new FontFamily("微软雅黑"), FontStyles.Normal, FontWeights.Normal, FontStretches.Normal);
 
-        public void HandleGeneralTextHorseRaceNotify(ZENTERIX.NewsTicker pack)
+        public void HandleGeneralTextHorseRaceNotify(NewsTicker pack)
         {
             try
             {

@@ -134,7 +134,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.HorseRaceLamp {
 				if(model.lPid == 0) {
 					return;
 				}
-				if(model.lPid == MsgBus.CenterInfo.Instance().lRoomPid) {
+				if(model.lPid == global::MsgBus.CenterInfo.Instance().lRoomPid) {
 					return;
 				}
 				// PlayVideo is posted before the log message and carries the model's tid, sid and

@@ -6,7 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Zenterix.MessageBus.CmdVideo;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.WatchFrame.GiftWorldBanner.HorseRaceLamp.Interface;
 using Zenterix.WatchFrame.GiftWorldBanner.Model;
 using Zenterix.WatchFrame.GiftWorldBanner.ViewModel;

@@ -62,7 +62,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.HorseRaceLamp {
 				if(pid <= 0) {
 					return false;
 				}
-				if(pid == MsgBus.CenterInfo.Instance().lRoomPid) {
+				if(pid == global::MsgBus.CenterInfo.Instance().lRoomPid) {
 					return false;
 				}
 				return true;

@@ -1,5 +1,5 @@
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.WatchFrame.GiftWorldBanner.Model;
 using System;
 using System.Collections.Generic;

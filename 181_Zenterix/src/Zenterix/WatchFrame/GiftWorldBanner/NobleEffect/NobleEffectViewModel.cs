@@ -2,7 +2,7 @@ using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdSetting;
 using Zenterix.MessageBus.Login;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.WatchFrame.GiftWorldBanner.Model;
 using System;
 using System.Collections.Generic;

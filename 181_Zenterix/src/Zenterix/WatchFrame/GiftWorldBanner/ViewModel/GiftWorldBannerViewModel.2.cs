@@ -5,7 +5,7 @@ using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdMsg;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.Utility.DebugInfo;
 using Zenterix.WatchFrame.GiftWorldBanner.Banner;
 using Zenterix.WatchFrame.GiftWorldBanner.Banner.Func;

@@ -5,7 +5,7 @@ using System.Threading;
 using Wup.Jce;
 using Zenterix.MessageBus.CmdLog;
 using System.IO;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using System.Linq;
 using System.Xml.Linq;
 using GalaSoft.MvvmLight.Command;
@@ -14,9 +14,7 @@ using System.Windows.Media.Imaging;
 using Zenterix.WatchFrame.GiftWorldBanner.Banner;
 using Zenterix.WatchFrame.GiftWorldBanner.Banner.Func;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.Converter.Common.DataStruct.Property;
 using Zenterix.Converter.Interface;
-using Zenterix.Converter.Common.DataStruct;
 using Zenterix.WatchFrame.GiftWorldBanner.Resources;
 using GalaSoft.MvvmLight.Threading;
 using Wup;
@@ -175,7 +173,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.ViewModel
         {
             try
             {
-                if (MsgBus.CenterInfo.Instance().bFilterVideoEffect)
+                if (global::MsgBus.CenterInfo.Instance().bFilterVideoEffect)
                 {
                     return;
                 }
@@ -194,13 +192,13 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.ViewModel
         {
             try
             {
-                if (MsgBus.CenterInfo.Instance().bFilterVideoEffect)
+                if (global::MsgBus.CenterInfo.Instance().bFilterVideoEffect)
                 {
                     return;
                 }
 
                 var jis = new JceInputStream(vData.ToArray());
-                ZENTERIX.BannerNotice resq = new ZENTERIX.BannerNotice();
+                BannerNotice resq = new BannerNotice();
                 resq.ReadFrom(jis);
 
                 AddActiveBannerData(resq);
@@ -285,7 +283,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.ViewModel
                         // incoming packet and rises for each queued banner with the same prop,
                         // sender, presenter and count. Only matches not already upgraded are
                         // collected for removal.
-                        if (bIsPropUpdate && Zenterix.MsgBus.CenterInfo.Instance().iUpdatePropBannerWaitNum > 0)
+                        if (bIsPropUpdate && Zenterix.MsgBus.CenterInfo.Instance.iUpdatePropBannerWaitNum > 0)
                         {
                             //找到已被插入的道具，缩减横幅数据
                             for (int i = 0; i < vWaitBanner.Count; ++i)
@@ -315,7 +313,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.ViewModel
                             // Example: wait num 2 with two matching plain banners queued gives
                             // updateCount 3 > 2. Both are removed, and the new one is queued only
                             // if it is an upgrade. The 200 cap is not checked on this path.
-                            if (updateCount > Zenterix.MsgBus.CenterInfo.Instance().iUpdatePropBannerWaitNum
+                            if (updateCount > Zenterix.MsgBus.CenterInfo.Instance.iUpdatePropBannerWaitNum
                                 && removeList.Count > 0)
                             {
                                 bIsAdd = pack.iUpgradeLevel > 0;
@@ -392,7 +390,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.ViewModel
         }
 
         //添加互动活动横幅数据
-        private void AddActiveBannerData(ZENTERIX.BannerNotice pack)
+        private void AddActiveBannerData(BannerNotice pack)
         {
             try
             {
@@ -701,7 +699,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.ViewModel
 
                 lLastReqTime = DateTime.Now.Ticks;
                 var st = new ZENTERIX.BannerResourceListReq();
-                st.tUserId = Zenterix.MsgBus.CenterInfo.Instance().UserId(false);
+                st.tUserId = Zenterix.MsgBus.CenterInfo.Instance.UserId(false);
                 st.iTerminalType = 6;
 
                 var task = new TafReq();

@@ -10,8 +10,7 @@ using SevenZip;
 using System.Threading;
 using System.Windows.Media.Imaging;
 using Zenterix.Converter.Interface;
-using Zenterix.Converter.Entity.WorldBroadcast;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdLog;
 
 namespace Zenterix.WatchFrame.GiftWorldBanner.Banner.Func
