@@ -7,7 +7,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.Model
     /// Display data for a noble notice. The DataType default is not set in the constructor, unlike
     /// the other models.
     /// </summary>
-    public class NobleModel
+    public partial class NobleModel
     {
         /// <summary>
         /// 类型 1为贵族
@@ -34,7 +34,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.Model
     /// <summary>
     /// Display data for a guard notice. DataType is always 2, set in the constructor.
     /// </summary>
-    public class GuardModel
+    public partial class GuardModel
     {
         /// <summary>
         /// 类型 2为守护
@@ -63,7 +63,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.Model
     /// <summary>
     /// Display data for a noble entering the room. DataType is always 4.
     /// </summary>
-    public class NobleEnterModel
+    public partial class NobleEnterModel
     {
         /// <summary>
         /// 类型 4为贵族进入
