@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using Zenterix.NavContainer.ViewModel;
-using Zenterix.MessageBus.CommImpl;
 using ZENTERIX;
 
 namespace Zenterix.NavContainer

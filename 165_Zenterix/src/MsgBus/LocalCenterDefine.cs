@@ -39,6 +39,9 @@ namespace MsgBus
 		DEF_LOCAL_CENTER_NOTIFY_FULL_SCREEN = kNotifyFullScreen,
 		NOTIFY_ROOM_CHANGED = kNotifyRoomChanged,
 		NOTIFY_NO_LIVEING_INFO = kNotifyNoLiving,
-		CENTER_NOLIVING_INFO = kNotifyNoLiving
+		CENTER_NOLIVING_INFO = kNotifyNoLiving,
+		// The navigation pane's (025) names.
+		CENTER_NAV_ROOM_CHANGE = kNotifyRoomChanged,
+		NOTIFY_CHANGED_ROOM = kNotifyRoomChanged
 	}
 }

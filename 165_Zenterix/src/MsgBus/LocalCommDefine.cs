@@ -71,6 +71,8 @@ namespace MsgBus
 		// The live info container (162): its recharge button, the answer 929 to a subscribe, and its watch-banned notice.
 		LCD_M_SHOWRECHARGE = kOpenRechargeWin,
 		LCMD_LOCAL_COMM_FORBID_LOGIN = LCID_AppId_Errno,
-		LIVEINFO_SELFNOTICE = kCommActivity
+		LIVEINFO_SELFNOTICE = kCommActivity,
+		// The navigation pane (025) posts its page switch under this name.
+		ACTIVITY = kCommActivity
 	}
 }

@@ -4,7 +4,6 @@ using Zenterix.NavContainer.ViewModel;
 using Zenterix.NavContainer;
 using System.Collections.ObjectModel;
 using Zenterix.NavContainer.NavCfg;
-using Zenterix.NavContainer.Utils;
 
 namespace Zenterix.NavContainer.ViewModel
 {

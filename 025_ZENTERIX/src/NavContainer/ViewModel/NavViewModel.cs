@@ -5,9 +5,7 @@ using System.Collections.Generic;
 using System.Windows;
 using Zenterix.NavContainer.ViewModel;
 using Zenterix.NavContainer.Ui;
-using Zenterix.NavContainer.Utils;
 using Zenterix.NavContainer.NavCfg;
-using Zenterix.MessageBus.NetImpl;
 
 namespace Zenterix.NavContainer.ViewModel
 {
@@ -16,7 +14,7 @@ namespace Zenterix.NavContainer.ViewModel
     /// Instance(). It keeps the highlighted game id in sync with the live room and exposes the
     /// navigation commands.
     /// </summary>
-    public class NavViewModel: GalaSoft.MvvmLight.ViewModelBase
+    public partial class NavViewModel: GalaSoft.MvvmLight.ViewModelBase
     {
         /// <summary>
         /// 推荐页按钮
@@ -74,7 +72,7 @@ namespace Zenterix.NavContainer.ViewModel
         public NavViewModel()
         {
             //初始化当前游戏id
-            this.iCurGameId = MsgBus.CenterInfo.Instance().iCurLiveGameId;
+            this.iCurGameId = global::MsgBus.CenterInfo.Instance().iCurLiveGameId;
 
             //设置事件
             _initAction();
@@ -88,19 +86,19 @@ namespace Zenterix.NavContainer.ViewModel
         void _initAction()
         {
             // Keeps the highlight in step whenever the live game id changes elsewhere.
-            MsgBus.CenterInfo.Instance().ActUpateLiveGameId += () =>
+            global::MsgBus.CenterInfo.Instance().ActUpateLiveGameId += () =>
             {
                 try
                 {
-                    iCurGameId = MsgBus.CenterInfo.Instance().iCurLiveGameId;
+                    iCurGameId = global::MsgBus.CenterInfo.Instance().iCurLiveGameId;
                 }
                 catch
                 { }
             };
 
-            MsgBus.CenterInfo.Instance().Register(MsgBus.LocalCenterDefine.CENTER_NAV_ROOM_CHANGE, (o) =>
+            global::MsgBus.CenterInfo.Instance().Register(global::MsgBus.LocalCenterDefine.CENTER_NAV_ROOM_CHANGE, (o) =>
             {
-                var m = o as MsgBus.LocalCenter.NotifyRoomChanged;
+                var m = o as global::MsgBus.LocalCenter.NotifyRoomChanged;
                 // This tests o rather than m, so a non-null payload of another type makes m null
                 // and the bAnchor read below throws.
                 if(o == null)
@@ -115,7 +113,7 @@ namespace Zenterix.NavContainer.ViewModel
 
                 if(m.bEnter == true)// 进入房间直接使用信息的 游戏ID
                 {
-                    this.iCurGameId = MsgBus.CenterInfo.Instance().iRoomGameID;
+                    this.iCurGameId = global::MsgBus.CenterInfo.Instance().iRoomGameID;
                     // A room game id of 0 becomes -999, presumably so that no list item stays
                     // highlighted, because 0 is also used for class entries.
                     if(this.iCurGameId == 0)
@@ -319,7 +317,7 @@ namespace Zenterix.NavContainer.ViewModel
                 return _homePageCommand ?? (_homePageCommand = new GalaSoft.MvvmLight.Command.RelayCommand(
                     () =>
                     {
-                        MsgBus.CenterInfo.Instance().CommHomePage();
+                        global::MsgBus.CenterInfo.Instance().CommHomePage();
                         //打点
                         MessageBus.CommImpl.Impl.PostMessage(new MessageBus.CmdReport.ClickEvent() { sEventKey = "Audience/LeftColumn/Homepage" });
                     }
@@ -336,7 +334,7 @@ namespace Zenterix.NavContainer.ViewModel
             {
                 return _livePageCommand ?? (_livePageCommand = new RelayCommand(() =>
                 {
-                    MsgBus.CenterInfo.Instance().CommLives(0, "全部直播");
+                    global::MsgBus.CenterInfo.Instance().CommLives(0, "全部直播");
 
                     //打点
                     MessageBus.CommImpl.Impl.PostMessage(new MessageBus.CmdReport.ClickEvent() { sEventKey = "Audience/LeftColumn/AllLive" });
@@ -354,7 +352,7 @@ namespace Zenterix.NavContainer.ViewModel
             {
                 return _competitionPageCommand ?? (_competitionPageCommand = new RelayCommand(() =>
                 {
-                    MsgBus.CenterInfo.Instance().CommMatch();
+                    global::MsgBus.CenterInfo.Instance().CommMatch();
 
                     //打点
                     MessageBus.CommImpl.Impl.PostMessage(new MessageBus.CmdReport.ClickEvent() { sEventKey = "Audience/LeftColumn/Match" });
@@ -388,7 +386,7 @@ namespace Zenterix.NavContainer.ViewModel
                     // name instead of a game's live list.
                     if(item.iGameId == 0)
                     {
-                        MsgBus.CenterInfo.Instance().CommClass(item.sClassName);
+                        global::MsgBus.CenterInfo.Instance().CommClass(item.sClassName);
                         if (_vReportClassAllTagString.ContainsKey(item.sClassName))
                         {
                             string _clickTag = String.Format("Audience/LeftColumn/{0}", _vReportClassAllTagString[item.sClassName]);
@@ -397,7 +395,7 @@ namespace Zenterix.NavContainer.ViewModel
                     }
                     else
                     {
-                        MsgBus.CenterInfo.Instance().CommLives(item.iGameId, item.sGameName);
+                        global::MsgBus.CenterInfo.Instance().CommLives(item.iGameId, item.sGameName);
 
                         if (_dictId2ClickInfo.ContainsKey(item.iGameId))
                         {
@@ -418,7 +416,7 @@ namespace Zenterix.NavContainer.ViewModel
             {
                 return _classPageCommand ?? (_classPageCommand = new RelayCommand(() =>
                 {
-                    MsgBus.CenterInfo.Instance().CommClass("");
+                    global::MsgBus.CenterInfo.Instance().CommClass("");
 
                     //打点
                     MessageBus.CommImpl.Impl.PostMessage(new MessageBus.CmdReport.ReportEvent() { sEventKey = "Show/Audience/AllCategoriesPage" });
@@ -448,7 +446,7 @@ namespace Zenterix.NavContainer.ViewModel
                         {
                             return;
                         }
-                        MsgBus.CenterInfo.Instance().CommClass(game.sClassName);
+                        global::MsgBus.CenterInfo.Instance().CommClass(game.sClassName);
                         if (_vReportClassAllTagString.ContainsKey(game.sClassName))
                         {
                             string _clickTag = String.Format("Audience/LeftColumn/{0}", _vReportClassAllTagString[game.sClassName]);

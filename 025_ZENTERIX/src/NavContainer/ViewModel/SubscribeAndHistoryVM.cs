@@ -5,15 +5,10 @@ using GalaSoft.MvvmLight.Threading;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdLogin;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.Login;
-using Zenterix.MessageBus.NetImpl;
-using Zenterix.Converter.Utility;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows.Media.Imaging;
-using Impl = Zenterix.MessageBus.CommImpl.Impl;
-using NetImpl = Zenterix.MessageBus.NetImpl.Impl;
 using Zenterix.MessageBus.CmdPage;
 using System.Windows;
 using Zenterix.MessageBus.CmdReport;
@@ -28,6 +23,8 @@ namespace Zenterix.NavContainer.ViewModel
     /// </summary>
     public class SubscribeAndHistoryVM: ViewModelBase
     {
+        static Zenterix.MessageBus.CommImpl Impl => Zenterix.MessageBus.CommImpl.Impl;
+        static Zenterix.MessageBus.NetImpl NetImpl => Zenterix.MessageBus.NetImpl.Impl;
         /// <summary>
         /// Expanded state of the follow section; most refresh paths do nothing while this is false,
         /// and the finalizer writes it back to NavViewSetting.
@@ -127,7 +124,7 @@ namespace Zenterix.NavContainer.ViewModel
 
 
                 //事件
-                MsgBus.CenterInfo.Instance().ActUpateLiveGameId += ActUpateLiveGameId;
+                global::MsgBus.CenterInfo.Instance().ActUpateLiveGameId += ActUpateLiveGameId;
 
 
 
@@ -137,7 +134,7 @@ namespace Zenterix.NavContainer.ViewModel
                 livingAminTimer.Interval = 70;
                 livingAminTimer.Elapsed += LivingAminTimer_Elapsed;
                 //关注列表更新事件
-                MsgBus.CenterInfo.Instance().ActUpdateSubscribe += delegate(bool b)
+                global::MsgBus.CenterInfo.Instance().ActUpdateSubscribe += delegate(bool b)
                     {
                         try
                         {
@@ -162,9 +159,9 @@ namespace Zenterix.NavContainer.ViewModel
         /// </summary>
         private void InitAction()
         {
-            MsgBus.CenterInfo.Instance().Register(MsgBus.LocalCenterDefine.NOTIFY_CHANGED_ROOM, delegate(object o)
+            global::MsgBus.CenterInfo.Instance().Register(global::MsgBus.LocalCenterDefine.NOTIFY_CHANGED_ROOM, delegate(object o)
             {
-                MsgBus.LocalCenter.NotifyRoomChanged tagMsg = o as MsgBus.LocalCenter.NotifyRoomChanged;
+                global::MsgBus.LocalCenter.NotifyRoomChanged tagMsg = o as global::MsgBus.LocalCenter.NotifyRoomChanged;
                 // The null check is on o, not tagMsg, so a message of another type would reach
                 // tagMsg.bAnchor.
                 if (o == null) return;
@@ -178,7 +175,7 @@ namespace Zenterix.NavContainer.ViewModel
                     {
                         foreach (SubcribeInfoItem sitem in vSubcribeItemList)
                         {
-                            sitem.bIsChecked = sitem.lPid == MsgBus.CenterInfo.Instance().lRoomPid;
+                            sitem.bIsChecked = sitem.lPid == global::MsgBus.CenterInfo.Instance().lRoomPid;
                         }
                     });
                 }
@@ -274,7 +271,7 @@ namespace Zenterix.NavContainer.ViewModel
                     {
                         try
                         {
-                            MsgBus.CenterInfo.Instance().ShowLoginWnd();
+                            global::MsgBus.CenterInfo.Instance().ShowLoginWnd();
                             Zenterix.MessageBus.CommImpl.Impl.PostMessage(new Zenterix.MessageBus.CmdReport.ClickEvent() { sEventKey = "Audience/LeftColumn/Subscribe/Login" });
                         }
                         catch { }
@@ -321,7 +318,7 @@ namespace Zenterix.NavContainer.ViewModel
                         }
                         else
                         {
-                            MsgBus.CenterInfo.Instance().SwitchRoom(item.lPid, item.lTid, item.lSid,"");
+                            global::MsgBus.CenterInfo.Instance().SwitchRoom(item.lPid, item.lTid, item.lSid,"");
                             Zenterix.MessageBus.CommImpl.Impl.PostMessage(new ClickEvent() { sEventKey = "Audience/LeftColumn/Subscribe/Anchor" });
                         }
 
@@ -334,8 +331,8 @@ namespace Zenterix.NavContainer.ViewModel
         {
             try
             {
-                MsgBus.LocalComm.CommActivity act = new MsgBus.LocalComm.CommActivity() { iActivityType = MsgBus.LocalComm.CommActivity.ActivityType.SELECT_MY_SUB_LIST };
-                MsgBus.LocalCommImpl.Instance().PostMessage(MsgBus.LocalCommDefine.ACTIVITY, act);
+                global::MsgBus.LocalComm.CommActivity act = new global::MsgBus.LocalComm.CommActivity() { iActivityType = global::MsgBus.LocalComm.CommActivity.ActivityType.SELECT_MY_SUB_LIST };
+                global::MsgBus.LocalCommImpl.Instance().PostMessage(global::MsgBus.LocalCommDefine.ACTIVITY, act);
                 // -999 sets iCurGameId away from any shown game entry.
                 NavViewModel.Instance().iCurGameId = -999;
                 Zenterix.MessageBus.CommImpl.Impl.PostMessage(new ClickEvent() { sEventKey = "Audience/LeftColumn/Subscribe/AllSubscribe" });

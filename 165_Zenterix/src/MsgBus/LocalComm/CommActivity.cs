@@ -30,7 +30,9 @@ namespace MsgBus.LocalComm
             // The subscribe page's (063) name for it.
             CAT_SUBSCRIBE = kActivityGoPageSubscribe,
             // The live info container (162) sends a super-black (watch banned) room here.
-            ACTIVITY_WATCH_BANNED = kActivityGoPageFreeze
+            ACTIVITY_WATCH_BANNED = kActivityGoPageFreeze,
+            // The navigation pane (025) opens the whole subscription list under this name.
+            SELECT_MY_SUB_LIST = kActivityGoPageSubscribe
         }
         public ActivityType iActivityType { get; set; }
 

@@ -6,7 +6,6 @@ using System.Windows.Media.Animation;
 using Zenterix.MessageBus.CmdReport;
 using Zenterix.ViewFrame.NavView.ViewModel;
 using Zenterix.MessageBus.CmdLogin;
-using Zenterix.MessageBus.CommImpl;
 
 
 namespace Zenterix.ViewFrame.NavView

@@ -49,7 +49,10 @@ namespace Zenterix.MessageBus.CmdLogin
             LOGGINGOUT = kLoginTypeOut,
             // The information pane's (099) names.
             Login = kLoginTypeSuccessed,
-            LogOut = kLoginTypeOut
+            LogOut = kLoginTypeOut,
+            // The navigation pane's (025) names.
+            LOGIN_NOTICE_ACCOUNT_LOGIN = kLoginTypeSuccessed,
+            LOGIN_NOTICE_ACCOUNT_LOGOUT = kLoginTypeOut
         }
 
         /// <summary>

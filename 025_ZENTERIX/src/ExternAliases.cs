@@ -1,0 +1,3 @@
+extern alias mi;
+
+global using ImageLoadWorker = mi::Zenterix.Converter.Utility.ImageLoadWorker;
