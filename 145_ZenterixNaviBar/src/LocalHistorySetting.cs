@@ -6,7 +6,6 @@ namespace Zenterix.NaviBar
     using System.Runtime.CompilerServices;
     using Zenterix.NaviBar.LocalProtocal;
     using Wup.Jce;
-    using Wup.Jce.Utils;
 
     /// <summary>
     /// Persisted history and personal-page panel state, stored under Application /

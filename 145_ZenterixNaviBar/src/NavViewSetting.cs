@@ -6,7 +6,6 @@ namespace Zenterix.NaviBar
     using System.Runtime.CompilerServices;
     using Zenterix.NaviBar.LocalProtocal;
     using Wup.Jce;
-    using Wup.Jce.Utils;
 
     /// <summary>
     /// Persisted navigation settings: the category config, its checksum string and the subscription

@@ -1,9 +1,7 @@
 namespace Zenterix.NaviBar
 {
-    using BelvaTra.ClientResource;
     using BelvaTra.Report;
     using BelvaTra.UILibrary.UI;
-    using BelvaTra.Utility;
     using Zenterix.MsgBus;
     using Zenterix.NaviBar.LocalProtocal;
     using Zenterix.NaviBar.Model;

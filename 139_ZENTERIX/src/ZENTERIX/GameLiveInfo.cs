@@ -112,6 +112,9 @@ namespace ZENTERIX
             set { _iStartTime = value; }
         }
 
+        // The navigation bar (145) shows when an offline room last ended; tag 13 follows iStartTime.
+        public int iEndTime { get; set; }
+
         public override void WriteTo(JceOutputStream _os)
         {
             _os.Write(lUid, 0);
@@ -127,6 +130,7 @@ namespace ZENTERIX
             _os.Write(iGameType, 10);
             _os.Write(iSourceType, 11);
             _os.Write(iStartTime, 12);
+            _os.Write(iEndTime, 13);
         }
 
         public override void ReadFrom(JceInputStream _is)
@@ -144,6 +148,7 @@ namespace ZENTERIX
             iGameType = _is.Read(iGameType, 10, false);
             iSourceType = _is.Read(iSourceType, 11, false);
             iStartTime = _is.Read(iStartTime, 12, false);
+            iEndTime = _is.Read(iEndTime, 13, false);
         }
 
         public override void Display(StringBuilder _os, int _level)
@@ -162,6 +167,7 @@ namespace ZENTERIX
             _ds.Display(iGameType, "iGameType");
             _ds.Display(iSourceType, "iSourceType");
             _ds.Display(iStartTime, "iStartTime");
+            _ds.Display(iEndTime, "iEndTime");
         }
     }
 }

@@ -1,14 +1,11 @@
 using BelvaTra.UILibrary.Helper;
 using System.Collections.ObjectModel;
-using Zenterix.Taf;
 using System.Collections.Generic;
 using BelvaTra.UILibrary.UI;
 using System.Xml.Serialization;
 using Zenterix.MsgBus;
 using Zenterix.MsgBus.NetProxy;
-using Zenterix.MsgBus.Constant;
 using Zenterix.MsgBus.Model;
-using BelvaTra.NetServer.NetForCloudGame;
 using Zenterix.NaviBar.LocalProtocal;
 using System;
 using Wup.Jce;

@@ -1,11 +1,8 @@
 namespace Zenterix.NaviBar.Views
 {
-    using BelvaTra.ClientResource;
     using BelvaTra.Report;
-    using BelvaTra.Utility;
     using Zenterix.MsgBus;
     using Zenterix.NaviBar.LocalProtocal;
-    using Zenterix.NaviBar.Properties;
     using Zenterix.NaviBar.ViewModel;
     using System;
     using System.Diagnostics.CodeAnalysis;

@@ -1,7 +1,6 @@
 namespace Zenterix.NaviBar.Views
 {
     using BelvaTra.Report;
-    using BelvaTra.Utility;
     using Zenterix.MsgBus;
     using Zenterix.NaviBar.UI;
     using Zenterix.NaviBar.ViewModel;

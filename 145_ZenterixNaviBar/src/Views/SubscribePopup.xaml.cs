@@ -1,7 +1,6 @@
 namespace Zenterix.NaviBar.Views
 {
     using BelvaTra;
-    using BelvaTra.Utility;
     using Zenterix.MsgBus;
     using Zenterix.NaviBar.ViewModel;
     using System;

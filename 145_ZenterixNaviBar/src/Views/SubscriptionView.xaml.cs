@@ -2,7 +2,6 @@ namespace Zenterix.NaviBar.Views
 {
     using BelvaTra;
     using BelvaTra.Report;
-    using BelvaTra.Utility;
     using Zenterix.MsgBus;
     using Zenterix.NaviBar.ViewModel;
     using System;

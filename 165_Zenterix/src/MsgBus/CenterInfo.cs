@@ -95,7 +95,7 @@ namespace MsgBus
             sCurrentAnchorVersion = "";
         }
 
-        public Action<bool> ActUpdateSubscribe { get; set; }
+        public SubscribeAction ActUpdateSubscribe { get; set; }
         public Action<ZENTERIX.MessageNotice> ActInsertMySelfMsg { get; set; }
 
         public Func<OTPInfo> FuncGetOTP { get; set; }

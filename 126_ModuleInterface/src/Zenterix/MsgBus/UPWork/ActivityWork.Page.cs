@@ -11,6 +11,8 @@ namespace Zenterix.MsgBus.UPWork
             Anchor,
             LiveInCustom,
             LiveOutCustom,
+            // The navigation bar (145) enters the subscription (double-cycle) tab by it; numbered after the others.
+            UP_RoomTab_CycleActivity,
         }
 
         public UPType eActivity { get; set; }

@@ -6,5 +6,7 @@ namespace Zenterix.MsgBus.UPWork{
         Lives,      // 我的直播
         Room,       // 直播间维护
         TitleTab_Room = Room,
+        // The navigation bar's (145) "view all" subscriptions tab; numbered after the others.
+        SUBSCRIBE_SUB_TAB,
     }
 }
