@@ -46,6 +46,9 @@ namespace MsgBus
 		LocalEnterRoomChanged = kNotifyRoomChanged,
 		// The names the watch container (177) posts and registers it under.
 		FULLSCREEN = kNotifyFullScreen,
-		LocalCenterFullScreen = kNotifyFullScreen
+		LocalCenterFullScreen = kNotifyFullScreen,
+		// The navigation pane's (025) names.
+		CENTER_NAV_ROOM_CHANGE = kNotifyRoomChanged,
+		NOTIFY_CHANGED_ROOM = kNotifyRoomChanged
 	}
 }
