@@ -39,6 +39,12 @@ namespace Zenterix.WatchFrame.GiftWorldBanner
             return _bannerLayout;
         }
 
+        // The watch frame (178) loads this pane by reflection and calls CreateView().
+        public static BannerLayout CreateView()
+        {
+            return BannerInstance();
+        }
+
         /// <summary>
         /// One BannerLayout instance is shared, and a WPF element can have only one parent. So it
         /// is detached from its old Grid before being added to the new one. If the old parent is

@@ -293,7 +293,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner
                     // The free channel is checked before an item is taken from the view model.
                     // When both channels are busy, the queued item stays where it is for a later
                     // Completed handler to pick up.
-                    GiftWorldBannerModel model = GiftWorldBannerViewModel.Instance().GetOneGiftWorldBannerData();
+                    GiftWorldBannerModel model = GiftWorldBannerViewModel.Instance().GetOneGiftWorldBannerData() as GiftWorldBannerModel;
                     if (model == null)
                     {
                         return;

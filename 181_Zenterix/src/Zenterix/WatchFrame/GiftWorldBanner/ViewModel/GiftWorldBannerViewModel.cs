@@ -19,6 +19,7 @@ using Zenterix.WatchFrame.GiftWorldBanner.Resources;
 using GalaSoft.MvvmLight.Threading;
 using Wup;
 using Zenterix.MsgBus;
+using TafReq = Zenterix.MessageBus.CmdNet.TafReq;
 namespace Zenterix.WatchFrame.GiftWorldBanner.ViewModel
 {
     /// <summary>
@@ -41,7 +42,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.ViewModel
     /// One queued gift banner built from a broadcast packet. bUpdateState marks an upgraded
     /// instance.
     /// </summary>
-    public class GiftWorldBannerModel
+    public partial class GiftWorldBannerModel
     {
         public GiftWorldBannerModel()
         {
@@ -60,7 +61,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.ViewModel
         public ZENTERIX.NobleLevelInfo tNobleLevel { set; get; }
     }
 
-    public class GiftWorldBannerViewModel : ViewModelBase
+    public partial class GiftWorldBannerViewModel : ViewModelBase
     {
         /// <summary>
         /// A noble attribute type equal to this selects the god-tier configs, images and packages.
@@ -372,11 +373,11 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.ViewModel
 
                 if (bIsGod)
                 {
-                    packageMd5 = PropertyImpl.GetPropertyPackageMd5ById(kPackageTypeGod, pack.iItemType);
+                    packageMd5 = PropertyImpl.GetPropertyPackageMd5ById((int)kPackageTypeGod, pack.iItemType);
                 }
                 if (string.IsNullOrEmpty(packageMd5))
                 {
-                    packageMd5 = PropertyImpl.GetPropertyPackageMd5ById(kPackageTypeNormal, pack.iItemType);
+                    packageMd5 = PropertyImpl.GetPropertyPackageMd5ById((int)kPackageTypeNormal, pack.iItemType);
                 }
 
                 var cmd = new TafLog(string.Format("iItemType={0},Sender={1},Pid:{2},iItemCount={3},iItemGroup={4},iJumpType={5},CanUpdate:{6},iUpgradeLevel={7},sSenderNick={8},sPresenterNick={9},bAdd:{10} ,res:{11}", pack.iItemType, pack.lSenderUid, pack.lPresenterUid, pack.iItemCount, pack.iItemGroup, pack.iJumpType, bIsPropUpdate, pack.iUpgradeLevel, pack.sSenderNick, pack.sPresenterNick, bIsAdd, packageMd5), false);

@@ -15,7 +15,7 @@ using Zenterix.MessageBus.CmdLog;
 
 namespace Zenterix.WatchFrame.GiftWorldBanner.Banner.Func
 {
-    class BannerResMgr
+    partial class BannerResMgr
     {
         #region 公共接口
 
