@@ -49,6 +49,9 @@ namespace MsgBus
 		LocalCenterFullScreen = kNotifyFullScreen,
 		// The navigation pane's (025) names.
 		CENTER_NAV_ROOM_CHANGE = kNotifyRoomChanged,
-		NOTIFY_CHANGED_ROOM = kNotifyRoomChanged
+		NOTIFY_CHANGED_ROOM = kNotifyRoomChanged,
+		// The anchor frame's (152) names: the anchor's room entered or left, and the engine's state.
+		LM_MEK_ROOM_CHANGED = kNotifyRoomChanged,
+		LM_MEK_ANCHOR_STATE = kAnchorEngineState
 	}
 }

@@ -78,6 +78,13 @@ namespace MsgBus
 		LCMD_LOCAL_COMM_FORBID_LOGIN = LCID_AppId_Errno,
 		LIVEINFO_SELFNOTICE = kCommActivity,
 		// The navigation pane (025) posts its page switch under this name.
-		ACTIVITY = kCommActivity
+		ACTIVITY = kCommActivity,
+		// The anchor frame (152): the anchor page entered and left, and the activity, jiaoyou room and anchor
+		// posts it makes when the presenter engine changes the live template.
+		LC_CMD_AnchorCreateRoom = kCommAnchor,
+		LC_CMD_ExitAnchor = kExitAnchor,
+		COMM_SIDE_ACTIVITY_CHANGE = kCommActivity,
+		COMM_SIDE_JIAOYOUIDINFO = kCommJiaoYouRoom,
+		COMM_SIDE_ANCHOR_CONFIG = kCommAnchor
 	}
 }

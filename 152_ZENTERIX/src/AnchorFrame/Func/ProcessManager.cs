@@ -1242,7 +1242,7 @@ namespace Zenterix.AnchorFrame.Func
             req2.vData = WupHelper.RespToBytes<ModuleInterface.ActionReq>(req).ToList();
 
             ProcessToCPlus send = new ProcessToCPlus();
-            send.iUri = (long)ProcessToCPlusTag.SEND_SDK_TO_SERVER;
+            send.iUri = (int)ProcessToCPlusTag.SEND_SDK_TO_SERVER;
             send.vData = WupHelper.RespToBytes<ModuleInterface.SDKService>(req2).ToList();
 
             Zenterix.MessageBus.CmdJiaoYou.SdkServiceOpReq cmd = new Zenterix.MessageBus.CmdJiaoYou.SdkServiceOpReq();

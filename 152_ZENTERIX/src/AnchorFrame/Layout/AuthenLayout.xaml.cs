@@ -3,6 +3,7 @@ using Zenterix.AnchorFrame.ViewModel;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdReport;
 using static Zenterix.MessageBus.CommImpl;
+using CommAgent = Zenterix.MessageBus.CommImpl;
 using GalaSoft.MvvmLight.Threading;
 using System.Runtime.InteropServices;
 using System.Windows;

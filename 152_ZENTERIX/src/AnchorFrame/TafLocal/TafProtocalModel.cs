@@ -10,6 +10,8 @@ namespace Zenterix.AnchorFrame.TafLocal
         PipeProtocol_TafPush = 3,
         PipeProtocol_ProcessToCPlus = 4,
         PipeProtocol_ProcessToCSharp = 5,
+        // Carried as an SDKService.iUri, where the engine reads an action request (159's AnchorVM sends 2 there).
+        PipeProtocol_WebsocketProtocal = (int)ModuleInterface.SDKServiceTag.ACTION_REQ,
     }
 
     /// <summary>
@@ -33,6 +35,7 @@ namespace Zenterix.AnchorFrame.TafLocal
         SDK_SERVICE_REQ         = 0x00000C,      // sdk服务请求（繁星SDK）
         UPDATE_EXPERIMENT_INFO  = 0x00000D,      //C++更新实验信息
         BUSINESS_CONFIG         = 0x00000E,      //业务配置信息
+        SEND_SDK_TO_SERVER      = SDK_SERVICE_REQ, // the SDKService requests the anchor frame relays
         /// <summary>
         /// 0xFFFFF (1048575) is one below CLIENT_BEGIN; new tags must stay below it.
         /// </summary>

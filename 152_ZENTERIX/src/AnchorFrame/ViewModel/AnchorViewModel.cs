@@ -27,6 +27,9 @@ using Zenterix.MessageBus.CmdJiaoYou;
 using MsgBus;
 using NetImpl = Zenterix.MessageBus.NetImpl;
 using TafReq = Zenterix.MessageBus.CmdNet.TafReq;
+using LocalCenter = MsgBus.LocalCenter;
+using LocalComm = MsgBus.LocalComm;
+using ELocalActivity = MsgBus.LocalComm.CommActivity.ActivityType;
 
 namespace Zenterix.AnchorFrame.ViewModel
 {

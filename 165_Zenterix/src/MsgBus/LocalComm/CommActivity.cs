@@ -32,7 +32,13 @@ namespace MsgBus.LocalComm
             // The live info container (162) sends a super-black (watch banned) room here.
             ACTIVITY_WATCH_BANNED = kActivityGoPageFreeze,
             // The navigation pane (025) opens the whole subscription list under this name.
-            SELECT_MY_SUB_LIST = kActivityGoPageSubscribe
+            SELECT_MY_SUB_LIST = kActivityGoPageSubscribe,
+            // The anchor frame's (152) names: the anchor page and the presenter's jiaoyou room (159's
+            // AnchorVM answers the engine exit there), entered or living.
+            AnchorLiving = kActivityGoAnchor,
+            JiaoYouLiving = kActivityGoJiaoYouPresenter,
+            EA_Anchor_Room = kActivityGoAnchor,
+            EA_Presenter_Room = kActivityGoJiaoYouPresenter
         }
         public ActivityType iActivityType { get; set; }
 

@@ -8,7 +8,7 @@ namespace Zenterix.MessageBus
     /// Dispatch hub: queues pushed messages and drains them on three dedicated endless threads
     /// (main, anchor, home page). It also forwards network calls to delegates set by the host.
     /// </summary>
-    public class NetImpl
+    public partial class NetImpl
     {
         #region 单件
 

@@ -60,7 +60,9 @@ namespace Zenterix.MessageBus.CmdNet
             // the network only, ReqMode_Async asks for no other handling.
             Retry = ReqMode_Default,
             ReqNoBlock = NetOnly,
-            ReqMode_Async = ReqMode_Default
+            ReqMode_Async = ReqMode_Default,
+            // The anchor frame's (152) update report; it asks for no other handling.
+            Normal = ReqMode_Default
         };
 
         /// <summary>
