@@ -195,11 +195,10 @@ namespace Zenterix.RootFrame
             {
                 foreach (var i in Assembly.LoadFile(Environment.CurrentDirectory + "\\Local\\Zenterix.AnchorFrame.dll").GetTypes())
                 {
-                    if (i.Name == "FrameImpl")
+                    // The anchor frame's page is a UserControl; a Page holds it.
+                    if (i.Name == "AnchorPage")
                     {
-                        MethodInfo method = i.GetMethod("CreateFrame");
-
-                        _anchorFrame = method.Invoke(null, null) as Page;
+                        _anchorFrame = new Page() { Content = Activator.CreateInstance(i) };
 
                         break;
                     }
