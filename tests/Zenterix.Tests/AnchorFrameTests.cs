@@ -86,7 +86,7 @@ namespace Zenterix.Tests
                 Receive(0x10000E, SdkActionRsp(5, WupHelper.RespToBytes(room).ToList()));
 
                 Assert.True(posted.TryTake(out var item, 5000));
-                MsgBus.LocalComm.JiaoYouRoom jiaoyou = (MsgBus.LocalComm.JiaoYouRoom)item.Value;
+                global::MsgBus.LocalComm.JiaoYouRoom jiaoyou = (global::MsgBus.LocalComm.JiaoYouRoom)item.Value;
                 Assert.True(jiaoyou.bAnchor);
                 Assert.False(jiaoyou.bLiving);
                 Assert.Equal(152002, jiaoyou.lTid);
@@ -118,7 +118,7 @@ namespace Zenterix.Tests
                 {
                     got.Add(obj);
                 }
-                Assert.Contains(got, o => o is MsgBus.LocalComm.CommActivity a && a.iActivityType == ActivityType.kActivityGoAnchor);
+                Assert.Contains(got, o => o is global::MsgBus.LocalComm.CommActivity a && a.iActivityType == ActivityType.kActivityGoAnchor);
                 Assert.Contains(got, o => o is Zenterix.MessageBus.CmdPage.Notice.AnchorLiving l && l.bAnchorLiving);
                 Assert.Equal(1, CenterInfo.Instance().iRoomSourceType);
             }
