@@ -284,6 +284,7 @@ namespace RalsaVel
         kSecVideoState, // 7 -- 视频播放器：视频状态
         kSecUserVolume, // 8 -- 视频播放器：回调用户音量
         kSecUpdateWndInfo, // 9 -- 视频播放器：设置窗口句柄和位置
+        kSecSpeakMode, // 10 -- 通话模式 (AudioInterface.setSpeakMode; no module of the code handles it)
     }
 
     // module --> taf, 具体事件下的子事件

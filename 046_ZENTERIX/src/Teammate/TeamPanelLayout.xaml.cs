@@ -7,8 +7,6 @@ using Zenterix;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdFans;
 using Zenterix.MessageBus.CmdLogin;
-using Zenterix.MessageBus.CmdPublic;
-using Zenterix.MessageBus.DataStruct.YYZ;
 using Zenterix.Teammate;
 using Zenterix.Teammate.ViewModel;
 

@@ -1,6 +1,4 @@
 using Zenterix.Component;
-using Zenterix.MessageBus.CmdPublic;
-using Zenterix.MessageBus.CmdYyzk;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -9,7 +7,6 @@ using System.Windows.Input;
 using Zenterix;
 using Zenterix.AudioModule.Interface;
 using Zenterix.Teammate;
-using Zenterix.Teammate.Models;
 using Zenterix.Teammate.ViewModel;
 using GalaSoft.MvvmLight.Threading;
 

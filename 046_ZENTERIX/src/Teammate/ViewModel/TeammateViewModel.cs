@@ -21,12 +21,11 @@ using Zenterix.Teammate.ViewModel.Model;
 using Zenterix.AudioModule.Interface;
 using RalsaVel;
 using ZENTERIX;
+using StreamInfo = RalsaVel.StreamInfo;
 using Zenterix.Teammate.LocalTaf;
 using Wup;
 using Zenterix.Teammate.Business;
 using System.Diagnostics;
-using Zenterix.MessageBus.CmdGlobal;
-using Zenterix.MessageBus.CmdShare;
 using System.Linq;
 
 namespace Zenterix.Teammate.ViewModel

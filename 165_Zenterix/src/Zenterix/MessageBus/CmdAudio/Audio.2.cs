@@ -11,7 +11,9 @@ namespace Zenterix.MessageBus.CmdAudio
 		AudioPlayer,
 		NomalTypeVideo,
 		ROOM_TYPE,
-		HYMEDIA_UNKNOW
+		HYMEDIA_UNKNOW,
+		// 046's team room (TeammateViewModel.iRoomAudioType); the code gives no value.
+		Taf,
 	}
 
 	public enum PlayStatusEventItem

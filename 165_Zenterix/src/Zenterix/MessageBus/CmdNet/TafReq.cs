@@ -60,7 +60,11 @@ namespace Zenterix.MessageBus.CmdNet
             // the network only, ReqMode_Async asks for no other handling.
             Retry = ReqMode_Default,
             ReqNoBlock = NetOnly,
-            ReqMode_Async = ReqMode_Default
+            ReqMode_Async = ReqMode_Default,
+            // The team room's (046) names; it asks for no other handling.
+            ONLINE_REQ = ReqMode_Default,
+            E_REQ_RSP = ReqMode_Default,
+            IGNORE_PROBLEM_SERVER = ReqMode_Default,
         };
 
         /// <summary>
