@@ -1,3 +1,4 @@
+extern alias audiomodule;
 extern alias teammate;
 
 using System;
@@ -6,162 +7,91 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading;
 using Wup;
-using Wup.Jce;
 using Xunit;
-using Zenterix.AudioModule.Interface;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdAudio;
-using Zenterix.MessageBus.CmdNet;
-using MABrocastToRoomReq = teammate::ZENTERIX.MABrocastToRoomReq;
-using MAModifyRoomReq = teammate::ZENTERIX.MAModifyRoomReq;
-using MARoomState = teammate::ZENTERIX.MARoomState;
-using MARoomStateSyncNotice = teammate::ZENTERIX.MARoomStateSyncNotice;
-using MARoomUser = teammate::ZENTERIX.MARoomUser;
-using MATag = teammate::ZENTERIX.MATag;
-using MaixuUser = teammate::TafExtern.RoomExternDataMaixuUser;
-using MaixuUserList = teammate::TafExtern.RoomExternDataMaixuUserList;
-using RoomExternDataUri_const = teammate::TeamExtern.RoomExternDataUri_const;
-using RoomMember = teammate::Zenterix.Teammate.ViewModel.Model.RoomMember;
-using TafExternItem = teammate::TeamExtern.TafExtern;
-using TafExternList = teammate::TeamExtern.TafExternList;
-using TafLeaveMaixu = teammate::TeamExtern.TafLeaveMaixu;
-using TafReqToMaixu = teammate::TeamExtern.TafReqToMaixu;
-using TeammateViewModel = teammate::Zenterix.Teammate.ViewModel.TeammateViewModel;
-using TransmitUri_const = teammate::Zenterix.Teammate.LocalTaf.TransmitUri_const;
+using Zenterix.MessageBus.CmdReport;
+using ZENTERIX;
+using AudioInterface = audiomodule::Zenterix.AudioModule.Interface.AudioInterface;
+using LineItem = teammate::Zenterix.Teammate.ViewModel.LineItem;
+using ReportImpl = teammate::Zenterix.Teammate.ViewModel.ReportImpl;
+using StreamFunc = teammate::Zenterix.Teammate.ViewModel.StreamFunc;
+using StreamItem = teammate::Zenterix.Teammate.ViewModel.StreamItem;
 
 namespace Zenterix.Tests
 {
-    // The team room (046): its seats (maixu), which only the room's admin hands out, and the audio
-    // module calls of 154's AudioInterface. Its windows are WPF and are not reached here.
+    // The team room (046): its click reports, the movie's stream line and the push-to-talk call of
+    // 154's AudioInterface. The seat rules live in TeammateViewModel, whose Visibility fields keep
+    // its type from loading without WPF, so they are not reached here.
     public class TeammateTests
     {
-        private static List<TafReq> CaptureRequests(out Action<TafReq> old)
+        [Fact]
+        public void ClicksAreReportedOnlyWhileTheHallIsOpen()
         {
-            var reqs = new List<TafReq>();
-            old = NetImpl.Impl.TafReqAction;
-            NetImpl.Impl.TafReqAction = r => { lock (reqs) reqs.Add(r); };
-            return reqs;
-        }
-
-        private static List<TafReq> Sent(List<TafReq> reqs, string sFunc)
-        {
-            lock (reqs)
+            var got = new List<string>();
+            using (var end = new ManualResetEventSlim())
             {
-                return reqs.Where(r => r.Pack.FuncName == sFunc).ToList();
-            }
-        }
-
-        // Pushes go through the net's push thread; this handler, added after the view model's, sees a
-        // push once the view model has handled it.
-        private static void Push(long lUri, JceStruct data)
-        {
-            var bytes = WupHelper.RespToBytes(data).ToList();
-            using (var seen = new ManualResetEventSlim())
-            {
-                EventHandler<PushArgs> h = (s, e) => { if (e.vData == bytes) seen.Set(); };
-                NetImpl.Impl.EventArgsPush += h;
+                Action<object> h = o =>
+                {
+                    var e = o as ClickEvent;
+                    if (e == null || !e.sEventKey.StartsWith("Teammate/"))
+                    {
+                        return;
+                    }
+                    if (e.sEventKey == "Teammate/End")
+                    {
+                        end.Set();
+                        return;
+                    }
+                    lock (got) got.Add(e.sEventKey + "|" + e.sEventDes);
+                };
+                CommImpl.Impl.Register(typeof(ClickEvent), h);
                 try
                 {
-                    NetImpl.Impl.DoDataPush2(lUri, bytes, 0);
-                    Assert.True(seen.Wait(5000));
+                    var report = new ReportImpl();
+                    report.ReportClickEvent("Teammate/Before", "");
+                    report.Start(4601);
+                    report.ReportClickEvent("Teammate/Search", "d");
+                    report.Stop();
+                    report.ReportClickEvent("Teammate/After", "");
+                    CommImpl.Impl.PostMessage(new ClickEvent { sEventKey = "Teammate/End" });
+                    Assert.True(end.Wait(5000));
+                    Thread.Sleep(100);
                 }
                 finally
                 {
-                    NetImpl.Impl.EventArgsPush -= h;
+                    CommImpl.Impl.Unregister(typeof(ClickEvent), h);
                 }
             }
+            Assert.Equal(new[] { "Teammate/Search|d" }, got);
         }
 
-        private static void Broadcast(TransmitUri_const lUri, JceStruct data)
+        [Fact]
+        public void TheRoomsMoviePlaysTheDefaultBitRateOnTheLineOfHighestPriority()
         {
-            Push(1025405, new TafExternItem { lUri = (int)lUri, strExternData = Convert.ToBase64String(WupHelper.RespToBytes(data)) });
-        }
-
-        // The room state push names the admin; its member list reaches vRoomUsers on the UI thread
-        // only, so the test sets it as that would.
-        private static TeammateViewModel EnterRoom(long lAdminUid, params long[] vUids)
-        {
-            var vm = TeammateViewModel.Instance();
-            vm.EntryInstance();
-            Push(1025401, new MARoomStateSyncNotice
+            var notice = new BeginLiveNotice
             {
-                sSyncKey = "k",
-                tState = new MARoomState
+                iPCDefaultBitRate = 2000,
+                vStreamInfo = new List<StreamInfo>
                 {
-                    lAdminUid = lAdminUid,
-                    vTags = new List<MATag> { new MATag { sId = "RoomAdminGuidTagName", sName = "g" + lAdminUid } },
-                    vUsers = vUids.Select(u => new MARoomUser { lUid = u, sName = "n" + u }).ToList(),
+                    new StreamInfo { sCdnType = "AL", iLineIndex = 1, iPCPriorityRate = 10, iIsHEVCSupport = 1 },
+                    new StreamInfo { sCdnType = "OLD_YY", iLineIndex = 2, iPCPriorityRate = 90 },
+                    new StreamInfo { sCdnType = "TX", iLineIndex = 3, iPCPriorityRate = 50 },
+                    new StreamInfo { sCdnType = "WS", iLineIndex = 4, iPCPriorityRate = -1 },
                 },
-            });
-            vm.vRoomUsers = new ObservableCollection<RoomMember>(vUids.Select(u => new RoomMember { lUid = u, sName = "n" + u }));
-            return vm;
-        }
+                vMultiStreamInfo = new List<MultiStreamInfo>
+                {
+                    new MultiStreamInfo { iBitRate = 0, iHEVCBitRate = 500 },
+                    new MultiStreamInfo { iBitRate = 2000, iHEVCBitRate = 2000 },
+                },
+            };
+            StreamItem playing = null;
+            var lines = new ObservableCollection<LineItem>();
+            StreamFunc.StreamLineHandle(notice, ref playing, ref lines, 0, false);
 
-        private static List<MaixuUser> Seats(TafReq modify)
-        {
-            var req = WupHelper.PacketToReq<MAModifyRoomReq>(modify.Pack);
-            var list = WupHelper.ByteToResp<TafExternList>(Convert.FromBase64String(req.sAddInfo));
-            var item = list.vExternDataList.Single(x => x.lUri == (int)RoomExternDataUri_const.kMaixuUser_URI);
-            return WupHelper.ByteToResp<MaixuUserList>(Convert.FromBase64String(item.strExternData)).vUsers;
-        }
-
-        [Fact]
-        public void TheAdminSeatsAMemberOnAFreeSeatAndOnlyHeHimselfTakesHimOff()
-        {
-            var reqs = CaptureRequests(out var old);
-            var args = NetImpl.Impl.loginProxy.LoginArgs;
-            long uid = args.lUid;
-            args.lUid = 4601;
-            var vm = EnterRoom(4601, 4601, 4602, 4603);
-            try
-            {
-                Broadcast(TransmitUri_const.JoinMaixu_URI, new TafReqToMaixu { lUid = 4602, iIndex = 3 });
-                var seats = Seats(Sent(reqs, "modifyRoom").Last());
-                Assert.Equal((4602L, 3, 2, "n4602"), (seats[3].lUid, seats[3].iIndex, seats[3].iSeatState, seats[3].sNick));
-
-                // The seat is taken, and another member may not take 4602 off it.
-                Broadcast(TransmitUri_const.JoinMaixu_URI, new TafReqToMaixu { lUid = 4603, iIndex = 3 });
-                Broadcast(TransmitUri_const.LeaveMaixu_URI, new TafLeaveMaixu { lUid = 4602, lTUid = 4603 });
-                Assert.Single(Sent(reqs, "modifyRoom"));
-
-                Broadcast(TransmitUri_const.LeaveMaixu_URI, new TafLeaveMaixu { lUid = 4602, lTUid = 4602 });
-                seats = Seats(Sent(reqs, "modifyRoom").Last());
-                Assert.Equal((0L, 3, 0), (seats[3].lUid, seats[3].iIndex, seats[3].iSeatState));
-            }
-            finally
-            {
-                vm.ExitInstance();
-                args.lUid = uid;
-                NetImpl.Impl.TafReqAction = old;
-            }
-        }
-
-        [Fact]
-        public void AMemberWhoIsNotTheAdminAsksTheRoomForASeatAndHandsOutNone()
-        {
-            var reqs = CaptureRequests(out var old);
-            var args = NetImpl.Impl.loginProxy.LoginArgs;
-            long uid = args.lUid;
-            args.lUid = 4611;
-            var vm = EnterRoom(4610, 4610, 4611, 4612);
-            try
-            {
-                Broadcast(TransmitUri_const.JoinMaixu_URI, new TafReqToMaixu { lUid = 4612, iIndex = 1 });
-                Assert.Empty(Sent(reqs, "modifyRoom"));
-
-                vm.reqToMaixu(4611, false, 2);
-                var brocast = WupHelper.PacketToReq<MABrocastToRoomReq>(Sent(reqs, "brocastToRoom").Single().Pack);
-                var extern_ = WupHelper.ByteToResp<TafExternItem>(brocast.vData.ToArray());
-                var ask = WupHelper.ByteToResp<TafReqToMaixu>(Convert.FromBase64String(extern_.strExternData));
-                Assert.Equal((1025405, (int)TransmitUri_const.JoinMaixu_URI), (brocast.iUri, extern_.lUri));
-                Assert.Equal((4611L, 2, 2, 0), (ask.lUid, ask.iIndex, ask.iSeatState, ask.iJurisdiction));
-            }
-            finally
-            {
-                vm.ExitInstance();
-                args.lUid = uid;
-                NetImpl.Impl.TafReqAction = old;
-            }
+            Assert.Equal(new[] { "AL", "TX" }, lines.Select(l => l.sCdnType));
+            Assert.Equal(("TX", 2000), (playing.StreamInfo.sCdnType, playing.MultiStreamInfo.iBitRate));
+            Assert.All(notice.vMultiStreamInfo, m => Assert.Equal(-1, m.iHEVCBitRate));
         }
 
         [Fact]
