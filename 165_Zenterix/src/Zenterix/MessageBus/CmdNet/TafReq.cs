@@ -62,7 +62,11 @@ namespace Zenterix.MessageBus.CmdNet
             ReqNoBlock = NetOnly,
             ReqMode_Async = ReqMode_Default,
             // The anchor frame's (152) update report; it asks for no other handling.
-            Normal = ReqMode_Default
+            Normal = ReqMode_Default,
+            // The team room's (046) names; it asks for no other handling.
+            ONLINE_REQ = ReqMode_Default,
+            E_REQ_RSP = ReqMode_Default,
+            IGNORE_PROBLEM_SERVER = ReqMode_Default,
         };
 
         /// <summary>
