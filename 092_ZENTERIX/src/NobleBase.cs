@@ -6,7 +6,7 @@ namespace ZENTERIX
 	/// <summary>
 	/// Membership-tier record: owner, tier, validity window and status for one user.
 	/// </summary>
-	public sealed class NobleBase : JceStruct 
+	public sealed partial class NobleBase : JceStruct 
 	{
 	
 		/// <summary>

@@ -9,7 +9,7 @@ namespace BelvaTra.UILibrary.Helper
         /// Shows the one instance of a view as the only child of the container, taking it out of
         /// the panel that held it before.
         /// </summary>
-        public static void GoInstanceView(Panel container, UIElement view)
+        public static void GoInstanceView(this Panel container, UIElement view)
         {
             if (container == null || view == null)
             {

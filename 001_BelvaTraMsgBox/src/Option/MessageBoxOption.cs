@@ -6,7 +6,11 @@ namespace BelvaTra.MsgBox.Option
     {
         Success,
         Notice,
-        Warning
+        Warning,
+        // 085's dialogs name these icons too.
+        Error,
+        Right,
+        Question
     }
 
     public class MessageBoxOption

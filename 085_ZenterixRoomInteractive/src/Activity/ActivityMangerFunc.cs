@@ -92,7 +92,7 @@ namespace Zenterix.RoomInteractive.Activity
         {
             try
             {
-                CenterInfo center = CenterInfo.Instance;
+                global::MsgBus.CenterInfo center = CenterInfo.Instance;
                 if (TestLoadDeBugPath())
                 {
                     return;

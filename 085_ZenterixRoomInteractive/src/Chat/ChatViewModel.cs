@@ -653,7 +653,7 @@ namespace Zenterix.RoomInteractive.Chat
                     return;
                 }
 
-                var sEmoji = Zenterix.Converter.LocalPathToImageConvertForDynamicEmoji.EmojiIDToLocalPath(
+                var sEmoji = LocalPathToImageConvertForDynamicEmoji.EmojiIDToLocalPath(
                     rsp.vEmoticon[0].sEmoticonId, rsp.vEmoticon[0].iFrameIdx.ToString());
                 var msg = new PublicMessage();
                 var msgNotice = new MessageNotice

@@ -17,7 +17,7 @@ namespace Zenterix.RoomInteractive.Emoji
             {
                 if (MsgBus.CenterInfo.Instance.UserInfo.bLogined == false)
                 {
-                    MsgBus.LoginService.Instance.Login();
+                    LoginService.Instance.Login();
                     return;
                 }
                 // One popup is made and reused; each click only moves it and shows it again.

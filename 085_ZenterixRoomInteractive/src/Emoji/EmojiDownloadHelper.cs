@@ -47,8 +47,8 @@ namespace Zenterix.RoomInteractive.Emoji
             CleanLocalFileCache();
             // Index 1 of vPath is the small emoji folder and index 2 the big emoji folder. These
             // match the EmojiType values GetTempPath casts to an index.
-            Zenterix.Converter.EmojiConverter.SetSmallEmojiStorgePath(EmojiDownloadHelper.vPath[1]);
-            Zenterix.Converter.LocalPathToImageConvertForDynamicEmoji.SetBigEmojiStorgePath(EmojiDownloadHelper.vPath[2]);
+            EmojiConverter.SetSmallEmojiStorgePath(EmojiDownloadHelper.vPath[1]);
+            LocalPathToImageConvertForDynamicEmoji.SetBigEmojiStorgePath(EmojiDownloadHelper.vPath[2]);
 
             // A dedicated thread that loops forever. It feeds AsyncDownLoad from vWaitDownload so
             // callers of DownLoad never block on the network.

@@ -631,15 +631,15 @@ namespace Zenterix.RoomInteractive.FansBadge
                 // name.
                 IsOpenFansBadge = false; 
 
-                ZENTERIX.BadgeItemReq Req = new ZENTERIX.BadgeItemReq();
+                BadgeItemReq Req = new BadgeItemReq();
                 Req.tUserId = new ZENTERIX.UserId();
                 Req.lPid = CenterInfo.Instance.lRoomPid;
                 NetImpl.Req(new TafReq()
                 {
-                    Pack = WupHelper.MakeupPacket<ZENTERIX.BadgeItemReq>(Req, "liveui", "getBadgeItem"),
+                    Pack = WupHelper.MakeupPacket<BadgeItemReq>(Req, "liveui", "getBadgeItem"),
                     ActOnCall = OnGeqFansRankListFinish
                 });
-                Logging.Impl.Info(string.Format("ZENTERIX.BadgeItemReq lPid={0}", Req.lPid), null);
+                Logging.Impl.Info(string.Format("BadgeItemReq lPid={0}", Req.lPid), null);
             }
             catch
             {
@@ -678,7 +678,7 @@ namespace Zenterix.RoomInteractive.FansBadge
                     return;
                 }
 
-                string strInfo = string.Format("ZENTERIX.BadgeItemReq lPid={0},sBadgeName={1}", rsp.lPid, rsp.sBadgeName);
+                string strInfo = string.Format("BadgeItemReq lPid={0},sBadgeName={1}", rsp.lPid, rsp.sBadgeName);
                 Logging.Impl.Info(strInfo, null);
                 DispatcherHelper.InvokeOnUIAsync(() =>
                 {

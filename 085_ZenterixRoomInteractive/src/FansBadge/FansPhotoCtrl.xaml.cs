@@ -266,7 +266,7 @@ namespace Zenterix.RoomInteractive.FansBadge
             {
                 if (!MsgBus.CenterInfo.Instance.UserInfo.bLogined)
                 {
-                    MsgBus.LoginService.Instance.Login();
+                    LoginService.Instance.Login();
                 }
             }
             catch

@@ -3,7 +3,7 @@ using BelvaTra.UILibrary.Helper;
 
 namespace Zenterix.RoomInteractive.Model
 {
-    public class VFansInfoModel {
+    public partial class VFansInfoModel {
         public long lUid { get; set; }
         public string ncikName { get; set; } = "";
         public int iOperate { get; set; }

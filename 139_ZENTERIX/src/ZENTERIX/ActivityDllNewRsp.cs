@@ -7,7 +7,7 @@ namespace ZENTERIX
     /// <summary>
     /// Where to download the activity module, and its hash.
     /// </summary>
-    public sealed class ActivityDllNewRsp : JceStruct
+    public sealed partial class ActivityDllNewRsp : JceStruct
     {
         public List<string> vDllUrl
         {

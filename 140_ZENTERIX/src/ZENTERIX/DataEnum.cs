@@ -69,7 +69,14 @@ namespace ZENTERIX
         EMA_MuteIP,
         EMA_DeleteVedioBarrage,
         EMA_DeleteVedioComment,
-        EMA_Warning
+        EMA_Warning,
+        // 085's names. Its black-list window shows "black list" for EMA_Mute and "IP ban" otherwise.
+        kMuteActionMute = EMA_MuteSpeak,
+        OnlyForbidSpeak = EMA_MuteSpeak,
+        svr_muted = EMA_MuteSpeak,
+        AddIntoBlackList = EMA_AddBlackList,
+        EMA_Mute = EMA_AddBlackList,
+        ForbidIP = EMA_MuteIP
     }
 
     public enum EAuditorUserType
@@ -84,7 +91,16 @@ namespace ZENTERIX
         EAR_NORMAL_USER = 4,
         EAR_BLACK_USER = 5,
         EAR_OWVP_USER = 6,
-        EAR_GREEN_MANAGER = 11
+        EAR_GREEN_MANAGER = 11,
+        // 085's names; the fans-group and tenant managers have no value here, so they follow on.
+        EAU_Super = EAR_SUPER_MANAGER,
+        EAUT_Super = EAR_SUPER_MANAGER,
+        EAU_Auditor = EAR_NORMAL_MANAGER,
+        EAU_Ban = EAR_MUTED_USER,
+        EAU_NormalUser = EAR_NORMAL_USER,
+        EAU_NoSpeak = EAR_BLACK_USER,
+        EAUT_FansGroup = 12,
+        EAUT_Tennants = 13
     }
 
     public enum EUnavailEmoticonActionType : int
@@ -154,7 +170,9 @@ namespace ZENTERIX
     public enum EAuditorAction
     {
         EAA_ADD = 1,
-        EAA_REVOKE = 2
+        EAA_REVOKE = 2,
+        Add = EAA_ADD,
+        Del = EAA_REVOKE
     }
 
     internal enum EAuditorPermission
@@ -181,7 +199,16 @@ namespace ZENTERIX
         EGuildPos_NONE,
         EGuildPos_CDR,
         EGuildPos_VC,
-        EGuildPos_Admin
+        EGuildPos_Admin,
+        // 085's names: chairman, vice chairman and administrator; a plain member holds no position.
+        EG_NULL = EGuildPos_NONE,
+        EGP_Unknown = EGuildPos_NONE,
+        EGPosMember = EGuildPos_NONE,
+        EG_Chairman = EGuildPos_CDR,
+        EG_VicePresident = EGuildPos_VC,
+        EGPosVC = EGuildPos_VC,
+        EG_Administrator = EGuildPos_Admin,
+        EGPosAdmin = EGuildPos_Admin
     }
 
     public enum EMessageReportResult

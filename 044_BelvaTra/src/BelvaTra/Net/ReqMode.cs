@@ -25,5 +25,9 @@ namespace BelvaTra.Net
         Silent = Default,
         OnlyNetCall = Default,
         UseResultCache = Default,
+        OnlyRequest = Default,
+        CacheThenNetwork = Default,
+        Cache = Default,
+        ONCE_ASY = Default,
     }
 }

@@ -3,6 +3,7 @@ using BelvaTra.Net;
 using Zenterix.Converter.Interface;
 using Zenterix.MsgBus;
 using Zenterix.MsgBus.Model;
+using Zenterix.MsgBus.Model.WatchRoom;
 using Zenterix.RoomInteractive.Module.Effect;
 using Zenterix.RoomInteractive.Module.Effect.Model;
 using Zenterix.RoomInteractive.ViewModel;
@@ -276,7 +277,7 @@ namespace Zenterix.RoomInteractive.Module.Effect
                     return;
 
                 JceInputStream _buf = new JceInputStream(vData.ToArray());
-                ZENTERIX.SendItemActivityNoticeBroadcastPacket cmd = new ZENTERIX.SendItemActivityNoticeBroadcastPacket();
+                SendItemActivityNoticeBroadcastPacket cmd = new SendItemActivityNoticeBroadcastPacket();
                 cmd.ReadFrom(_buf);
                 if (cmd == null || cmd.iEffectId <= 0)
                     return;

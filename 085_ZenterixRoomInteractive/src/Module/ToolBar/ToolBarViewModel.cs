@@ -539,7 +539,7 @@ namespace Zenterix.RoomInteractive.Module.ToolBar
         {
             try
             {
-                var req = new ZENTERIX.GetGuildCardReq();
+                var req = new GetGuildCardReq();
                 req.tId = CenterInfo.Instance.UserId(false);
                 req.lPid = CenterInfo.Instance.lRoomPid;
                 // The viewer's own uid is the target, so this fetches the viewer's own guild card.
@@ -575,7 +575,7 @@ namespace Zenterix.RoomInteractive.Module.ToolBar
                     return;
                 }
 
-                var rsp = WupHelper.PacketToResp<ZENTERIX.GetGuildCardRsp>(pack);
+                var rsp = WupHelper.PacketToResp<GetGuildCardRsp>(pack);
                 if (rsp?.tCard == null)
                 {
                     return;
@@ -607,7 +607,7 @@ namespace Zenterix.RoomInteractive.Module.ToolBar
                 {
                     return;
                 }
-                var req = new ZENTERIX.GetGuildCardReq();
+                var req = new GetGuildCardReq();
                 req.tId = CenterInfo.Instance.UserId(false);
                 req.lPid = CenterInfo.Instance.lRoomPid;
                 req.lUid = model.Uid;
@@ -640,7 +640,7 @@ namespace Zenterix.RoomInteractive.Module.ToolBar
             {
                 if (packet == null || param == null)
                     return;
-                var rsp = WupHelper.PacketToResp<ZENTERIX.GetGuildCardRsp>(packet);
+                var rsp = WupHelper.PacketToResp<GetGuildCardRsp>(packet);
 
                 GuildVipUserModel model = param as GuildVipUserModel;
 
@@ -791,7 +791,7 @@ namespace Zenterix.RoomInteractive.Module.ToolBar
                 {
                     return;
                 }
-                ZENTERIX.EditGuildPosReq req = new ZENTERIX.EditGuildPosReq();
+                EditGuildPosReq req = new EditGuildPosReq();
                 req.tId = CenterInfo.Instance.UserId(false);
                 req.lUid = targetUid;
                 req.lGuildId = guildId;
@@ -825,7 +825,7 @@ namespace Zenterix.RoomInteractive.Module.ToolBar
             {
                 if (packet == null)
                     return;
-                var rsp = WupHelper.PacketToResp<ZENTERIX.EditGuildPosRsp>(packet);
+                var rsp = WupHelper.PacketToResp<EditGuildPosRsp>(packet);
                 if (rsp == null)
                 {
                     return;
@@ -2182,7 +2182,7 @@ namespace Zenterix.RoomInteractive.Module.ToolBar
         {
             try
             {
-                var req = new ZENTERIX.CheckNameValidReq();
+                var req = new CheckNameValidReq();
                 req.tUserId = CenterInfo.Instance.UserId(false);
                 // The name checked is the viewer's uid in decimal form.
                 req.sName = req.tUserId.lUid.ToString();
@@ -2224,7 +2224,7 @@ namespace Zenterix.RoomInteractive.Module.ToolBar
                     return;
                 }
 
-                var rsp = WupHelper.PacketToResp<ZENTERIX.CheckNameValidRsp>(pack);
+                var rsp = WupHelper.PacketToResp<CheckNameValidRsp>(pack);
                 if (rsp == null)
                 {
                     return;
@@ -2346,7 +2346,7 @@ namespace Zenterix.RoomInteractive.Module.ToolBar
             try
             {
 
-                var req = new ZENTERIX.SettingFetchReq();
+                var req = new SettingFetchReq();
                 req.tId = CenterInfo.Instance.UserId(false);
                 req.vKeys = new List<string>();
                 req.vKeys.Add("blockwords");
@@ -2376,7 +2376,7 @@ namespace Zenterix.RoomInteractive.Module.ToolBar
                 {
                     return;
                 }
-                var rsp = WupHelper.PacketToResp<ZENTERIX.SettingFetchRsp>(pack);
+                var rsp = WupHelper.PacketToResp<SettingFetchRsp>(pack);
                 if (rsp == null)
                 {
                     return;

@@ -50,7 +50,7 @@ namespace Zenterix.RoomInteractive.Module.ToolBar
             // loads. Otherwise AuditorUid is 0 and both flags are false.
             try
             {
-                CenterInfo MsgBus = CenterInfo.Instance;
+                global::MsgBus.CenterInfo MsgBus = CenterInfo.Instance;
 
                 {// 加房管显示
                     // Appointing managers is open to the room owner (own uid equals lRoomPid) or

@@ -62,7 +62,7 @@ namespace Zenterix.RoomInteractive.Rank.Child
                 {
                     return;
                 }
-                CenterInfo center = CenterInfo.Instance;
+                global::MsgBus.CenterInfo center = CenterInfo.Instance;
                 // A zero uid marks an empty placeholder slot. The signed-in user and the room's
                 // streamer get no info card.
                 if (vItem.lUid == 0 || vItem.lUid == center.UserId(false).lUid || vItem.lUid == center.lRoomPid)
@@ -70,7 +70,7 @@ namespace Zenterix.RoomInteractive.Rank.Child
                     return;
                 }
 
-                UPBusiness.ShowUserInfoTip cmd = new UPBusiness.ShowUserInfoTip();
+                MsgBus.UPBusiness.ShowUserInfoTip cmd = new MsgBus.UPBusiness.ShowUserInfoTip();
                 cmd.lUserId = vItem.lUid;
                 cmd.sUserSpeak = "粉丝";
                 BelvaTra.Dispatcher.UIDispatcher.Instance.PostMessage(cmd);

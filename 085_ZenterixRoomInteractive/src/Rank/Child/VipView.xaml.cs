@@ -70,14 +70,14 @@ namespace Zenterix.RoomInteractive.Rank.Child
                 {
                     return;
                 }
-                CenterInfo center = CenterInfo.Instance;
+                global::MsgBus.CenterInfo center = CenterInfo.Instance;
                 // A zero uid, the signed-in user and the room's streamer get no info card.
                 if (vItem.lUid == 0 || vItem.lUid == center.UserId(false).lUid || vItem.lUid == center.lRoomPid)
                 {
                     return;
                 }
 
-                UPBusiness.ShowUserInfoTip cmd = new UPBusiness.ShowUserInfoTip();
+                MsgBus.UPBusiness.ShowUserInfoTip cmd = new MsgBus.UPBusiness.ShowUserInfoTip();
                 cmd.lUserId = vItem.lUid;
                 cmd.sUserSpeak = "贵宾";
                 BelvaTra.Dispatcher.UIDispatcher.Instance.PostMessage(cmd);

@@ -147,7 +147,7 @@ namespace Zenterix.RoomInteractive.Rank.Child
                 },
                     CancellationToken.None, TaskCreationOptions.None, BelvaTra.Dispatcher.SchedulerHelper.Current);
 
-                Zenterix.MsgBus.LoginService.Instance.LoginStateChanged += OnLoginStateChange;
+                LoginService.Instance.LoginStateChanged += OnLoginStateChange;
             }
             catch
             {

@@ -1,4 +1,5 @@
 extern alias order;
+extern alias im;
 using System;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
@@ -11,8 +12,8 @@ using System.Threading;
 
 using Zenterix.MsgBus;
 using Zenterix.RoomInteractive.Rank.JiaoYou;
-using ACGetCustomerRankReq = order::ZENTERIX.ACGetCustomerRankReq;
-using ACGetCustomerRankRsp = order::ZENTERIX.ACGetCustomerRankRsp;
+using ACGetCustomerRankReq = im::ZENTERIX.ACGetCustomerRankReq;
+using ACGetCustomerRankRsp = im::ZENTERIX.ACGetCustomerRankRsp;
 
 namespace Zenterix.RoomInteractive.Rank.PeiWan
 {

@@ -1,4 +1,5 @@
 extern alias order;
+extern alias im;
 using BelvaTra.Log;
 using BelvaTra.Net;
 using BelvaTra.UILibrary.Helper;
@@ -13,8 +14,8 @@ using System.Threading.Tasks;
 using BelvaTra.Dispatcher;
 using System.Linq;
 using BelvaTra.Kit;
-using ACGetRoomHourRankReq = order::ZENTERIX.ACGetRoomHourRankReq;
-using ACGetRoomHourRankRsp = order::ZENTERIX.ACGetRoomHourRankRsp;
+using ACGetRoomHourRankReq = im::ZENTERIX.ACGetRoomHourRankReq;
+using ACGetRoomHourRankRsp = im::ZENTERIX.ACGetRoomHourRankRsp;
 
 namespace Zenterix.RoomInteractive.Rank.PeiWan
 {

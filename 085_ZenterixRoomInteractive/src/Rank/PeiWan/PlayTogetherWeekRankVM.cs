@@ -1,4 +1,5 @@
 extern alias order;
+extern alias im;
 using BelvaTra.Log;
 using BelvaTra.Net;
 using BelvaTra.UILibrary.Helper;
@@ -12,8 +13,8 @@ using Wup;
 using System.Threading.Tasks;
 using System.Linq;
 using BelvaTra.Dispatcher;
-using ACGetMasterRankReq = order::ZENTERIX.ACGetMasterRankReq;
-using ACGetMasterRankRsp = order::ZENTERIX.ACGetMasterRankRsp;
+using ACGetMasterRankReq = im::ZENTERIX.ACGetMasterRankReq;
+using ACGetMasterRankRsp = im::ZENTERIX.ACGetMasterRankRsp;
 using ACMasterRankItem = order::ZENTERIX.ACMasterRankItem;
 using AccompanyMasterSkillDetail = order::ZENTERIX.AccompanyMasterSkillDetail;
 using AccompanySkillProfile = order::ZENTERIX.AccompanySkillProfile;

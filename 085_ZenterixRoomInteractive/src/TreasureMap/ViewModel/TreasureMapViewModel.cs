@@ -181,7 +181,7 @@ namespace Zenterix.RoomInteractive.TreasureMap.ViewModel
         internal void DoTreasureSend(List<byte> bytes)
         {
             JceInputStream inputstream = new JceInputStream(bytes.ToArray());
-            ZENTERIX.TreasureUpdateNotice pack = new ZENTERIX.TreasureUpdateNotice();
+            TreasureUpdateNotice pack = new TreasureUpdateNotice();
             pack.ReadFrom(inputstream);
             DispatcherHelper.InvokeOnUIAsync(() =>
             {
@@ -444,7 +444,7 @@ namespace Zenterix.RoomInteractive.TreasureMap.ViewModel
         {
             try
             {
-                var req = new ZENTERIX.QueryTreasureInfoReq()
+                var req = new QueryTreasureInfoReq()
                 {
                     tId = CenterInfo.Instance.UserId(),
                     lSid = CenterInfo.Instance.lRoomTid,
@@ -459,7 +459,7 @@ namespace Zenterix.RoomInteractive.TreasureMap.ViewModel
                     {
                         try
                         {
-                            var rsp = pack.PacketToResp<ZENTERIX.QueryTreasureInfoRsp>();
+                            var rsp = pack.PacketToResp<QueryTreasureInfoRsp>();
                             if (rsp != null)
                             {
                                 if (rsp.iRetCode == 0)
@@ -561,7 +561,7 @@ namespace Zenterix.RoomInteractive.TreasureMap.ViewModel
         {
             try
             {
-                var req = new ZENTERIX.TreasureLotteryDrawReq()
+                var req = new TreasureLotteryDrawReq()
                 {
                     lSid = CenterInfo.Instance.lRoomTid,
                     lSubSid = CenterInfo.Instance.lRoomSid,
@@ -575,7 +575,7 @@ namespace Zenterix.RoomInteractive.TreasureMap.ViewModel
                     Pack = WupHelper.MakeupPacket(req, "liveui", "sendTreasureLotteryDraw"),
                     ActOnCall = (pk, id, unpack, context) =>
                     {
-                        var rsp = pk.PacketToResp<ZENTERIX.TreasureLotteryDrawRsp>();
+                        var rsp = pk.PacketToResp<TreasureLotteryDrawRsp>();
                         if (rsp != null)
                         {
                             var msg = string.Format("lStarterUid={0},iRetCode={1},iPrizeType={2},sNickName={3},sPrizeName={4}", rsp.lStarterUid, rsp.iRetCode, rsp.iPrizeType, rsp.sNickName, rsp.sPrizeName);

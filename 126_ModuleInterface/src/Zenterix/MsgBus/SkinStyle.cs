@@ -12,5 +12,8 @@ namespace Zenterix.MsgBus
         Dark,
         // 142's match list names the dark skin so; the same skin as Dark.
         ZenterixDarkSkin = Dark,
+        // 085's converters name the dark (black) skin and the light one so.
+        HeiSe = Dark,
+        iSkinStyleLight = Light,
     }
 }

@@ -10,5 +10,7 @@ namespace Zenterix.MsgBus.UPBusiness
         BARRAGE_TIPTYPE_AGAINST = 1, //表示告诫
         BarrageTipType_AGAINST = BARRAGE_TIPTYPE_AGAINST,
         BarrageTipType_REPORT = 2,
+        // a super manager's tip on a super barrage (085's tool bar)
+        SUPER_BARRAGE = 3,
     }
 }

@@ -23,6 +23,11 @@ namespace Zenterix.MsgBus.UPWork
             Noble = SHOW_NOBLE,
             Normal = SHOW_RECHARGE,
             Recharge = SHOW_RECHARGE,
+            // 085's names: the badge icon's recharge, the super fans page, the noble page (from the card and the rank).
+            ShowType_Recharge_ByIcon = SHOW_RECHARGE,
+            empbt_court_new_badge = SHOW_OPEN_SUPERFANS,
+            isZenterix = SHOW_NOBLE,
+            NobleRoomRanking = SHOW_NOBLE,
         }
 
         /// <summary>
@@ -36,6 +41,10 @@ namespace Zenterix.MsgBus.UPWork
             GuardKing = 3,
             Recharge = All,
             MasterSuperFans = 4,
+            supervip = MasterSuperFans,
+            RechargeType_Active = All,
+            bMonthPresent = All,
+            Noble = All,
         }
     }
 }

@@ -13,6 +13,7 @@ namespace Zenterix.MessageBus.CmdJiaoYouOrder
         public string sSignChannel { get; set; } = "";
         public string sSignChannelName { get; set; } = "";
         public string sPos { get; set; } = "";
+        public int iPos { get; set; }
         public int iSrcType { get; set; }
         public long lPid { get; set; }
 

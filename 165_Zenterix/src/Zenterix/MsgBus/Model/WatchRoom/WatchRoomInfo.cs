@@ -9,7 +9,7 @@ namespace Zenterix.MsgBus.Model.WatchRoom
     /// The "model" generation's state of the watched room, shared by the player and the room's
     /// tool bar through CenterInfo.Instance.WatchRoomInfo.
     /// </summary>
-    public class WatchRoomInfo
+    public partial class WatchRoomInfo
     {
         private readonly global::MsgBus.CenterInfo _info;
         private readonly MiniWinSetting _miniWinSetting = new MiniWinSetting();
@@ -54,18 +54,22 @@ namespace Zenterix.MsgBus.Model.WatchRoom
         /// <summary>
         /// The filters are CenterInfo's own, so a change made by either generation is seen here.
         /// </summary>
-        public FilterOptionNotice GetFilterSetting()
+        public EffectFilterSetting GetFilterSetting()
         {
-            return new FilterOptionNotice
+            if (_filterSetting == null)
             {
-                FilterVideoEffect = _info.bFilterVideoEffect,
-                FilterVideoTV = _info.bFilterVideoTV,
-            };
+                _filterSetting = new EffectFilterSetting
+                {
+                    FilterVideoEffect = _info.bFilterVideoEffect,
+                    FilterVideoTV = _info.bFilterVideoTV,
+                };
+            }
+            return _filterSetting;
         }
     }
 
     /// <summary>The user's fans badge in the watched room.</summary>
-    public class LocalBadgeInfo
+    public partial class LocalBadgeInfo
     {
         public bool bIsSuperFan { get; set; }
 
@@ -73,7 +77,7 @@ namespace Zenterix.MsgBus.Model.WatchRoom
         public long lSuperFanExpiredTime { get; set; }
     }
 
-    public class UserRoomRoleInfo
+    public partial class UserRoomRoleInfo
     {
         /// <summary>
         /// Asks the room manager on the bus (IsUserCanSpeakReq); with no one to answer, speaking is
