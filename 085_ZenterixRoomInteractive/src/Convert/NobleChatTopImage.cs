@@ -1,4 +1,6 @@
+extern alias anglelive;
 using Zenterix.Converter.Interface;
+using NobleCommon = anglelive::Zenterix.AngleLive.Converter.NobleCommon;
 using ZENTERIX;
 using System;
 using System.Windows.Data;
