@@ -23,6 +23,11 @@ namespace Zenterix.MsgBus.UPWork
             Noble = SHOW_NOBLE,
             Normal = SHOW_RECHARGE,
             Recharge = SHOW_RECHARGE,
+            // 100's (the room extras') recharge calls: each opens the recharge window.
+            DisplayRechargeWindow = SHOW_RECHARGE,
+            Left = SHOW_RECHARGE,
+            kLive = SHOW_RECHARGE,
+            RECHARGE_ONLY_INDIAN = SHOW_RECHARGE,
         }
 
         /// <summary>
@@ -36,6 +41,12 @@ namespace Zenterix.MsgBus.UPWork
             GuardKing = 3,
             Recharge = All,
             MasterSuperFans = 4,
+            // 100's (the room extras') recharge calls name no page of their own: the whole recharge page.
+            kRechargeFromUnKnow = All,
+            BannerBean = All,
+            Coins = All,
+            kCar = All,
+            RECHARGE_TYPE_BUY_BADGE = All,
         }
     }
 }
