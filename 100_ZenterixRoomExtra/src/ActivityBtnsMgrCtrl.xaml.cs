@@ -12,6 +12,7 @@ using BelvaTra.Dispatcher;
 using Zenterix.RoomExtra.ViewModel;
 using BelvaTra.UILibrary.Util;
 using BelvaTra;
+using Zenterix.MsgBus;
 using Zenterix.RoomExtra.UPActivity;
 using static Zenterix.MsgBus.UPWork.ShowRecharge;
 using Zenterix.RoomExtra.UPLoad;

@@ -4,6 +4,8 @@ namespace ZENTERIX
     public enum TerminalType
     {
         VIDEOPLAYER = 0,
+        // 100's world banner requests name it; the next number.
+        PCZenteRixMainAssitModule = 1,
     }
 
     public enum PresenterPrivilege

@@ -9,6 +9,14 @@ namespace ZENTERIX
         EWSCmdC2S_WSLaunchReq = 1,
         EWSCmdC2S_RegisterGroupReq = 2,
         EWSCmdC2S_UnRegisterGroupReq = 3,
-        EWSCmdS2C_MsgPushReq = 4
+        EWSCmdS2C_MsgPushReq = 4,
+        // The pushes 100's horse race registers as signals, under the URIs 181's banner takes them by.
+        EWSCmdS_VipEnterBanner_Notice = 6110,
+        EWSCmdS_NewNobleNotice_Notice = 1001,
+        EWSCmdS_ActPresenterInfo_notice = 1020001,
+        EWSCmdS_TreasureResultBroadcast_Notify = 6602,
+        EWSCmdS_SendItemNotify_Notify = 6507,
+        EWSCmdS_NewsTicker_Notice = 6290,
+        EWSCmdS_NewNobleLevelNotice_Notice = 1006
     }
 }

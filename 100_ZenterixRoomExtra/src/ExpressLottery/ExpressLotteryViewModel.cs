@@ -1989,7 +1989,7 @@ namespace Zenterix.RoomExtra.ExpressLottery
                             // the current tab, and 10 or more boxes use style 3.
                             if (pack.iGiftBoxType == 2 && iTabIndex == 1)
                             {
-                                _expressBoxCtrl.AddSignGiftAnimation(99999);
+                                _expressBoxCtrl.AddSignGiftAnimation(99999, 1);
                             }
                             else if (pack.iGiftBoxType == iTabIndex)
                             {

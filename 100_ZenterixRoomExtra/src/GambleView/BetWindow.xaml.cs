@@ -139,7 +139,7 @@ namespace Zenterix.RoomExtra.GambleView
                     return;
                 }
                 //转换做计算
-                long betNum = Convert.ToInt64(str_betNum);
+                long betNum = System.Convert.ToInt64(str_betNum);
                 // The fee is a percentage; values outside 0 to 100 count as no fee.
                 double feepercent = GambleViewModel.Instance().percent;
                 //保护性措施，使用默认参数计算，防止数值异常导致计算出现错误

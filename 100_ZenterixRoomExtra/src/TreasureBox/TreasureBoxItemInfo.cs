@@ -19,6 +19,7 @@ namespace Zenterix.RoomExtra.TreasureBox
             TASK_STATE_UNCOMPLETE_WAIT = 0,         // 未完成
             TASK_STATE_COMPLETE_UNAWARD = 1,        // 完成未领取
             TASK_STATE_COMPLETE_AWARDED = 2,        // 完成已领取
+            TASK_STATE_INIT = 3,
         }
 
         /// <summary>

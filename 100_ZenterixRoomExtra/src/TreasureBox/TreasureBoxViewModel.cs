@@ -816,7 +816,7 @@ namespace Zenterix.RoomExtra.TreasureBox
                 if (!CenterInfo.Instance.UserInfo.bLogined
                     && taskId == 1)
                 {
-                    Zenterix.MsgBus.LoginService.Instance.Login(null);
+                    BelvaTra.Login.LoginService.Instance.Login(null);
                     return;
                 }
 

@@ -10,6 +10,9 @@ namespace ZENTERIX
 		ETV_AWARD_MODE_AUTO,
 		ETV_AWARD_MODE_SENTITEM,
 		ETV_AWARD_MODE_ACCOMPANY,
+		// The TV pane's barrage and gift modes; no values in the code: the barrage the next, the gift the sent-item one.
+		ETV_AWARD_MODE_BULLETSCREEN,
+		ETV_AWARD_MODE_ITEM = ETV_AWARD_MODE_SENTITEM,
 	}
 	public enum ETVColor
 	{

@@ -106,6 +106,9 @@ namespace ZENTERIX
         /// <summary>
         /// Tags 0 to 6 must stay aligned with ReadFrom and the peer.
         /// </summary>
+        // The newer client's status, which 100's DIY activity list reads; the code gives no tag: the next one.
+        public int iNewPCSatus { get; set; }
+
         public override void WriteTo(JceOutputStream _os)
         {
             _os.Write(this.iSatus, 0);
@@ -115,6 +118,7 @@ namespace ZENTERIX
             _os.Write(this.sHash, 4, false);
             _os.Write(this.iRankId, 5);
             _os.Write(this.sH5Material, 6, false);
+            _os.Write(this.iNewPCSatus, 7);
         }
 
         /// <summary>
@@ -129,6 +133,7 @@ namespace ZENTERIX
             this.sHash = _is.Read(this.sHash, 4, false);
             this.iRankId = _is.Read(this.iRankId, 5, false);
             this.sH5Material = _is.Read(this.sH5Material, 6, false);
+            this.iNewPCSatus = _is.Read(this.iNewPCSatus, 7, false);
         }
 
         public override void Display(StringBuilder _os, int _level)

@@ -25,5 +25,6 @@ namespace BelvaTra.Net
         Silent = Default,
         OnlyNetCall = Default,
         UseResultCache = Default,
+        CareResult = Default,
     }
 }

@@ -36,7 +36,7 @@ namespace Zenterix.RoomExtra.DIYActivity.RenraVel
         {
             if (!CenterInfo.Instance.UserInfo.bLogined)
             {
-                Zenterix.MsgBus.LoginService.Instance.Login(null);
+                BelvaTra.Login.LoginService.Instance.Login(null);
             }
             else
             {

@@ -56,7 +56,7 @@ namespace Zenterix.RoomExtra.DIYActivity.RenraVel
 
                 if (!CenterInfo.Instance.UserInfo.bLogined)
                 {
-                    Zenterix.MsgBus.LoginService.Instance.Login(null);
+                    BelvaTra.Login.LoginService.Instance.Login(null);
                     return;
                 }
 

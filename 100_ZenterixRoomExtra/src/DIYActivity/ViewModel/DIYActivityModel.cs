@@ -136,7 +136,7 @@ namespace Zenterix.RoomExtra.DIYActivity.ViewModel
             try
             {
                 // 需要监听扫码登录成功的回调事件
-                Zenterix.MsgBus.LoginService.Instance.LoginStateChanged += OnLoginStateChange;
+                BelvaTra.Login.LoginService.Instance.LoginStateChanged += OnLoginStateChange;
             }
             catch (Exception ex)
             {
@@ -742,7 +742,7 @@ namespace Zenterix.RoomExtra.DIYActivity.ViewModel
             }
 
             ZENTERIX.ActivityDIYReq req = new ZENTERIX.ActivityDIYReq();
-            req.tUserId = Zenterix.MsgBus.CenterInfo.Instance.UserId(isSuper: false);
+            req.tUserId = Zenterix.MsgBus.CenterInfo.Instance.UserId(false);
             req.lPid = lPid;
             req.lTid = lTid;
             req.lSid = lSid;

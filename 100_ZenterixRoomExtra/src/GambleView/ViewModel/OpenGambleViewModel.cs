@@ -133,7 +133,7 @@ namespace Zenterix.RoomExtra.GambleView.ViewModel
         {
             try
             {
-                ZENTERIX.GetSequenceReq reqBody = new ZENTERIX.GetSequenceReq();
+                GetSequenceReq reqBody = new GetSequenceReq();
                 reqBody.tId = Zenterix.MsgBus.CenterInfo.Instance.UserId(false);
                 reqBody.iSeqNum = 1;
                 reqBody.iFromType = 9;
@@ -152,7 +152,7 @@ namespace Zenterix.RoomExtra.GambleView.ViewModel
 
                 var tafReq = new BelvaTra.Net.TafReq
                 {
-                    Pack = WupHelper.MakeupPacket<ZENTERIX.GetSequenceReq>(reqBody, "sequenceui", "getSequence"),
+                    Pack = WupHelper.MakeupPacket<GetSequenceReq>(reqBody, "sequenceui", "getSequence"),
                     TempObj = model
                 };
 
@@ -166,7 +166,7 @@ namespace Zenterix.RoomExtra.GambleView.ViewModel
                             return;
                         }
 
-                        var rsp = WupHelper.PacketToResp<ZENTERIX.GetSequenceRsp>(pack);
+                        var rsp = WupHelper.PacketToResp<GetSequenceRsp>(pack);
                         string orderId = "";
                         if (rsp != null && rsp.iRetCode == 0 && !string.IsNullOrEmpty(rsp.sSeq))
                         {

@@ -3,6 +3,7 @@ using System.Windows.Controls;
 
 using Zenterix.MsgBus;
 using Zenterix.MsgBus.Model;
+using Zenterix.MsgBus.Model.WatchRoom;
 using System.Threading.Tasks;
 using BelvaTra.Dispatcher;
 using System.Threading;
@@ -31,7 +32,7 @@ namespace Zenterix.RoomExtra.Module.GiftWorldBanner
                 // The filter event may fire off the UI thread; Visibility must be set on the UI
                 // thread.
                 DispatcherHelper.InvokeOnUIAsync(()=>{
-					EffectFilterSetting filterSetting = CenterInfo.Instance.WatchRoomInfo.GetFilterSetting();
+					Zenterix.MessageBus.CmdSetting.FilterOptionNotice filterSetting = CenterInfo.Instance.WatchRoomInfo.GetFilterSetting();
 					if (filterSetting.FilterVideoEffect)
 					{
 						Visibility = Visibility.Collapsed;

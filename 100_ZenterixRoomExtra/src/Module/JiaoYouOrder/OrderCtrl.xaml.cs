@@ -95,7 +95,7 @@ namespace Zenterix.RoomExtra.Module.JiaoYouOrder
             {
                 TafReq req = new TafReq();
 
-                ZENTERIX.ACGetUserMasterProfileReq request = new ZENTERIX.ACGetUserMasterProfileReq();
+                ACGetUserMasterProfileReq request = new ACGetUserMasterProfileReq();
                 request.tId = new ZENTERIX.UserId();
                 request.tId.lUid = Zenterix.MsgBus.CenterInfo.Instance.lRoomPid;
 
@@ -112,7 +112,7 @@ namespace Zenterix.RoomExtra.Module.JiaoYouOrder
                             return;
                         }
 
-                        var rsp = WupHelper.PacketToResp<ZENTERIX.ACGetUserMasterProfileRsp>(packet);
+                        var rsp = WupHelper.PacketToResp<ACGetUserMasterProfileRsp>(packet);
                         if (rsp == null)
                         {
                             //隐藏入口
@@ -128,7 +128,7 @@ namespace Zenterix.RoomExtra.Module.JiaoYouOrder
                         {
                             this.NotifyShowOrderButton(true);
                             //继续请求房间所选择的技能
-                            ZENTERIX.ACGetMasterSkillIdByGameIdReq req1 = new ZENTERIX.ACGetMasterSkillIdByGameIdReq();
+                            ACGetMasterSkillIdByGameIdReq req1 = new ACGetMasterSkillIdByGameIdReq();
                             req1.tId = Zenterix.MsgBus.CenterInfo.Instance.UserId();
                             req1.iGid = Zenterix.MsgBus.CenterInfo.Instance.iRoomGameID;
                             req1.lPid = Zenterix.MsgBus.CenterInfo.Instance.lRoomPid;
@@ -233,7 +233,7 @@ namespace Zenterix.RoomExtra.Module.JiaoYouOrder
                     return;
                 }
 
-                var getSkillIdRsp = Wup.WupHelper.PacketToResp<ZENTERIX.ACGetMasterSkillIdByGameIdRsp>(pack);
+                var getSkillIdRsp = Wup.WupHelper.PacketToResp<ACGetMasterSkillIdByGameIdRsp>(pack);
                 if (getSkillIdRsp == null)
                 {
                     Logging.Impl.Error(string.Format("获取当前直播间技能回包为空"));
@@ -244,7 +244,7 @@ namespace Zenterix.RoomExtra.Module.JiaoYouOrder
 
                 // objCallback is the profile reply attached as TempObj by the request that
                 // triggered this call.
-                var rsp = (objCallback as ZENTERIX.ACGetUserMasterProfileRsp);
+                var rsp = (objCallback as ACGetUserMasterProfileRsp);
 
                 this.orderInfo = new PlacingOrder();
                 this.orderInfo.lMTUid = Zenterix.MsgBus.CenterInfo.Instance.lRoomPid;

@@ -686,7 +686,7 @@ namespace Zenterix.RoomExtra.TVView.ViewModel
                     // so the list needs an entry for every tier that can be chosen.
                     try
                     {
-                        int index = Convert.ToInt32(obj);
+                        int index = System.Convert.ToInt32(obj);
                         // Anything that does not convert to an int in 0..8 is ignored and leaves
                         // both indexes unchanged. A non-numeric parameter throws in Convert and is
                         // swallowed by the outer catch.
@@ -731,7 +731,7 @@ namespace Zenterix.RoomExtra.TVView.ViewModel
                 {
                     try
                     {
-                        int index = Convert.ToInt32(obj);
+                        int index = System.Convert.ToInt32(obj);
                         if (index < 0 || index > 8)
                         {
                             return;
@@ -1140,7 +1140,7 @@ namespace Zenterix.RoomExtra.TVView.ViewModel
         {
             try
             {
-                Zenterix.MsgBus.UPBusiness.ShowOpenSuperFansWnd mShowOpenSuperFanWnd = new ShowOpenSuperFansWnd();
+                ShowOpenSuperFansWnd mShowOpenSuperFanWnd = new ShowOpenSuperFansWnd();
                 UIDispatcher.Instance.PostMessage(mShowOpenSuperFanWnd);
             }
             catch
@@ -1217,7 +1217,7 @@ namespace Zenterix.RoomExtra.TVView.ViewModel
                         {
                             try
                             {
-                                Zenterix.MsgBus.UPBusiness.ShowOpenSuperFansWnd mShowOpenSuperFanWnd = new ShowOpenSuperFansWnd();
+                                ShowOpenSuperFansWnd mShowOpenSuperFanWnd = new ShowOpenSuperFansWnd();
                                 UIDispatcher.Instance.PostMessage(mShowOpenSuperFanWnd);
                             }
                             catch
@@ -1342,7 +1342,7 @@ namespace Zenterix.RoomExtra.TVView.ViewModel
                         }
                         else if (code == (int)PayRet.RET_BOSS_NEED_OPEN_BADGE)//需要开通超级粉丝
                         {
-                            Zenterix.MsgBus.UPBusiness.ShowOpenSuperFansWnd mShowOpenSuperFanWnd = new ShowOpenSuperFansWnd();
+                            ShowOpenSuperFansWnd mShowOpenSuperFanWnd = new ShowOpenSuperFansWnd();
                             UIDispatcher.Instance.PostMessage(mShowOpenSuperFanWnd);
                         }
                         else

@@ -48,6 +48,10 @@ namespace ZENTERIX
         ETV_STATE_START = 0,
         ETV_STATE_RUNNING = 1,
         ETV_STATE_RESULT = 2,
-        ETV_STATE_END = 3
+        ETV_STATE_END = 3,
+        // 100's TV pane names the same states: choosing the mode, playing, hidden after the end.
+        ETV_STATE_CHOOSE_MODE = ETV_STATE_START,
+        ETV_STATE_PLAY = ETV_STATE_RUNNING,
+        ETV_STATE_HIDE = ETV_STATE_END
     }
 }

@@ -267,7 +267,7 @@ namespace Zenterix.RoomExtra.Module.GiftWorldBanner.Banner
                 if ((model.tNobleLevel != null) && (model.tNobleLevel.iNobleLevel > 0))
                 {
                     this.NobleImage.Visibility = Visibility.Visible;
-                    var nobelImgSource = new Zenterix.Converter.NobelToImageConvert().Convert(model.tNobleLevel, typeof(ZENTERIX.NobleLevelInfo), null, null);
+                    var nobelImgSource = new NobelToImageConvert().Convert(model.tNobleLevel, typeof(ZENTERIX.NobleLevelInfo), null, null);
                     if (nobelImgSource != null)
                     {
                         this.NobleImage.Source = (BitmapImage)nobelImgSource;

@@ -84,7 +84,7 @@ namespace Zenterix.RoomExtra.Module.GiftWorldBanner.Banner
 
         private bool IsBannerNoticeOK()
         {
-            if (MsgBus.UPWork.ActivityWork.curRoomType == (uint)LiveRoomType.LiveRoomType_MultipleLive)
+            if ((uint)MsgBus.UPWork.ActivityWork.curRoomType == (uint)LiveRoomType.LiveRoomType_MultipleLive)
             {
                 //多人房不渲染
                 return false;

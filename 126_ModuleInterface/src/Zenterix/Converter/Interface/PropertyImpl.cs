@@ -9,7 +9,7 @@ namespace Zenterix.Converter.Interface
     /// What the prop panel (102) got with the prop list (image paths, names, package md5s), kept for
     /// the panes that show a gift by id.
     /// </summary>
-    public static class PropertyImpl
+    public static partial class PropertyImpl
     {
         private static string _sPropListMd5 = "";
         private static Dictionary<int, string> _vCachePath = new Dictionary<int, string>();
