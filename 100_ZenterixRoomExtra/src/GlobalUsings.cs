@@ -6,6 +6,7 @@ extern alias im;
 extern alias jiaoyouorder;
 extern alias order;
 extern alias gamble;
+extern alias roomrank;
 // BelvaTra.Net and Zenterix.MsgBus both name a TafReq and a NetImpl; the bus's request derives from
 // the other and goes through 051's NetImpl, as in 097 and 113.
 global using TafReq = Zenterix.MsgBus.TafReq;
@@ -51,9 +52,9 @@ global using CheckRoomStatus = zpack::ZENTERIX.CheckRoomStatus;
 global using GetCurCheckRoomStatusReq = express::ZENTERIX.GetCurCheckRoomStatusReq;
 // The noble badge converter stands in 143.
 global using NobelToImageConvert = jiaoyouorder::Zenterix.JiaoYou.RoomModule.Convert.NobelToImageConvert;
-// The TV pane's badge answer (026's) names 140's badge structs.
-global using FaithBadgeItem = chatview::ZENTERIX.FaithBadgeItem;
-global using SuperFansConfig = chatview::ZENTERIX.SuperFansConfig;
+// The TV pane's badge request (026's files) is built in 147.
+global using BadgeItemReq = roomrank::ZENTERIX.BadgeItemReq;
+global using BadgeItemRsp = roomrank::ZENTERIX.BadgeItemRsp;
 // The quiz list request stands in 092 and in 162 (031's ZenterixPack.cs): 092's, the quiz pane's.
 global using GetGameInfoListReq = gamble::ZENTERIX.GetGameInfoListReq;
 global using GetGameInfoListRsp = gamble::ZENTERIX.GetGameInfoListRsp;

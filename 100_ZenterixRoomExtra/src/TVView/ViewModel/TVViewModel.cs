@@ -1440,7 +1440,7 @@ namespace Zenterix.RoomExtra.TVView.ViewModel
                     return;
                 }
 
-                ZENTERIX.BadgeItemReq req = new ZENTERIX.BadgeItemReq();
+                BadgeItemReq req = new BadgeItemReq();
                 req.tUserId = CenterInfo.Instance.UserId();
                 req.lPid = CenterInfo.Instance.lRoomPid;
 
@@ -1452,7 +1452,7 @@ namespace Zenterix.RoomExtra.TVView.ViewModel
                     {
                         return;
                     }
-                    ZENTERIX.BadgeItemRsp rsp = WupHelper.PacketToResp<ZENTERIX.BadgeItemRsp>(pack);
+                    BadgeItemRsp rsp = WupHelper.PacketToResp<BadgeItemRsp>(pack);
                     if (rsp == null)
                     {
                         return;
@@ -1475,7 +1475,7 @@ namespace Zenterix.RoomExtra.TVView.ViewModel
                 };
 
                 NetImpl.Req(tafReq);
-                string data = string.Format("ZENTERIX.BadgeItemReq lPid={0}", req.lPid);
+                string data = string.Format("BadgeItemReq lPid={0}", req.lPid);
                 Logging.Impl.Info(data);
             }
             catch (Exception ex)
