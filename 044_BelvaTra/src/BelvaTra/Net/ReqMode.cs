@@ -29,5 +29,6 @@ namespace BelvaTra.Net
         CacheThenNetwork = Default,
         Cache = Default,
         ONCE_ASY = Default,
+        CareResult = Default,
     }
 }

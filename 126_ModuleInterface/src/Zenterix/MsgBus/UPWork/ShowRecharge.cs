@@ -28,6 +28,11 @@ namespace Zenterix.MsgBus.UPWork
             empbt_court_new_badge = SHOW_OPEN_SUPERFANS,
             isZenterix = SHOW_NOBLE,
             NobleRoomRanking = SHOW_NOBLE,
+            // 100's (the room extras') recharge calls: each opens the recharge window.
+            DisplayRechargeWindow = SHOW_RECHARGE,
+            Left = SHOW_RECHARGE,
+            kLive = SHOW_RECHARGE,
+            RECHARGE_ONLY_INDIAN = SHOW_RECHARGE,
         }
 
         /// <summary>
@@ -45,6 +50,12 @@ namespace Zenterix.MsgBus.UPWork
             RechargeType_Active = All,
             bMonthPresent = All,
             Noble = All,
+            // 100's (the room extras') recharge calls name no page of their own: the whole recharge page.
+            kRechargeFromUnKnow = All,
+            BannerBean = All,
+            Coins = All,
+            kCar = All,
+            RECHARGE_TYPE_BUY_BADGE = All,
         }
     }
 }
