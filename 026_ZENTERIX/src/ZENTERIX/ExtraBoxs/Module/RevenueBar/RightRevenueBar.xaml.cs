@@ -71,7 +71,7 @@ namespace Zenterix.ExtraBoxs.Module.RevenueBar
                     LogHelper.LogError(string.Format("打开小黄车失败，id:{0}", vm.iSmallCardActivityId));
                     return;
                 }
-                VelreNex.WelriVo.OpenExtraDiyButton msg = new VelreNex.WelriVo.OpenExtraDiyButton();
+                OpenExtraDiyButton msg = new OpenExtraDiyButton();
                 msg.iDiyId = vm.iSmallCardActivityId;
                 // Zero stays as the owner when there is no top window, so the message is still
                 // posted.

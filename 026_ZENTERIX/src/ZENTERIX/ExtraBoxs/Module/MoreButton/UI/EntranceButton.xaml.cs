@@ -99,7 +99,7 @@ namespace Zenterix.ExtraBoxs.Module.MoreButton.UI
             InitializeComponent();
         }
 
-        public void InitData(VelreNex.Applet.AppletButtonItem item)
+        public void InitData(AppletButtonItem item)
         {
             
         }

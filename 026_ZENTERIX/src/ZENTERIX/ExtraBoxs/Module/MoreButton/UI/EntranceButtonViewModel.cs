@@ -25,7 +25,7 @@ namespace Zenterix.ExtraBoxs.Module.MoreButton.UI
         /// Mini-program button. It is opened by sUuid, takes its weight from the item, and leaves
         /// iDiyId at 0. The hot marker always starts off.
         /// </summary>
-        public EntranceButtonViewModel(VelreNex.Applet.AppletButtonItem item)
+        public EntranceButtonViewModel(AppletButtonItem item)
         {
             iButtonType = (int)Zenterix.ExtraBoxs.ViewModel.EnumButtonType.ButtonApplet;
             bIsHot = false;

@@ -1,4 +1,3 @@
-using BelvaTra.Data.Box;
 using ZENTERIX;
 using Zenterix.ExtraBoxs.Module.TVView.UI;
 using Zenterix.ExtraBoxs.Module.TVView.Module;
