@@ -1,15 +1,15 @@
 // The messages and structs this part takes from parts it sees under an alias (see the project file), named for all its files.
-extern alias advroom;
 extern alias advertise;
 extern alias applet;
 extern alias watchpage;
 extern alias order;
 extern alias rankview;
 extern alias tvpane;
-extern alias quavinia;
+extern alias imex;
+extern alias propmodule;
 
-global using ShowExtraBoxNotice = advroom::VelreNex.WelriVo.ShowExtraBoxNotice;
-global using OpenExtraDiyButton = advroom::VelreNex.WelriVo.OpenExtraDiyButton;
+global using ShowExtraBoxNotice = order::VelreNex.WelriVo.ShowExtraBoxNotice;
+global using OpenExtraDiyButton = order::VelreNex.WelriVo.OpenExtraDiyButton;
 global using AWatchMode = advertise::VelreNex.WelriVo.AWatchMode;
 global using OpenApplet = applet::VelreNex.Applet.OpenApplet;
 global using AppletButtonItem = watchpage::VelreNex.Applet.AppletButtonItem;
@@ -25,4 +25,6 @@ global using ACGetMasterSkillIdByGameIdReq = order::ZENTERIX.ACGetMasterSkillIdB
 global using ACGetMasterSkillIdByGameIdRsp = order::ZENTERIX.ACGetMasterSkillIdByGameIdRsp;
 global using VipBarItem = rankview::ZENTERIX.VipBarItem;
 global using OnTVAwardInfo = tvpane::ZENTERIX.OnTVAwardInfo;
-global using AdvertiseJce = quavinia::VelreNex.TeldaTix.AdvertiseJce;
+global using toShowReceptionResultWindow = order::VelreNex.DraroRia.toShowReceptionResultWindow;
+global using OpenInnerApplet = imex::VelreNex.Applet.OpenInnerApplet;
+global using PullMicSeatUserNotice = propmodule::VelreNex.DraroRia.PullMicSeatUserNotice;

@@ -8,7 +8,7 @@ namespace ZENTERIX
 /// Bet result. iBetType's comment lists 0 for one purchase, 1 for ten or all, and 2 for a changed
 /// stake. The succeeded and failed amounts are separate ints, tags 3 and 4.
 /// </summary>
-public sealed class BuyBetRsp : JceStruct
+public sealed partial class BuyBetRsp : JceStruct
 {
     /// <summary>
     /// 下注成功或者失败

@@ -240,7 +240,7 @@ namespace VelreNex.DraroRia
     /// <summary>
     /// Carries only the From source code at tag 0.
     /// </summary>
-    internal class toShowReceptionResultWindow : JceStruct
+    public class toShowReceptionResultWindow : JceStruct
     {
         /// <summary>
         /// 下单来源

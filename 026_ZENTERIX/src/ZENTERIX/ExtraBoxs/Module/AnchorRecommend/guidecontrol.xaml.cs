@@ -5,6 +5,7 @@ using BelvaTra.UI;
 using BelvaTra.UI.Controls.Buttons;
 using Zenterix.ExtraBoxs.Module.AnchorRecommend.ViewModel;
 using System;
+using LogLevel = BelvaTra.Log.LogUtils.LogLevel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;

@@ -254,12 +254,12 @@ namespace Zenterix.ExtraBoxs.Module.DIYActivity
                     {
                         // Numeric fields are not length-checked; an empty or non-numeric value
                         // throws and ends the parse.
-                        var iPic = Convert.ToInt32(node.Attributes["val"].Value.ToString());
+                        var iPic = System.Convert.ToInt32(node.Attributes["val"].Value.ToString());
                         oData.headerHeight = iPic;
                     }
                     else if (node.Name == "shaderBegPosY")
                     {
-                        var iPic = Convert.ToInt32(node.Attributes["val"].Value.ToString());
+                        var iPic = System.Convert.ToInt32(node.Attributes["val"].Value.ToString());
                         oData.shaderBegPosY = iPic;
                     }
                     else if (node.Name == "shaderPic")
@@ -280,7 +280,7 @@ namespace Zenterix.ExtraBoxs.Module.DIYActivity
                     }
                     else if (node.Name == "anchorBegPosY")
                     {
-                        var iPic = Convert.ToInt32(node.Attributes["val"].Value.ToString());
+                        var iPic = System.Convert.ToInt32(node.Attributes["val"].Value.ToString());
                         oData.anchorBegPosY = iPic;
                     }
 
@@ -294,7 +294,7 @@ namespace Zenterix.ExtraBoxs.Module.DIYActivity
                     }
                     else if (node.Name == "rankBegPosY")
                     {
-                        var iPic = Convert.ToInt32(node.Attributes["val"].Value.ToString());
+                        var iPic = System.Convert.ToInt32(node.Attributes["val"].Value.ToString());
                         oData.rankBegPosY = iPic;
                     }
                     else if (node.Name == "rankBkEmptyPic")
@@ -396,7 +396,7 @@ namespace Zenterix.ExtraBoxs.Module.DIYActivity
                     }
                     else if (node.Name == "boderWidth")
                     {
-                        var iBoderWidth = Convert.ToInt32(node.Attributes["val"].Value.ToString());
+                        var iBoderWidth = System.Convert.ToInt32(node.Attributes["val"].Value.ToString());
                         oData.boderWidth = iBoderWidth;
                     }
 

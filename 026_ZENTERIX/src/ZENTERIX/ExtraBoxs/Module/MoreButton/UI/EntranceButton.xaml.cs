@@ -1,5 +1,6 @@
 using Zenterix.ExtraBoxs.Module.MoreButton.ViewModel;
 using System;
+using Zenterix.ExtraBoxs.ViewModel;
 using System.Windows;
 using System.Windows.Controls;
 using BelvaTra.Report;

@@ -981,7 +981,7 @@ namespace Zenterix.ExtraBoxs.Module.MoreButton.ViewModel
         /// </summary>
         public void ShowReceptionResultWnd()
         {
-            MsgService.PostMsg(new VelreNex.DraroRia.toShowReceptionResultWindow(), BelvaTra.MsgBus.MsgBusCrossMode.kCrossThread, null, null);
+            MsgService.PostMsg(new toShowReceptionResultWindow(), BelvaTra.MsgBus.MsgBusCrossMode.kCrossThread, null, null);
         }
     }
 

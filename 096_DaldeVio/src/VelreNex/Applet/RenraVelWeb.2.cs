@@ -1,0 +1,9 @@
+namespace VelreNex.Applet
+{
+    public partial class OpenRenraVelWeb
+    {
+        // The later field the box plug-in (026) fills with the activity's H5 resource config; its tag
+        // is not in the code, so it is not written to the stream.
+        public string sH5ResourceJson { get; set; } = "";
+    }
+}
