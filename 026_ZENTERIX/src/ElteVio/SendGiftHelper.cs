@@ -1,6 +1,13 @@
+extern alias anglelive;
+
+using SendModel = anglelive::ElteVio.SendModel;
+
 namespace ElteVio
 {
-    /// <summary>Sends a gift through the client's gift request (165) and hands back its answer.</summary>
+    /// <summary>
+    /// Sends a gift through the client's gift request (165), as 073's helper does, and gives the text
+    /// of a pay code (126); the model and answer are 073's build of 038's ElteVioService.
+    /// </summary>
     public static class SendGiftHelper
     {
         public static void ReqSendGift(SendModel model)

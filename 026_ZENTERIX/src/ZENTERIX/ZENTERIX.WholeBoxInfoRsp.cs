@@ -129,7 +129,7 @@ namespace ZENTERIX
             this.iReturnCode = _is.Read(this.iReturnCode, 0, false);
             // Reference-typed fields have no initializer, so after reading a message without tag 1
             // tUserBox may still be null; callers should check before use.
-            this.tUserBox = (ZENTERIX.GetUserBoxInfoRsp) _is.Read(this.tUserBox, 1, false);
+            this.tUserBox = (GetUserBoxInfoRsp) _is.Read(this.tUserBox, 1, false);
             this.vCustomBox = (List<ZENTERIX.CustomBoxInfo>) _is.Read(this.vCustomBox, 2, false);
             this.vPreCustomBox = (List<ZENTERIX.CustomBoxInfo>) _is.Read(this.vPreCustomBox, 7, false);
             this.vPostCustomBox = (List<ZENTERIX.CustomBoxInfo>) _is.Read(this.vPostCustomBox, 8, false);

@@ -107,10 +107,10 @@ namespace Zenterix.ExtraBoxs
             return new List<string>() 
             {
                 typeof(BelvaTra.Login.LoginStateChangeNotcie).ToString(),
-                typeof(VelreNex.WelriVo.BeginPropList).ToString(),
+                typeof(BeginPropList).ToString(),
                 typeof(VelreNex.WelriVo.UpdateSubscribeState).ToString(),
                 typeof(ShowExtraBoxNotice).ToString(),
-                typeof(VelreNex.WelriVo.ExtraDiyButtonsUpdate).ToString(),
+                typeof(ExtraDiyButtonsUpdate).ToString(),
                 typeof(OpenExtraDiyButton).ToString(),
                 typeof(AppletButtonUpdate).ToString(),
                 typeof(AppletButtonHotState).ToString(),

@@ -256,7 +256,7 @@ namespace Zenterix.ExtraBoxs.Module.GambleView
         /// Receives and handles the buy bet response.
         /// </summary>
         /// <param name="rsp">The buy bet response.</param>
-        private void OnBuyBetAction(ZENTERIX.BuyBetRsp rsp)
+        private void OnBuyBetAction(BuyBetRsp rsp)
         {
             try
             {
@@ -461,7 +461,7 @@ namespace Zenterix.ExtraBoxs.Module.GambleView
         /// <summary>
         /// Builds the partial-fill text. Odds are carried in tenths, so 25 is shown as 1:2.5.
         /// </summary>
-        private string SetOddsNoEnoughNoteConent(ZENTERIX.BuyBetRsp BetInfo)
+        private string SetOddsNoEnoughNoteConent(BuyBetRsp BetInfo)
         {
             try
             {
@@ -495,7 +495,7 @@ namespace Zenterix.ExtraBoxs.Module.GambleView
         /// Show tip content depending on iCode
         /// </summary>
         /// <param name="rsp"></param>
-        private void ShowOperationCodeMsg(ZENTERIX.BuyBetRsp rsp)
+        private void ShowOperationCodeMsg(BuyBetRsp rsp)
         {
             try
             {

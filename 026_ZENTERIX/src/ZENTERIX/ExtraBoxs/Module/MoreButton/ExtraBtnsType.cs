@@ -1,9 +1,11 @@
 namespace Zenterix.ExtraBoxs.Module.MoreButton
 {
     /// <summary>
-    /// Button types of the panel. 1, 2, 6 and 8 are the numbers the callers pass to
-    /// ShowExtraButton (treasure box, gamble, order, the notice's anchor recommend); ACTIVITY is the
-    /// iDictType 3 (int id) that DIY activity buttons carry; the rest are numbered on.
+    /// Button types of the panel, as the callers of ShowExtraButton number them: 1 the treasure box,
+    /// 2 the gamble, 6 the order button (it must pass the registration of LoadActivityCtrls, where
+    /// the reserve panel holds the order weight), 8 the reception data (012 posts it as extra box 5,
+    /// "接待数据"). ACTIVITY is the iDictType 3 (int id) of the DIY activity buttons. The rest are
+    /// numbered on; the code gives no numbers for them.
     /// </summary>
     public enum ExtraBtnsType
     {
@@ -15,11 +17,11 @@ namespace Zenterix.ExtraBoxs.Module.MoreButton
         kExtraTVView = 4,
         kExtraSysMessageBox = 5,
         kExtraAccompanyOrder = 6,
-        kExtraReservePanelCtrl = 7,
-        KExtraAnchorRecommend = 8,
+        kExtraReservePanelCtrl = 6,
+        KExtraAnchorRecommend = 7,
+        kExtraJiaoYouReceptionCtrl = 8,
         kExtraRanking = 9,
         kExtraMiniPrograms = 10,
-        kExtraJiaoYouReceptionCtrl = 11,
     }
 
     public enum ExtraBtnsWeight

@@ -41,7 +41,7 @@ namespace Zenterix.ExtraBoxs.Module.MoreButton.UI
         /// Custom button. It is opened by iDiyId and sUuid is cleared. iWeight is not set here, so
         /// it stays 0.
         /// </summary>
-        public EntranceButtonViewModel(VelreNex.WelriVo.ExtraDiyButtonsItem item)
+        public EntranceButtonViewModel(ExtraDiyButtonsItem item)
         {
             iButtonType = (int)Zenterix.ExtraBoxs.ViewModel.EnumButtonType.ButtonDiy;
             bIsHot = false;

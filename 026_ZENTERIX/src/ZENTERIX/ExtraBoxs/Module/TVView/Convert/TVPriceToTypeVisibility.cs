@@ -17,7 +17,7 @@ namespace Zenterix.ExtraBoxs.Module.TVView.Convert
                 }
                 int iCount = System.Convert.ToInt32(parameter);
 
-                List<ZENTERIX.TVPrice> list = value as List<ZENTERIX.TVPrice>;
+                List<TVPrice> list = value as List<TVPrice>;
 
                 if (list == null)
                 {
