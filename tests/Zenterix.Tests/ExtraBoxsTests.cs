@@ -1,72 +1,18 @@
 extern alias extraboxs;
 
 using System.Collections.Generic;
-using System.Linq;
 using VelreNex.WelriVo;
 using Xunit;
-using ExtraBtnsMgrModel = extraboxs::Zenterix.ExtraBoxs.Module.MoreButton.ViewModel.ExtraBtnsMgrModel;
-using ExtraBtnsData = extraboxs::Zenterix.ExtraBoxs.Module.MoreButton.ViewModel.ExtraBtnsData;
-using ExtraBtnsType = extraboxs::Zenterix.ExtraBoxs.Module.MoreButton.ExtraBtnsType;
 using DIYActivityModel = extraboxs::Zenterix.ExtraBoxs.Module.DIYActivity.ViewModel.DIYActivityModel;
+using TVViewModel = extraboxs::Zenterix.ExtraBoxs.Module.TVView.ViewModel.TVViewModel;
 
 namespace Zenterix.Tests
 {
-    // The box plug-in (026): the buttons of its panel (which types it takes, their order, what a
-    // room change clears) and the room that its DIY activities read.
+    // The box plug-in (026): the room its DIY activities and its TV panel take from SetBusData. The
+    // button panel's rules (order, registration, room change) have no test: ExtraBtnsMgrModel loads
+    // WindowsBase as soon as it is touched.
     public class ExtraBoxsTests
     {
-        private static ExtraBtnsMgrModel Panel()
-        {
-            var panel = ExtraBtnsMgrModel.Instance;
-            panel.LoadActivityCtrls();
-            panel.vButtonListSave = new List<ExtraBtnsData>();
-            return panel;
-        }
-
-        private static List<ExtraBtnsType> Order(ExtraBtnsMgrModel panel)
-        {
-            return panel.vButtonListSave.Select(b => b.ExtraBtnsType).ToList();
-        }
-
-        [Fact]
-        public void ButtonsStandByWeightThenId()
-        {
-            var panel = Panel();
-            panel.ShowExtraButton(1, true, "百宝箱", 50, 3);
-            panel.ShowExtraButton(2, true, "玩种豆", 80, 7);
-            panel.ShowExtraButton(6, true, "下单", 80, 2);
-
-            Assert.Equal(new List<ExtraBtnsType> { ExtraBtnsType.kExtraAccompanyOrder, ExtraBtnsType.kExtraGamble, ExtraBtnsType.kExtraTreasureBox }, Order(panel));
-        }
-
-        [Fact]
-        public void AnUnregisteredTypeIsDroppedAndAHideRemovesTheButton()
-        {
-            var panel = Panel();
-            panel.ShowExtraButton((int)ExtraBtnsType.kExtraTVView, true, "上电视", 90, 1);
-            panel.ShowExtraButton(2, true, "玩种豆", -1);
-            Assert.Equal(new List<ExtraBtnsType> { ExtraBtnsType.kExtraGamble }, Order(panel));
-
-            panel.ShowExtraButton(2, true, "玩种豆", -1);
-            Assert.Single(panel.vButtonListSave);
-
-            panel.ShowExtraButton(2, false, "玩种豆", -1);
-            Assert.Empty(panel.vButtonListSave);
-        }
-
-        [Fact]
-        public void ARoomChangeClearsOnlyTheTreasureBox()
-        {
-            var panel = Panel();
-            panel.ShowExtraButton(1, true, "百宝箱", -1);
-            panel.ShowExtraButton(8, true, "接待数据", -1);
-
-            panel.HandleBeginLiving(new BeginLiving { bEnter = true, lPid = 1001, iRoomId = 77, iGameId = 2336 });
-
-            Assert.Equal(new List<ExtraBtnsType> { ExtraBtnsType.kExtraJiaoYouReceptionCtrl }, Order(panel));
-            Assert.Equal(1001, panel.lRoomPid);
-        }
-
         [Fact]
         public void TheDiyActivitiesFollowTheRoomAndTheAnchorsLivingState()
         {
@@ -83,6 +29,18 @@ namespace Zenterix.Tests
             model.SetBusData(new Dictionary<string, object> { { "AnchorLivingEvent", new BeginLiving { bEnter = false } } });
             Assert.False(model.bAnchorStartLive);
             Assert.Equal(2002, model.lPid);
+        }
+
+        [Fact]
+        public void TheTvPanelTakesTheRoomAndDropsItOnLeaving()
+        {
+            var tv = TVViewModel.Instance();
+            tv.SetBusData(new Dictionary<string, object> { { typeof(BeginLiving).ToString(), new BeginLiving { bEnter = true, lPid = 3003, iGameId = 2336 } } });
+            Assert.Equal(3003, tv.lRoomPid);
+            Assert.Equal(2336, tv.iRoomGameId);
+
+            tv.SetBusData(new Dictionary<string, object> { { typeof(BeginLiving).ToString(), new BeginLiving { bEnter = false, lPid = 3003 } } });
+            Assert.Equal(0, tv.lRoomPid);
         }
     }
 }
