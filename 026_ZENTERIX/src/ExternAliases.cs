@@ -58,3 +58,5 @@ global using WebIssueConfig = watchframe::ZENTERIX.WebIssueConfig;
 global using PCIssueConfig = watchframe::ZENTERIX.PCIssueConfig;
 global using SendGiftRsp = anglelive::ElteVio.SendGiftRsp;
 global using PropItem = audioroomshare::VelreNex.WelriVo.PropItem;
+global using ActCommonRank = watchframe::ActCommonRank;
+global using RankingViewDIYResourceData = watchframe::Zenterix.WatchFrame.RankingView.ViewModel.RankingViewDIYResourceData;

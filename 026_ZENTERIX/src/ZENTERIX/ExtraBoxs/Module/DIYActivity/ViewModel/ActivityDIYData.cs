@@ -8,7 +8,7 @@ namespace Zenterix.ExtraBoxs.Module.DIYActivity.ViewModel
     /// Settings for one activity entry; tH5ResourceData starts with the layout defaults until a
     /// parsed package replaces it.
     /// </summary>
-    public class ActivityDIYData
+    public partial class ActivityDIYData
     {
         public int iIssueId = 0;
         public int iRankId = 0;
