@@ -1,5 +1,6 @@
 using Zenterix.ExtraBoxs.Module.MoreButton.ViewModel;
 using System;
+using Zenterix.ExtraBoxs.ViewModel;
 using System.Windows;
 using System.Windows.Controls;
 using BelvaTra.Report;
@@ -99,7 +100,7 @@ namespace Zenterix.ExtraBoxs.Module.MoreButton.UI
             InitializeComponent();
         }
 
-        public void InitData(VelreNex.Applet.AppletButtonItem item)
+        public void InitData(AppletButtonItem item)
         {
             
         }

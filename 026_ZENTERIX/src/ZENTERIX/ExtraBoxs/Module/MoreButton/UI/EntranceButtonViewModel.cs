@@ -25,7 +25,7 @@ namespace Zenterix.ExtraBoxs.Module.MoreButton.UI
         /// Mini-program button. It is opened by sUuid, takes its weight from the item, and leaves
         /// iDiyId at 0. The hot marker always starts off.
         /// </summary>
-        public EntranceButtonViewModel(VelreNex.Applet.AppletButtonItem item)
+        public EntranceButtonViewModel(AppletButtonItem item)
         {
             iButtonType = (int)Zenterix.ExtraBoxs.ViewModel.EnumButtonType.ButtonApplet;
             bIsHot = false;
@@ -41,7 +41,7 @@ namespace Zenterix.ExtraBoxs.Module.MoreButton.UI
         /// Custom button. It is opened by iDiyId and sUuid is cleared. iWeight is not set here, so
         /// it stays 0.
         /// </summary>
-        public EntranceButtonViewModel(VelreNex.WelriVo.ExtraDiyButtonsItem item)
+        public EntranceButtonViewModel(ExtraDiyButtonsItem item)
         {
             iButtonType = (int)Zenterix.ExtraBoxs.ViewModel.EnumButtonType.ButtonDiy;
             bIsHot = false;
