@@ -25,7 +25,7 @@ namespace VelreNex.Applet
         }
     }
  
-    class H5NoticeMsg : JceStruct
+    public class H5NoticeMsg : JceStruct
     {
         public string Url { get; set; } = "";
         public override void ReadFrom(JceInputStream ins)

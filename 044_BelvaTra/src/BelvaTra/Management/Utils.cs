@@ -12,7 +12,7 @@ using Microsoft.Win32;
 
 namespace BelvaTra.Management
 {
-    public static class Utils
+    public static partial class Utils
     {
         private static string _machineId;
         private const string AgentDll = "BelvaTra.ManagentAgent.dll";

@@ -1,3 +1,4 @@
+extern alias proxy;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,7 +8,6 @@ using VelreNex.Applet;
 using VelreNex.GameAccelerator;
 using VelreNex.WelriVo;
 using VelreNex.SolvoVo;
-using VelreNex.HyPlugin;
 using Zenterix.GameCenter.ExternalModule;
 using Zenterix.GameCenter.Helpers;
 using Zenterix.GameCenter.GamePage.ViewModel;
@@ -445,7 +445,7 @@ public class GameCenterManager
     {
         try
         {
-            MsgService.PostMsg(new ZalneLin()
+            MsgService.PostMsg(new proxy::VelreNex.GameAccelerator.ZalneLin()
                 {
                     Url = "https://zenterix.com?telmeto=gamebooster&open=1"
                 }, MsgBusCrossMode.TOLOCAL,

@@ -14,7 +14,7 @@ using System.Linq;
 using System.Collections.Generic;
 using BelvaTra.Log;
 using Zenterix.GameCenter.Helpers;
-using Zenterix.GameCenter.ExternalModule.Models;
+using Zenterix.GameServerProxy.Models;
 using Zenterix.GameCenter.ExternalModule;
 using System.IO;
 using System.Diagnostics;

@@ -7,7 +7,7 @@ namespace VelreNex.Applet
     /// Asks for a web window on sUrl (the applet message OpenRenraVelWeb); bUseToken signs the
     /// url with the login token, iWidth/iHeight of 0 leave the default size.
     /// </summary>
-    public class OpenRenraVelWeb : JceStruct
+    public partial class OpenRenraVelWeb : JceStruct
     {
         public IntPtr ownerWindow { get; set; } = IntPtr.Zero;
         public string sUrl { get; set; } = "";

@@ -2,10 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Zenterix.GameCenter.ExternalModule.Models;
+using Zenterix.GameServerProxy.Models;
 using BelvaTra;
 using SuperDownloadCaller;
 using SuperDownloadCaller.Models;
+using DownloaderLog = Zenterix.GameServerProxy.DownloaderLog;
 
 namespace Zenterix.GameCenter.ExternalModule
 {
@@ -48,7 +49,7 @@ namespace Zenterix.GameCenter.ExternalModule
         {
             // Blocks the caller until the download reaches an end state, checking once a second.
             // Pause counts as failure here, so a paused plugin download returns false.
-            var taskId = await _downloadCaller.StartDownloadAsync(url, savePath);
+            var taskId = await _downloadCaller.StartDownloadAsync(url, savePath, 0, null);
             while (true)
             {
                 //每秒更新一次状态
@@ -56,12 +57,12 @@ namespace Zenterix.GameCenter.ExternalModule
                 var info = await _downloadCaller.GetDownloadInfoAsync(taskId);
                 //下载中
                 //解压中
-                if (info.DownloadType is DownloadType.Download or DownloadType.Unzip)
+                if (info.DownloadType is DownloadType.Downloading or DownloadType.Start)
                 {
                     continue;
                 }
                 //下载失败、取消或暂停
-                if (info.DownloadType is DownloadType.Failed or DownloadType.Cancel or DownloadType.Pause or DownloadType.Unknow)
+                if (info.DownloadType is DownloadType.Fail or DownloadType.Cancel or DownloadType.Pause or DownloadType.None)
                 {
                     return false;
                 }
@@ -83,7 +84,7 @@ namespace Zenterix.GameCenter.ExternalModule
         {
             try
             {
-                var taskId = await _downloadCaller.StartDownloadAsync(item.Url, item.SavePath);
+                var taskId = await _downloadCaller.StartDownloadAsync(item.Url, item.SavePath, 0, null);
                 // Fire and forget: exceptions inside the loop are caught below and turned into a
                 // Failed callback, so they never surface through this method.
                 _ = Task.Run(async () =>
@@ -97,7 +98,7 @@ namespace Zenterix.GameCenter.ExternalModule
                             var info = await _downloadCaller.GetDownloadInfoAsync(taskId);
                             //下载中
                             //解压中
-                            if (info.DownloadType is DownloadType.Download or DownloadType.Unzip)
+                            if (info.DownloadType is DownloadType.Downloading or DownloadType.Start)
                             {
                                 callback?.Invoke(new DownloadCallbackInfo
                                 {
@@ -110,7 +111,7 @@ namespace Zenterix.GameCenter.ExternalModule
                                 
                             }
                             //下载失败，解压失败
-                            if (info.DownloadType is DownloadType.Failed or DownloadType.Unknow)
+                            if (info.DownloadType is DownloadType.Fail or DownloadType.None)
                             {
                                 callback?.Invoke(new DownloadCallbackInfo
                                 {
@@ -223,7 +224,7 @@ namespace Zenterix.GameCenter.ExternalModule
                                 break;
                             }
 
-                            if (infos.Any(n => n.DownloadType is DownloadType.Failed or DownloadType.Unknow))
+                            if (infos.Any(n => n.DownloadType is DownloadType.Fail or DownloadType.None))
                             {
                                 callback?.Invoke(new DownloadCallbackInfo
                                 {
@@ -348,7 +349,7 @@ namespace Zenterix.GameCenter.ExternalModule
             {
                 foreach (var item in items)
                 {
-                    var taskId = await _downloadCaller.StartDownloadAsync(item.Url, item.SavePath);
+                    var taskId = await _downloadCaller.StartDownloadAsync(item.Url, item.SavePath, 0, null);
                     taskIds.Add(taskId);
                 }
                 return taskIds;
@@ -392,7 +393,7 @@ namespace Zenterix.GameCenter.ExternalModule
                     break;
                 }
 
-                if (infos.Any(n => n.DownloadType is DownloadType.Failed or DownloadType.Unknow))
+                if (infos.Any(n => n.DownloadType is DownloadType.Fail or DownloadType.None))
                 {
                     yield return new DownloadCallbackInfo
                     {
@@ -445,7 +446,7 @@ namespace Zenterix.GameCenter.ExternalModule
 
         public async ValueTask<int> StartDownload(string url, string savePath)
         {
-            return await _downloadCaller.StartDownloadAsync(url, savePath);
+            return await _downloadCaller.StartDownloadAsync(url, savePath, 0, null);
         }
 
         /// <summary>
@@ -461,7 +462,7 @@ namespace Zenterix.GameCenter.ExternalModule
                 var info = await _downloadCaller.GetDownloadInfoAsync(taskId);
                 //下载中
                 //解压中
-                if (info.DownloadType is DownloadType.Download or DownloadType.Unzip)
+                if (info.DownloadType is DownloadType.Downloading or DownloadType.Start)
                 {
                     yield return new DownloadCallbackInfo
                     {
@@ -473,7 +474,7 @@ namespace Zenterix.GameCenter.ExternalModule
                     continue;
                 }
                 //下载失败
-                if (info.DownloadType is DownloadType.Failed or DownloadType.Unknow)
+                if (info.DownloadType is DownloadType.Fail or DownloadType.None)
                 {
                     yield return new DownloadCallbackInfo
                     {

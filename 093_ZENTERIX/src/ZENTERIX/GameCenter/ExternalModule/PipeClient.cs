@@ -6,7 +6,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using Zenterix.GameCenter.ExternalModule.Models;
+using Zenterix.GameServerProxy.Models;
 using SharedGameProtocal;
 using Wup;
 using Wup.Jce;

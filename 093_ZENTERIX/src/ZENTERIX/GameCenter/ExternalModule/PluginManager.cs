@@ -8,7 +8,7 @@ using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using System.Text.Json;
 using Zenterix.GameCenter.Helpers;
-using Zenterix.GameCenter.ExternalModule.Models;
+using Zenterix.GameServerProxy.Models;
 
 namespace Zenterix.GameCenter.ExternalModule
 {

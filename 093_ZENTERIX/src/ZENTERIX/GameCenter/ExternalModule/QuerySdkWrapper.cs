@@ -5,7 +5,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using System.Text.Json;
 using BelvaTra;
-using Zenterix.GameCenter.ExternalModule.Models;
+using Zenterix.GameServerProxy.Models;
 
 namespace Zenterix.GameCenter.ExternalModule
 {
@@ -13,7 +13,7 @@ namespace Zenterix.GameCenter.ExternalModule
     /// Wrapper over a native SDK that must be initialised once per process before queries; it is
     /// torn down when the app exits.
     /// </summary>
-    internal class QuerySdkWrapper
+    internal partial class QuerySdkWrapper
     {
         private const string SdkDllName = @"ogh_installed_app_sdk.dll";
 

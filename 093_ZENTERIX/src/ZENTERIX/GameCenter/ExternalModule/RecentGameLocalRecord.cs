@@ -6,7 +6,7 @@ using System.Text.Unicode;
 using System.Threading;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Zenterix.GameCenter.ExternalModule.Models;
+using Zenterix.GameServerProxy.Models;
 
 namespace Zenterix.GameCenter.ExternalModule
 {

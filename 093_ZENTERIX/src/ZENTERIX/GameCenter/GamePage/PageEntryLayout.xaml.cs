@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using BelvaTra.UI.Converter;
 using Zenterix.GameCenter.GamePage.GameView;
 using Zenterix.GameCenter.GamePage.GameUser;
-using Zenterix.GameCenter.GamePage.GameDetails;
 using Zenterix.GameCenter.GamePage.ViewModel;
 
 namespace Zenterix.GameCenter.GamePage

@@ -1,12 +1,9 @@
 using System;
-using Zenterix.GameCenter.GamePage.Manager;
 using Zenterix.GameCenter.Model;
 using BelvaTra;
 using BelvaTra.Net;
 using GameRelease;
-using Zenterix.GameCenter.BackendServer;
-using Zenterix.GameCenter.Config;
-using BelvaTra.Net.Core;
+using Zenterix.GameService.GameService.Helpers;
 using Wup;
 
 namespace Zenterix.GameCenter.Helpers

@@ -4,7 +4,7 @@ using BelvaTra.MsgBus;
 using BelvaTra.UI;
 using ShareGameCenterMsg;
 using PcGameLaunchResult = ShareGameCenterMsg.H5Msg.PCGameLaunchResultEnum;
-using static ShareGameCenterMsg.H5Msg;
+using ShareGameCenterMsg.H5Msg;
 using Zenterix.GameCenter.Model;
 
 namespace Zenterix.GameCenter.Helpers

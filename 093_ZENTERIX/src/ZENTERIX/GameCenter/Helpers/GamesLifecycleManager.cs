@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using Zenterix.GameCenter.ExternalModule;
 using Zenterix.GameCenter.Model;
-using Zenterix.GameCenter.Model.Bridge;
 using BelvaTra.Report;
 using BelvaTra.Tools;
 using SharedGameProtocal;
+using Zenterix.GameService.GameService.Helpers;
 
 namespace Zenterix.GameCenter.Helpers
 {
@@ -122,7 +122,7 @@ namespace Zenterix.GameCenter.Helpers
                             launchDuration = (long)(DateTime.Now - _gameLaunchInvokeTimes[game.PackageName]).TotalMilliseconds;
                             _gameLaunchInvokeTimes.Remove(game.PackageName);
                         }
-                        MetricReporter.ReportAppLaunchQuality(appData.AppLifecycle == AndroidAppLifecycleType.Crash ? MetricReporter.AppLaunchResult.Crash : MetricReporter.AppLaunchResult.Failed, game?.PackageName, game?.ShowName, launchDuration);
+                        MetricReporter.ReportAppLaunchQuality(appData.AppLifecycle == AndroidAppLifecycleType.Crash ? MetricReporter.AppLaunchResult.Crashed : MetricReporter.AppLaunchResult.End, game?.PackageName, game?.ShowName, launchDuration);
                     }
                     else if (DateTime.Now.Ticks - appData.TimeStamp > TimeSpan.TicksPerMinute)
                     {
@@ -164,7 +164,7 @@ namespace Zenterix.GameCenter.Helpers
                         {
                             game.AppState = AppStateEnum.Installed;
                             WelriToReporter.ReportGameLifecycle(game, apkInfo, sessionId, false);
-                            MetricReporter.ReportAppExitQuality(appData.AppLifecycle == AndroidAppLifecycleType.Crash ? MetricReporter.AppExitResult.Crash : MetricReporter.AppExitResult.Normal, appData.PackageName, game?.ShowName);
+                            MetricReporter.ReportAppExitQuality(appData.AppLifecycle == AndroidAppLifecycleType.Crash ? MetricReporter.AppExitResult.Crashed : MetricReporter.AppExitResult.End, appData.PackageName, game?.ShowName);
                         }
                         else
                         {

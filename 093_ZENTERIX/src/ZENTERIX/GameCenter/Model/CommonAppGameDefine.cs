@@ -1,5 +1,5 @@
 using System.Text.Json.Serialization;
-using Zenterix.FreshRoom.ExternalAbility;
+using ShareGameCenterMsg;
 
 namespace Zenterix.GameCenter.Model
 {

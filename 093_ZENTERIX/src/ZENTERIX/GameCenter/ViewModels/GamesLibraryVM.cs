@@ -1,9 +1,8 @@
-using BelvaTra.Helpers;
+using BelvaTra;
 using BelvaTra.Net;
 using BelvaTra.UI;
-using Zenterix.GameCenter.Common;
 using Zenterix.GameCenter.ExternalModule;
-using Zenterix.GameCenter.ExternalModule.Models;
+using Zenterix.GameServerProxy.Models;
 using Zenterix.GameCenter.GamePage.GameNavi.ViewModel;
 using Zenterix.GameCenter.Helpers;
 using Zenterix.GameCenter.Model;
@@ -18,7 +17,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using Wup;
-using WupProtocol;
 
 namespace Zenterix.GameCenter.ViewModels
 {

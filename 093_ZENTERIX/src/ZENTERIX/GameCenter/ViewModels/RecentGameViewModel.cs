@@ -1,7 +1,6 @@
 using System;
 using System.Text.Json;
 using BelvaTra.UI;
-using BelvaTra.Helpers;
 using Zenterix.GameCenter.Model;
 using ShareGameCenterMsg;
 using Wup;

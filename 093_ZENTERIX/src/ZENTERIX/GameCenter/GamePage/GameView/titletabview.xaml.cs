@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using ZenterixCore.Helper;
 using Zenterix.GameCenter.GamePage.GameView.ViewModel;
 using Zenterix.GameCenter.Model;
 using Zenterix.GameCenter.UI;

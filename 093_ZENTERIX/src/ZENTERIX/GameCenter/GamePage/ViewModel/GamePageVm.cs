@@ -10,11 +10,8 @@ using BelvaTra.UI.Converter;
 using System.Windows;
 using System.Windows.Data;
 using System.Text.Json;
-using FxMessage;
-using FxMessage.UI;
 using BelvaTra.UI;
 using BelvaTra.MsgBus;
-using VelreNex.Room;
 using Zenterix.GameCenter;
 using Zenterix.GameCenter.GamePage;
 using Zenterix.GameCenter.View.GameCard.ViewModel;
@@ -296,7 +293,7 @@ namespace Zenterix.GameCenter.GamePage.ViewModel
             }
         }
 
-        public void RecvGoGameCenterPageMsg(ShareGameCenterMsg.EnterGameCenterPage rsp)
+        public void RecvGoGameCenterPageMsg(EnterGameCenterPage rsp)
         {
             try
             {
@@ -359,7 +356,7 @@ namespace Zenterix.GameCenter.GamePage.ViewModel
         {
             try
             {
-                var msg = new ShareGameCenterMsg.EnterGameCenterPage() { PageType = iPageType };
+                var msg = new EnterGameCenterPage() { PageType = iPageType };
                 MsgService.PostMsg(msg);
             }
             catch (Exception ex)
@@ -380,7 +377,7 @@ namespace Zenterix.GameCenter.GamePage.ViewModel
                     { "tagName", Encoding.UTF8.GetBytes(tagName) },
                     { "tagRefresh", BitConverter.GetBytes(iTagRefresh) },
                 };
-                var msg = new ShareGameCenterMsg.EnterGameCenterPage() { PageType = GameClassDetailsPageType, Extra = extra };
+                var msg = new EnterGameCenterPage() { PageType = GameClassDetailsPageType, Extra = extra };
                 MsgService.PostMsg(msg);
             }
             catch (Exception ex)
@@ -401,7 +398,7 @@ namespace Zenterix.GameCenter.GamePage.ViewModel
                     { "autoClick", BitConverter.GetBytes(iAutoClick) },
                     { "classRefresh", BitConverter.GetBytes(iClassRefresh) },
                 };
-                var msg = new ShareGameCenterMsg.EnterGameCenterPage() { PageType = GameDetailsPageType, Extra = extra };
+                var msg = new EnterGameCenterPage() { PageType = GameDetailsPageType, Extra = extra };
                 MsgService.PostMsg(msg);
             }
             catch (Exception ex)

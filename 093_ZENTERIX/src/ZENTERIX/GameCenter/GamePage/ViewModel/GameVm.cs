@@ -2,14 +2,12 @@ using ActTask;
 using GameRecommend;
 using Zenterix.GameCenter.GamePage.GameDetails;
 using Zenterix.GameCenter.GamePage.GameDetails.Model;
-using Zenterix.GameCenter.GamePage.View;
 using Zenterix.GameCenter.GamePage.ViewModel;
 using Zenterix.GameCenter.Helpers;
 using Zenterix.GameCenter.Model;
 using Zenterix.GameCenter.View.GameItem;
 using Zenterix.GameCenter.View.GameItem.Model;
 using BelvaTra;
-using BelvaTra.CustomControl;
 using BelvaTra.Login;
 using BelvaTra.MsgBus;
 using BelvaTra.Net;
@@ -30,8 +28,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using Zenterix.GameCenter.Model.GlobalParameter;
-using Zenterix.GameCenter.ModuleManager;
 
 namespace Zenterix.GameCenter.GamePage.ViewModel
 {

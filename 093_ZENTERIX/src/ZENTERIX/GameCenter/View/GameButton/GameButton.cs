@@ -1,5 +1,3 @@
-using Zenterix.DockingControls.Controls;
-using Zenterix.GameCenter.Logger;
 using Zenterix.GameCenter.View.GameButton.UI;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,10 +1,8 @@
 using BelvaTra.UI;
 using Zenterix.GameCenter.Model;
 using System;
-using BelvaTra.Utils;
 using BelvaTra.UI.Converter;
 using Zenterix.GameCenter.Helpers;
-using Zenterix.GameCenter.Service;
 using Zenterix.GameCenter.ViewModels;
 using System.Text;
 using Zenterix.GameCenter.GamePage.ViewModel;
@@ -182,7 +180,7 @@ namespace Zenterix.GameCenter.GamePage.GameUser.ViewModel
         /// Applies a page-entry message. Any PageType other than the two tab ids leaves TabPageType
         /// unchanged but is still stored in CurTabId.
         /// </summary>
-        public void InitGameUserEntryLayoutPage(ShareGameCenterMsg.EnterGameCenterPage rsp)
+        public void InitGameUserEntryLayoutPage(EnterGameCenterPage rsp)
         {
             try
             {

@@ -262,7 +262,7 @@ namespace Zenterix.GameCenter.GamePage.GameView.ViewModel
         /// <summary>
         /// 游戏中心页面切换
         /// </summary>
-        public void InitGameViewEntryLayoutPage(ShareGameCenterMsg.EnterGameCenterPage rsp)
+        public void InitGameViewEntryLayoutPage(EnterGameCenterPage rsp)
         {
             try
             {

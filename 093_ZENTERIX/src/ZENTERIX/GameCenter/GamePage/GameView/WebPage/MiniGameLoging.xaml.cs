@@ -7,7 +7,6 @@ using Zenterix.GameCenter.GamePage.GameView.ViewModel;
 using VelreNex.SolvoVo;
 using BelvaTra.MsgBus;
 using BelvaTra.Report;
-using ZenterixCore.Helper;
 
 namespace Zenterix.GameCenter.GamePage.GameView.WebPage
 {

@@ -90,7 +90,7 @@ namespace Zenterix.GameCenter.View.GameSearch.ViewModel
 
                 // The key is the icon URL plus size 80; the callback sets the icon only when the
                 // returned key matches this item's key.
-                var sMd5 = ImageDownLoadHelper.GetUrlMd5(item.GameIcon, 80);
+                var sMd5 = ImageDownLoadHelper.GetUrlMd5(item.GameIcon, 80, 0);
                 ImageDownLoadHelper.GetFileCacheImageOrDownLoad(
                     sMd5,
                     item.GameIcon,80,0,

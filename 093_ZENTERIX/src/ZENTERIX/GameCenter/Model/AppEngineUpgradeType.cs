@@ -1,0 +1,8 @@
+namespace Zenterix.GameCenter.Model
+{
+    public enum AppEngineUpgradeType
+    {
+        None,
+        Have
+    }
+}
