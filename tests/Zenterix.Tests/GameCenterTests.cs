@@ -1,6 +1,7 @@
 extern alias gamecenter;
 extern alias gamecenterroom;
 extern alias gameserver;
+extern alias gamecentermain;
 using System;
 using System.Buffers.Binary;
 using System.Collections.Generic;
@@ -15,6 +16,11 @@ using gamecenterroom::ShareGameCenterMsg;
 using gamecenterroom::ShareGameCenterMsg.CrossMsg;
 using gamecenterroom::Zenterix.GameCenterRoom.GameButton.ViewModel;
 using AppStateEnum = gamecenterroom::Zenterix.GameCenterRoom.Model.AppStateEnum;
+using BelvaTra.Net;
+using GameCardVm = gamecentermain::Zenterix.GameCenter.View.GameCard.ViewModel.GameCardVm;
+using GetPcMainPageHotGameListReq = gamecentermain::GameRecommend.GetPcMainPageHotGameListReq;
+using GetPcMainPageHotGameListRsp = gamecentermain::GameRecommend.GetPcMainPageHotGameListRsp;
+using PcMainPageHotGameInfo = gamecentermain::GameRecommend.PcMainPageHotGameInfo;
 
 namespace Zenterix.Tests
 {
@@ -133,6 +139,44 @@ namespace Zenterix.Tests
             var got = await answered.Task.WaitAsync(cts.Token);
             Assert.Equal(1, got.CommandType);
             Assert.False(client.IsConnected());
+        }
+    
+        // The game center's hot games (its home page cards): the request goes to GameBizUI, and
+        // each game of the answer is registered with the game center under its type.
+        [Fact]
+        public void HotGameListRequestIsSentAndItsAnswerFillsTheCards()
+        {
+            UniPacket sent = WupHelper.MakeupPacket(GameCardVm.BuildHotGameListReq(null).reqPack.Encode());
+            Assert.Equal("GameBizUI", sent.ServantName);
+            Assert.Equal("getPcMainPageHotGameList", sent.FuncName);
+            Assert.Equal(3, WupHelper.PacketToReq<GetPcMainPageHotGameListReq>(sent).version);
+
+            var answer = new UniPacket { ServantName = "GameBizUI", FuncName = "getPcMainPageHotGameList" };
+            answer.Put("", 0);
+            answer.Put("tRsp", new GetPcMainPageHotGameListRsp
+            {
+                code = 0,
+                hotList = new List<PcMainPageHotGameInfo>
+                {
+                    new PcMainPageHotGameInfo { gameId = 71, gameName = "Web Hot", gameType = 2, postStatus = 1, logo = "", apkInfo = "", adrPackageName = "", adrVersionName = "", actName = "", mainPicUrl = "", tags = new List<string> { "casual" } },
+                },
+            });
+            var cards = new GameCardVm();
+            var list = cards.HandleHotGameListRsp(new TafRsp { iSuccess = 0, rspPack = WupHelper.MakeupPacket(answer.Encode()) });
+
+            Assert.Single(list);
+            Assert.Same(list[0], cards.HotGameList[0]);
+            Assert.Equal(("Web Hot", 71L, "casual"), (list[0].GameName, list[0].GameId, list[0].GameTags[0]));
+            Assert.Equal(2, (int)list[0].AppGameInfo.GameType);
+            Assert.Equal("71", list[0].AppGameInfo.GameId);
+        }
+
+        [Fact]
+        public void FailedHotGameListAnswerKeepsTheCards()
+        {
+            var cards = new GameCardVm();
+            Assert.Null(cards.HandleHotGameListRsp(new TafRsp { iSuccess = -1 }));
+            Assert.Empty(cards.HotGameList);
         }
     }
 }
