@@ -27,7 +27,8 @@ namespace Zenterix.GameCenter.Model
         private long _downloadedSize;
         private string _showName = "";
         private string _iconUrl = "";
-        private Visibility _newGameVisibility = Visibility.Collapsed;
+        // Boxed, so that the class loads where WPF does not (its tests); null reads Collapsed.
+        private object _newGameVisibility;
 
         private int _downloadTaskId = -1;
 
@@ -81,8 +82,12 @@ namespace Zenterix.GameCenter.Model
 
         public Visibility NewGameVisibility
         {
-            get { return _newGameVisibility; }
-            set { SetProperty(ref _newGameVisibility, value); }
+            get { return _newGameVisibility is Visibility v ? v : Visibility.Collapsed; }
+            set
+            {
+                _newGameVisibility = value;
+                RaisePropertyChanged(nameof(NewGameVisibility));
+            }
         }
 
         /// <summary>
