@@ -8,6 +8,14 @@ extern alias emojiview;
 extern alias rankview;
 extern alias chatview;
 extern alias barrage;
+extern alias roomextra;
+extern alias giftbanner;
+
+global using DownLoadImpl = roomextra::Zenterix.RoomExtra.DIYActivity.Tool.DownLoadImpl;
+global using UnCompressImpl = roomextra::Zenterix.RoomExtra.DIYActivity.Tool.UnCompressImpl;
+global using ACCheckPrivilegeReq = roomextra::ZENTERIX.ACCheckPrivilegeReq;
+global using ACCheckPrivilegeRsp = roomextra::ZENTERIX.ACCheckPrivilegeRsp;
+global using NobleLevelNotice = giftbanner::ZENTERIX.NobleLevelNotice;
 
 // Taken one by one from parts that also hold structs 139 and 140 hold (see the project file).
 global using SuperFansInfo = im::ZENTERIX.SuperFansInfo;

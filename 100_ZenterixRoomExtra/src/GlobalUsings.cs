@@ -7,6 +7,9 @@ extern alias jiaoyouorder;
 extern alias order;
 extern alias gamble;
 extern alias roomrank;
+extern alias giftbanner;
+global using NobleNotice = giftbanner::ZENTERIX.NobleNotice;
+global using NobleLevelNotice = giftbanner::ZENTERIX.NobleLevelNotice;
 // BelvaTra.Net and Zenterix.MsgBus both name a TafReq and a NetImpl; the bus's request derives from
 // the other and goes through 051's NetImpl, as in 097 and 113.
 global using TafReq = Zenterix.MsgBus.TafReq;

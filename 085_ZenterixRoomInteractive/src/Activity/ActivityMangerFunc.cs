@@ -8,7 +8,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Zenterix.MiniProgram.Api.Util;
 using Zenterix.MsgBus;
-using Zenterix.RoomExtra.DIYActivity.Tool;
 using BelvaTra;
 using BelvaTra.Dispatcher;
 using BelvaTra.Log;

@@ -310,7 +310,7 @@ namespace Zenterix.RoomInteractive.Module.Effect
                     return;
 
                 JceInputStream _buf = new JceInputStream(vData.ToArray());
-                ZENTERIX.NobleLevelNotice pp = new ZENTERIX.NobleLevelNotice();
+                NobleLevelNotice pp = new NobleLevelNotice();
                 pp.ReadFrom(_buf);
 
                 if (pp == null || pp.tNobleInfo == null || pp.tNobleInfo.tLevel == null)

@@ -10,7 +10,6 @@ using BelvaTra.Net;
 using Zenterix.RoomInteractive.Model;
 using Wup;
 using System.Net.Http;
-using Zenterix.RoomExtra;
 
 namespace Zenterix.RoomInteractive.Rank.Child
 {

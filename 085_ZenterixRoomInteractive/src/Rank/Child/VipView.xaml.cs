@@ -12,7 +12,6 @@ using BelvaTra.UILibrary.Helper;
 using Zenterix.MsgBus;
 using BelvaTra.UILibrary;
 using BelvaTra.UILibrary.UI;
-using Zenterix.RoomExtra;
 
 namespace Zenterix.RoomInteractive.Rank.Child
 {
