@@ -9,6 +9,7 @@ using System.Windows.Threading;
 using Zenterix.LiveInfoContainer;
 using Zenterix.WatchFrame.PropertyView;
 using Zenterix.WatchFrame.InteractiveView;
+using Impl = Zenterix.WatchFrame.InteractiveView.Impl;
 using Zenterix.RoomRankView;
 using Zenterix.WatchContainer.ViewModel;
 

@@ -1,0 +1,103 @@
+extern alias watchcontainer;
+
+using System;
+using System.Linq;
+using System.Threading;
+using MsgBus;
+using Wup;
+using Xunit;
+using Zenterix.MessageBus;
+using ZENTERIX;
+using RecommendImpl = watchcontainer::Zenterix.RecommendLives.RecommendImpl;
+using TafReq = Zenterix.MessageBus.CmdNet.TafReq;
+using NetServerFunc = watchcontainer::Zenterix.WatchContainer.NetServerFunc;
+using WatchVM = watchcontainer::Zenterix.WatchContainer.ViewModel.WatchVM;
+
+namespace Zenterix.Tests
+{
+    /// <summary>
+    /// The newer room layout's container (177, Zenterix.WatchContainer): the room pushes its
+    /// NetServerFunc routes to WatchVM, and the recommended lives of an off-air room. WatchVM's start
+    /// of the panes on LcUpdateRoom stops at the first pane (168's VideoImpl), which needs WPF, as do
+    /// the views.
+    /// </summary>
+    public class WatchContainerTests
+    {
+        [Fact]
+        public void EndOfLivePushReentersThePresentersRoomUntilUnregistered()
+        {
+            var switches = new System.Collections.Generic.List<global::MsgBus.LocalComm.SwitchRoom>();
+            Action<LocalCommDefine, object> onSwitch = (uri, obj) =>
+            {
+                var sw = obj as global::MsgBus.LocalComm.SwitchRoom;
+                // Only this test's presenter, or the probe (null).
+                if (sw == null || sw.lPid == 81)
+                    lock (switches) switches.Add(sw);
+            };
+            LocalCommImpl.Instance().Register(LocalCommDefine.kSwitchRoom, onSwitch);
+            try
+            {
+                NetServerFunc.Instance().InitPush();
+                // Registering twice keeps one handler, so one push gives one switch.
+                NetServerFunc.Instance().RegisterByUri(WatchVM.GetRegisterList());
+                NetServerFunc.Instance().RegisterByUri(WatchVM.GetRegisterList());
+                var data = WupHelper.RespToBytes(new EndLiveNotice { lPresenterUid = 81 }).ToList();
+
+                // The switch handler is put in place on another thread: wait until it hears.
+                for (int i = 0; i < 50 && switches.Count == 0; i++)
+                {
+                    LocalCommImpl.Instance().SendMessage(LocalCommDefine.kSwitchRoom, null);
+                    Thread.Sleep(50);
+                }
+                lock (switches) switches.Clear();
+
+                NetImpl.Impl.DoDataPush2(8001, data, 0);
+                for (int i = 0; i < 50 && switches.Count == 0; i++)
+                    Thread.Sleep(100);
+                Thread.Sleep(300);
+                lock (switches)
+                {
+                    var sw = Assert.Single(switches);
+                    Assert.Equal((81L, 0L, 0L, ""), (sw.lPid, sw.lTid, sw.lSid, sw.sPassword));
+                    switches.Clear();
+                }
+
+                NetServerFunc.Instance().UnRegisterByUri(WatchVM.GetRegisterList());
+                NetImpl.Impl.DoDataPush2(8001, data, 0);
+                Thread.Sleep(500);
+                lock (switches)
+                    Assert.Empty(switches);
+            }
+            finally
+            {
+                NetServerFunc.Instance().UnRegisterByUri(WatchVM.GetRegisterList());
+                LocalCommImpl.Instance().UnRegister(LocalCommDefine.kSwitchRoom, onSwitch);
+            }
+        }
+
+        [Fact]
+        public void AnOffAirRoomWithoutReplayAsksTheRecommendedLives()
+        {
+            var reqs = new System.Collections.Generic.List<TafReq>();
+            var old = NetImpl.Impl.TafReqAction;
+            NetImpl.Impl.TafReqAction = r => { if (r.Pack.FuncName == "getPcRecListByGame") lock (reqs) reqs.Add(r); };
+            try
+            {
+                // A replay plays instead: nothing is asked.
+                RecommendImpl.Dostart(91, false, true);
+                lock (reqs) Assert.Empty(reqs);
+
+                RecommendImpl.Dostart(91, false, false);
+                lock (reqs)
+                {
+                    var req = Assert.Single(reqs);
+                    Assert.Equal("mobileui", req.Pack.ServantName);
+                }
+            }
+            finally
+            {
+                NetImpl.Impl.TafReqAction = old;
+            }
+        }
+    }
+}
