@@ -2,3 +2,5 @@ using System.Runtime.CompilerServices;
 
 [assembly: InternalsVisibleTo("Zenterix.Tests")]
 [assembly: InternalsVisibleTo("Zenterix.RoomExtra")]
+[assembly: InternalsVisibleTo("Zenterix.WatchContainer")]
+
