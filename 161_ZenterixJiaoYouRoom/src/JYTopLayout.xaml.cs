@@ -4,7 +4,7 @@ using Zenterix.JiaoYouRoom.ViewModel;
 using Zenterix.LiveInfoContainer;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdLogin;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using MsgBus;
 
 namespace Zenterix.JiaoYouRoom

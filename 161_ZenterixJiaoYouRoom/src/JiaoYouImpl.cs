@@ -1,4 +1,3 @@
-using MsgBus.SvrContainer;
 
 namespace Zenterix.JiaoYouRoom
 {

@@ -151,7 +151,7 @@ namespace Zenterix.JiaoYouRoom
 
                 if (_toolWin != null)
                 {
-                    MsgBus.CenterInfo.Instance().toolWindow = _toolWin;
+                    global::MsgBus.CenterInfo.Instance().toolWindow = _toolWin;
                     _toolWin.Show();
                     ArrangeToolWin();
                 }
@@ -185,8 +185,8 @@ namespace Zenterix.JiaoYouRoom
                     _toolWin.Height = JiaoYouVM.Instance().toolWndBaseGrid.ActualHeight;
                     // PointToScreen returns device pixels while Left and Top take
                     // device-independent units; with cWndDip 1.5 a screen X of 300 gives Left 200.
-                    _toolWin.Left = JiaoYouVM.Instance().toolWndBaseGrid.PointToScreen(new Point(0, 0)).X / MsgBus.CenterInfo.Instance().cWndDip;
-                    _toolWin.Top = JiaoYouVM.Instance().toolWndBaseGrid.PointToScreen(new Point(0, 0)).Y / MsgBus.CenterInfo.Instance().cWndDip;
+                    _toolWin.Left = JiaoYouVM.Instance().toolWndBaseGrid.PointToScreen(new Point(0, 0)).X / global::MsgBus.CenterInfo.Instance().cWndDip;
+                    _toolWin.Top = JiaoYouVM.Instance().toolWndBaseGrid.PointToScreen(new Point(0, 0)).Y / global::MsgBus.CenterInfo.Instance().cWndDip;
                 }
             }
             catch (Exception)

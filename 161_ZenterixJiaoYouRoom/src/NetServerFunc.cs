@@ -1,10 +1,8 @@
 using Zenterix.MessageBus.CmdNet;
-using MsgBus.SvrContainer;
 
 namespace Zenterix.JiaoYouRoom
 {
     using Zenterix.MessageBus;
-    using Zenterix.MessageBus.NetImpl;
     using System;
     using System.Collections.Generic;
     using System.Threading;

@@ -23,7 +23,7 @@ namespace Zenterix.JiaoYouRoom
         {
             try
             {
-                JiaoYouVM.Instance().bFilterVideoEffect = MsgBus.CenterInfo.Instance().bFilterVideoEffect;
+                JiaoYouVM.Instance().bFilterVideoEffect = global::MsgBus.CenterInfo.Instance().bFilterVideoEffect;
             }
             catch
             {

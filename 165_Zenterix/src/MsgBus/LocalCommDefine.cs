@@ -85,6 +85,9 @@ namespace MsgBus
 		LC_CMD_ExitAnchor = kExitAnchor,
 		COMM_SIDE_ACTIVITY_CHANGE = kCommActivity,
 		COMM_SIDE_JIAOYOUIDINFO = kCommJiaoYouRoom,
-		COMM_SIDE_ANCHOR_CONFIG = kCommAnchor
+		COMM_SIDE_ANCHOR_CONFIG = kCommAnchor,
+		// The companion room view (161): the room entered (its JiaoYouRoom parameter) and left.
+		LCU_JiaoYouRoom = kCommJiaoYouRoom,
+		LCU_StopLive = kExitJiaoYouRoom
 	}
 }
