@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Zenterix.JiaoyouPage.LocalUI;
 using Zenterix.JiaoyouPage.ViewModel;
-using Zenterix.LocalUI;
 
 namespace Zenterix.JiaoyouPage.Module
 {

@@ -1,6 +1,5 @@
 using Zenterix.JiaoyouPage.Model;
 using Zenterix.JiaoyouPage.ViewModel;
-using Zenterix.LocalUI;
 using System;
 using System.Windows;
 using System.Windows.Controls;

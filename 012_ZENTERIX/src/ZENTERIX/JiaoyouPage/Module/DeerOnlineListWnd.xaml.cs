@@ -1,5 +1,4 @@
 using RalsaVel;
-using DorveTia.Network;
 using Zenterix.JiaoyouPage.Model;
 using VelreNex.WelriVo;
 using System;

@@ -5,7 +5,8 @@ using System.Windows;
 using System.Windows.Input;
 using ZENTERIX;
 using BelvaTra;
-using LogHelper = ZENTERIX.LogHelper;
+using LogHelper = Zenterix.JiaoyouPage.LogHelper;
+using OfferSeatInvitationNotice = Zenterix.JiaoyouPage.ViewModel.OfferSeatInvitationNotice;
 using Wup;
 using BelvaTra.Report;
 

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using Zenterix.JiaoyouPage.LocalUI;
 using Zenterix.JiaoyouPage.Model;
 using Zenterix.JiaoyouPage.ViewModel;
-using Zenterix.LocalUI;
 
 namespace Zenterix.JiaoyouPage.Module
 {

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using BelvaTra;
 using BelvaTra.UI.Controls;
-using Zenterix.JiaoyouPage.UI;
 using BelvaTra.MsgBox;
 using Zenterix.JiaoyouPage.ViewModel;
 using BelvaTra.MsgBus;

@@ -1,8 +1,5 @@
 using BelvaTra;
 using BelvaTra.MsgBus;
-using BelvaTra.MsgBus.Contracts;
-using BelvaTra.QCloud.Contracts;
-using BelvaTra.QCloud.LVB;
 using BelvaTra.UI.Controls.Buttons;
 using Zenterix.JiaoyouPage.ViewModel;
 using System;

@@ -5,16 +5,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using BelvaTra;
-using BelvaTra.Error;
 using BelvaTra.MsgBus;
 using BelvaTra.Report;
-using BelvaTra.Utils;
-using VelreNex.HYLoginSDK;
-using Zenterix.JiaoyouPage.Utils;
 using Zenterix.JiaoyouPage.ViewModel;
 using Wup.Jce;
 using VelreNex.WelriVo;
-using VelreNex.HYNotice;
 
 namespace Zenterix.JiaoyouPage.Module
 {

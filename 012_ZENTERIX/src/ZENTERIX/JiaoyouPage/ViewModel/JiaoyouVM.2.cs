@@ -1,11 +1,8 @@
 using BelvaTra;
 using VelreNex.Applet;
-using BelvaTra.LiveRoom;
 using BelvaTra.MsgBus;
 using BelvaTra.Net;
-using BelvaTra.Services;
 using BelvaTra.UI;
-using ImageParser;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,7 +14,6 @@ using System.Windows.Interop;
 using Wup;
 using ZENTERIX;
 using Zenterix.JiaoyouPage.Model;
-using Trender;
 
 namespace Zenterix.JiaoyouPage.ViewModel
 {

@@ -23,7 +23,6 @@ using BelvaTra.MsgBox;
 using ZENTERIX;
 
 using Wup;
-using Zenterix.JiaoyouPage.Core;
 
 namespace Zenterix.JiaoyouPage.ViewModel
 {

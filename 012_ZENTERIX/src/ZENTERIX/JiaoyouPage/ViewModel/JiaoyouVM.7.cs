@@ -5,14 +5,9 @@ using BelvaTra.Net;
 using BelvaTra.UI;
 using VelreNex.WelriVo;
 using VelreNex.SolvoVo;
-using Zenterix.JiaoyouPage.LiveHelper.SlineHelper;
 using Zenterix.JiaoyouPage.Model;
 using Zenterix.JiaoyouPage.Module;
 using Zenterix.JiaoyouPage.Module.Apply;
-using BelvaTra.Utility;
-using ZenterixUtil.Logger;
-using ZenterixUtil.Net.Constant;
-using ImageParser.Hyx5;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -26,7 +21,6 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using System.Windows.Media.Animation;
 using Timer = System.Timers.Timer;
-using ZENTERIX.ClientLiveInterface.Event;
 using Wup;
 
 namespace Zenterix.JiaoyouPage.ViewModel

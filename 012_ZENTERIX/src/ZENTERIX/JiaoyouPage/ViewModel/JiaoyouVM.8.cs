@@ -3,9 +3,6 @@ using BelvaTra.Net;
 using BelvaTra.UI;
 using Zenterix.JiaoyouPage.Model;
 using Zenterix.JiaoyouPage.Module.Apply;
-using Zenterix.JiaoyouPage.Module.Authentication;
-using Zenterix.JiaoyouPage.Module.PublicModule;
-using Zenterix.JiaoyouPage.View;
 using ZENTERIX;
 using System;
 using System.Collections.Generic;
@@ -14,7 +11,6 @@ using System.Web;
 using System.Timers;
 using System.Windows;
 using Wup;
-using BelvaTra.Soundcard;
 using BelvaTra.Login;
 using Zenterix.JiaoyouPage.Module.RARoom;
 

@@ -15,7 +15,6 @@ using BelvaTra.MsgBus;
 using BelvaTra.Net;
 using BelvaTra.UI;
 using VelreNex.DraroRia;
-using Zenterix.JiaoyouPage.Common;
 using Zenterix.JiaoyouPage.Model;
 using Zenterix.JiaoyouPage.Module;
 using Zenterix.JiaoyouPage.Module.Media;
@@ -41,24 +40,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
             Type_Exhibition,// 该app处于横幅展示栏状态
         }
 
-        // 已在座状态
-        public enum SeatMode
-        {
-            Mode_NoSeat = 0, // 无座者
-            Mode_PubSeat,    // 已正常公众座
-            Mode_PriSeat     // 已正常专属座
-        }
 
-        // 房间类型
-        public enum RoomType
-        {
-            kRoomType_Jiaoyou = 0,
-            kRoomType_Jukebox = 1, //点唱房间
-            kRoomType_Radio = 2,   //电台房间
-            kRoomType_Order = 3,   //赛程房间
-            kRoomType_Auction = 4,  //竞拍房间
-            kRoomType_MultiAudioRoom = 6, //语音派对
-        }
 
         // 麦序信息
         private List<ZENTERIX.ApplyUser> vApplyListCache;
@@ -165,7 +147,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
         private int _iMikeVolume = 50;
 
         //特效滤镜设置
-        public VelreNex.WelriVo.EffectFilterSetting EffectFilterSetting = new VelreNex.WelriVo.EffectFilterSetting();
+        public EffectFilterSetting EffectFilterSetting = new EffectFilterSetting();
         //本地设置统计结构体
         public LocalSetting localSetting = new LocalSetting();
         private string sSettingMd5 = "";
@@ -238,11 +220,6 @@ namespace Zenterix.JiaoyouPage.ViewModel
         //发起PK窗口
         private StartPKWindow mStartPKWnd;
 
-        public enum TeamMode
-        {
-            Left = 0,
-            Right = 1
-        }
 
         private TeamMode _iTeamMode = TeamMode.Left;
 
@@ -592,9 +569,9 @@ namespace Zenterix.JiaoyouPage.ViewModel
                     var notice = Wup.WupHelper.ByteToResp<VelreNex.DraroRia.UpdateDiscoBackground>(data.ToArray());
                     Disco_SetBackground(notice.sFilePath);
                 }
-                else if (uri == typeof(VelreNex.WelriVo.EffectFilterSetting).ToString())
+                else if (uri == typeof(EffectFilterSetting).ToString())
                 {
-                    EffectFilterSetting = Wup.WupHelper.ByteToResp<VelreNex.WelriVo.EffectFilterSetting>(data.ToArray());
+                    EffectFilterSetting = Wup.WupHelper.ByteToResp<EffectFilterSetting>(data.ToArray());
                     bVideoEffectShield = EffectFilterSetting.FilterVideoEffect;
                 }
                 else if (uri == typeof(VelreNex.Applet.GetNativeLayout).ToString())

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Zenterix.JiaoyouPage.CustomControls.MaiPresenter;
 using Zenterix.JiaoyouPage.ViewModel;
 using BelvaTra.UI;
 using ZENTERIX;

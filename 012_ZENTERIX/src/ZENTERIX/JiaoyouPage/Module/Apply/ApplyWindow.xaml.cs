@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Windows;
 using Zenterix.JiaoyouPage.ViewModel;
-using Zenterix.JiaoyouPage.Utils;
 using System.Windows.Controls;
 using BelvaTra;
 using ZENTERIX;

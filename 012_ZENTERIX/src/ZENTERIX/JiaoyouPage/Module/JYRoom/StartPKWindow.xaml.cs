@@ -1,5 +1,4 @@
 using System.Windows;
-using BelvaTra.UI.Windows;
 using Zenterix.JiaoyouPage.ViewModel;
 using Zenterix.JiaoyouPage.Model;
 using Zenterix.JiaoyouPage.LocalUI;

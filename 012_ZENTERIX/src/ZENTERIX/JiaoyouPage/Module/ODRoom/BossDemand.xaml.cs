@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Zenterix.JiaoyouPage.Utils;
 using Zenterix.JiaoyouPage.ViewModel;
 using BelvaTra;
 

@@ -2,15 +2,10 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using VelreNex.HYLogin;
 using BelvaTra.MsgBus;
-using BelvaTra.UI.Controls.Templates.Window;
-using BelvaTra.Error;
 using System.Windows.Controls.Primitives;
-using Zenterix.JiaoyouPage.Utils;
 using Zenterix.JiaoyouPage.ViewModel;
 using ZENTERIX;
-using Zenterix.JiaoyouPage.Module.Medal;
 using BelvaTra;
 using Zenterix.JiaoyouPage.Model;
 
