@@ -1,6 +1,7 @@
-// The structs of 012's files that 156 (MasterPageDefine.cs, ApplyUser.cs, MeetingSeat.cs, …), 138
-// (NativeWndHost), 080 and 038 compile: referenced under aliases, as those parts'
-// other protocol copies clash with this part's own.
+// Structs that 156 (012's MasterPageDefine.cs, which 139 repeats in part), 138 (012's
+// GetMakeFriendsAnnouncementReq/Rsp, NativeWndHost), 080, 140 and 038 compile: referenced under aliases,
+// as those parts' other protocol copies clash with this part's own.
+extern alias home;
 extern alias anchor;
 extern alias order;
 extern alias chatview;
@@ -8,3 +9,14 @@ extern alias propmodule;
 global using AccompanyMasterProfile = order::ZENTERIX.AccompanyMasterProfile;
 global using DecorationInfoRsp = chatview::ZENTERIX.DecorationInfoRsp;
 global using EffectFilterSetting = propmodule::VelreNex.WelriVo.EffectFilterSetting;
+global using GetRelationReq = home::ZENTERIX.GetRelationReq;
+global using GetRelationRsp = home::ZENTERIX.GetRelationRsp;
+global using GetMultiPKPanelInfoReq = home::ZENTERIX.GetMultiPKPanelInfoReq;
+global using GetMultiPKPanelInfoRsp = home::ZENTERIX.GetMultiPKPanelInfoRsp;
+global using GetMakeFriendsAnnouncementReq = anchor::ZENTERIX.GetMakeFriendsAnnouncementReq;
+global using GetMakeFriendsAnnouncementRsp = anchor::ZENTERIX.GetMakeFriendsAnnouncementRsp;
+global using AccompanyDispatchOrderStatReq = order::ZENTERIX.AccompanyDispatchOrderStatReq;
+global using AccompanyDispatchOrderStatRsp = order::ZENTERIX.AccompanyDispatchOrderStatRsp;
+global using PlacingOrder = order::VelreNex.DraroRia.PlacingOrder;
+global using CmdToSendOrder = order::VelreNex.DraroRia.CmdToSendOrder;
+global using ShowExtraBoxNotice = order::VelreNex.WelriVo.ShowExtraBoxNotice;

@@ -77,7 +77,8 @@ namespace ZENTERIX
         MFSeat_BOSS = 1, //专属座位。需要是观众(这里说的不是房间\运营等特殊身份)，且固态要满足一定要求
         MFSeat_RECEPTION = 2, // 约玩接待中心专属座位
         MFSeat_GUARD = 3, // 守护专属座位
-        MFSeat_HIGHGUARD = 4 // 高级守护专属座位
+        MFSeat_HIGHGUARD = 4, // 高级守护专属座位
+        MFSeat_LIVEOWNER = 5
     }
     public enum ECodecType
     {

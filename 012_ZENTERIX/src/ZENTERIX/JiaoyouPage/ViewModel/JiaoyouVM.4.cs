@@ -338,8 +338,8 @@ namespace Zenterix.JiaoyouPage.ViewModel
                 else if (iPos == 9)
                 {
                     // Position 9 is the reception seat. It has a screen point in every room type
-                    // except TYPE_R and TYPE_AURoom.
-                    if (eRoomType != RoomType.TYPE_R && eRoomType != RoomType.TYPE_AURoom)
+                    // except TYPE_JYRoom and TYPE_AURoom.
+                    if (eRoomType != RoomType.TYPE_JYRoom && eRoomType != RoomType.TYPE_AURoom)
                     {
                         Point pLeftTop = ReceptionUserControl.Instance.receptionGrid.PointToScreen(new Point(0, 0));
                         pEndX = pLeftTop.X + 85;
@@ -988,7 +988,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
                 Set("eSeatMode", ref _eSeatMode, value);
                 try
                 {
-                    if (_eSeatMode == SeatMode.Mode_Normal)
+                    if (_eSeatMode == SeatMode.Mode_NoSeat)
                     {
                         if (m_applyHeartTimer.Enabled)
                         {
@@ -1062,7 +1062,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
                 if (!bCheckRoomType)
                 {
                     bCheckRoomType = true;
-                    if (_eRoomType != RoomType.TYPE_R && _eRoomType != RoomType.TYPE_AURoom)
+                    if (_eRoomType != RoomType.TYPE_JYRoom && _eRoomType != RoomType.TYPE_AURoom)
                     {
                         Helper.InvokeOnUIAsync(delegate
                         {
@@ -1080,7 +1080,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
                 // Each room view is created on first use, added to its host panel and kept
                 // afterwards. Later switches only re-parent the shared controls into the room's
                 // containers.
-                if (_eRoomType == RoomType.TYPE_R)
+                if (_eRoomType == RoomType.TYPE_JYRoom)
                 {
                     Helper.InvokeOnUIAsync(delegate
                     {

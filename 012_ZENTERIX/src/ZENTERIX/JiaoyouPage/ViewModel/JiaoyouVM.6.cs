@@ -587,8 +587,8 @@ namespace Zenterix.JiaoyouPage.ViewModel
                                 // side wins, e.g. 300 vs 120 gives A win, B lose.
                                 if (lTeamAScore != lTeamBScore)
                                 {
-                                    eTeamAPKResult = lTeamAScore > lTeamBScore ? JiaoYouPKReuslt.kWin : JiaoYouPKReuslt.kLose;
-                                    eTeamBPKResult = lTeamAScore < lTeamBScore ? JiaoYouPKReuslt.kWin : JiaoYouPKReuslt.kLose;
+                                    eTeamAPKResult = lTeamAScore > lTeamBScore ? JiaoYouPKReuslt.kWin : JiaoYouPKReuslt.kFail;
+                                    eTeamBPKResult = lTeamAScore < lTeamBScore ? JiaoYouPKReuslt.kWin : JiaoYouPKReuslt.kFail;
                                 }
                                 else
                                 {

@@ -1013,7 +1013,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
                                         {
                                             // The local "cancelled" toast is shown only when the
                                             // server sent no message of its own.
-                                            if (iReuestAction == (int)ELiveMeetingAction.LIVEMEETING_APPLY_CANCEL &&
+                                            if (iReuestAction == (int)ELiveMeetingAction.LIVEMEETING_CANCEL_APPLY &&
                                               FXService.Instance.bLogined)
                                             {
                                                 sToastMessage = "已取消申请";

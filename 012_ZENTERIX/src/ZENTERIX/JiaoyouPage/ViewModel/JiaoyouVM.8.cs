@@ -179,9 +179,9 @@ namespace Zenterix.JiaoyouPage.ViewModel
                             return;
                         }
 
-                        // Applying is allowed only from Mode_None. Being on a seat or having a
+                        // Applying is allowed only from Mode_NoSeat. Being on a seat or having a
                         // pending application ignores the click silently, with no toast.
-                        if (eSeatMode != SeatMode.Mode_None)
+                        if (eSeatMode != SeatMode.Mode_NoSeat)
                         {
                             return;
                         }
@@ -741,7 +741,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
                             LoginService.Instance.Login(FXService.Instance.GetTopWnd());
                             return;
                         }
-                        if (eSeatMode != SeatMode.Mode_None)
+                        if (eSeatMode != SeatMode.Mode_NoSeat)
                         {
                             sToastMessage = "你已在麦位上或是已申请上麦";
                             return;
@@ -778,7 +778,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
                             LoginService.Instance.Login(FXService.Instance.GetTopWnd());
                             return;
                         }
-                        if (eSeatMode != SeatMode.Mode_None)
+                        if (eSeatMode != SeatMode.Mode_NoSeat)
                         {
                             sToastMessage = "你已在麦位上或是已申请上麦";
                             return;
