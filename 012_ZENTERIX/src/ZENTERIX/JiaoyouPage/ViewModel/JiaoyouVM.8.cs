@@ -3,9 +3,6 @@ using BelvaTra.Net;
 using BelvaTra.UI;
 using Zenterix.JiaoyouPage.Model;
 using Zenterix.JiaoyouPage.Module.Apply;
-using Zenterix.JiaoyouPage.Module.Authentication;
-using Zenterix.JiaoyouPage.Module.PublicModule;
-using Zenterix.JiaoyouPage.View;
 using ZENTERIX;
 using System;
 using System.Collections.Generic;
@@ -14,7 +11,6 @@ using System.Web;
 using System.Timers;
 using System.Windows;
 using Wup;
-using BelvaTra.Soundcard;
 using BelvaTra.Login;
 using Zenterix.JiaoyouPage.Module.RARoom;
 
@@ -183,9 +179,9 @@ namespace Zenterix.JiaoyouPage.ViewModel
                             return;
                         }
 
-                        // Applying is allowed only from Mode_None. Being on a seat or having a
+                        // Applying is allowed only from Mode_NoSeat. Being on a seat or having a
                         // pending application ignores the click silently, with no toast.
-                        if (eSeatMode != SeatMode.Mode_None)
+                        if (eSeatMode != SeatMode.Mode_NoSeat)
                         {
                             return;
                         }
@@ -745,7 +741,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
                             LoginService.Instance.Login(FXService.Instance.GetTopWnd());
                             return;
                         }
-                        if (eSeatMode != SeatMode.Mode_None)
+                        if (eSeatMode != SeatMode.Mode_NoSeat)
                         {
                             sToastMessage = "你已在麦位上或是已申请上麦";
                             return;
@@ -782,7 +778,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
                             LoginService.Instance.Login(FXService.Instance.GetTopWnd());
                             return;
                         }
-                        if (eSeatMode != SeatMode.Mode_None)
+                        if (eSeatMode != SeatMode.Mode_NoSeat)
                         {
                             sToastMessage = "你已在麦位上或是已申请上麦";
                             return;
