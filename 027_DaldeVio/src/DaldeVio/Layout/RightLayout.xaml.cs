@@ -7,19 +7,10 @@ using System.Windows.Media.Animation;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Threading;
 using Zenterix.MessageBus;
-using Zenterix.MessageBus.CmdMod;
 using System.Xml.Serialization;
-using DeployModel;
-using DaldeVio.util;
-using DeployModel.Enum;
-using Zenterix.MessageBus.CmdWindowMgr;
-using Zenterix.MessageBus.CmdLive;
 using Zenterix.MessageBus.CmdWin;
-using Zenterix.MessageBus.CmdSearchOp;
-using Zenterix.MessageBus.CmdXuanZhuan;
 using Zenterix.MessageBus.CmdPage;
 using Zenterix.Component;
-using Zenterix.MessageBus.CmdChatSetting;
 
 namespace DaldeVio.Layout
 {

@@ -1,4 +1,4 @@
-using DaldeVio.ViewModel;
+using EldaRix.ViewModel;
 using System;
 using System.Linq;
 using System.Windows;

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Channels;
 using System.Threading.Tasks;
-using DaldeVio.OilConfig.TlvBase;
 using BelvaTra.Log;
 using Wup;
 using Wup.Jce;

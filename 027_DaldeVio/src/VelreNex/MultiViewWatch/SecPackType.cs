@@ -1,4 +1,3 @@
-using VelreNex.TafMultiMessage;
 using System;
 
 namespace VelreNex.MultiViewWatch

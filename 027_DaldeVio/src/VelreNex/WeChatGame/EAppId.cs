@@ -1,4 +1,3 @@
-using VelreNex.CommonMessage;
 
 namespace VelreNex.WeChatGame
 {

@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using System.Windows.Interop;
 using Wup;
 using Wup.Jce;
-using Wup.Tup;
 
 namespace DaldeVio.Module.Person
 {

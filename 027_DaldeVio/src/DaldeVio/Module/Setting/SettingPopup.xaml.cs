@@ -1,4 +1,3 @@
-using DaldeVio.Enum;
 using DaldeVio.Helpers;
 using DaldeVio.ToolUnity;
 using DaldeVio.TitleBar.Setting.ViewModel;

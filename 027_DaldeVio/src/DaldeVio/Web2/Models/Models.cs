@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Security.Cryptography;
-using Zenterix.Nimo.ReportApi;
 using Newtonsoft.Json;
 using Wup.Jce;
 using Newtonsoft.Json.Converters;
