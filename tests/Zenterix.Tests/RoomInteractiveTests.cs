@@ -20,7 +20,13 @@ namespace Zenterix.Tests
             {
                 setting.FilterGiftEffect = false;
                 setting.FilterEnter = true;
-                room.ActEffectFilterChange?.Invoke();
+                // The view model's first load runs on a thread of its own and may end after a change:
+                // the change is raised again until that load has ended.
+                for (int i = 0; i < 100 && (vm.FilterGiftEffect || !vm.FilterEnter); ++i)
+                {
+                    room.ActEffectFilterChange?.Invoke();
+                    System.Threading.Thread.Sleep(20);
+                }
                 Assert.False(vm.FilterGiftEffect);
                 Assert.True(vm.FilterEnter);
                 Assert.Same(setting, room.GetFilterSetting());
