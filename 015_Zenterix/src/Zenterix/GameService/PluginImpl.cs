@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using BelvaTra.Plugin.Interface;
-using Zenterix.GameServerProxy.Log;
 using Zenterix.GameService.GameService;
 using Zenterix.GameService.TitleBarEntry.Views;
 

@@ -125,21 +125,21 @@ namespace Zenterix.GameService.GameService.Helpers
                         {
                             bool isInGracePeriod = (DateTime.UtcNow - monitoringGame.AddedTimeUtc) < LaunchStatusGracePeriod;
 
-                            if (launchStatus == SdkAppLaunchStatus.Launched)
+                            if (launchStatus == SdkAppLaunchStatus.Success)
                             {
                                 monitoringGame.RunningStatusChanged?.Invoke(true);
 
                                 GameBackendReporter.ReportGameEvent(game, GameTaskType.LaunchSuccess);
                                 MetricReporter.ReportAppLaunchResultQuality(MetricReporter.AppLaunchResult.Successful, game.GameConfig.PackageName, game.GameConfig.ShowName, (long)(DateTime.UtcNow - monitoringGame.AddedTimeUtc).TotalMilliseconds);
                             }
-                            else if (launchStatus == SdkAppLaunchStatus.Crashed
-                                || launchStatus == SdkAppLaunchStatus.Finished
-                                || launchStatus == SdkAppLaunchStatus.Stopped)
+                            else if (launchStatus == SdkAppLaunchStatus.Crash
+                                || launchStatus == SdkAppLaunchStatus.Exit
+                                || launchStatus == SdkAppLaunchStatus.Failed)
                             {
                                 if (!isInGracePeriod)
                                 {
                                     monitoringGame.RunningStatusChanged?.Invoke(false);
-                                    MetricReporter.ReportAppLaunchResultQuality(launchStatus == SdkAppLaunchStatus.Crashed ? MetricReporter.AppLaunchResult.Crashed : MetricReporter.AppLaunchResult.End, game.GameConfig.PackageName, game.GameConfig.ShowName, (long)(DateTime.UtcNow - monitoringGame.AddedTimeUtc).TotalMilliseconds);
+                                    MetricReporter.ReportAppLaunchResultQuality(launchStatus == SdkAppLaunchStatus.Crash ? MetricReporter.AppLaunchResult.Crashed : MetricReporter.AppLaunchResult.End, game.GameConfig.PackageName, game.GameConfig.ShowName, (long)(DateTime.UtcNow - monitoringGame.AddedTimeUtc).TotalMilliseconds);
                                     Remove(game.GameUniqueId);
                                 }
                             }
@@ -155,16 +155,16 @@ namespace Zenterix.GameService.GameService.Helpers
                         }
                         else if (game.GameStatus == GameStatusEnum.Running)
                         {
-                            if (launchStatus == SdkAppLaunchStatus.Finished
-                                || launchStatus == SdkAppLaunchStatus.Crashed
-                                || launchStatus == SdkAppLaunchStatus.None)
+                            if (launchStatus == SdkAppLaunchStatus.Exit
+                                || launchStatus == SdkAppLaunchStatus.Crash
+                                || launchStatus == SdkAppLaunchStatus.Unknown)
                             {
                                 monitoringGame.RunningStatusChanged?.Invoke(false);
 
                                 // 游戏启动明细上报（退出上报）
                                 WelriToReporter.ReportMobileGameLifecycle(monitoringGame.MobileGame, monitoringGame.ReportInfo.SessionId, monitoringGame.LaunchFrom, (int)ApkLaunchReportInfo.LaunchStatusEnum.Exit);
 
-                                MetricReporter.ReportAppExitQuality(launchStatus == SdkAppLaunchStatus.Crashed ? MetricReporter.AppExitResult.Crashed : MetricReporter.AppExitResult.End, game.GameConfig.PackageName, game.GameInfo.GameName);
+                                MetricReporter.ReportAppExitQuality(launchStatus == SdkAppLaunchStatus.Crash ? MetricReporter.AppExitResult.Crashed : MetricReporter.AppExitResult.End, game.GameConfig.PackageName, game.GameInfo.GameName);
                                 Remove(game.GameUniqueId);
                             }
                             else

@@ -456,7 +456,7 @@ internal class MobileGameModel : GameModelBase
             {
                 GameStatus = statusCache;
             }
-            return result ? GameUninstallResultEnum.Successful : GameUninstallResultEnum.Failed;
+            return result ? GameUninstallResultEnum.Success : GameUninstallResultEnum.Failed;
         }
         catch (Exception e)
         {
@@ -596,7 +596,7 @@ internal class MobileGameModel : GameModelBase
                         MetricReporter.ReportAppDownloadQuality(MetricReporter.AppDownloadResult.Failed, gameConfig.PackageName, gameConfig.ApkUrl, gameConfig.PackageMd5, isInstalled, string.Empty, stopwatch.ElapsedMilliseconds);
                         throw new Exception("下载失败");
                     }
-                    else if (callbackInfo.DownloadStatus == DownloadCallbackInfo.Status.Canceled)
+                    else if (callbackInfo.DownloadStatus == DownloadCallbackInfo.Status.Cancel)
                     {
                         stopwatch.Stop();
                         WelriToReporter.ReportMobileGameDownloadFailed(this, isInstalled, "1");
@@ -615,7 +615,7 @@ internal class MobileGameModel : GameModelBase
                         LogHelper.LogInfo($"[{this}({gameConfig.PackageName})] 下载暂停");
                         break;
                     }
-                    else if (callbackInfo.DownloadStatus == DownloadCallbackInfo.Status.Finished)
+                    else if (callbackInfo.DownloadStatus == DownloadCallbackInfo.Status.Success)
                     {
                         // Finished only sets Downloaded; the loop keeps running until the
                         // enumerator ends, and installation starts after the loop.
@@ -797,7 +797,7 @@ internal class MobileGameModel : GameModelBase
                         MetricReporter.ReportAppDownloadQuality(MetricReporter.AppDownloadResult.Failed, gameConfig.PackageName, gameConfig.ApkUrl, gameConfig.PackageMd5, isInstalled, "WITH_ENGINE", stopwatch.ElapsedMilliseconds);
                         throw new Exception("下载失败");
                     }
-                    else if (callbackInfo.DownloadStatus == DownloadCallbackInfo.Status.Canceled)
+                    else if (callbackInfo.DownloadStatus == DownloadCallbackInfo.Status.Cancel)
                     {
                         stopwatch.Stop();
                         WelriToReporter.ReportMobileGameDownloadFailed(this, isInstalled, "1");
@@ -813,7 +813,7 @@ internal class MobileGameModel : GameModelBase
                         LogHelper.LogInfo($"[{this}({gameConfig.PackageName})] 下载暂停");
                         break;
                     }
-                    else if (callbackInfo.DownloadStatus == DownloadCallbackInfo.Status.Finished)
+                    else if (callbackInfo.DownloadStatus == DownloadCallbackInfo.Status.Success)
                     {
                         stopwatch.Stop();
                         GameStatus = GameStatusEnum.Downloaded;

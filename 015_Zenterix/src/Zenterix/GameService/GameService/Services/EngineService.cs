@@ -118,7 +118,7 @@ namespace Zenterix.GameService.GameService.Services
                 // These guards make repeated UpdateEngine calls no-ops while work is running. They
                 // are not atomic, though: two calls that both see NeedUpdate can both start a
                 // download.
-                if (EngineStatus == EngineStatusEnum.NoAction
+                if (EngineStatus == EngineStatusEnum.None
                     || EngineStatus == EngineStatusEnum.DownloadingUpdate
                     || EngineStatus == EngineStatusEnum.InstallingUpdate)
                 {
@@ -199,13 +199,13 @@ namespace Zenterix.GameService.GameService.Services
                         {
                             // Progress values are only cached here. No event is raised, so callers
                             // poll TryGetEngineDownloadState.
-                            if (info.DownloadStatus == DownloadCallbackInfo.Status.Progress)
+                            if (info.DownloadStatus == DownloadCallbackInfo.Status.Downloading)
                             {
                                 _totalSize = info.TotalSize;
                                 _downloadedSize = info.DownloadedSize;
                                 _downloadSpeed = info.Speed;
                             }
-                            else if (info.DownloadStatus == DownloadCallbackInfo.Status.Fail)
+                            else if (info.DownloadStatus == DownloadCallbackInfo.Status.Failed)
                             {
                                 // Failure, cancel and pause all throw, so the catch below clears
                                 // the info and goes back to CheckEngineUpdate.
@@ -215,11 +215,11 @@ namespace Zenterix.GameService.GameService.Services
                             {
                                 throw new Exception("引擎下载取消");
                             }
-                            else if (info.DownloadStatus == DownloadCallbackInfo.Status.Pause)
+                            else if (info.DownloadStatus == DownloadCallbackInfo.Status.Paused)
                             {
                                 throw new Exception("引擎下载暂停");
                             }
-                            else if (info.DownloadStatus == DownloadCallbackInfo.Status.Completed)
+                            else if (info.DownloadStatus == DownloadCallbackInfo.Status.Success)
                             {
                                 LogHelper.LogInfo("引擎下载成功");
                                 EngineStatus = EngineStatusEnum.DownloadedUpdate;
@@ -292,7 +292,7 @@ namespace Zenterix.GameService.GameService.Services
                         stopwatch.Stop();
 
                         WelriToReporter.ReportEngineInstallResult(true, installSuccess);
-                        MetricReporter.ReportEngineInstallQuality(installSuccess ? MetricReporter.EngineInstallResult.Success : MetricReporter.EngineInstallResult.Failed, vtSdkVersion: "2.0.0", isActiveInstall: true, string.Empty, stopwatch.ElapsedMilliseconds);
+                        MetricReporter.ReportEngineInstallQuality(installSuccess ? MetricReporter.EngineInstallResult.Successful : MetricReporter.EngineInstallResult.Failed, version: "2.0.0", isUpdate: true, string.Empty, stopwatch.ElapsedMilliseconds);
 
                         if (!installSuccess)
                         {
@@ -315,7 +315,7 @@ namespace Zenterix.GameService.GameService.Services
                         stopwatch.Stop();
                         // On failure the metric is reported with the exception message. Then it
                         // rethrows, so the outer catch logs it and schedules a recheck.
-                        MetricReporter.ReportEngineInstallQuality(MetricReporter.EngineInstallResult.Failed, vtSdkVersion: "2.0.0", isActiveInstall: true, ex.Message, stopwatch.ElapsedMilliseconds);
+                        MetricReporter.ReportEngineInstallQuality(MetricReporter.EngineInstallResult.Failed, version: "2.0.0", isUpdate: true, ex.Message, stopwatch.ElapsedMilliseconds);
                         throw;
                     }
                     finally

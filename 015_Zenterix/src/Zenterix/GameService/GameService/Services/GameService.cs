@@ -238,7 +238,7 @@ namespace Zenterix.GameService.GameService.Services
                 // 若库中没有该游戏且为 PC 游戏：默认视为已安装；PCGameType 为 1 时按本机是否已安装判断
                 if (game is null)
                 {
-                    if (request.GameType == GameTypeEnum.PCGame)
+                    if (request.GameType == Models.GameTypeEnum.PCGame)
                     {
                         var pcConfig = JsonSerializer.Deserialize<PcGameConfig>(request.AppJson);
                         var defaultStatus = GameStatusEnum.Installed;
@@ -400,7 +400,7 @@ namespace Zenterix.GameService.GameService.Services
                                         }
 
                                         // 游戏中心游戏详情页 PageType = -3001
-                                        _ = MsgService.PostMsg(
+                                        MsgService.PostMsg(
                                             new EnterGameCenterPage
                                             {
                                                 PageType = -3001,
@@ -417,7 +417,7 @@ namespace Zenterix.GameService.GameService.Services
                                 case "homepage":
                                     {
                                         // 游戏中心首页 PageType = -1001
-                                        _ = MsgService.PostMsg(
+                                        MsgService.PostMsg(
                                             new EnterGameCenterPage
                                             {
                                                 PageType = -1001
@@ -439,7 +439,7 @@ namespace Zenterix.GameService.GameService.Services
                                         }
 
                                         // 游戏中心标签页 PageType = -1002，tagId 透传
-                                        _ = MsgService.PostMsg(
+                                        MsgService.PostMsg(
                                             new EnterGameCenterPage
                                             {
                                                 PageType = -1002,
@@ -455,7 +455,7 @@ namespace Zenterix.GameService.GameService.Services
                                 case "minigamepage":
                                     {
                                         // 游戏中心小游戏页 PageType = -1100
-                                        _ = MsgService.PostMsg(
+                                        MsgService.PostMsg(
                                             new EnterGameCenterPage
                                             {
                                                 PageType = -1100
@@ -467,7 +467,7 @@ namespace Zenterix.GameService.GameService.Services
                                 case "propmallpage":
                                     {
                                         // 游戏中心道具商城页 PageType = -1300
-                                        _ = MsgService.PostMsg(
+                                        MsgService.PostMsg(
                                             new EnterGameCenterPage
                                             {
                                                 PageType = -1300

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using Zenterix.GameService.GameService.Helpers;
 using GameRelease;
 using Zenterix.GameServerProxy.Models;
-using Zenterix.GameService.GameService.Services.Statistics;
 using BelvaTra.MsgBox;
 using BelvaTra.Net;
 using System.Threading.Tasks;
@@ -20,11 +19,8 @@ using System.Web;
 using GameRecommend;
 using Wup;
 using Zenterix.GameServerProxy;
-using BelvaTra.Process;
-using Zenterix.GameService.GameService.Static;
 using System.Windows;
 using System.Windows.Media;
-using BelroNo.Theme;
 
 namespace Zenterix.GameService.GameService.Services;
 
@@ -469,7 +465,7 @@ internal class LibraryService : ILibraryService
         }
 
         // The entry is removed only on Succeeded; any other result leaves it in the library.
-        if (await game.UninstallGame() == GameActionResultEnum.Succeeded)
+        if (await game.UninstallGame() == GameUninstallResultEnum.Success)
         {
             RemoveGame(game.GameUniqueId, true);
         }
@@ -808,10 +804,10 @@ internal class LibraryService : ILibraryService
                 NetService.Instance.EventWsOpened += onWsOpened;
             }
 
-            IReadOnlyCollection<GameModelBase> downloadedPcGames = games
+            List<GameModelBase> downloadedPcGames = games
                 .Where((g) => g.GameType == GameTypeEnum.PCGame
                               && g.GameStatus == GameStatusEnum.Downloaded).ToList();
-            IReadOnlyCollection<GameModelBase> recentLaunchedPcGames = games
+            List<GameModelBase> recentLaunchedPcGames = games
                 .Where((g) => g.GameType == GameTypeEnum.PCGame
                               && g.GameStatus == GameStatusEnum.Installed).ToList();
             TitleBarEntryViewModel.Instance.AddDownloadGameForInit(downloadedPcGames);
@@ -1166,8 +1162,8 @@ internal class LibraryService : ILibraryService
                 return;
             }
 
-            GameActionResultEnum result = await existingGame.UninstallGame();
-            if (result == GameActionResultEnum.Succeeded)
+            GameUninstallResultEnum result = await existingGame.UninstallGame();
+            if (result == GameUninstallResultEnum.Success)
             {
                 // Unlike the command path, this passes no explicit shouldRecord, so the default of
                 // true saves records.

@@ -4,7 +4,7 @@ using Zenterix.GameService.GameService.Helpers;
 
 namespace Zenterix.GameService.GameService.Models.Report;
 
-internal class ApkLaunchReportInfo
+internal partial class ApkLaunchReportInfo
 {
     public string SessionId { get; }
     public DateTime LaunchTime { get; }
