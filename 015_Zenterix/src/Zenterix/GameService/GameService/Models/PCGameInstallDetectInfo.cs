@@ -21,7 +21,7 @@ namespace Zenterix.GameService.GameService.Models
         public string sRegKey = "";
         public string sExeName = "";
 
-        private static readonly Regex RegQuery = new Regex(@"reg\s+query\s+""?(?<path>[^""\r\n/]+?)""?\s+/v\s+""?(?<key>[^""\r\n]+?)""?(\s|$)", RegexOptions.IgnoreCase);
+        private static readonly Regex RegQuery = new Regex(@"reg\s+query\s+(?:""(?<path>[^""]+)""|(?<path>[^\s""']+))\s+/v\s+(?:""(?<key>[^""]+)""|(?<key>[^\s""')]+))", RegexOptions.IgnoreCase);
         private static readonly Regex ExeName = new Regex(@"[^\\/""\s%]+\.exe", RegexOptions.IgnoreCase);
 
         public void AnalyzeRegKeyInfo(string scriptContent)
