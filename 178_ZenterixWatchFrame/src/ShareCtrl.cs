@@ -13,7 +13,6 @@ namespace Zenterix.WatchFrame
 	using Gma.QrCodeNet.Encoding;
 	using Gma.QrCodeNet.Encoding.Windows.Render;
 	using System.Net.NetworkInformation;
-	using Gma.QrCodeNet.Encoding.Windows.Forms;
 
 	/// <summary>
 	/// ShareCtrl.xaml 的交互逻辑

@@ -2,3 +2,5 @@ using System.Runtime.CompilerServices;
 
 // 157 (Zenterix.HomePage2) runs its player process through the pipe servers this part compiles.
 [assembly: InternalsVisibleTo("Zenterix.HomePage2")]
+// 178 (Zenterix.WatchFrame) runs its player process through them too.
+[assembly: InternalsVisibleTo("Zenterix.WatchFrame")]
