@@ -470,7 +470,7 @@ namespace Zenterix.WatchFrame.VideoFunc
                                         return;
 
                                     JceInputStream jceInput = new JceInputStream(e.vData.ToArray());
-                                    ZENTERIX.OnTVBarrageNotice notice = new ZENTERIX.OnTVBarrageNotice();
+                                    OnTVBarrageNotice notice = new OnTVBarrageNotice();
                                     notice.ReadFrom(jceInput);
 
                                     if (notice.tBarrage == null)

@@ -40,6 +40,13 @@ namespace Zenterix.MessageBus.CmdWatchView
 		kActivityButtonTypeReceptionResult = kActivityReceptionResult,
 		kActivityButtonTypeMiniProgram = kActivityMiniPrograms,
 		kActivityButtonTypeAccompanyOrderCtrl = kActivityAccompanyOrderCtrl,
-		kActivityButtonTypeOperation = ExpressLottery + 1
+		kActivityButtonTypeOperation = ExpressLottery + 1,
+		// The names the earlier watch frame (178) reads.
+		kActivityButtonTreasureBox = kActivityTreasureBox,
+		kActivityButtonGamble = kActivityGambleView,
+		kActivityButtonTV = kActivityTVView,
+		kActivityButtonBoatLotto = ABT_BOAT_LOTTO,
+		kActivityButtonExpressLottery = ExpressLottery,
+		kActivityButtonDIY = DIY
 	}
 }

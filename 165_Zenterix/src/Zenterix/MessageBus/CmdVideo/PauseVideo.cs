@@ -1,0 +1,9 @@
+namespace Zenterix.MessageBus.CmdVideo
+{
+    /// <summary>
+    /// Asks the watch frame (178) to pause its player.
+    /// </summary>
+    public class PauseVideo
+    {
+    }
+}
