@@ -24,6 +24,7 @@ using System.Windows.Media.Imaging;
 using System.Globalization;
 using System.Collections.Generic;
 using FrameworkElement = System.Windows.FrameworkElement;
+using Zenterix.Converter.Interface;
 
 #endregion
 
