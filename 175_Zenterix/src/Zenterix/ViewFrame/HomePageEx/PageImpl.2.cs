@@ -2,7 +2,6 @@ using Zenterix.ViewFrame.HomePageEx.ViewModel;
 using System.Windows.Controls;
 
 using Zenterix.MessageBus.CmdPage;
-using Zenterix.MessageBus.CommImpl;
 
 namespace Zenterix.ViewFrame.HomePageEx
 {

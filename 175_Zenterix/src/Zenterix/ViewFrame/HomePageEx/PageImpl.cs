@@ -1,6 +1,4 @@
-using Zenterix.PresenterFrame.inter;
 using System.Windows;
-using Zenterix.CommData;
 using Zenterix.ViewFrame.HomePageEx.ViewModel;
 
 namespace Zenterix.ViewFrame.HomePageEx

@@ -11,7 +11,7 @@ using System.Collections.ObjectModel;
 using Zenterix.ViewFrame.HomePageEx.UI;
 using Zenterix.ViewFrame.HomePageEx.ViewModel;
 
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdPage;
 using Zenterix.MessageBus.CmdReport;
 
@@ -115,9 +115,9 @@ namespace Zenterix.ViewFrame.HomePageEx
                     {
                         return;
                     }
-                    List<ZENTERIX.FilterTag> newSubTags = listInfo.dicTagIdChildTadListMap[tagItem.TagId];                    
+                    List<FilterTag> newSubTags = listInfo.dicTagIdChildTadListMap[tagItem.TagId];                    
                     var vTags = new ObservableCollection<SecondScreenVM.LiveTagItem>();
-                    foreach (ZENTERIX.FilterTag tag in newSubTags)
+                    foreach (FilterTag tag in newSubTags)
                     {
                         SecondScreenVM.LiveTagItem tagInfo = new SecondScreenVM.LiveTagItem();
                         tagInfo.TagId = tag.sId;
@@ -132,7 +132,7 @@ namespace Zenterix.ViewFrame.HomePageEx
                         var vNewTags = new ObservableCollection<SecondScreenVM.LiveTagItem>();
                         if (listInfo.dicTagIdChildTadListMap.ContainsKey(v.TagId))
                         {
-                            foreach (ZENTERIX.FilterTag tag in listInfo.dicTagIdChildTadListMap[v.TagId])
+                            foreach (FilterTag tag in listInfo.dicTagIdChildTadListMap[v.TagId])
                             {
                                 SecondScreenVM.LiveTagItem newItemInfo = new SecondScreenVM.LiveTagItem();
                                 newItemInfo.TagId = tag.sId;

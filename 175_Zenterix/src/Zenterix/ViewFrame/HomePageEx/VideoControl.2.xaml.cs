@@ -1,6 +1,6 @@
 using System;
 using Zenterix.ViewFrame.HomePageEx.VideoFunc;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.ViewFrame.HomePageEx.Model.Enum;
 using System.Windows;
 using System.Windows.Controls;
@@ -56,7 +56,7 @@ namespace Zenterix.ViewFrame.HomePageEx
                     return;
                 }
 
-                QuaneRex.StreamInfo info = new QuaneRex.StreamInfo();
+                StreamInfo info = new StreamInfo();
                 // The room and user ids come from the shared view model, not from videoInfo, so
                 // that view model must already hold the current room.
                 info.lPid = HomePageExViewModel.Instance().lPid;

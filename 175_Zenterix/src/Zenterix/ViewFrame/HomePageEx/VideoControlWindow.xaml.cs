@@ -1,7 +1,7 @@
 using System;
 using QuaneRex;
 using Zenterix.ViewFrame.HomePageEx.VideoFunc;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 
 using System.Windows;
 using System.Windows.Controls;

@@ -7,7 +7,7 @@ using QuaneRex;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using System.Threading;
 using Zenterix.MessageBus.CmdReport;
 using System.IO;

@@ -4,7 +4,6 @@ using QuaneRex;
 using Wup;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CommImpl;
 using System.Threading;
 
 namespace Zenterix.ViewFrame.HomePageEx.VideoFunc

@@ -7,8 +7,6 @@ using Wup;
 using Zenterix.MessageBus;
 using System.Threading;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.ProcessImpl;
-using Zenterix.MessageBus.CommImpl;
 
 namespace Zenterix.ViewFrame.HomePageEx.VideoFunc
 {

@@ -4,7 +4,6 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using Zenterix.MessageBus.CmdReport;
 using Zenterix.MessageBus.CmdWin;
-using Zenterix.MessageBus.NetImpl;
 
 
 namespace Zenterix.ViewFrame.HomePageEx.ViewModel

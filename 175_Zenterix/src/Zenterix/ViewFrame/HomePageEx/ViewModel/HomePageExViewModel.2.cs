@@ -8,7 +8,7 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Threading;
 using Zenterix.MessageBus;
-using Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdLogin;
 using Zenterix.MessageBus.CmdNet;
@@ -2896,7 +2896,7 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel
                         // swallowed and the click does nothing.
                         if (!loginProxy.LoginArgs.bLogin)
                         {
-                            CmdLogin.ReqLoginWnd req = new CmdLogin.ReqLoginWnd();
+                            ReqLoginWnd req = new ReqLoginWnd();
                             Impl.PostMessage(req);
                             return;
                         }

@@ -1,8 +1,10 @@
+extern alias livespage;
 namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
     using GalaSoft.MvvmLight;
     using GalaSoft.MvvmLight.Command;
     using GalaSoft.MvvmLight.Threading;
     using ZENTERIX;
+    using FilterTag = livespage::ZENTERIX.FilterTag;
     using Zenterix.MessageBus;
     using Zenterix.MessageBus.CmdNet;
     using Zenterix.MessageBus.CmdPage;
@@ -10,7 +12,7 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
     using Zenterix.MessageBus.CmdPage.ViewType;
     using Zenterix.MessageBus.CmdReport;
     using Zenterix.MessageBus.CmdVideo;
-    using Zenterix.MessageBus.CommImpl;
+    using static Zenterix.MessageBus.CommImpl;
     using Zenterix.MessageBus.Login;
     using Zenterix.ViewFrame.HomePageEx;
     using Zenterix.ViewFrame.HomePageEx.Model;
@@ -21,7 +23,6 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
     using System.Timers;
     using System.Windows;
     using Wup;
-    using NetImpl = Zenterix.MessageBus.NetImpl.Impl;
 
     public class SecondScreenVM : ViewModelBase {
         public Timer delayFetchDataTimer;
@@ -66,7 +67,7 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
 
         private LiveListInfo _objLOLLiveListInfo = new LiveListInfo();
 
-        public LoginProxy loginProxy = NetImpl.loginProxy;
+        public LoginProxy loginProxy = NetImpl.Impl.loginProxy;
 
         private Thickness _LoadingPanelMargin = new Thickness(0.0);
 
@@ -926,7 +927,7 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
                 tafReq.Pack = WupHelper.MakeupPacket(userRecListReq, "mobileui", "getRecListByGame");
                 tafReq.TempObj = listInfo;
                 tafReq.act2 += OnRequestLiveListInfoFinish;
-                NetImpl.NetRequest(tafReq);
+                NetImpl.Impl.NetRequest(tafReq);
             }
             catch {
             }
@@ -998,7 +999,7 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
                 tafReq.Pack = WupHelper.MakeupPacket(userRecListReq, "mobileui", "getRecListByGame");
                 tafReq.TempObj = listInfo;
                 tafReq.act2 += OnRequestTagLiveListFinish;
-                NetImpl.NetRequest(tafReq);
+                NetImpl.Impl.NetRequest(tafReq);
             }
             catch {
             }
@@ -1089,7 +1090,7 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
                 var tafReq = new TafReq();
                 tafReq.Pack = WupHelper.MakeupPacket(userRecListReq, "mobileui", "getRecListByGame");
                 tafReq.act += OnRequestHotNewOnlineGameFinish;
-                NetImpl.NetRequest(tafReq);
+                NetImpl.Impl.NetRequest(tafReq);
             }
             catch {
             }
@@ -1128,7 +1129,7 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
                 var tafReq = new TafReq();
                 tafReq.Pack = WupHelper.MakeupPacket(userRecListReq, "mobileui", "getRecListByGame");
                 tafReq.act += OnRequestHotNewMobileGameFinish;
-                NetImpl.NetRequest(tafReq);
+                NetImpl.Impl.NetRequest(tafReq);
             }
             catch {
             }
