@@ -6,6 +6,7 @@ extern alias anchor;
 extern alias order;
 extern alias chatview;
 extern alias propmodule;
+extern alias peldavo;
 global using AccompanyMasterProfile = order::ZENTERIX.AccompanyMasterProfile;
 global using DecorationInfoRsp = chatview::ZENTERIX.DecorationInfoRsp;
 global using EffectFilterSetting = propmodule::VelreNex.WelriVo.EffectFilterSetting;
@@ -20,3 +21,9 @@ global using AccompanyDispatchOrderStatRsp = order::ZENTERIX.AccompanyDispatchOr
 global using PlacingOrder = order::VelreNex.DraroRia.PlacingOrder;
 global using CmdToSendOrder = order::VelreNex.DraroRia.CmdToSendOrder;
 global using ShowExtraBoxNotice = order::VelreNex.WelriVo.ShowExtraBoxNotice;
+global using MicSeatUserInfo = order::VelreNex.DraroRia.MicSeatUserInfo;
+global using MicSeatUserInfoList = order::VelreNex.DraroRia.MicSeatUserInfoList;
+global using MicSeatUserChangeNotice = order::VelreNex.DraroRia.MicSeatUserChangeNotice;
+global using toShowReceptionResultWindow = order::VelreNex.DraroRia.toShowReceptionResultWindow;
+global using PullMicSeatUserNotice = propmodule::VelreNex.DraroRia.PullMicSeatUserNotice;
+global using ModifyMeetingContextReq = peldavo::ZENTERIX.ModifyMeetingContextReq;

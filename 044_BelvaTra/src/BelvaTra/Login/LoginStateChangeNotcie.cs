@@ -4,7 +4,7 @@ using Wup.Jce;
 namespace BelvaTra.Login
 {
     /// <summary>The login agent's notice of a login or logout; LoginService also posts it on the bus.</summary>
-    public sealed class LoginStateChangeNotcie : JceStruct
+    public sealed partial class LoginStateChangeNotcie : JceStruct
     {
         public bool bLogined { get; set; }
         public long lUid { get; set; }

@@ -30,5 +30,7 @@ namespace BelvaTra.Net
         Cache = Default,
         ONCE_ASY = Default,
         CareResult = Default,
+        ImmediateRequest = Default,
+        ReqMode_SendOnly = Default,
     }
 }

@@ -75,7 +75,7 @@ namespace Zenterix.JiaoyouPage.Module
                 // The video is bound to this host's native handle, narrowed to uint for
                 // InitVideoWnd.
                 IntPtr hwnd = this.AudienceHostWnd.Handle;
-                JiaoyouVM.Instance.InitVideoWnd((uint)hwnd);
+                JiaoyouVM.Instance.InitVideoWnd((int)hwnd);
 
                 // 显示了大窗口
                 if (JYMainView.Instance.tempVideoWndContainer.IsVisible)

@@ -896,7 +896,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
         {
             try
             {
-                OfferSeatInvitationNotice rsp = WupHelper.ByteToResp<OfferSeatInvitationNotice>(vData.ToArray());
+                ZENTERIX.OfferSeatInvitationNotice rsp = WupHelper.ByteToResp<ZENTERIX.OfferSeatInvitationNotice>(vData.ToArray());
                 if (rsp == null)
                 {
                     LogHelper.LogError("rsp == null");

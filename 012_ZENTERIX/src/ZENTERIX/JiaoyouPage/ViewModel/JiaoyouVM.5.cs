@@ -830,7 +830,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
         {
             try
             {
-                var resp = ByteToResp<ZENTERIX.ACSendPairingInvitationResultNotice>(bytes.ToArray());
+                var resp = ByteToResp<ZENTERIX.ACSendPairingInvitationResultNotice>(bytes);
                 if (resp == null)
                 {
                     LogHelper.LogError("ACSendPairingInvitationResultNotice is null");
@@ -985,7 +985,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
                             return;
                         }
 
-                        var resp = PacketToResp<ZENTERIX.MasterProfileInRoomRsp>(obj.rspPack);
+                        var resp = obj.rspPack.PacketToResp<ZENTERIX.MasterProfileInRoomRsp>();
                         if (resp != null)
                         {
                             Helper.InvokeOnUIAsync(() =>

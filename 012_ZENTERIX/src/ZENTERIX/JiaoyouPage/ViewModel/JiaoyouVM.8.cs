@@ -291,7 +291,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
                                 if (Enum.TryParse(ELiveMeetingAction.LIVEMEETING_APPLY_SEAT.GetType(), o.ToString(), out object theAction))
                                 {
                                     action = (ELiveMeetingAction)theAction;
-                                    FetchMeetingActionReq(action);
+                                    FetchMeetingActionReq(action, FXService.Instance.lUid);
                                 }
                             }
 
@@ -692,7 +692,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
                 return new DelegateCommand((o) =>
                 {
                     LogHelper.LogInfo("请求一键上麦");
-                    FetchMeetingActionReq(ELiveMeetingAction.LIVEMEETING_OFFER_SEAT_ALL_MASTER);
+                    FetchMeetingActionReq(ELiveMeetingAction.LIVEMEETING_OFFER_SEAT_ALL_MASTER, FXService.Instance.lUid);
                 });
             }
         }
@@ -712,11 +712,11 @@ namespace Zenterix.JiaoyouPage.ViewModel
                     // click.
                     if (Instance.iCurApplySeatType == 1)
                     {
-                        FetchMeetingActionReq(ELiveMeetingAction.LIVEMEETING_CLEAR_APPLY_SEAT_ALL_CUSTOMER);
+                        FetchMeetingActionReq(ELiveMeetingAction.LIVEMEETING_CLEAR_APPLY_SEAT_ALL_CUSTOMER, FXService.Instance.lUid);
                     }
                     else if (Instance.iCurApplySeatType == 0)
                     {
-                        FetchMeetingActionReq(ELiveMeetingAction.LIVEMEETING_CLEAR_APPLY_SEAT_ALL_MASTER);
+                        FetchMeetingActionReq(ELiveMeetingAction.LIVEMEETING_CLEAR_APPLY_SEAT_ALL_MASTER, FXService.Instance.lUid);
                     }
                     BelvaTra.Report.WelriTo.ReportEventWithPropParam("click/empty_apply_button", "",
                         new List<Tuple<string, string>>() { new Tuple<string, string>("anchor_uid", FXService.Instance.UserId().lUid.ToString()) },

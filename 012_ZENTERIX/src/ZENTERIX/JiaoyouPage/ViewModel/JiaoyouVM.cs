@@ -524,16 +524,16 @@ namespace Zenterix.JiaoyouPage.ViewModel
                     if (resp == null) return;
                     HandleOnLoginStateChange(resp);
                 }
-                else if (uri == typeof(VelreNex.DraroRia.PullMicSeatUserNotice).ToString())
+                else if (uri == typeof(PullMicSeatUserNotice).ToString())
                 {
                     // Mic-seat pull notices are ignored outside a room.
                     if (m_lPid > 0)
                     {
-                        var notice = Wup.WupHelper.ByteToResp<VelreNex.DraroRia.PullMicSeatUserNotice>(data.ToArray());
+                        var notice = Wup.WupHelper.ByteToResp<PullMicSeatUserNotice>(data.ToArray());
                         PushGiftPresenterInfo(notice.From, notice.TaskId);
                     }
                 }
-                else if (uri == typeof(VelreNex.DraroRia.toShowReceptionResultWindow).ToString())
+                else if (uri == typeof(toShowReceptionResultWindow).ToString())
                 {
                     //调用方打开接待任务结果窗口
                     ShowReceptionWindow();

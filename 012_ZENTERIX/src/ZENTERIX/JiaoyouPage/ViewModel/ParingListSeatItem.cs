@@ -23,7 +23,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
             }
             set
             {
-                Set(ref _vAbilities, nameof(vAbilities), value);
+                Set(nameof(vAbilities), ref _vAbilities, value);
             }
         }
     }
