@@ -663,7 +663,7 @@ namespace Zenterix.WatchFrame
                         {
                             // This type must expose both CreateView and CreateAnchorView, and the
                             // two views fill the two layouts.
-                            if (item.Name == "JiaoYouImpl")
+                            if (item.FullName == "Zenterix.JiaoYou.JiaoYouImpl")
                             {
                                 MethodInfo method = item.GetMethod("CreateView");
                                 _jiaoyouView = method.Invoke(null, null) as FrameworkElement;

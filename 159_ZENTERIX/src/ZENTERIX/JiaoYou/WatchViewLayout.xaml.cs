@@ -6,7 +6,6 @@ using System.Windows.Input;
 using System.Windows.Forms.Integration;
 using System.Windows.Threading;
 using Zenterix.JiaoYou.ViewModel;
-using Zenterix.JiaoYou.Model;
 using Zenterix.JiaoYou.UI;
 using System.Threading;
 using GalaSoft.MvvmLight.Threading;

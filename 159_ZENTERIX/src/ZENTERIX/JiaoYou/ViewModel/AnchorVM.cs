@@ -20,6 +20,7 @@ using System.Timers;
 using Zenterix.MessageBus.CmdPage;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.JiaoYou.TafLocal;
+using ProcessToCPlus = Zenterix.JiaoYou.TafLocal.ProcessToCPlus;
 using CommImpl = Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.CmdPage.Notice;
 using Zenterix.MessageBus.CmdAudio;

@@ -5,7 +5,6 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Threading;
 using Zenterix.MessageBus;
 using ZENTERIX;
-using Zenterix.JiaoYou.Model;
 using Wup;
 using RalsaVel;
 using System.Windows;

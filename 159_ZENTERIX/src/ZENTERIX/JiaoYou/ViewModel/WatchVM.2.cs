@@ -2,7 +2,6 @@ using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Threading;
 using ZENTERIX;
 using Zenterix.AudioModule.Interface;
-using Zenterix.JiaoYou.Model;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdAudio;
 using Zenterix.MessageBus.CmdGift;

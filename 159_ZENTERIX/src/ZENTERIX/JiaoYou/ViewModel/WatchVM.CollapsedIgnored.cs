@@ -13,7 +13,6 @@ using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdWatchView;
 using Zenterix.MessageBus.CmdReport;
 using Zenterix.MessageBus.CmdVideo;
-using Zenterix.JiaoYou.Model;
 using Zenterix.MessageBus.CmdJiaoYou;
 using Wup;
 using Wup.Jce;

@@ -4,7 +4,6 @@ using System.Security.Principal;
 using GalaSoft.MvvmLight;
 using Zenterix.JiaoYou.ViewModel;
 using System.Timers;
-using Zenterix.JiaoYou.Model;
 using Image2 = System.Windows.Controls.Image;
 using HorizontalAlignment = System.Windows.HorizontalAlignment;
 using VerticalAlignment = System.Windows.VerticalAlignment;
@@ -985,50 +984,21 @@ namespace Zenterix.JiaoYou.ViewModel
         /// </summary>
         private const uint MAX_SEAT_COUNT = 8;
 
-        private GalaSoft.MvvmLight.Command.RelayCommand _ClearCharmCmd;
 
 
-        /// <summary>
-        /// 麦位申请，点语音/申请上麦
-        /// </summary>
-        private GalaSoft.MvvmLight.Command.RelayCommand _ApplyMeetingSeatCmd;
 
         
 
 
-        /// <summary>
-        /// 取消申请
-        /// </summary>
-        private GalaSoft.MvvmLight.Command.RelayCommand _CancelApplyMeetingSeatCmd;
-
-        /// <summary>
-        /// 离开麦位
-        /// </summary>
-        private GalaSoft.MvvmLight.Command.RelayCommand _LeaveMeetingSeatCmd;
 
 
-        /// <summary>
-        /// 打开麦克风
-        /// </summary>
-        private GalaSoft.MvvmLight.Command.RelayCommand _OpenMikeCmd;
 
 
-        /// <summary>
-        /// 关闭麦克风
-        /// </summary>
-        private GalaSoft.MvvmLight.Command.RelayCommand _CloseMikeCmd;
 
 
-        /// <summary>
-        /// 打开关闭麦克风
-        /// </summary>
-        private GalaSoft.MvvmLight.Command.RelayCommand _VioceCmd;
 
 
-        /// <summary>
-        /// 主播同意麦位申请
-        /// </summary>
-        private GalaSoft.MvvmLight.Command.RelayCommand<object> _AgreeMeetingSeatCommand;
+
 
 
         /// <summary>

@@ -11,7 +11,11 @@ namespace Zenterix.MessageBus.CmdAudio
 		AudioPlayer,
 		NomalTypeVideo,
 		ROOM_TYPE,
-		HYMEDIA_UNKNOW
+		HYMEDIA_UNKNOW,
+		kLaiMai,
+		kVoiceRoom,
+		MeetingAudio,
+		MeetingVideo
 	}
 
 	public enum PlayStatusEventItem

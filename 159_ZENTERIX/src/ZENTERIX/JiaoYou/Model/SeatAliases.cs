@@ -1,0 +1,6 @@
+// The seat classes the watch view models name: the module's own copies, and the PK enums HomePageVM holds.
+global using MeetingSeatInfo = Zenterix.JiaoYou.Module.Model.MeetingSeatInfo;
+global using MeetingSeatApplyInfo = Zenterix.JiaoYou.Module.WatchRoom.ViewModel.MeetingSeatApplyInfo;
+global using PKLogType = Zenterix.JiaoYou.ViewModel.HomePageVM.PKLogType;
+global using JiaoYouPKState = Zenterix.JiaoYou.ViewModel.HomePageVM.JiaoYouPKState;
+global using JiaoYouPKReuslt = Zenterix.JiaoYou.ViewModel.HomePageVM.JiaoYouPKReuslt;
