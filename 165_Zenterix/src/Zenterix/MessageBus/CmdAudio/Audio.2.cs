@@ -14,6 +14,10 @@ namespace Zenterix.MessageBus.CmdAudio
 		HYMEDIA_UNKNOW,
 		// 046's team room (TeammateViewModel.iRoomAudioType); the code gives no value.
 		Taf,
+		kLaiMai,
+		kVoiceRoom,
+		MeetingAudio,
+		MeetingVideo
 	}
 
 	public enum PlayStatusEventItem
