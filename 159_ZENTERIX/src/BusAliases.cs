@@ -1,2 +1,2 @@
-// The model generation means the bus request of 126 where both TafReq names are seen.
-global using TafReq = Zenterix.MsgBus.TafReq;
+// The companion room's view models (the entry's) send 165's bus request (act/act2/act3, ReqModeTag).
+global using TafReq = Zenterix.MessageBus.CmdNet.TafReq;

@@ -1,4 +1,5 @@
 extern alias order;
+extern alias watchpage;
 // The order structs that only the order plug-in (080) holds; its other ZENTERIX copies clash with 139's.
 global using MasterListItem = order::ZENTERIX.MasterListItem;
 global using AccompanyOrderInvitationNotice = order::ZENTERIX.AccompanyOrderInvitationNotice;
@@ -38,4 +39,7 @@ global using MasterFilter = order::ZENTERIX.MasterFilter;
 global using ACCreateOrderReq = order::ZENTERIX.ACCreateOrderReq;
 global using ACCreateOrderRsp = order::ZENTERIX.ACCreateOrderRsp;
 global using AccompanyOrderOptionRsp = order::ZENTERIX.AccompanyOrderOptionRsp;
+global using AccompanySkillProfile = order::ZENTERIX.AccompanySkillProfile;
 global using RecMasterListRsp = order::ZENTERIX.RecMasterListRsp;
+// The watch page's (183) live-info change push, read by WatchVM.
+global using LiveInfoChangedNotice = watchpage::ZENTERIX.LiveInfoChangedNotice;

@@ -5,6 +5,7 @@ using System.Windows.Input;
 using Zenterix.JiaoYou.ViewModel;
 using Zenterix.MessageBus.CmdJiaoYou;
 using CommImpl = Zenterix.MessageBus.CommImpl;
+using static Zenterix.MessageBus.CommImpl;
 
 namespace Zenterix.JiaoYou
 {

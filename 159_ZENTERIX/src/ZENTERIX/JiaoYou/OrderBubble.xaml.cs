@@ -19,6 +19,7 @@ using Wup;
 using GalaSoft.MvvmLight.Threading;
 using Zenterix.MessageBus.CmdVideo;
 using Zenterix.MessageBus.CmdPage;
+using static Zenterix.MessageBus.CommImpl;
 
 
 namespace Zenterix.JiaoYou

@@ -7,6 +7,7 @@ using System.Windows.Forms.Integration;
 using System.Windows.Threading;
 using Zenterix.JiaoYou.ViewModel;
 using Zenterix.JiaoYou.UI;
+using MeetingSeatButton = Zenterix.JiaoYou.Module.WatchRoom.UI.MeetingSeatButton;
 using System.Threading;
 using GalaSoft.MvvmLight.Threading;
 using System.Runtime.InteropServices;
@@ -566,7 +567,7 @@ namespace Zenterix.JiaoYou
                             return;
                         }
 
-                        if (!Convert.ToBoolean(objCallback.ToString()))
+                        if (!System.Convert.ToBoolean(objCallback.ToString()))
                         {
                             return;
                         }

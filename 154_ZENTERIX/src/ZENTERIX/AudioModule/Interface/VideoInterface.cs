@@ -4,10 +4,6 @@ using Zenterix.MessageBus.CmdAudio;
 namespace Zenterix.AudioModule.Interface
 {
     /// <summary>
-    /// The audio calls of the companion room (159): init/uninit go on the bus as the events the media
-    /// module handles, the rest through MediaInterface's requests to the module.
-    /// </summary>
-    /// <summary>
     /// The video calls of the companion room (159): init/uninit go on the bus as the events the media
     /// module handles, the rest through MediaInterface's requests to the module.
     /// </summary>

@@ -744,7 +744,7 @@ namespace Zenterix.JiaoYou.ViewModel
                         if (objCallback == null) { return; }
                         // The callback result must have the text True or False. Convert.ToBoolean
                         // throws on any other string, and anything but True cancels the stop.
-                        if (!Convert.ToBoolean(objCallback.ToString())) { return; }
+                        if (!System.Convert.ToBoolean(objCallback.ToString())) { return; }
 
                         CommImpl.Impl.PostMessage(new TafLog("user click end live btn."));
                         WatchVM.Instance().ResetNoticeVersion();

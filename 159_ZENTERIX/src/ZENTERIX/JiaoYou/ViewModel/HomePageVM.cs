@@ -15,6 +15,7 @@ using Zenterix.MessageBus.CmdAudio;
 using Zenterix.MessageBus.Login;
 using Zenterix.MessageBus.CmdReport;
 using Zenterix.MessageBus.CmdJiaoYou;
+using WSRegHelper = Zenterix.JiaoYouOrder.ViewModel.WSRegHelper;
 
 namespace Zenterix.JiaoYou.ViewModel
 {

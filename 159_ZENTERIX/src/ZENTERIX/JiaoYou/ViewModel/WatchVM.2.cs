@@ -4,18 +4,12 @@ using ZENTERIX;
 using Zenterix.AudioModule.Interface;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdAudio;
-using Zenterix.MessageBus.CmdGift;
 using Zenterix.MessageBus.CmdLog;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.CmdPush;
-using Zenterix.MessageBus.CmdPush.Base;
 using Zenterix.MessageBus.CmdWin;
 using CommImpl = Zenterix.MessageBus.CommImpl;
 using Zenterix.MessageBus.Login;
 using NetImpl = Zenterix.MessageBus.NetImpl;
-using Zenterix.Protocal;
-using RendaBexPush;
-using Protocal;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -1038,12 +1032,12 @@ namespace Zenterix.JiaoYou.ViewModel
                                     }
                                     this.sPKProcessText = "已结束";
                                     bShowFireIcon = false;
-                                    // Example: A 120 and B 80 give A kWin and B kFaild. Equal
+                                    // Example: A 120 and B 80 give A kWin and B kFail. Equal
                                     // scores, including both 0, give kDraw for both.
                                     if (lTeamAScore != lTeamBScore)
                                     {
-                                        eTeamAPKResult = lTeamAScore > lTeamBScore ? JiaoYouPKReuslt.kWin : JiaoYouPKReuslt.kFaild;
-                                        eTeamBPKResult = lTeamAScore < lTeamBScore ? JiaoYouPKReuslt.kWin : JiaoYouPKReuslt.kFaild;
+                                        eTeamAPKResult = lTeamAScore > lTeamBScore ? JiaoYouPKReuslt.kWin : JiaoYouPKReuslt.kFail;
+                                        eTeamBPKResult = lTeamAScore < lTeamBScore ? JiaoYouPKReuslt.kWin : JiaoYouPKReuslt.kFail;
                                     }
                                     else
                                     {//平局
@@ -1230,7 +1224,7 @@ namespace Zenterix.JiaoYou.ViewModel
                             req.MsgText = "退出将中断PK，并不进行胜负结算，是否现在退出?";
                             req.OkContent = "确定";
                             req.CancelContent = "取消";
-                            req.act = req.act + delegate (Object objCallback)
+                            req.act += delegate (Object objCallback)
                             {
                                 // The callback value is read as a boolean string. A null value or
                                 // false cancels, and only true calls DoStopPK.
@@ -1238,7 +1232,7 @@ namespace Zenterix.JiaoYou.ViewModel
                                 {
                                     return;
                                 }
-                                bool bConfirmed = Convert.ToBoolean(objCallback.ToString());
+                                bool bConfirmed = System.Convert.ToBoolean(objCallback.ToString());
                                 if (!bConfirmed)
                                 {
                                     return;

@@ -373,7 +373,7 @@ namespace Zenterix.JiaoYou.ViewModel
                             {
                                 JceInputStream jin1 = new JceInputStream(e.vData.ToArray());
 
-                                ZENTERIX.LiveInfoChangedNotice pack = new ZENTERIX.LiveInfoChangedNotice();
+                                LiveInfoChangedNotice pack = new LiveInfoChangedNotice();
                                 pack.ReadFrom(jin1);
                             }
                         }
@@ -659,7 +659,7 @@ namespace Zenterix.JiaoYou.ViewModel
                             {
                                 return;
                             }
-                            if (!Convert.ToBoolean(objCallback.ToString()))
+                            if (!System.Convert.ToBoolean(objCallback.ToString()))
                             {
                                 return;
                             }
@@ -1008,7 +1008,7 @@ namespace Zenterix.JiaoYou.ViewModel
                             {
                                 return;
                             }
-                            if (!Convert.ToBoolean(objCallback.ToString()))
+                            if (!System.Convert.ToBoolean(objCallback.ToString()))
                             {
                                 return;
                             }

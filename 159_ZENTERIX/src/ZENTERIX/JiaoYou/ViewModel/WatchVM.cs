@@ -1165,7 +1165,7 @@ namespace Zenterix.JiaoYou.ViewModel
 
         bool bHasGetLivingRsp = false;
 
-        ZENTERIX.TransferLiveRoomState transState = ZENTERIX.TransferLiveRoomState.STATE_NORMAL;
+        ZENTERIX.TransferLiveRoomState transState = new ZENTERIX.TransferLiveRoomState();
 
         ZENTERIX.LiveMeetingSyncNotice tTransferLive = null;
 

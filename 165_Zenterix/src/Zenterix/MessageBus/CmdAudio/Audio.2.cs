@@ -17,7 +17,9 @@ namespace Zenterix.MessageBus.CmdAudio
 		kLaiMai,
 		kVoiceRoom,
 		MeetingAudio,
-		MeetingVideo
+		MeetingVideo,
+		// The voice volumes of 159's anchor media engine (AnchorVM, UserVoiceVolume.iType).
+		TYPE_EXTERNAL_ENGINE
 	}
 
 	public enum PlayStatusEventItem

@@ -5,7 +5,7 @@ namespace Zenterix.MessageBus.CmdJiaoYou
     /// <summary>
     /// 开播返回的信息
     /// </summary>
-    public class LiveInfo
+    public partial class LiveInfo
     {
         /// <summary>
         /// Raw byte payloads in plain fields with no initializer, so both are null until assigned.

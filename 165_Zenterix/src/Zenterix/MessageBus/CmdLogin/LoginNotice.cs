@@ -52,7 +52,10 @@ namespace Zenterix.MessageBus.CmdLogin
             LogOut = kLoginTypeOut,
             // The navigation pane's (025) names.
             LOGIN_NOTICE_ACCOUNT_LOGIN = kLoginTypeSuccessed,
-            LOGIN_NOTICE_ACCOUNT_LOGOUT = kLoginTypeOut
+            LOGIN_NOTICE_ACCOUNT_LOGOUT = kLoginTypeOut,
+            // The companion room's order bubble (159) reacts to a login under these names.
+            Create = kLoginTypeSuccessed,
+            ReLogined = kLoginTypeSuccessed
         }
 
         /// <summary>

@@ -67,6 +67,9 @@ namespace Zenterix.MessageBus.CmdNet
             ONLINE_REQ = ReqMode_Default,
             E_REQ_RSP = ReqMode_Default,
             IGNORE_PROBLEM_SERVER = ReqMode_Default,
+            // The companion room's (159) names: by the network only, and its unordered fast answers.
+            E_Mode_Net = NetOnly,
+            TafReq_TUP = ReqMode_Default,
         };
 
         /// <summary>

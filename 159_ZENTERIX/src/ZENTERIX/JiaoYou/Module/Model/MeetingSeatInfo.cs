@@ -9,7 +9,7 @@ namespace Zenterix.JiaoYou.Module.Model
     /// Bindable state for one voice seat. Most properties go through Set, and each name string
     /// matches its property name.
     /// </summary>
-    public class MeetingSeatInfo : ViewModelBase
+    public partial class MeetingSeatInfo : ViewModelBase
     {
         private bool _bIsFemale = false;
         public bool bIsFemale
