@@ -1,4 +1,5 @@
 extern alias anchorpage;
+extern alias jiaoyou;
 // ModuleInterface (126, 086), System.Windows and the part's own TafLocal/Func each hold a type of
 // these names; the part means its own pipe structs, its own StartupEventArgs and System's Action.
 global using LoginState = Zenterix.AnchorModel.TafLocal.LoginState;
@@ -15,4 +16,4 @@ global using TafReq = Zenterix.MsgBus.TafReq;
 global using NetImpl = BelvaTra.Net.NetImpl;
 // Zenterix.MsgBus names no LoginService; the model parts' one is 044's.
 global using LoginService = BelvaTra.Login.LoginService;
-global using TakeOverLiveMeetingRoomRsp = anchorpage::ZENTERIX.TakeOverLiveMeetingRoomRsp;
+global using TakeOverLiveMeetingRoomRsp = jiaoyou::ZENTERIX.TakeOverLiveMeetingRoomRsp;

@@ -11,7 +11,7 @@ using NetImpl = Zenterix.MessageBus.NetImpl;
 using ZENTERIX;
 using Microsoft.Win32;
 using Wup;
-using GetRevenueHourRankReq = anchorpage::ZENTERIX.GetRevenueHourRankReq;
+using GetRevenueHourRankReq = ZENTERIX.GetRevenueHourRankReq;
 
 namespace Zenterix.RoomRankView.ViewModel.JiaoYou
 {
