@@ -1,3 +1,4 @@
+extern alias jiaoyou;
 using System;
 using System.Threading.Tasks;
 using BelvaTra.Net;
@@ -14,11 +15,11 @@ namespace Zenterix.CloudGame.Remote
     /// </summary>
     internal class liveui
     {
-        public static async Task<FuncResult<ZENTERIX.ChangeLiveInfoRsp>> changeLiveInfoAsync(ZENTERIX.ChangeLiveInfoReq req, TafReq tafReq = null)
+        public static async Task<FuncResult<jiaoyou::ZENTERIX.ChangeLiveInfoRsp>> changeLiveInfoAsync(jiaoyou::ZENTERIX.ChangeLiveInfoReq req, TafReq tafReq = null)
         {
             return await Task.Run(() =>
             {
-                return Server<ZENTERIX.ChangeLiveInfoReq, ZENTERIX.ChangeLiveInfoRsp>.Req("liveui", "changeLiveInfo", req, tafReq);
+                return Server<jiaoyou::ZENTERIX.ChangeLiveInfoReq, jiaoyou::ZENTERIX.ChangeLiveInfoRsp>.Req("liveui", "changeLiveInfo", req, tafReq);
             });
         }
 
@@ -48,11 +49,11 @@ namespace Zenterix.CloudGame.Remote
             });
         }
 
-        public static async Task<FuncResult<ZENTERIX.BeginLiveRsp>> beginLiveAsync(ZENTERIX.BeginLiveReq req, TafReq tafReq = null)
+        public static async Task<FuncResult<jiaoyou::ZENTERIX.BeginLiveRsp>> beginLiveAsync(jiaoyou::ZENTERIX.BeginLiveReq req, TafReq tafReq = null)
         {
             return await Task.Run(() =>
             {
-                return Server<ZENTERIX.BeginLiveReq, ZENTERIX.BeginLiveRsp>.Req("liveui", "beginLive", req, tafReq);
+                return Server<jiaoyou::ZENTERIX.BeginLiveReq, jiaoyou::ZENTERIX.BeginLiveRsp>.Req("liveui", "beginLive", req, tafReq);
             });
         }
 

@@ -8,6 +8,7 @@ using Wup;
 using ZENTERIX;
 using Zenterix.MessageBus.CmdJiaoYou;
 using Zenterix.MessageBus.CmdLog;
+using Zenterix.MessageBus.CmdReport;
 using Zenterix.MessageBus.CmdWin;
 using NetImpl = Zenterix.MessageBus.NetImpl;
 
@@ -401,6 +402,9 @@ namespace Zenterix.JiaoYou.ViewModel
                     TakeOverLiveMeetingRoom(false);
                     return;
                 }
+                // The presenter module must answer within the request timeout (Timer_Elapsed).
+                _reqRspTimerOut.Stop();
+                _reqRspTimerOut.Start();
                 MessageBoxReqTimeOut msgBoxReq = new MessageBoxReqTimeOut();
                 msgBoxReq.MsgText = string.Format("确认接受{0}的房间转让？", sShowMsgPresenterNick);
                 msgBoxReq.CancelVisible = true;
@@ -408,18 +412,40 @@ namespace Zenterix.JiaoYou.ViewModel
                 msgBoxReq.iTimeOut = Math.Max(tTransfer.iInviteExpire - 1, 0) * 1000;
                 msgBoxReq.act += delegate (object objCallback)
                 {
-                    // 0 is the confirm button; a cancel or a timeout declines.
-                    bool bAccept = objCallback != null && System.Convert.ToInt32(objCallback.ToString()) == 0;
-                    TakeOverLiveMeetingRoom(bAccept);
-                    if (bAccept)
+                    if (objCallback == null)
                     {
+                        return;
+                    }
+                    // 1 accepts, 0 refuses, -1 is the box timing out (the server's own timeout then ends it).
+                    int iAnswer = System.Convert.ToInt32(objCallback.ToString());
+                    if (iAnswer == 0)
+                    {
+                        Impl.PostMessage(new ReportEvent() { sEventKey = "click/jiaoyou/pc/transroom/destination/reject" });
+                        TransRoomtRepor(4, pack.tStat.lPresenterUid, lMyUid, 1);
+                        if (lNeedAcceptTransMeetingUid == lMyUid)
+                        {
+                            TakeOverLiveMeetingRoom(false);
+                        }
+                        else
+                        {
+                            ShowMessageBoxTimeOut(sShowMsgPresenterNick + "已经取消了转让房间，现在无法接受转让哦~");
+                        }
+                        _reqRspTimerOut.Stop();
+                        lock (lockObj)
+                        {
+                            tTransferLive = null;
+                            lCurrentSessionId = 0;
+                        }
+                    }
+                    else if (iAnswer == 1)
+                    {
+                        Impl.PostMessage(new ReportEvent() { sEventKey = "click/jiaoyou/pc/transroom/destination/accept" });
                         // The anchor engine is loaded; its AnchorOkRsp hands the room over
-                        // (PostTransferToAnchor), or the request timeout gives up.
+                        // (PostTransferToAnchor).
                         lock (lockObj)
                         {
                             tTransferLive = pack;
                         }
-                        _reqRspTimerOut.Start();
                         Impl.PostMessage(new LoadAnchor());
                     }
                 };
