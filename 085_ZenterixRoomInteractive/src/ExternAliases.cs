@@ -8,6 +8,7 @@ extern alias emojiview;
 extern alias rankview;
 extern alias chatview;
 extern alias barrage;
+extern alias jiaoyou;
 
 // Taken one by one from parts that also hold structs 139 and 140 hold (see the project file).
 global using SuperFansInfo = im::ZENTERIX.SuperFansInfo;
@@ -43,3 +44,6 @@ global using GetRelationReq = chatview::ZENTERIX.GetRelationReq;
 global using GetRelationRsp = chatview::ZENTERIX.GetRelationRsp;
 // The emoji tag table is 128's file, which 070 compiles.
 global using EmojiStrConverter = barrage::Zenterix.WatchPageEx.ToolWnd.Module.Barrage.EmojiStrConverter;
+// 159's ZENTERIX_ACAdmin.cs (the rank view's privilege check).
+global using ACCheckPrivilegeReq = jiaoyou::ZENTERIX.ACCheckPrivilegeReq;
+global using ACCheckPrivilegeRsp = jiaoyou::ZENTERIX.ACCheckPrivilegeRsp;
