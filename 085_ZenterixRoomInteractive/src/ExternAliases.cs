@@ -10,11 +10,10 @@ extern alias chatview;
 extern alias barrage;
 extern alias roomextra;
 extern alias giftbanner;
+extern alias jiaoyou;
 
 global using DownLoadImpl = roomextra::Zenterix.RoomExtra.DIYActivity.Tool.DownLoadImpl;
 global using UnCompressImpl = roomextra::Zenterix.RoomExtra.DIYActivity.Tool.UnCompressImpl;
-global using ACCheckPrivilegeReq = roomextra::ZENTERIX.ACCheckPrivilegeReq;
-global using ACCheckPrivilegeRsp = roomextra::ZENTERIX.ACCheckPrivilegeRsp;
 global using NobleLevelNotice = giftbanner::ZENTERIX.NobleLevelNotice;
 
 // Taken one by one from parts that also hold structs 139 and 140 hold (see the project file).
@@ -51,3 +50,6 @@ global using GetRelationReq = chatview::ZENTERIX.GetRelationReq;
 global using GetRelationRsp = chatview::ZENTERIX.GetRelationRsp;
 // The emoji tag table is 128's file, which 070 compiles.
 global using EmojiStrConverter = barrage::Zenterix.WatchPageEx.ToolWnd.Module.Barrage.EmojiStrConverter;
+// 159's ZENTERIX_ACAdmin.cs (the rank view's privilege check).
+global using ACCheckPrivilegeReq = jiaoyou::ZENTERIX.ACCheckPrivilegeReq;
+global using ACCheckPrivilegeRsp = jiaoyou::ZENTERIX.ACCheckPrivilegeRsp;

@@ -1,4 +1,4 @@
-extern alias roomextra;
+extern alias jiaoyou;
 
-// The privilege request, compiled by the room extras (100) from 159's file.
-global using ACCheckPrivilegeReq = roomextra::ZENTERIX.ACCheckPrivilegeReq;
+// The privilege request, built by 159.
+global using ACCheckPrivilegeReq = jiaoyou::ZENTERIX.ACCheckPrivilegeReq;

@@ -160,7 +160,7 @@ namespace Zenterix.RoomExtra.Module.JiaoYouOrder
         {
             try
             {
-                var reqObj = new ZENTERIX.ACCheckPrivilegeReq();
+                var reqObj = new ACCheckPrivilegeReq();
                 reqObj.lUid = Zenterix.MsgBus.CenterInfo.Instance.lRoomPid;
                 reqObj.tId = Zenterix.MsgBus.CenterInfo.Instance.UserId();
 
@@ -178,7 +178,7 @@ namespace Zenterix.RoomExtra.Module.JiaoYouOrder
                                 return;
                             }
 
-                            var rsp = Wup.WupHelper.PacketToResp<ZENTERIX.ACCheckPrivilegeRsp>(packet);
+                            var rsp = Wup.WupHelper.PacketToResp<ACCheckPrivilegeRsp>(packet);
                             if (rsp == null)
                             {
                                 Logging.Impl.Error(string.Format("获取派单权限失败:iCode={0}", iRet));

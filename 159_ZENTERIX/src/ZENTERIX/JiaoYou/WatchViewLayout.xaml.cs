@@ -6,8 +6,8 @@ using System.Windows.Input;
 using System.Windows.Forms.Integration;
 using System.Windows.Threading;
 using Zenterix.JiaoYou.ViewModel;
-using Zenterix.JiaoYou.Model;
 using Zenterix.JiaoYou.UI;
+using MeetingSeatButton = Zenterix.JiaoYou.Module.WatchRoom.UI.MeetingSeatButton;
 using System.Threading;
 using GalaSoft.MvvmLight.Threading;
 using System.Runtime.InteropServices;
@@ -567,7 +567,7 @@ namespace Zenterix.JiaoYou
                             return;
                         }
 
-                        if (!Convert.ToBoolean(objCallback.ToString()))
+                        if (!System.Convert.ToBoolean(objCallback.ToString()))
                         {
                             return;
                         }

@@ -5,7 +5,6 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Threading;
 using Zenterix.MessageBus;
 using ZENTERIX;
-using Zenterix.JiaoYou.Model;
 using Wup;
 using RalsaVel;
 using System.Windows;
@@ -16,6 +15,7 @@ using Zenterix.MessageBus.CmdAudio;
 using Zenterix.MessageBus.Login;
 using Zenterix.MessageBus.CmdReport;
 using Zenterix.MessageBus.CmdJiaoYou;
+using WSRegHelper = Zenterix.JiaoYouOrder.ViewModel.WSRegHelper;
 
 namespace Zenterix.JiaoYou.ViewModel
 {

@@ -13,7 +13,6 @@ using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdWatchView;
 using Zenterix.MessageBus.CmdReport;
 using Zenterix.MessageBus.CmdVideo;
-using Zenterix.JiaoYou.Model;
 using Zenterix.MessageBus.CmdJiaoYou;
 using Wup;
 using Wup.Jce;
@@ -374,7 +373,7 @@ namespace Zenterix.JiaoYou.ViewModel
                             {
                                 JceInputStream jin1 = new JceInputStream(e.vData.ToArray());
 
-                                ZENTERIX.LiveInfoChangedNotice pack = new ZENTERIX.LiveInfoChangedNotice();
+                                LiveInfoChangedNotice pack = new LiveInfoChangedNotice();
                                 pack.ReadFrom(jin1);
                             }
                         }
@@ -660,7 +659,7 @@ namespace Zenterix.JiaoYou.ViewModel
                             {
                                 return;
                             }
-                            if (!Convert.ToBoolean(objCallback.ToString()))
+                            if (!System.Convert.ToBoolean(objCallback.ToString()))
                             {
                                 return;
                             }
@@ -1009,7 +1008,7 @@ namespace Zenterix.JiaoYou.ViewModel
                             {
                                 return;
                             }
-                            if (!Convert.ToBoolean(objCallback.ToString()))
+                            if (!System.Convert.ToBoolean(objCallback.ToString()))
                             {
                                 return;
                             }

@@ -14,6 +14,12 @@ namespace Zenterix.MessageBus.CmdAudio
 		HYMEDIA_UNKNOW,
 		// 046's team room (TeammateViewModel.iRoomAudioType); the code gives no value.
 		Taf,
+		kLaiMai,
+		kVoiceRoom,
+		MeetingAudio,
+		MeetingVideo,
+		// The voice volumes of 159's anchor media engine (AnchorVM, UserVoiceVolume.iType).
+		TYPE_EXTERNAL_ENGINE
 	}
 
 	public enum PlayStatusEventItem
