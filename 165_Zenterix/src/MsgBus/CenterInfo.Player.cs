@@ -10,7 +10,8 @@ namespace MsgBus
         private WatchRoomInfo _watchRoomInfo;
         public WatchRoomInfo WatchRoomInfo
         {
-            get { return _watchRoomInfo ?? (_watchRoomInfo = new WatchRoomInfo(this)); }
+            // One object for every thread: the panes subscribe to its actions from their own threads.
+            get { return System.Threading.LazyInitializer.EnsureInitialized(ref _watchRoomInfo, () => new WatchRoomInfo(this)); }
         }
 
         public string sAppVersion

@@ -1,7 +1,8 @@
 namespace Zenterix.MessageBus.CmdNet
 {
     /// <summary>
-    /// Registers (or leaves) the signal channel of a room through the watch frame's (178) WSRegHelper.
+    /// Registers (or leaves) the signal channel of a room through the watch frame's (178) WSRegHelper;
+    /// 159's anchor view model posts it when it starts asking for the room's streams.
     /// </summary>
     public class RegChannelEx
     {

@@ -56,15 +56,11 @@ namespace Zenterix.MsgBus.Model.WatchRoom
         /// </summary>
         public EffectFilterSetting GetFilterSetting()
         {
-            if (_filterSetting == null)
+            return System.Threading.LazyInitializer.EnsureInitialized(ref _filterSetting, () => new EffectFilterSetting
             {
-                _filterSetting = new EffectFilterSetting
-                {
-                    FilterVideoEffect = _info.bFilterVideoEffect,
-                    FilterVideoTV = _info.bFilterVideoTV,
-                };
-            }
-            return _filterSetting;
+                FilterVideoEffect = _info.bFilterVideoEffect,
+                FilterVideoTV = _info.bFilterVideoTV,
+            });
         }
     }
 
