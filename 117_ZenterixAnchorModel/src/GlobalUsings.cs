@@ -1,5 +1,6 @@
 extern alias anchorpage;
 extern alias jiaoyou;
+extern alias anchorframe;
 // ModuleInterface (126, 086), System.Windows and the part's own TafLocal/Func each hold a type of
 // these names; the part means its own pipe structs, its own StartupEventArgs and System's Action.
 global using LoginState = Zenterix.AnchorModel.TafLocal.LoginState;
@@ -17,3 +18,8 @@ global using NetImpl = BelvaTra.Net.NetImpl;
 // Zenterix.MsgBus names no LoginService; the model parts' one is 044's.
 global using LoginService = BelvaTra.Login.LoginService;
 global using TakeOverLiveMeetingRoomRsp = jiaoyou::ZENTERIX.TakeOverLiveMeetingRoomRsp;
+// The presenter channel request stands only in the anchor frame (152); 152's other ZENTERIX
+// structs (through 133) hold an ActivityDIYReq too, and the part means its own pipe one.
+global using GetMobilePresenterChannelReq = anchorframe::ZENTERIX.GetMobilePresenterChannelReq;
+global using GetMobilePresenterChannelRsp = anchorframe::ZENTERIX.GetMobilePresenterChannelRsp;
+global using ActivityDIYReq = Zenterix.AnchorModel.TafLocal.ActivityDIYReq;

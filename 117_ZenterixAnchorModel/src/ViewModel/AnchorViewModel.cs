@@ -126,6 +126,8 @@ namespace Zenterix.AnchorModel.ViewModel
         /// </summary>
         global::MsgBus.CenterInfo _centerInfoInstace = CenterInfo.Instance;
         long lCurrentLoginUid;
+        // The page the client last entered (ActivityWork.eActivity); the login change reads it.
+        ActivityWork.UPType eCurActivity;
         /// <summary>
         /// Set when a logout is seen while another room is open, so the next entry to the anchor
         /// page restarts the broadcasting process.
@@ -228,6 +230,7 @@ namespace Zenterix.AnchorModel.ViewModel
                 {
                     return;
                 }
+                eCurActivity = result.eActivity;
                 switch (result.eActivity)
                 {
                     case ActivityWork.UPType.Anchor:
@@ -317,7 +320,7 @@ namespace Zenterix.AnchorModel.ViewModel
             {
                 CenterInfo.Instance.AnchorState.bAnchorStartLive = false;
                 bLivingState = false;
-                if (ActivityWork.curRoomType == ActivityWork.UPType.Anchor)
+                if (eCurActivity == ActivityWork.UPType.Anchor)
                 {
                     NeedUpdate = false;
                     UpdateStartLiveState(param.bLogined);
