@@ -1,5 +1,6 @@
-// Types the .2 page names that other parts build: 156 (Zenterix.HomePage), 176 (the older list protocol, with
-// FilterTag.sParentTagId) and 086 (157's QuaneRex.cs) are referenced under aliases, as their copies clash with 139/096/168.
+// Types the .2 page names that other parts build: 156 (Zenterix.HomePage, with its game category manager), 176 (the
+// older list protocol, with FilterTag.sParentTagId) and 086 (157's QuaneRex.cs) are referenced under aliases, as their
+// copies clash with 139/096/168.
 extern alias homepage;
 extern alias livespage;
 extern alias teldavio;
@@ -12,5 +13,7 @@ global using FilterTag = livespage::ZENTERIX.FilterTag;
 global using StreamInfo = teldavio::QuaneRex.StreamInfo;
 global using Subscriber = daldevio::ZENTERIX.Subscriber;
 global using kProcessToServer = homepage::QuaneRex.kProcessToServer;
-namespace Zenterix.ViewFrame.HomePageEx.Model { }
+global using GameCategoryManager = homepage::Zenterix.HomePage.Model.GameCategoryManager;
+global using CategoryItem = homepage::Zenterix.HomePage.Model.CategoryItem;
+global using CategoryGameItemInfo = homepage::Zenterix.HomePage.Model.CategoryGameItemInfo;
 namespace Zenterix.ViewFrame.HomePageEx.Model.Enum { }

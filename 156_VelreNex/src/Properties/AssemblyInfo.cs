@@ -4,3 +4,5 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("Zenterix.HomePage2")]
 // 178 (Zenterix.WatchFrame) runs its player process through them too.
 [assembly: InternalsVisibleTo("Zenterix.WatchFrame")]
+// 175 (Zenterix.ViewFrame.HomePageEx) builds its stream lines with this part's StreamFunc.
+[assembly: InternalsVisibleTo("Zenterix.ViewFrame.HomePageEx")]

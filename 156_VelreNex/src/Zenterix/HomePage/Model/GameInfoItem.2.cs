@@ -10,7 +10,7 @@ namespace Zenterix.HomePage.Model
     /// Bindable data for one live room card. Properties set through Set notify the view; plain
     /// auto-properties and fields do not.
     /// </summary>
-    public class GameInfoItem : ViewModelBase
+    public partial class GameInfoItem : ViewModelBase
     {
         public List<string> vLableList { get; set; } = new List<string>();
 

@@ -12,7 +12,7 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel
     /// View model for the custom tag window: pages the game list 10 at a time and keeps at most 3
     /// preselected games.
     /// </summary>
-    public class CustomLiveTagViewModel: ViewModelBase
+    public partial class CustomLiveTagViewModel: ViewModelBase
     {
         private int _iPageIndex = 0;
         private int _iAllPageCount = 0;

@@ -10,7 +10,7 @@ using System.Collections.ObjectModel;
 
 namespace Zenterix.ViewFrame.HomePageEx.ViewModel
 {
-    public class CustomLiveTagViewModel : ViewModelBase
+    public partial class CustomLiveTagViewModel : ViewModelBase
     {
         public ObservableCollection<CategoryItem> vAllCategoryList
         {
@@ -131,73 +131,6 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel
             return bHasModified;
         }
 
-        public class SelectGameItemInfo : ViewModelBase
-        {
-            public string sName { get; set; }
-            public int iGameID { get; set; }
-        }
-
-        public class CategoryGameItemInfo : ViewModelBase
-        {
-            private string _sGameName = "";
-            public string sGameName
-            {
-                get
-                {
-                    return _sGameName;
-                }
-                set
-                {
-                    Set("sGameName", ref _sGameName, value);
-                }
-            }
-
-            private int _iGameId;
-            public int iGameId
-            {
-                get
-                {
-                    return _iGameId;
-                }
-                set
-                {
-                    Set("iGameId", ref _iGameId, value);
-                }
-            }
-
-            private bool _bIsSelected;
-            public bool bIsSelected
-            {
-                get
-                {
-                    return _bIsSelected;
-                }
-                set
-                {
-                    Set("bIsSelected", ref _bIsSelected, value);
-                }
-            }
-        }
-
-        public class CategoryItem : ViewModelBase
-        {
-            public string sName { get; set; } = "";
-            public List<CategoryGameItemInfo> vGameItemList = new List<CategoryGameItemInfo>();
-
-            private bool _bIsChecked;
-            public bool bIsChecked
-            {
-                get
-                {
-                    return _bIsChecked;
-                }
-                set
-                {
-                    Set("bIsChecked", ref _bIsChecked, value);
-                }
-            }
-        }
-
         public class PageTurningInfo : ViewModelBase
         {
             private int _iPageNum;
@@ -275,7 +208,7 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel
 
                 // When categories are already cached, setup runs now. Otherwise it runs from the
                 // fetch callback.
-                if (GameCategoryManager.Instance().HasFetched())
+                if (GameCategoryManager.Instance.HasFetched())
                 {
                     DoInit();
                 }
@@ -283,7 +216,7 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel
                 {
                     // A callback that arrives after the data was already set up is ignored by the
                     // bHasInitData guard in DoInit.
-                    GameCategoryManager.Instance().FetchGameCategory(OnFetchGameCategoryFinish);
+                    GameCategoryManager.Instance.FetchGameCategory(OnFetchGameCategoryFinish);
                 }
             }
             catch
@@ -446,7 +379,7 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel
                     return;
                 }
 
-                ObservableCollection<CategoryItem> vTemp = GameCategoryManager.Instance().GetAllGameCategoryList();
+                ObservableCollection<CategoryItem> vTemp = GameCategoryManager.Instance.GetAllGameCategoryList();
                 if (vTemp.Count > 0)
                 {
                     // The first category starts checked so that its radio button matches the games
@@ -712,7 +645,7 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel
         /// </summary>
         public void SearchGameTag(string sKeyword)
         {
-            var iSearchGames = GameCategoryManager.Instance().SearchGameByKeyword(sKeyword);
+            var iSearchGames = GameCategoryManager.Instance.SearchGameByKeyword(sKeyword);
             _SetShowTagGameList(iSearchGames);
             _JumpToSpecifiedPage(1);
 

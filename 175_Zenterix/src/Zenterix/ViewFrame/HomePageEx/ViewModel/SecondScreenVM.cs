@@ -1,3 +1,4 @@
+extern alias homepage;
 extern alias livespage;
 namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
     using GalaSoft.MvvmLight;
@@ -5,6 +6,7 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
     using GalaSoft.MvvmLight.Threading;
     using ZENTERIX;
     using FilterTag = livespage::ZENTERIX.FilterTag;
+    using GameFixInfo = homepage::ZENTERIX.GameFixInfo;
     using Zenterix.MessageBus;
     using Zenterix.MessageBus.CmdNet;
     using Zenterix.MessageBus.CmdPage;
@@ -413,9 +415,9 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
         /// are filled, because they are resolved through GameCategoryManager's game search.
         /// </summary>
         private void CheckInitClassData() {
-            if (GameCategoryManager.Instance().HasFetched()) {
-                objGameClassListInfo.vAllClassList = GameCategoryManager.Instance().GetRecommendGameClassList();
-                objEntertainmentClassListInfo.vAllClassList = GameCategoryManager.Instance().GetRecommendEntertainmentClassList();
+            if (GameCategoryManager.Instance.HasFetched()) {
+                objGameClassListInfo.vAllClassList = GameCategoryManager.Instance.GetRecommendGameClassList();
+                objEntertainmentClassListInfo.vAllClassList = GameCategoryManager.Instance.GetRecommendEntertainmentClassList();
                 AdjustClassListShowCount(objGameClassListInfo);
                 AdjustClassListShowCount(objEntertainmentClassListInfo);
                 _bHasInitClassData = true;
@@ -424,7 +426,7 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
                 return;
             }
 
-            GameCategoryManager.Instance().FetchGameCategory(OnFetchGameCategoryFinish);
+            GameCategoryManager.Instance.FetchGameCategory(OnFetchGameCategoryFinish);
         }
 
         private void OnFetchGameCategoryFinish() {
@@ -1457,9 +1459,9 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
                     // "全部" tag is skipped. A tag name maps to a game only when the keyword search
                     // returns exactly one match, so ambiguous names are skipped.
                     if (tag.sParentTagId != null && tag.sParentTagId.Length == 0 && tag.sName != "全部") {
-                        var list2 = GameCategoryManager.Instance().SearchGameByKeyword(tag.sName);
+                        var list2 = GameCategoryManager.Instance.SearchGameByKeyword(tag.sName);
                         if (list2.Count == 1) {
-                            var gameInfoByGameId = GameCategoryManager.Instance().GetGameInfoByGameId(list2[0].iGameId);
+                            var gameInfoByGameId = GameCategoryManager.Instance.GetGameInfoByGameId(list2[0].iGameId);
                             if (gameInfoByGameId != null) {
                                 list.Add(gameInfoByGameId);
                             }
