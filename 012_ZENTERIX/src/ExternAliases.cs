@@ -7,6 +7,7 @@ extern alias order;
 extern alias chatview;
 extern alias propmodule;
 extern alias peldavo;
+extern alias protocal;
 global using AccompanyMasterProfile = order::ZENTERIX.AccompanyMasterProfile;
 global using DecorationInfoRsp = chatview::ZENTERIX.DecorationInfoRsp;
 global using EffectFilterSetting = propmodule::VelreNex.WelriVo.EffectFilterSetting;
@@ -18,6 +19,11 @@ global using GetMakeFriendsAnnouncementReq = anchor::ZENTERIX.GetMakeFriendsAnno
 global using GetMakeFriendsAnnouncementRsp = anchor::ZENTERIX.GetMakeFriendsAnnouncementRsp;
 global using AccompanyDispatchOrderStatReq = order::ZENTERIX.AccompanyDispatchOrderStatReq;
 global using AccompanyDispatchOrderStatRsp = order::ZENTERIX.AccompanyDispatchOrderStatRsp;
+// The dispatch notice as 080's answer carries it (and 012's push is read into the same), with its skill
+// (080's) and 139's requirement; 012's own copies in zenterixWupRspProto.cs stay unused here.
+global using AccompanyRoomDispatchOrderNotice = order::ZENTERIX.AccompanyRoomDispatchOrderNotice;
+global using AccompanySkillProfile = order::ZENTERIX.AccompanySkillProfile;
+global using AccompanyOrderRequirement = protocal::ZENTERIX.AccompanyOrderRequirement;
 global using PlacingOrder = order::VelreNex.DraroRia.PlacingOrder;
 global using CmdToSendOrder = order::VelreNex.DraroRia.CmdToSendOrder;
 global using ShowExtraBoxNotice = order::VelreNex.WelriVo.ShowExtraBoxNotice;

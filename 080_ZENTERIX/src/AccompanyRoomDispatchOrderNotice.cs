@@ -5,7 +5,7 @@ namespace ZENTERIX;
 
 /// <summary>
 /// Dispatch state for an order in a room: the invitation, master counts, times, a version, a stop
-/// flag and a message.
+/// flag, a message and the skill.
 /// </summary>
 public sealed class AccompanyRoomDispatchOrderNotice : JceStruct
 {
@@ -79,6 +79,7 @@ public sealed class AccompanyRoomDispatchOrderNotice : JceStruct
         set => this._iEscapedSeconds = value;
     }
 
+    public AccompanySkillProfile tSkill { get; set; }
 
     /// <summary>
     /// Tag 2 is never written here, and the next field after tInvitation is tag 3. A new field must
@@ -97,6 +98,7 @@ public sealed class AccompanyRoomDispatchOrderNotice : JceStruct
         _os.Write(iPublishTime, 9);
         _os.Write(sMesasage, 10, true);
         _os.Write(iEscapedSeconds, 11);
+        _os.Write((JceStruct)tSkill, 12);
     }
 
     /// <summary>
@@ -115,6 +117,7 @@ public sealed class AccompanyRoomDispatchOrderNotice : JceStruct
         this.iPublishTime = _is.Read(this.iPublishTime, 9, false);
         this.sMesasage = _is.Read(this.sMesasage, 10, false);
         this.iEscapedSeconds = _is.Read(this.iEscapedSeconds, 11, false);
+        this.tSkill = (AccompanySkillProfile)_is.Read(this.tSkill, 12, false);
     }
 
     public override void Display(StringBuilder _os, int _level) {
@@ -130,5 +133,6 @@ public sealed class AccompanyRoomDispatchOrderNotice : JceStruct
         _ds.Display(this.iPublishTime, "iPublishTime");
         _ds.Display(this.sMesasage, "sMesasage");
         _ds.Display(this.iEscapedSeconds, "iEscapedSeconds");
+        _ds.Display(this.tSkill, "tSkill");
     }
 }

@@ -4,6 +4,7 @@ using Wup.Jce;
 
 namespace ZENTERIX
 {
+#if false // built from 012's OrderInvitationInfo.cs (the later form, with sInvitationId, tag 7): see the csproj
     /// <summary>
     /// An order invitation between a presenter and a customer, encoded as Jce tags 0 to 6. The
     /// nested tRequirement at tag 3 is the only member without a backing field or default.
@@ -107,6 +108,7 @@ namespace ZENTERIX
         private string _sPresenterAvatar = "";
         private int _iSourceType = 0;
     }
+#endif
 
     /// <summary>
     /// Weekly growth figures for a presenter. It is nested at tag 4 of both PresenterLevelNotice
