@@ -1,4 +1,3 @@
-using BelvaTra.Comm.Tars;
 using System.Text;
 using Wup.Jce;
 

@@ -1,7 +1,5 @@
 using System.Text;
 using System.Collections.Generic;
-using BelvaTra.Comm;
-using BelvaTra.Comm.Tars;
 using Wup.Jce;
 
 namespace ZENTERIX

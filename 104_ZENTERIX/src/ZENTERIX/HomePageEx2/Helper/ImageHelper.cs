@@ -1,4 +1,3 @@
-using HomepageExBase;
 using BelvaTra.UI;
 using System;
 using System.Collections.Concurrent;

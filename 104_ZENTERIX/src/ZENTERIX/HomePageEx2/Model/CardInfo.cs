@@ -1,7 +1,6 @@
 using BelvaTra.UI;
 using System.Collections.Generic;
 using System.Windows.Media.Imaging;
-using HomePageExServer;
 using Zenterix.HomePageEx2.Helper;
 using Zenterix.HomePageEx2.ViewModel;
 

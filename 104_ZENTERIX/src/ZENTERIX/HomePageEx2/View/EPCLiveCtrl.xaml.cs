@@ -7,7 +7,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using Zenterix.HomePageEx2.Model;
-using Zenterix.HomePageEx2.Plugin;
 using Zenterix.HomePageEx2.ViewModel;
 using GameRelease;
 using BelvaTra;

@@ -8,28 +8,18 @@ using System.Text.Json;
 using System.Threading.Tasks;
 using System.Timers;
 using System.Windows.Controls;
-using UIChannelSpace;
-using Utils;
 using Wup.Jce;
 using AD;
-using Zenterix.HomePageEx2.Command;
 using Zenterix.HomePageEx2.Model;
 using Zenterix.HomePageEx2.View;
 using Zenterix.HomePageEx2.View.BigCard;
-using Zenterix.HomePageEx2.View.GuideAD;
-using Zenterix.HomePageEx2.View.NaviPanel;
-using Zenterix.HomePageEx2.View.ProgramBox;
 using Zenterix.HomePageEx2.View.WebSite;
 using BelvaTra;
-using BelvaTra.Msg;
 using BelvaTra.Report;
-using KingstarMediaServiceLib;
 using QuaneRex;
-using java.util;
 using BelvaTra.UI;
 using System.IO;
 using TeldaVio;
-using LogLevel = BelvaTra.LogLevel;
 using System.Windows;
 
 namespace Zenterix.HomePageEx2.ViewModel
@@ -52,6 +42,9 @@ namespace Zenterix.HomePageEx2.ViewModel
             kNormal,
             kStartUpNotAutoPlay,
             kStreamError,
+            kLoading,
+            kPlaying,
+            kUnknown,
         };
 
         public enum DataMode
@@ -91,7 +84,6 @@ namespace Zenterix.HomePageEx2.ViewModel
         }
 
         //媒体播放动态图
-        public bool bPlayBtnVisible { get; set; } = false;
 
         public DelegateCommand OpenVolumeCmd
         {

@@ -1,10 +1,7 @@
 using ZENTERIX;
 using Zenterix.HomePageEx2.Helper;
-using Zenterix.HomePageEx2.Model.Advertise;
 using Zenterix.HomePageEx2.Model.Banner;
-using Zenterix.HomePageEx2.Social;
 using Zenterix.HomePageEx2.View;
-using Zenterix.HomePageEx2.View.Component;
 using BelvaTra;
 using BelvaTra.Log;
 using BelvaTra.Login;
@@ -13,14 +10,11 @@ using BelvaTra.Plugin;
 using BelvaTra.Plugin.Interface;
 using BelvaTra.Report;
 using BelvaTra.Scheduler;
-using BelvaTra.Skin;
 using BelvaTra.Tools;
 using BelvaTra.UI;
 using BelvaTra.UI.Adorner;
-using HYData.Common;
 using VelreNex.GameStation;
 using VelreNex.SolvoVo;
-using HYNotice;
 using Microsoft.Win32;
 using System;
 using System.Collections.Concurrent;
@@ -42,9 +36,7 @@ using System.Windows.Media;
 using Image = System.Drawing.Image;
 using Process = System.Diagnostics.Process;
 using Timer = System.Timers.Timer;
-using TimedOut = BelvaTra.MsgBus.TimedOut;
 using Zenterix.HomePageEx2.Model;
-using BelvaTra.Router;
 using static BelvaTra.UI.Helper;
 
 namespace Zenterix.HomePageEx2.ViewModel

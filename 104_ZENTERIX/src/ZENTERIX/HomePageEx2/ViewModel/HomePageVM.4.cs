@@ -12,31 +12,20 @@ using BelvaTra;
 using BelvaTra.Tools;
 using BelvaTra.UI;
 using BelvaTra.Config;
-using BelvaTra.Db;
-using BelvaTra.AXC;
-using BelvaTra.AXC.Request;
 using Microsoft.Win32;
 using System.Windows.Media.Effects;
 using Wup.Jce;
 using VelreNex.SolvoVo;
 using BelvaTra.MsgBus;
 using Wup;
-using CmdStaticMap = Zenterix.HomePageEx2.MessageMgr.CmdStaticMap;
 using Zenterix.HomePageEx2.Model;
 using BelvaTra.Report;
-using Zenterix.HomePageEx2.Util;
 using BelvaTra.Net;
-using Zenterix.HomePageEx2.Ioc;
 using System.Text.Json;
 using System.Collections.Concurrent;
 using VelreNex.SolvoVo;
-using DataMatix.Demodules.Beacon;
 using Zenterix.HomePageEx2.View;
 using System.Windows.Media.Animation;
-using Platform.BlurImageUtil;
-using Zenterix.HomePageEx2.Ioc.IView;
-using Zenterix.HomePageEx2.Model.CategoryCard;
-using Zenterix.HomePageEx2.Model.LiveCard;
 using Key = System.Windows.Input.Key;
 
 namespace Zenterix.HomePageEx2.ViewModel
@@ -595,7 +584,6 @@ namespace Zenterix.HomePageEx2.ViewModel
 
         #region 推荐Tab部分数据
 
-        ICollectionView _RecommendCollectionView = null;
         public ICollectionView RecommendCollectionView
         {
             get { return _RecommendCollectionView; }
@@ -612,7 +600,6 @@ namespace Zenterix.HomePageEx2.ViewModel
             set { Set(ref _bShowOrderMoudle, value); }
         }
 
-        ICollectionView _LiveCardsCollectionView = null;
         public System.ComponentModel.ICollectionView LiveCardsCollectionView
         {
             get { return _LiveCardsCollectionView; }
@@ -621,21 +608,18 @@ namespace Zenterix.HomePageEx2.ViewModel
 
         public double insideGridMarginTop { get; set; }
 
-        double _dVirVisibleHeight = 407;
         public double dVirVisibleHeight
         {
             get { return _dVirVisibleHeight; }
             set { Set(ref _dVirVisibleHeight, value); }
         }
 
-        double _dVirExtendHeight = 0;
         public double dVirExtendHeight
         {
             get { return _dVirExtendHeight; }
             set { Set(ref _dVirExtendHeight, value); }
         }
 
-        string _sHomePageAllGameTitle = null;
         /// <summary>
         /// 所有榜单的标题
         /// </summary>
@@ -645,7 +629,6 @@ namespace Zenterix.HomePageEx2.ViewModel
             set { Set(ref _sHomePageAllGameTitle, value); }
         }
 
-        bool _bScrolling = false;
         public bool bScrolling
         {
             get { return _bScrolling; }
@@ -659,7 +642,6 @@ namespace Zenterix.HomePageEx2.ViewModel
         #region 分类
         public bool bNaviSelected { get; set; } = false;
 
-        int _iNavShowIndex = 0;//0分页1分类
 
         public int iNavShowIndex
         {
@@ -667,7 +649,6 @@ namespace Zenterix.HomePageEx2.ViewModel
             set { Set(ref _iNavShowIndex, value); }
         }
 
-        int _iNaviSelectedGameId = 0;
         /// <summary>
         /// 列表页的类别id
         /// </summary>
@@ -677,7 +658,6 @@ namespace Zenterix.HomePageEx2.ViewModel
             set { Set(ref _iNaviSelectedGameId, value); }
         }
 
-        string _sGameName;
         /// <summary>
         /// 列表页的类别名
         /// </summary>
@@ -687,14 +667,12 @@ namespace Zenterix.HomePageEx2.ViewModel
             set { Set(ref _sGameName, value); }
         }
 
-        string _sNaviUrl = "";
         public string sNaviUrl
         {
             get { return _sNaviUrl; }
             set { Set(ref _sNaviUrl, value); }
         }
 
-        List<NaviStruct.ClassItem> _vClassItems = new List<NaviStruct.ClassItem>();
         public List<NaviStruct.ClassItem> vClassItems
         {
             get { return _vClassItems; }
@@ -702,14 +680,12 @@ namespace Zenterix.HomePageEx2.ViewModel
         }
 
         //收藏的分类
-        ObservableCollection<NaviStruct.GameItem> _vGameItems = new ObservableCollection<NaviStruct.GameItem>();
         public ObservableCollection<NaviStruct.GameItem> vGameItems
         {
             get { return _vGameItems; }
             set { Set(ref _vGameItems, value); }
         }
 
-        ICollectionView _AllGameCollectionView = null;
         public ICollectionView AllGameCollectionView
         {
             get { return _AllGameCollectionView; }
@@ -717,7 +693,6 @@ namespace Zenterix.HomePageEx2.ViewModel
         }
 
         //全部分类
-        ObservableCollection<NaviStruct.GameItem> _vAllGameItems = new ObservableCollection<NaviStruct.GameItem>();
         public ObservableCollection<NaviStruct.GameItem> vAllGameItems
         {
             get { return _vAllGameItems; }
@@ -725,7 +700,6 @@ namespace Zenterix.HomePageEx2.ViewModel
         }
 
         //游戏分类
-        ObservableCollection<NaviStruct.CategoryItem> _vCategory = new ObservableCollection<NaviStruct.CategoryItem>();
         public ObservableCollection<NaviStruct.CategoryItem> vCategory
         {
             get { return _vCategory; }
@@ -733,7 +707,6 @@ namespace Zenterix.HomePageEx2.ViewModel
         }
 
         //游戏详情,只用第一个
-        ObservableCollection<NaviStruct.GameItem> _vNaviGameItems = new ObservableCollection<NaviStruct.GameItem>();
         public ObservableCollection<NaviStruct.GameItem> vNaviGameItems
         {
             get { return _vNaviGameItems; }
@@ -745,7 +718,6 @@ namespace Zenterix.HomePageEx2.ViewModel
             get { return _iCategoryId; }
         }
 
-        string _sSearchGame = "";
         public string sSearchGame
         {
             get { return _sSearchGame; }
@@ -757,7 +729,6 @@ namespace Zenterix.HomePageEx2.ViewModel
             get; set;
         } = 0;
 
-        int _iPageNum = 0;
         public int iCatagoryPageNum
         {
             get
@@ -771,7 +742,6 @@ namespace Zenterix.HomePageEx2.ViewModel
             }
         }
 
-        int _iPageMaxNum = 1;
         public int iCatagoryPageMaxNum
         {
             get
@@ -784,7 +754,6 @@ namespace Zenterix.HomePageEx2.ViewModel
             }
         }
 
-        bool _bNaviWarning = false;
         public bool bNaviWarning
         {
             get { return _bNaviWarning; }
@@ -813,7 +782,6 @@ namespace Zenterix.HomePageEx2.ViewModel
 
 
         //背景图
-        BitmapImage _imgBigCardBackground = null;
         public BitmapImage imgBigCardBackground
         {
             get { return _imgBigCardBackground; }
@@ -826,42 +794,36 @@ namespace Zenterix.HomePageEx2.ViewModel
             set { Set(ref _sHomePageUrls, value); }
         }
 
-        bool _bHaveHomepageUrls = false;
         public bool bHaveHomepageUrls
         {
             get { return _bHaveHomepageUrls; }
             set { Set(ref _bHaveHomepageUrls, value); }
         }
 
-        ObservableCollection<CardInfo> _vBigCardList = new ObservableCollection<CardInfo>();
         public ObservableCollection<CardInfo> vBigCardList
         {
             get { return _vBigCardList; }
             set { Set(ref _vBigCardList, value); }
         }
 
-        CardInfo _BigCardInfo = new CardInfo();
         public CardInfo BigCardInfo
         {
             get { return _BigCardInfo; }
             set { Set(ref _BigCardInfo, value); }
         }
 
-        int _iHoverBigCardIndex = 0;
         public int iHoverBigCardIndex
         {
             get { return _iHoverBigCardIndex; }
             set { Set(ref _iHoverBigCardIndex, value); }
         }
 
-        long _lHoverPresenterId = 0;
         public long lHoverPresenterId
         {
             get { return _lHoverPresenterId; }
             set { Set(ref _lHoverPresenterId, value); }
         }
 
-        int _iBigCardPlayIndex = 0;
         public int iBigCardPlayIndex
         {
             get { return _iBigCardPlayIndex; }
@@ -869,7 +831,6 @@ namespace Zenterix.HomePageEx2.ViewModel
         }
      
 
-        Point _vPlayerArea = new Point(0, 0);
         public Point vPlayerArea
         {
             get { return _vPlayerArea; }
@@ -885,28 +846,24 @@ namespace Zenterix.HomePageEx2.ViewModel
             }
         }
 
-        Rect _tVideoBackRect = new Rect(0, 0, 100, 100);
         public Rect tVideoBackRect
         {
             get { return _tVideoBackRect; }
             set { Set(ref _tVideoBackRect, value); }
         }
 
-        Rect _tVideoAllRect = new Rect(0, 0, 100, 100);
         public Rect tVideoAllRect
         {
             get { return _tVideoAllRect; }
             set { Set(ref _tVideoAllRect, value); }
         }
 
-        int _iVideoTitleMaxWidth = 100;
         public int iVideoTitleMaxWidth
         {
             get { return _iVideoTitleMaxWidth; }
             set { Set(ref _iVideoTitleMaxWidth, value); }
         }
 
-        bool _bBlurImageShow = false;
         public bool bBlurImageShow
         {
             get { return _bBlurImageShow; }
@@ -922,7 +879,6 @@ namespace Zenterix.HomePageEx2.ViewModel
             }
         }
 
-        BigCardLiveStateType _eBigCardState = BigCardLiveStateType.kLoading;
         public BigCardLiveStateType eBigCardState
         {
             get
@@ -935,7 +891,6 @@ namespace Zenterix.HomePageEx2.ViewModel
             }
         }
 
-        bool _bHoverBigCard = false;
         public bool bHoverBigCard
         {
             get
@@ -967,49 +922,42 @@ namespace Zenterix.HomePageEx2.ViewModel
         #region 壳面相关
 
         //推荐数据列表
-        List<CardInfo> _vRecommendCardList = new List<CardInfo>();
         public List<CardInfo> vRecommendCardList
         {
             get { return _vRecommendCardList; }
             set { Set(ref _vRecommendCardList, value); }
         }
 
-        ObservableCollection<CardInfo> _vCardList = new ObservableCollection<CardInfo>();
         public ObservableCollection<CardInfo> vCardList
         {
             get { return _vCardList; }
             set { Set(ref _vCardList, value); }
         }
 
-        int _iOneRowCount = 0;
         public int iOneRowCount
         {
             get { return _iOneRowCount; }
             set { Set(ref _iOneRowCount, value); }
         }
 
-        double _cardWidth = 0;
         public double CardWidth
         {
             get { return _cardWidth; }
             set { Set(ref _cardWidth, value); }
         }
 
-        double _cardHeight = 0;
         public double CardHeight
         {
             get { return _cardHeight; }
             set { Set(ref _cardHeight, value); }
         }
 
-        Thickness _cardMargin = new Thickness(8, 8, 8, 0);
         public Thickness CardMargin
         {
             get { return _cardMargin; }
             set { Set(ref _cardMargin, value); }
         }
 
-        Thickness _scrollerMargin = new Thickness(8, 8, 18, 0);
         public Thickness ScrollerMargin
         {
             get { return _scrollerMargin; }
@@ -1017,7 +965,6 @@ namespace Zenterix.HomePageEx2.ViewModel
         }
 
         //大卡背景大小
-        double _dBigCardBackViewWidth = 0;
         public double dBigCardBackViewWidth
         {
             get { return _dBigCardBackViewWidth; }
@@ -1025,7 +972,6 @@ namespace Zenterix.HomePageEx2.ViewModel
         }
 
         //大卡背景大小
-        double _dBigCardBackViewHeight = 0;
         public double dBigCardBackViewHeight
         {
             get { return _dBigCardBackViewHeight; }
@@ -1033,7 +979,6 @@ namespace Zenterix.HomePageEx2.ViewModel
         }
 
         //大卡大小
-        double _dBigCardViewWidth = 0;
         public double dBigCardViewWidth
         {
             get { return _dBigCardViewWidth; }
@@ -1041,7 +986,6 @@ namespace Zenterix.HomePageEx2.ViewModel
         }
 
         //大卡大小
-        double _dBigCardViewHeight = 0;
         public double dBigCardViewHeight
         {
             get { return _dBigCardViewHeight; }
@@ -1049,7 +993,6 @@ namespace Zenterix.HomePageEx2.ViewModel
         }
 
         //到顶大小
-        double _dEpcViewHeight = 0;
         public double dEpcViewHeight
         {
             get { return _dEpcViewHeight; }
@@ -1057,7 +1000,6 @@ namespace Zenterix.HomePageEx2.ViewModel
         }
 
         //大卡上部文本区域高度
-        double _dBigCardTopTextHeight = 0;
         public double dBigCardTopTextHeight
         {
             get { return _dBigCardTopTextHeight; }
@@ -1065,14 +1007,12 @@ namespace Zenterix.HomePageEx2.ViewModel
         }
 
         //大卡上部功能区域高度
-        double _dBigCardTopBtnHeight = 0;
         public double dBigCardTopBtnHeight
         {
             get { return _dBigCardTopBtnHeight; }
             set { Set(ref _dBigCardTopBtnHeight, value); }
         }
 
-        double _dBigCardEnterBtnHeight = 0;
         public double dBigCardEnterBtnHeight
         {
             get { return _dBigCardEnterBtnHeight; }
@@ -1080,7 +1020,6 @@ namespace Zenterix.HomePageEx2.ViewModel
         }
 
         //大卡上部游戏录播已结束备播画面播放出错区域高度
-        double _dBigCardErroInfoHeight = 0;
         public double dBigCardErroInfoHeight
         {
             get { return _dBigCardErroInfoHeight; }
@@ -1088,7 +1027,6 @@ namespace Zenterix.HomePageEx2.ViewModel
         }
 
         //视频层高度
-        double _dVideoCardViewHeight = 0;
         public double dVideoCardViewHeight
         {
             get { return _dVideoCardViewHeight; }
@@ -1096,7 +1034,6 @@ namespace Zenterix.HomePageEx2.ViewModel
         }
 
         //视频层宽度
-        double _dVideoCardViewWidth = 0;
         public double dVideoCardViewWidth
         {
             get { return _dVideoCardViewWidth; }
@@ -1104,7 +1041,6 @@ namespace Zenterix.HomePageEx2.ViewModel
         }
 
         //大卡区间
-        Thickness _tPageGridMargin = new Thickness(58, 128, 25, 0);
         public Thickness tPageGridMargin
         {
             get { return _tPageGridMargin; }
@@ -1112,7 +1048,6 @@ namespace Zenterix.HomePageEx2.ViewModel
         }
 
         //创建两行推荐卡片区域
-        double _dRecommendTwoLineHeight = 0;
         public double dRecommendTwoLineHeight
         {
             get { return _dRecommendTwoLineHeight; }

@@ -10,37 +10,13 @@ using System.Collections.ObjectModel;
 using System.Windows.Data;
 using Zenterix.HomePageEx2.Model;
 using Zenterix.HomePageEx2.Model.Banner;
-using BelvaTra.Common;
-using BelvaTra.UI.Effect;
 using System.Windows.Controls;
-using Zenterix.HomePageEx2.Repository;
 using Zenterix.HomePageEx2.Helper;
-using Zenterix.HomePageEx2.Control;
-using Zenterix.Av.PlayProxy;
 using TeldaVio;
-using HY.AV.Model;
-using HyNativeGraphics.Imaging;
-using HYProxyMsgBus;
-using Zenterix.HomePageEx2.NewBanner;
-using HyNativeGraphics.Media;
-using HYInterface.CalendarAssistant;
-using HYEventManager;
-using VelreNex.GoLive;
-using VelreNex.Live;
 using VelreNex.DraroRia;
 using VelreNex.WeChatGame;
-using Zenterix.HomePageEx2.Context;
-using IO.Swagger.Model;
 using System.Windows.Documents;
 using PriviZa;
-using HYCollectionMsgBus;
-using Zenterix.HomePageEx2.Layout.Converter;
-using HY.AV.Agent;
-using VelreNex.Provider;
-using HY.AV.Agent.Impl;
-using HY.AV.Agent.Model;
-using Zenterix.HomePageResCenter.Impl;
-using VelreNex.AccountCenter;
 using Wup;
 
 namespace Zenterix.HomePageEx2.ViewModel
@@ -55,7 +31,6 @@ namespace Zenterix.HomePageEx2.ViewModel
         private List<byte> vLivePageHeaderContext { get; set; }
         private List<byte> vLivePageFlowContext { get; set; }
         // banner数据
-        private ObservableCollection<GameBannerItem> _vBanners = null;
         public ObservableCollection<GameBannerItem> vBanners
         {
             get { return _vBanners; }
@@ -80,7 +55,6 @@ namespace Zenterix.HomePageEx2.ViewModel
             }
         }
 
-        private Thickness _bigCardViewMargin = new Thickness();
 
         /// <summary>
         /// 大卡区域外边距
@@ -94,7 +68,6 @@ namespace Zenterix.HomePageEx2.ViewModel
             }
         }
 
-        private double _NaviWidth = double.NaN;
 
         /// <summary>
         /// 按照图片长宽比例缩放
@@ -127,7 +100,6 @@ namespace Zenterix.HomePageEx2.ViewModel
             }
         }
 
-        private double _NaviScrollerWidth = double.NaN;
         /// <summary>
         /// 导航区域文本可见宽度
         /// </summary>
@@ -148,7 +120,6 @@ namespace Zenterix.HomePageEx2.ViewModel
             }
         }
 
-        private bool _bFirstNaviShow;
         //首个位置显示选中背景
         public bool bFirstNaviShow
         {
@@ -174,7 +145,6 @@ namespace Zenterix.HomePageEx2.ViewModel
             }
         }
 
-        private double _NaviOpacityStart = double.NaN;
         //内部字体渐变
         public double NaviOpacityStart
         {
@@ -182,11 +152,9 @@ namespace Zenterix.HomePageEx2.ViewModel
             set { Set(() => NaviOpacityStart, ref _NaviOpacityStart, value); }
         }
 
-        private int _scrollLineDeltaItem = (int)GlobalResCenter.FindResource("4");
 
         public static bool bFromGame = false;
 
-        private VirtualizationCacheLength _cacheLength;
 
         public VirtualizationCacheLength CacheLength
         {
@@ -205,14 +173,12 @@ namespace Zenterix.HomePageEx2.ViewModel
         public int iHomePageCardShowLine { get; set; }
 
         // 一级菜单
-        private ObservableCollection<LiveTagItem> _vFirstTags = null;
         public ObservableCollection<LiveTagItem> vFirstTags
         {
             get { return _vFirstTags; }
             set { Set(() => vFirstTags, ref _vFirstTags, value); }
         }
         // 二级菜单
-        private ObservableCollection<LiveTagItem> _vSecondTags = null;
         public ObservableCollection<LiveTagItem> vSecondTags
         {
             get { return _vSecondTags; }
@@ -221,7 +187,6 @@ namespace Zenterix.HomePageEx2.ViewModel
 
         /////三级菜单
        
-        private bool _bHasThirdMenu = false;
         public bool bHasThirdMenu
         {
             get { return _bHasThirdMenu; }
@@ -229,21 +194,18 @@ namespace Zenterix.HomePageEx2.ViewModel
         }
 
         // 当前选中的标签ID
-        private string _selTagId = NaviStrCache.RootTag;
         public string SelTagId
         {
             get { return _selTagId; }
             set { Set(() => SelTagId, ref _selTagId, value); }
         }
         // 伴唱标签
-        private bool _bAccompanyTag = false;
         public bool bAccompanyTag
         {
             get { return _bAccompanyTag; }
             set { Set(() => bAccompanyTag, ref _bAccompanyTag, value); }
         }
         //卡片列表当前共多少页
-        private int _iMaxPageCount = 1;
         public int iMaxPageCount
         {
             get
@@ -257,14 +219,12 @@ namespace Zenterix.HomePageEx2.ViewModel
             }
         }
         // 推荐标签
-        private bool _bRecommendTag = false;
         public bool bRecommendTag
         {
             get { return _bRecommendTag; }
             set { Set(() => bRecommendTag, ref _bRecommendTag, value); }
         }
         
-        private bool _bShowPageCtrl = false;
         //展示分页控制器
         public bool bShowPageCtrl
         {
@@ -272,7 +232,6 @@ namespace Zenterix.HomePageEx2.ViewModel
             set { Set(() => bShowPageCtrl, ref _bShowPageCtrl, value); }
         }
 
-        private bool _bShowNaviBr = false;
         //展示导航器后面面板
         public bool bShowNaviBr
         {
@@ -280,7 +239,6 @@ namespace Zenterix.HomePageEx2.ViewModel
             set { Set(() => bShowNaviBr, ref _bShowNaviBr, value); }
         }
 
-        private DataMode _eDataMode = DataMode.DATA_LOAD;
         public DataMode eDataMode
         {
             get { return _eDataMode; }
@@ -292,7 +250,6 @@ namespace Zenterix.HomePageEx2.ViewModel
         }
 
         // 推荐位数据
-        private List<CardInfo> _vRecommendLives;
         public List<CardInfo> vRecommendLives
         {
             get { return _vRecommendLives; }
@@ -302,7 +259,6 @@ namespace Zenterix.HomePageEx2.ViewModel
             }
         }
 
-        private ObservableCollection<CardInfo> _vLives;
         public ObservableCollection<CardInfo> vLives
         {
             get { return _vLives; }

@@ -14,19 +14,10 @@ using BelvaTra.Log;
 using ZENTERIX;
 using Wup;
 using BelvaTra.Tools;
-using BelvaTra.Misc;
 using Zenterix.HomePageEx2.Model;
-using Mammoth.Log;
-using BelvaTra.AbTests;
-using HYCMHWup;
 using BelvaTra.MsgBus;
-using VelreNex.HYPrivateWork;
-using NPUIWup;
 using System.Windows;
 using Zenterix.HomePageEx2.Model.Banner;
-using Zenterix.NodViewAndTab;
-using BelvaTra.Common;
-using BelvaTra.Common.OrderList;
 
 namespace Zenterix.HomePageEx2.ViewModel
 {

@@ -8,19 +8,12 @@ using System.Linq;
 using System.Text;
 using System.Timers;
 using System.Windows;
-using zenterix;
 using BelvaTra;
 using System.Windows.Controls;
 using System.Web;
-using BelvaTra.Settings.General;
-using static Zenterix.HomePageEx2.Model.HomeNaviGameItem;
 using System.Windows.Media.Animation;
 using Wup;
-using Zenterix.HomePageEx2.Models;
 using System.Text.Json;
-using static Zenterix.HomePageEx2.ViewModel.HomeProprietaryVM;
-using static Zenterix.HomePageEx2.Model.RecommendMsg;
-using BelvaTra.Encode;
 using Zenterix.MediaPlay;
 
 namespace Zenterix.HomePageEx2.ViewModel

@@ -20,7 +20,6 @@ using BelvaTra.UI.Adorner;
 using BelvaTra.UI.Controls;
 using TeldaVio;
 using TeldaVio.MediaPlay;
-using HYApp.Core.UserCore;
 using VelreNex;
 using Zenterix.HomePageEx2.Model;
 using Zenterix.HomePageEx2.Model.Banner;

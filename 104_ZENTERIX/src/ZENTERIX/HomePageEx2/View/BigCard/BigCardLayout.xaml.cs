@@ -7,7 +7,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using Zenterix.HomePageEx2.Model;
 using Zenterix.HomePageEx2.UI;
-using Zenterix.HomePageEx2.Utils;
 using Zenterix.HomePageEx2.ViewModel;
 using BelvaTra;
 using BelvaTra.UI.Controls.Buttons;
@@ -17,19 +16,13 @@ using UserControl = System.Windows.Controls.UserControl;
 using MsgService = BelvaTra.MsgBus.MsgService;
 using BelvaTra.MsgBus;
 using VelreNex.SolvoVo;
-using VelreNex.HYUser;
 using ZENTERIX;
 using Wup;
 using System.Runtime.CompilerServices;
-using Zenterix.HomePageEx2.UserTag;
-using Zenterix.Media.MediaKit.Utils;
 using System.Timers;
 using BelvaTra.Report;
-using VelreNex.HYApp;
 using Control = System.Windows.Controls.Control;
 using Point = System.Windows.Point;
-using Zenterix.Media.MediaPlay;
-using Zenterix.Util.Log;
 
 namespace Zenterix.HomePageEx2.View.BigCard
 {

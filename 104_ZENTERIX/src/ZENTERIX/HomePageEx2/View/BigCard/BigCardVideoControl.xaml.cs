@@ -1,4 +1,3 @@
-using BelvaTra.Threading;
 using System;
 using System.Threading.Tasks;
 using System.Windows;
@@ -8,13 +7,8 @@ using BelvaTra.Tools;
 using Zenterix.HomePageEx2.ViewModel;
 using BelvaTra.UI;
 using Zenterix.HomePageEx2.Model;
-using Zenterix.HomePageEx2.Domain.SettingData;
-using Zenterix.HomePageEx2.Domain;
 using System.Net.NetworkInformation;
-using Zenterix.HomePageEx2.DI.Interface;
-using Zenterix.HomePageEx2.AppContext;
 using System.Windows.Controls;
-using TeldaVio.Enumeration;
 using Microsoft.Win32;
 using Zenterix.HomePageEx2.Helper;
 

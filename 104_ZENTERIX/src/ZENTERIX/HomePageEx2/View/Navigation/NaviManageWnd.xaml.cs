@@ -1,4 +1,4 @@
-using Zenterix.HomePageEx2.Model.NaviStruct;
+using static Zenterix.HomePageEx2.Model.NaviStruct;
 using Zenterix.HomePageEx2.ViewModel;
 using System;
 using System.Windows;

@@ -4,9 +4,6 @@ using System.Windows.Threading;
 using BelvaTra.MsgBus;
 using Zenterix.HomePageEx2.ViewModel;
 using BelvaTra.Config;
-using Zenterix.CefWrapper;
-using Zenterix.HomePageEx2.Biz;
-using Zenterix.HomePageEx2.Util;
 using System.Security.Cryptography;
 
 namespace Zenterix.HomePageEx2.View.WebSite

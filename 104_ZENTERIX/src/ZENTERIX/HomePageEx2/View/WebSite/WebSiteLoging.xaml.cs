@@ -3,17 +3,12 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using Zenterix.CefWrapper;
-using Zenterix.CefWrapper.CefManager;
 using BelvaTra.MsgBus;
 using BelvaTra.Config;
 using System.Text.Json;
 using Zenterix.HomePageEx2.ViewModel;
 using System.Security.Policy;
 using BelvaTra.Report;
-using Zenterix.HomePageEx2.Biz;
-using Zenterix.HomePageEx2.View.ExMessageBox;
-using Zenterix.HomePageEx2.Util;
 
 namespace Zenterix.HomePageEx2.View.WebSite
 {

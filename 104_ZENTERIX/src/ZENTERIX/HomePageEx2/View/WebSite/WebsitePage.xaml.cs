@@ -14,7 +14,6 @@ using BelvaTra.Plugin;
 using BelvaTra.Tools;
 using BelvaTra.UI;
 using BelvaTra.UI.Wnd;
-using Zenterix.HomePageEx2.Service;
 using Zenterix.HomePageEx2.ViewModel;
 using ObroLia;
 using KeyEventArgs = System.Windows.Input.KeyEventArgs;
