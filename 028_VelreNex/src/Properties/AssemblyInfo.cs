@@ -11,3 +11,4 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("Zenterix.HomePage")]
 [assembly: InternalsVisibleTo("Zenterix.VideoPage")]
 [assembly: InternalsVisibleTo("Zenterix.VideoPlayer")]
+[assembly: InternalsVisibleTo("Zenterix.HomePageEx2")]

@@ -16,7 +16,7 @@ namespace ZENTERIX
         /// <summary>
         /// Null until read, and stays null when tag 0 is absent. The strings below default to "".
         /// </summary>
-        public AD.MiniGameRankItem tMiniGameRankItem { get; set; }
+        public MiniGameRankItem tMiniGameRankItem { get; set; }
 
         public string sAvatar
         {
@@ -70,7 +70,7 @@ namespace ZENTERIX
         /// </summary>
         public override void ReadFrom(JceInputStream _is)
         {
-            this.tMiniGameRankItem = (AD.MiniGameRankItem)_is.Read<AD.MiniGameRankItem>(this.tMiniGameRankItem, 0, false);
+            this.tMiniGameRankItem = (MiniGameRankItem)_is.Read<MiniGameRankItem>(this.tMiniGameRankItem, 0, false);
             this.sAvatar = _is.Read(this.sAvatar, 1, false);
             this.sDesc = _is.Read(this.sDesc, 2, false);
             this.sButton = _is.Read(this.sButton, 3, false);
@@ -79,7 +79,7 @@ namespace ZENTERIX
         public override void Display(StringBuilder _os, int _level)
         {
             JceDisplayer _jd = new JceDisplayer(_os, _level);
-            _jd.Display<AD.MiniGameRankItem>(this.tMiniGameRankItem, "tMiniGameRankItem");
+            _jd.Display<MiniGameRankItem>(this.tMiniGameRankItem, "tMiniGameRankItem");
             _jd.Display(this.sAvatar, "sAvatar");
             _jd.Display(this.sDesc, "sDesc");
             _jd.Display(this.sButton, "sButton");

@@ -255,7 +255,7 @@ namespace Zenterix.HomePageEx2.View
               //调起失败显示下载按钮
               ShowDownloadBtn(data, () =>
               {
-                Helper.InvokeOnUIAsync(() =>
+                BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                 {
                   if (_downloadBtnView != null)
                   {
@@ -493,7 +493,7 @@ namespace Zenterix.HomePageEx2.View
           if (this._downloadBtnView == null)
           {
             // 后续加载,防止页面卡顿.
-            Helper.InvokeOnUIAsync(() =>
+            BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
             {
               try
               {

@@ -492,7 +492,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                 }
                 else
                 {
-                    Helper.InvokeOnUIAsync(() =>
+                    BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                     {
                         try
                         {
@@ -652,7 +652,7 @@ namespace Zenterix.HomePageEx2.ViewModel
 
         public void Navigate(string urls, bool preLoad = false)
         {
-            Helper.FastInvokeOnUIAsync(() =>
+            BelvaTra.UI.Helper.FastInvokeOnUIAsync(() =>
             {
                 try
                 {
@@ -674,7 +674,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                     // ready.
                     if (!bIsInitializeCef)
                     {
-                        ActCefSharpInitializeReady += (s) => Helper.InvokeOnUIAsync(() => NavigatePage(urls, preLoad));
+                        ActCefSharpInitializeReady += (s) => BelvaTra.UI.Helper.InvokeOnUIAsync(() => NavigatePage(urls, preLoad));
                     }
                     else
                     {
@@ -798,7 +798,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                 // is preloaded on the UI thread. The data argument is not used on this path.
                 if (_webSiteCtrl == null)
                 {
-                    Helper.FastInvokeOnUIAsync(() =>
+                    BelvaTra.UI.Helper.FastInvokeOnUIAsync(() =>
                     {
                         try
                         {
@@ -815,7 +815,7 @@ namespace Zenterix.HomePageEx2.ViewModel
 
                             if (!bIsInitializeCef)
                             {
-                                ActCefSharpInitializeReady += (s) => Helper.InvokeOnUIAsync(() => NavigatePage(Instance.GetShortVideoPlayUrl(), true));
+                                ActCefSharpInitializeReady += (s) => BelvaTra.UI.Helper.InvokeOnUIAsync(() => NavigatePage(Instance.GetShortVideoPlayUrl(), true));
                             }
                             else
                             {
@@ -837,7 +837,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                 if (data != null)
                 {
                     //因为公信卡暂无短视频，所以使用null作为不播放
-                    Helper.InvokeOnUIAsync(() =>
+                    BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                     {
                         Instance.eDataMode = DataMode.DATA_WEBSITE;
                     });

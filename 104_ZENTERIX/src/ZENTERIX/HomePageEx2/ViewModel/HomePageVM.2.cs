@@ -761,7 +761,7 @@ namespace Zenterix.HomePageEx2.ViewModel
             }
         }
 
-        public void UpdateRecommendCardView(VelreNex.DraroRia.MasterRecommendCard card)
+        public void UpdateRecommendCardView(MasterRecommendCard card)
         {
             try
             {

@@ -150,7 +150,7 @@ namespace Zenterix.HomePageEx2.ViewModel
             }
             finally
             {
-                UI.Helper.InvokeOnUIAsync(() =>
+                BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                 {
                     //用TempList刷新数据，避免因Banner和GameModule数据源一致导致的数据刷新问题
                     GameModuleList = tempGameModuleList;
@@ -189,7 +189,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                 // inner check guards against a second caller that also queued a dispatch.
                 if (_gamePageBanner == null)
                 {
-                    await UI.Helper.InvokeOnUIAsync2(() =>
+                    await BelvaTra.UI.Helper.InvokeOnUIAsync2(() =>
                     {
                         if (_gamePageBanner == null)
                         {
@@ -221,7 +221,7 @@ namespace Zenterix.HomePageEx2.ViewModel
             {
                 if (_gameModuleView == null)
                 {
-                    await UI.Helper.InvokeOnUIAsync2(() =>
+                    await BelvaTra.UI.Helper.InvokeOnUIAsync2(() =>
                     {
                         if (_gameModuleView == null)
                         {
@@ -309,7 +309,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                 {
                     if (_bannerGameBtn == null)
                     {
-                        UI.Helper.InvokeOnUIAsync(() =>
+                        BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                         {
                             try
                             {
@@ -837,7 +837,7 @@ namespace Zenterix.HomePageEx2.ViewModel
 
         public void RefreshBigCardPlayer()
         {
-            UI.Helper.InvokeOnUIAsync(() =>
+            BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
             {
                 try
                 {

@@ -184,7 +184,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                     // collapsed and nothing else is scheduled.
                     DelayTaskHelp.Instance.AddTask((ulong)800, (s) =>
                     {
-                        Helper.InvokeOnUIAsync(
+                        BelvaTra.UI.Helper.InvokeOnUIAsync(
                             new Action(() =>
                             {
                                 try
@@ -271,7 +271,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                     {
                         // The reply is handled on the UI thread because it changes bound
                         // properties and starts the player.
-                        Helper.InvokeOnUIAsync(new Action(() =>
+                        BelvaTra.UI.Helper.InvokeOnUIAsync(new Action(() =>
                         {
                             try
                             {

@@ -449,7 +449,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                 // The image download is tried up to 3 times, and its callback sets the image on
                 // the UI thread, falling back to the default image when no image arrives.
                 DownloadReTryHelper.DownImage(new DownloadReTryHelper.DownTask() { url = rsp.tFocusRes.sBackGroundUrl, maxTryCount = 3, parameter = this, downCallBack = (task) => {
-                    UI.Helper.InvokeOnUIAsync(() =>
+                    BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                     {
                         try
                         {
@@ -514,7 +514,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                     {
                         // The retry is posted to the UI thread because ReqHomepageList changes
                         // bound properties and clears the recommend view.
-                        UI.Helper.InvokeOnUIAsync(() =>
+                        BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                         {
                             try
                             {
@@ -673,7 +673,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                     // runs.
                     if (!bOpenAdPlaying)
                     {
-                        UI.Helper.InvokeOnUIAsync(() =>
+                        BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                         {
                             if (!Instance.IsNeedPlayOpenAd())
                             {
@@ -728,13 +728,13 @@ namespace Zenterix.HomePageEx2.ViewModel
 
                 bShowRecommend = tempListRecommend.Count > 0;
 
-                UI.Helper.InvokeOnUIAsync(() =>
+                BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                 {
                     RecommendCollectionView = CollectionViewSource.GetDefaultView(vRecommendCardList);
                     AdjustRecommendHeight();
                 });
                     
-                UI.Helper.InvokeOnUIAsync(() =>
+                BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                 {
                     try
                     {
@@ -908,7 +908,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                 LogHelper.LogInfo($"OnPcHomePageFlowFinish: HandleLivingItem vTemp.Count = {tempList.Count}");
 
                 //回到UI线程
-                UI.Helper.InvokeOnUIAsync(() =>
+                BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                 {
                     // The list is swapped on the UI thread because the collection view and the
                     // filter are bound to the UI.

@@ -933,7 +933,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                 // Keys are the full type names of the bus messages. Each one is registered with
                 // the bus before the receive callback is set and the bus is registered.
                 dictMsgAction= new Dictionary<string, Action<List<byte>>>{
-                { typeof(VelreNex.WelriVo.ExperimentInfo).ToString(), OnABExperimentInfo},
+                { typeof(ExperimentInfo).ToString(), OnABExperimentInfo},
                 { typeof(VelreNex.SolvoVo.RefreshPage).ToString(), OnRefreshList },
                 { typeof(BelvaTra.Login.LoginStateChangeNotcie).ToString(), OnLoginStateChange },
                 { typeof(BelvaTra.Net.WSConnectedEvent).ToString(), OnWSConnectedMsgAction },

@@ -530,7 +530,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                 return;
             }
 
-            Helper.InvokeOnUIAsync(() =>
+            BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
             {
                 try
                 {
@@ -637,7 +637,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                     return;
                 }
 
-                Helper.InvokeOnUIAsync(() =>
+                BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                 {
                     try
                     {
@@ -781,7 +781,7 @@ namespace Zenterix.HomePageEx2.ViewModel
             {
                 // The download is only requested over the message bus, so the returned path may
                 // not exist yet when this method returns.
-                MsgBus.MsgService.PostMsg(new SecDownloadReq()
+                BelvaTra.MsgBus.MsgService.PostMsg(new SecDownloadReq()
                 {
                     sTaskGuid = url + "#" + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss:fff"),
                     sFileType = "mp4",
@@ -931,7 +931,7 @@ namespace Zenterix.HomePageEx2.ViewModel
             // -1 is written as soon as any fade starts, before the UI callback runs.
             iOpenScreenAdLeftSec = -1;
 
-            Helper.FastInvokeOnUIAsync(() =>
+            BelvaTra.UI.Helper.FastInvokeOnUIAsync(() =>
             {
                 try
                 {
@@ -1003,7 +1003,7 @@ namespace Zenterix.HomePageEx2.ViewModel
 
             iOpenScreenAdLeftSec = -1;
 
-            Helper.FastInvokeOnUIAsync(() =>
+            BelvaTra.UI.Helper.FastInvokeOnUIAsync(() =>
             {
                 try
                 {

@@ -21,7 +21,7 @@ namespace Zenterix.HomePageEx2.ViewModel
         /// </summary>
         private void OpenScreenAdPlayFinish()
         {
-            Helper.FastInvokeOnUIAsync(() =>
+            BelvaTra.UI.Helper.FastInvokeOnUIAsync(() =>
             {
                 try
                 {
@@ -148,7 +148,7 @@ namespace Zenterix.HomePageEx2.ViewModel
 
                 // The file holds Base64 text of the serialized OpenScreenConfig, the same form
                 // SavePlayerConfig writes.
-                OpenScreenConfig resp = WupHelper.ByteToResp<OpenScreenConfig>(Convert.FromBase64String(File.ReadAllText(filePath)));
+                OpenScreenConfig resp = WupHelper.ByteToResp<OpenScreenConfig>(System.Convert.FromBase64String(File.ReadAllText(filePath)));
                 // Times are stored as DateTime ticks and rebuilt with an unspecified kind. They
                 // are compared with local DateTime.Now, so they are taken as local time.
                 _lastPlayTime = new DateTime(resp.lLastPlayTime);

@@ -21,6 +21,7 @@ using BelvaTra.UI.Controls;
 using TeldaVio;
 using TeldaVio.MediaPlay;
 using VelreNex;
+using SolvoVo = VelreNex.SolvoVo;
 using Zenterix.HomePageEx2.Model;
 using Zenterix.HomePageEx2.Model.Banner;
 using Zenterix.HomePageEx2.View;
@@ -343,7 +344,7 @@ namespace Zenterix.HomePageEx2.ViewModel
 
         private int _iVideoTitleMaxWidth = 400;
 
-        public HYMPlayerView HyNewPlayer;
+        public VALRIZAPlayerView HyNewPlayer;
 
         public long lCurBigCardPid;
 
@@ -697,7 +698,7 @@ namespace Zenterix.HomePageEx2.ViewModel
 
                     // BigCardPlayer is created on the UI thread. The null check keeps an existing
                     // player if one was already assigned.
-                    Helper.InvokeOnUI(() =>
+                    BelvaTra.UI.Helper.InvokeOnUI(() =>
                     {
                         if (HyBigCardPlayer == null)
                         {
@@ -811,7 +812,7 @@ namespace Zenterix.HomePageEx2.ViewModel
 
                 // This is queued to the UI thread without waiting, so SetBusData returns before
                 // GoEnterLive runs. The page-view report always follows the GoEnterLive call.
-                Helper.InvokeOnUIAsync(() =>
+                BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                 {
                     LogHelper.LogInfo("进入首页GoEnterLive");
                     GoEnterLive(iNaviSelectedGameId, sGameName, sNaviUrl, bForce, bStartAutoPlay, true, true, GoEnterLiveType.EnterHomePageMsg);
@@ -840,7 +841,7 @@ namespace Zenterix.HomePageEx2.ViewModel
 
                 LogHelper.LogInfo("EnterLives GoEnterLive");
 
-                Helper.InvokeOnUIAsync(() =>
+                BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                 {
                     LogHelper.LogInfo("进入品类页GoEnterLive");
                     // Entering a category always forces a refresh and autoplay, whatever the
@@ -859,7 +860,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                 // The message carries the mini-program payload as raw bytes, which are turned into
                 // an AD.RetMiniProgram before playing.
                 var data = pEnterParam.vRetMiniProgramData.ToArray();
-                var play = WupHelper.ByteToResp<AD.RetMiniProgram>(data);
+                var play = WupHelper.ByteToResp<RetMiniProgram>(data);
 
                 PlayShortVideo(play);
                 // The navigation bar is hidden while a short video is played from this message.

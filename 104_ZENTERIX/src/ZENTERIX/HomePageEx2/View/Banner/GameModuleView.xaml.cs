@@ -180,7 +180,7 @@ namespace Zenterix.HomePageEx2.View.Banner
                     // is marshalled back to the UI thread because it touches the view model and
                     // the timer.
                     _taskId = DelayTaskHelp.Instance.AddTask(50,
-                        data => { Helper.InvokeOnUIAsync(() => { HoverGameSmallBanner(it); }); }, null);
+                        data => { BelvaTra.UI.Helper.InvokeOnUIAsync(() => { HoverGameSmallBanner(it); }); }, null);
                 }
             }
             catch (Exception exception)

@@ -18,7 +18,7 @@ namespace Zenterix.HomePageEx2.View.BigCard
     /// Receives player view callbacks and writes the resulting playback state into the shared
     /// HomePageVM instance; every event is logged.
     /// </summary>
-    public class HYMPlayerViewEventCallbackImpl : TeldaVio.HYMPlayerView.IHYMPlayerViewEventCallback
+    public class HYMPlayerViewEventCallbackImpl : TeldaVio.VALRIZAPlayerView.IHYMPlayerViewEventCallback
     {
         /// <summary>
         /// Raised on the UI thread after the first frame is rendered; the argument is always null.

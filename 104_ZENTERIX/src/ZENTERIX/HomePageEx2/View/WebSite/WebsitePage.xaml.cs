@@ -339,7 +339,7 @@ namespace Zenterix.HomePageEx2.View.WebSite
 
         private void ReOpenUrl()
         {
-            Helper.FastInvokeOnUIAsync(async () =>
+            BelvaTra.UI.Helper.FastInvokeOnUIAsync(async () =>
             {
                 try
                 {
@@ -357,7 +357,7 @@ namespace Zenterix.HomePageEx2.View.WebSite
                         // If the view is still hidden after 5 seconds and no first load has
                         // completed, the center state is set to 1, the load-failed state.
                         DelayTaskHelp.Instance.AddTask(5000, o => {
-                            Helper.InvokeOnUI(() => {
+                            BelvaTra.UI.Helper.InvokeOnUI(() => {
                                 if (_webViewSyncCtrl.Visibility == Visibility.Hidden && _pageFirstLoad) {
                                     HomePageVM.Instance.iWebSiteCenterState = 1;
                                     LogHelper.LogError($"page loging time out");
@@ -437,7 +437,7 @@ namespace Zenterix.HomePageEx2.View.WebSite
                 LogHelper.LogInfo($"Visibility.Hidden 1");
                 DelayTaskHelp.Instance.AddTask(25000, o =>
                 {
-                    Helper.InvokeOnUI(() =>
+                    BelvaTra.UI.Helper.InvokeOnUI(() =>
                     {
                         if (_webViewSyncCtrl.Visibility == Visibility.Hidden && _pageFirstLoad)
                         {
@@ -534,7 +534,7 @@ namespace Zenterix.HomePageEx2.View.WebSite
                 if (_pageFirstLoad) {
                     _pageFirstLoad = false;
                     DelayTaskHelp.Instance.AddTask(3000, o => {
-                        Helper.InvokeOnUI(() => {
+                        BelvaTra.UI.Helper.InvokeOnUI(() => {
                             if (HomePageVM.Instance.iWebSiteCenterState != 1 && _webViewSyncCtrl.Visibility == Visibility.Hidden) {
                                 _webViewSyncCtrl.Visibility = Visibility.Visible;
                                 RefreshWebsiteDpi();
@@ -549,7 +549,7 @@ namespace Zenterix.HomePageEx2.View.WebSite
                     if (HomePageVM.Instance.iWebSiteCenterState == 1) {
                         HomePageVM.Instance.iWebSiteCenterState = 0;
                         DelayTaskHelp.Instance.AddTask(2000, o => {
-                            Helper.InvokeOnUI(() => {
+                            BelvaTra.UI.Helper.InvokeOnUI(() => {
                                 try
                                 {
                                     if (HomePageVM.Instance.iWebSiteCenterState != 1 && _webViewSyncCtrl.Visibility == Visibility.Hidden) {
@@ -570,7 +570,7 @@ namespace Zenterix.HomePageEx2.View.WebSite
                 {
                     // When loading ends, the view is revealed at once. A short video queued during
                     // loading is sent only in that case, and the page is then told its visibility.
-                    Helper.InvokeOnUI(() => {
+                    BelvaTra.UI.Helper.InvokeOnUI(() => {
                         try
                         {
                             if (HomePageVM.Instance.iWebSiteCenterState != 1 && _webViewSyncCtrl.Visibility == Visibility.Hidden) {
@@ -606,7 +606,7 @@ namespace Zenterix.HomePageEx2.View.WebSite
         private void OnWebsiteActive(int obj)
         {
             try {
-                Helper.FastInvokeOnUIAsync(HandleWebsiteActive);
+                BelvaTra.UI.Helper.FastInvokeOnUIAsync(HandleWebsiteActive);
             } catch {
                 
             }
@@ -620,7 +620,7 @@ namespace Zenterix.HomePageEx2.View.WebSite
                 _cefElement?.UpdataUrlParams(_parames);
             }
 
-            Helper.InvokeOnUIAsyncPriority(async () =>
+            BelvaTra.UI.Helper.InvokeOnUIAsyncPriority(async () =>
             {
                 // If no address was ever reported by the page, the crash handler retries the
                 // requested one; otherwise the browser is left to reload itself.
@@ -636,7 +636,7 @@ namespace Zenterix.HomePageEx2.View.WebSite
 
         private void OnWebsitLoadError(string obj)
         {
-            Helper.InvokeOnUIAsyncPriority(() =>
+            BelvaTra.UI.Helper.InvokeOnUIAsyncPriority(() =>
             {
                 LogHelper.LogError(obj);
                 _webViewSyncCtrl.Visibility = Visibility.Hidden;
@@ -659,7 +659,7 @@ namespace Zenterix.HomePageEx2.View.WebSite
                 if (_cefElement == null)
                 {
                     _willLoadUrls = urls;
-                    Helper.FastInvokeOnUIAsync(() => {
+                    BelvaTra.UI.Helper.FastInvokeOnUIAsync(() => {
                         CreateWebview();
                         LogHelper.LogError($"_cefElement == null, wati delay open");
                     });
@@ -706,7 +706,7 @@ namespace Zenterix.HomePageEx2.View.WebSite
                 // every navigation hides the view and shows it again 3 seconds later.
                 if (!_pageFirstLoad)
                 {
-                    Helper.FastInvokeOnUIAsync(() => {
+                    BelvaTra.UI.Helper.FastInvokeOnUIAsync(() => {
                         // The increment runs later on the UI thread, while the delayed task below
                         // captures _curCountId now. The task id is therefore one less than the
                         // counter after the increment, and that difference is what the check in
@@ -724,7 +724,7 @@ namespace Zenterix.HomePageEx2.View.WebSite
                         {
                             return;
                         }
-                        Helper.InvokeOnUIAsync(() =>
+                        BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                         {
                             try
                             {
@@ -753,7 +753,7 @@ namespace Zenterix.HomePageEx2.View.WebSite
             // Without a browser, a refresh becomes a creation that loads curUrl.
             if (_cefElement == null)
             {
-                Helper.InvokeOnUIAsyncPriority(() =>
+                BelvaTra.UI.Helper.InvokeOnUIAsyncPriority(() =>
                 {
                     LogHelper.LogInfo($"Refresh Error _cefElement == null");
                     _willLoadUrls = curUrl;
@@ -761,7 +761,7 @@ namespace Zenterix.HomePageEx2.View.WebSite
                 }, DispatcherPriority.Background);
                 return;
             }
-            Helper.InvokeOnUIAsync(async () =>
+            BelvaTra.UI.Helper.InvokeOnUIAsync(async () =>
             {
                 // A forced refresh, or one from the failed state, is a full navigation; otherwise
                 // the current page is reloaded and revealed after 1.5 seconds unless it failed.
@@ -774,7 +774,7 @@ namespace Zenterix.HomePageEx2.View.WebSite
                         _webViewSyncCtrl.Visibility = Visibility.Hidden;
                         LogHelper.LogInfo($"RefreshPageAsync 1");
                         DelayTaskHelp.Instance.AddTask(8000, o => {
-                            Helper.InvokeOnUI(() => {
+                            BelvaTra.UI.Helper.InvokeOnUI(() => {
                                 if (_webViewSyncCtrl.Visibility == Visibility.Hidden && _pageFirstLoad) {
                                     HomePageVM.Instance.iWebSiteCenterState = 1;
                                     LogHelper.LogError($"page loging time out");
@@ -789,7 +789,7 @@ namespace Zenterix.HomePageEx2.View.WebSite
                         _webViewSyncCtrl.Visibility = Visibility.Hidden;
                         LogHelper.LogInfo($"RefreshPageAsync 2");
                         DelayTaskHelp.Instance.AddTask(5000, o => {
-                            Helper.InvokeOnUI(() => {
+                            BelvaTra.UI.Helper.InvokeOnUI(() => {
                                 if (_webViewSyncCtrl.Visibility == Visibility.Hidden && _pageFirstLoad) {
                                     HomePageVM.Instance.iWebSiteCenterState = 1;
                                     LogHelper.LogError($"page loging time out");

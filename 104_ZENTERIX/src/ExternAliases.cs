@@ -1,0 +1,11 @@
+extern alias chatview;
+extern alias homepage2;
+extern alias order;
+extern alias room;
+extern alias homepage;
+global using RetMiniProgram = chatview::AD.RetMiniProgram;
+global using MiniGameRankItem = chatview::AD.MiniGameRankItem;
+global using UserExposureIds = homepage2::Zenterix.HomePageEx2.ViewModel.UserExposureIds;
+global using MasterRecommendCard = order::VelreNex.DraroRia.MasterRecommendCard;
+global using GameBusinessMsgInfo = room::ShareGameCenterMsg.GameBusinessMsgInfo;
+global using ExperimentInfo = homepage::VelreNex.WelriVo.ExperimentInfo;
