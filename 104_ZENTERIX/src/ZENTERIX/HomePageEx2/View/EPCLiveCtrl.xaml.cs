@@ -7,7 +7,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using Zenterix.HomePageEx2.Model;
-using Zenterix.HomePageEx2.Plugin;
 using Zenterix.HomePageEx2.ViewModel;
 using GameRelease;
 using BelvaTra;
@@ -256,7 +255,7 @@ namespace Zenterix.HomePageEx2.View
               //调起失败显示下载按钮
               ShowDownloadBtn(data, () =>
               {
-                Helper.InvokeOnUIAsync(() =>
+                BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                 {
                   if (_downloadBtnView != null)
                   {
@@ -494,7 +493,7 @@ namespace Zenterix.HomePageEx2.View
           if (this._downloadBtnView == null)
           {
             // 后续加载,防止页面卡顿.
-            Helper.InvokeOnUIAsync(() =>
+            BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
             {
               try
               {

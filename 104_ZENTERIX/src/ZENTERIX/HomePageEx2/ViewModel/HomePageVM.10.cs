@@ -8,28 +8,18 @@ using System.Text.Json;
 using System.Threading.Tasks;
 using System.Timers;
 using System.Windows.Controls;
-using UIChannelSpace;
-using Utils;
 using Wup.Jce;
 using AD;
-using Zenterix.HomePageEx2.Command;
 using Zenterix.HomePageEx2.Model;
 using Zenterix.HomePageEx2.View;
 using Zenterix.HomePageEx2.View.BigCard;
-using Zenterix.HomePageEx2.View.GuideAD;
-using Zenterix.HomePageEx2.View.NaviPanel;
-using Zenterix.HomePageEx2.View.ProgramBox;
 using Zenterix.HomePageEx2.View.WebSite;
 using BelvaTra;
-using BelvaTra.Msg;
 using BelvaTra.Report;
-using KingstarMediaServiceLib;
 using QuaneRex;
-using java.util;
 using BelvaTra.UI;
 using System.IO;
 using TeldaVio;
-using LogLevel = BelvaTra.LogLevel;
 using System.Windows;
 
 namespace Zenterix.HomePageEx2.ViewModel
@@ -52,6 +42,9 @@ namespace Zenterix.HomePageEx2.ViewModel
             kNormal,
             kStartUpNotAutoPlay,
             kStreamError,
+            kLoading,
+            kPlaying,
+            kUnknown,
         };
 
         public enum DataMode
@@ -91,7 +84,6 @@ namespace Zenterix.HomePageEx2.ViewModel
         }
 
         //媒体播放动态图
-        public bool bPlayBtnVisible { get; set; } = false;
 
         public DelegateCommand OpenVolumeCmd
         {
@@ -500,7 +492,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                 }
                 else
                 {
-                    Helper.InvokeOnUIAsync(() =>
+                    BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                     {
                         try
                         {
@@ -660,7 +652,7 @@ namespace Zenterix.HomePageEx2.ViewModel
 
         public void Navigate(string urls, bool preLoad = false)
         {
-            Helper.FastInvokeOnUIAsync(() =>
+            BelvaTra.UI.Helper.FastInvokeOnUIAsync(() =>
             {
                 try
                 {
@@ -682,7 +674,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                     // ready.
                     if (!bIsInitializeCef)
                     {
-                        ActCefSharpInitializeReady += (s) => Helper.InvokeOnUIAsync(() => NavigatePage(urls, preLoad));
+                        ActCefSharpInitializeReady += (s) => BelvaTra.UI.Helper.InvokeOnUIAsync(() => NavigatePage(urls, preLoad));
                     }
                     else
                     {
@@ -806,7 +798,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                 // is preloaded on the UI thread. The data argument is not used on this path.
                 if (_webSiteCtrl == null)
                 {
-                    Helper.FastInvokeOnUIAsync(() =>
+                    BelvaTra.UI.Helper.FastInvokeOnUIAsync(() =>
                     {
                         try
                         {
@@ -823,7 +815,7 @@ namespace Zenterix.HomePageEx2.ViewModel
 
                             if (!bIsInitializeCef)
                             {
-                                ActCefSharpInitializeReady += (s) => Helper.InvokeOnUIAsync(() => NavigatePage(Instance.GetShortVideoPlayUrl(), true));
+                                ActCefSharpInitializeReady += (s) => BelvaTra.UI.Helper.InvokeOnUIAsync(() => NavigatePage(Instance.GetShortVideoPlayUrl(), true));
                             }
                             else
                             {
@@ -845,7 +837,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                 if (data != null)
                 {
                     //因为公信卡暂无短视频，所以使用null作为不播放
-                    Helper.InvokeOnUIAsync(() =>
+                    BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                     {
                         Instance.eDataMode = DataMode.DATA_WEBSITE;
                     });

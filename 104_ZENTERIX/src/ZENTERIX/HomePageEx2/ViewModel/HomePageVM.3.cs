@@ -1,7 +1,5 @@
 using BelvaTra.Component.Player;
 using BelvaTra;
-using BelvaTra.Code;
-using BelvaTra.common.protocol;
 using BelvaTra.Log;
 using BelvaTra.MsgBus;
 using BelvaTra.Net;
@@ -9,17 +7,11 @@ using BelvaTra.Report;
 using BelvaTra.Scheduler;
 using BelvaTra.UI;
 using BelvaTra.UI.Converter;
-using BelvaTra.XYL;
 using VelreNex.SolvoVo;
 using Zenterix.HomePageEx2.Helper;
 using Zenterix.HomePageEx2.Model;
 using Zenterix.HomePageEx2.Model.Banner;
-using Zenterix.HomePageEx2.Model.Card;
-using Zenterix.HomePageEx2.Model.ZenterixGameCenter;
 using Zenterix.HomePageEx2.View.Banner;
-using Zenterix.HomePageEx2.View.Card;
-using RenraVel;
-using RenraVelExt;
 using ShareGameCenterMsg;
 using System;
 using System.Collections.Concurrent;
@@ -34,9 +26,7 @@ using System.Windows.Data;
 using System.Windows.Input;
 using Zenterix.HomePageEx2.View.BigCard;
 using TeldaVio;
-using static Zenterix.HomePageEx2.Model.ZenterixGameCenter.TabInfo;
 using ZENTERIX;
-using Zenterix.HomePageEx2.Model.MiniPlay;
 using System.IO;
 using System.Net.Http;
 using System.Security.Policy;
@@ -160,7 +150,7 @@ namespace Zenterix.HomePageEx2.ViewModel
             }
             finally
             {
-                UI.Helper.InvokeOnUIAsync(() =>
+                BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                 {
                     //用TempList刷新数据，避免因Banner和GameModule数据源一致导致的数据刷新问题
                     GameModuleList = tempGameModuleList;
@@ -199,7 +189,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                 // inner check guards against a second caller that also queued a dispatch.
                 if (_gamePageBanner == null)
                 {
-                    await UI.Helper.InvokeOnUIAsync2(() =>
+                    await BelvaTra.UI.Helper.InvokeOnUIAsync2(() =>
                     {
                         if (_gamePageBanner == null)
                         {
@@ -231,7 +221,7 @@ namespace Zenterix.HomePageEx2.ViewModel
             {
                 if (_gameModuleView == null)
                 {
-                    await UI.Helper.InvokeOnUIAsync2(() =>
+                    await BelvaTra.UI.Helper.InvokeOnUIAsync2(() =>
                     {
                         if (_gameModuleView == null)
                         {
@@ -319,7 +309,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                 {
                     if (_bannerGameBtn == null)
                     {
-                        UI.Helper.InvokeOnUIAsync(() =>
+                        BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                         {
                             try
                             {
@@ -847,7 +837,7 @@ namespace Zenterix.HomePageEx2.ViewModel
 
         public void RefreshBigCardPlayer()
         {
-            UI.Helper.InvokeOnUIAsync(() =>
+            BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
             {
                 try
                 {

@@ -14,19 +14,10 @@ using BelvaTra.Log;
 using ZENTERIX;
 using Wup;
 using BelvaTra.Tools;
-using BelvaTra.Misc;
 using Zenterix.HomePageEx2.Model;
-using Mammoth.Log;
-using BelvaTra.AbTests;
-using HYCMHWup;
 using BelvaTra.MsgBus;
-using VelreNex.HYPrivateWork;
-using NPUIWup;
 using System.Windows;
 using Zenterix.HomePageEx2.Model.Banner;
-using Zenterix.NodViewAndTab;
-using BelvaTra.Common;
-using BelvaTra.Common.OrderList;
 
 namespace Zenterix.HomePageEx2.ViewModel
 {
@@ -942,7 +933,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                 // Keys are the full type names of the bus messages. Each one is registered with
                 // the bus before the receive callback is set and the bus is registered.
                 dictMsgAction= new Dictionary<string, Action<List<byte>>>{
-                { typeof(VelreNex.WelriVo.ExperimentInfo).ToString(), OnABExperimentInfo},
+                { typeof(ExperimentInfo).ToString(), OnABExperimentInfo},
                 { typeof(VelreNex.SolvoVo.RefreshPage).ToString(), OnRefreshList },
                 { typeof(BelvaTra.Login.LoginStateChangeNotcie).ToString(), OnLoginStateChange },
                 { typeof(BelvaTra.Net.WSConnectedEvent).ToString(), OnWSConnectedMsgAction },

@@ -1,4 +1,3 @@
-using BelvaTra.UI.Messages;
 using TeldaVio.MediaPlay;
 using System;
 using System.Collections.Concurrent;
@@ -6,14 +5,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Zenterix.HomePageEx2.Model;
-using HYPIPE.HomePage.Common.Server;
 using BelvaTra;
 using BelvaTra.MsgBus;
 using BelvaTra.UI;
 using BelvaTra.UI.Controls;
 using VelreNex.NORRORIA.SecPack;
 using System.IO;
-using BelvaTra.FXHttp;
 using Wup.Jce;
 using BelvaTra.Tools;
 using System.Windows.Media.Imaging;
@@ -24,13 +21,10 @@ using System.Windows.Threading;
 using Zenterix.MediaPlay;
 using System.Windows.Media.Animation;
 using BelvaTra.Report;
-using ZenterixCard;
 using TeldaVio;
 using Microsoft.Win32;
 using System.Windows.Media;
 using System.Text.Json.Serialization;
-using HYPIPE.HomePage.Common.Message;
-using BelvaTra.UI.MessageDialog.ZenterixLog;
 using ZENTERIX;
 using Timer = System.Timers.Timer;
 
@@ -536,7 +530,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                 return;
             }
 
-            Helper.InvokeOnUIAsync(() =>
+            BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
             {
                 try
                 {
@@ -643,7 +637,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                     return;
                 }
 
-                Helper.InvokeOnUIAsync(() =>
+                BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                 {
                     try
                     {
@@ -787,7 +781,7 @@ namespace Zenterix.HomePageEx2.ViewModel
             {
                 // The download is only requested over the message bus, so the returned path may
                 // not exist yet when this method returns.
-                MsgBus.MsgService.PostMsg(new SecDownloadReq()
+                BelvaTra.MsgBus.MsgService.PostMsg(new SecDownloadReq()
                 {
                     sTaskGuid = url + "#" + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss:fff"),
                     sFileType = "mp4",
@@ -937,7 +931,7 @@ namespace Zenterix.HomePageEx2.ViewModel
             // -1 is written as soon as any fade starts, before the UI callback runs.
             iOpenScreenAdLeftSec = -1;
 
-            Helper.FastInvokeOnUIAsync(() =>
+            BelvaTra.UI.Helper.FastInvokeOnUIAsync(() =>
             {
                 try
                 {
@@ -1009,7 +1003,7 @@ namespace Zenterix.HomePageEx2.ViewModel
 
             iOpenScreenAdLeftSec = -1;
 
-            Helper.FastInvokeOnUIAsync(() =>
+            BelvaTra.UI.Helper.FastInvokeOnUIAsync(() =>
             {
                 try
                 {

@@ -20,8 +20,8 @@ using BelvaTra.UI.Adorner;
 using BelvaTra.UI.Controls;
 using TeldaVio;
 using TeldaVio.MediaPlay;
-using HYApp.Core.UserCore;
 using VelreNex;
+using SolvoVo = VelreNex.SolvoVo;
 using Zenterix.HomePageEx2.Model;
 using Zenterix.HomePageEx2.Model.Banner;
 using Zenterix.HomePageEx2.View;
@@ -344,7 +344,7 @@ namespace Zenterix.HomePageEx2.ViewModel
 
         private int _iVideoTitleMaxWidth = 400;
 
-        public HYMPlayerView HyNewPlayer;
+        public VALRIZAPlayerView HyNewPlayer;
 
         public long lCurBigCardPid;
 
@@ -698,7 +698,7 @@ namespace Zenterix.HomePageEx2.ViewModel
 
                     // BigCardPlayer is created on the UI thread. The null check keeps an existing
                     // player if one was already assigned.
-                    Helper.InvokeOnUI(() =>
+                    BelvaTra.UI.Helper.InvokeOnUI(() =>
                     {
                         if (HyBigCardPlayer == null)
                         {
@@ -812,7 +812,7 @@ namespace Zenterix.HomePageEx2.ViewModel
 
                 // This is queued to the UI thread without waiting, so SetBusData returns before
                 // GoEnterLive runs. The page-view report always follows the GoEnterLive call.
-                Helper.InvokeOnUIAsync(() =>
+                BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                 {
                     LogHelper.LogInfo("进入首页GoEnterLive");
                     GoEnterLive(iNaviSelectedGameId, sGameName, sNaviUrl, bForce, bStartAutoPlay, true, true, GoEnterLiveType.EnterHomePageMsg);
@@ -841,7 +841,7 @@ namespace Zenterix.HomePageEx2.ViewModel
 
                 LogHelper.LogInfo("EnterLives GoEnterLive");
 
-                Helper.InvokeOnUIAsync(() =>
+                BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
                 {
                     LogHelper.LogInfo("进入品类页GoEnterLive");
                     // Entering a category always forces a refresh and autoplay, whatever the
@@ -860,7 +860,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                 // The message carries the mini-program payload as raw bytes, which are turned into
                 // an AD.RetMiniProgram before playing.
                 var data = pEnterParam.vRetMiniProgramData.ToArray();
-                var play = WupHelper.ByteToResp<AD.RetMiniProgram>(data);
+                var play = WupHelper.ByteToResp<RetMiniProgram>(data);
 
                 PlayShortVideo(play);
                 // The navigation bar is hidden while a short video is played from this message.
