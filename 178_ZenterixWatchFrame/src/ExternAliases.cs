@@ -42,3 +42,8 @@ global using OnTVBarrageNotice = chatview::ZENTERIX.OnTVBarrageNotice;
 global using EmojiStrConverter = barrage::Zenterix.WatchPageEx.ToolWnd.Module.Barrage.EmojiStrConverter;
 // The barrage view (070) takes the player's line index in 169's form.
 global using CurVideoIndexNotice = recharge::VelreNex.WelriVo.CurVideoIndexNotice;
+// The pipe servers' event arguments, 156's (src/Zenterix/HomePage/VideoFunc/VideoPipeCommon.cs).
+global using PipeReadEventArgs = homepage::Zenterix.HomePage.VideoFunc.PipeReadEventArgs;
+global using PipeErrorEventArgs = homepage::Zenterix.HomePage.VideoFunc.PipeErrorEventArgs;
+// ToolWindow's check-room thumbnail, 162's.
+global using CheckRoomCtrl = container::Zenterix.LiveInfoContainer.Ui.CheckRoomCtrl;

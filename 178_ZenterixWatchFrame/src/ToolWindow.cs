@@ -279,7 +279,7 @@ namespace Zenterix.WatchFrame
         {
             try
             {
-                var btn = sender as Ui.CheckRoomCtrl;
+                var btn = sender as CheckRoomCtrl;
                 if (null == btn)
                 {
                     return;

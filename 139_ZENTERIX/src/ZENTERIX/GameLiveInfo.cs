@@ -115,6 +115,9 @@ namespace ZENTERIX
         // The navigation bar (145) shows when an offline room last ended; tag 13 follows iStartTime.
         public int iEndTime { get; set; }
 
+        // The watch frame (178) posts the offline room's id with its last live; no tag in the code: 14 follows iEndTime.
+        public int iRoomId { get; set; }
+
         public override void WriteTo(JceOutputStream _os)
         {
             _os.Write(lUid, 0);
@@ -131,6 +134,7 @@ namespace ZENTERIX
             _os.Write(iSourceType, 11);
             _os.Write(iStartTime, 12);
             _os.Write(iEndTime, 13);
+            _os.Write(iRoomId, 14);
         }
 
         public override void ReadFrom(JceInputStream _is)
@@ -149,6 +153,7 @@ namespace ZENTERIX
             iSourceType = _is.Read(iSourceType, 11, false);
             iStartTime = _is.Read(iStartTime, 12, false);
             iEndTime = _is.Read(iEndTime, 13, false);
+            iRoomId = _is.Read(iRoomId, 14, false);
         }
 
         public override void Display(StringBuilder _os, int _level)
@@ -168,6 +173,7 @@ namespace ZENTERIX
             _ds.Display(iSourceType, "iSourceType");
             _ds.Display(iStartTime, "iStartTime");
             _ds.Display(iEndTime, "iEndTime");
+            _ds.Display(iRoomId, "iRoomId");
         }
     }
 }

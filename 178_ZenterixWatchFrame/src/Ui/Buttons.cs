@@ -45,4 +45,13 @@ namespace Zenterix.WatchFrame.Ui
             DefaultStyleKeyProperty.OverrideMetadata(typeof(MoreButton), new FrameworkPropertyMetadata(typeof(MoreButton)));
         }
     }
+
+    // The co-host thumbnail whose click ToolWindow handles; its Tag holds the co-host's LMPresenterInfo.
+    public class LinkMaiPhotoCtrl : Button
+    {
+        static LinkMaiPhotoCtrl()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(LinkMaiPhotoCtrl), new FrameworkPropertyMetadata(typeof(LinkMaiPhotoCtrl)));
+        }
+    }
 }

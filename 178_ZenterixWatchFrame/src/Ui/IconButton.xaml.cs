@@ -28,6 +28,7 @@ namespace Zenterix.WatchFrame.Ui
             // button type and root element, so listeners must subscribe there.
             var cmd = new ExecuteButtonCallBackCmd(mButtonType,buttionRoot);
             MessageBus.CommImpl.Impl.PostMessage(cmd);
+            Click?.Invoke(this, new RoutedEventArgs());
         }
 
         #region event

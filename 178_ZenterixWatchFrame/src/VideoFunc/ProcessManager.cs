@@ -1413,7 +1413,7 @@ namespace Zenterix.WatchFrame.VideoFunc
                 }
 
                 Zenterix.MessageBus.CmdNet.TafReq reqTemp = new Zenterix.MessageBus.CmdNet.TafReq();
-                reqTemp.Pack = req.vData.ToArray().MakeupPacket();
+                reqTemp.Pack = WupHelper.MakeupPacket(req.vData.ToArray());
                 reqTemp.TempObj = req;
                 reqTemp.act2 = (pack, objAct) =>
                 {

@@ -1,5 +1,7 @@
 namespace Zenterix.WatchFrame.ViewModel
 {
+    // The recommend list answers in the older protocol, whose filter tags carry sParentTagId (176 builds it).
+    extern alias lives;
     using GalaSoft.MvvmLight;
     using GalaSoft.MvvmLight.Command;
     using GalaSoft.MvvmLight.Threading;
@@ -39,6 +41,10 @@ namespace Zenterix.WatchFrame.ViewModel
     using Wup;
     using Wup.Jce;
     using Timer = System.Timers.Timer;
+    using UserRecListReq = lives::ZENTERIX.UserRecListReq;
+    using UserRecListRsp = lives::ZENTERIX.UserRecListRsp;
+    using UserRecItem = lives::ZENTERIX.UserRecItem;
+    using FilterTag = lives::ZENTERIX.FilterTag;
 
     /// <summary>
     /// Single view model shared by the normal watch page, full screen and the mini window. The

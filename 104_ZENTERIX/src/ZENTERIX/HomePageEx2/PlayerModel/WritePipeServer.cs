@@ -22,6 +22,8 @@ namespace Zenterix.HomePageEx2.PlayerModel
 
         private bool bCanWrite = false;
 
+        public event EventHandler EventConnected;
+
 
         #region Public Interface
         internal void CreatePipe(string sName)
@@ -120,6 +122,7 @@ namespace Zenterix.HomePageEx2.PlayerModel
                       // Notices queued before this point stay in the queue and are sent once a
                       // client connects, because the writer only starts here.
                       bCanWrite = true;
+                      EventConnected?.Invoke(this, null);
                       StartWritePipeRunner();
                   }
                   catch (Exception ex)

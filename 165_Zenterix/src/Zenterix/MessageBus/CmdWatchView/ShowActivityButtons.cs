@@ -61,6 +61,8 @@ namespace Zenterix.MessageBus.CmdWatchView
         public string sAvatar { get; set; } = "";
         public string sLiveDesc { get; set; } = "";
         public string sVideoCaptureUrl { get; set; } = "";
+        // The watch frame (178) fills it from the recommend item's corner mark.
+        public string sPopularity { get; set; } = "";
     }
 
     public class ShowUserInfoTip
