@@ -2,6 +2,7 @@ using System.Runtime.CompilerServices;
 
 // Some of the messages this part holds are internal; the client (096), the lite frame (043), the update plug-in (041), the person plug-in (077) and the tests use them.
 [assembly: InternalsVisibleTo("DaldeVio")]
+[assembly: InternalsVisibleTo("DaldeVio.Legacy")]
 [assembly: InternalsVisibleTo("TorbeRen.MainFrame")]
 [assembly: InternalsVisibleTo("Zenterix.Update")]
 [assembly: InternalsVisibleTo("Zenterix.Person")]

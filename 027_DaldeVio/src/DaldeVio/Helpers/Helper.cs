@@ -11,7 +11,7 @@ using System.Windows.Media.Imaging;
 
 namespace DaldeVio.Helpers
 {
-    public class Helper
+    public partial class Helper
     {
         //获取url链接md5
         public static string GetUrlMd5(string sUrl, int width, int height)

@@ -159,7 +159,7 @@ namespace DaldeVio.TitleBar
             {
                 // While a live stream is running, going to the viewer home page is refused and the
                 // user only sees a message.
-                if (AnchorMgrHelper.Instance.m_bAnchorLiving)
+                if (DaldeVio.Anchor.AnchorMgrHelper.Instance.m_bAnchorLiving)
                 {
                     MsgBoxService.ShowAsync(new MsgBoxOption()
                     {
@@ -169,7 +169,7 @@ namespace DaldeVio.TitleBar
                     return;
                 }
 
-                var pMsg = new VelreNex.SolvoVo.EnterHomePage();
+                var pMsg = new EnterHomePage();
                 MsgService.PostMsg(pMsg);
                 ReportClick("星川Logo");
 
@@ -207,7 +207,7 @@ namespace DaldeVio.TitleBar
                 // posting throws.
                 _lastRefreshTime = DateTime.Now;
 
-                var pMsg = new VelreNex.SolvoVo.RefreshPage() { iCode = 0 };
+                var pMsg = new RefreshPage() { iCode = 0 };
                 MsgService.PostMsg(pMsg);
                 ReportClick("刷新");
             }
@@ -269,7 +269,7 @@ namespace DaldeVio.TitleBar
         {
             try
             {
-                if (AnchorMgrHelper.Instance.m_bAnchorLiving)
+                if (DaldeVio.Anchor.AnchorMgrHelper.Instance.m_bAnchorLiving)
                 {
                     MsgBoxService.ShowAsync(new MsgBoxOption()
                     {
@@ -284,7 +284,7 @@ namespace DaldeVio.TitleBar
 
                 // The anchor session is closed before the home page opens, so playback does not
                 // start while it is still closing.
-                await AnchorMgrHelper.Instance.CloseAnchor();
+                await DaldeVio.Anchor.AnchorMgrHelper.Instance.CloseAnchor();
 
                 EnterHomePage pMsg = new EnterHomePage();
                 // The home page opens with auto-play turned off.

@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using BelvaTra.UserTutorial;
 
 namespace DaldeVio.UserTutorial
 {

@@ -1,3 +1,4 @@
+using DaldeVio.Enum;
 using DaldeVio.Helpers;
 using DaldeVio.ToolUnity;
 using DaldeVio.TitleBar.Setting.ViewModel;

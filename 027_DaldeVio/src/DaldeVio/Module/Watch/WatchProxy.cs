@@ -858,7 +858,7 @@ namespace DaldeVio.Module.Watch
 						{
 							NetService.Instance.WsRegP2PGroup(req.bReg, req.vGroups);
 							string text3 = "";
-							string[] vGroups = req.vGroups;
+							string[] vGroups = req.vGroups.ToArray();
 							// All groups are registered in one call, then tracked one by one.
 							// Duplicates are not stored twice.
 							foreach (string text4 in vGroups)

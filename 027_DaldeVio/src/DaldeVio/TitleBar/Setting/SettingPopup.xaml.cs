@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls.Primitives;
+using DaldeVio.Helpers;
 
 namespace DaldeVio.TitleBar.Setting
 {
