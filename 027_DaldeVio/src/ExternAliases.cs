@@ -1,5 +1,6 @@
 extern alias externalproxy;
 extern alias advertise;
+extern alias gameservice;
 
 // 028 is referenced under an alias (its ZalneLin and PerformanceMonitor structs repeat 096's); the watch proxy takes its EnterWatch.
 global using EnterWatch = externalproxy::VelreNex.SolvoVo.EnterWatch;
@@ -16,3 +17,4 @@ global using RefreshPage = externalproxy::VelreNex.SolvoVo.RefreshPage;
 global using TitleControlVisibleChanged = externalproxy::VelreNex.SolvoVo.TitleControlVisibleChanged;
 global using ShowViewMgr = externalproxy::VelreNex.SolvoVo.ShowViewMgr;
 global using WxGameAdvJson = advertise::PriviZa.Landing.WxGameAdvJson;
+global using MiniGameInfo = gameservice::ShareGameCenterMsg.MiniGameInfo;
