@@ -33,6 +33,11 @@ namespace ZENTERIX {
     AC_SRC_PC_LIVEROOM = 100, //直播间下单
     AC_SRC_PC_IM = 101, //私信下单
     AC_SRC_PC_LIST = 102, //约玩-技能页下单
+    // 159's guru order module's names: the room (PC live room), the guru detail card (the
+    // room's KVC_SHOW_DETAIL) and the room's "my orders" entry.
+    SRC_ROOM = AC_SRC_PC_LIVEROOM,
+    SRC_DETAIL = AC_SRC_ROOM,
+    SRC_ROOM_EXT = AC_SRC_MY_ORDER_INROOM,
   }
 
   /// <summary>

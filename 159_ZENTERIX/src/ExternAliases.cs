@@ -1,5 +1,6 @@
 extern alias order;
 extern alias watchpage;
+extern alias zenrolix;
 // The order structs that only the order plug-in (080) holds; its other ZENTERIX copies clash with 139's.
 global using MasterListItem = order::ZENTERIX.MasterListItem;
 global using AccompanyOrderInvitationNotice = order::ZENTERIX.AccompanyOrderInvitationNotice;
@@ -41,5 +42,16 @@ global using ACCreateOrderRsp = order::ZENTERIX.ACCreateOrderRsp;
 global using AccompanyOrderOptionRsp = order::ZENTERIX.AccompanyOrderOptionRsp;
 global using AccompanySkillProfile = order::ZENTERIX.AccompanySkillProfile;
 global using RecMasterListRsp = order::ZENTERIX.RecMasterListRsp;
+// The guru order module (OrderModule) and the IM order panel (ImOrder) read these from 080's replies and requests.
+global using ACOrderInfo = order::ZENTERIX.ACOrderInfo;
+global using AccompanyMasterSkillDetail = order::ZENTERIX.AccompanyMasterSkillDetail;
+global using ACCommRsp = order::ZENTERIX.ACCommRsp;
+global using ACUserComplainInfo = order::ZENTERIX.ACUserComplainInfo;
+global using ACGetOrderListReq = order::ZENTERIX.ACGetOrderListReq;
+global using ACGetOrderListRsp = order::ZENTERIX.ACGetOrderListRsp;
+global using ACGetFirstRelationOrderReq = order::ZENTERIX.ACGetFirstRelationOrderReq;
+global using ACGetFirstRelationOrderRsp = order::ZENTERIX.ACGetFirstRelationOrderRsp;
 // The watch page's (183) live-info change push, read by WatchVM.
 global using LiveInfoChangedNotice = watchpage::ZENTERIX.LiveInfoChangedNotice;
+// The IM order panel's skill rows (ImOrder's ImOrderVm), which stand only in the IM module (054).
+global using UserSkillTable = zenrolix::ZENROLIX.JiaoyouOrder.ViewModel.UserSkillTable;

@@ -7,7 +7,7 @@ namespace ZENTERIX
        /// Filter tag used in the feed lists. WriteTo, ReadFrom and Display all follow tags 0 to 6 in
        /// order.
        /// </summary>
-       public sealed class FilterTag : JceStruct  
+       public sealed partial class FilterTag : JceStruct  
     { 
 
 

@@ -18,6 +18,11 @@ namespace ZENTERIX
         EAR_NORMAL_USER = 4,
         EAR_BLACK_USER = 5,
         EAR_OWVP_USER = 6,
+        // The order module's names for the three roles that may dispatch orders (the room's
+        // WatchVM lists the same three: room manager, make-friends guest, customer service).
+        HomeOwner = EAR_NORMAL_MANAGER,
+        Producer = EAR_OWVP_USER,
+        Auditor = EAR_SUPER_MANAGER,
     };
     
     /// <summary>

@@ -32,5 +32,7 @@ namespace BelvaTra.Net
         CareResult = Default,
         ImmediateRequest = Default,
         ReqMode_SendOnly = Default,
+        WUP_CACHE = Default,
+        NoLimitedAsyncRetry = Default,
     }
 }

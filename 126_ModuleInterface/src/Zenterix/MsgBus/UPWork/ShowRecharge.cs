@@ -33,6 +33,8 @@ namespace Zenterix.MsgBus.UPWork
             Left = SHOW_RECHARGE,
             kLive = SHOW_RECHARGE,
             RECHARGE_ONLY_INDIAN = SHOW_RECHARGE,
+            // 159's guru order (too few coins to pay).
+            RECHARGE = SHOW_RECHARGE,
         }
 
         /// <summary>
@@ -56,6 +58,7 @@ namespace Zenterix.MsgBus.UPWork
             Coins = All,
             kCar = All,
             RECHARGE_TYPE_BUY_BADGE = All,
+            CURRENT_COIN = All,
         }
     }
 }

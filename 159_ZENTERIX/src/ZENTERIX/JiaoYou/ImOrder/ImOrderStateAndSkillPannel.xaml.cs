@@ -1,4 +1,5 @@
 using System.Windows;
+using Zenterix.Jiaoyou.ImOrder.ViewModel;
 using System.Windows.Controls;
 using System.Windows.Input;
 

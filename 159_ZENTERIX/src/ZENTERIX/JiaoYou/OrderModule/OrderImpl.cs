@@ -69,7 +69,7 @@ namespace Zenterix.JiaoYou.OrderModule
             DispatcherHelper.InvokeOnUIAsync(() =>
             {
                 GuruOrderRefundVM.Instance.uninit();
-                AccompanyOrder.Instance()?.CloseWindow();
+                Guru.View.AccompanyOrder.Instance()?.CloseWindow();
                 GuruInfosManagerVM.Instance?.uninit();
                 GuruDetailVM.Instance.unint();
             });

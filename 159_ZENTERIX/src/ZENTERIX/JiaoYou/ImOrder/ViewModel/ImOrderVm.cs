@@ -16,6 +16,9 @@ using Wup;
 
 namespace Zenterix.Jiaoyou.ImOrder.ViewModel
 {
+    using NetImpl = BelvaTra.Net.NetImpl;
+    using TafReq = BelvaTra.Net.TafReq;
+    using PlacingOrder = Zenterix.MessageBus.CmdJiaoYouOrder.PlacingOrder;
     internal class ImOrderVm : ViewModelBase
     {
         private ObservableCollection<UserSkillTable> _userToolsTableList = new ObservableCollection<UserSkillTable>();
@@ -26,8 +29,8 @@ namespace Zenterix.Jiaoyou.ImOrder.ViewModel
         /// Uid of the open chat partner. It is 0 until toChatSomeBody has run.
         /// </summary>
         long lCurrentUid = 0;
-        private List<ZENTERIX.AccompanyMasterSkillDetail> _vSkills;
-        private ZENTERIX.ACOrderInfo _orderInfo;
+        private List<AccompanyMasterSkillDetail> _vSkills;
+        private ACOrderInfo _orderInfo;
         /// <summary>
         /// The parameter must be a UserSkillTable. The chosen skill id goes in iSkillId. All of the
         /// partner's skills are serialized too, each as its own byte list.
@@ -396,7 +399,7 @@ namespace Zenterix.Jiaoyou.ImOrder.ViewModel
             {
                 try
                 {
-                    ZENTERIX.ACOrderInfo respOrderInfo = WupHelper.ByteToResp<ZENTERIX.ACOrderInfo>(data.ToArray());
+                    ACOrderInfo respOrderInfo = WupHelper.ByteToResp<ACOrderInfo>(data.ToArray());
                     if (respOrderInfo != null)
                     {
                         // Accepts a pushed order only if it is between the current user and the
@@ -562,7 +565,7 @@ namespace Zenterix.Jiaoyou.ImOrder.ViewModel
         /// stays, or null right after toChatSomeBody, and a blank UserOrderInfo row is shown with
         /// the panel flags left at hide.
         /// </summary>
-        private void updatePannel(ZENTERIX.ACOrderInfo tOrder, List<ZENTERIX.AccompanyMasterSkillDetail> vSkill)
+        private void updatePannel(ACOrderInfo tOrder, List<AccompanyMasterSkillDetail> vSkill)
         {
             try
             {
@@ -652,7 +655,7 @@ namespace Zenterix.Jiaoyou.ImOrder.ViewModel
                     //技能信息
                     if (vSkill != null)
                     {
-                        foreach (ZENTERIX.AccompanyMasterSkillDetail i in vSkill)
+                        foreach (AccompanyMasterSkillDetail i in vSkill)
                         {
                             UserSkillTable item = new UserSkillTable();
                             item.lUid = i.tStat.lMasterUid;
@@ -692,11 +695,11 @@ namespace Zenterix.Jiaoyou.ImOrder.ViewModel
         /// with status 1 whose master is the open chat partner. Each page that finds none requests
         /// the next one from lNextGetTime. Paging stops at a match or at an empty page.
         /// </summary>
-        private void getMySendOrder(List<ZENTERIX.AccompanyMasterSkillDetail> vSkill, long lNextTm = 0)
+        private void getMySendOrder(List<AccompanyMasterSkillDetail> vSkill, long lNextTm = 0)
         {
             try
             {
-                ZENTERIX.ACGetOrderListReq req = new ZENTERIX.ACGetOrderListReq();
+                ACGetOrderListReq req = new ACGetOrderListReq();
                 req.tId = CenterInfo.Instance.UserId();
                 req.iOrderType = 0;
                 req.lBgnTime = lNextTm;
@@ -713,7 +716,7 @@ namespace Zenterix.Jiaoyou.ImOrder.ViewModel
                                 Logging.Impl.Error(string.Format("没有首个订单，获取订单及技能请求失败. 返回为空,iRet ={0}", iRet));
                                 return;
                             }
-                            ZENTERIX.ACGetOrderListRsp rsp = WupHelper.PacketToResp<ZENTERIX.ACGetOrderListRsp>(packet);
+                            ACGetOrderListRsp rsp = WupHelper.PacketToResp<ACGetOrderListRsp>(packet);
 
                             bool findOne = false;
                             foreach (var v in rsp.tOrderList)
@@ -747,7 +750,7 @@ namespace Zenterix.Jiaoyou.ImOrder.ViewModel
             }
         }
 
-        private void notFirstRelationOrderAndGetBaseOrder(string baseOrdersID, List<ZENTERIX.AccompanyMasterSkillDetail> vSkill)
+        private void notFirstRelationOrderAndGetBaseOrder(string baseOrdersID, List<AccompanyMasterSkillDetail> vSkill)
         {
             try
             {
@@ -789,7 +792,7 @@ namespace Zenterix.Jiaoyou.ImOrder.ViewModel
         {
             try
             {
-                ZENTERIX.ACGetFirstRelationOrderReq req = new ZENTERIX.ACGetFirstRelationOrderReq();
+                ACGetFirstRelationOrderReq req = new ACGetFirstRelationOrderReq();
                 req.tId = CenterInfo.Instance.UserId();
                 TafReq tafReq = new TafReq();
                 req.lUid2 = lUid;
@@ -816,7 +819,7 @@ namespace Zenterix.Jiaoyou.ImOrder.ViewModel
                             Logging.Impl.Info(string.Format("获取订单及技能非当前私聊用户,backUid = {0},CurrentUid={1}", lUid, lCurrentUid));
                             return;
                         }
-                        ZENTERIX.ACGetFirstRelationOrderRsp rsp = WupHelper.PacketToResp<ZENTERIX.ACGetFirstRelationOrderRsp>(packet);
+                        ACGetFirstRelationOrderRsp rsp = WupHelper.PacketToResp<ACGetFirstRelationOrderRsp>(packet);
                         if (rsp == null)
                         {
                             Logging.Impl.Info(string.Format("获取订单及技能非当前私聊用户,backUid = {0},CurrentUid={1}", lUid, lCurrentUid));

@@ -83,7 +83,7 @@ namespace Zenterix.JiaoYou.JiaoYouOrder.Model
         string _sSkillUnit = "局";
         string _sSkillLogo = "pack://application:,,,/Zenterix.JiaoYou;Component/Resources/PeiWan/guru/SkillIcoDefault.png";
 
-        public GuruSkillInfo(ZENTERIX.AccompanyMasterSkillDetail detail) 
+        public GuruSkillInfo(AccompanyMasterSkillDetail detail) 
         {
             iOrderCount = detail.tStat.iOrderCount;
             // Integer division by 100 drops the remainder, e.g. 1599 gives 15.

@@ -61,14 +61,14 @@ namespace Zenterix.JiaoYou.JiaoYouOrder.Module
         string _sServerToast = "";
         int _iStatusCount;
 
-        public GuruOrder(ZENTERIX.ACOrderInfo pack, long lSelfUid) 
+        public GuruOrder(ACOrderInfo pack, long lSelfUid) 
         {
             // Local clock at construction. UpdateData never changes it.
             sReceiveTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             UpdateData(pack, lSelfUid);
         }
 
-        public void UpdateData (ZENTERIX.ACOrderInfo pack, long lUid)
+        public void UpdateData (ACOrderInfo pack, long lUid)
         {
             sOrderId = pack.tOrderBase.sId;
             iOrderState = pack.tOrderBase.iStatus;

@@ -8,5 +8,9 @@ namespace Zenterix.MsgBus.Model.JiaoYou.PeiWan
         hide, // 隐藏订单
         show, //展示订单
         update, //更新订单
+        // The guru order module's (159) name for showing the detail window (the only state it acts on).
+        SHOW_DETAIL_STATE = show,
+        // The IM order panel's (159) request for the same window.
+        showImCase = show,
     }
 }

@@ -9,6 +9,7 @@ using System.Windows.Input;
 
 namespace Zenterix.JiaoYou.OrderModule.Guru.View
 {
+    using AccompanyOrderWindowCloseNotice = Zenterix.MessageBus.CmdJiaoYou.AccompanyOrderWindowCloseNotice;
     public partial class AccompanyOrder : Window
     {
         private AccompanyOrderVM _vm;

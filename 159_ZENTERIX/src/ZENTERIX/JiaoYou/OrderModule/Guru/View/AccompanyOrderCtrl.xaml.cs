@@ -11,6 +11,7 @@ using System.Windows.Media;
 
 namespace Zenterix.JiaoYou.OrderModule.Guru.View
 {
+    using PlacingOrder = Zenterix.MessageBus.CmdJiaoYouOrder.PlacingOrder;
     /// <summary>
     /// AccompanyOrderCtrl.xaml 的交互逻辑
     /// </summary>

@@ -1,3 +1,4 @@
+using BelvaTra.Login;
 using Zenterix.JiaoYou.OrderModule.Guru.ViewModel;
 using Zenterix.MsgBus;
 using Zenterix.MsgBus.Model.JiaoYou.PeiWan;
@@ -16,6 +17,8 @@ using Wup;
 
 namespace Zenterix.JiaoYou.OrderModule.Guru.View
 {
+    using PlacingOrder = Zenterix.MessageBus.CmdJiaoYouOrder.PlacingOrder;
+    using ChatToUser = Zenterix.MessageBus.CmdIM.ChatToUser;
     /// <summary>
     /// GuruCardCtrl.xaml 的交互逻辑
     /// </summary>

@@ -16,6 +16,7 @@ using Newtonsoft.Json;
 
 namespace Zenterix.JiaoYou.OrderModule.Guru.View
 {
+    using AccompanyOrderStopNotice = Zenterix.MessageBus.CmdJiaoYou.AccompanyOrderStopNotice;
 	/// <summary>
 	/// OrderingWindow.xaml 的交互逻辑
 	/// </summary>

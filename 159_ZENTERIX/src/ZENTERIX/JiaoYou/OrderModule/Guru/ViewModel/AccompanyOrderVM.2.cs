@@ -19,6 +19,12 @@ using Zenterix.JiaoYou.IMOrderModule.ThCmd;
 
 namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
 {
+    using ChatToUser = Zenterix.MessageBus.CmdIM.ChatToUser;
+    using AccompanyOrderStopNotice = Zenterix.MessageBus.CmdJiaoYou.AccompanyOrderStopNotice;
+    using AccompanyOrderWindowCloseNotice = Zenterix.MessageBus.CmdJiaoYou.AccompanyOrderWindowCloseNotice;
+    using MsgBox = BelvaTra.MsgBox;
+    using NetImpl = BelvaTra.Net.NetImpl;
+    using TafReq = BelvaTra.Net.TafReq;
     public class AccompanyOrderVM : ViewModelBase
     {
         /// <summary>
@@ -547,7 +553,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
                                 SkillLevels.Clear();
                                 SkillLevels.Add(new AccompanySkillLevel("全选", true, true));
                                 _selectedSkillLevels.Clear();
-                                SkillInfos = new ObservableCollection<ZENTERIX.AccompanySkillProfile>(rsp.vSkill);
+                                SkillInfos = new ObservableCollection<ZENTERIX.AccompanySkillProfile>(rsp.vSkill.Select(s => s.JceToResp<ZENTERIX.AccompanySkillProfile>()));
                                 if (SkillInfos.Count > 0)
                                 {
                                     // The skill the user picked last is reselected after a

@@ -164,7 +164,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
                 var os = new Wup.Jce.JceOutputStream();
                 if (writeTo != null)
                     writeTo.Invoke(rsp, new object[] { os });
-                sResult = Convert.ToBase64String(os.toByteArray());
+                sResult = System.Convert.ToBase64String(os.toByteArray());
             }
             catch { }
             return sResult;

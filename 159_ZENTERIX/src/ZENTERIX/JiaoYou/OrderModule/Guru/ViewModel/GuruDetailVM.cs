@@ -19,6 +19,9 @@ using BelvaTra.Dispatcher;
 
 namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
 {
+    using ChatToUser = Zenterix.MessageBus.CmdIM.ChatToUser;
+    using toShowAccompanyOrderApealWindow = Zenterix.MessageBus.CmdJiaoYouOrder.ShowAccompanyOrderApealWindow;
+    using NetImpl = BelvaTra.Net.NetImpl;
     /// <summary>
     /// Shared view model for the order detail window. It holds one order at a time. On each render
     /// it decides whether the current user is the tMTInfo side (guru view and actions) or the

@@ -1,3 +1,4 @@
+using BelvaTra.Log;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -23,6 +24,10 @@ using wup;
 
 namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
 {
+    using ChatToUser = Zenterix.MessageBus.CmdIM.ChatToUser;
+    using MsgBox = BelvaTra.MsgBox;
+    using NetImpl = BelvaTra.Net.NetImpl;
+    using TafReq = BelvaTra.Net.TafReq;
     public class GuruInfo : ViewModelBase
     {
         private long _lUid = 0;

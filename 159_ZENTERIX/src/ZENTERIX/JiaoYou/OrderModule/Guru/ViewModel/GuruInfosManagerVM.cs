@@ -16,6 +16,9 @@ using Newtonsoft.Json;
 
 namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
 {
+    using PlacingOrder = Zenterix.MessageBus.CmdJiaoYouOrder.PlacingOrder;
+    using NetImpl = BelvaTra.Net.NetImpl;
+    using TafReq = BelvaTra.Net.TafReq;
     /// <summary>
     /// Singleton view model for the companions seated on the room's microphone slots. It owns the
     /// companion info dialog and the order-and-payment dialog.
@@ -163,10 +166,10 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
                                amp.sSignChannelName = param.sSignChannelName;
                                // Skill details arrive as serialized byte lists and are decoded one
                                // by one.
-                               amp.vSkill = new List<ZENTERIX.AccompanyMasterSkillDetail>();
+                               amp.vSkill = new List<AccompanyMasterSkillDetail>();
                                foreach (var skill in param.vAccompanyMasterSkillDetail)
                                {
-                                   amp.vSkill.Add(WupHelper.ByteToResp<ZENTERIX.AccompanyMasterSkillDetail>(skill.ToArray()));
+                                   amp.vSkill.Add(WupHelper.ByteToResp<AccompanyMasterSkillDetail>(skill.ToArray()));
                                }
                                // -1 is the seat number because the order does not come from a
                                // microphone slot.
@@ -179,7 +182,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
                                    if (skill.tBase.iId == param.iSkillId)
                                    {
                                        iGuruInfo.CurrentSkill = new JiaoYouOrder.Model.GuruSkillInfo(skill);
-                                       iGuruInfo.CurrentSkill.iSrcType = (ZENTERIX.ACOrderSource)param.iSrcType;
+                                       iGuruInfo.CurrentSkill.iSrcType = (ACOrderSource)param.iSrcType;
                                        iGuruInfo.CurrentSkill.lPid = param.lPid;
                                        break;
                                    }
@@ -284,7 +287,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
         /// </summary>
         private void _reqGuruInfo()
         {
-            Dictionary<long, int> vRet = JiaoYou.Module.WatchRoom.ViewModel.WatchVM.Instance.getSeatUser();
+            Dictionary<long, int> vRet = JiaoYou.ViewModel.WatchVM.Instance().getSeatUser();
             ZENTERIX.MasterProfileInRoomReq iReq = new ZENTERIX.MasterProfileInRoomReq();
             iReq.tId = CenterInfo.Instance.UserId();
             iReq.lPresenterUid = CenterInfo.Instance.lRoomPid;

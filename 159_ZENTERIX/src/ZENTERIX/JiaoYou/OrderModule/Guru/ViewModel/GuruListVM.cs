@@ -1,3 +1,4 @@
+using BelvaTra.Log;
 using ZENTERIX;
 using System;
 using Zenterix.MsgBus;
@@ -15,6 +16,8 @@ using BelvaTra.Report;
 
 namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
 {
+    using NetImpl = BelvaTra.Net.NetImpl;
+    using TafReq = BelvaTra.Net.TafReq;
     public class GuruListVM : ViewModelBase
     {
         /// <summary>

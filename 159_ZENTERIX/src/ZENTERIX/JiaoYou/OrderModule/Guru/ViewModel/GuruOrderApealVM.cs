@@ -18,6 +18,7 @@ using Config = BelvaTra.Kit.Config;
 
 namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
 {
+    using TafReq = BelvaTra.Net.TafReq;
     /// <summary>
     /// View model for the order appeal screen. The same screen serves both sides of an order:
     /// bIsCustomer decides which stored complaint is shown and which backend call submits it.
@@ -30,6 +31,8 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
             kApealDetail,       // 申诉详情
             kOrderFinish,       // 订单已完成
             kUnknownOrderStatus,// 订单状态未知
+            kSubmitApeal,
+            kSubmitForgeryProof,
         }
 
         //申诉图片
@@ -458,7 +461,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
 
 
         private string sOrderId = "";    // 订单 id
-        public ZENTERIX.ACUserComplainInfo complainInfo = null;
+        public ACUserComplainInfo complainInfo = null;
 
         public Action UpdateOrderInfoAction { get; set; } = null;
 
@@ -520,7 +523,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
                     Logging.Impl.Error(string.Format("pack is null id = {0}", sOrderId));
                     return;
                 }
-                ZENTERIX.ACOrderInfo tOrderInfo = tRsp.tOrder;
+                ACOrderInfo tOrderInfo = tRsp.tOrder;
                 lMTUid = tOrderInfo.tMTInfo.lUid;
                 lCTUid = tOrderInfo.tCTInfo.lUid;
                 // The viewer is the customer exactly when their uid matches the order's CT side.
@@ -932,7 +935,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
             {
                 ACCTRequestComplainReq tReq = new ACCTRequestComplainReq();
                 tReq.tId = MsgBus.CenterInfo.Instance.UserId();
-                tReq.tInfo = new ZENTERIX.ACUserComplainInfo();
+                tReq.tInfo = new ACUserComplainInfo();
                 tReq.tInfo.sOrderId = sOrderId;
                 tReq.tInfo.lCTUid = lCTUid;
                 tReq.tInfo.lMTUid = lMTUid;
@@ -1001,7 +1004,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
         /// 处理提交申诉请求的返回结果
         /// </summary>
         /// <param name="ret"></param>
-        private void HandleSubmitRspRet(ZENTERIX.ACCommRsp ret)
+        private void HandleSubmitRspRet(ACCommRsp ret)
         {
             try
             {
@@ -1055,7 +1058,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
             {
                 ACMTResponseComplainReq tReq = new ACMTResponseComplainReq();
                 tReq.tId = MsgBus.CenterInfo.Instance.UserId();
-                tReq.tInfo = new ZENTERIX.ACUserComplainInfo();
+                tReq.tInfo = new ACUserComplainInfo();
                 tReq.tInfo.sOrderId = sOrderId;
                 tReq.tInfo.lCTUid = lCTUid;
                 tReq.tInfo.lMTUid = lMTUid;

@@ -16,6 +16,8 @@ using Wup;
 
 namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
 {
+    using ChatToUser = Zenterix.MessageBus.CmdIM.ChatToUser;
+    using NetImpl = BelvaTra.Net.NetImpl;
     /// <summary>
     /// 订单弹窗ViewModel
     /// </summary>
@@ -76,9 +78,9 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
                     }
 
                     //开启拍单弹窗
-                    ThDispatcher.Current.PostMessage(new MsgBus.TPBusiness.JiaoYou.ImWndPropertyReq()
+                    ThDispatcher.Current.PostMessage(new Zenterix.MessageBus.CmdWin.ImWndPropertyReq()
                     {
-                        act = (MsgBus.TPBusiness.JiaoYou.ImWndPropertyRsp obj) =>
+                        act = (Zenterix.MessageBus.CmdWin.ImWndPropertyRsp obj) =>
                         {
                             // Runs as the reply to the chat-window property request. A null reply
                             // means no pop-up at all.
@@ -273,7 +275,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
             }
 
             ///呼起私聊界面
-            var chat = new MsgBus.UPWork.ChatToUser()
+            var chat = new ChatToUser()
             {
                 lUid = o.lTargetUid,
                 sNick = o.sTargetNick,

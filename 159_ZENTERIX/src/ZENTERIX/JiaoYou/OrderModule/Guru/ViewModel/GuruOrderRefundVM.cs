@@ -18,6 +18,8 @@ using Zenterix.JiaoYou.JiaoYouOrder.Module;
 
 namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
 {
+    using NetImpl = BelvaTra.Net.NetImpl;
+    using TafReq = BelvaTra.Net.TafReq;
     /// <summary>
     /// 退款申请ViewModel
     /// </summary>
