@@ -48,6 +48,9 @@ namespace Zenterix.Tests
                     Assert.Equal("mobileui", pack.ServantName);
                     Assert.Equal("getPcRecListByGame", pack.FuncName);
                     asked.Add(WupHelper.PacketToReq<ZENTERIX.PcUserRecListReq>(pack));
+                    // The page keeps the request id NetImpl.Req returns and drops answers of other ids:
+                    // an answer faster than that return would be dropped, as no network answers.
+                    await Task.Delay(100);
                     var answer = new UniPacket { ServantName = pack.ServantName, FuncName = pack.FuncName, RequestId = pack.RequestId };
                     answer.Put("", 0);
                     answer.Put("tRsp", queue.Count > 0 ? queue.Dequeue() : new ZENTERIX.PcUserRecListRsp());
