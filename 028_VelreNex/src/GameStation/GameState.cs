@@ -28,6 +28,7 @@ namespace VelreNex.GameStation
         NeedUpdate = 11,    //需要更新状态
         Reserve = 12,       //预约状态
         Reserved = 13,      //预约中状态
+        FailedDownload = 14,
     }
 
 }

@@ -14,7 +14,9 @@ namespace Zenterix.MediaPlay
         Pause,
         Play,
         Close,
-        Open
+        Open,
+        ManualPause,
+        AirPlayPause
     }
     enum MediaPlayMode
     {

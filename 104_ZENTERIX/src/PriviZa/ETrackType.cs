@@ -12,5 +12,6 @@ namespace PriviZa
         Play = 5, // 播放
         Req = 6, // 广告请求
         Rsp = 7, // 广告返回
+        MediaEvent_Click = 8,
     };
 }

@@ -1,3 +1,4 @@
+extern alias lives;
 using System.Collections.Generic;
 using Wup.Jce;
 using System.Text;
@@ -15,7 +16,7 @@ namespace ZENTERIX
 		public List<byte> vContext { get; set; }		/// 上下文
 		public List<PcRecItem> vItems { get; set; }		/// 推荐内容
 		public List<byte> vACMasterList { get; set; }		/// ACmaster
-		public List<FilterTag> vChildFilterTags { get; set; }		/// 游戏下标签信息
+		public List<lives::ZENTERIX.FilterTag> vChildFilterTags { get; set; }		/// 游戏下标签信息
 		public PcCollectionModule tCollectionModule { get; set; }		/// 收藏组件
 		public List<PcBannerItem> vPcBanner { get; set; }		/// 推荐频道2.0专属轮播图
 		public List<PcKingKongEntrance> vKingKongEntrance { get; set; }		/// 推荐频道2.0专属金刚位
@@ -56,7 +57,7 @@ namespace ZENTERIX
 			this.vContext = (List<byte>)_is.Read<List<byte>>(vContext, 1, false);
 			this.vItems = (List<PcRecItem>)_is.Read<List<PcRecItem>>(vItems, 2, false);
 			this.vACMasterList = (List<byte>)_is.Read<List<byte>>(vACMasterList, 3, false);
-			this.vChildFilterTags = (List<FilterTag>)_is.Read<List<FilterTag>>(vChildFilterTags, 4, false);
+			this.vChildFilterTags = (List<lives::ZENTERIX.FilterTag>)_is.Read<List<lives::ZENTERIX.FilterTag>>(vChildFilterTags, 4, false);
 			this.iCardShowLine = _is.Read(this.iCardShowLine, 5, false);
 			this.tCollectionModule = (PcCollectionModule)_is.Read<PcCollectionModule>(tCollectionModule, 7, false);
 			this.vPcBanner = (List<PcBannerItem>)_is.Read<List<PcBannerItem>>(vPcBanner, 8, false);
@@ -74,7 +75,7 @@ namespace ZENTERIX
 			_ds.Display<byte>(this.vContext, "vContext");
 			_ds.Display<PcRecItem>(this.vItems, "vItems");
 			_ds.Display<byte>(this.vACMasterList, "vACMasterList");
-			_ds.Display<FilterTag>(this.vChildFilterTags, "vChildFilterTags");
+			_ds.Display<lives::ZENTERIX.FilterTag>(this.vChildFilterTags, "vChildFilterTags");
 			_ds.Display(this.iCardShowLine, "iCardShowLine");
 			_ds.Display<PcCollectionModule>(this.tCollectionModule, "tCollectionModule");
 			_ds.Display<PcBannerItem>(this.vPcBanner, "vPcBanner");

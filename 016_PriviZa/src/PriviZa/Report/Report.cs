@@ -8,7 +8,7 @@ namespace PriviZa.Report
 	/// order, starting with TrackType at tag 0, even though the properties are declared in a
 	/// different order.
 	/// </summary>
-	public class AdvertiseTrackNotice : JceStruct
+	public partial class AdvertiseTrackNotice : JceStruct
 	{
 		/// <summary>
 		/// Defaults to -1. A message that omits tag 1 leaves ShowType at -1 rather than 0, so 0 can

@@ -28,7 +28,8 @@ namespace TeldaVio.MediaPlay
             HyMedia_ENDED = 4,
             HyMedia_PAUSED = 5,
             HyMedia_STOPED = 6,
-            HyMedia_ERROR = 7
+            HyMedia_ERROR = 7,
+            PE_RECV_FIRST_KEY_FRAME = 8
         }
         /// <summary>
         /// Every dependency property shares PropertyCallback, which switches on the property name,

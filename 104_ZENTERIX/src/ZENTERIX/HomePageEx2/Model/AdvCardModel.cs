@@ -620,7 +620,7 @@ namespace Zenterix.HomePageEx2.Model
         /// Sends a track report to the advertising plug-in
         /// </summary>
         /// <param name="reportType">Report type</param>
-        public void ReportTrack(ETrackType reportType, bool bMeIsThirdReport, NewHsReportInfo hs = null, bool bMeIsZenterixReport = true)
+        public void ReportTrack(ETrackType reportType, bool bMeIsThirdReport = false, NewHsReportInfo hs = null, bool bMeIsZenterixReport = true)
         {
             try
             {

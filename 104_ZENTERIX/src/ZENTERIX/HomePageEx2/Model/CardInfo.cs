@@ -15,7 +15,9 @@ namespace Zenterix.HomePageEx2.Model
         public enum ListType
         {
             Recommend,
-            Virtual
+            Virtual,
+            Show,
+            Static
         }
 
         /// <summary>

@@ -573,7 +573,7 @@ namespace Zenterix.HomePageEx2.Model
         /// Builds one tracking notice from the card's current state and posts it to the advertising
         /// plugin; failures are logged, not thrown.
         /// </summary>
-        public void ReportTrack(PriviZa.ETrackType reportType, bool bMeIsThirdReport, NewHsReportInfo hs = null, bool bMeIsZenterixReport = true)
+        public void ReportTrack(PriviZa.ETrackType reportType, bool bMeIsThirdReport = false, NewHsReportInfo hs = null, bool bMeIsZenterixReport = true)
         {
             try
             {
@@ -608,7 +608,7 @@ namespace Zenterix.HomePageEx2.Model
                     msg.IsHaiSeeReport = false;
                 }
 
-                PriviZa.Report.HsReportInfo adHsReportInfo = new PriviZa.Report.HsReportInfo();
+                HsReportInfo adHsReportInfo = new HsReportInfo();
                 adHsReportInfo.GameId = sGameid;
                 adHsReportInfo.TemplateId = iTemplateId;
                 msg.AdHsReportInfo = adHsReportInfo;

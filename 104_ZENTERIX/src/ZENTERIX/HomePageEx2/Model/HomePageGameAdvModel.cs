@@ -89,7 +89,7 @@ namespace Zenterix.HomePageEx2.Model
         /// Like the video card's ReportTrack, but play fields other than Frame stay at their
         /// defaults and PlayAmsJson is always empty.
         /// </summary>
-        public void ReportTrack(PriviZa.ETrackType reportType, bool bMeIsThirdReport, PriviZa.Report.NewHsReportInfo hs = null, bool bMeIsZenterixReport = true)
+        public void ReportTrack(PriviZa.ETrackType reportType, bool bMeIsThirdReport = false, PriviZa.Report.NewHsReportInfo hs = null, bool bMeIsZenterixReport = true)
         {
             try
             {

@@ -45,7 +45,7 @@ namespace Zenterix.HomePageEx2.Model
                     {
                         // The cache key is derived from the URL and size 350; the callback checks
                         // the key so an image from an earlier URL does not overwrite a later one.
-                        string sMd5BgImage = ImageHelper.GetUrlMd5(_sThumbImgUrl, 350);
+                        string sMd5BgImage = ImageHelper.GetUrlMd5(_sThumbImgUrl, 350, 0);
                         ImageHelper.GetFileCacheImageOrDownLoad(sMd5BgImage, _sThumbImgUrl, 350, 0, (string key, BitmapImage image) =>
                         {
                             if (key == sMd5BgImage)

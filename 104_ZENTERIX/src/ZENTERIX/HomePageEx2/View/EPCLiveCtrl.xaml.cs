@@ -22,6 +22,7 @@ using System.Threading.Tasks;
 using ShareGameCenterMsg;
 using VelreNex.WelriVo;
 using PriviZa;
+using PriviZa.Report;
 using BelvaTra.UI;
 
 namespace Zenterix.HomePageEx2.View

@@ -790,7 +790,7 @@ namespace Zenterix.HomePageEx2.ViewModel
         /// <summary>
         /// 播放短视频
         /// </summary>
-        public void PlayShortVideo(RetMiniProgram? data)
+        public void PlayShortVideo(RetMiniProgram? data = null)
         {
             try
             {
@@ -867,7 +867,7 @@ namespace Zenterix.HomePageEx2.ViewModel
             /// <summary>
             /// 操作类型枚举
             /// </summary>
-            public Action eAction { get; set; }
+            public TabAction eAction { get; set; }
 
             /// <summary>
             /// 操作起始的坑位indexPos

@@ -78,7 +78,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                     reqEnterData.iInteractiveTabType = iInteractiveTabType;
                     MsgService.PostMsg(reqEnterData);
 
-                    List<Tuple<string, string>> vProps = Instance.GetLiveCardReportPropList(item);
+                    List<Tuple<string, string>> vProps = Instance.GetLiveCardReportPropList(item, 0, false);
                     vProps.Add(new Tuple<string, string>("area", iArea.ToString()));
                     GetPageLocation(item, out var page_name, out var page_location, out _);
                     WelriTo.ReportEventWithPropParam("click/live_card", "点击直播卡片", vProps, page_location, page_name);
@@ -423,7 +423,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                 {
                     return false;
                 }
-                return WinApi.WritePrivateProfileString("Config", optionName, val, configPath) != 0;
+                return WinApi.WritePrivateProfileString("Config", optionName, val, configPath);
             }
             catch (Exception ex)
             {

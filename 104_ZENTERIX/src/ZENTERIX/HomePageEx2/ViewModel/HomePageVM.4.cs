@@ -483,7 +483,7 @@ namespace Zenterix.HomePageEx2.ViewModel
         }
 
         //获取直播封面图
-        private void RefreshBigCardImage(string url)
+        private void RefreshBigCardImage(string url = null)
         {
             try
             {

@@ -247,14 +247,14 @@ namespace Zenterix.HomePageEx2.ViewModel
                     // Start and end times are always overwritten for existing ids, so the server
                     // can move an entry's window. Unlike new ids, existing ids are kept even if
                     // the end time has passed.
-                    var bTime = TimeZoneInfo.ConvertTime(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(v.lStartTime), TimeZoneInfo.Local);
-                    var eTime = TimeZoneInfo.ConvertTime(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(v.lEndTime), TimeZoneInfo.Local);
-                    oItem.lStartTime = bTime.Ticks;
-                    oItem.lEndTime = eTime.Ticks;
+                    var oStartTime = TimeZoneInfo.ConvertTime(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(v.lStartTime), TimeZoneInfo.Local);
+                    var oEndTime = TimeZoneInfo.ConvertTime(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(v.lEndTime), TimeZoneInfo.Local);
+                    oItem.lStartTime = oStartTime.Ticks;
+                    oItem.lEndTime = oEndTime.Ticks;
                     oItem.lSevStartTime = v.lStartTime;
                     oItem.lSevEndTime = v.lEndTime;
 
-                    LogHelper.LogInfo($"覆盖-{oItem.lId}-{oItem.sActivateName} : 生效时间{bTime.ToString("yyyy-MM-dd HH:mm:ss")}-{eTime.ToString("yyyy-MM-dd HH:mm:ss")} 间隔:{oItem.iTimeInterval} 次数{oItem.iDisplayFrequency} 当前次数:{oItem.iPlayCount}");
+                    LogHelper.LogInfo($"覆盖-{oItem.lId}-{oItem.sActivateName} : 生效时间{oStartTime.ToString("yyyy-MM-dd HH:mm:ss")}-{oEndTime.ToString("yyyy-MM-dd HH:mm:ss")} 间隔:{oItem.iTimeInterval} 次数{oItem.iDisplayFrequency} 当前次数:{oItem.iPlayCount}");
 
 
                     tempExist[oItem.lId] = oItem;
