@@ -7,13 +7,4 @@ namespace Zenterix.MsgBus.AppEvent
     {
         public string sDesc { get; set; } = "";
     }
-
-    /// <summary>
-    /// The player tells whether the room, having no live stream, plays a replay.
-    /// </summary>
-    public class NotifyReplaying
-    {
-        public bool bCanReplay { get; set; }
-        public string sLiveDesc { get; set; } = "";
-    }
 }

@@ -12,7 +12,7 @@ namespace Zenterix.MsgBus.Model.WatchRoom
     public partial class WatchRoomInfo
     {
         private readonly global::MsgBus.CenterInfo _info;
-        private readonly MiniWinSetting _miniWinSetting = new MiniWinSetting();
+        private readonly MiniWinSetting _miniWinSetting = MiniWinSetting.Load();
 
         internal WatchRoomInfo(global::MsgBus.CenterInfo info)
         {
@@ -49,6 +49,12 @@ namespace Zenterix.MsgBus.Model.WatchRoom
         public MiniWinSetting GetMiniWinSetting()
         {
             return _miniWinSetting;
+        }
+
+        /// <summary>The mini window's place, size and top-most state, kept for the next run (on the app's exit).</summary>
+        public void SaveMiniWinSetting()
+        {
+            _miniWinSetting.Save();
         }
 
         /// <summary>

@@ -1,0 +1,2 @@
+// UserRoomRoleInfo.ActShowBarrageAgainstWindow is an extension member of 085.
+global using Zenterix.RoomInteractive;
