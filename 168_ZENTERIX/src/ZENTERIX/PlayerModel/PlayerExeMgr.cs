@@ -14,7 +14,6 @@ using BelvaTra.Component.Player;
 using BelvaTra.Dispatcher;
 using BelvaTra.Log;
 using Zenterix.MsgBus.UPBusiness;
-using BarrageTipNotice = Zenterix.MessageBus.CmdRoomMgr.BarrageTipNotice;
 using kProcessToServer = homepage::QuaneRex.kProcessToServer;
 
 namespace Zenterix.PlayerModel
