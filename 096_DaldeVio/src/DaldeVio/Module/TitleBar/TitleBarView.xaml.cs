@@ -74,6 +74,9 @@ public partial class TitleBarView
                     // Update and notify plug-ins load 500 ms after the IM one; notify settings
                     // refresh only once both load calls have returned.
                     await Task.Delay(500);
+                    // The ad and game-center plug-ins join the bus once their managers send the init key.
+                    DaldeVio.Helpers.AdvertiseManager.Instance.InitAdvertiseModule();
+                    DaldeVio.Helpers.GameManager.Instance.InitGameCenter();
                     var pluginUpdate = PluginService.Instance.LoadPlugin("Zenterix.Update.dll");
                     var pluginNotify = PluginService.Instance.LoadPlugin("Zenterix.NotifyPopup.dll");
                     SettingViewModel.Instance.RefreshRecvbNotifySetting();
