@@ -13,6 +13,7 @@ using Zenterix.RoomExtra.Module.SendGiftAnim;
 
 namespace Zenterix.JiaoYou.Module.WatchRoom
 {
+    using LoginService = BelvaTra.Login.LoginService;
     /// <summary>
     /// JiaoYouToolWindow.xaml 的交互逻辑
     /// </summary>

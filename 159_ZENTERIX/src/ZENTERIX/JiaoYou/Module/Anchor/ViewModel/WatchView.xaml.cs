@@ -1,5 +1,8 @@
 namespace Zenterix.JiaoYou.Module.Anchor.ViewModel
 {
+    using NetImpl = BelvaTra.Net.NetImpl;
+    using TafReq = Zenterix.MsgBus.TafReq;
+    using LoginService = BelvaTra.Login.LoginService;
     using Zenterix.JiaoYou.Module.WatchRoom.ViewModel;
     using Zenterix.MsgBus;
     using Zenterix.MsgBus.Model.LiveInfo;

@@ -1,6 +1,5 @@
 using ZENTERIX;
 using Zenterix.JiaoYou.Module.Model;
-using Zenterix.JiaoYou.Module.WatchRoom.View.Meeting;
 using System;
 using System.Windows;
 using System.Windows.Controls;

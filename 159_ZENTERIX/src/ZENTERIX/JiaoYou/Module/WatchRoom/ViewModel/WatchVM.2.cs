@@ -25,6 +25,8 @@ using System.Threading;
 
 namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
 {
+    using NetImpl = BelvaTra.Net.NetImpl;
+    using TafReq = Zenterix.MsgBus.TafReq;
         public partial class WatchVM : ViewModelBase
         {
                 private void _onReqLivingInfoAction(UniPacket packet, int id, int iResult, object param)
@@ -330,7 +332,7 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
                                 // placed.
                                 if (!CenterInfo.Instance.UserInfo.bLogined)
                                 {
-                                        Zenterix.MsgBus.LoginService.Instance.Login(null);
+                                        BelvaTra.Login.LoginService.Instance.Login(null);
                                         return;
                                 }
                                 // Seats with no stored profile bytes are non-masters, so no order
@@ -1008,14 +1010,5 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
                         }
                         #endregion
                 #endregion
-
-                // 订单状态
-                public enum OrderState
-                {
-                        Empty,                           //空麦 
-                        ToSeatWaitForOrder,              //上麦，等待派单
-                        SeatInOrdering,                  //已派单，等待下单
-                        Ordering                         //已下单
-                }
         }
 }

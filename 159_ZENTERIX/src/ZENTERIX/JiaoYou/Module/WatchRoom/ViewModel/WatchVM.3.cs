@@ -25,6 +25,9 @@ using Wup;
 
 namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
 {
+    using NetImpl = BelvaTra.Net.NetImpl;
+    using TafReq = Zenterix.MsgBus.TafReq;
+    using LoginService = BelvaTra.Login.LoginService;
     public partial class WatchVM : BelvaTra.UILibrary.Helper.ViewModelBase
     {
         #region 变量
@@ -357,105 +360,6 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
 
         public Action CloseMgrActionPopup { get; set; }
 
-        #region boss模式
-        /// <summary>
-        /// 麦位申请列表可切换时使用，用户和主播切换
-        /// </summary>
-        public bool bBossMaixuBtnSelected
-        {
-            get
-            {
-                return _bBossMaixuBtnSelected;
-            }
-            set
-            {
-                Set(() => bBossMaixuBtnSelected, ref _bBossMaixuBtnSelected, value);
-            }
-        }
-        #endregion
-
-        /// <summary>
-        /// pk状态的改变
-        /// </summary>
-        public JiaoYouPKState ePKSatae
-        {
-            get
-            {
-                return _ePKSatae;
-            }
-            set
-            {
-                Set(() => ePKSatae, ref _ePKSatae, value);
-            }
-        }
-
-        public JiaoYouPKReuslt eTeamAPKResult
-        {
-            get
-            {
-                return _eTeamAPKResult;
-            }
-            set
-            {
-                Set(() => eTeamAPKResult, ref _eTeamAPKResult, value);
-            }
-        }
-
-        public JiaoYouPKReuslt eTeamBPKResult
-        {
-            get
-            {
-                return _eTeamBPKResult;
-            }
-            set
-            {
-                Set(() => eTeamBPKResult, ref _eTeamBPKResult, value);
-            }
-        }
-
-        /// <summary>
-        /// 控制PK按钮的显隐
-        /// </summary>
-        public bool bStartPKBtnVisbily
-        {
-            get
-            {
-                return _bStartPKBtnVisbily;
-            }
-            set
-            {
-                Set(() => bStartPKBtnVisbily, ref _bStartPKBtnVisbily, value);
-            }
-        }
-
-        /// <summary>
-        /// 设置pk动画的路径
-        /// </summary>
-        public string sImgPK
-        {
-            get
-            {
-                return _sImgPK;
-            }
-            set
-            {
-                Set(() => sImgPK, ref _sImgPK, value);
-            }
-        }
-        /// <summary>
-        /// 设置pk倒计时文字,需要设置成否则文字会空指针
-        /// </summary>
-        public string sPKProcessText
-        {
-            get
-            {
-                return _sPKProcessText;
-            }
-            set
-            {
-                Set(() => sPKProcessText, ref _sPKProcessText, value);
-            }
-        }
         public ZENTERIX.PKUserInfo pkLeftUser
         {
             get

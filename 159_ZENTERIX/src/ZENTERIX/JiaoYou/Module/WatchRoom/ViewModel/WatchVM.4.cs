@@ -33,6 +33,9 @@ using Zenterix.JiaoYou.Module.Anchor.ViewModel;
 
 namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
 {
+    using NetImpl = BelvaTra.Net.NetImpl;
+    using TafReq = Zenterix.MsgBus.TafReq;
+    using LoginService = BelvaTra.Login.LoginService;
     public partial class WatchVM : ViewModelBase
     {
         #region  流相关

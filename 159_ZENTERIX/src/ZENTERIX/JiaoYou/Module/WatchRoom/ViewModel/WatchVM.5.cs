@@ -21,6 +21,9 @@ using System.Windows.Threading;
 
 namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
 {
+    using NetImpl = BelvaTra.Net.NetImpl;
+    using TafReq = Zenterix.MsgBus.TafReq;
+    using LoginService = BelvaTra.Login.LoginService;
     public partial class WatchVM : ViewModelBase
     {
       

@@ -1,15 +1,10 @@
 using ZENTERIX;
 using BelvaTra;
-using BelvaTra.Hymedia.Player;
 using BelvaTra.Log;
 using BelvaTra.Net;
 using BelvaTra.UILibrary.Helper;
 using Zenterix.Jiaoyou.MediaModule;
-using Zenterix.JiaoYou.Model;
-using Zenterix.JiaoYou.Module.Common.Data;
-using Zenterix.JiaoYou.Module.Common.View.ExchangeRoomAnim.Data;
 using Zenterix.JiaoYou.Module.Model;
-using Zenterix.JiaoYou.Module.WatchRoom.View.Meeting.GraffittiPickBtn;
 using Zenterix.MsgBus;
 using Zenterix.MsgBus.JiaoyouMedia;
 using Zenterix.PlayerModel;
@@ -26,6 +21,8 @@ using Timer = System.Timers.Timer;
 
 namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
 {
+    using NetImpl = BelvaTra.Net.NetImpl;
+    using TafReq = Zenterix.MsgBus.TafReq;
     public partial class WatchVM : ViewModelBase
     {
 
@@ -676,21 +673,6 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
 			{
 				this.Set("bIsStrideAcrossRoomPkIng", ref _bIsStrideAcrossRoomPkIng, value);
 			}
-		}
-
-		public ZENTERIX.PKUserInfo pkLeftUser
-		{
-			get { return _pkLeftUser; }
-			set
-			{
-				this.Set("pkLeftUser", ref _pkLeftUser, value);
-			}
-		}
-
-		public ZENTERIX.PKUserInfo pkRightUser
-		{
-			get { return _pkRightUser; }
-			set	{	this.Set("pkRightUser", ref _pkRightUser, value);	}
 		}
 
 		#region 跨房PK添加

@@ -19,14 +19,13 @@ using Zenterix.RoomExtra.Model;
 using System.Timers;
 using BelvaTra.UILibrary.Helper;
 using ZENTERIX;
-using BelvaTra.Http;
-using Zenterix.JiaoYou.Module.Miscellaneous;
-using Zenterix.JiaoYou.Module.ViewModel.WatchRoom;
 using BelvaTra.Kit;
 using Timer = System.Timers.Timer;
 
 namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
 {
+    using NetImpl = BelvaTra.Net.NetImpl;
+    using TafReq = Zenterix.MsgBus.TafReq;
     /// <summary>
     /// 音视频-观看(语音房)的聊天室,虽然都是上麦请求，但是这是两个组件，上麦的请求层次是 
     /// WatchVM(嘉宾的操作麦位Cmd方法在这里)-》MeetingsVM(麦位列表数据)、ZENTERIX.LiveMeeting(所有嘉宾的上麦业务请求)
@@ -67,7 +66,7 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
         private int _iImgBossFrameAnimIndex = 0;
         private int _iImgBossSofaAnimIndex = 0;
         private int _iOrderTickTime = 0;
-        private OrderState _iOrderState = OrderState.kNotOrder;
+        private OrderState _iOrderState = OrderState.Empty;
         private int _iOrderUserCount = 0;
         private float _iOrderPriceCount = 0;
         private long _iMeOnSeatTime = -1;
