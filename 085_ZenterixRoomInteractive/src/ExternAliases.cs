@@ -50,6 +50,6 @@ global using GetRelationReq = chatview::ZENTERIX.GetRelationReq;
 global using GetRelationRsp = chatview::ZENTERIX.GetRelationRsp;
 // The emoji tag table is 128's file, which 070 compiles.
 global using EmojiStrConverter = barrage::Zenterix.WatchPageEx.ToolWnd.Module.Barrage.EmojiStrConverter;
-// 159's ZENTERIX_ACAdmin.cs (the rank view's privilege check).
-global using ACCheckPrivilegeReq = jiaoyou::ZENTERIX.ACCheckPrivilegeReq;
-global using ACCheckPrivilegeRsp = jiaoyou::ZENTERIX.ACCheckPrivilegeRsp;
+// 159's ZENTERIX_ACAdmin.cs (the rank view's privilege check), compiled by 100.
+global using ACCheckPrivilegeReq = roomextra::ZENTERIX.ACCheckPrivilegeReq;
+global using ACCheckPrivilegeRsp = roomextra::ZENTERIX.ACCheckPrivilegeRsp;

@@ -8,9 +8,8 @@ extern alias order;
 extern alias gamble;
 extern alias roomrank;
 extern alias giftbanner;
-extern alias jiaoyou;
-global using ACCheckPrivilegeReq = jiaoyou::ZENTERIX.ACCheckPrivilegeReq;
-global using ACCheckPrivilegeRsp = jiaoyou::ZENTERIX.ACCheckPrivilegeRsp;
+global using ACCheckPrivilegeReq = ZENTERIX.ACCheckPrivilegeReq;
+global using ACCheckPrivilegeRsp = ZENTERIX.ACCheckPrivilegeRsp;
 global using NobleNotice = giftbanner::ZENTERIX.NobleNotice;
 global using NobleLevelNotice = giftbanner::ZENTERIX.NobleLevelNotice;
 // BelvaTra.Net and Zenterix.MsgBus both name a TafReq and a NetImpl; the bus's request derives from

@@ -1,6 +1,7 @@
 extern alias order;
 extern alias watchpage;
 extern alias zenrolix;
+extern alias roomextra;
 // The order structs that only the order plug-in (080) holds; its other ZENTERIX copies clash with 139's.
 global using MasterListItem = order::ZENTERIX.MasterListItem;
 global using AccompanyOrderInvitationNotice = order::ZENTERIX.AccompanyOrderInvitationNotice;
@@ -46,6 +47,8 @@ global using RecMasterListRsp = order::ZENTERIX.RecMasterListRsp;
 global using ACOrderInfo = order::ZENTERIX.ACOrderInfo;
 global using AccompanyMasterSkillDetail = order::ZENTERIX.AccompanyMasterSkillDetail;
 global using ACCommRsp = order::ZENTERIX.ACCommRsp;
+global using ACCheckPrivilegeReq = roomextra::ZENTERIX.ACCheckPrivilegeReq;
+global using ACCheckPrivilegeRsp = roomextra::ZENTERIX.ACCheckPrivilegeRsp;
 global using ACUserComplainInfo = order::ZENTERIX.ACUserComplainInfo;
 global using ACGetOrderListReq = order::ZENTERIX.ACGetOrderListReq;
 global using ACGetOrderListRsp = order::ZENTERIX.ACGetOrderListRsp;

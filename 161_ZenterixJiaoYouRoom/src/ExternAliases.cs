@@ -1,4 +1,4 @@
-extern alias jiaoyou;
+extern alias roomextra;
 
-// The privilege request, built by 159.
-global using ACCheckPrivilegeReq = jiaoyou::ZENTERIX.ACCheckPrivilegeReq;
+// The privilege request (159's file), built by 100.
+global using ACCheckPrivilegeReq = roomextra::ZENTERIX.ACCheckPrivilegeReq;

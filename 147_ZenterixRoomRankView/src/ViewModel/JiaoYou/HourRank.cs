@@ -1,4 +1,4 @@
-extern alias jiaoyou;
+extern alias chatview;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -11,7 +11,7 @@ using NetImpl = Zenterix.MessageBus.NetImpl;
 using ZENTERIX;
 using Microsoft.Win32;
 using Wup;
-using GetRevenueHourRankReq = jiaoyou::ZENTERIX.GetRevenueHourRankReq;
+using GetRevenueHourRankReq = chatview::ZENTERIX.GetRevenueHourRankReq;
 
 namespace Zenterix.RoomRankView.ViewModel.JiaoYou
 {
