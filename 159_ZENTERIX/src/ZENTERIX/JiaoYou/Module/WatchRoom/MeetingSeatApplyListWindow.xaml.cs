@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Zenterix.JiaoYou.Module.WatchRoom.ViewModel;
 using BelvaTra.Log;
-using MessageBox = BelvaTra.MsgBox.MsgBox;
 
 namespace Zenterix.JiaoYou.Module.WatchRoom
 {

@@ -7,7 +7,6 @@ namespace Zenterix.JiaoYou.Module.Anchor.ViewModel
     using Zenterix.MsgBus;
     using Zenterix.MsgBus.Model.LiveInfo;
     using Zenterix.MsgBus.UPLiving;
-    using Zenterix.RoomInfo;
     using BelvaTra.Dispatcher;
     using Config = BelvaTra.Kit.Config;
     using Logging = BelvaTra.Log.Logging;
