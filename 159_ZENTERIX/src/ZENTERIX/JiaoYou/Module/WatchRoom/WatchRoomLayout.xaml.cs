@@ -28,6 +28,7 @@ using System.Runtime.InteropServices;
 
 namespace Zenterix.JiaoYou.Module.WatchRoom
 {
+    using Action = System.Action;
     /// <summary>
     /// WatchGameLayout.xaml 的交互逻辑
     /// </summary>

@@ -36,6 +36,7 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
     using NetImpl = BelvaTra.Net.NetImpl;
     using TafReq = Zenterix.MsgBus.TafReq;
     using LoginService = BelvaTra.Login.LoginService;
+    using StreamInfo = RalsaVel.StreamInfo;
     public partial class WatchVM : ViewModelBase
     {
         #region  流相关

@@ -526,7 +526,7 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
             return AudienceWndHandle != IntPtr.Zero;
         }
 
-        public IntPtr AudienceWndHandle { get => _AudienceWndHandle; }
+        public IntPtr AudienceWndHandle { get => _AudienceWndHandle; set => _AudienceWndHandle = value; }
 
         /// <summary>
         /// Resets the bit rate and the last request time, so the next live-info request after a

@@ -639,14 +639,14 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
                         }
                         if(sDeviceGuid.Length == 0)
                         {
-                            sDeviceGuid = this.sDeviceGuid;
+                            sDeviceGuid = WatchVM.sDeviceGuid;
                         }
 
                         // Only moves the state on from kNotInSeat, so a seat already found by
                         // _updateSeatInfo is never downgraded to applying.
                         if (eSeatState == MeetingSeatState.kNotInSeat)
                         {
-                            if(sDeviceGuid == this.sDeviceGuid)
+                            if(sDeviceGuid == WatchVM.sDeviceGuid)
                             {
                                 if (info.iSeatType == 0)
                                 {
