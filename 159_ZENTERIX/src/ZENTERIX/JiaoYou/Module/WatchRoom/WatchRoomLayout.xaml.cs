@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Zenterix.Taf;
 using BelvaTra.Dispatcher;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
@@ -12,20 +11,15 @@ using System.Windows.Interop;
 using Zenterix.MsgBus;
 using Zenterix.JiaoYou.Module.Model;
 using BelvaTra;
-using Zenterix.JiaoYou.Module.Utils;
 using Wup;
 using BelvaTra.LocalStorage.Settings;
 using BelvaTra.MsgBox;
 using BelvaTra.MsgBox.Option;
 using ModuleInterface;
-using Zenterix.JiaoYou.MsgBus;
-using ZenterixPkModule.PkScore;
-using ZenterixPkModule;
 using Zenterix.JiaoYou.OrderModule;
 using BelvaTra.UILibrary.Wnd.Utils;
 using System.Diagnostics;
 using System.Linq;
-using ThFollowLive;
 using Zenterix.JiaoYou.IMOrderModule;
 using Zenterix.JiaoYou.Module.Anchor.ViewModel;
 using Zenterix.JiaoYou.Module.UI;
@@ -34,6 +28,7 @@ using System.Runtime.InteropServices;
 
 namespace Zenterix.JiaoYou.Module.WatchRoom
 {
+    using Action = System.Action;
     /// <summary>
     /// WatchGameLayout.xaml 的交互逻辑
     /// </summary>

@@ -1,10 +1,12 @@
 namespace Zenterix.JiaoYou.Module.Anchor.ViewModel
 {
+    using NetImpl = BelvaTra.Net.NetImpl;
+    using TafReq = Zenterix.MsgBus.TafReq;
+    using LoginService = BelvaTra.Login.LoginService;
     using Zenterix.JiaoYou.Module.WatchRoom.ViewModel;
     using Zenterix.MsgBus;
     using Zenterix.MsgBus.Model.LiveInfo;
     using Zenterix.MsgBus.UPLiving;
-    using Zenterix.RoomInfo;
     using BelvaTra.Dispatcher;
     using Config = BelvaTra.Kit.Config;
     using Logging = BelvaTra.Log.Logging;
