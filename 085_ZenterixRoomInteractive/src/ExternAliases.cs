@@ -10,7 +10,6 @@ extern alias chatview;
 extern alias barrage;
 extern alias roomextra;
 extern alias giftbanner;
-extern alias jiaoyou;
 
 global using DownLoadImpl = roomextra::Zenterix.RoomExtra.DIYActivity.Tool.DownLoadImpl;
 global using UnCompressImpl = roomextra::Zenterix.RoomExtra.DIYActivity.Tool.UnCompressImpl;
