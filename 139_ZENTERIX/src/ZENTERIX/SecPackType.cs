@@ -21,5 +21,25 @@ namespace ZENTERIX
         // The world banner's pushes, registered by 038's WorldBannerVM (181 names the same uris).
         kSecPackBannerNotice = 6291,
         kSecPackConsumTopNotify = 6502,
+        // The companion room's pushes (159's Module generation), on the signals WatchVM.3 registers each on.
+        TANotifyLiveInfoPush = 8000,
+        TALiveMeetingSyncNoticeEx = 1025601,
+        TALiveMeetingSyncPresenterMikeNotice = 1025604,
+        TAVideoConfigNotice = 1000104,
+        TAVideoPlayNotice = 1000108,
+        ANNOUNCEMENT = 8006,
+        TAGiftPropsNotice = 3104,
+        SHENQIYULE_PACK = 7709,
+        TAAlertMessageResp = 6630,
+        TANoticeLevelChangeNotice = 8004,
+        TALivingCoverChangeNotice = 8001,
+        REC_REQ_LOCAL_TIME = 1060001,
+        REC_STATE_CHANGE_NOTIF = 1060003,
+        QQ_VIP_17 = 1060005,
+        WEBSOCKT_PK_RESULT_NOTICE = 1090009,
+        WEBSOCKT_PK_VOTE_NOTICE = 1090000,
+        // No registration names these two; numbered from 0.
+        NOTICE_LIVE_BEGIN_NEW = 0,
+        enumeMakeFriendsPKInfo = 1,
     }
 }

@@ -33,6 +33,21 @@ namespace ZENTERIX
 		/// Values 27 to 30 are unused, and LIVEMEETING_OFFER_SEAT_ALL_MASTER follows as 32.
 		/// </summary>
 		LIVEMEETING_KICK_ALL_MASTER = 31,
-		LIVEMEETING_OFFER_SEAT_ALL_MASTER
+		LIVEMEETING_OFFER_SEAT_ALL_MASTER,
+		// The Module generation's action names (its WatchVM sends them); no call gives their codes: numbered on.
+		ELiveMeetingAction_BossMeetingApply,
+		ELiveMeetingAction_BossMeetingCancelReMoveFrom,
+		ELiveMeetingAction_CustomerMeetingApply,
+		ELiveMeetingAction_CustomerMeetingCancelApply,
+		ELiveMeetingAction_CustomerMeetingCancelReMoveFrom,
+		ELiveMeetingAction_CustomerMeetingIsRemove,
+		ELiveMeetingAction_CustomerMeetingKeepAlive,
+		ELiveMeetingAction_CustomerMeetingLeaveMeeting,
+		ELiveMeetingAction_CustomerMeetingReMoveFrom,
+		ELiveMeetingAction_CustomerMeetingSilenceSet,
+		ELiveMeetingAction_MuteSet,
+		ELiveMeetingAction_MuteSilence,
+		ELiveMeetingAction_SeatLock,
+		ELiveMeetingAction_SeatUnlock
 	}
 }

@@ -9,5 +9,13 @@ namespace ZENTERIX
         MFST_NORMAL = 0,
         MFST_BOSS = 1,
         MFST_RECEPTION = 2,
+        // The Module generation's names (its WatchVM and WatchRoomLayout): none as 012's "no seat" (-1),
+        // its boss seat as the boss seat above; the own-seat states numbered on.
+        MFST_NOBODY = -1,
+        MF_BOSS = MFST_BOSS,
+        MF_ME_ACCOMPANY = 3,
+        MF_EMPTY = 4,
+        EN_APPLY_LIST_A = 5,
+        kWatcher = 6,
     }
 }
