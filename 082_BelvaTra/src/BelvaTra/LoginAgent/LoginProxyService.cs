@@ -1291,7 +1291,7 @@ namespace BelvaTra.LoginAgent
 				// ThirdWnd_Closed clears the field.
 				if (m_thirdWnd == null)
 				{
-					m_thirdWnd = new LoginAgent.Module.H5Third.H5ThirdLoginWnd(type);
+					m_thirdWnd = new LoginAgent.Module.H5Third.H5ThirdLoginWnd((AgentThirdType)type);
                     m_thirdWnd.SetWindowClosedAction(ThirdWnd_Closed);
 					string url = "";
 
