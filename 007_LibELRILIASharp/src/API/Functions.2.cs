@@ -9,7 +9,7 @@ internal delegate IntPtr GetUnionIdNew(IntPtr wrapper, ulong uid, IntPtr devIdPt
 internal delegate void GetWxLoginBuffer(IntPtr wrapper, int loginType, IntPtr appKey, IntPtr code, IntPtr context);
 
 /// <summary>
-/// The exports this version of the kit adds; they are bound on first use, so an older kit without
+/// The exports only the older wrapper (136) calls; they are bound on first use, so a kit without
 /// them still loads.
 /// </summary>
 internal partial class Functions
