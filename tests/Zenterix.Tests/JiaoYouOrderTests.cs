@@ -1,10 +1,25 @@
 extern alias order;
 extern alias jiaoyou;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+using Wup;
 using Xunit;
+using Zenterix.MessageBus.CmdNet;
 using ACOrderBase = order::ZENTERIX.ACOrderBase;
 using ACOrderInfo = order::ZENTERIX.ACOrderInfo;
 using GuruOrder = jiaoyou::Zenterix.JiaoYou.RoomOrderModule.Module.GuruOrder;
 using UserBase = ZENTERIX.UserBase;
+using AccompanyOrderVM = jiaoyou::Zenterix.JiaoYouOrder.ViewModel.AccompanyOrderVM;
+using DispatchNotice = order::ZENTERIX.AccompanyRoomDispatchOrderNotice;
+using DispatchStatRsp = order::ZENTERIX.AccompanyDispatchOrderStatRsp;
+using NetImpl = Zenterix.MessageBus.NetImpl;
+using PublishOrderInvitationReq = order::ZENTERIX.PublishOrderInvitationReq;
+using PublishOrderInvitationRsp = order::ZENTERIX.PublishOrderInvitationRsp;
+using SkillProfile = order::ZENTERIX.AccompanySkillProfile;
+using JiaoYouOrderImpl = jiaoyou::Zenterix.JiaoYouOrder.JiaoYouOrderImpl;
 
 namespace Zenterix.Tests
 {
@@ -53,6 +68,101 @@ namespace Zenterix.Tests
             Assert.Equal("wait", o.sServerToast);
             Assert.Equal(100, o.lTargetUid);
             Assert.Equal(4, o.iOrderState);
+        }
+
+        [Fact]
+        public void RoomDispatchNoticesOlderThanTheKnownVersionAreDroppedAndAStopEndsTheDispatch()
+        {
+            var vm = AccompanyOrderVM.Instance();
+            vm.iVersion = 5;
+            // Push 1060001 is the room's dispatch notice; a running one takes the server's counters.
+            JiaoYouOrderImpl.DoDataPush(1060001, new DispatchNotice { iVersion = 5, iEscapedSeconds = 3725, iInvitedMasterCount = 4 }.RespToBytes().ToList());
+            Assert.True(vm.bIsDeliveringOrder);
+            Assert.Equal(("01:02:05", 4L), (vm.sTimeToDeliverOrder, vm.iNoticeMasterCount));
+
+            JiaoYouOrderImpl.DoDataPush(1060001, new DispatchNotice { iVersion = 4, iStop = 1 }.RespToBytes().ToList());
+            Assert.True(vm.bIsDeliveringOrder);
+
+            JiaoYouOrderImpl.DoDataPush(1060001, new DispatchNotice { iVersion = 5, iStop = 1, sMesasage = "" }.RespToBytes().ToList());
+            Assert.False(vm.bIsDeliveringOrder);
+            Assert.Equal((0L, 0L, "00:00:00"), (vm.iTimeToDeliverOrder, vm.iNoticeMasterCount, vm.sTimeToDeliverOrder));
+        }
+    
+        private static TafReq WaitFor(List<TafReq> reqs, string func)
+        {
+            var sw = Stopwatch.StartNew();
+            while (sw.ElapsedMilliseconds < 5000)
+            {
+                lock (reqs)
+                {
+                    var q = reqs.FirstOrDefault(r => r.Pack.FuncName == func);
+                    if (q != null)
+                        return q;
+                }
+                Thread.Sleep(50);
+            }
+            return null;
+        }
+
+        private static UniPacket Answer(Wup.Jce.JceStruct rsp)
+        {
+            var pack = new UniPacket();
+            pack.Put("tRsp", rsp);
+            return pack;
+        }
+
+        [Fact]
+        public void AnOrderIsPublishedForTheLevelsPickedAndItsPriceInCents()
+        {
+            var reqs = new List<TafReq>();
+            var old = NetImpl.Impl.TafReqAction;
+            NetImpl.Impl.TafReqAction = r => { lock (reqs) reqs.Add(r); };
+            var vm = AccompanyOrderVM.Instance();
+            try
+            {
+                var skill = new SkillProfile { iId = 7, sName = "sing", sLevel = "A,,B,C" };
+                vm.SkillInfos = new ObservableCollection<SkillProfile> { skill };
+                // Choosing a skill lists its levels under the select-all row, all of them picked.
+                vm.SkillSelectedCommand.Execute(skill);
+                Assert.Equal(new[] { "全选", "A", "B", "C" }, vm.SkillLevels.Select(l => l.LevelName));
+                Assert.True(vm.bSendOrderBtnEnable);
+
+                // A click on one row while select-all is on narrows the order to that row.
+                var b = vm.SkillLevels[2];
+                b.LevelCheck = true;
+                vm.LevelSelectedOnCommand.Execute(b);
+                Assert.False(vm.SkillLevels[0].LevelCheck);
+                b.LevelCheck = false;
+                vm.LevelSelectedOnCommand.Execute(b);
+                Assert.False(vm.bSendOrderBtnEnable);
+                var c = vm.SkillLevels[3];
+                c.LevelCheck = true;
+                vm.LevelSelectedOnCommand.Execute(c);
+                Assert.True(vm.bSendOrderBtnEnable);
+
+                vm.MinValue = "5";
+                vm.MaxValue = "20";
+                vm.CheckAndSendOrder();
+                // No dispatch is running in the room, so the order goes out.
+                var stat = WaitFor(reqs, "getAccompanyDispatchOrderStat");
+                Assert.NotNull(stat);
+                stat.act3(Answer(new DispatchStatRsp { tNotice = new DispatchNotice { iStop = 1 } }), null, 0);
+
+                var publish = WaitFor(reqs, "publishOrderInvitation");
+                Assert.NotNull(publish);
+                var need = WupHelper.PacketToReq<PublishOrderInvitationReq>(publish.Pack).tRequirement;
+                Assert.Equal((500, 2000, 7, "sing"), (need.iMinPrice, need.iMaxPrice, need.iSkillId, need.sSkillName));
+                Assert.Equal(new[] { "C" }, need.vSkillLevel);
+
+                // The server's refusal ends the dispatch it had started.
+                Assert.True(vm.bIsDeliveringOrder);
+                publish.act3(Answer(new PublishOrderInvitationRsp { sMessage = "busy" }), null, 0);
+                Assert.False(vm.bIsDeliveringOrder);
+            }
+            finally
+            {
+                NetImpl.Impl.TafReqAction = old;
+            }
         }
     }
 }
