@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Threading;
 using BelvaTra.MsgBus;
 using BelvaTra.Net;
 using BelvaTra.Net.Interface;
@@ -13,6 +14,8 @@ using Wup;
 using Wup.Jce;
 using Xunit;
 using AudioRoomBaseNotice = teamplay::Zenterix.CloudGame.CustomTaf.AudioRoomBaseNotice;
+using KickRoomMemberReq = peldavo::CYLANIA.KickRoomMemberReq;
+using KickRoomMemberRsp = peldavo::CYLANIA.KickRoomMemberRsp;
 using EAudioRoomBaseProtocol = teamplay::PeldaVo.Base.Protocal.Business.EAudioRoomBaseProtocol;
 using MemberVM = peldavo::PeldaVo.MainFrame.Module.Member.ViewModules.MemberVM;
 using MicUpdateNotice = teamplay::PeldaVo.Base.Protocal.Business.MicUpdateNotice;
@@ -28,8 +31,8 @@ namespace Zenterix.Tests
 {
     /// <summary>
     /// The seat rules of the rooms whose seat code runs without WPF. The audio room process's
-    /// member panel (130, MemberVM) applies for a seat and tells the gift panel who sits where; its
-    /// other seat moves (taking a listener up, closing or cancelling a mic, the seat list push) run
+    /// member panel (130, MemberVM) applies for a seat, reads the owner's refusal, puts a member out
+    /// and tells the gift panel who sits where; its other seat moves (taking a listener up, closing or cancelling a mic, the seat list push) run
     /// on the WPF dispatcher. The companion rooms' seat rules (012 JiaoyouVM, 159 WatchVM and
     /// HomePageVM, 046 TeammateViewModel) sit in classes with WPF value-type fields, which cannot load.
     /// MemberVM's constructor stores its WPF control, so the panel is made without it: the rules
@@ -49,6 +52,20 @@ namespace Zenterix.Tests
             public List<UniPacket> Sent(string func)
             {
                 lock (Packs) return Packs.Where(p => p.FuncName == func).ToList();
+            }
+
+            public UniPacket WaitFor(string func)
+            {
+                for (int i = 0; i < 100; i++)
+                {
+                    var p = Sent(func).FirstOrDefault();
+                    if (p != null)
+                    {
+                        return p;
+                    }
+                    Thread.Sleep(50);
+                }
+                return null;
             }
         }
 
@@ -141,6 +158,38 @@ namespace Zenterix.Tests
 
                 rejected.Invoke(vm, new object[] { new MicUserInfo { lUid = 1321 }.RespToBytes().ToList() });
                 Assert.False(vm.isApplyingMic);
+            }
+            finally
+            {
+                UserService.Instance.myUserType = oldType;
+                NetService.Instance.CrossInit(null);
+            }
+        }
+
+        [Fact]
+        public void OnlyTheOwnerPutsAMemberOutOfTheRoom()
+        {
+            var agent = new Agent();
+            NetService.Instance.CrossInit(agent);
+            var oldType = UserService.Instance.myUserType;
+            try
+            {
+                var vm = Panel();
+                UserService.Instance.myUserType = UserService.UserType.Speaker;
+                vm.KickoutMember(1331);
+                Assert.Empty(agent.Sent("kickRoomMember"));
+
+                UserService.Instance.myUserType = UserService.UserType.Owner;
+                vm.KickoutMember(1331);
+                var sent = agent.WaitFor("kickRoomMember");
+                Assert.NotNull(sent);
+                var req = WupHelper.PacketToReq<KickRoomMemberReq>(sent);
+                Assert.Equal((1331L, "你已被房主踢出房间"), (req.lUid, req.sLeaveNoticeMes));
+
+                var answer = new UniPacket { RequestId = sent.RequestId };
+                answer.Put("", 0);
+                answer.Put("tRsp", new KickRoomMemberRsp());
+                NetService.Instance.OnCrossPacketResponse(answer);
             }
             finally
             {
