@@ -32,11 +32,12 @@ namespace Zenterix.Tests
     /// <summary>
     /// The seat rules of the rooms whose seat code runs without WPF. The audio room process's
     /// member panel (130, MemberVM) applies for a seat, reads the owner's refusal, puts a member out
-    /// and tells the gift panel who sits where; its other seat moves (taking a listener up, closing or cancelling a mic, the seat list push) run
-    /// on the WPF dispatcher. The companion rooms' seat rules (012 JiaoyouVM, 159 WatchVM and
-    /// HomePageVM, 046 TeammateViewModel) sit in classes with WPF value-type fields, which cannot load.
-    /// MemberVM's constructor stores its WPF control, so the panel is made without it: the rules
-    /// below touch none of the fields the constructor sets but its bus.
+    /// and tells the gift panel who sits where; its other seat moves (taking a listener up, closing
+    /// or cancelling a mic, the seat list push) run on the WPF dispatcher. The companion rooms' seat
+    /// rules (012 JiaoyouVM, 159 WatchVM and HomePageVM, 046 TeammateViewModel) sit in classes with
+    /// WPF value-type fields, which cannot load. MemberVM's constructor stores its WPF control, so
+    /// the panel is made without it: the rules below touch none of the fields the constructor sets
+    /// but its bus.
     /// </summary>
     [Collection("BelvaTra state")]
     public class SeatRulesTests
@@ -107,6 +108,7 @@ namespace Zenterix.Tests
             NetService.Instance.CrossInit(agent);
             var oldType = UserService.Instance.myUserType;
             var oldOwner = RoomService.Instance.lOwnerUid;
+            var oldNick = UserService.Instance.sNick;
             try
             {
                 UserService.Instance.UpdateUid(new ZENTERIX.UserId { lUid = 1301 });
@@ -134,6 +136,7 @@ namespace Zenterix.Tests
             finally
             {
                 UserService.Instance.myUserType = oldType;
+                UserService.Instance.sNick = oldNick;
                 RoomService.Instance.lOwnerUid = oldOwner;
                 NetService.Instance.CrossInit(null);
             }
