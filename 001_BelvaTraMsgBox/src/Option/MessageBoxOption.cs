@@ -10,7 +10,10 @@ namespace BelvaTra.MsgBox.Option
         // 085's dialogs name these icons too.
         Error,
         Right,
-        Question
+        Question,
+        // The Module generation's anchor view shows the server's message with it; no icon is
+        // loaded for it.
+        Info
     }
 
     public class MessageBoxOption

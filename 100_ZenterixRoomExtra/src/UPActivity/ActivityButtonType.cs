@@ -14,6 +14,9 @@ namespace Zenterix.RoomExtra.UPActivity
         , kActivityBoatLottel, kActivityRanking
         , kActivityExpressLottery, kActivityChargeStation,
         kActivityAccompanyOrder, kActivityMiniPrograms,
-        kActivityJiaoYouReceptionResult
+        kActivityJiaoYouReceptionResult,
+        // The Module generation's WatchVM shows and hides the reception control under this name,
+        // as the earlier room does under ReceptionistInfo; this part shows it for the type above.
+        E_ACCOMPANY_SEAT_ENTRANCE = kActivityJiaoYouReceptionResult
     }
 }

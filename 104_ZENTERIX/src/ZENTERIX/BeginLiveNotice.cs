@@ -8,7 +8,7 @@ namespace ZENTERIX
     /// <summary>
     /// 开播通知
     /// </summary>
-    public sealed class BeginLiveNotice : JceStruct
+    public sealed partial class BeginLiveNotice : JceStruct
     {
         /// <summary>
         /// A notice that a streamer has gone live, carrying stream, CDN, bitrate and room details.

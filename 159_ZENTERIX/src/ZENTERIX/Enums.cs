@@ -23,6 +23,11 @@ namespace ZENTERIX
         HomeOwner = EAR_NORMAL_MANAGER,
         Producer = EAR_OWVP_USER,
         Auditor = EAR_SUPER_MANAGER,
+        // The Module generation's WatchVM names the same three: room manager, assistant anchor,
+        // the anchor himself.
+        enumRoomManager = EAR_NORMAL_MANAGER,
+        enumAssAnchor = EAR_SUPER_MANAGER,
+        enumAnchorSelf = EAR_OWVP_USER,
     };
     
     /// <summary>

@@ -460,7 +460,7 @@ namespace ZENTERIX
     /// <summary>
     /// Request with the caller, the user id at tag 1 and a session id at tag 2.
     /// </summary>
-    public sealed class GetMeetingStatByUidReq : Wup.Jce.JceStruct
+    public sealed partial class GetMeetingStatByUidReq : Wup.Jce.JceStruct
     {
         public GetMeetingStatByUidReq()
         {
@@ -471,6 +471,9 @@ namespace ZENTERIX
             _os.Write(this.tId, 0);
             _os.Write(this.lUid, 1);
             _os.Write(this.lSessionId, 2);
+            _os.Write(this.iModuleKey, 3);
+            _os.Write(this.lHostUid, 4);
+            _os.Write(this.vType, 5);
         }
 
         public override void ReadFrom(JceInputStream _is)
@@ -478,6 +481,9 @@ namespace ZENTERIX
             this.tId = (ZENTERIX.UserId) _is.Read(this.tId, 0, false);
             this.lUid = _is.Read(this.lUid, 1, false);
             this.lSessionId = _is.Read(this.lSessionId, 2, false);
+            this.iModuleKey = _is.Read(this.iModuleKey, 3, false);
+            this.lHostUid = _is.Read(this.lHostUid, 4, false);
+            this.vType = (List<int>) _is.Read(this.vType, 5, false);
         }
 
         public override void Display(StringBuilder _os, int _level)

@@ -224,12 +224,15 @@ namespace Zenterix.JiaoYou.ViewModel
             kNormalEnd = 1,
             kForceEnd = 2,
             kShowPKResult = 3,
+            // The Module generation's names (its anchor view and its WatchVM).
+            EEnabling = kPKing,
         }
         public enum JiaoYouPKReuslt
         {
             kWin =1,
             kFail =2,
             kDraw=3,
+            kLose = kFail,
         }
         JiaoYouPKState _ePKSatae = JiaoYouPKState.kNone;
         public JiaoYouPKState ePKSatae

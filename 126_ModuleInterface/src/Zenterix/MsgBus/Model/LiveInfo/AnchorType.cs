@@ -6,5 +6,7 @@ namespace Zenterix.MsgBus.Model.LiveInfo
     public enum AnchorType
     {
         NormalAnchor,
+        // The Module generation's anchor view goes back to the live anchor page with it.
+        MyLiveingType,
     }
 }

@@ -9,6 +9,17 @@ namespace Zenterix.MsgBus.TPBusiness.JiaoYou
         public long lUserId { get; set; }
         public string sNick { get; set; } = "";
         public string sAvatar { get; set; } = "";
+        public bool bIsPresenter { get; set; }
+        public int iSeatPos { get; set; }
+    }
+
+    /// <summary>
+    /// Posted on the ThDispatcher by the multi-guest room when the presenter or the seated guests
+    /// whom a gift may be sent to change.
+    /// </summary>
+    public class JiaoYouSendGiftListChangeNotice
+    {
+        public List<JiaoYouSendGiftUserInfo> vUserList { get; set; }
     }
 
     public class JiaoYouSendGiftUserListReqRsp

@@ -27,6 +27,8 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
 {
     using NetImpl = BelvaTra.Net.NetImpl;
     using TafReq = Zenterix.MsgBus.TafReq;
+    // The order the guru order module (GuruInfosManagerVM) takes on the ThDispatcher.
+    using PlacingOrder = Zenterix.MessageBus.CmdJiaoYouOrder.PlacingOrder;
         public partial class WatchVM : ViewModelBase
         {
                 private void _onReqLivingInfoAction(UniPacket packet, int id, int iResult, object param)
@@ -358,9 +360,9 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
                                                         po.iSkillId = en.data.vSkill[0].tStat.iSkillId;
                                                         //获取每个模特的所有技能
                                                         po.vAccompanyMasterSkillDetail = new List<List<System.Byte>>();
-                                                        foreach (ZENTERIX.AccompanyMasterSkillDetail skill in en.data.vSkill)
+                                                        foreach (AccompanyMasterSkillDetail skill in en.data.vSkill)
                                                         {
-                                                                po.vAccompanyMasterSkillDetail.Add(WupHelper.RespToBytes<ZENTERIX.AccompanyMasterSkillDetail>(skill).ToList());
+                                                                po.vAccompanyMasterSkillDetail.Add(WupHelper.RespToBytes<AccompanyMasterSkillDetail>(skill).ToList());
                                                         }
                                                 }
                                                 // The seat position is set and the order is posted

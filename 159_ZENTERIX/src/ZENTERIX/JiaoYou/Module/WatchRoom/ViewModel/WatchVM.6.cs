@@ -54,6 +54,8 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
             NEED_UPDATE_LIVING = 2,
             LINE_4 = 3,
             LINE_CDN = 4,
+            // No line chosen: the earlier WatchVM compares the same result with NO_DEFINE.
+            NONE_LINE_TYPE = NO_DEFINE,
         }
 
 		/// <summary>
