@@ -298,6 +298,11 @@ namespace RalsaVel
         kPushStream, // 5 -- 视频播放器：视频推流推送
         kPullStream, // 6 -- 视频播放器：视频拉流推送
         kProcessExit, // 7 -- 视频播放器：主动退出
+        // The names the Module generation's WatchVM reads the player's reports by, as JiaoYouRoom's reads 1 and 2
+        // (no stream: the living info is asked again) and 3 (the audio setting is sent again).
+        kComnnad2ClientAudioReceived = kNoVideoBuf,
+        kComnnad2ClientVideoReceived = kNeedVpUpdate,
+        kComnnad2ClientPlayerLoadStatus = kInitState,
     }
 }
 

@@ -34,5 +34,6 @@ namespace BelvaTra.Net
         ReqMode_SendOnly = Default,
         WUP_CACHE = Default,
         NoLimitedAsyncRetry = Default,
+        SendQuickSend = Default,
     }
 }

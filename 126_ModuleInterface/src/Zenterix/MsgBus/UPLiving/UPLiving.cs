@@ -38,7 +38,8 @@ namespace Zenterix.MsgBus.UPLiving
     public class InvokeAnchorToJiaoYou
     {
         public bool bEnter { get; set; }
-        public object objLivingInfo { get; set; }
+        /// <summary>The Jce bytes of the GetLivingInfoRsp (117's ProcessManager builds them).</summary>
+        public List<byte> objLivingInfo { get; set; }
         public Dictionary<string, object> externObj { get; set; }
     }
 }

@@ -1,9 +1,11 @@
+using System.Collections.Generic;
+
 namespace Zenterix.MsgBus.UPWork
 {
     public class EntryAnchorJiaoYou
     {
         public bool bEnter { get; set; }
-        public object objLivingInfo { get; set; }
+        public List<byte> objLivingInfo { get; set; }
         /// <summary>
         /// Extra entry values; the receiver casts it to Dictionary&lt;string, object&gt;.
         /// </summary>

@@ -1091,8 +1091,8 @@ namespace Zenterix.JiaoYou.Module.WatchRoom
                 stWidgetVideo.bHasVideo = vm.bHasVideo;
                 // The handle of the native panel the video is drawn into. It is serialised with
                 // the rectangle and sent to the video side.
-                stWidgetVideo.hWnd = (IntPtr)(AnchorWndPanel != null ? AnchorWndPanel.Handle : default(IntPtr));
-                stWidgetVideo.width = _videoWidgetW;
+                stWidgetVideo.hWnd = (int)(AnchorWndPanel != null ? AnchorWndPanel.Handle : default(IntPtr));
+                stWidgetVideo.with = _videoWidgetW;
                 stWidgetVideo.height = _videoWidgetH;
                 stWidgetVideo.x = _videoWidgetX;
                 stWidgetVideo.y = _videoWidgetY;

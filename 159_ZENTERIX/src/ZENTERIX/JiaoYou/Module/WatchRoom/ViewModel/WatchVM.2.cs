@@ -358,9 +358,9 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
                                                         po.iSkillId = en.data.vSkill[0].tStat.iSkillId;
                                                         //获取每个模特的所有技能
                                                         po.vAccompanyMasterSkillDetail = new List<List<System.Byte>>();
-                                                        foreach (ZENTERIX.AccompanyMasterSkillDetail skill in en.data.vSkill)
+                                                        foreach (AccompanyMasterSkillDetail skill in en.data.vSkill)
                                                         {
-                                                                po.vAccompanyMasterSkillDetail.Add(WupHelper.RespToBytes<ZENTERIX.AccompanyMasterSkillDetail>(skill).ToList());
+                                                                po.vAccompanyMasterSkillDetail.Add(WupHelper.RespToBytes<AccompanyMasterSkillDetail>(skill).ToList());
                                                         }
                                                 }
                                                 // The seat position is set and the order is posted

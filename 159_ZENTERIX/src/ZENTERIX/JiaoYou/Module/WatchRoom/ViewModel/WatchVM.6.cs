@@ -747,7 +747,7 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
 						return;
 					}
 
-					if (iRetCode == RalsaVel.RET_OK)
+					if (iRetCode == 0)
 					{
 						doMultiPKPanelInfo(resp.tInfo);
 					}
