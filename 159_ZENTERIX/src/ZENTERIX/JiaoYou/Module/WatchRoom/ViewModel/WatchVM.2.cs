@@ -27,6 +27,8 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
 {
     using NetImpl = BelvaTra.Net.NetImpl;
     using TafReq = Zenterix.MsgBus.TafReq;
+    // The order the guru order module (GuruInfosManagerVM) takes on the ThDispatcher.
+    using PlacingOrder = Zenterix.MessageBus.CmdJiaoYouOrder.PlacingOrder;
         public partial class WatchVM : ViewModelBase
         {
                 private void _onReqLivingInfoAction(UniPacket packet, int id, int iResult, object param)
