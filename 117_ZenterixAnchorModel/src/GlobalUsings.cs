@@ -18,6 +18,7 @@ global using NetImpl = BelvaTra.Net.NetImpl;
 // Zenterix.MsgBus names no LoginService; the model parts' one is 044's.
 global using LoginService = BelvaTra.Login.LoginService;
 global using TakeOverLiveMeetingRoomRsp = jiaoyou::ZENTERIX.TakeOverLiveMeetingRoomRsp;
+global using WatchView = jiaoyou::Zenterix.JiaoYou.WatchView;
 // The presenter channel request stands only in the anchor frame (152); 152's other ZENTERIX
 // structs (through 133) hold an ActivityDIYReq too, and the part means its own pipe one.
 global using GetMobilePresenterChannelReq = anchorframe::ZENTERIX.GetMobilePresenterChannelReq;
