@@ -32,7 +32,7 @@ namespace Zenterix.Tests
                 typeof(ProcessManager).GetMethod("_readPipe_ReadDataEvent", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(manager, new object[] { null, new PipeDataEventArgs(frame, packet.Length) });
             };
-            MsgBus.CenterInfo center = MsgBus.CenterInfo.Instance();
+            global::MsgBus.CenterInfo center = global::MsgBus.CenterInfo.Instance();
 
             receive(new LiveState() { state = 1, liveId = 7001, iSourceType = 10, iGameId = 4079 });
             Assert.Equal(7001, center.lRoomLiveId);
