@@ -3,11 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using BelvaTra.DataStructureExtensions;
 using BelvaTra.WebViewProxy.JS;
 using BelvaTra.WebViewProxy.Util;
-using ValnoDor.Utils;
-using EvneVik.WebView.Js;
+using Zenterix.IPC.WebView.Js;
 using Newtonsoft.Json;
 
 namespace BelvaTra.WebViewProxy

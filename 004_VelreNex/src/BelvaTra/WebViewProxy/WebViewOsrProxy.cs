@@ -1,7 +1,7 @@
 using BelvaTra.WebViewProxy.Enum;
 using EvneVik.WebView.Args;
 using EvneVik.WebView.Enums;
-using EvneVik.WebView.MemoryMappedFiles;
+using Zenterix.IPC.WebView.MemoryMappedFiles;
 using EvneVik.WebView.Rpc;
 using System;
 using System.Diagnostics;

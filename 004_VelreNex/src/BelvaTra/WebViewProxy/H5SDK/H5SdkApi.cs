@@ -11,17 +11,17 @@ namespace BelvaTra.WebViewProxy.H5SDK
 
 
         private readonly H5SupportSDK _h5SupportSdk;
-        private readonly EvneVik.WebView.Js.JsFunction _jsFunctionCallback;
+        private readonly Zenterix.IPC.WebView.Js.JsFunction _jsFunctionCallback;
 
         /// <summary>
         /// Binds one bridge call to its JS callback; each call needs its own instance.
         /// </summary>
-        public static H5SdkApi MakeH5SdkApi(H5SupportSDK h5SupportSdk, EvneVik.WebView.Js.JsFunction jsFunction)
+        public static H5SdkApi MakeH5SdkApi(H5SupportSDK h5SupportSdk, Zenterix.IPC.WebView.Js.JsFunction jsFunction)
         {
             return new H5SdkApi(h5SupportSdk, jsFunction);
         }
 
-        private H5SdkApi(H5SupportSDK h5SupportSdk, EvneVik.WebView.Js.JsFunction jsFunctionCallback)
+        private H5SdkApi(H5SupportSDK h5SupportSdk, Zenterix.IPC.WebView.Js.JsFunction jsFunctionCallback)
         {
             _h5SupportSdk = h5SupportSdk;
             _jsFunctionCallback = jsFunctionCallback;

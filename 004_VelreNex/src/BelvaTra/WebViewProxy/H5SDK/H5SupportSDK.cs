@@ -4,12 +4,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Text.Json;
-using EvneVik.WebView.Js;
+using Zenterix.IPC.WebView.Js;
 using BelvaTra.WebViewProxy.Enum;
 using BelvaTra.WebViewProxy.H5SDK.Parameters;
 using BelvaTra.WebViewProxy.H5SDK.Responses;
 using BelvaTra.WebViewProxy.JS;
-using BelvaTra.WebViewProxy.Log;
 
 namespace BelvaTra.WebViewProxy.H5SDK
 {

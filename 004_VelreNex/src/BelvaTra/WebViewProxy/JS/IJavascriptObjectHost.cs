@@ -1,4 +1,4 @@
-using EvneVik.WebView.Js;
+using Zenterix.IPC.WebView.Js;
 using System;
 
 namespace BelvaTra.WebViewProxy.JS

@@ -1,5 +1,5 @@
 using BelvaTra.WebViewProxy.UI;
-using EvneVik.WebView.Js;
+using Zenterix.IPC.WebView.Js;
 
 namespace BelvaTra.WebViewProxy.JS
 {

@@ -2,7 +2,7 @@ using BelvaTra.WebViewProxy.Args;
 using BelvaTra.WebViewProxy.Enum;
 using BelvaTra.WebViewProxy.JS;
 using EvneVik.WebView.Args;
-using EvneVik.WebView.Js;
+using Zenterix.IPC.WebView.Js;
 using System;
 using System.Reflection;
 using System.Windows;

@@ -6,7 +6,6 @@ using SynoTec;
 using BelvaTra.WebViewProxy.Args;
 using BelvaTra.WebViewProxy.Enum;
 using EvneVik.WebView.Args;
-using MessageBox = BelvaTra.UI.Wnd.MessageBox;
 
 namespace BelvaTra.WebViewProxy.UI
 {

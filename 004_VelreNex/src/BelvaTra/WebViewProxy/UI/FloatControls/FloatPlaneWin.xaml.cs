@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using BelvaTra.WebViewProxy.Args;
-using Web;
 
 namespace BelvaTra.WebViewProxy.UI.FloatControls
 {
