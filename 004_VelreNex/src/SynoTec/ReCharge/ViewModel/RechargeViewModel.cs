@@ -1,10 +1,14 @@
 using System;
+using BelvaTra.Log;
+using BelvaTra.UI;
+using SynoTec.ReCharge.Module;
+using VelreNex.WelriVo;
 
 namespace SynoTec.ReCharge.ViewModel
 {
     /// <summary>
-    /// The recharge pages of the applet process; the start tells it whether the main client runs
-    /// against the test servers.
+    /// The pay pages the main client asks this process to show (recharge, paid video, common H5):
+    /// each opens in the H5 window of the recharge module, with the login's token when logged in.
     /// </summary>
     public class RechargeViewModel
     {
@@ -13,9 +17,71 @@ namespace SynoTec.ReCharge.ViewModel
 
         public bool bDevEnv { get; private set; }
 
+        private EmuAppWnd _rechargeWnd;
+        private EmuAppWnd _payVideoWnd;
+
         public void DevEnvHandle(bool devEnv)
         {
             bDevEnv = devEnv;
+        }
+
+        public void ShowRecharge(ShowRecharge msg)
+        {
+            if (msg == null || string.IsNullOrEmpty(msg.sPayUrl))
+                return;
+            Helper.InvokeOnUIAsync(() => { _rechargeWnd = OpenPage(_rechargeWnd, msg.sPayUrl); });
+        }
+
+        public void CloseRecharge(CloseRecharge msg)
+        {
+            Helper.InvokeOnUIAsync(() =>
+            {
+                _rechargeWnd?.DoClose();
+                _rechargeWnd = null;
+            });
+        }
+
+        public void ShowPayVideo(ShowPayVideoWnd msg)
+        {
+            if (msg == null)
+                return;
+            Helper.InvokeOnUIAsync(() =>
+            {
+                if (msg.bClose)
+                {
+                    _payVideoWnd?.DoClose();
+                    _payVideoWnd = null;
+                    return;
+                }
+                if (!string.IsNullOrEmpty(msg.sPayUrl))
+                    _payVideoWnd = OpenPage(_payVideoWnd, msg.sPayUrl);
+            });
+        }
+
+        /// <summary>
+        /// The emoticon package to buy; its page is not in the code, so it is only logged.
+        /// </summary>
+        public void ShowBuyEmoticon(ShowBuyEmoticon msg)
+        {
+            if (msg != null)
+                LogHelper.LogInfo($"ShowBuyEmoticon pid:{msg.lPid} package:{msg.lPackageId}");
+        }
+
+        public void OpenCommonH5(CommonOpenH5Url msg)
+        {
+            if (msg == null || string.IsNullOrEmpty(msg.sUrl))
+                return;
+            Helper.InvokeOnUIAsync(() => { OpenPage(null, msg.sUrl); });
+        }
+
+        private EmuAppWnd OpenPage(EmuAppWnd wnd, string url)
+        {
+            wnd?.DoClose();
+            wnd = new EmuAppWnd(url, 0, 0);
+            wnd.Show();
+            wnd.RefreshPage();
+            wnd.ForegroundShow();
+            return wnd;
         }
     }
 }
