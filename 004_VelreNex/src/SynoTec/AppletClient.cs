@@ -1,6 +1,5 @@
 using FXPipeWrapper;
 using FXPipeWrapper.IO;
-using BelvaTra.Utils;
 using VelreNex.Applet;
 using VelreNex.DraroRia;
 using VelreNex.WelriVo;
@@ -35,7 +34,6 @@ using BelvaTra.UI;
 using Wup;
 using VelreNex.GameStation;
 using SharedLiveRoomPopupMsg;
-using Audiencetools.Plugin.ActiveRank;
 
 
 namespace SynoTec
@@ -1009,7 +1007,7 @@ namespace SynoTec
 
                 var signalMsg = WupHelper.ByteToResp<NetSignalMsg>(primary.vData.ToArray());
                 // Only OnSignalled is handled; any other NetSignalType is dropped.
-                if (signalMsg.iMsgType == (int)VelreNex.Applet.NetSignalType.kNetSignalType_OnSignalled)
+                if (signalMsg.iMsgType == (int)VelreNex.Applet.NetSignalMsgType.OnSignalled)
                 {
                     var netSignal = WupHelper.ByteToResp<OnSignalled>(signalMsg.vData.ToArray());
                     Model.SignalProxy.Instance.OnSignalled(netSignal);
