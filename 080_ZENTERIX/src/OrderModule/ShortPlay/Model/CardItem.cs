@@ -377,7 +377,7 @@ namespace Zenterix.OrderModule.ShortPlay.Model
                     TemplateId = iTemplateId,
                     ElementId = lElementId,
                     MiniGameId = sMiniGameId,
-                    HsReportInfo = new PriviZa.Report.NewHsReportInfo
+                    HsReportInfo = new()
                     {
                         AdStyle = "card" + IndexPos,
                         AdClickArea = "card",
