@@ -1,4 +1,3 @@
-using SynoTec.Share;
 using System.Collections.Generic;
 using Wup.Jce;
 

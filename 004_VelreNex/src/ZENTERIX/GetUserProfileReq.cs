@@ -1,6 +1,4 @@
 using Wup.Jce;
-using Wup.Rt;
-using Wup.Tup;
 using System.Text;
 namespace ZENTERIX {
 /// <summary>

@@ -1,4 +1,3 @@
-using VelreNex.DradaTor;
 using Wup.Jce;
 
 namespace VelreNex.TeldaTix

@@ -12,5 +12,8 @@ namespace VelreNex.TeldaTix
         EAD_LANDING_TYPE_VXAPPLETS,
 
         EAD_LANDING_TYPE_GAMEDETAIL,
+
+        // AdvertiseTrackNotice's default before a landing type is set; the code gives no number.
+        Unknown = -1,
     }
 }

@@ -1,12 +1,10 @@
 using VelreNex;
 using Wup.Jce;
 using Newtonsoft.Json;
-using VelreNex.HYTcpRequest;
 using System.IO.MemoryMappedFiles;
 using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Interop;
-using VelreNex.HYCoreUtil;
 
 namespace VelreNex.WelriVo
 {
