@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using SynoTec.MiniProgram.Api.Api.Callback;
-using SynoTec.MiniProgram.Api.Model.Register;
 using Newtonsoft.Json;
 
 
