@@ -1,3 +1,4 @@
+using Zenterix.IPC.WebView.Js;
 using System;
 
 namespace SynoTec.MiniProgram.H5SupportJS

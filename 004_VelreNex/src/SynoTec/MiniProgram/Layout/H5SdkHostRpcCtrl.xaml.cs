@@ -10,7 +10,7 @@ using SynoTec.MiniProgram.Api.Model;
 using SynoTec.MiniProgram.Api.ClientApi.Parameters;
 using System.Collections.Generic;
 using SynoTec.Model;
-using SynoTec.WebViewH5SupportJs;
+using SynoTec.MiniProgram.H5SupportJS;
 using Newtonsoft.Json;
 using SynoTec.MiniProgram.CefSharpBrower;
 using SynoTec.MsgBus;

@@ -337,7 +337,7 @@ namespace SynoTec.MiniProgram.Layout
                 {
                     MsgBus.CenterInfo.AppltStartupQuality(MsgBus.CenterInfo.AppltType.miniBlinkNor, MsgBus.CenterInfo.AppltStartupStatu.kStartupOpen, "", "pc.hypcexe.kiwi.base.view");
                     _webViewCtrl = new H5SdkWebViewWindow();
-                    WebViewH5SupportJs.RenraVelAPIFuction renraVel = new WebViewH5SupportJs.RenraVelAPIFuction();
+                    H5SupportJS.RenraVelAPIFuction renraVel = new H5SupportJS.RenraVelAPIFuction();
                     _webViewCtrl.AddApiObject(renraVel);
                     _webViewCtrl.InspectorPath = @"D:\front_end\inspector.html";
 

@@ -107,7 +107,7 @@ namespace SynoTec.MiniProgram.Layout
         private Random _random = new Random();
 
         #region JS SDK相关
-        private readonly H5SupportJS.H5SupportSDK _jsHySdkCallBack = new H5SupportJS.H5SupportSDK();
+        private readonly BelvaTra.WebViewProxy.H5SDK.H5SupportSDK _jsHySdkCallBack = new BelvaTra.WebViewProxy.H5SDK.H5SupportSDK();
         private H5SupportJS.RenraVelAPIFuction _jsHySdkCall = new H5SupportJS.RenraVelAPIFuction();
 
 

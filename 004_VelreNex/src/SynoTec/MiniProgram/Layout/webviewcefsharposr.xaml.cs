@@ -59,7 +59,7 @@ namespace SynoTec.MiniProgram.Layout
         bool _isInit = false;
         bool _loadFinisth = false;
         private readonly IMESupporter<WebViewCefSharpOsr> _imeSupporter;
-        private readonly H5SupportSDK _jsHySdkCallBack = new H5SupportSDK();  //新 jsbridge
+        private readonly BelvaTra.WebViewProxy.H5SDK.H5SupportSDK _jsHySdkCallBack = new BelvaTra.WebViewProxy.H5SDK.H5SupportSDK();  //新 jsbridge
         private RenraVelAPIFuction _jsHySdkCall = new RenraVelAPIFuction();
         private bool _userGlobalRefreshLimit = false;
         private int _curWidth = 1;
