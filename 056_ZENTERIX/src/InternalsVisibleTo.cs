@@ -1,3 +1,4 @@
 using System.Runtime.CompilerServices;
 
 [assembly: InternalsVisibleTo("Zenterix.Tests")]
+[assembly: InternalsVisibleTo("SynoTec")]

@@ -1,7 +1,6 @@
 using CefSharp;
 using SynoTec.ZenterixFunctions.Quicksearch;
 using SynoTec.MiniProgram.Api.ClientApi.Parameters;
-using SynoTec.MiniProgram.Api.MessageManger;
 using SynoTec.MiniProgram.Api.Model;
 using SynoTec.MiniProgram.Api.Util;
 using SynoTec.MiniProgram.Util;
@@ -11,7 +10,6 @@ using Newtonsoft.Json;
 using System;
 using System.Collections;
 using System.Runtime.CompilerServices;
-using EventManager = SynoTec.MiniProgram.Api.MessageManger.EventManager;
 
 namespace SynoTec.MiniProgram.Api.ClientApi
 {

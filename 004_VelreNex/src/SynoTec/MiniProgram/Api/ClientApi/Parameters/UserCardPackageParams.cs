@@ -1,11 +1,9 @@
 using System;
 using System.Collections;
-using EventManager = SynoTec.MiniProgram.Api.MessageManger.EventManager;
 using Newtonsoft.Json;
 using CefSharp;
 using SynoTec.MiniProgram.Api.Model;
-using SynoTec.MiniProgram.Api.MessageManger;
-using SynoTec.MiniProgram.Api.Util;
+using Zenterix.WatchFrame.MiniProgram.Api.Util;
 
 namespace SynoTec.MiniProgram.Api.ClientApi.Parameters
 {
