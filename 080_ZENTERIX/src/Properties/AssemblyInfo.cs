@@ -5,3 +5,4 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("Zenterix.JiaoYouOrder")]
 [assembly: InternalsVisibleTo("Zenterix.VideoPlayer")]
 [assembly: InternalsVisibleTo("Zenterix.PropModule")]
+[assembly: InternalsVisibleTo("SynoTec")]
