@@ -23,7 +23,6 @@ using SynoTec.Model;
 using SynoTec.MiniProgram.Util;
 using SynoTec.MsgBus;
 using SynoTec.ReCharge;
-using SynoTec.ReCharge.GameCenter;
 using SynoTec.ReCharge.Module.Client;
 using SynoTec.ReCharge.Module.Ui;
 using SynoTec.ReCharge.UserLevel;
@@ -57,7 +56,7 @@ namespace SynoTec
         /// <summary>
         /// 其它udb请求的回包map
         /// </summary>
-        private Dictionary<int, VelreNex.NORRORIA.SecPack.ElriliaReq> m_mapUdps = new();
+        private Dictionary<int, ElriliaReq> m_mapUdps = new();
 
 
         private System.Timers.Timer heartbeatTimer;
@@ -314,7 +313,7 @@ namespace SynoTec
         {
             try
             {
-                var group = new VelreNex.NORRORIA.SecPack.NetGroupByPid();
+                var group = new NetGroupByPid();
                 group.lPid = lPid;
                 group.bJoin = bJoin;
 
@@ -481,7 +480,7 @@ namespace SynoTec
                         break;
                     case AppletProtocalMsgID.kMsg_OnUserLevelInfoNotcie:
                         {
-                            var userLevelInfo = WupHelper.ByteToResp<VelreNex.Applet.UserLevelInfo>(appletMsg.vData.ToArray());
+                            var userLevelInfo = WupHelper.ByteToResp<UserLevelInfo>(appletMsg.vData.ToArray());
                             CenterInfo.Instance.OnUserLevelInfoNotcie(userLevelInfo);
                         }
                         break;
@@ -493,7 +492,7 @@ namespace SynoTec
                         break;
                     case AppletProtocalMsgID.kMsg_OnUserNobleInfoNotcie:
                         {
-                            var userNobleInfo = WupHelper.ByteToResp<VelreNex.Applet.UserNobleInfo>(appletMsg.vData.ToArray());
+                            var userNobleInfo = WupHelper.ByteToResp<UserNobleInfo>(appletMsg.vData.ToArray());
                             CenterInfo.Instance.OnUserNobleInfoNotcie(userNobleInfo);
                         }
                         break;

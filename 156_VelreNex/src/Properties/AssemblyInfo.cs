@@ -6,3 +6,5 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("Zenterix.WatchFrame")]
 // 175 (Zenterix.ViewFrame.HomePageEx) builds its stream lines with this part's StreamFunc.
 [assembly: InternalsVisibleTo("Zenterix.ViewFrame.HomePageEx")]
+// SynoTec.exe (004) reads the applet pipe's company notice.
+[assembly: InternalsVisibleTo("SynoTec")]

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
-using BelvaTra.Log;
 using SynoTec.ReCharge.ViewModel;
 using SynoTec.ReCharge.WeChatGame;
 using VelreNex.Applet;

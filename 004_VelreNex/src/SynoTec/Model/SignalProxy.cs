@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using BelvaTra.Log;
 using VelreNex.Applet;
 using VelreNex.NORRORIA;
 using VelreNex.NORRORIA.SecPack;

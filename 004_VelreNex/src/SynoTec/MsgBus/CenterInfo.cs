@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using BelvaTra.Log;
 using SynoTec.Win32Api;
 using VelreNex.Applet;
 using VelreNex.DraroRia;

@@ -14,7 +14,6 @@ using SynoTec.MiniProgram.H5SupportJS;
 using Newtonsoft.Json;
 using SynoTec.MiniProgram.CefSharpBrower;
 using SynoTec.MsgBus;
-using SynoTec.MsgBus.EventArgs;
 using SynoTec.MiniProgram.Report;
 using System.IO;
 using BelvaTra.WebViewProxy.Args;

@@ -17,7 +17,6 @@ using System.Runtime.InteropServices;
 using EvneVik.WebView.MemoryMappedFiles;
 using EvneVik.WebView.Args;
 using SynoTec.MsgBus;
-using SynoTec.MiniProgram.Base;
 
 namespace SynoTec.MiniProgram.Layout
 {

@@ -1,5 +1,3 @@
-using SynoTec.CommonLibrary.Log;
-using SynoTec.MiniProgram.Api.Adapter;
 using SynoTec.MiniProgram.Api.Manager;
 using SynoTec.MiniProgram.Api.Message;
 using SynoTec.MiniProgram.Api.Model;
@@ -7,7 +5,6 @@ using SynoTec.MiniProgram.Ext;
 using SynoTec.MiniProgram.Layout;
 using SynoTec.MiniProgram.ViewModel;
 using SynoTec.MsgBus;
-using SynoTec.Service.Api;
 using BelvaTra.UI;
 using VelreNex.Applet;
 using MidExtQuery;

@@ -1,5 +1,4 @@
 using System;
-using BelvaTra.Log;
 using BelvaTra.UI;
 using SynoTec.ReCharge.Module;
 using VelreNex.WelriVo;

@@ -1,5 +1,4 @@
 using System;
-using BelvaTra.Log;
 using VelreNex.Applet;
 
 namespace SynoTec.Gift.Effect.VapGift

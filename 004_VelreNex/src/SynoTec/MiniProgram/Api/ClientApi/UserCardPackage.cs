@@ -1,11 +1,9 @@
 using CefSharp;
-using SynoTec.ZenterixFunctions.Quicksearch;
 using SynoTec.MiniProgram.Api.ClientApi.Parameters;
 using SynoTec.MiniProgram.Api.Model;
 using SynoTec.MiniProgram.Api.Util;
 using SynoTec.MiniProgram.Util;
 using SynoTec.MsgBus;
-using SynoTec.ViewModels;
 using Newtonsoft.Json;
 using System;
 using System.Collections;

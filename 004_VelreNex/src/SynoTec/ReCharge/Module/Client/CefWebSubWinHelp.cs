@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Interop;
-using BelvaTra.Log;
 using BelvaTra.UI;
 using SynoTec.MiniProgram.Layout;
 using VelreNex.Applet;

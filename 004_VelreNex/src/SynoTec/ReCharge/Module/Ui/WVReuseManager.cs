@@ -1,5 +1,4 @@
 using System;
-using BelvaTra.Log;
 
 namespace SynoTec.ReCharge.Module.Ui
 {

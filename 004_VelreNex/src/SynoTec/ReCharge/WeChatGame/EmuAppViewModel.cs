@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BelvaTra.Log;
 using BelvaTra.UI;
 using Newtonsoft.Json;
 using ShareGameCenterMsg.H5Msg;
 using SynoTec.ReCharge.Module;
 
-namespace SynoTec.ReCharge.GameCenter
+namespace SynoTec.ReCharge.WeChatGame
 {
     /// <summary>
     /// The emulator game windows: ShowAdWnd opens one on the main client's request; the pages'
