@@ -287,6 +287,53 @@ namespace SynoTec.MsgBus
         }
         #endregion
 
+        #region quality reports
+        // The kinds named by the mini program views; values from 0, the code gives none.
+        public enum AppltType
+        {
+            CefSharpNor,
+            CefSharpOsr,
+            miniBlinkNor,
+            miniBlinkOsr,
+        }
+
+        public enum AppltStartupStatu
+        {
+            kStartupOpen,
+            kStartupOpenFail,
+            kStartupFail,
+        }
+
+        public enum WebsiteLoadStatus
+        {
+            kLoadBegin,
+            kLoadSuccess,
+            kLoadFail,
+            kLoadBreak,
+        }
+
+        // The metric upload is not in the code: each report is a log line under its key.
+        public static void AppltException(AppltType type, string info, string key)
+        {
+            LogHelper.LogError($"[{key}] applet exception {type}: {info}");
+        }
+
+        public static void AppltStartupQuality(AppltType type, AppltStartupStatu status, string info, string key)
+        {
+            LogHelper.LogInfo($"[{key}] applet startup {type} {status}: {info}");
+        }
+
+        public static void WebLoadQuality(WebsiteLoadStatus status, string url, string error, bool isCefSharp, int seconds, string key)
+        {
+            LogHelper.LogInfo($"[{key}] web load {status} cef:{isCefSharp} {seconds}s url:{url} {error}");
+        }
+
+        public static void WebErrorQuality(string url, string error, bool isCefSharp, string key)
+        {
+            LogHelper.LogError($"[{key}] web error cef:{isCefSharp} url:{url} {error}");
+        }
+        #endregion
+
         public uint Rand(uint min, uint max)
         {
             lock (_random)
