@@ -21,5 +21,3 @@ global using AppletWebTokenUrlRsp = homepage::VelreNex.Applet.AppletWebTokenUrlR
 global using IsCompanyNotice = homepage::VelreNex.Applet.IsCompanyNotice;
 global using FacePerceptionComponentInfo = homepage::VelreNex.Applet.FacePerceptionComponentInfo;
 global using OpenInnerApplet = imex::VelreNex.Applet.OpenInnerApplet;
-// The applet's own log calls name a bare LogHelper: 044's.
-global using LogHelper = BelvaTra.LogHelper;
