@@ -11,7 +11,7 @@ namespace SynoTec.MiniProgram.Api.Util
         private static readonly Lazy<SendGiftManager> lazyInstance = new Lazy<SendGiftManager>(() => new SendGiftManager());
         public static SendGiftManager Instance => lazyInstance.Value;
 
-        public void OnSendGiftRsp(VelreNex.WelriVo.SendGiftRsp rsp)
+        public void OnSendGiftRsp(SendGiftRsp rsp)
         {
             if (rsp == null)
                 return;
