@@ -1,6 +1,5 @@
 using FXPipeWrapper;
 using FXPipeWrapper.IO;
-using BelvaTra.Utils;
 using VelreNex.Applet;
 using VelreNex.DraroRia;
 using VelreNex.WelriVo;
@@ -24,7 +23,6 @@ using SynoTec.Model;
 using SynoTec.MiniProgram.Util;
 using SynoTec.MsgBus;
 using SynoTec.ReCharge;
-using SynoTec.ReCharge.GameCenter;
 using SynoTec.ReCharge.Module.Client;
 using SynoTec.ReCharge.Module.Ui;
 using SynoTec.ReCharge.UserLevel;
@@ -35,7 +33,6 @@ using BelvaTra.UI;
 using Wup;
 using VelreNex.GameStation;
 using SharedLiveRoomPopupMsg;
-using Audiencetools.Plugin.ActiveRank;
 
 
 namespace SynoTec
@@ -59,7 +56,7 @@ namespace SynoTec
         /// <summary>
         /// 其它udb请求的回包map
         /// </summary>
-        private Dictionary<int, VelreNex.NORRORIA.SecPack.ElriliaReq> m_mapUdps = new();
+        private Dictionary<int, ElriliaReq> m_mapUdps = new();
 
 
         private System.Timers.Timer heartbeatTimer;
@@ -316,7 +313,7 @@ namespace SynoTec
         {
             try
             {
-                var group = new VelreNex.NORRORIA.SecPack.NetGroupByPid();
+                var group = new NetGroupByPid();
                 group.lPid = lPid;
                 group.bJoin = bJoin;
 
@@ -483,7 +480,7 @@ namespace SynoTec
                         break;
                     case AppletProtocalMsgID.kMsg_OnUserLevelInfoNotcie:
                         {
-                            var userLevelInfo = WupHelper.ByteToResp<VelreNex.Applet.UserLevelInfo>(appletMsg.vData.ToArray());
+                            var userLevelInfo = WupHelper.ByteToResp<UserLevelInfo>(appletMsg.vData.ToArray());
                             CenterInfo.Instance.OnUserLevelInfoNotcie(userLevelInfo);
                         }
                         break;
@@ -495,7 +492,7 @@ namespace SynoTec
                         break;
                     case AppletProtocalMsgID.kMsg_OnUserNobleInfoNotcie:
                         {
-                            var userNobleInfo = WupHelper.ByteToResp<VelreNex.Applet.UserNobleInfo>(appletMsg.vData.ToArray());
+                            var userNobleInfo = WupHelper.ByteToResp<UserNobleInfo>(appletMsg.vData.ToArray());
                             CenterInfo.Instance.OnUserNobleInfoNotcie(userNobleInfo);
                         }
                         break;
@@ -1009,7 +1006,7 @@ namespace SynoTec
 
                 var signalMsg = WupHelper.ByteToResp<NetSignalMsg>(primary.vData.ToArray());
                 // Only OnSignalled is handled; any other NetSignalType is dropped.
-                if (signalMsg.iMsgType == (int)VelreNex.Applet.NetSignalType.kNetSignalType_OnSignalled)
+                if (signalMsg.iMsgType == (int)VelreNex.Applet.NetSignalMsgType.OnSignalled)
                 {
                     var netSignal = WupHelper.ByteToResp<OnSignalled>(signalMsg.vData.ToArray());
                     Model.SignalProxy.Instance.OnSignalled(netSignal);

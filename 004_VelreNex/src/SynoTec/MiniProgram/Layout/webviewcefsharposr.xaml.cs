@@ -17,12 +17,8 @@ using System.Linq;
 using System.Collections.Concurrent;
 using System.Windows.Shapes;
 using BelvaTra;
-using BelvaTra.AsyncEvent;
 using BelvaTra.WebViewProxy;
 using BelvaTra.WebViewProxy.Args;
-using BelvaTra.WebViewProxy.Events;
-using BelvaTra.WebViewProxy.Inspector;
-using BelvaTra.WebViewProxy.Interface;
 using BelvaTra.UI;
 using BelvaTra.Tools;
 using System.Windows.Threading;
@@ -30,10 +26,8 @@ using SynoTec.Model;
 using SynoTec.MiniProgram.Layout.ImeSupport;
 using SynoTec.MsgBus;
 using SynoTec.MiniProgram.CefSharpBrower;
-using BelvaTra.OpLog;
 using System.Web;
 using SynoTec.MiniProgram.H5SupportJS;
-using BelvaTra.VersionReport;
 using CefSharp.OffScreen;
 using System.Windows.Markup;
 using CefSharp;
@@ -59,7 +53,7 @@ namespace SynoTec.MiniProgram.Layout
         bool _isInit = false;
         bool _loadFinisth = false;
         private readonly IMESupporter<WebViewCefSharpOsr> _imeSupporter;
-        private readonly H5SupportSDK _jsHySdkCallBack = new H5SupportSDK();  //新 jsbridge
+        private readonly BelvaTra.WebViewProxy.H5SDK.H5SupportSDK _jsHySdkCallBack = new BelvaTra.WebViewProxy.H5SDK.H5SupportSDK();  //新 jsbridge
         private RenraVelAPIFuction _jsHySdkCall = new RenraVelAPIFuction();
         private bool _userGlobalRefreshLimit = false;
         private int _curWidth = 1;
