@@ -64,5 +64,13 @@ namespace ObroLia
         {
             _owner = owner;
         }
+
+        /// <summary>
+        /// Called by 096's SyncChromeWindow (built in 004) once the window holding the content has loaded.
+        /// </summary>
+        public void PopupWindowFinish()
+        {
+            WindowInitialized?.Invoke(this, EventArgs.Empty);
+        }
     }
 }
