@@ -178,7 +178,7 @@ namespace BelvaTra.WebViewProxy
         {
             // This name must match the one the renderer builds from LaunchGuid, or the two
             // processes never connect.
-            _pipe = new ServerPipe(_guid + "_pipe");
+            _pipe = new ServerPipe(_guid + "_pipe", 0);
             _pipe.EventPipeClosed += OnHandlePipeClose;
             _messenger.Pipe = _pipe;
 

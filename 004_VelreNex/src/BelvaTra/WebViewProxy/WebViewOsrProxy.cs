@@ -2,6 +2,7 @@ using BelvaTra.WebViewProxy.Enum;
 using EvneVik.WebView.Args;
 using EvneVik.WebView.Enums;
 using Zenterix.IPC.WebView.MemoryMappedFiles;
+using PaintBitUpdatedArgs = Zenterix.IPC.WebView.Args.PaintBitUpdatedArgs;
 using EvneVik.WebView.Rpc;
 using System;
 using System.Diagnostics;

@@ -16,7 +16,7 @@ namespace BelvaTra.WebViewProxy.H5SDK
     /// Exposed to page script as a JS object; "call" routes a function name to the first registered
     /// API object that has a matching public method.
     /// </summary>
-    public class H5SupportSDK : JavascriptObject
+    public partial class H5SupportSDK : JavascriptObject
     {
         /// <summary>
         /// Search order matters: the first object in this list with a matching method wins, so

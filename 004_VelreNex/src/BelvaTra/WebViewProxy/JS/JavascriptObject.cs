@@ -16,7 +16,7 @@ namespace BelvaTra.WebViewProxy.JS
             return _javascriptObjectHost?.InvokeScript(functionName, parameters);
         }
 
-        public object CallFunction(JsFunction jsFunction, object[] parameters)
+        public object CallFunction(JsFunction jsFunction, params object[] parameters)
         {
             return _javascriptObjectHost?.CallFunction(jsFunction, parameters);
         }

@@ -1,4 +1,5 @@
 using EvneVik.WebView.Args;
+using PaintBitUpdatedArgs = Zenterix.IPC.WebView.Args.PaintBitUpdatedArgs;
 using BelvaTra.WebViewProxy.Args;
 using System;
 using System.Windows;

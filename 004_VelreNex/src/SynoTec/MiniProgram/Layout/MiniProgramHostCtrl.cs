@@ -30,6 +30,15 @@ namespace SynoTec.MiniProgram.Layout
         }
 
         /// <summary>
+        /// The layout calls this before it drops the view: a pending notice no longer fires.
+        /// </summary>
+        public void DoStop()
+        {
+            _noticeTimer?.Stop();
+            _noticeTimer = null;
+        }
+
+        /// <summary>
         /// showTick is the time the notice stays, in milliseconds; 0 or less keeps it up.
         /// </summary>
         public void NoticeShow(bool bShow, double showTick, Action<bool> onCloseCallBack)

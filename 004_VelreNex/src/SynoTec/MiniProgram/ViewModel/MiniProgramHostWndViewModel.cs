@@ -44,7 +44,7 @@ namespace SynoTec.MiniProgram.ViewModel
 
         public string sExtQualityReportType { get; set; } = "";
 
-        public string sCurQualitySessionId { get; private set; } = Guid.NewGuid().ToString("N");
+        public string sCurQualitySessionId { get; set; } = Guid.NewGuid().ToString("N");
 
         public void Initialize(Window hostWnd)
         {
