@@ -12,7 +12,7 @@ namespace SynoTec.MiniProgram.Api.Manager
     /// </summary>
     internal interface IJsInvoker
     {
-        object InvokeScript(string functionName, object[] args);
+        object InvokeScript(string functionName, params object[] args);
 
         void ShowH5MiniAppPopup(H5PopupPara args);
         bool AppletIsLiveRoomRelated();
