@@ -107,7 +107,7 @@ namespace SynoTec.MiniProgram.Layout
                                 }, Formatting.None, MiniProgramJson.Settings);
                                 LogHelper.LogInfo($"{x.Value.CallbackApiProperty.ExtMain.extName} :{x.Value.CallbackApiProperty.ExtMain.extUuid} ");
                                 LogHelper.LogInfo($"{x.Value.CallbackFunctionName}:{Argument}");
-                                x.Value.CallbackApiProperty.JsInvoker.InvokeScript(x.Value.CallbackFunctionName, new object[] { Argument });
+                                x.Value.CallbackApiProperty.JsInvoker.InvokeScript(x.Value.CallbackFunctionName, Argument);
                             }
                         }
 
