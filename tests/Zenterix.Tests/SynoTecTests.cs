@@ -1,0 +1,114 @@
+extern alias advertise;
+extern alias synotec;
+extern alias watchpageex;
+
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Wup;
+using Wup.Jce;
+using Xunit;
+using AppletClient = synotec::SynoTec.AppletClient;
+using AppletMsg = watchpageex::VelreNex.Applet.AppletMsg;
+using AppletProtocalMsgID = synotec::SynoTec.AppletProtocalMsgID;
+using AppletServerConfig = synotec::VelreNex.Applet.AppletServerConfig;
+using BeginLiving = advertise::VelreNex.WelriVo.BeginLiving;
+using CenterInfo = synotec::SynoTec.MsgBus.CenterInfo;
+using DataArgs = global::FXPipeWrapper.IO.DataArgs;
+using NetSignalMsg = synotec::VelreNex.Applet.NetSignalMsg;
+using NetSignalMsgType = synotec::VelreNex.Applet.NetSignalMsgType;
+using OnSignalled = synotec::VelreNex.Applet.OnSignalled;
+using PopupConfigInfo = synotec::VelreNex.Applet.PopupConfigInfo;
+using PrimaryPackType = advertise::VelreNex.NORRORIA.PrimaryPackType;
+using PrimaryProtocol = synotec::VelreNex.NORRORIA.PrimaryProtocol;
+using SignalProxy = synotec::SynoTec.Model.SignalProxy;
+using VapGiftManager = synotec::SynoTec.Gift.Effect.VapGift.VapGiftManager;
+
+namespace Zenterix.Tests
+{
+    /// <summary>
+    /// SynoTec.exe's end of the applet pipe: frames as the main client sends them, read by
+    /// AppletClient's pipe handler. Its start (App_Startup) is a WPF Application's and is not run here.
+    /// </summary>
+    public class SynoTecTests
+    {
+        private static void Receive(JceStruct jce, PrimaryPackType type, string secPck = null)
+        {
+            var frame = WupHelper.RespToBytes(new PrimaryProtocol
+            {
+                iUrl = (int)type,
+                sSecPck = secPck ?? jce.GetType().ToString(),
+                vData = WupHelper.RespToBytes(jce).ToList()
+            });
+            var onMessage = typeof(AppletClient).GetMethod("OnServerMessage", BindingFlags.Instance | BindingFlags.NonPublic);
+            onMessage.Invoke(AppletClient.Instance, new object[] { null, new DataArgs(ref frame, frame.Length, 0) });
+        }
+
+        private static AppletMsg Msg(AppletProtocalMsgID id, JceStruct data)
+        {
+            return new AppletMsg { iMsgType = (int)id, vData = WupHelper.RespToBytes(data).ToList() };
+        }
+
+        [Fact]
+        public void BeginLivingEntersTheRoomAndLeavingClearsIt()
+        {
+            Receive(Msg(AppletProtocalMsgID.kMsg_OnBeginLiving, new BeginLiving { bEnter = true, lPid = 4242, sPNick = "anchor", iLiving = 1, iGameId = 7 }), PrimaryPackType.kSecPackTypeApplet);
+
+            Assert.Equal(4242, CenterInfo.Instance.lRoomPid);
+            Assert.Equal("anchor", CenterInfo.Instance.sRoomPresenterNick);
+            Assert.True(CenterInfo.Instance.bRoomLiving);
+            Assert.True(VapGiftManager.Instance.bInRoom);
+
+            Receive(Msg(AppletProtocalMsgID.kMsg_OnBeginLiving, new BeginLiving { bEnter = false }), PrimaryPackType.kSecPackTypeApplet);
+
+            Assert.Equal(0, CenterInfo.Instance.lRoomPid);
+            Assert.False(VapGiftManager.Instance.bInRoom);
+        }
+
+        [Fact]
+        public void ServerConfigSetsTheFrameTimeByArea()
+        {
+            var config = new AppletServerConfig
+            {
+                iSyncWindowMinLevel = 10,
+                vPopupConfig = new List<PopupConfigInfo>
+                {
+                    new PopupConfigInfo { iResolution = 1000, iOneFrameMs = 40 },
+                    new PopupConfigInfo { iResolution = 5000, iOneFrameMs = 60 },
+                }
+            };
+            Receive(Msg(AppletProtocalMsgID.kMsg_ServerCitInfoNotice, config), PrimaryPackType.kSecPackTypeApplet);
+
+            Assert.Equal(40, CenterInfo.Instance.GetRefreshLimitsByResolution(500));
+            Assert.Equal(60, CenterInfo.Instance.GetRefreshLimitsByResolution(3000));
+            Assert.Equal(60, CenterInfo.Instance.GetRefreshLimitsByResolution(90000));
+        }
+
+        [Fact]
+        public void AFrameNamingAnotherStructIsDropped()
+        {
+            Receive(Msg(AppletProtocalMsgID.kMsg_OnBeginLiving, new BeginLiving { bEnter = true, lPid = 99 }), PrimaryPackType.kSecPackTypeApplet, "VelreNex.Applet.OpenApplet");
+
+            Assert.NotEqual(99, CenterInfo.Instance.lRoomPid);
+        }
+
+        [Fact]
+        public void SignalPushReachesTheSignalProxy()
+        {
+            var received = 0;
+            Action<OnSignalled> onSignalled = (s) => received++;
+            SignalProxy.Instance.Signalled += onSignalled;
+            try
+            {
+                Receive(new NetSignalMsg { iMsgType = (int)NetSignalMsgType.OnSignalled, vData = WupHelper.RespToBytes(new OnSignalled()).ToList() }, PrimaryPackType.kSecPackTypeNetSignal);
+                Receive(new NetSignalMsg { iMsgType = (int)NetSignalMsgType.RegisterSignal, vData = WupHelper.RespToBytes(new OnSignalled()).ToList() }, PrimaryPackType.kSecPackTypeNetSignal);
+            }
+            finally
+            {
+                SignalProxy.Instance.Signalled -= onSignalled;
+            }
+            Assert.Equal(1, received);
+        }
+    }
+}
