@@ -37,8 +37,9 @@ namespace ObroLia
         }
 
         /// <summary>
-        /// Shrinks the window to 1x1 and applies the stored options, then tells the control set by
-        /// SetSyncPopupCtrl, if any (the unity gift windows set none), that its window is ready.
+        /// Shrinks the window to 1x1 and applies the stored options. SetSyncPopupCtrl must be
+        /// called before the window loads, because PopupWindowFinish is called on that control
+        /// without a null check.
         /// </summary>
         private void OnLoaded(object sender, RoutedEventArgs e) 
         {
@@ -62,7 +63,7 @@ namespace ObroLia
                 SetNoActivate();
             }
 
-            _syncPopupCtrl?.PopupWindowFinish();
+            _syncPopupCtrl.PopupWindowFinish();
         }
 
         public double _dDpiScale = 1;
