@@ -45,8 +45,13 @@ namespace Zenterix.Tests
                     var body = new MemoryStream();
                     await ctx.Request.InputStream.CopyToAsync(body);
                     var pack = WupHelper.MakeupPacket(body.ToArray());
-                    Assert.Equal("mobileui", pack.ServantName);
-                    Assert.Equal("getPcRecListByGame", pack.FuncName);
+                    // Other tests' timers may still ask the gateway (an update check): those get no answer.
+                    if (pack.ServantName != "mobileui" || pack.FuncName != "getPcRecListByGame")
+                    {
+                        ctx.Response.StatusCode = 404;
+                        ctx.Response.Close();
+                        continue;
+                    }
                     asked.Add(WupHelper.PacketToReq<ZENTERIX.PcUserRecListReq>(pack));
                     // The page keeps the request id NetImpl.Req returns and drops answers of other ids:
                     // an answer faster than that return would be dropped, as no network answers.
