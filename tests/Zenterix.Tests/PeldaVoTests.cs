@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using BelvaTra;
+using BelvaTra.MsgBus;
 using BelvaTra.Net;
 using BelvaTra.Net.Interface;
 using ModulePlayerInterface;
@@ -19,20 +20,23 @@ using JceSerializer = audioroomshare::AudioRoomShare.Jce.JceSerializer;
 using ModInterface = peldavo::PeldaVo.MainFrame.ModInterface;
 using PrimaryProtocol = VelreNex.NORRORIA.PrimaryProtocol;
 using ProcessStartParam = homepage2::VelreNex.AudioRoom.ProcessStartParam;
+using RoomDetailLayoutVM = peldavo::PeldaVo.MainFrame.ModuleRoom.RoomDetail.RoomDetailLayoutVM;
+using RoomService = teamplay::PeldaVo.Base.Room.RoomService;
 using UserService = teamplay::PeldaVo.Base.User.UserService;
 
 namespace Zenterix.Tests
 {
     /// <summary>
     /// The room process (130): its start argument, the host's pipe messages, the ops log notice and
-    /// the player's volume push.
+    /// the player's volume push; the room entered and left.
     /// </summary>
     [Collection("BelvaTra state")]
     public class PeldaVoTests
     {
         private class Agent : ICrossNetAgent
         {
-            public void SendPack(UniPacket pack) { }
+            public readonly List<UniPacket> Sent = new List<UniPacket>();
+            public void SendPack(UniPacket pack) { lock (Sent) Sent.Add(pack); }
             public void RegChatAndLive(long lPid, bool bReg, Action<JceRsp> actCall) { }
             public void RegGlobalGroup(string sGroup, bool bReg, Action<JceRsp> actCall) { }
             public void RegP2PGroup(bool bReg, List<string> vGroup) { }
@@ -125,6 +129,93 @@ namespace Zenterix.Tests
             finally
             {
                 AVManager.Instance.EventUsersVolume -= onVolume;
+            }
+        }
+    
+        private class RoomListener : IMsgBus
+        {
+            public List<object> Received = new List<object>();
+
+            public override List<string> AllRegisters()
+            {
+                return new List<string>
+                {
+                    typeof(peldavo::PeldaVo.Base.Protocal.Business.LoadTypeRoomContent).ToString(),
+                    typeof(peldavo::PeldaVo.Base.Protocal.Business.ExitRoomNotice).ToString(),
+                };
+            }
+
+            public override void BusRecv(Wup.Jce.JceStruct jce, IMsgBus sender)
+            {
+                Received.Add(jce);
+            }
+        }
+
+        // The main window's room view holds one; it stays on the bus, as in the program.
+        private static readonly Lazy<RoomDetailLayoutVM> Room = new Lazy<RoomDetailLayoutVM>(() => new RoomDetailLayoutVM());
+
+        /// <summary>
+        /// A pane (a PeldaVo.Base.IPlugin) cannot load here, its signatures naming WPF's UserControl: the
+        /// room is handed none, and each pane the room types name is checked in its file's metadata.
+        /// </summary>
+        [Fact]
+        public void EnteredRoomPlacesThePaneOfItsTypeThenPostsTheRoomContent()
+        {
+            var listener = new RoomListener();
+            listener.RegiserMsg();
+            Room.Value.ShowLayout = (p, postContent) => { listener.Received.Add("pane"); postContent(); };
+            try
+            {
+                // The lobby fills RoomService, then posts the notice.
+                RoomService.Instance.sRoomId = "r5";
+                RoomService.Instance.iRoomType = 5;
+                MsgService.PostMsg(new peldavo::PeldaVo.Base.Protocal.Business.EnterRoomNotice { sRoomId = "r5" }, MsgBusCrossMode.Local);
+
+                // The pane's view model is on the bus before the content it loads the room on.
+                Assert.Equal("pane", listener.Received[0]);
+                var content = Assert.IsType<peldavo::PeldaVo.Base.Protocal.Business.LoadTypeRoomContent>(listener.Received[1]);
+                Assert.Equal(new object[] { "r5", 5 }, new object[] { content.sRoomId, content.iRoomType });
+
+                var panes = peldavo::PeldaVo.MainFrame.ModuleRoom.RoomDetail.PluginsManager.vPlugins;
+                Assert.Equal(new[] { 1, 5 }, panes.Keys.OrderBy(k => k));
+                foreach (var (sAssembly, sType) in panes.Values)
+                {
+                    using var pe = new System.Reflection.PortableExecutable.PEReader(System.IO.File.OpenRead(System.IO.Path.Combine(AppContext.BaseDirectory, sAssembly + ".dll")));
+                    var md = System.Reflection.Metadata.PEReaderExtensions.GetMetadataReader(pe);
+                    Assert.Contains(md.TypeDefinitions.Select(md.GetTypeDefinition), t => md.GetString(t.Namespace) + "." + md.GetString(t.Name) == sType);
+                }
+            }
+            finally
+            {
+                MsgService.UnRegister(listener);
+            }
+        }
+
+        [Fact]
+        public void LeavingTellsTheServerAndPostsExitRoomNotice()
+        {
+            var agent = new Agent();
+            NetService.Instance.CrossInit(agent);
+            var listener = new RoomListener();
+            listener.RegiserMsg();
+            Room.Value.ShowLayout = null;
+            try
+            {
+                RoomService.Instance.sRoomId = "r6";
+                // The lobby's way, before it enters another room; the title bar and the member panel post ExitRoom.
+                object left = null;
+                teamplay::PeldaVo.Base.Communicate.InterfaceService.Instance.InvokeInterface("Room", "ExitRoom", null, (code, ret) => left = ret);
+
+                Assert.Equal(true, left);
+                var sent = agent.Sent.Single(x => x.FuncName == "leaveChatRoom");
+                Assert.Equal("r6", WupHelper.PacketToReq<peldavo::CYLANIA.LeaveChatRoomReq>(sent).sRoomId);
+                Assert.IsType<peldavo::PeldaVo.Base.Protocal.Business.ExitRoomNotice>(Assert.Single(listener.Received));
+                Assert.Equal("", RoomService.Instance.sRoomId);
+            }
+            finally
+            {
+                MsgService.UnRegister(listener);
+                NetService.Instance.CrossInit(null);
             }
         }
     }
