@@ -1,16 +1,28 @@
 extern alias extraboxs;
+extern alias tvpane;
 
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Threading.Tasks;
+using BelvaTra.MsgBus;
+using BelvaTra.Net;
+using tvpane::ZENTERIX;
 using VelreNex.WelriVo;
+using Wup;
 using Xunit;
 using DIYActivityModel = extraboxs::Zenterix.ExtraBoxs.Module.DIYActivity.ViewModel.DIYActivityModel;
 using TVViewModel = extraboxs::Zenterix.ExtraBoxs.Module.TVView.ViewModel.TVViewModel;
 
 namespace Zenterix.Tests
 {
-    // The box plug-in (026): the room its DIY activities and its TV panel take from SetBusData. The
-    // button panel's rules (order, registration, room change) have no test: ExtraBtnsMgrModel loads
-    // WindowsBase as soon as it is touched.
+    // The box plug-in (026): the room its DIY activities and its TV panel take from SetBusData, the
+    // TV panel's answer and bus end. The button panel's rules (order, registration, room change) have
+    // no test: ExtraBtnsMgrModel loads WindowsBase as soon as it is touched, so the TV button is seen
+    // through the panel's own bTVCtrlVisible.
     public class ExtraBoxsTests
     {
         [Fact]
@@ -41,6 +53,76 @@ namespace Zenterix.Tests
 
             tv.SetBusData(new Dictionary<string, object> { { typeof(BeginLiving).ToString(), new BeginLiving { bEnter = false, lPid = 3003 } } });
             Assert.Equal(0, tv.lRoomPid);
+        }
+    
+        [Fact]
+        public async Task ThePanelAnswerIsReadTheButtonShownAndAutoOpenOnTVTaken()
+        {
+            var http = new HttpListener();
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            http.Prefixes.Add($"http://localhost:{port}/");
+            http.Start();
+            string oldUrl = NetService.Instance.WupUrl;
+            NetService.Instance.WupUrl = $"http://localhost:{port}/";
+            try
+            {
+                var tv = TVViewModel.Instance();
+                var pending = http.GetContextAsync();
+                tv.SetBusData(new Dictionary<string, object>
+                {
+                    { typeof(BeginLiving).ToString(), new BeginLiving { bEnter = true, lPid = 4004, iGameId = 1663 } },
+                    { "AutoOpenOnTV", "" },
+                });
+                Assert.True(tv.bAutoOpenOnTV);
+                Assert.False(tv.bTVCtrlVisible);
+
+                var ctx = await pending.WaitAsync(TimeSpan.FromSeconds(10));
+                var body = new MemoryStream();
+                await ctx.Request.InputStream.CopyToAsync(body);
+                var pack = WupHelper.MakeupPacket(body.ToArray());
+                Assert.Equal("revenueui", pack.ServantName);
+                Assert.Equal("getOnTVPanel", pack.FuncName);
+                Assert.Equal(4004, WupHelper.PacketToReq<OnTVUserReq>(pack).lPid);
+
+                var panel = new OnTVPanel
+                {
+                    iState = (int)EOnTVState.ETV_STATE_RUNNING,
+                    tInfo = new OnTVGameInfo { tSettingInfo = new OnTVSettingInfo { iAwardMode = (int)EOnTVAwardMode.ETV_AWARD_MODE_SENTITEM, sTitle = "tv" } },
+                };
+                var answer = WupHelper.MakeupPacket(panel, "revenueui", "getOnTVPanel", "tRsp").Encode();
+                await ctx.Response.OutputStream.WriteAsync(answer, 0, answer.Length);
+                ctx.Response.Close();
+
+                for (int i = 0; i < 100 && !tv.bTVCtrlVisible; i++)
+                    Thread.Sleep(50);
+                Assert.True(tv.bTVCtrlVisible);
+                Assert.Equal("tv", tv.CurTVPanelInfo.tInfo.tSettingInfo.sTitle);
+                Assert.Equal((int)EOnTVAwardMode.ETV_AWARD_MODE_SENTITEM, tv.CurTvMode);
+                Assert.False(tv.bAutoOpenOnTV);
+
+                tv.SetBusData(new Dictionary<string, object> { { typeof(BeginLiving).ToString(), new BeginLiving { bEnter = false } } });
+                Assert.False(tv.bTVCtrlVisible);
+            }
+            finally
+            {
+                NetService.Instance.WupUrl = oldUrl;
+                http.Close();
+            }
+        }
+
+        [Fact]
+        public void TheSubscribeStateOfTheRoomsAnchorReachesThePanel()
+        {
+            var tv = TVViewModel.Instance();
+            tv.lRoomPid = 5005;
+            MsgService.PostMsg(new UpdateSubscribeState { lPid = 6006, bSubscribe = true }, MsgBusCrossMode.Local);
+            Assert.False(tv.bIsSubscribe);
+            MsgService.PostMsg(new UpdateSubscribeState { lPid = 5005, bSubscribe = true }, MsgBusCrossMode.Local);
+            Assert.True(tv.bIsSubscribe);
+            tv.lRoomPid = 0;
         }
     }
 }

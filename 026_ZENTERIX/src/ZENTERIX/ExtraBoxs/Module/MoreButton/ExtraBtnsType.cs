@@ -30,5 +30,7 @@ namespace Zenterix.ExtraBoxs.Module.MoreButton
         kExtraBtnsWeightTreasureBox,
         kExtraBtnsWeightGambleView,
         kExtraBtnsWeightAccompanyOrder,
+        // The TV button, which the TV panel shows while its room runs a TV; no weight in the code: the next.
+        kExtraBtnsWeightTVView,
     }
 }

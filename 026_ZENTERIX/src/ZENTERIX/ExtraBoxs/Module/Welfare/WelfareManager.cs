@@ -175,6 +175,8 @@ namespace Zenterix.ExtraBoxs.Module.Welfare
                     { typeof(BeginLiving).ToString(), beginLiving }
                 };
                 _welfarePlugin.SetBusData(dic);
+                // The plug-in's box entrance stands in the button panel while it serves a room.
+                MoreButton.ViewModel.ExtraBtnsMgrModel.Instance.ShowExtraButton((int)MoreButton.ExtraBtnsType.kExtraTreasureBox, beginLiving.bEnter, "宝箱");
             }
             catch (Exception e)
             {

@@ -636,6 +636,10 @@ namespace Zenterix.ExtraBoxs.Module.MoreButton.ViewModel
                     ActivityElementData data5 = new ActivityElementData();
                     data5._weight = ExtraBtnsWeight.kExtraBtnsWeightAccompanyOrder;
                     _dictActivityModule.Add((int)ExtraBtnsType.kExtraJiaoYouReceptionCtrl, data5);
+
+                    ActivityElementData data6 = new ActivityElementData();
+                    data6._weight = ExtraBtnsWeight.kExtraBtnsWeightTVView;
+                    _dictActivityModule.Add((int)ExtraBtnsType.kExtraTVView, data6);
                 }
             }
             catch (Exception ex)

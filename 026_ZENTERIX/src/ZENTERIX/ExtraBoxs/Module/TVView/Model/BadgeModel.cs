@@ -3,7 +3,7 @@ namespace Zenterix.ExtraBoxs.Module.TVView.Model
     /// <summary>
     /// 勋章
     /// </summary>
-    public class BadgeModel
+    public partial class BadgeModel
     {
         /// <summary>
         /// 粉丝牌key

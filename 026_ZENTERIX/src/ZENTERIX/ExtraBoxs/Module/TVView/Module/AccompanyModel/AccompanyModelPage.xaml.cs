@@ -73,7 +73,7 @@ namespace Zenterix.ExtraBoxs.Module.TVView.Module.AccompanyModel
                 // window is not shown.
                 if (instance.bShowGuruInfoWindow)
                 {
-                    instance.PostMsg(new VelreNex.DraroRia.PullMicSeatUserNotice { From = 2 });
+                    instance.PostMsg(new PullMicSeatUserNotice { From = 2 });
                 }
                 else if (instance.orderInfo != null)
                 {
