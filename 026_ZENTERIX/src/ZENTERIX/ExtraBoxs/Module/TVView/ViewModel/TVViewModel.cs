@@ -298,8 +298,8 @@ namespace Zenterix.ExtraBoxs.Module.TVView.ViewModel
                 {
                     _mainWnd = new TVMainWnd();
                     _mainWnd.Closed += (s, e) => _mainWnd = null;
+                    _mainWnd.Owner = FXService.Instance.GetTopWnd();
                 }
-                _mainWnd.Owner = FXService.Instance.GetTopWnd();
                 ShowModelPage(_mainWnd.ModelContainer);
                 _mainWnd.Show();
                 _mainWnd.Activate();
