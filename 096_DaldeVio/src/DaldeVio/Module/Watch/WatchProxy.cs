@@ -339,7 +339,7 @@ public class WatchProxy
             }
 
             // This replays the last room entered while the pipe was down, or before the player
-            // restarted. SwitchLive only stores the room in that case.
+            // restarted. SwitchLive stores the room and starts the player in that case.
             if (lLastPid != 0)
             {
                 if (lastEnterWatch.lPid > 0)
@@ -742,8 +742,8 @@ public class WatchProxy
                     lLastPid = watch.lPid;
                     lastEnterWatch = watch;
 
-                    // When the pipe is down, this only logs. The player is not started here, so
-                    // StartWatch must be called elsewhere.
+                    // When the pipe is down, the player is started with the main window as its
+                    // owner; its Cross_Ready then sends it into the remembered room.
                     if (_serverPipe.IsConnected())
                     {
                         GoWatch(lastEnterWatch);
@@ -754,6 +754,7 @@ public class WatchProxy
                     {
                         Trace.WriteLine($"dbg~1 SwitchLive StartWatch xxxx pipe={_serverPipe.IsConnected()} .... ");
                         LogHelper.LogInfo($"SwitchLive StartWatch xxxx pipe={_serverPipe.IsConnected()} process={_watchProcess != null} .... Bussiness ={watch.BusinessName} ");
+                        StartWatch(_lWndHandle);
                     }
                 }
                 else
