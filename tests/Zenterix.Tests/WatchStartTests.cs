@@ -1,4 +1,7 @@
+extern alias watchpageex;
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -10,18 +13,38 @@ using DaldeVio.Module.Watch;
 using DaldeVio.ViewModel;
 using SelmeNia;
 using SelmeNia.CrossMsg;
+using VelreNex.NORRORIA;
 using VelreNex.SolvoVo;
 using Wup;
 using Xunit;
+using GetNextVedioReq = watchpageex::VelreNex.Applet.GetNextVedioReq;
+using SeldaNoProxyService = watchpageex::Zenterix.WatchPageEx.ViewModel.SeldaNoProxyService;
 
 namespace Zenterix.Tests
 {
     /// <summary>
     /// The live room reached from the main client: an EnterWatch while the room process's pipe is
-    /// down starts SolteRen.exe with its Base64 start argument, and its Cross_Ready gets the room.
+    /// down starts SolteRen.exe with its Base64 start argument, and its Cross_Ready gets the room;
+    /// in the room, the ad helper SeldaNo.exe talks to the page over the ad pipe.
     /// </summary>
     public class WatchStartTests
     {
+        private class NextVideoBus : IMsgBus
+        {
+            public readonly BlockingCollection<List<byte>> Got = new BlockingCollection<List<byte>>();
+            public Action<string, List<byte>, IMsgBus, bool, Dictionary<string, object>> InvokeBusRecv { get; set; }
+
+            public List<string> AllRegisters()
+            {
+                return new List<string> { typeof(GetNextVedioReq).ToString() };
+            }
+
+            public NextVideoBus()
+            {
+                InvokeBusRecv = (uri, data, sender, bcross, objMap) => Got.Add(data);
+            }
+        }
+
         [Fact]
         public void EnterWatchStartsTheRoomProcessAndItsReadyGetsTheRoom()
         {
@@ -62,6 +85,36 @@ namespace Zenterix.Tests
                 client.ClosePipe();
                 File.Delete(exe);
                 File.Delete(argFile);
+            }
+        }
+
+        [Fact]
+        public void AdHelperMessageIsHandedOnInTheRoom()
+        {
+            // LoadAdvertiseDll starts the ad proxy this way (the plug-in itself needs WPF to load).
+            var proxy = (SeldaNoProxyService)typeof(SeldaNoProxyService).GetProperty("Instance", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            proxy.InitProxy();
+            var bus = new NextVideoBus();
+            MsgService.Register(bus);
+            try
+            {
+                // A frame from SeldaNo.exe as the pipe hands it over (its server end waits for a pipe
+                // drain, which Linux lacks): the helper asks for the next video.
+                var frame = WupHelper.RespToBytes(new PrimaryProtocol
+                {
+                    iUrl = (int)PrimaryPackType.kSecPackTypeAdvertiseVideo,
+                    sSecPck = typeof(GetNextVedioReq).ToString(),
+                    vData = WupHelper.RespToBytes(new GetNextVedioReq { lUId = 77, iMode = 2 }).ToList()
+                });
+                typeof(SeldaNoProxyService).GetMethod("AdvPipeServer_ServerMessage", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(proxy, new object[] { null, new FXPipeWrapper.IO.DataArgs(ref frame, frame.Length) });
+
+                Assert.True(bus.Got.TryTake(out var data, 10000), "nothing handed on");
+                Assert.Equal(77, WupHelper.ByteToResp<GetNextVedioReq>(data.ToArray()).lUId);
+            }
+            finally
+            {
+                MsgService.UnRegister(bus);
             }
         }
     }
