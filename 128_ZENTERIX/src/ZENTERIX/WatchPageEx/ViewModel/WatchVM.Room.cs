@@ -68,9 +68,13 @@ namespace Zenterix.WatchPageEx.ViewModel
 
             lCurPid = enter.lPid;
             RoomPassWord = enter.sPassword ?? "";
+            mpEnterExtraContext = enter.mpExtraContext;
             bWatch = true;
             ReqLivingInfo(enter);
         }
+
+        // The entry's extra context (AutoOpenOnTV, …), handed to the box plug-in with the room.
+        private Dictionary<string, string> mpEnterExtraContext;
 
         private void ReqLivingInfo(EnterWatch enter)
         {
@@ -140,7 +144,7 @@ namespace Zenterix.WatchPageEx.ViewModel
             // The room's plug-ins: props, boxes and the resource info they share.
             Left.Extra.ExtraVM.Instance.SetExtraResource();
             Left.Extra.ExtraVM.Instance.SetExtraProp(beginLiving);
-            Left.Extra.ExtraVM.Instance.SetExtraBox(beginLiving, null);
+            Left.Extra.ExtraVM.Instance.SetExtraBox(beginLiving, mpEnterExtraContext);
 
             var notice = (rsp ?? m_GetLivingInfoRsp)?.tNotice;
             if (beginLiving.iLiving > 0 && notice != null)
