@@ -1,18 +1,27 @@
 extern alias jiaoyouroom;
+extern alias jiaoyou;
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Reflection;
+using Wup;
 using Xunit;
 using Zenterix.JiaoYouModuleEntry.ViewModel;
 using Zenterix.MessageBus.CmdNet;
 using NetServerFunc = jiaoyouroom::Zenterix.JiaoYouRoom.NetServerFunc;
+using PlayVideoFun = jiaoyou::Zenterix.JiaoYouRoom.VideoStream.PlayVideoFun;
+using LiveMeetingSyncNotice = jiaoyou::ZENTERIX.LiveMeetingSyncNotice;
+using MeetingSeat = jiaoyou::ZENTERIX.MeetingSeat;
+using MeetingStat = jiaoyou::ZENTERIX.MeetingStat;
 
 namespace Zenterix.Tests
 {
     /// <summary>
     /// The companion room view (161, Zenterix.JiaoYouRoom): its push table, which the panes'
-    /// register lists go into and which hands each push to their handlers; the view model and the
-    /// views need WPF.
+    /// register lists go into and which hands each push to their handlers; the viewer module it loads
+    /// by file (159's Zenterix.JiaoYouRoom.JiaoYouImpl) and the stream line a meeting notice gives.
+    /// The view models and the views need WPF (JiaoYouRoom's WatchVM holds Thickness fields).
     /// </summary>
     public class JiaoYouRoomTests
     {
@@ -77,12 +86,46 @@ namespace Zenterix.Tests
         }
 
         [Fact]
-        public void AModuleWhoseDllIsMissingGivesNoMethodAndAnEmptyPushList()
+        public void TheViewerModuleGivesTheRoomsPushUrisAndAMissingModuleNothing()
         {
+            // The module is where the client keeps it, under Local beside the program.
+            string sLocal = Path.Combine(Environment.CurrentDirectory, "Local");
+            Directory.CreateDirectory(sLocal);
+            File.Copy(typeof(PlayVideoFun).Assembly.Location, Path.Combine(sLocal, "Zenterix.JiaoYou.dll"), true);
             var manager = ModuleManager.instance();
 
             Assert.Null(manager.GetMethodInfo(ModuleManager.ModuleType.MT_LoveSong, "createAccompanyOrderCtrl"));
-            Assert.Empty(manager.GetRegisterList(ModuleManager.ModuleType.MT_JiaoYouViewerModule, true));
+            Assert.NotNull(manager.GetMethodInfo(ModuleManager.ModuleType.MT_JiaoYouViewerModule, "CreateView"));
+            var uris = manager.GetRegisterList(ModuleManager.ModuleType.MT_JiaoYouViewerModule, true).Keys.OrderBy(uri => uri);
+            Assert.Equal(new long[] { 3104, 6512, 6630, 7709, 8000, 8001, 8004, 8006, 1000104, 1000108, 1025601, 1025604, 1025605,
+                1060001, 1060003, 1060005, 1090000, 1090009 }.OrderBy(uri => uri), uris);
+        }
+
+        // A meeting notice as the push carries it (Jce bytes), read back as the room reads it.
+        private static LiveMeetingSyncNotice Notice(Dictionary<string, string> context, params long[] seatUids)
+        {
+            var notice = new LiveMeetingSyncNotice
+            {
+                tStat = new MeetingStat { mpContext = context },
+                vSeats = seatUids.Select(uid => new MeetingSeat { lUid = uid }).ToList()
+            };
+            return WupHelper.ByteToResp<LiveMeetingSyncNotice>(WupHelper.RespToBytes(notice));
+        }
+
+        [Fact]
+        public void AMeetingNoticeChoosesTheStreamLineAndASeatedUserPlaysTheSourceLine()
+        {
+            long me = global::MsgBus.CenterInfo.Instance().UserId(false).lUid;
+            if (me == 0)
+            {
+                me = global::MsgBus.CenterInfo.Instance().lAnonymousLoginUid;
+            }
+            var cdn = new Dictionary<string, string> { { "use_cdn_on_enter", "1" } };
+
+            Assert.Equal("LINE_4", PlayVideoFun.checkPlayLineType(Notice(new Dictionary<string, string>(), me + 1)).ToString());
+            Assert.Equal("LINE_CDN", PlayVideoFun.checkPlayLineType(Notice(cdn, me + 1)).ToString());
+            Assert.Equal("LINE_TAF_CDN", PlayVideoFun.checkPlayLineType(Notice(new Dictionary<string, string> { { "use_cdn_all", "0" } })).ToString());
+            Assert.Equal("LINE_4", PlayVideoFun.checkPlayLineType(Notice(cdn, me + 1, me)).ToString());
         }
     }
 }

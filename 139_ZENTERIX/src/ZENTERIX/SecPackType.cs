@@ -41,5 +41,17 @@ namespace ZENTERIX
         // No registration names these two; numbered from 0.
         NOTICE_LIVE_BEGIN_NEW = 0,
         enumeMakeFriendsPKInfo = 1,
+        // 159's JiaoYouRoom names: the level change, the live cover (info) change and the PK result as the uris
+        // above; the rest no registration names, numbered on.
+        EPresenterLevelNotice = TANoticeLevelChangeNotice,
+        ELiveInfoChangedNotice = TALivingCoverChangeNotice,
+        EEchoMakefriendPkPush = WEBSOCKT_PK_RESULT_NOTICE,
+        EVoiceSeatLinkMicroApplyNotice = 2,
+        EJiaoyouRecommendNotice,
+        EFansVideoSharedNotify,
+        EAttendeeCountNotice,
+        ESubscribeInfoNotify,
+        EContributionNotice,
+        ELiveEndNotice,
     }
 }

@@ -7,6 +7,8 @@ namespace ZENTERIX
 		/// </summary>
 		E_NO_PRIVILEGE,
 		E_GUARD_PRIVILEGE,
-		E_HIGH_GUARD_PRIVILEGE
+		E_HIGH_GUARD_PRIVILEGE,
+		// The radio room's pay-guard window (JiaoYouRoom) names no privilege so.
+		E_NO_GUARD = E_NO_PRIVILEGE
 	}
 }

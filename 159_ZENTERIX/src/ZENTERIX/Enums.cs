@@ -28,6 +28,10 @@ namespace ZENTERIX
         enumRoomManager = EAR_NORMAL_MANAGER,
         enumAssAnchor = EAR_SUPER_MANAGER,
         enumAnchorSelf = EAR_OWVP_USER,
+        // JiaoYouRoom's WatchVM names the same three: site, channel and sub-channel auditor.
+        E_SITE_AUDITOR = EAR_SUPER_MANAGER,
+        E_CHANNEL_AUDITOR = EAR_NORMAL_MANAGER,
+        E_SUB_CHANNEL_AUDITOR = EAR_OWVP_USER,
     };
     
     /// <summary>

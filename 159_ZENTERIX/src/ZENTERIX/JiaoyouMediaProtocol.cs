@@ -947,7 +947,7 @@ namespace ZENTERIX
     /// JCE struct carries no type marker, so only the call it is sent with tells the two apart on
     /// the wire.
     /// </summary>
-    public sealed class StartMakeFriendsPKReq : Wup.Jce.JceStruct
+    public sealed partial class StartMakeFriendsPKReq : Wup.Jce.JceStruct
     {
         public global::ZENTERIX.UserId tId { get; set; }
 
@@ -967,12 +967,14 @@ namespace ZENTERIX
         {
             _os.Write(tId, 0);
             _os.Write(lPid, 1);
+            _os.Write(iDuration, 2);
         }
 
         public override void ReadFrom(Wup.Jce.JceInputStream _is)
         {
             tId = (global::ZENTERIX.UserId)_is.Read<global::ZENTERIX.UserId>(tId, 0, false);
             lPid = _is.Read(lPid, 1, false);
+            iDuration = _is.Read(iDuration, 2, false);
         }
 
         public override void Display(StringBuilder _os, int _level)

@@ -17,5 +17,15 @@ namespace ZENTERIX
         MF_EMPTY = 4,
         EN_APPLY_LIST_A = 5,
         kWatcher = 6,
+        // The JiaoYouRoom generation's names: the seats above, and its guard, high-guard, noble and regular seats numbered on.
+        MFSeat_None = MFST_NOBODY,
+        MFSeat_NORNAL = MFST_NORMAL,
+        MFSeat_NORMAL = MFST_NORMAL,
+        MFSeat_BOSS = MFST_BOSS,
+        MFSeat_RECEPTION = MFST_RECEPTION,
+        MFSeat_GUARD = 7,
+        MFSeat_HIGHGUARD = 8,
+        MFSeat_NOBLE = 9,
+        MFSeat_REGULAR = 10,
     }
 }

@@ -21,6 +21,24 @@ namespace MsgBus
         /// ranks asked by the anchor process and their answer, the stop of a
         /// live show when the client exits, and the event that is set while the anchor process is ready.
         /// </summary>
+        /// <summary>
+        /// Goes to the anchor page, as CommMatch goes to the match page (159's JiaoYouRoom, when the anchor's live ends).
+        /// </summary>
+        public void ShowAnchor()
+        {
+            try
+            {
+                LocalComm.CommActivity req = new LocalComm.CommActivity()
+                {
+                    iActivityType = LocalComm.CommActivity.ActivityType.kActivityGoAnchor,
+                };
+                LocalCommImpl.Instance().PostMessage(LocalCommDefine.kCommActivity, req);
+            }
+            catch
+            {
+            }
+        }
+
         public partial class AnchorStateInfo
         {
             public EventWaitHandle AnchorEventHandle { get; set; }

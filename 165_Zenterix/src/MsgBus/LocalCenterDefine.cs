@@ -52,6 +52,10 @@ namespace MsgBus
 		NOTIFY_CHANGED_ROOM = kNotifyRoomChanged,
 		// The anchor frame's (152) names: the anchor's room entered or left, and the engine's state.
 		LM_MEK_ROOM_CHANGED = kNotifyRoomChanged,
-		LM_MEK_ANCHOR_STATE = kAnchorEngineState
+		LM_MEK_ANCHOR_STATE = kAnchorEngineState,
+		// 159's JiaoYouRoom names: the anchor's room change it broadcasts, and the engine's load.
+		LocalCenterBroadcast = kNotifyRoomChanged,
+		LOCALCENTER_ANCHOR_ENGINE_LOAD = kAnchorEngineLoad,
+		AnchorEngineLoad = kAnchorEngineLoad
 	}
 }

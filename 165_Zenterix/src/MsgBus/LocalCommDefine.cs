@@ -88,6 +88,12 @@ namespace MsgBus
 		COMM_SIDE_ANCHOR_CONFIG = kCommAnchor,
 		// The companion room view (161): the room entered (its JiaoYouRoom parameter) and left.
 		LCU_JiaoYouRoom = kCommJiaoYouRoom,
-		LCU_StopLive = kExitJiaoYouRoom
+		LCU_StopLive = kExitJiaoYouRoom,
+		// 159's JiaoYouRoom: the watch room, the companion room and the activity it posts on a room transfer, and
+		// the login clear it posts when a subscribe finds the login gone (numbered on).
+		LiveRoom = kCommWatchRoom,
+		JiaoYouRoom = kCommJiaoYouRoom,
+		Activity = kCommActivity,
+		ClearLoginInfomation = kAddMoreListener + 1
 	}
 }

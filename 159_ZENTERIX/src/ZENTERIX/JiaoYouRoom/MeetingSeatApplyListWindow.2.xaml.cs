@@ -10,15 +10,7 @@ namespace Zenterix.JiaoYouRoom
 {
     public partial class MeetingSeatApplyListWindow : Window
     {
-        public MeetingSeatApplyListWindow()
-        {
-            // DataContext is set before InitializeComponent so the XAML bindings resolve against
-            // the shared WatchVM from the start.
-            DataContext = WatchVM.Instance();
-            this.InitializeComponent();
 
-            this.UseLayoutRounding = true;
-        }
 
         private void TitleGrid_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
@@ -38,21 +30,7 @@ namespace Zenterix.JiaoYouRoom
             }
         }
 
-        private void BtnClose_Click(object sender, RoutedEventArgs e)
-        {
-            try
-            {
-                this.Close();
-             }
-             catch
-            {}
 
-       }
-
-        private void OneKeyToAgreeApplyClick(object sender, RoutedEventArgs e)
-        {
-            WatchVM.Instance().OneKeyToAgreeBossApply();
-        }
 
         /// <summary>
         /// 申请贵宾号位点击

@@ -19,13 +19,9 @@ namespace Zenterix.JiaoYouRoom
         /// level info.
         /// </summary>
         private WatchVM vm = null;
-        private bool bPresenterLevelGridHover = false;
-        private bool bPresenterLevelPopHover = false;
-        /// <summary>
-        /// System.Timers.Timer repeats every 500 ms on a thread-pool thread, so the popup is
-        /// touched only through the Dispatcher.
-        /// </summary>
-        System.Timers.Timer _presenterLevelDelayTimer = new System.Timers.Timer(500);//定时器，在鼠标离开 0.5 秒后，隐藏界面
+
+
+//定时器，在鼠标离开 0.5 秒后，隐藏界面
         public PresenterLevelCtrl()
         {
             InitializeComponent();
@@ -34,52 +30,8 @@ namespace Zenterix.JiaoYouRoom
 
             _presenterLevelDelayTimer.Elapsed += _presenterLevelDelayTimer_Elapsed;
         }
-        private void _presenterLevelDelayTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
-        {
-            try
-            {
-                // Both flags must be clear, so moving from the icon into the popup keeps it open.
-                // The popup closes at the first tick after the mouse leaves both, which is between
-                // 0 and 500 ms later.
-                if (!bPresenterLevelGridHover && !bPresenterLevelPopHover)//鼠标确实离开等级框和等级弹出框
-                {
-                    _presenterLevelDelayTimer.Stop();
 
-                    this.Dispatcher.Invoke(new Action(() =>
-                    {
-                        try
-                        {
-                            PresenterLevelPopup.IsOpen = false;
-                        }
-                        catch (Exception ex)
-                        {
-                        }
-                    }));
-                }
-              }
-              catch
-            {}
-        }
 
-        private void gridLevel_MouseEnter(object sender, MouseEventArgs e)
-        {
-            try
-            {
-                bPresenterLevelGridHover = true;
-
-                // Level info is requested only when the popup goes from closed to open, not on
-                // every re-entry while it is showing.
-                if (vm != null && !PresenterLevelPopup.IsOpen)
-                    vm.RequestPresenterLevelInfo(vm.lPid, false);
-                PresenterLevelPopup.IsOpen = true;
-
-                // A timer that is already running keeps its current tick schedule.
-                if (!_presenterLevelDelayTimer.Enabled)
-                    _presenterLevelDelayTimer.Start();
-            }
-             catch
-            {}
-        }
 
         private void gridLevel_MouseLeave(object sender, MouseEventArgs e)
         {
@@ -99,10 +51,6 @@ namespace Zenterix.JiaoYouRoom
             bPresenterLevelPopHover = false;
         }
 
-        private void UserControl_Loaded(object sender, RoutedEventArgs e)
-        {
-            vm = WatchVM.Instance();
-        }
 
         private void Grid_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {

@@ -15,7 +15,7 @@ namespace Zenterix.JiaoYouRoom
         /// hovered. System.Timers.Timer raises Elapsed on a thread-pool thread.
         /// </summary>
         private System.Timers.Timer _presenterLevelDelayTimer = new System.Timers.Timer(500);
-        private WatchVM vm = null;
+
 
         /// <summary>
         /// Hover is tracked separately for the badge and the popup, so the popup stays open while
@@ -24,11 +24,6 @@ namespace Zenterix.JiaoYouRoom
         private bool bPresenterLevelGridHover = false;
         private bool bPresenterLevelPopHover = false;
 
-        public PresenterLevelCtrl()
-        {
-            InitializeComponent();
-            this._presenterLevelDelayTimer.Elapsed += new System.Timers.ElapsedEventHandler(_presenterLevelDelayTimer_Elapsed);
-        }
 
         /// <summary>
         /// This runs off the UI thread, so the popup is closed through Dispatcher.Invoke. The timer
@@ -69,7 +64,7 @@ namespace Zenterix.JiaoYouRoom
                 // back onto the badge does not fetch it again. vm stays null until Loaded.
                 if(vm!=null && !this.PresenterLevelPopup.IsOpen)
                 {
-                    vm.RequestPresenterLevelInfo(vm.lPid);
+                    vm.RequestPresenterLevelInfo(vm.lPid, false);
                 }
                 this.PresenterLevelPopup.IsOpen = true;
                 if (!this._presenterLevelDelayTimer.Enabled)
@@ -83,47 +78,14 @@ namespace Zenterix.JiaoYouRoom
             }
         }
 
-        private void gridLevel_MouseLeave(object sender, MouseEventArgs e)
-        {
-            bPresenterLevelGridHover = false;
-        }
 
-        private void PresenterLevelPopup_MouseEnter(object sender, MouseEventArgs e)
-        {
-            bPresenterLevelPopHover = true;
-        }
 
-        private void PresenterLevelPopup_MouseLeave(object sender, MouseEventArgs e)
-        {
-            bPresenterLevelPopHover = false;
-        }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
             this.vm = WatchVM.Instance();
         }
 
-        private void Grid_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
-        {
-            // Marks the click as handled so it does not bubble further up from the popup content.
-            e.Handled = true;
-        }
 
-        private void RankButton_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
-        {
-            try
-            {
-                // The ranking page opens only for a known pid (> 0). The click event is reported
-                // either way.
-                if(vm != null && vm.lPid > 0)
-                {
-                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("http://hd.streamsite.example/web/anchor_level/index.html?pid=" + vm.lPid.ToString()));
-                }
-                Impl.PostMessage(new ClickEvent { sEventKey = "Live/AnchorLv/Weekrank" });
-            }
-            catch (Exception)
-            {
-            }
-        }
     }
 }

@@ -14,34 +14,13 @@ namespace Zenterix.JiaoYouRoom
     /// <summary>
     /// 客服房间对外暴露接口
     /// </summary>
-    public class JiaoYouImpl
+    public partial class JiaoYouImpl
     {
-        /// <summary>
-        /// Built from the working directory when the singleton is created, so a changed
-        /// CurrentDirectory changes where the audio module is looked for.
-        /// </summary>
-        private string _sAudioModulePath = Environment.CurrentDirectory + "/Zenterix.Jiaoyou.MediaModule.dll";
-        /// <summary>
-        /// obj must stay declared before _impl. Static initializers run in text order, and the
-        /// constructor's _init locks obj, which would still be null if _impl came first.
-        /// </summary>
-        static object obj = new object();
-        private static JiaoYouImpl _impl = new JiaoYouImpl();
-        public static JiaoYouImpl instance()
-        {
-            return _impl;
-        }
-        private JiaoYouImpl()
-        {
-            try
-            {
-                _init();
-            }
-            catch (Exception e)
-            {
-                CommImpl.Impl.PostMessage(new TafLog(string.Format("Exception:JiaoYouImpl->init, {0}", e.ToString()), true));
-            }
-        }
+
+
+
+
+
         /// <summary>
         /// Loads the audio module and calls the static parameterless CreateInstance of the first
         /// type named Impl. A missing file, a type-load error or a missing method throws and is
@@ -86,17 +65,10 @@ namespace Zenterix.JiaoYouRoom
             }
             return _orderCtrlViwer;
         }
-        public static FrameworkElement createReceptionResultCtrl()
-        {
-            if (_receptionResultCtrlViwer == null)
-            {
-                _receptionResultCtrlViwer = new ReceptionResultCtr();
-            }
-            return _receptionResultCtrlViwer;
-        }
-        static JiaoYouRootLayout _jiaoYouViwer = null;
-        static AccompanyOrderCtrl _orderCtrlViwer = null;
-        static ReceptionResultCtr _receptionResultCtrlViwer = null;
+
+
+
+
 
         /// <summary>
         /// 当后台推的UI任务需要前端来显示时，用此方法来创建前端的UI
@@ -139,116 +111,15 @@ namespace Zenterix.JiaoYouRoom
 
             return viwer;
         }
-        static HomeRootLayout _homeView = null;
-        public static FrameworkElement CreateHomeView(object param)
-        {
-            // Calling instance() forces the singleton, and with it the audio module load, before
-            // the home view is built.
-            instance();
-            lock (obj)
-            {
-                try
-                {
-                    _homeView = _homeView == null ? new HomeRootLayout() : _homeView;
-                }
-                catch (Exception e)
-                {
-                    CommImpl.Impl.PostMessage(new TafLog(string.Format("Exception:JiaoYouImpl->CreateHomeView, {0}", e.ToString()), true));
-                }
-            }
-            return _homeView;
-        }
 
-        public static void EntryLivingRoom(object param)
-        {
-            if (param == null) return;
 
-            // Set before the room-type dispatch, so pushes are forwarded from here on.
-            lock (obj)
-            {
-                bEntryRoom = true;
-            }
 
-            MsgBus.LocalComm.JiaoYouRoom jyRoom = param as MsgBus.LocalComm.JiaoYouRoom;
-            CommImpl.Impl.PostMessage(new TafLog(string.Format("EntryLivingRoom before state={0},type={1}", bEntryRoom, jyRoom.iType), false));
-            if (jyRoom.iType == MsgBus.LocalComm.JiaoYouRoom.RoomType.eWatchRoom)
-            {
-                JiaoYouRoom.ViewModel.WatchVM.Instance().init();
-                EntryLivingRoom cmd = new EntryLivingRoom();
-                cmd.vData = jyRoom.vData;
-                cmd.param = jyRoom.bAnchor;
-                CommImpl.Impl.PostMessage(cmd);
 
-                //如果不保护会有空指针，我们给他一个新的实例
-                lock (obj)
-                {
-                    try
-                    {
-                        if (null == _jiaoYouViwer)
-                        {
-                            _jiaoYouViwer = new JiaoYouRootLayout();
-                        }
-                    }
-                    catch
-                    {
-
-                    }
-                }
-                // watchLayout is null if the root layout could not be built.
-                jyRoom.clientViwer = jyRoom.bAnchor ? _jiaoYouViwer?.watchLayout : _jiaoYouViwer?.watchLayout;
-            }
-            else if (jyRoom.iType == MsgBus.LocalComm.JiaoYouRoom.RoomType.eAudioHomePage)
-            {
-                // Home-page rooms go to HomePageVM. No root layout is built on this path.
-                JiaoYouRoom.ViewModel.HomePageVM.Instance().EntryRoom(jyRoom);
-            }
-        }
-
-        public static void LeaveLivingRoom(object param)
-        {
-            CommImpl.Impl.PostMessage(new TafLog(string.Format("LeaveLivingRoom before state={0}", bEntryRoom), false));
-            JiaoYouRoom.ViewModel.WatchVM.Instance();
-            LeaveLivingRoom cmd = new LeaveLivingRoom();
-            // bEntryRoom is cleared only after the leave command is handed to SendMessage, so
-            // pushes that arrive until then are still forwarded.
-            CommImpl.Impl.SendMessage(cmd);
-            lock ( obj )
-            {
-                bEntryRoom = false;
-            }
-        }
         /// <summary>
         /// 事件
         /// </summary>
         public event EventHandler<Zenterix.MessageBus.CmdNet.PushArgs> EventArgsPush = null;
-        /// <summary>
-        /// 推送事件
-        /// </summary>
-        /// <param name="lUri">uri</param>
-        /// <param name="vData">vData</param>
-        private static void PushEventAction(long lUri, System.Collections.Generic.List<byte> vData)
-        {
-            try
-            {
-                // Pushes are dropped unless a room is entered. Listeners subscribe on the
-                // singleton and receive a null sender.
-                if (!bEntryRoom)
-                    return;
 
-                Zenterix.MessageBus.CmdNet.PushArgs arg = new Zenterix.MessageBus.CmdNet.PushArgs();
-
-                arg.lUri = lUri;
-                arg.vData = vData;
-
-                // A handler that throws stops the remaining handlers in the invocation list. The
-                // exception is logged here with its uri.
-                instance().EventArgsPush?.Invoke(null, arg);
-            }
-            catch (Exception e)
-            {
-                CommImpl.Impl.PostMessage(new TafLog(string.Format("Exception:PushEventAction,lUri={0},msg={1}", lUri, e.ToString()), false));
-            }
-        }
 
         #region private method & member
         /// <summary>

@@ -38,7 +38,9 @@ namespace MsgBus.LocalComm
             AnchorLiving = kActivityGoAnchor,
             JiaoYouLiving = kActivityGoJiaoYouPresenter,
             EA_Anchor_Room = kActivityGoAnchor,
-            EA_Presenter_Room = kActivityGoJiaoYouPresenter
+            EA_Presenter_Room = kActivityGoJiaoYouPresenter,
+            // 159's JiaoYouRoom goes to the companion room's presenter page under this name.
+            SolteRenVideoChat = kActivityGoJiaoYouPresenter
         }
         public ActivityType iActivityType { get; set; }
 

@@ -21,12 +21,12 @@ namespace Zenterix.JiaoYouRoom.VideoStream
         {
             // A uid of 0 means not logged in, and the anonymous login uid is used for the seat
             // match instead.
-            long sUid = MsgBus.CenterInfo.Instance().UserId(false).lUid;
+            long sUid = global::MsgBus.CenterInfo.Instance().UserId(false).lUid;
 
             //无人上麦情况：判断是否走CDN，无论本地是否在上麦，都走CDN地址
             if (sUid == 0)
             {
-                sUid = (long)MsgBus.CenterInfo.Instance().lAnonymousLoginUid;
+                sUid = (long)global::MsgBus.CenterInfo.Instance().lAnonymousLoginUid;
             }
 
             // LINE_4 is the default when the room context carries no CDN flags.
@@ -76,19 +76,19 @@ namespace Zenterix.JiaoYouRoom.VideoStream
 
         //播放
         public static PLAY_LINE_TYPE play(ZENTERIX.BeginLiveNotice tNotice, int iDefaultBitRate, ZENTERIX.LiveMeetingSyncNotice meetNotice,
-            MessageBus.CmdAudio.ModuleType type, string sAntiCode)
+            MessageBus.CmdAudio.ModuleType type, string sAntiCode = "")
         {
             // Without both notices nothing starts and _lineType is left unchanged.
             if (meetNotice == null || tNotice == null)
             {
                 return PLAY_LINE_TYPE.NO_DEFINE;
             }
-            long sUid = MsgBus.CenterInfo.Instance().UserId(false).lUid;
+            long sUid = global::MsgBus.CenterInfo.Instance().UserId(false).lUid;
 
             //无人上麦情况：判断是否走CDN，无论本地是否在上麦，都走CDN地址
             if (sUid == 0)
             {
-                sUid = (long)MsgBus.CenterInfo.Instance().lAnonymousLoginUid;
+                sUid = (long)global::MsgBus.CenterInfo.Instance().lAnonymousLoginUid;
             }
 
             // checkPlayLineType resolves the uid on its own. The one here is only passed to
@@ -100,7 +100,7 @@ namespace Zenterix.JiaoYouRoom.VideoStream
             int iPcDefaultBitRate = 0, iMobileDefaultBitRate = 0;
 
             // This fills sStreamName and both default bitrates through ref.
-            var flvStream = StreamFunc.getFlvStreamAndParam(tNotice, iDefaultBitRate, ref sStreamName, ref iPcDefaultBitRate,
+            var flvStream = Zenterix.JiaoYou.Module.WatchRoom.StreamFunc.getFlvStreamAndParam(tNotice, iDefaultBitRate, ref sStreamName, ref iPcDefaultBitRate,
                      ref iMobileDefaultBitRate, sAntiCode);
 
             // When CDN is chosen but there is no flv URL, video is not started. Other line types

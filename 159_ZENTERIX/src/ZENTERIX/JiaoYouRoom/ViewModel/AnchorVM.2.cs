@@ -9,16 +9,24 @@ using Wup;
 using ZENTERIX;
 using System.Windows;
 
-using Json = Zenterix.JiaoYouRoom.Util.Json;
-using Zenterix.Protocal;
 using System.Timers;
 using Zenterix.MessageBus.CmdJiaoYou;
+using CmdAudio = Zenterix.MessageBus.CmdAudio;
+using CmdJiaoYou = Zenterix.MessageBus.CmdJiaoYou;
+using CmdLog = Zenterix.MessageBus.CmdLog;
+using CmdNet = Zenterix.MessageBus.CmdNet;
+using CmdPresenter = Zenterix.MessageBus.CmdPresenter;
+using CmdVideo = Zenterix.MessageBus.CmdVideo;
+using CmdWatchView = Zenterix.MessageBus.CmdWatchView;
+using CmdWin = Zenterix.MessageBus.CmdWin;
+using LocalComm = Zenterix.MessageBus.LocalComm;
+using CmdPage = Zenterix.MessageBus.CmdPage;
 namespace Zenterix.JiaoYouRoom.ViewModel
 {
-    public class AnchorVM : ViewModelBase
+    public partial class AnchorVM : ViewModelBase
     {
-        public static AnchorVM _instance = null;
-        private static object LockInstance = new object();
+
+
         #region 主播修复版 数据
         #region 公用数据
         public string sPresenterNick
@@ -29,7 +37,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 base.Set("sPresenterNick", ref _sPresenterNick, value);
             }
         }
-        private string _sPresenterNick = "";
+
 
         public long lSessionId = 0;
         /// <summary>
@@ -47,7 +55,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 WatchVM.Instance().RaisePropertyChanged("bUserMaixuBtnVisible");
             }
         }
-        private bool _bIsAnchor = false;
+
 
         public bool bIsAudience
         {
@@ -57,7 +65,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 base.Set("bIsAudience", ref _bIsAudience, value);
             }
         }
-        private bool _bIsAudience = true;
+
 
         public bool bHasVideo
         {
@@ -67,7 +75,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 base.Set("bHasVideo", ref _bHasVideo, value);
             }
         }
-        private bool _bHasVideo = false;
+
 
         public bool bAnchorEnablePK
         {
@@ -77,7 +85,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 base.Set("bAnchorEnablePK", ref _bAnchorEnablePK, value);
             }
         }
-        private bool _bAnchorEnablePK = false;
+
 
         public WatchVM.JIAOYOU_ROOM_TYPE iJiaoyouRoomType 
         {
@@ -87,17 +95,9 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 base.Set("iJiaoyouRoomType", ref _iJiaoyouRoomType, value);
             }
         }
-        private WatchVM.JIAOYOU_ROOM_TYPE _iJiaoyouRoomType = WatchVM.JIAOYOU_ROOM_TYPE.Jiaoyou_Room;
 
-        public bool bLivingState
-        {
-            get { return _bLivingState; }
-            set
-            {
-                base.Set("bLivingState", ref _bLivingState, value);
-            }
-        }
-        private bool _bLivingState = false;
+
+
 
         public bool bBeginLiveBtnEnableState
         {
@@ -107,7 +107,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 base.Set("bBeginLiveBtnEnableState", ref _bBeginLiveBtnEnableState, value);
             }
         }
-        private bool _bBeginLiveBtnEnableState = true;
+
 
         public bool bBackBtnEnableState
         {
@@ -117,35 +117,20 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 base.Set("bBackBtnEnableState", ref _bBackeBtnEnableState, value);
             }
         }
-        private bool _bBackeBtnEnableState = true;
 
 
-        public static AnchorVM Instance()
-        {
-            // The second null check inside the lock keeps two threads that pass the first check at
-            // the same time from both constructing an instance.
-            if (_instance == null)
-            {
-                lock (LockInstance)
-                {
-                    if (_instance == null)
-                        _instance = new AnchorVM();
-                }
-            }
-            return _instance;
-        }
         #endregion
 
         #region 伪主播数据
 
         private bool _bUserClickToReqBeginLive = false;
-        private long _lPid = 0;
-        private long _lTid = 0;
-        private long _lSid = 0;
-        private long _lRoomId = 0;
-        private long _lYYIM = 0;
-        private long _lSourceType = 0;
-        private long _lGameId = 0;
+
+
+
+
+
+
+
 
         /// <summary>
         /// Exceptions during setup are swallowed, so Instance() still returns an object.
@@ -263,7 +248,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                     try
                     {
                         CmdPresenter.PresenterProcessExitEvent state = obj as CmdPresenter.PresenterProcessExitEvent;
-                        if (WatchVM.Instance().lPid == MsgBus.CenterInfo.Instance().UserId(false).lUid)
+                        if (WatchVM.Instance().lPid == global::MsgBus.CenterInfo.Instance().UserId(false).lUid)
                         {
                             System.Threading.ThreadPool.QueueUserWorkItem(obj2 =>
                             {
@@ -310,14 +295,14 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
                 // On logout while presenting, the order is: notify the bus, end the broadcast,
                 // return to the anchor page, then clear the engine-started flag.
-                MsgBus.CenterInfo.Instance().ActLoginState += (uid, state) =>
+                global::MsgBus.CenterInfo.Instance().ActLoginState += (uid, state) =>
                 {
                     if (bIsAnchor && !state)
                     {
                         CommImpl.Impl.PostMessage(new MessageBus.CMD.CmdPresenter.JiaoYouLivingLoginOut());
                         StopLiveAction();
                         GoBackToAnchor();
-                        MsgBus.CenterInfo.Instance().bAnchorStartLive = false;
+                        global::MsgBus.CenterInfo.Instance().bAnchorStartLive = false;
                     }
                 };
             }
@@ -339,7 +324,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         public void getEnableJiaoyouTransRoomConfig()
         {
             ZENTERIX.CheckNameValidReq tReq = new ZENTERIX.CheckNameValidReq();
-            tReq.tUserId = MsgBus.CenterInfo.Instance().UserId(false);
+            tReq.tUserId = global::MsgBus.CenterInfo.Instance().UserId(false);
             tReq.sType = "transfer_mf_roomowne";
             tReq.sName = "-1";
 
@@ -366,7 +351,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
                     // The same request object is reused for the second query. Only sName changes,
                     // to the current user's uid.
-                    tReq.sName = MsgBus.CenterInfo.Instance().UserId(false).lUid.ToString();
+                    tReq.sName = global::MsgBus.CenterInfo.Instance().UserId(false).lUid.ToString();
 
                     MessageBus.CmdNet.TafReq tmppack = new Zenterix.MessageBus.CmdNet.TafReq();
                     tmppack.Pack = WupHelper.MakeupPacket(tReq, "huyauserui", "checkNameValid");
@@ -446,7 +431,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                         // The current user is always the presenter here. Source type 10 and an
                         // environment-dependent game id are passed, and bLiving is false, so no
                         // broadcast starts.
-                        toJiaoyouPage(MsgBus.CenterInfo.Instance().UserId(false).lUid, info.lTid,
+                        toJiaoyouPage(global::MsgBus.CenterInfo.Instance().UserId(false).lUid, info.lTid,
                                info.lSid, info.lRoomId, info.lYYIM, 10, Zenterix.MessageBus.NetImpl.Impl.IsTestEnviroment() ? 3205 : 4079, info.bHasVideo, false);
 
                         break;
@@ -508,10 +493,10 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                         // built from the user's name, and that default is also stored centrally.
                         if (WatchVM.Instance().sLiveDesc.Length == 0)
                         {
-                            WatchVM.Instance().sLiveDesc = string.Format("欢迎来到{0}的直播间", MsgBus.CenterInfo.Instance().GetUserName());
+                            WatchVM.Instance().sLiveDesc = string.Format("欢迎来到{0}的直播间", global::MsgBus.CenterInfo.Instance().GetUserName());
                         }
 
-                        MsgBus.CenterInfo.Instance().sLiveDesc = WatchVM.Instance().sLiveDesc;
+                        global::MsgBus.CenterInfo.Instance().sLiveDesc = WatchVM.Instance().sLiveDesc;
                         break;
                     case ModuleInterface.ActionType.GET_SOUND_VALUE:
                         ModuleInterface.SoundValue rep = WupHelper.ByteToResp<ModuleInterface.SoundValue>(tashRsp.param.ToArray());
@@ -695,16 +680,16 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 System.Threading.ThreadPool.QueueUserWorkItem(obj =>
                 {
                     System.Threading.Thread.Sleep(2000);
-                    MsgBus.CenterInfo.Instance().PostMessage(MsgBus.LocalCenterDefine.LocalCenterBroadcast, new MsgBus.LocalCenter.NotifyRoomChanged() { bEnter = true, bAnchor = true });
+                    global::MsgBus.CenterInfo.Instance().PostMessage(global::MsgBus.LocalCenterDefine.LocalCenterBroadcast, new global::MsgBus.LocalCenter.NotifyRoomChanged() { bEnter = true, bAnchor = true });
                     int iVersion = 0;
                     // A missing or non-numeric version parses as 0, so PK stays disabled. For
                     // example, "4140700" enables PK, "4140699" does not, and "abc" gives 0.
-                    int.TryParse(MsgBus.CenterInfo.Instance().sCurrentAnchorVersion, out iVersion);
-                    CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format(" 主播版本号：{0}=>{1}", MsgBus.CenterInfo.Instance().sCurrentAnchorVersion, iVersion), false));
+                    int.TryParse(global::MsgBus.CenterInfo.Instance().sCurrentAnchorVersion, out iVersion);
+                    CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format(" 主播版本号：{0}=>{1}", global::MsgBus.CenterInfo.Instance().sCurrentAnchorVersion, iVersion), false));
                     bAnchorEnablePK = iVersion >= 4140700;
                 });
 
-                MsgBus.CenterInfo.Instance().bIsPresenter = true;
+                global::MsgBus.CenterInfo.Instance().bIsPresenter = true;
             }
             catch (System.Exception e)
             {
@@ -744,103 +729,9 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         }
 
         int iReqId = 0;
-        /// <summary>
-        /// Wraps the action three times: ActionReq inside SDKService inside ProcessToCPlus. It
-        /// posts the result to the presenter engine and increments iReqId after each send.
-        /// </summary>
-        public void ReqAction(ModuleInterface.ActionType type, List<byte> param, string context="")
-        {
-            try
-            {
-                ModuleInterface.ActionReq tActionReq = new ModuleInterface.ActionReq();
-                tActionReq.iAction = (int)type;
-                tActionReq.actionContext = context;
-                tActionReq.param = param;
-
-                ModuleInterface.SDKService tSDKService = new ModuleInterface.SDKService();
-                tSDKService.iUri = 2;
-                tSDKService.iReqId = iReqId;
-                tSDKService.vData = WupHelper.RespToBytes<ModuleInterface.ActionReq>(tActionReq).ToList();
-
-                ProcessToCPlus tProcessToCPlus = new ProcessToCPlus();
-                tProcessToCPlus.iUri = 12;
-                tProcessToCPlus.vData = WupHelper.RespToBytes<ModuleInterface.SDKService>(tSDKService).ToList();
-
-                PostToAnchor(tProcessToCPlus);
-                if (iReqId + 1 > int.MaxValue)
-                {
-                    iReqId = 0;
-                }
-                iReqId++;
-            }
-            catch (System.Exception e)
-            {
-                CommImpl.Impl.PostMessage(new Zenterix.MessageBus.CmdLog.TafLog(string.Format(" 异常：{0}", e.Message), true));
-                Console.WriteLine(e.Message);
-            }
-        }
 
         #region 按钮事件
-        //UI -- 开始／结束直播
-        public void BeginEndLiveReq()
-        {
-            try
-            {
-                if (bLivingState)
-                {
-                    if (WatchVM.Instance().bIsTransRoomNow)
-                    {
-                        WatchVM.Instance().ShowMessageToast("房间转让中，请稍后...");
-                        return;
-                    }
-                    CmdWin.MessageBoxReq msgBoxReq = new CmdWin.MessageBoxReq();
-                    msgBoxReq.MsgText = "确认要停止直播？";
-                    msgBoxReq.CancelVisible = true;
-                    msgBoxReq.act += (objCallback) =>
-                    {
-                        if (objCallback != null)
-                        {
-                            // The message box reports its result as a boolean string, and only a
-                            // true result stops the broadcast.
-                            bool rt = Convert.ToBoolean(objCallback.ToString());
-                            if (rt)
-                            {
-                                CommImpl.Impl.PostMessage(new CmdLog.TafLog("user click end live btn.", false));
-                                WatchVM.Instance().ResetNoticeVersion();
-                                _bUserClickToReqBeginLive = false;
-                                StopLiveAction();
-                            }
-                        }
-                    };
-                    CommImpl.Impl.PostMessage(msgBoxReq);
-                }
-                else
-                {
-                    WatchVM.Instance().ResetNoticeVersion();
-                    //判断是否连接过引擎
-                    if (MsgBus.CenterInfo.Instance().bAnchorEngineOk)
-                    {
-                        // The button stays disabled until the LIVE_BEGIN reply re-enables it,
-                        // which prevents duplicate start requests.
-                        bBeginLiveBtnEnableState = false;
-                        _bUserClickToReqBeginLive = true;
-                        //并开始直播
-                        BeginLiveAction();
-                    }
-                    else
-                    {
-                        CommImpl.Impl.PostMessage(new CmdLog.TafLog("用户点击开播，但是主播端没有启动，启动主播端。", false));
-                        MsgBus.CenterInfo.Instance().PostMessage(MsgBus.LocalCenterDefine.LocalCenterAnchorEngine, new MsgBus.LocalCenter.AnchorEngineLoad());
 
-                    }
-                }
-            }
-            catch (System.Exception e)
-            {
-                CommImpl.Impl.PostMessage(new Zenterix.MessageBus.CmdLog.TafLog(string.Format(" 异常：{0}", e.Message), true));
-                Console.WriteLine(e.Message);
-            }
-        }
 
         /// <summary>
         /// Requests the broadcast start, tagged with this device's guid, then asks the engine to
@@ -881,7 +772,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                     this.lSessionId = rsp.lSessionId;
                     WatchVM.Instance().lSessionId = this.lSessionId;
                     ZENTERIX.GetLivingInfoReq request = new GetLivingInfoReq();
-                    request.tId = MsgBus.CenterInfo.Instance().UserId(false);
+                    request.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
                     request.lTopSid = WatchVM.Instance().lTid;
                     request.lSubSid = WatchVM.Instance().lSid;
                     request.lPresenterUid = WatchVM.Instance().lPid;
@@ -891,7 +782,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                     WatchVM.Instance().iEnableModeChangeBtn = true;
                     CommImpl.Impl.PostMessage(new LocalComm.CommActiveNevViwerState() { iState = 0});
 
-                    MsgBus.CenterInfo.Instance().bAnchorStartLive = true;
+                    global::MsgBus.CenterInfo.Instance().bAnchorStartLive = true;
                 }
                 else
                 {
@@ -958,16 +849,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         {
             this.ReqAction(ModuleInterface.ActionType.OPEN_LAYER_EDITOR, "");
         }
-        //弹出应用界面
-        public void OpenAppletWnd()
-        {
-            ModuleInterface.OpenAppletWindow windowParam = new ModuleInterface.OpenAppletWindow();
-            // A cached game id of 0 falls back to the environment's default game id.
-            windowParam.iGameId =(int)( _lGameId == 0 ? (Zenterix.MessageBus.NetImpl.Impl.IsTestEnviroment() ? 3205 : 4079) : _lGameId);
-            windowParam.iGameType = (int)_lSourceType;
-            windowParam.lSignChannel = _lSid;
-            this.ReqAction(ModuleInterface.ActionType.OPEN_APPLET_WINDOW, WupHelper.RespToBytes<ModuleInterface.OpenAppletWindow>(windowParam).ToList());
-        }
+
 
         //pk游戏
         public void ToPKGame()
@@ -1025,13 +907,13 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             this._bUserClickToReqBeginLive = false;
             WatchVM.Instance().bHasVideo = false;
             WatchVM.Instance().bCurrentUserIsPresenterUid = false;
-            MsgBus.CenterInfo.Instance().ShowAnchor();
+            global::MsgBus.CenterInfo.Instance().ShowAnchor();
             Zenterix.MessageBus.NetImpl.Impl.WsRegLiveAndChat(this._lPid, true);
             this.ReqAction(ModuleInterface.ActionType.TO_PRESENTER_UPDATE_UI, "");
 
             CommImpl.Impl.PostMessage(new CmdLog.TafLog(" _toAnchorPage bIsAnchor={0}", this.bIsAnchor));
             CommImpl.Impl.PostMessage(new LocalComm.CommActiveNevViwerState() { iState = 2 });
-            MsgBus.CenterInfo.Instance().PostMessage(MsgBus.LocalCenterDefine.LocalCenterBroadcast, new MsgBus.LocalCenter.NotifyRoomChanged() { bEnter = false, bAnchor = true });
+            global::MsgBus.CenterInfo.Instance().PostMessage(global::MsgBus.LocalCenterDefine.LocalCenterBroadcast, new global::MsgBus.LocalCenter.NotifyRoomChanged() { bEnter = false, bAnchor = true });
         }
 
         /// <summary>
@@ -1155,13 +1037,13 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                     if (msg != null)
                     {
 
-                        if (msg.tBeginLiveReq.tId.lUid != MsgBus.CenterInfo.Instance().UserId(false).lUid)
+                        if (msg.tBeginLiveReq.tId.lUid != global::MsgBus.CenterInfo.Instance().UserId(false).lUid)
                         {
-                            CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format("ChangeRoom success :Waring . Viwer==>Presenter lUid={0} !=  myUid={1},lNewSessionId={2},is not match.!!!,iCode={3}", msg.tBeginLiveReq.tId.lUid, MsgBus.CenterInfo.Instance().UserId(false).lUid, msg.lNewSessionId, result.iCode), false));
+                            CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format("ChangeRoom success :Waring . Viwer==>Presenter lUid={0} !=  myUid={1},lNewSessionId={2},is not match.!!!,iCode={3}", msg.tBeginLiveReq.tId.lUid, global::MsgBus.CenterInfo.Instance().UserId(false).lUid, msg.lNewSessionId, result.iCode), false));
                         }
                         else
                         {
-                            CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format("ChangeRoom success : Viwer==>Presenter lUid={0} =  myUid={1},lNewSessionId={2}!!! iCode={3}", msg.tBeginLiveReq.tId.lUid, MsgBus.CenterInfo.Instance().UserId(false).lUid, msg.lNewSessionId, result.iCode), false));
+                            CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format("ChangeRoom success : Viwer==>Presenter lUid={0} =  myUid={1},lNewSessionId={2}!!! iCode={3}", msg.tBeginLiveReq.tId.lUid, global::MsgBus.CenterInfo.Instance().UserId(false).lUid, msg.lNewSessionId, result.iCode), false));
                         }
 
                         if (result.iCode == 0)
@@ -1201,11 +1083,11 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format("接档结果状态 {0}。", rt), false));
             if(rt)
             {
-                ReportVM.TransRoomtRepor(0, oldUid, MsgBus.CenterInfo.Instance().UserId(false).lUid,1);
+                ReportVM.TransRoomtRepor(0, oldUid, global::MsgBus.CenterInfo.Instance().UserId(false).lUid,1);
             }
             else
             {
-                ReportVM.TransRoomtRepor(6, oldUid,MsgBus.CenterInfo.Instance().UserId(false).lUid,1);
+                ReportVM.TransRoomtRepor(6, oldUid,global::MsgBus.CenterInfo.Instance().UserId(false).lUid,1);
             }
             return rt;
         }
@@ -1218,7 +1100,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         public void EndMeeting()
         {
             ZENTERIX.EndMeetingReq req = new ZENTERIX.EndMeetingReq();
-            req.tId = MsgBus.CenterInfo.Instance().UserId(false);
+            req.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
             req.lSessionId = this.lSessionId;
 
             CmdNet.TafReq netReq = new Zenterix.MessageBus.CmdNet.TafReq();
@@ -1244,14 +1126,14 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         {
             try
             {
-                if (req == null || (req.iAction < 0) || false == MsgBus.CenterInfo.Instance().bLogined||this.lSessionId==0)
+                if (req == null || (req.iAction < 0) || false == global::MsgBus.CenterInfo.Instance().bLogined||this.lSessionId==0)
                 {
                     return;
                 }
 
-                req.tId = MsgBus.CenterInfo.Instance().UserId(false);
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
                 req.lSessionId = this.lSessionId;
-                req.lUid = MsgBus.CenterInfo.Instance().UserId(false).lUid;
+                req.lUid = global::MsgBus.CenterInfo.Instance().UserId(false).lUid;
                 Zenterix.MessageBus.CmdNet.TafReq netReq = new Zenterix.MessageBus.CmdNet.TafReq();
                 netReq.eReqMode = Zenterix.MessageBus.CmdNet.TafReq.ReqModeTag.Normal;
                 netReq.Pack = WupHelper.MakeupPacket(req, "mfui", "meetingPresenterAction");
@@ -1279,38 +1161,6 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
         }
 
-        /// <summary>
-        /// Sends the room mode change to the server. A non-empty server message is logged and shown
-        /// as a toast. A null reply is only logged, together with its return code.
-        /// </summary>
-        public void setPlayerTogeterMode(int iMode)
-        {
-            ZENTERIX.ModifyMeetingRoomModeReq req = new ZENTERIX.ModifyMeetingRoomModeReq();
-            req.iMode = iMode;
-            req.lSessionId = this.lSessionId;
-            req.tId = MsgBus.CenterInfo.Instance().UserId(false);
-
-            CmdNet.TafReq netReq = new Zenterix.MessageBus.CmdNet.TafReq();
-            netReq.Pack = WupHelper.MakeupPacket(req, "mfui", "modifyMeetingRoomMode");
-            MessageBus.CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format("设置陪玩模式：iMode={0}.lSessionId={1},lUid={2}", iMode, this.lSessionId, req.tId.lUid), false));
-            netReq.act3 += (obj, objCallBack, iRetCode) =>
-            {
-                ZENTERIX.ModifyMeetingRoomModeRsp rsp = WupHelper.PacketToResp<ZENTERIX.ModifyMeetingRoomModeRsp>(obj);
-                if (rsp == null)
-                {
-                    // iRetCode is included so that failed replies can be told apart in the log.
-                    MessageBus.CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format("设置陪玩模式,结果为NULL：iMode={0}.lSessionId={1},lUid={2}.iRetCode={3}", iMode, this.lSessionId, req.tId.lUid,iRetCode), false));
-                    return;
-                }
-                if (rsp.sMessage.Length > 0)
-                {
-                    MessageBus.CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format("设置陪玩模式,服务器返回：iMode={0}，lSessionId={1},lPid={2},msg={3}.", iMode, this.lSessionId, req.tId.lUid, rsp.sMessage), false));
-                    WatchVM.Instance().ShowMessageToast(rsp.sMessage);
-                }
-            };
-
-            MessageBus.NetImpl.Impl.NetRequest(netReq);
-        }
 
         /// <summary>
         /// Sends the team battle state to the engine and logs it.
@@ -1334,36 +1184,15 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             get { return _iOnTvGameState; }
             set { base.Set("iOnTvGameState", ref _iOnTvGameState, value); }
         }
-        private int _iOnTvGameState = 0;
-
-        public long iOniCoolTime
-        {
-            get { return _iOniCoolTime; }
-            set { base.Set("iOniCoolTime", ref _iOniCoolTime, value); }
-        }
-        private long _iOniCoolTime = 0;
-
-        public int iUserCount
-        {
-            get { return _iUserCount; }
-            set { base.Set("iUserCount", ref _iUserCount, value); }
-        }
-        private int _iUserCount = 0;
 
 
-        public int iMsgCount
-        {
-            get { return _iMsgCount; }
-            set { base.Set("iMsgCount", ref _iMsgCount, value); }
-        }
-        private int _iMsgCount = 0;
 
-        public int iShowOnTVGameIco
-        {
-            get { return _iShowOnTVGameIco; }
-            set { base.Set("iShowOnTVGameIco", ref _iShowOnTVGameIco, value); }
-        }
-        private int _iShowOnTVGameIco = 0;
+
+
+
+
+
+
 
         //请求开始游戏
         public void OnTVGameAction(int iType)
@@ -1425,8 +1254,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
 
         private bool bTimerStart = false;
-        bool bInit = false;
-        Timer onTVGameCoolDonwTimer = new Timer();
+
+
         /// <summary>
         /// Runs once per second on a thread-pool thread and counts the cooldown down by one. For
         /// example, a cooldown of 3 shows 2, 1, 0 and then stops after three ticks. At zero it
@@ -1471,7 +1300,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 soundVolumeChangeTimer.Start();
 
                 ZENTERIX.MeetingActionReq req = new ZENTERIX.MeetingActionReq();
-                req.lUid = MsgBus.CenterInfo.Instance().UserId(false).lUid;
+                req.lUid = global::MsgBus.CenterInfo.Instance().UserId(false).lUid;
                 // A microphone volume of -1 selects one action code and every other value selects
                 // another. The request is dropped inside SendMeetingPresenterActionReq while there
                 // is no session or the user is not logged in.
@@ -1480,7 +1309,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 this.SendMeetingPresenterActionReq(req);
             }
         }
-        private int _iMicVoiceVolume = 100;
+
 
         public int iSoundVolume
         {
@@ -1492,7 +1321,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 soundVolumeChangeTimer.Start();
             }
         }
-        private int _iSoundVolume = 100;
+
 
         public int iStrengthenKalaokVolume
         {
@@ -1504,7 +1333,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 soundVolumeChangeTimer.Start();
             }
         }
-        private int _iStrengthenKalaokVolume = 0;
+
 
         /// <summary>
         /// Fires once a burst of volume changes has settled. It sends the current sound and
@@ -1528,12 +1357,6 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
         }
 
-        private void UpdateVolumeValue(ModuleInterface.ActionType type, int value)
-        {
-            ModuleInterface.VolumeValue sound = new ModuleInterface.VolumeValue();
-            sound.iVolume = value;
-            ReqAction(type, WupHelper.RespToBytes<ModuleInterface.VolumeValue>(sound).ToList());
-        }
 
 
         #endregion
@@ -1548,7 +1371,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             try
             {
                 ZENTERIX.SetMakeFriendsAnnouncementReq req = new ZENTERIX.SetMakeFriendsAnnouncementReq();
-                req.tId = MsgBus.CenterInfo.Instance().UserId(false);
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
                 req.sAnnouncement = text;
 
                 MessageBus.CmdNet.TafReq pack = new MessageBus.CmdNet.TafReq();
@@ -1581,128 +1404,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             }
         }
 
-        //修改直播间标题
-        public void ChangeLiveInfo(int gameId, int newGameId, string desc)
-        {
-            try
-            {
-                ZENTERIX.ChangeLiveInfoReq req = new ZENTERIX.ChangeLiveInfoReq();
-                req.tId = MsgBus.CenterInfo.Instance().UserId(false);
-                req.sLiveDesc = desc;
-                req.iGameId = gameId;
-                req.iNewGameId = newGameId;
-
-                MessageBus.CmdNet.TafReq pack = new MessageBus.CmdNet.TafReq();
-                pack.Pack = WupHelper.MakeupPacket(req, "liveui", "changeLiveInfo");
-                pack.act += (obj) =>
-                {
-                    ZENTERIX.ChangeLiveInfoRsp rsp = WupHelper.PacketToResp<ZENTERIX.ChangeLiveInfoRsp>(obj);
-                    if (rsp == null)
-                    {
-                        return;
-                    }
-                    if (rsp.sMessage.Length <= 0)
-                    {
-                        WatchVM.Instance().sLiveDesc = desc;
-                        MsgBus.CenterInfo.Instance().sLiveDesc = desc;
-
-                        this.updateLiveRoomParam();
-                    }
-                    else
-                    {
-                        CmdWin.MessageBoxReq msgBoxReq = new CmdWin.MessageBoxReq();
-                        msgBoxReq.MsgText = rsp.sMessage;
-                        msgBoxReq.CancelVisible = false;
-                        CommImpl.Impl.PostMessage(msgBoxReq);
-
-                        WatchVM.Instance().sLiveDesc = WatchVM.Instance().sLiveDesc;
-                    }
-                };
-                MessageBus.NetImpl.Impl.NetRequest(pack);
-            }
-            catch (System.Exception e)
-            {
-                CommImpl.Impl.PostMessage(new Zenterix.MessageBus.CmdLog.TafLog(string.Format(" 异常：{0}", e.Message), true));
-                Console.WriteLine(e.Message);
-            }
-        }
 
 
-        /// <summary>
-        /// First reads the current living info so the room's game id can be passed as newGameId.
-        /// The title change only happens if that read returns a reply.
-        /// </summary>
-        public void SaveRoomTittle(string desc)
-        {
-            try
-            {
-                ZENTERIX.GetLivingInfoReq req = new ZENTERIX.GetLivingInfoReq();
-                req.tId = MsgBus.CenterInfo.Instance().UserId(false);
-                req.lPresenterUid = WatchVM.Instance().lPid;
-                req.lTopSid = WatchVM.Instance().lTid;
-                req.lSubSid = WatchVM.Instance().lSid;
-
-                MessageBus.CmdNet.TafReq pack = new MessageBus.CmdNet.TafReq();
-                pack.Pack = WupHelper.MakeupPacket(req, "liveui", "getLivingInfo");
-                pack.act += (obj) =>
-                {
-                    ZENTERIX.GetLivingInfoRsp rsp = WupHelper.PacketToResp<ZENTERIX.GetLivingInfoRsp>(obj);
-                    if (rsp == null)
-                    {
-                        return;
-                    }
-                    this.ChangeLiveInfo(0, rsp.tNotice.iGameId, desc);
-                };
-
-                MessageBus.NetImpl.Impl.NetRequest(pack);
-            }
-            catch (System.Exception e)
-            {
-                CommImpl.Impl.PostMessage(new Zenterix.MessageBus.CmdLog.TafLog(string.Format(" 异常：{0}", e.Message), true));
-                Console.WriteLine(e.Message);
-            }
-        }
-
-
-        //直播间公告
-        public void SaveLiveAnnouncement(string text)
-        {
-            try
-            {
-                ZENTERIX.LiveAnnouncementSettingReq req = new ZENTERIX.LiveAnnouncementSettingReq();
-                req.tId = MsgBus.CenterInfo.Instance().UserId(false);
-                req.sLiveAnnouncement = text;
-
-                MessageBus.CmdNet.TafReq pack = new MessageBus.CmdNet.TafReq();
-                pack.Pack = WupHelper.MakeupPacket(req, "liveui", "setPresenterLiveAnnouncement");
-                pack.act += (obj) =>
-                {
-                    ZENTERIX.LiveAnnouncementSettingRsp rsp = WupHelper.PacketToResp<ZENTERIX.LiveAnnouncementSettingRsp>(obj);
-                    if (rsp != null)
-                    {
-                        if (rsp.sMessage.Length <= 0)
-                        {
-                            WatchVM.Instance().FetchLiveAnnouncement();
-                            this.updateLiveRoomParam();
-                        }
-                        else
-                        {
-                            CmdWin.MessageBoxReq msgBoxReq = new CmdWin.MessageBoxReq();
-                            msgBoxReq.MsgText = rsp.sMessage;
-                            msgBoxReq.CancelVisible = false;
-                            CommImpl.Impl.PostMessage(msgBoxReq);
-                        }
-                    }
-                };
-
-                MessageBus.NetImpl.Impl.NetRequest(pack);
-            }
-            catch (System.Exception e)
-            {
-                CommImpl.Impl.PostMessage(new Zenterix.MessageBus.CmdLog.TafLog(string.Format(" 异常：{0}", e.Message), true));
-                Console.WriteLine(e.Message);
-            }
-        }
 
 
         /// 请求主播房间数据
@@ -1761,25 +1464,6 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             }
         }
 
-        /// C#主播 内存中更改数据
-        public void updateRoomSoundValue(ModuleInterface.SoundValue value)
-        {
-            try
-            {
-                // These assignments go through the property setters. Loading values from the
-                // engine therefore also restarts the debounce timer, so the values are sent back
-                // to the engine 50 ms later. The microphone setter also sends a presenter action
-                // request.
-                this.iMicVoiceVolume = value.iMicValue;
-                this.iSoundVolume = value.iSoundValue;
-                this.iStrengthenKalaokVolume = value.iKalaokValue;
-            }
-            catch (System.Exception e)
-            {
-                CommImpl.Impl.PostMessage(new Zenterix.MessageBus.CmdLog.TafLog(string.Format(" 异常：{0}", e.Message), true));
-                Console.WriteLine(e.Message);
-            }
-        }
 
         #endregion
         #endregion

@@ -14,12 +14,12 @@ using GalaSoft.MvvmLight;
 using Wup.Jce;
 using ZENTERIX;
 using RalsaVel;
+using StreamInfo = RalsaVel.StreamInfo;
 using Zenterix.Jiaoyou.MediaModule.Interface;
 using System.Windows;
 using System.Windows.Converters;
 using System.Windows.Threading;
 using System.Windows.Interop;
-using Zenterix.MessageBus.CmdPlayer;
 using System.Timers;
 using Wup;
 using Zenterix.JiaoYouRoom.Model;
@@ -31,16 +31,11 @@ using MsgBus;
 
 namespace Zenterix.JiaoYouRoom.ViewModel
 {
-    public class HomePageVM : ViewModelBase
+    public partial class HomePageVM : ViewModelBase
     {
         #region 单件
         private static HomePageVM _instance;
-        public static HomePageVM Instance()
-        {
-            // Created on first call and shared by every caller. Its constructor registers the
-            // message-bus and push handlers, so those are set up once for the process.
-            return _instance ?? (_instance = new HomePageVM());
-        }
+
         #endregion
 
         #region Property
@@ -231,20 +226,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         }
 
         private WatchVM.JIAOYOU_ROOM_TYPE _iJiaoyouRoomType = WatchVM.JIAOYOU_ROOM_TYPE.Jiaoyou_Room;
-        public WatchVM.JIAOYOU_ROOM_TYPE iJiaoyouRoomType
-        {
-            get
-            {
-                return _iJiaoyouRoomType;
-            }
-            set
-            {
-                Set<WatchVM.JIAOYOU_ROOM_TYPE>("iJiaoyouRoomType", ref _iJiaoyouRoomType, value, false);
-            }
-        }
 
-        //是否含视频
-        private Boolean _bHasVideo = false;
+
         public Boolean bHasVideo
         {
             get
@@ -259,11 +242,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
 
         private int _iVideoWndHandle = 0;
-        /// <summary>
-        /// Fixed number of normal seats. ResetMeetingSeatList tops vMeetSeats up to this count, and
-        /// the margin layout assumes two rows of four.
-        /// </summary>
-        public const uint MAX_SEAT_COUNT = 8;
+
         #endregion
 
         System.Timers.Timer speakingAnimTimer;
@@ -274,7 +253,6 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         /// </summary>
         int iSpeakingAnimImgCount = 22;
 
-        bool _bPresentSpeaking = false;
         bool _bPresentIsFemale = true;
         public bool bPresentSpeaking
         {
@@ -301,7 +279,6 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             }
         }
 
-        MeetingSeatInfo _receptionSeat = new MeetingSeatInfo();
         public MeetingSeatInfo ReceptionSeat
         {
             get
@@ -314,7 +291,6 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             }
         }
 
-        MeetingSeatInfo _bossSeat = new MeetingSeatInfo();
         public MeetingSeatInfo BossSeat
         {
             get
@@ -327,7 +303,6 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             }
         }
 
-        MeetingSeatInfo _guardSeat = new MeetingSeatInfo();
         public MeetingSeatInfo GuardSeat
         {
             get
@@ -340,7 +315,6 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             }
         }
 
-        MeetingSeatInfo _highGuardSeat = new MeetingSeatInfo();
         public MeetingSeatInfo HighGuardSeat
         {
             get
@@ -358,79 +332,14 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         /// HandleMeetingSyncNotice.
         /// </summary>
         private DateTime dtLastHandleMeetingNoticeTime = new DateTime(1970, 1, 1, 0, 0, 0);
-        public HomePageVM()
-        {
-            try
-            {
-                speakingAnimTimer = new System.Timers.Timer();
-                // Integer division gives a 52 ms interval, roughly 19 frames per second. A full
-                // 22-frame speaking loop takes about 1.14 s.
-                speakingAnimTimer.Interval = 1000 / 19;
-                speakingAnimTimer.Elapsed += SpeakingAnimTimer_Elapsed;
 
-                pkStartAnimTimer = new System.Timers.Timer();
-                pkStartAnimTimer.Interval = 1000 / 19;
-                pkStartAnimTimer.Elapsed += PKStartAnimTimer_Elapsed;
-
-                pkingCountdownTimer = new System.Timers.Timer();
-                // Ticks every half second so the mm:ss countdown text changes on time, even though
-                // it only shows whole seconds.
-                pkingCountdownTimer.Interval = 500;
-                pkingCountdownTimer.Elapsed += PKingCountdownTimer_Elapsed;
-
-                pkShowResultTimer = new System.Timers.Timer();
-                pkShowResultTimer.Interval = 500;
-                pkShowResultTimer.Elapsed += PKShowResultTimer_Elapsed;
-
-                // Handlers are registered before the seat list exists. Any handler that runs early
-                // finds lPid at 0 and returns.
-                RegistAction();
-                _initAudioModuleAction();
-                ResetMeetingSeatList();
-            }
-            catch
-            { }
-        }
 
         /// <summary>
         /// Starts at -1 so the first notice, even with version 0, passes the "iVersion &lt;= last"
         /// check.
         /// </summary>
         private int _iLastSyncNoticeVersion = -1;
-        /// <summary>
-        /// Clears every displayed field of a seat but keeps its iShowPos. The seat is
-        /// re-initialised with iShowPos as both its shown and server position, and given the
-        /// requested seat type.
-        /// </summary>
-        private void _resetSeatItem(MeetingSeatInfo item, MFSeatType type)
-        {
-                item.sName = "";
-                item.sAvatar = "pack://application:,,,/Zenterix.JiaoYou;Component/RoomModule/Resources/empty_img.png";
-                item.bIsFemale = false;
-                item.bHasUser = false;
-                item.bIsLock = false;
-                item.bIsOpenMike = false;
-                item.bSilience = false;
-                item.bHighLight = false;
-                item.bSubcribe = false;
-                item.bMaster = false;
-                item.MasterProfile = null;
-                item.bShowSubcribeLayout = false;
-                item.sCharm = "";
-                item.iNobleLevel = 0;
-                item.iAttrType = 0;
-                item.bIsSpeaking = false;
-                item.BtnCursor = Cursors.Hand;
-                item.ItemMargin = MeetingSeatItemNormalMargin;
-                item.lUid = 0;
-                item.sDeviceId = "";
-                item.sStreamUrl = "";
-                item.sSeatUrl = "";
-                item.iSeatType = type;
 
-                item.SetDefaultData(item.iShowPos, item.iShowPos, type);
-                item.bOnListVisable = true;
-        }
         /// <summary>
         /// Existing seat objects are reset in place, not replaced, so bindings to vMeetSeats and
         /// its items stay attached. Only missing seats are created.
@@ -501,28 +410,6 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             }
         }
 
-        /// <summary>
-        /// Returns a new list on every call. Special seats are included only when occupied (lUid
-        /// non-zero and bHasUser), in the order reception, boss, high guard, guard. All normal
-        /// seats follow, occupied or not.
-        /// </summary>
-        public List<MeetingSeatInfo> getSeatUserInfo()
-        {
-            List<MeetingSeatInfo> list = new List<MeetingSeatInfo>();
-            if (ReceptionSeat != null && ReceptionSeat.lUid != 0 && ReceptionSeat.bHasUser)
-                list.Add(ReceptionSeat);
-            if (BossSeat != null && BossSeat.lUid != 0 && BossSeat.bHasUser)
-                list.Add(BossSeat);
-            if (HighGuardSeat != null && HighGuardSeat.lUid != 0 && HighGuardSeat.bHasUser)
-                list.Add(HighGuardSeat);
-            if (GuardSeat != null && GuardSeat.lUid != 0 && GuardSeat.bHasUser)
-                list.Add(GuardSeat);
-            foreach (var item in vMeetSeats)
-            {
-                list.Add(item);
-            }
-            return list;
-        }
 
         /// <summary>
         /// Expects room.vData to hold a GetLivingInfoRsp, and room.exParam to be an object[] of at
@@ -530,7 +417,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         /// item [1] is the boxed int video window handle. Any other shape is logged and the call
         /// returns with the current room left as it was.
         /// </summary>
-        public void EntryRoom(MsgBus.LocalComm.JiaoYouRoom room)
+        public void EntryRoom(global::MsgBus.LocalComm.JiaoYouRoom room)
         {
             try
             {
@@ -632,7 +519,6 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             }
         }
 
-        private bool _bIsSecretRoom = false;
         GetLivingInfoRsp _livingInfoRsp = null;
         /// <summary>
         /// Does nothing when no presenter is set, so a second call after a reset has no effect.
@@ -923,27 +809,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             });
         }
 
-        private void UpdateAudioSetting()
-        {
-            try
-            {
-                MediaInterface.setPlayConfigParam(settingInfo.iVoiceVolume, 0, false, false, false, false, 0, ModuleType.ModuleType_JiaoYou);
-            }
-            catch
-            {
-            }
-        }
 
-        private void UpdateVideoSetting()
-        {
-            try
-            {
-                MediaInterface.setVolume(settingInfo.iVoiceVolume, ModuleType.ModuleType_JiaoYou);
-            }
-            catch
-            {
-            }
-        }
 
         /// <summary>
         /// kPKing to kShowPKResult have the same numbers as the server iStatus 0 to 3; see
@@ -965,12 +831,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             kGetInfo = 2,
             kPush = 3,
         }
-        public enum JiaoYouPKReuslt
-        {
-            kWin = 1,   //胜利
-            kFail = 2,  //失败
-            kDraw = 3   //平局
-        }
+
 
         public JiaoYouPKState ePKSatae
         {
@@ -1076,14 +937,14 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         }
 
         JiaoYouPKState _ePKSatae = JiaoYouPKState.kNone;
-        JiaoYouPKReuslt _eTeamAPKResult = JiaoYouPKReuslt.kWin;
-        JiaoYouPKReuslt _eTeamBPKResult = JiaoYouPKReuslt.kWin;
+
+
         bool _bShowFireIcon = false;
-        bool _bPKBarVisible = false;
-        string _sImgPK = "pack://application:,,,/Zenterix.JiaoYou;Component/RoomModule/Resources/empty_img.png";
-        string _sPKProcessText = "";
-        long _lTeamAScore = 0;
-        long _lTeamBScore = 0;
+
+
+
+
+
         /// <summary>
         /// Holds the seconds remaining when dtStartPKTime was taken, not the full PK length,
         /// because it is filled from lRemainingSecond.
@@ -1096,8 +957,6 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         //显示最终PK结果页 当前时间
         DateTime dtShowPKResultStartTime = new DateTime();
 
-        //PK开始动画截图数
-        int iPKStartAnimImgCount = 20;
         int iPKStartAnimImgIndex = 0;
         long lPKSessionId = 0;
         System.Timers.Timer pkingCountdownTimer;
@@ -1138,50 +997,6 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             }
         }
 
-        /// <summary>
-        /// Elapsed time is measured on the local clock from dtStartPKTime. For example, with
-        /// lPKTotalSecond = 300 and 75 s gone, 225 s are left and the text reads "03:45".
-        /// </summary>
-        private void PKingCountdownTimer_Elapsed(object sender, ElapsedEventArgs e)
-        {
-            try
-            {
-                TimeSpan ts = DateTime.Now - dtStartPKTime;
-                long lNowPkSecond = (long)ts.TotalSeconds;
-                // Strictly greater, so "00:00" shows for one second before the end. After that, a
-                // local 15-second result display starts, unless the server's kShowPKResult already
-                // started one.
-                if (lNowPkSecond > lPKTotalSecond)
-                {
-                    //需要进入显示PK结果页
-                    pkingCountdownTimer.Stop();
-                    if (!pkShowResultTimer.Enabled)
-                    {
-                        dtShowPKResultStartTime = DateTime.Now;
-                        sPKProcessText = "已结束";
-                        lShowPKResultTotalSecond = 15;
-                        pkShowResultTimer.Start();
-                        bShowFireIcon = false;
-                    }
-                }
-                else
-                {
-                    long lLeftSecond = lPKTotalSecond - lNowPkSecond;
-                    // The fire icon appears in the last 30 seconds and is not cleared here; the
-                    // result display clears it.
-                    if (lLeftSecond <= 30 && !bShowFireIcon)
-                    {
-                        bShowFireIcon = true;
-                    }
-                    long iMinute = lLeftSecond / 60;
-                    long iSecond = lLeftSecond % 60;
-                    sPKProcessText = string.Format("{0:D2}:{1:D2}", iMinute, iSecond);
-                }
-            }
-            catch
-            {
-            }
-        }
 
         /// <summary>
         /// Once the result display time has passed, all PK state is cleared and the bar hides.
@@ -1453,31 +1268,6 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             }
         }
 
-        private JiaoYouPKState ConvertPKState(int iStatus)
-        {
-            try
-            {
-                switch (iStatus)
-                {
-                    case 0:
-                        return JiaoYouPKState.kPKing;
-                    case 1:
-                        return JiaoYouPKState.kNormalEnd;
-                    case 2:
-                        return JiaoYouPKState.kForceEnd;
-                    case 3:
-                        return JiaoYouPKState.kShowPKResult;
-                    default:
-                        break;
-                }
-            }
-            catch (Exception ex)
-            {
-                CommImpl.Impl.PostMessage(new TafLog(string.Format(" 异常：{0}", ex.Message), true));
-                Console.WriteLine(ex.Message);
-            }
-            return JiaoYouPKState.kNone;
-        }
 
         /// <summary>
         /// The announcement is applied only when the reply has an empty sMessage and a non-empty
@@ -1639,174 +1429,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 localSeat.SetDefaultData(serverSeat.iPos, serverSeat.iPos, localSeat.iSeatType);
             }
         }
-        /// <summary>
-        /// Notices are accepted only for the current presenter, while not paused, and with a
-        /// version newer than the last one handled. With bCanThrow (pushes), a notice within 2 s of
-        /// the last handled one is dropped. For example, handled at 0 s, dropped at 1.5 s, handled
-        /// at 2.1 s. Pulls are never dropped by time, but they do restart the 2-second window.
-        /// </summary>
-        private void HandleMeetingSyncNotice(LiveMeetingSyncNotice syncNotice, bool bCanThrow)
-        {
-            try
-            {
-                if (lPid <= 0 || syncNotice.tStat == null || lPid != syncNotice.tStat.lPresenterUid || bIsPause || syncNotice.iVersion <= _iLastSyncNoticeVersion)
-                {
-                    return;
-                }
-                if (bCanThrow)
-                {
-                    TimeSpan ts = DateTime.Now - dtLastHandleMeetingNoticeTime;
-                    if (ts.TotalSeconds < 2)
-                    {
-                        return;
-                    }
-                }
-                dtLastHandleMeetingNoticeTime = DateTime.Now;
 
-                // 得异步到UI线程去做数组的更新
-                DispatcherHelper.CheckBeginInvokeOnUI(() =>
-                {
-                    lock (this)
-                    {
-                        bPresentIsFemale = syncNotice.tStat.iPresenterGender == 0 ? true : false;
-                        _iLastSyncNoticeVersion = syncNotice.iVersion;
-
-                        // Modes 1 to 4 map to the special room types. Any other value, including
-                        // 0, means the default room.
-                        int iNewMode = syncNotice.tStat.iModeV2;
-                        switch (iNewMode)
-                        {
-                            case 1:
-                                iJiaoyouRoomType = WatchVM.JIAOYOU_ROOM_TYPE.Play_Together_Order;
-                                break;
-                            case 2:
-                                iJiaoyouRoomType = WatchVM.JIAOYOU_ROOM_TYPE.Play_Together_Auction;
-                                break;
-                            case 3:
-                                iJiaoyouRoomType = WatchVM.JIAOYOU_ROOM_TYPE.Jukebox_Room;
-                                break;
-                            case 4:
-                                iJiaoyouRoomType = WatchVM.JIAOYOU_ROOM_TYPE.Radio_Room;
-
-                                break;
-                            default:
-                                iJiaoyouRoomType = WatchVM.JIAOYOU_ROOM_TYPE.Jiaoyou_Room;
-
-                                break;
-                        }
-
-                        //更新主播基本信息
-                        if (syncNotice.tStat.sPresenterAvatarUrl.Length > 0)
-                        {
-                            if (sPresenterAvatar != syncNotice.tStat.sPresenterAvatarUrl)
-                            {
-                                sPresenterAvatar = syncNotice.tStat.sPresenterAvatarUrl;
-                            }
-                        }
-                        else
-                        {
-                            sPresenterAvatar = "pack://application:,,,/Zenterix.JiaoYou;Component/RoomModule/Resources/empty_img.png";
-                        }
-                        sPresenterNick = syncNotice.tStat.sPresenterNick;
-                        bPresenterOpenMike = syncNotice.tStat.iSilence == 1 ? false : true;
-                        if (!bPresenterOpenMike)
-                            bPresentSpeaking = false;
-
-                        if (syncNotice.tStat.mpContext != null)
-                        {
-                            if (syncNotice.tStat.mpContext.ContainsKey("stream_name"))
-                                sPresenterStreamUrl = syncNotice.tStat.mpContext["stream_name"];
-                        }
-                        //娱乐模式全部设置为已通过
-                        if (iJiaoyouRoomType == WatchVM.JIAOYOU_ROOM_TYPE.Play_Together_Auction)
-                        {
-                            foreach (var apply in syncNotice.tStat.vApplyList)
-                            {
-                                apply.iSeatType = (int)MFSeatType.MFSeat_NORNAL;
-                            }
-                            foreach (var seat in syncNotice.vSeats)
-                            {
-                                seat.iSeatTypeV2 = (int)MFSeatType.MFSeat_NORNAL;
-                            }
-                        }
-                        bool bNewhasVideo = false;
-                        //是否含有视频
-                        if (syncNotice != null
-                            && syncNotice.tStat != null
-                            && syncNotice.tStat.mpContext != null
-                            && syncNotice.tStat.mpContext.ContainsKey("has_video"))
-                        {
-                            bNewhasVideo = int.Parse(syncNotice.tStat.mpContext["has_video"]) == 1 ? true : false; ;
-                        }
-
-                        //根据服务器返回对麦上用户进行排序     
-                        int Pos = 0;
-                        MeetingSeatInfo item = null;
-                        for (int i = 0; i < syncNotice.vSeats.Count; i++)
-                        {
-                            if (syncNotice.vSeats[i].iSeatTypeV2 == (int)MFSeatType.MFSeat_BOSS)
-                            {
-                                item = BossSeat;
-                            }
-                            else if (syncNotice.vSeats[i].iSeatTypeV2 == (int)MFSeatType.MFSeat_RECEPTION)
-                            {
-                                item = ReceptionSeat;
-                            }
-                            else
-                            if (syncNotice.vSeats[i].iSeatTypeV2 == (int)MFSeatType.MFSeat_GUARD)
-                            {
-                                item = GuardSeat;
-                            }
-                            else if (syncNotice.vSeats[i].iSeatTypeV2 == (int)MFSeatType.MFSeat_HIGHGUARD)
-                            {
-                                item = HighGuardSeat;
-                            }
-                            else if (Pos < vMeetSeats.Count)
-                            {
-                                item = vMeetSeats[(Pos++)];
-                            }
-                            _updateSeatInfo(item, syncNotice.vSeats[i]);
-                        }
-                        if (bNewhasVideo != bHasVideo)
-                        {
-                            bHasVideo = bNewhasVideo;
-                        }
-
-                        //重新排序完成后，开始进行别的处理
-                        try
-                        {
-                            UpdateMeetingSeatHighLightState();
-
-                            //取消视频流
-                            if (!bNewhasVideo)
-                            {
-                                PlayVideoFun.stopVideo(ModuleType.ModuleType_JiaoYou);
-                            }
-                            else
-                            {
-                                MediaInterface.updateWnd(_iVideoWndHandle, ModuleType.ModuleType_JiaoYou);
-                                PlayVideoFun.play(_livingInfoRsp.tNotice, _livingInfoRsp.tStreamSettingNotice.iBitRate, syncNotice, ModuleType.ModuleType_JiaoYou, "");
-                            }
-
-                            // The full set of audio streams is rebuilt from scratch after every
-                            // handled notice.
-                            List<MeetingSeatInfo> list = getSeatUserInfo();
-                            UpdateAudioStream(list);
-                        }
-                        catch (Exception ex)
-                        {
-                            CommImpl.Impl.PostMessage(new TafLog(string.Format(" 异常：{0}", ex.Message), true));
-                            Console.WriteLine(ex.Message);
-                        }
-                    }
-                });
-            }
-            catch (Exception ex)
-            {
-                CommImpl.Impl.PostMessage(new TafLog(string.Format(" 异常：{0}", ex.Message), true));
-                Console.WriteLine(ex.Message);
-            }
-        }
 
         /// <summary>
         /// Hands the media module the complete list of streams to play on every call. An empty list
@@ -1870,108 +1493,6 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             }
         }
 
-        /// <summary>
-        /// In the default room type, only the first empty unlocked seat in getSeatUserInfo order is
-        /// highlighted. For example, seats 1 and 2 taken, 3 locked, 4 empty gives seat 4 lit and 5
-        /// to 8 dark. In other room types no seat is lit.
-        /// </summary>
-        private void UpdateMeetingSeatHighLightState()
-        {
-            try
-            {
-                // [自由麦模式下，空麦置亮，且亮麦互斥，其他模式，空麦不置亮]
-                bool bIsFoundMic = false;
-                List<MeetingSeatInfo> list = getSeatUserInfo();
-                foreach (var item in list)
-                {
-                    if (item.bHasUser)
-                    {
-                        item.bHighLight = false;
-                    }
-                    else if (bIsFoundMic)
-                    {
-                        item.bHighLight = false;
-                    }
-                    else if (item.bIsLock)
-                    {
-                        item.bHighLight = false;
-                    }
-                    else
-                    {
-                        bIsFoundMic = iJiaoyouRoomType == WatchVM.JIAOYOU_ROOM_TYPE.Jiaoyou_Room;
-                        item.bHighLight = iJiaoyouRoomType == WatchVM.JIAOYOU_ROOM_TYPE.Jiaoyou_Room;
-                    }
-                }
 
-            }
-            catch (Exception ex)
-            {
-                CommImpl.Impl.PostMessage(new TafLog(string.Format(" 异常：{0}", ex.Message), true));
-                Console.WriteLine(ex.Message);
-            }
-        }
-
-        private void HandleHomePageNotice(HomePageNotice cmd)
-        {
-            try
-            {
-                if (cmd == null)
-                {
-                    return;
-                }
-                // dest stays 0 when obj is missing or not a number.
-                long dest = 0;
-                if (cmd != null && cmd.obj != null)
-                    long.TryParse(cmd.obj.ToString(), out dest);
-                switch (cmd.eType)
-                {
-                    case NoticeType.kAttentionRoomChange:
-                        {
-                            // Switching to another presenter resets this room with its video
-                            // paused, then stops the video outright. Switching to the same
-                            // presenter does nothing.
-                            if (lPid > 0 && lPid != dest)
-                            {
-                                ResetData(false);
-                                PlayVideoFun.stopVideo(ModuleType.ModuleType_JiaoYou);
-                            }
-                        }
-                        break;
-                    case NoticeType.kCancelFollowSuccess:
-                        {
-                            if (lPid > 0)
-                            {
-                                DoPause();
-                            }
-                        }
-                        break;
-                    case NoticeType.kSetting:
-                        {
-                            SettingInfo info = cmd.obj as SettingInfo;
-                            if (info != null)
-                            {
-                                settingInfo = info;
-                                UpdateAudioSetting();
-                                UpdateVideoSetting();
-                            }
-                        }
-                        break;
-                    case NoticeType.kAttentionRoomContinue:
-                        {
-                            // Only the flag is cleared. Streams, timers and seats come back with
-                            // the next notice, push or volume report.
-                            bIsPause = false;
-                        }
-                        break;
-                    default:
-                        break;
-                }
-            }
-            catch (Exception ex)
-            {
-                CommImpl.Impl.PostMessage(new TafLog(string.Format(" 异常：{0}", ex.Message), true));
-                Console.WriteLine(ex.Message);
-            }
-        }
     }
 }

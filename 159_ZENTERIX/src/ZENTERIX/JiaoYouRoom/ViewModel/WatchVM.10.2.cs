@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ZENTERIX;
 using Zenterix.MessageBus;
-using UserAction = Zenterix.MessageBus.CmdUserAction;
-using UI = Zenterix.MessageBus.CmdUI;
 using System.Windows;
 using System.Windows.Forms;
 using MsgBus;
@@ -18,25 +16,17 @@ using Math = System.Math;
 using System.Diagnostics;
 using Zenterix.MessageBus.CmdWin;
 using System.Windows.Controls;
+using CmdJiaoYou = Zenterix.MessageBus.CmdJiaoYou;
+using CmdNet = Zenterix.MessageBus.CmdNet;
+using CmdWin = Zenterix.MessageBus.CmdWin;
+using LocalComm = global::MsgBus.LocalComm;
+using LocalCenter = global::MsgBus.LocalCenter;
 
 namespace Zenterix.JiaoYouRoom.ViewModel
 {
     public partial class WatchVM : ViewModelBase
     {
-        void _initEnvironment()
-        {
-            string[] appArgs = Environment.GetCommandLineArgs();
-            foreach (var item in appArgs)
-            {
-                // Only the text between the first and second '=' is kept, so "a=b=c" gives a → b.
-                // Arguments with no '=' are ignored, and a repeated key keeps its last value.
-                string[] arrParams = item.Split('=');
-                if (arrParams.Length > 1)
-                {
-                    startupEventArgs[arrParams[0]] = arrParams[1];
-                }
-            }
-        }
+
         public static string getStartEventParamItem(string key)
         {
             // Returns "" for a missing key, so callers can test Length without a null check.

@@ -19,9 +19,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 {
 	public partial class WatchVM : ViewModelBase
 	{
-		private static int kMaxRequestLivingInfoTryCount = 3;
 
-		private static object lockNoticeObj = new object();
+
 
 		/// <summary>
 		/// Refreshes the stream address on each tick. Without video the timer is stopped, but this
@@ -243,7 +242,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 										string text = "";
 										// The name comes from the seat list. If the target is not
 										// seated, no toast is shown.
-										foreach (Zenterix.JiaoYouRoom.Model.MeetingSeatInfo meetingSeatInfo in this.getSeatUserInfo())
+										foreach (MeetingSeatInfo meetingSeatInfo in this.getSeatUserInfo())
 										{
 											bool flag23 = meetingSeatInfo.lUid == pack.tStat.tTransferRoom.lTargetUid;
 											if (flag23)
@@ -354,7 +353,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 													int num = pack.tStat.tTransferRoom.iInviteExpire - 1;
 													num = ((num > 0) ? num : 0);
 													msgBoxReq.iTimeOut = num * 1000;
-													MessageBoxReq baseReq = msgBoxReq;
+													var baseReq = msgBoxReq;
 													baseReq.act = (Action<object>)Delegate.Combine(baseReq.act, new Action<object>(delegate(object objCallback)
 													{
 														this.bUserHasAcceptTransOp = true;
@@ -367,7 +366,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 														{
 															// The value is 0 for decline, 1 for accept and -1
 															// for timed out.
-															int num2 = Convert.ToInt32(objCallback.ToString());
+															int num2 = System.Convert.ToInt32(objCallback.ToString());
 															bool flag30 = num2 == 0;
 															if (flag30)
 															{
@@ -444,114 +443,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 			}
 		}
 
-		/// <summary>
-		/// A null notice is ignored. The hand-off to AnchorVM runs under lockObj, and exceptions
-		/// are only logged.
-		/// </summary>
-		private void PostTransferToAnchor(LiveMeetingSyncNotice pack)
-		{
-			bool flag = pack == null;
-			if (!flag)
-			{
-				try
-				{
-					object obj = this.lockObj;
-					lock (obj)
-					{
-						AnchorVM.Instance().TransPresenterNotice(pack);
-					}
-				}
-				catch (Exception ex)
-				{
-					CommImpl.Impl.PostMessage(new TafLog(string.Format(" 异常：{0}", ex.Message), true));
-					Console.WriteLine(ex.Message);
-				}
-			}
-		}
 
-		/// <summary>
-		/// Sends this client's answer to a transfer: iAction 1 accepts and 2 declines.
-		/// lShowMsgAcceptTransRoomSessionId must already hold the invitation's session. A null
-		/// response is ignored, and a non-empty server message is shown.
-		/// </summary>
-		private void TakeOverLiveMeetingRoom(bool bAccept)
-		{
-			try
-			{
-				TakeOverLiveMeetingRoomReq takeOverLiveMeetingRoomReq = new TakeOverLiveMeetingRoomReq();
-				takeOverLiveMeetingRoomReq.tId = CenterInfo.Instance().UserId(false);
-				TafReq tafReq = new TafReq();
-				takeOverLiveMeetingRoomReq.iAction = (bAccept ? 1 : 2);
-				takeOverLiveMeetingRoomReq.lSessionId = this.lShowMsgAcceptTransRoomSessionId;
-				tafReq.Pack = WupHelper.MakeupPacket<TakeOverLiveMeetingRoomReq>(takeOverLiveMeetingRoomReq, "mfui", "takeoverLiveMeetingRoom");
-				tafReq.act = delegate(UniPacket obj)
-				{
-					try
-					{
-						TakeOverLiveMeetingRoomRsp takeOverLiveMeetingRoomRsp = WupHelper.PacketToResp<TakeOverLiveMeetingRoomRsp>(obj);
-						bool flag = takeOverLiveMeetingRoomRsp == null;
-						if (!flag)
-						{
-							bool flag2 = takeOverLiveMeetingRoomRsp.sMessage.Length > 0;
-							if (flag2)
-							{
-								MessageBoxReqTimeOut messageBoxReqTimeOut = new MessageBoxReqTimeOut();
-								messageBoxReqTimeOut.MsgText = takeOverLiveMeetingRoomRsp.sMessage;
-								messageBoxReqTimeOut.CancelVisible = false;
-								messageBoxReqTimeOut.iTimeOut = 5000;
-								messageBoxReqTimeOut.bShowNewWnd = true;
-								CommImpl.Impl.PostMessage(messageBoxReqTimeOut);
-							}
-						}
-					}
-					catch (Exception ex)
-					{
-						CommImpl.Impl.PostMessage(new TafLog(string.Format(" 异常：{0}", ex.Message), true));
-						Console.WriteLine(ex.Message);
-					}
-				};
-				NetImpl.Impl.NetRequest(tafReq);
-			}
-			catch (Exception ex)
-			{
-				CommImpl.Impl.PostMessage(new TafLog(string.Format(" 异常：{0}", ex.Message), true));
-				Console.WriteLine(ex.Message);
-			}
-		}
 
-		/// <summary>
-		/// No answer arrived within the invite time. The user is told, the invitation is declined
-		/// if this client is its target, and session state is cleared. Every exception here is
-		/// swallowed.
-		/// </summary>
-		private void Timer_Elapsed(object sender, ElapsedEventArgs e)
-		{
-			try
-			{
-				CommImpl.Impl.PostMessage(new TafLog("Channge room：Time out ,presenter module not answer. show not support!", false));
-				this._reqRspTimerOut.Stop();
-				MessageBoxReqTimeOut messageBoxReqTimeOut = new MessageBoxReqTimeOut();
-				messageBoxReqTimeOut.MsgText = "开播版本过低，无法接受转让哦。";
-				messageBoxReqTimeOut.CancelVisible = false;
-				messageBoxReqTimeOut.iTimeOut = 5000;
-				messageBoxReqTimeOut.bShowNewWnd = true;
-				CommImpl.Impl.PostMessage(messageBoxReqTimeOut);
-				bool flag = this.lNeedAcceptTransMeetingUid == CenterInfo.Instance().UserId(false).lUid;
-				if (flag)
-				{
-					this.TakeOverLiveMeetingRoom(false);
-				}
-				object obj = this.lockObj;
-				lock (obj)
-				{
-					this.tTransferLive = null;
-					this.lCurrentSessionId = 0L;
-				}
-			}
-			catch
-			{
-			}
-		}
 
 		/// <summary>
 		/// Asks the host to confirm before starting (bAccept true) or cancelling (false) a transfer
@@ -600,7 +493,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 									{
 										// Only a true answer proceeds. Null or false closes the
 										// flow without a request.
-										bool flag7 = Convert.ToBoolean(objCallback.ToString());
+										bool flag7 = System.Convert.ToBoolean(objCallback.ToString());
 										if (flag7)
 										{
 											try
@@ -614,7 +507,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 													bool flag8 = objCallback2 == null;
 													if (!flag8)
 													{
-														bool flag9 = Convert.ToBoolean(objCallback2.ToString());
+														bool flag9 = System.Convert.ToBoolean(objCallback2.ToString());
 														if (flag9)
 														{
 															CommImpl.Impl.PostMessage(new TafLog(msgBoxReq.MsgText + "  YES", false));
@@ -647,7 +540,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 								bool flag6 = objCallback == null;
 								if (!flag6)
 								{
-									bool flag7 = Convert.ToBoolean(objCallback.ToString());
+									bool flag7 = System.Convert.ToBoolean(objCallback.ToString());
 									if (flag7)
 									{
 										CommImpl.Impl.PostMessage(new TafLog(msgBoxReq.MsgText + "  YES", false));
@@ -667,7 +560,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 							bool flag6 = objCallback == null;
 							if (!flag6)
 							{
-								bool flag7 = Convert.ToBoolean(objCallback.ToString());
+								bool flag7 = System.Convert.ToBoolean(objCallback.ToString());
 								if (flag7)
 								{
 									CommImpl.Impl.PostMessage(new TafLog(msgBoxReq.MsgText + "  YES", false));
@@ -686,102 +579,11 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 			}
 		}
 
-		/// <summary>
-		/// Sends the start or cancel request using the anchor's current session id. The response is
-		/// read as BeginMeetingRsp, and a null response leaves all state unchanged.
-		/// </summary>
-		public void ToTransferLiveMeetingRoomReq(long lUid, string sNick, bool bAccept)
-		{
-			try
-			{
-				TransferLiveMeetingRoomReq transferLiveMeetingRoomReq = new TransferLiveMeetingRoomReq();
-				transferLiveMeetingRoomReq.tId = CenterInfo.Instance().UserId(false);
-				transferLiveMeetingRoomReq.lToUid = lUid;
-				transferLiveMeetingRoomReq.lSessionId = AnchorVM.Instance().lSessionId;
-				transferLiveMeetingRoomReq.iAction = (bAccept ? 1 : 2);
-				TafLog item = new TafLog(string.Format("Trans room req:lUid={0},sNick={1},bAccept={2}", lUid, sNick, bAccept), false);
-				CommImpl.Impl.PostMessage(item);
-				TafReq tafReq = new TafReq();
-				tafReq.Pack = WupHelper.MakeupPacket<TransferLiveMeetingRoomReq>(transferLiveMeetingRoomReq, "mfui", "transferLiveMeetingRoom");
-				tafReq.act = delegate(UniPacket obj)
-				{
-					try
-					{
-						BeginMeetingRsp beginMeetingRsp = WupHelper.PacketToResp<BeginMeetingRsp>(obj);
-						bool flag = beginMeetingRsp == null;
-						if (!flag)
-						{
-							// Stored only after a response, so the result messages in
-							// HandleAnchorTransfer name this target.
-							this.sNeedAcceptTransMeetingNick = sNick;
-							bool flag2 = beginMeetingRsp.sMessage.Length > 0;
-							if (flag2)
-							{
-								MessageBoxReqTimeOut messageBoxReqTimeOut = new MessageBoxReqTimeOut();
-								messageBoxReqTimeOut.MsgText = beginMeetingRsp.sMessage;
-								messageBoxReqTimeOut.CancelVisible = false;
-								messageBoxReqTimeOut.iTimeOut = 5000;
-								messageBoxReqTimeOut.bShowNewWnd = true;
-								CommImpl.Impl.PostMessage(messageBoxReqTimeOut);
-							}
-							// The timer is stopped first so that a start always restarts it from
-							// zero, and a cancel leaves it stopped.
-							this._toTransRoomActionTimer.Stop();
-							bool flag3 = bAccept;
-							if (flag3)
-							{
-								this.bIsTransRoomNow = true;
-								this._toTransRoomActionTimer.Start();
-							}
-							else
-							{
-								this.bIsTransRoomNow = false;
-							}
-						}
-					}
-					catch (Exception ex)
-					{
-						CommImpl.Impl.PostMessage(new TafLog(string.Format(" 异常：{0}", ex.Message), true));
-						Console.WriteLine(ex.Message);
-					}
-				};
-				NetImpl.Impl.NetRequest(tafReq);
-			}
-			catch (Exception ex)
-			{
-				CommImpl.Impl.PostMessage(new TafLog(string.Format(" 异常：{0}", ex.Message), true));
-				Console.WriteLine(ex.Message);
-			}
-		}
 
-		/// <summary>
-		/// Ends the wait for a response and clears the pending session under lockObj.
-		/// </summary>
-		public void AcceptTransferMeetingRsp()
-		{
-			this._reqRspTimerOut.Stop();
-			object obj = this.lockObj;
-			lock (obj)
-			{
-				this.tTransferLive = null;
-				this.lCurrentSessionId = 0L;
-			}
-		}
 
-		/// <summary>
-		/// The single instance is created when the type is first used.
-		/// </summary>
-		private static WatchVM _instance = new WatchVM();
 
-		/// <summary>
-		/// A new value is created for each process, as 32 hex digits without hyphens.
-		/// </summary>
-		public static string sDeviceGuid = Guid.NewGuid().ToString("N");
 
-		public static ImageLoadWorker ImageLoader = new ImageLoadWorker();
 
-		private static Dictionary<string, BitmapImage> _dictSeatFrameCache = new Dictionary<string, BitmapImage>();
 
-		public static Dictionary<string, string> startupEventArgs = new Dictionary<string, string>();
 	}
 }

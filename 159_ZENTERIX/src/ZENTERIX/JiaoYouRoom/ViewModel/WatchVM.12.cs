@@ -20,6 +20,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
     using Zenterix.MessageBus.CmdWatchView;
     using Zenterix.MessageBus.CmdVideo;
     using Zenterix.MessageBus.CmdRoomMgr;
+    using NetImpl = Zenterix.MessageBus.NetImpl;
 
     public partial class WatchVM : ViewModelBase
     {
@@ -47,6 +48,11 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             /// 电台
             /// </summary>
             Radio_Room = 4,
+            // The names the anchor and seat pieces use: the plain room, and the play-together room as the order room.
+            Default = Jiaoyou_Room,
+            NORMAL = Jiaoyou_Room,
+            Chat = Jiaoyou_Room,
+            Play_Together = Play_Together_Order,
         }
 
         public enum JiaoYouPKReuslt
@@ -57,19 +63,9 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             kWin = 1,
             kFail = 2,
             kDraw = 3,
+            kLose = kFail,
         }
 
-        public enum JiaoYouPKState
-        {
-            /// <summary>
-            /// kNone is -1 so that the PK states from 0 upward stay free for server values.
-            /// </summary>
-            kNone = -1,
-            kPKing = 0,
-            kNormalEnd = 1,
-            kForceEnd = 2,
-            kShowPKResult = 3,
-        }
 
         public enum MeetingSeatState
         {
@@ -122,34 +118,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             Right,
         }
 
-        public class MeetingSeatApplyInfo : ViewModelBase
-        {
-            public int iIndex { get; set; }
-            public ZENTERIX.ApplyUser applyInfo { get; set; }
-            /// <summary>
-            /// This is a field, not a property, so WPF data binding can't read it.
-            /// </summary>
-            public ZENTERIX.MFApplySeatType iApplySeatType;
-        }
 
-        private void OnUserRoleChangeNotice(object obj)
-        {
-            try
-            {
-                UserRoleChangeNotice notice = obj as UserRoleChangeNotice;
-                // Role changes are ignored on logout and when the message is of another type.
-                if (notice == null || notice.bIsLogout)
-                {
-                    return;
-                }
-                HandleUserRoleChangeNotice();
-            }
-            catch (Exception ep)
-            {
-                CommImpl.Impl.PostMessage(new TafLog(string.Format(" 异常：{0}", ep.Message), true));
-                Console.WriteLine(ep.Message);
-            }
-        }
 
         private void OnJiaoYouSendGiftUserListReq(object obj)
         {
@@ -277,18 +246,18 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 {
                     if (!anchorVM.bIsAnchor)
                     {
-                        ZENTERIX.LiveInfoChangedNotice notice = new ZENTERIX.LiveInfoChangedNotice();
+                        LiveInfoChangedNotice notice = new LiveInfoChangedNotice();
                         notice.ReadFrom(jisReq);
                         if (notice == null)
                         {
                             return;
                         }
-                        if (notice.lPresenterUid == MsgBus.CenterInfo.Instance().lRoomPid)
+                        if (notice.lPresenterUid == global::MsgBus.CenterInfo.Instance().lRoomPid)
                         {
                             // Changes are acted on only for the presenter of the room being shown.
                             // The viewer re-enters that same room with its current pid, tid and
                             // sid so the changed live info is loaded again.
-                            MsgBus.CenterInfo.Instance().SwitchRoom(MsgBus.CenterInfo.Instance().lRoomPid, MsgBus.CenterInfo.Instance().lRoomTid, MsgBus.CenterInfo.Instance().lRoomSid, "");
+                            global::MsgBus.CenterInfo.Instance().SwitchRoom(global::MsgBus.CenterInfo.Instance().lRoomPid, global::MsgBus.CenterInfo.Instance().lRoomTid, global::MsgBus.CenterInfo.Instance().lRoomSid, "");
                         }
                     }
                 }
@@ -307,19 +276,19 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                                 CommImpl.Impl.PostMessage(new TafLog(string.Format("Presenter {0}, End live notice", notice.lPresenterUid), false));
                                 // Only viewers leave the ended stream. tid and sid are passed as
                                 // 0, so only the presenter uid selects the target.
-                                CenterInfo.Instance().SwitchRoom(notice.lPresenterUid, 0, 0, "");
+                                global::MsgBus.CenterInfo.Instance().SwitchRoom(notice.lPresenterUid, 0, 0, "");
                             }
                             else
                             {
                                 CommImpl.Impl.PostMessage(new TafLog(string.Format("Presenter {0},unpacket fail, End live notice", notice.lPresenterUid), false));
-                                CenterInfo.Instance().SwitchRoom(this.lPid, 0, 0, "");
+                                global::MsgBus.CenterInfo.Instance().SwitchRoom(this.lPid, 0, 0, "");
                             }
                         }
                         catch
                         {
                             // If the end notice can't be read, the viewer still leaves, keyed on
                             // the current presenter id instead of the one in the notice.
-                            CenterInfo.Instance().SwitchRoom(this.lPid, 0, 0, "");
+                            global::MsgBus.CenterInfo.Instance().SwitchRoom(this.lPid, 0, 0, "");
                         }
                     }
                 }
@@ -363,7 +332,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                     return;
                 }
                 this.lPid = pTov.lPid;
-                this.sPresenterNick = CenterInfo.Instance().sLoginUserNick;
+                this.sPresenterNick = global::MsgBus.CenterInfo.Instance().sLoginUserNick;
                 this.sRoomId = pTov.iRoomId.ToString();
                 // Zero tid or sid keeps the value already held, so a message without them doesn't
                 // clear the channel.
@@ -385,7 +354,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                         RequestPresenterLevelInfo(pTov.lPid, true);
                     }
                     var req = new ZENTERIX.GetUserProfileReq();
-                    req.tId = CenterInfo.Instance().UserId(false);
+                    req.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
                     req.lUid = this.lPid;
                     var net = new Zenterix.MessageBus.CmdNet.TafReq();
                     net.Pack = WupHelper.MakeupPacket(req, "huyauserui", "getUserProfile");

@@ -16,6 +16,7 @@ using Zenterix.MessageBus.CmdWatchView;
 using ZENTERIX;
 using Wup;
 using Wup.Jce;
+using CmdLog = Zenterix.MessageBus.CmdLog;
 
 namespace Zenterix.JiaoYouRoom.ViewModel
 {
@@ -25,19 +26,18 @@ namespace Zenterix.JiaoYouRoom.ViewModel
     /// </summary>
     public partial class WatchVM : ViewModelBase
     {
-        private const int WM_MOVE = 3;
+
         private const int WM_SIZE = 5;
         public   System.Timers.Timer speakingAnimTimer;
         public   System.Timers.Timer bossFrameAnimTimer;
 
-        public  const uint MAX_SEAT_COUNT = 10;
-        public const uint MIN_MAX_SEAT_COUNT = 8;
+
 
         #region on seat
 
         private System.Timers.Timer applySeatHeartBeatTimer = null;
-        private System.Timers.Timer inseatHeartBeatTimer = null;
-        private System.Timers.Timer toastShowTimer = null;
+
+
         private System.Timers.Timer toastApplyListShowTimer = null;
 
         #endregion
@@ -47,17 +47,17 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         RelayCommand _ClearCharmCmd = null;
         RelayCommand _ToAllMasterLeaveSeatCmd = null;
         RelayCommand _UserMaixuCmd = null;
-        RelayCommand<MFApplySeatType> _ApplyUserMeetingSeatCmd = null;
+
         RelayCommand _CancelApplyMeetingSeatCmd = null;
         RelayCommand _LeaveMeetingSeatCmd = null;
         RelayCommand _OpenMikeCmd = null;
         RelayCommand _CloseMikeCmd = null;
         RelayCommand _VioceCmd = null;
-        RelayCommand<object> _AgreeMeetingSeatCommand = null;
-        RelayCommand<object> _RejectMeetingSeatCommand = null;
-        RelayCommand<object> _MeetingSeatSubScribeCommand = null;
-        RelayCommand<object> _PlaceOrderCommand = null;
-        RelayCommand<object> _MeetingSeatDelSubScribeCommand = null;
+
+
+
+
+
         #endregion
 
         #region PK
@@ -68,35 +68,18 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         /// </summary>
         private DateTime dtShowPKResultStartTime;
 
-        private System.Timers.Timer pkingCountdownTimer = null;
         private System.Timers.Timer pkShowResultTimer;//对局PK结果展示定时器
         private System.Timers.Timer pkStartAnimTimer; //对局开始动画
 
-        RelayCommand _StartPKCmd = null;
-        RelayCommand _StopPKCmd = null;
+
         
         private ZENTERIX.LiveMeetingSyncNotice tTransferLive;
         //新开转播房间展示提示用定时器
         private System.Timers.Timer _reqRspTimerOut;
         private System.Timers.Timer _toTransRoomActionTimer;
 
-        public ObservableCollection<QQVipItemInfo> vQQVipList
-        {
-            get { return _vQQVipList; }
-            set { Set(() => vQQVipList, ref _vQQVipList, value); }
-        }
 
-        public int iListCount
-        {
-            get { return _iListCount; }
-            set { Set(() => iListCount, ref _iListCount, value); }
-        }
 
-        public string sQQVipWinTittle
-        {
-            get { return _sQQVipWinTittle; }
-            set { Set(() => sQQVipWinTittle, ref _sQQVipWinTittle, value); }
-        }
 
         /// <summary>
         /// Pads to at least two hex digits so each colour channel takes two characters, e.g. 5
@@ -320,26 +303,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             set { Set(() => sBossSeatStateNotice, ref _sBossSeatStateNotice, value); }
         }
 
-        public OrderState iOrderState
-        {
-            get { return _iOrderState; }
-            set
-            {
-                Set(() => iOrderState, ref _iOrderState, value);
-                //刷新状态提示
-                iOrderTickTime = iOrderTickTime;
-            }
-        }
 
-        public int iOrderUserCount
-        {
-            get { return _iOrderUserCount; }
-            set
-            {
-                Set(() => iOrderUserCount, ref _iOrderUserCount, value);
-                iOrderTickTime = iOrderTickTime;
-            }
-        }
 
         public float iOrderPriceCount
         {
@@ -351,11 +315,6 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             }
         }
 
-        public ReceptionistData ReceptionServiceData
-        {
-            get { return _receptionServiceData; }
-            set { Set(() => ReceptionServiceData, ref _receptionServiceData, value); }
-        }
 
         public bool bHasApplyListMgr
         {
@@ -369,29 +328,6 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             set { Set(() => bShowApplyList, ref _bShowApplyList, value); }
         }
 
-        /// <summary>
-        /// Only an actual change resets the batch. Repeated updates with the same occupancy keep
-        /// the timer, count and price.
-        /// </summary>
-        public bool bBossSeatHasUser
-        {
-            get { return _bBoosSeatHasUser; }
-            set
-            {
-                if (value == _bBoosSeatHasUser)
-                    return;
-
-                // Each of these assignments rebuilds the notice with the old state. The state
-                // assignment below then produces the final text.
-                iOrderTickTime = 0;
-                iOrderUserCount = 0;
-                iOrderPriceCount = 0;
-                // A newly occupied boss seat starts at ToSeatWaitForOrder, and an emptied one goes
-                // back to Empty.
-                iOrderState = value ? OrderState.ToSeatWaitForOrder : OrderState.Empty;
-                Set(() => bBossSeatHasUser, ref _bBoosSeatHasUser, value);
-            }
-        }
         #region 玩吧的一些按钮触发函数
 
         /// <summary>
@@ -408,25 +344,6 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             tm.Stop();
         }
 
-        /// <summary>
-        /// Resets everything tied to my reception role, for example when leaving the room.
-        /// </summary>
-        void _resetReceptionVmData()
-        {
-            // Goes first so that, if the seat was occupied, its setter resets the counters too.
-            // The explicit resets below cover the case where it was already false.
-            bBossSeatHasUser = false;
-            iMySeatType = ZENTERIX.MFSeatType.MFSeat_NORNAL;
-            iOrderPriceCount = 0;
-            iOrderUserCount = 0;
-            iOrderState = OrderState.Empty;
-            sBossSeatStateNotice = "";
-            iOrderTickTime = 0;
-            tm.Stop();
-            _iMeOnSeatTime = 0;
-            ReceptionServiceData = new ReceptionistData();
-            _hideReceptionResultWnd();
-        }
 
         void _updateBossSeatUserState()
         {
@@ -490,7 +407,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                     //遍历所有麦位，找我的类型，或者是否有别人站在房主位
                     foreach (var singleSeat in nodeSeatList)
                     {
-                        if (singleSeat.lUid == MsgBus.CenterInfo.Instance().UserId().lUid
+                        if (singleSeat.lUid == global::MsgBus.CenterInfo.Instance().UserId().lUid
                             && singleSeat.sDeviceId == sDeviceGuid)
                         {
                             myNewType = singleSeat.iSeatType;
@@ -536,7 +453,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                             tm.Stop();
                         }
 
-                        if (iMySeatType == ZENTERIX.MFSeatType.MFSeat_RECEPTION && myNewType != this.iMySeatType && MsgBus.CenterInfo.Instance().bLogined)
+                        if (iMySeatType == ZENTERIX.MFSeatType.MFSeat_RECEPTION && myNewType != this.iMySeatType && global::MsgBus.CenterInfo.Instance().bLogined)
                         {
                             ShowReceptionWindow();
                         }
@@ -544,7 +461,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                         {
                             _hideReceptionResultWnd();
                         }
-                        else if (MsgBus.CenterInfo.Instance().bLogined == false)
+                        else if (global::MsgBus.CenterInfo.Instance().bLogined == false)
                         {
                             _hideReceptionResultWnd();
                         }
@@ -552,7 +469,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 }
                 else if (iJiaoyouRoomType == JIAOYOU_ROOM_TYPE.Play_Together_Auction)
                 {
-                    if (iMySeatType == ZENTERIX.MFSeatType.MFSeat_RECEPTION && myNewType != this.iMySeatType && MsgBus.CenterInfo.Instance().bLogined)
+                    if (iMySeatType == ZENTERIX.MFSeatType.MFSeat_RECEPTION && myNewType != this.iMySeatType && global::MsgBus.CenterInfo.Instance().bLogined)
                     {
                         ShowReceptionWindow();
                     }
@@ -648,102 +565,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         }
         #endregion
 
-        /// <summary>
-        /// 请求主持数据并展示结果窗口
-        /// </summary>
-        public void ShowReceptionWindow()
-        {
-            try
-            {
-                ZENTERIX.GetReceptionistDataByTimeReq req = new ZENTERIX.GetReceptionistDataByTimeReq();
-                req.tId = Zenterix.MessageBus.MsgBus.CenterInfo.Instance().UserId();
-                req.lOfferSeatTime = _iMeOnSeatTime;
-                TafReq Req = new TafReq();
-                Req.Pack = WupHelper.MakeupPacket(req, "accompanyui", "getReceptionistDataByTime");
-                Req.act3 = (obj, objCallBack, iRetCode) =>
-                {
-                    ZENTERIX.GetReceptionistDataByTimeRsp rsp = obj.PacketToResp<ZENTERIX.GetReceptionistDataByTimeRsp>();
-                    if (lPid > 0 && rsp != null)
-                    {
-                        ReceptionServiceData = new ReceptionistData()
-                            {
-                                iReceptionCustomerNum = rsp.iReceptionCustomerNum,
-                                iReceptionWorth = rsp.iReceptionWorth / 100f,
-                                iReceptionOrderNum = rsp.iReceptionOrderNum,
-                                dEvaluteScore = rsp.dEvaluteScore,
-                                iPurchaseCustomerNum = rsp.iPurchaseCustomerNum
-                            };
-                    }
-
-                    if (lPid == 0)
-                    {
-                        CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format(" 请求主持数据，lPid=0!!!! iRetCode={0}。", iRetCode), true));
-                    }
-
-                    if (rsp == null)
-                    {
-                        CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format(" 请求主持数据，回包为NULL，iRetCode={0}。", iRetCode), true));
-                    }
-
-                    // The window is shown whenever the user is logged in with a non-zero uid, even
-                    // if the reply was null or lPid was 0. In those cases it shows the previous
-                    // ReceptionServiceData.
-                    if (MsgBus.CenterInfo.Instance().UserId().lUid == 0 || MsgBus.CenterInfo.Instance().bLogined == false)
-                    {
-                        _hideReceptionResultWnd();
-                    }
-                    else
-                    {
-                        _createAndShowReceptionResultWnd();
-                    }
-
-                };
-                NetImpl.Impl.NetRequest( Req);
-            }
-            catch (System.Exception ex)
-            {
-                Zenterix.MessageBus.CommImpl.Impl.PostMessage(new Zenterix.MessageBus.CmdLog.TafLog(string.Format("Exception:{0} ", ex.ToString()), false));
-            }
-        }
-
-
         #region 初始化动作
-        private void initReceptionVm()
-        {
-            try
-            {
-                ReceptionActServerPushEvent();
-                Zenterix.MessageBus.CommImpl.Impl.Register(typeof(Zenterix.MessageBus.CMD.CmdJiaoYouOrder.toShowReceptionResultWindow), (obj) =>
-                {
-                    ShowReceptionWindow();
-                });
-                // On logout the results window is hidden, whatever seat state is cached.
-                MsgBus.CenterInfo.Instance().ActLoginState += (long uid, bool state) =>
-                {
-                    try
-                    {
-                        if (!state)
-                        {
-                            _hideReceptionResultWnd();
-                        }
-                    }
-                    catch (System.Exception ex)
-                    {
 
-                    }
-                };
-                // Each tick adds one second. The notice text is refreshed through the
-                // iOrderTickTime setter.
-                tm.Elapsed += (s, e) =>
-                {
-                    iOrderTickTime +=1;
-                };
-            }
-            catch (System.Exception ex)
-            {
-                Zenterix.MessageBus.CommImpl.Impl.PostMessage(new Zenterix.MessageBus.CmdLog.TafLog(string.Format("Exception:{0} ", ex.ToString()), false));
-            }
-        }
 
         /// <summary>
         /// 主持推送数据监听
@@ -842,11 +665,11 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 }
                 ZENTERIX.ACCheckPrivilegeReq req = new ZENTERIX.ACCheckPrivilegeReq();
                 req.lUid = lPid;
-                req.tId = Zenterix.MessageBus.MsgBus.CenterInfo.Instance().UserId();
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId();
                 // A logged-out viewer is identified by the anonymous login uid.
-                if (!MsgBus.CenterInfo.Instance().bLogined)
+                if (!global::MsgBus.CenterInfo.Instance().bLogined)
                 {
-                    req.tId.lUid = MsgBus.CenterInfo.Instance().lAnonymousLoginUid;
+                    req.tId.lUid = global::MsgBus.CenterInfo.Instance().lAnonymousLoginUid;
                 }
                 TafReq Req = new TafReq();
                 Req.Pack = WupHelper.MakeupPacket(req, "accompanyui", "acCheckPrivilege");
@@ -920,13 +743,13 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
             try
             {
-                if (!MsgBus.CenterInfo.Instance().bLogined)
+                if (!global::MsgBus.CenterInfo.Instance().bLogined)
                 {
                     bHasMgrAction = false;
                     return;
                 }
 
-                if (lPid == MsgBus.CenterInfo.Instance().UserId().lUid)
+                if (lPid == global::MsgBus.CenterInfo.Instance().UserId().lUid)
                 {
                     bHasMgrAction = true;
                     return;
@@ -938,13 +761,13 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                     return;
                 }
                 ZENTERIX.GetAuditorRoleReq req = new ZENTERIX.GetAuditorRoleReq();
-                req.tId = Zenterix.MessageBus.MsgBus.CenterInfo.Instance().UserId();
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId();
                 req.lPresenterUid = lPid;
                 req.lTid = lTid;
                 req.lSubcid = lSid;
 
                 CommImpl.Impl.PostMessage(new TafLog(string.Format(
-                    "请求用户身份:lPresenterUid={0}，lTid={1},lSubcid={2},lUid={3}", lPid, lTid, lSid, MsgBus.CenterInfo.Instance().UserId().lUid),
+                    "请求用户身份:lPresenterUid={0}，lTid={1},lSubcid={2},lUid={3}", lPid, lTid, lSid, global::MsgBus.CenterInfo.Instance().UserId().lUid),
                     false));
 
 
@@ -964,7 +787,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
                         // A reply arriving after logout is ignored, so it cannot grant manager
                         // rights to a logged-out user.
-                        if (!MsgBus.CenterInfo.Instance().bLogined)
+                        if (!global::MsgBus.CenterInfo.Instance().bLogined)
                             return;
                         var userRole = (ZENTERIX.EAuditorUserType)rsp.iUserType;
                         // Only site, channel and sub-channel auditors count as managers.

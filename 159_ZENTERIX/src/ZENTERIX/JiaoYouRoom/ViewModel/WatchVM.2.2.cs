@@ -48,7 +48,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
                 // Each exit from here on sets E_NO_PRIVILEGE, so a stale state is never left
                 // standing when no request is sent.
-                if (MsgBus.CenterInfo.Instance().bLogined == false)
+                if (global::MsgBus.CenterInfo.Instance().bLogined == false)
                 {
                     Zenterix.MessageBus.CommImpl.Impl.PostMessage(new TafLog($"没有登陆"));
                     iGuardStateInRadio = EGuardStateType.E_NO_PRIVILEGE;
@@ -56,7 +56,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                     return;
                 }
                 // No request is sent when the logged-in user's uid equals lPid.
-                if (lPid == MsgBus.CenterInfo.Instance().UserId(false).lUid)
+                if (lPid == global::MsgBus.CenterInfo.Instance().UserId(false).lUid)
                 {
                     iGuardStateInRadio = EGuardStateType.E_NO_PRIVILEGE;
                     return;
@@ -68,13 +68,13 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 }
 
                 GetGuardStateInRadioRoomReq req = new GetGuardStateInRadioRoomReq();
-                req.tId = MsgBus.CenterInfo.Instance().UserId(false);
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
                 // The guard state is asked for the reception seat's user, not for lPid. lPid is
                 // only checked above.
                 req.lPid = ReceptionSeat.lUid;
                 req.lSessionId = this.lSessionId;
 
-                Zenterix.MessageBus.CommImpl.Impl.PostMessage(new TafLog($"请求用户守护状态:lPid={req.lPid}，lSessionId={this.lSessionId},lUid={MsgBus.CenterInfo.Instance().UserId(false).lUid}"));
+                Zenterix.MessageBus.CommImpl.Impl.PostMessage(new TafLog($"请求用户守护状态:lPid={req.lPid}，lSessionId={this.lSessionId},lUid={(global::MsgBus.CenterInfo.Instance().UserId(false).lUid)}"));
 
                 TafReq tafReq = new TafReq();
                 tafReq.Pack = WupHelper.MakeupPacket<GetGuardStateInRadioRoomReq>(req, "mfui", "getGuardStateInRadioRoom");
@@ -94,7 +94,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
                         // Login is checked again because the user may have logged out while the
                         // request was in flight. A late reply must not grant a state after logout.
-                        if (MsgBus.CenterInfo.Instance().bLogined == false)
+                        if (global::MsgBus.CenterInfo.Instance().bLogined == false)
                         {
                             iGuardStateInRadio = EGuardStateType.E_NO_PRIVILEGE;
 
@@ -134,9 +134,9 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         {
             // The log comes before the login check, so attempts made while logged out still show
             // up in the log.
-            Zenterix.MessageBus.CommImpl.Impl.PostMessage(new TafLog($"获取点唱/电台主播是否有接档权限:lPid={lPid}，lSessionId={lSessionId},lUid={MsgBus.CenterInfo.Instance().UserId(false).lUid},bLogin={MsgBus.CenterInfo.Instance().bLogined}"));
+            Zenterix.MessageBus.CommImpl.Impl.PostMessage(new TafLog($"获取点唱/电台主播是否有接档权限:lPid={lPid}，lSessionId={lSessionId},lUid={(global::MsgBus.CenterInfo.Instance().UserId(false).lUid)},bLogin={(global::MsgBus.CenterInfo.Instance().bLogined)}"));
 
-            if (MsgBus.CenterInfo.Instance().bLogined == false)
+            if (global::MsgBus.CenterInfo.Instance().bLogined == false)
             {
                 return;
             }
@@ -144,7 +144,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             try
             {
                 GetApplySeatPrivilegeReq req = new GetApplySeatPrivilegeReq();
-                req.tId = MsgBus.CenterInfo.Instance().UserId(false);
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
                 req.lPid = this.lPid;
                 req.lSessionId = this.lSessionId;
                 
@@ -165,7 +165,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
                         // As in the guard query, a logout during the request forces the privilege
                         // back to 0 and ignores the reply.
-                        if (MsgBus.CenterInfo.Instance().bLogined == false)
+                        if (global::MsgBus.CenterInfo.Instance().bLogined == false)
                         {
                             iJukeBoxApplySeatPrivilege = 0;
                             return;
@@ -1031,7 +1031,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         private void getStrideAcrossRoomPKState()
         {
             GetMultiPKPanelInfoReq o = new GetMultiPKPanelInfoReq();
-            o.tId = MsgBus.CenterInfo.Instance().UserId(false);
+            o.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
             o.lPid = this.lPid;
 
             TafReq tafReq = new TafReq();

@@ -19,11 +19,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 {
     public partial class WatchVM : ViewModelBase
     {
-        public AnchorVM anchorVM
-        {
-            get { return _anchorVM; }
-            set { Set(() => anchorVM, ref _anchorVM, value); }
-        }
+
         #region Anchor And Audience
 
         public Action CloseApplyListWndAction
@@ -42,27 +38,6 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             set { Set(() => sPresenterAvatar, ref _sPresenterAvatar, value); }
         }
 
-        public List<MeetingSeatInfo> getSeatUserInfo()
-        {
-            List<MeetingSeatInfo> userList = new List<MeetingSeatInfo>();
-            // The fixed seats come first, in this order, and each is included only if it is
-            // non-null, has a non-zero uid and has a user. Entries in vMeetSeats are added after
-            // them without any filtering.
-            if (ReceptionSeat != null && ReceptionSeat.lUid != 0 && ReceptionSeat.bHasUser)
-                userList.Add(ReceptionSeat);
-            if (BossSeat != null && BossSeat.lUid != 0 && BossSeat.bHasUser)
-                userList.Add(BossSeat);
-            if (HighGuardSeat != null && HighGuardSeat.lUid != 0 && HighGuardSeat.bHasUser)
-                userList.Add(HighGuardSeat);
-            if (GuardSeat != null && GuardSeat.lUid != 0 && GuardSeat.bHasUser)
-                userList.Add(GuardSeat);
-            foreach (var c_seatInfo in vMeetSeats)
-            {
-                userList.Add(c_seatInfo);
-            }
-
-            return userList;
-        }
 
         public MeetingSeatState eSeatState
         {
@@ -136,36 +111,11 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 RaisePropertyChanged("bUserMaixuBtnVisible");
             }
         }
-        public bool bApplyIsVisible
-        {
-            get { return _bApplyIsVisible; }
-            set { Set(() => bApplyIsVisible, ref _bApplyIsVisible, value); }
-        }
-        public bool bCurrentUserIsPresenterUid
-        {
-            get { return _bCurrentUserIsPresenterUid; }
-            set { Set(() => bCurrentUserIsPresenterUid, ref _bCurrentUserIsPresenterUid, value); }
-        }
-        public bool bIsCurrentDeviceLiving
-        {
-            get { return _bIsCurrentDeviceLiving; }
-            set { Set(() => bIsCurrentDeviceLiving, ref _bIsCurrentDeviceLiving, value); }
-        }
 
-        public bool bOpenMike
-        {
-            get { return _bOpenMike; }
-            set
-            {
-                Set(() => bOpenMike, ref _bOpenMike, value);
-            }
-        }
 
-        public bool bToastVisible
-        {
-            get { return _bToastVisible; }
-            set { Set(() => bToastVisible, ref _bToastVisible, value); }
-        }
+
+
+
 
         public bool bApplyListToastVisible
         {
@@ -264,132 +214,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         }
         #endregion
 
-        public static WatchVM Instance()
-        {
-            return _instance;
-        }
 
-        private PLAY_LINE_TYPE _startAudienceVideo()
-        {
-            PLAY_LINE_TYPE type = PLAY_LINE_TYPE.NO_DEFINE;
-            try
-            {
 
-                // Without a host window nothing can be rendered, so NO_DEFINE is returned and no
-                // request is made.
-                if (AudienceWndHandle == IntPtr.Zero)
-                {
-                    CommImpl.Impl.PostMessage(new TafLog(string.Format("Video Wanning.!!!_startAudienceVideo  AudienceWndHandle=NULL; lTid/lSdid={0}/{1},lPid={2}.", lTid, lSid, lPid), true));
-                    return type;
-                }
-
-                long myUid = CenterInfo.Instance().UserId(false).lUid;
-                // UID fallback order: the logged-in uid, then the anonymous login uid, then a
-                // random value above a fixed base. The result is never 0.
-                if (myUid == 0)
-                {
-                    myUid = CenterInfo.Instance().lAnonymousLoginUid;
-                    if (myUid == 0)
-                    {
-                        Random rand = new Random();
-                        myUid = 1399511627776 + rand.Next();
-                    }
-                }
-
-                long anonymous_or_uid = myUid;
-                if (lPid != 0 && anonymous_or_uid != 0 && _meetNotice != null)
-                {
-                    // No live info yet: request it and return NO_DEFINE. The reply calls back into
-                    // this method once the notice is stored.
-                    if ((_beginLiveNotice == null))
-                    {
-                        _tryReqLivingInfo();
-                    }
-                    else
-                    {
-                        try
-                        {
-                            try
-                            {
-                                // Used only for the log line below.
-                                PLAY_LINE_TYPE comparePlayLineType = PlayVideoFun.checkPlayLineType(_meetNotice);
-
-                                type = PlayVideoFun.play(_beginLiveNotice, _iDefaultLiveBitRate,
-                                     _meetNotice, ModuleType.kAudienceModule, sStreamAntiCode);
-
-                                // bHasStartVideo is set only once per start, and only for the CDN
-                                // line or LINE_4. StopVideo clears it.
-                                if ((type == PLAY_LINE_TYPE.LINE_CDN || type == PLAY_LINE_TYPE.LINE_4) && !bHasStartVideo)
-                                {
-                                    bHasStartVideo = true;
-                                    CommImpl.Impl.PostMessage(new TafLog(string.Format("设置视频播放器状态  bHasStartVideo=true; lTid/lSdid={0}/{1},lPid={2}.线路={3}", lTid, lSid, lPid, comparePlayLineType), false));
-                                }
-                            }
-                            catch (Exception ex)
-                            {
-                                CommImpl.Impl.PostMessage(new TafLog(string.Format(" 异常：{0}", ex.Message), true));
-                                Console.WriteLine(ex.Message);
-                            }
-                            switch (type)
-                            {
-                                // The notice has no usable play URL, so fetch fresh live info. The
-                                // reply restarts playback.
-                                case PLAY_LINE_TYPE.NO_PLAY_URL:
-                                    {
-                                        _tryReqLivingInfo();
-                                    }
-                                    break;
-                                default:
-                                    break;
-                            }
-                        }
-                        catch (Exception ex)
-                        {
-                            CommImpl.Impl.PostMessage(new TafLog(string.Format(" 异常：{0}", ex.Message), true));
-                            Console.WriteLine(ex.Message);
-                        }
-                    }
-                }
-            }
-            catch (Exception ex)
-            {
-                CommImpl.Impl.PostMessage(new TafLog(string.Format(" 异常：{0}", ex.Message), true));
-                Console.WriteLine(ex.Message);
-            }
-            return type;
-        }
-
-        void _reqLivingInfo(bool bRetry)
-        {
-            try
-            {
-
-                // The sender uid is used only for logging here. The request itself carries
-                // UserId(false).
-                long sender = CenterInfo.Instance().UserId(false).lUid;
-                if (sender == 0)
-                {
-                    sender = CenterInfo.Instance().lAnonymousLoginUid;
-                }
-                CommImpl.Impl.PostMessage(new TafLog(string.Format("请求开播信息 lTid={0},lSid = {1},lPid={2},myUid={3}", lTid, lSid, lPid, sender), false));
-
-                // With no presenter there is nothing to ask for. The in-flight flag is cleared so
-                // that later tries are not blocked.
-                if (lPid == 0)
-                {
-                    CommImpl.Impl.PostMessage(new TafLog(string.Format("请求开播信息,参数错误,返回不请求 lTid={0},lSid = {1},lPid={2},myUid={3}", lTid, lSid, lPid, sender), true));
-                    bIsReqLivingInfo = false;
-                    return;
-                }
-                _reqLivingInfo(lTid, lSid, lPid, bRetry);
-
-            }
-            catch (Exception ex)
-            {
-                CommImpl.Impl.PostMessage(new TafLog(string.Format(" 异常：{0}", ex.Message), true));
-                Console.WriteLine(ex.Message);
-            }
-        }
         void _tryReqLivingInfo()
         {
             try
@@ -472,91 +298,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 Console.WriteLine(ex.Message);
             }
         }
-        private int _selectStreamLineIndex(ZENTERIX.BeginLiveNotice tNotice)
-        {
-            try
-            {
 
-                int g = 0;
-                int max_cdn = 0;
 
-                // Picks the highest iPCPriorityRate, skipping OLD_YY entries and line index 3.
-                // Only a strictly greater rate wins, so on a tie the earlier entry is kept.
-                // Example: rates [9 (OLD_YY), 3, 7, 7] give index 2. If no entry has a positive
-                // rate, or every entry is skipped, the result is 0, even if entry 0 was skipped.
-                // An exception also gives 0.
-                for (int i = 0; i < tNotice.vStreamInfo.Count; i++)
-                {
-                    if (tNotice.vStreamInfo[i].sCdnType == "OLD_YY" || tNotice.vStreamInfo[i].iLineIndex == 3)
-                    {
-                        continue;
-                    }
-                    if (max_cdn < tNotice.vStreamInfo[i].iPCPriorityRate)
-                    {
-                        max_cdn = tNotice.vStreamInfo[i].iPCPriorityRate;
-                        g = i;
-                    }
-                }
-                return g;
-            }
-            catch (Exception ex)
-            {
-                CommImpl.Impl.PostMessage(new TafLog(string.Format(" 异常：{0}", ex.Message), true));
-                Console.WriteLine(ex.Message);
-            }
-            return 0;
-        }
-        void _handleLivingNotice(ZENTERIX.BeginLiveNotice tNotice)
-        {
-            try
-            {
-                // The notice is stored before the null check, so a null notice clears the previous
-                // one. Later calls to _startAudienceVideo then request the info again.
-                lock (lockNoticeObj)
-                {
-                    _beginLiveNotice = tNotice;
-                }
-
-                if (tNotice == null || tNotice.vStreamInfo == null)
-                {
-                    return;
-                }
-                MediaInterface.updateWnd((Int32)AudienceWndHandle, ModuleType.kAudienceModule);
-                if (tNotice.vStreamInfo.Count > 0)
-                {
-                    // Looks up the meeting state of the presenter named in the notice. The reply
-                    // switches lPid, lTid and lSid to that presenter's room.
-                    ZENTERIX.GetMeetingStatByUidReq req = new ZENTERIX.GetMeetingStatByUidReq();
-                    req.tId = CenterInfo.Instance().UserId(false);
-                    req.lUid = tNotice.lPresenterUid;
-
-                    TafReq tReq = new TafReq();
-                    tReq.Pack = WupHelper.MakeupPacket<ZENTERIX.GetMeetingStatByUidReq>(req, "mfui", "getMeetingStatByPresenterUid");
-                    tReq.act = (UniPacket obj) =>
-                    {
-                        var rsp = WupHelper.PacketToResp<ZENTERIX.GetMeetingStatByUidRsp>(obj);
-                        if (rsp == null || rsp.tStat == null) { return; }
-                        // The room ids and the sync version are reset together, under the same
-                        // lock as the notice, before the fetched stat is handled.
-                        lock (lockNoticeObj)
-                        {
-                            _iLastSyncNoticeVersion = 0;
-                            lPid = tNotice.lPresenterUid;
-                            lTid = tNotice.lChannelId;
-                            lSid = tNotice.lSubChannelId;
-                        }
-
-                        doHandleMeetingSyncNotice(rsp.tStat);
-                    };
-                    NetImpl.Impl.NetRequest(tReq);
-                }
-            }
-            catch (Exception ex)
-            {
-                CommImpl.Impl.PostMessage(new TafLog(string.Format(" 异常：{0}", ex.Message), true));
-                Console.WriteLine(ex.Message);
-            }
-        }
 
         void _reqLivingInfo(long tid, long sid, long pid, bool bRetry)
         {

@@ -56,47 +56,43 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         private ReceptionistData _receptionServiceData = new ReceptionistData();//主播白名单接待人员
 
         private Int64 _iMeOnSeatTime = 0;
-        private bool _bHasApplyListMgr = false;
+
         private bool _bShowApplyList = false;
         private bool _bBoosSeatHasUser = false;
 
-
-
-        private System.Timers.Timer tm = new System.Timers.Timer();
 
         private bool bAcReceptionCtrlShow = false; //主播接待界面是否显示
 
         private ReceptionResultWnd _receptionResultWnd = null; //主播接待结果窗口
         private MeetingSeatApplyListWindow _applyListWindow = null; //麦序列表窗口
-
-        private bool _bPresenterOpenMike = true; //主播是否打开麦克
-        private ObservableCollection<Zenterix.JiaoYouRoom.Model.MeetingSeatInfo> _vMeetSeats = null; //语音房专用的麦序列表
-        private Zenterix.JiaoYouRoom.Model.MeetingSeatInfo _receptionSeat = new Zenterix.JiaoYouRoom.Model.MeetingSeatInfo(); //接待麦位
-        private Zenterix.JiaoYouRoom.Model.MeetingSeatInfo _bossSeat = new Zenterix.JiaoYouRoom.Model.MeetingSeatInfo();  //boss位
-        private Zenterix.JiaoYouRoom.Model.MeetingSeatInfo _guardSeat = new Zenterix.JiaoYouRoom.Model.MeetingSeatInfo(); //房管位
-        private Zenterix.JiaoYouRoom.Model.MeetingSeatInfo _highGuardSeat = new Zenterix.JiaoYouRoom.Model.MeetingSeatInfo(); //高级房管位
+ //主播是否打开麦克
+        private ObservableCollection<MeetingSeatInfo> _vMeetSeats = null; //语音房专用的麦序列表
+ //接待麦位
+  //boss位
+ //房管位
+ //高级房管位
 
         private JIAOYOU_ROOM_TYPE _iJiaoyouRoomType = JIAOYOU_ROOM_TYPE.Jiaoyou_Room; //语音房的类型
         private bool _bIsSupportTestVoice = false; //主播是否支持强放
 
         private bool _bUserMaixuBtnVisible = true; //用户申请主麦的按钮(包括大麦，自由上麦)是vap,我要上麦/麦下申请中
-        private string _sUserMaixuButtonText = "我要上麦"; //用户申请主麦的按钮文案
+ //用户申请主麦的按钮文案
 
         private string _sMasterMaixuButtonText = "我要试音"; //主麦的麦与的按钮文案(下麦，终止申请，我要试音)
 
         private ZENTERIX.MFSeatType _iMySeatType = ZENTERIX.MFSeatType.MFSeat_NORNAL; //用户申请的麦位类型
                                                                     
         private int _iApplyListCount = 0; //麦序列表中的人数
-        private ObservableCollection<MeetingSeatApplyInfo> _vApplyNormalList = new ObservableCollection<MeetingSeatApplyInfo>(); //大麦申请列表
-        private ObservableCollection<MeetingSeatApplyInfo> _vApplyBossList = new ObservableCollection<MeetingSeatApplyInfo>(); //大麦用户列表
-        private ObservableCollection<MeetingSeatApplyInfo> _vApplyGuradList = new ObservableCollection<MeetingSeatApplyInfo>(); //房管
-        private ObservableCollection<MeetingSeatApplyInfo> _vApplyHighGuradList = new ObservableCollection<MeetingSeatApplyInfo>(); //高级房管
+ //大麦申请列表
+ //大麦用户列表
+ //房管
+ //高级房管
 
         private ObservableCollection<MeetingSeatApplyInfo> _vApplyList = new ObservableCollection<MeetingSeatApplyInfo>(); //正在展示的申请列表
 
         
         private bool _iEnableModeChangeBtn = false; //上麦后是否显示【更换模式】按钮 
-        private string _sApplyBtnContent = "麦序"; // 申请按钮的文案
+ // 申请按钮的文案
 
         private bool _bHasMgrAction = false; //是否允许房管
         
@@ -106,8 +102,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
         #region 实时电台，电台点歌麦序相关  用于判断是否开启伴奏按钮显示
         private ZENTERIX.EGuardStateType _iGuardStateInRadio = ZENTERIX.EGuardStateType.E_NO_PRIVILEGE; //非会议厅:我的守护状态
-
-        private int _iJukeBoxApplySeatPrivilege = 0; //点歌电台:点歌麦序权限
+ //点歌电台:点歌麦序权限
         #endregion
         
         
@@ -126,8 +121,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
         #region 跨境至组队房间PK相关
         private bool _bIsStrideAcrossRoomPkIng = false;
-        private ZENTERIX.PKUserInfo _pkLeftUser = new ZENTERIX.PKUserInfo();
-        private ZENTERIX.PKUserInfo _pkRightUser = new ZENTERIX.PKUserInfo();
+
+
 
         #endregion
 
@@ -136,10 +131,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
         private bool _bInit = false;
 
-        private bool _bInitMedia = false;
 
-        //是否已经进入
-        private bool bEntryRoom = false;
 
         #endregion
 
@@ -174,12 +166,11 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
         //主播背包增长点亮剩余经验
         private Int64 _lPresenterWeekLightUpLeftExp = -1;
-
-        private string _sAnnouncement = "";  //房间公告/房间介绍
+  //房间公告/房间介绍
 
 
         private string _sLiveAnnouncement = "";             //直播公告
-        private string _sLiveDesc = "";
+
 
         private string _sRoomId = "";
 
@@ -198,7 +189,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         #region 视频窗口相关
 
         public IntPtr AnchorWndHandle = IntPtr.Zero;
-        private int videoWidgetX = 0;
+
         private int videoWidgetY = 0;
         private int videoWidgetW = 0;
         private int videoWidgetH = 0;
@@ -206,20 +197,19 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
         #region 属性
         public Int64 lPid { get; set; } = 0;
-        public Int64 lTid { get; set; } = 0;
-        public Int64 lSid { get; set; } = 0;
-        public Int64 lGameid { get; set; } = 0;
+
+
+
         #endregion
 
         public Int64 lCurrentUserId = 0;
         public Int64 lSessionId = 0;
-        private string sPresenterStreamUrl = "";
 
-        private string _sPresenterAvatar = "pack://application:,,,/Zenterix.JiaoYou;Component/RoomModule/Resources/empty_img.png";
+
 
 
         private MeetingSeatState _eSeatState = MeetingSeatState.kNotInSeat;
-        private bool _bApplyIsVisible = true;
+
 
         //是否是惊喜房间
         private bool _bHasVideo = false;
@@ -228,14 +218,13 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         public bool bHasStartVideo = false;
 
         private int _iRequestLivingInfoTryCount = 0; //向云端请求语音房是否开播的次数
-        private bool _bCurrentUserIsPresenterUid = false;
+
 
         // 窗口句柄
         private IntPtr _AudienceWndHandle = IntPtr.Zero;
 
         ZENTERIX.BeginLiveNotice _beginLiveNotice = null;//开播通知
-
-        private string sStreamAntiCode = "";             //反盗链
+             //反盗链
 
         private int _iDefaultLiveBitRate = 0;            //默认画质
 
@@ -243,133 +232,126 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
         private string sPresenterLiveStreamName = "";        //主播直播输出流
 
-        bool _bIsCurrentDeviceLiving = false;
 
         private bool bIsReqLivingInfo = false; //是否正在请求开播状态
         private long _lReqLivingLastTm = 0; //请求开播状态时间
-        private uint maxTimeToReqLiving = 8; //尝试请求8S,避免频繁请求。
+ //尝试请求8S,避免频繁请求。
 
         AnchorVM _anchorVM = AnchorVM.Instance();
 
         private bool _bOpenMike = true; //用户是否开启了麦克风
 
-        private bool _bToastVisible = false;
-        private bool _bApplyListToastVisible = false;
-        private string _sToastMsg = "";
-        private string _sApplyListToastMsg = "";
+
+
+
 
 
 
         private Dictionary<Int64, JiaoYouSendGiftUserInfo> _vSendGiftUserList = new Dictionary<Int64, JiaoYouSendGiftUserInfo>();
 
-        private int _iOldVoice { get; set; } = 50;
-        private int _iVoiceVolume = 50;
-        private int _iMikeVolume = 50;
-        private bool _bAEC = false;
-        private bool _bDenoise = false;
-        private bool _bMicEnhance = false;
+
+
+
+
+
 
         //主播是否在说话
         private bool _bPresentSpeaking = false;
         //主播是否是女生
         private bool _bPresentIsFemale = false;
         private bool _bPresenterHasSkill = false; //主播是否接单
-        public string sAlreadySubScribedText { get; set; } = "已订阅";
-        public string sSubScribeText { get; set; } = "订阅";
-        public string sAgreeSeatText { get; set; } = "上麦";
-        public string sRejectText { get; set; } = "拒绝";
 
-        public Thickness MeetingSeatItemNormalMargin = new Thickness(20, 0, 20, 2);
-        public Thickness MeetingSeatItemPKLeftMargin1 = new Thickness(20, 0, 10, 2);
-        public Thickness MeetingSeatItemPKLeftMargin2 = new Thickness(0, 0, 50, 2);
+
+
+
+
+
+
 
         public Thickness MeetingSeatItemPKRightMargin1 = new Thickness(50, 0, 0, 2);
-        public Thickness MeetingSeatItemPKRightMargin2 = new Thickness(10, 0, 20, 2);
+
 
 
         private string _sImgFemaleSpeaking = "pack://application:,,,/Zenterix.JiaoYou;Component/RoomModule/Resources/speaking_anim_female/0.png";
-        private string _sImgMaleSpeaking = "pack://application:,,,/Zenterix.JiaoYou;Component/RoomModule/Resources/speaking_anim_male/0.png";
-        private string _sImgBossSpeaking = "pack://application:,,,/Zenterix.JiaoYou;Component/RoomModule/Resources/speaking_anim_boss/0.png";
+
+
 
 
         private int _iImgBossFrameAnimIndex = 0; //Boss-边框帧动画-Index
         private int _iImgBossSofaAnimIndex = 0;  //Boss-沙发昵称帧动画-Index
-        private int _iLastSyncNoticeVersion = -1;
-        long _iLastNoticeSession = 0;
-        public Zenterix.JiaoYouRoom.Model.MeetingSeatInfo lCurrentHoverUser = null;
+
+
+        public MeetingSeatInfo lCurrentHoverUser = null;
 
 
         private int iSpeakingImgIndex = 0;  //说话动画id
-        private int iSpeakingAnimImgCount = 22; //说话动画总数
+ //说话动画总数
         private int ibossFrameAnimImgCount = 61;  //Boss位边框-帧动画-总数
         private int ibossSofaAnimImgCount = 45;	  //Boss位沙发-帧动画-总数
 
-        private object objLockNotice = new object();
         public long lNeedAcceptTransMeetingUid = 0;
         public long lOriginalPresenterUid = 0;
-        public long lCurrentSessionId = 0;
-        public long lShowMsgAcceptTransRoomSessionId = 0;
-        public string sNeedAcceptTransMeetingNick = "";
-        private int iTranRoomAcceptState = 0;
+
+
+
+
         private int iTranRoomAcceptResult = 0;
 
-        private bool bUserHasAcceptTransOp = true;
         //转换当前所在房间给用户提示之前主播是否满足过属性。
         public string sShowMsgPresenterNick = "";
 
         #region 转换主播房间相关的
         bool _bEnableTransRoomOption = true;
         private bool bIsYYRunning = false;
-        public bool bIsTransRoomNow = false;
-        private int _tryCheckEnginerState = 0;
 
-        bool bHasGetLivingRsp = false;
-        object lockObj2 = new object();
-        private ZENTERIX.TransferLiveRoomState transState = null;
+
+
+
+
 
         #endregion
 
         #region 直推开播模式下开播流参数
         private int _iLiveSourceType = 10;//开播流类型       
-        private PLAY_LINE_TYPE iVideoPlayLineType = PLAY_LINE_TYPE.NO_DEFINE;//线路选择
-        private string sServerCreateStreamName = "";  //服务器上创建的推流地址
+//线路选择
+  //服务器上创建的推流地址
         #endregion
 
         //排序声卡是否显示
         private bool bAcOrderCtrlShow = false;
 
         private RadioToPayGuradWnd _RadioToPayGuradWnd = null;
-        private bool bPrintMsg = false;
-        private string sCurrentInseatGuid = "";
-        private ZENTERIX.LiveMeetingSyncNotice _meetNotice = null;
+
+
+
         /// <summary>
         /// Starts signalled. As a manual-reset event it stays signalled until something resets it.
         /// </summary>
         private EventWaitHandle hasDataEvent = new EventWaitHandle(true, EventResetMode.ManualReset);
-        private List<ZENTERIX.LiveMeetingSyncNotice> _tempNoticeList = new List<ZENTERIX.LiveMeetingSyncNotice>();
+
         private Thread _thread = null;
-        private RalsaVel.MoreStreamsInfo vTempStreams = new RalsaVel.MoreStreamsInfo() { vStreamsInfo = new List<RalsaVel.StreamInfo>() };
+
         private long _lastUpdateVideoTime = 0;
         private long _lastUpdateAudioTime = 0;
-        private int _iToUpdateAudioVideoTime = 2;
+
 
         #region 声网PK相关
         private JiaoYouPKState _ePKSatae = JiaoYouPKState.kNone;
-        private JiaoYouPKReuslt _eTeamAPKResult = JiaoYouPKReuslt.kWin;
-        private JiaoYouPKReuslt _eTeamBPKResult = JiaoYouPKReuslt.kWin;
-        private bool _bShowFireIcon = false;
+
+
+
         private bool _bHasPKPrivilege = false;
-        private bool _bStartPKBtnVisbily = true;
-        private string _sImgPK = "pack://application:,,,/Zenterix.JiaoYou;Component/RoomModule/Resources/empty_img.png";
-        private string _sPKProcessText = "";
-        private long _lTeamAScore = 0;
+
+
+
+
         private long _lTeamBScore = 0;
-        private long lPKTotalSecond = 0;
+
         private long lShowPKResultTotalSecond = 0;
-        private int iPKStartAnimImgCount = 20;
-        private int iPKStartAnimImgIndex = 0;
-        private long lPKSessionId = 0;
-        private object lockObj = new object();
+
+
+
+
         #endregion
 
        
@@ -468,7 +450,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         /// Returns one seat to the empty state: no user, default avatar, no stream, no frame. The
         /// object itself is kept.
         /// </summary>
-        private void _resetSeatItem(Zenterix.JiaoYouRoom.Model.MeetingSeatInfo item)
+        private void _resetSeatItem(MeetingSeatInfo item)
         {
             item.sName = "";
             // This is the same placeholder image the presenter avatar and PK image start with.
@@ -516,7 +498,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             {
                 if (_vMeetSeats == null)
                 {
-                    _vMeetSeats = new ObservableCollection<Zenterix.JiaoYouRoom.Model.MeetingSeatInfo>();
+                    _vMeetSeats = new ObservableCollection<MeetingSeatInfo>();
                 }
                 for (int i = 0; i < vMeetSeats.Count; i++)
                 {
@@ -530,7 +512,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 for (int i = vMeetSeats.Count; i < 10; i++)
                 {
                     int posId = i + 1;
-                    Zenterix.JiaoYouRoom.Model.MeetingSeatInfo meetSeatInfo = new Zenterix.JiaoYouRoom.Model.MeetingSeatInfo() { ItemMargin = MeetingSeatItemNormalMargin };
+                    MeetingSeatInfo meetSeatInfo = new MeetingSeatInfo() { ItemMargin = MeetingSeatItemNormalMargin };
                     meetSeatInfo.SetDefaultData(posId, posId, ZENTERIX.MFSeatType.MFSeat_NORNAL);
                     vMeetSeats.Add(meetSeatInfo);
                 }
@@ -576,27 +558,6 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         }
 
 
-        //说话动画
-        private void SpeakingAnimTimer_Elapsed(object sender, ElapsedEventArgs e1)
-        {
-            try
-            {
-                // The file name uses the index before it is advanced, so the first tick shows
-                // frame 0. The three image paths share one index and stay in the same frame.
-                sImgFemaleSpeaking = "pack://application:,,,/Zenterix.JiaoYou;Component/RoomModule/Resources/speaking_anim_female/" + iSpeakingImgIndex.ToString() + ".png";
-                sImgMaleSpeaking = "pack://application:,,,/Zenterix.JiaoYou;Component/RoomModule/Resources/speaking_anim_male/" + iSpeakingImgIndex.ToString() + ".png";
-                sImgBossSpeaking = "pack://application:,,,/Zenterix.JiaoYou;Component/RoomModule/Resources/speaking_anim_boss/" + iSpeakingImgIndex.ToString() + ".png";
-                // The index stays within 0 to 21, matching the frame file names.
-                iSpeakingImgIndex = (iSpeakingImgIndex + 1) % iSpeakingAnimImgCount;
-            }
-            catch (Exception ex)
-            {
-                CommImpl.Impl.PostMessage(new MessageBus.CmdLog.TafLog(
-                    string.Format(" 异常：{0}", ex.Message), true));
-                System.Console.WriteLine(ex.Message);
-            }
-        }
-
         private void _initLoginProxyPush()
         {
             try
@@ -612,7 +573,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                             return;
                         if(e)
                         {
-                            lCurrentUserId = MsgBus.CenterInfo.Instance().UserId().lUid;
+                            lCurrentUserId = global::MsgBus.CenterInfo.Instance().UserId().lUid;
 
                             HandleUserRoleChangeNotice();
 
@@ -659,7 +620,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                             }
 
                             //退出后，展示为匿名登陆的状态
-                            lCurrentUserId = MsgBus.CenterInfo.Instance().lAnonymousLoginUid;
+                            lCurrentUserId = global::MsgBus.CenterInfo.Instance().lAnonymousLoginUid;
 
                             // Manager actions, the jukebox privilege and test voice all belong to
                             // the logged-in account, so they are dropped on logout.
@@ -695,36 +656,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             {
             }
         }
-        private void ToastShowTimer_Elapsed(object sender, ElapsedEventArgs e1)
-        {
-            try
-            {
-                toastShowTimer.Stop();
-                bToastVisible = false;
 
-            }
-            catch (Exception ex)
-            {
-                CommImpl.Impl.PostMessage(new MessageBus.CmdLog.TafLog(
-                    string.Format(" 异常：{0}", ex.Message), true));
-                System.Console.WriteLine(ex.Message);
-            }
-        }
-        private void ToastApplyListShowTimer_Elapsed(object sender, ElapsedEventArgs e1)
-        {
-            try
-            {
-                toastApplyListShowTimer.Stop();
-                bApplyListToastVisible = false;
 
-            }
-            catch (Exception ex)
-            {
-                CommImpl.Impl.PostMessage(new MessageBus.CmdLog.TafLog(
-                    string.Format(" 异常：{0}", ex.Message), true));
-                System.Console.WriteLine(ex.Message);
-            }
-        }
 
 
         private void InseatHeartBeatTimer_Elapsed(object sender, ElapsedEventArgs e1)
@@ -734,7 +667,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 ZENTERIX.MeetingActionReq req = new ZENTERIX.MeetingActionReq();
                 // The uid is read on every tick rather than cached, so after a login change the
                 // heartbeat carries the current id.
-                req.lUid = MsgBus.CenterInfo.Instance().UserId().lUid;
+                req.lUid = global::MsgBus.CenterInfo.Instance().UserId().lUid;
                 req.iAction = (int)ZENTERIX.EMeetingAction.EMeetingAction_HeartBeat_inseat;
 
                 SendMeetingActionReq(req);
@@ -746,24 +679,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 System.Console.WriteLine(ex.Message);
             }
         }
-        private void ApplySeatHeartBeatTimer_Elapsed(object sender, ElapsedEventArgs e1)
-        {
-            try
-            {
-                ZENTERIX.MeetingActionReq req = new ZENTERIX.MeetingActionReq();
-                // Read on each tick for the same reason as the in-seat heartbeat.
-                req.lUid = MsgBus.CenterInfo.Instance().UserId().lUid;
-                req.iAction = (int)ZENTERIX.EMeetingAction.EMeetingAction_HeartBeat_apply;
 
-                SendMeetingActionReq(req);
-            }
-            catch (Exception ex)
-            {
-                CommImpl.Impl.PostMessage(new MessageBus.CmdLog.TafLog(
-                    string.Format(" 异常：{0}", ex.Message), true));
-                System.Console.WriteLine(ex.Message);
-            }
-        }
 
 
 
@@ -846,7 +762,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 sLiveAnnouncement = "";
                 // The hover user becomes a blank seat rather than null, although the field starts
                 // as null.
-                lCurrentHoverUser = new Zenterix.JiaoYouRoom.Model.MeetingSeatInfo();
+                lCurrentHoverUser = new MeetingSeatInfo();
 
                 lSessionId = 0;
                 sPresenterStreamUrl = "";

@@ -1,3 +1,4 @@
+extern alias order;
 using ZENTERIX;
 using Zenterix.JiaoYou.RoomModule.Viwer;
 using System;
@@ -11,6 +12,8 @@ using Application = System.Windows.Application;
 using CenterInfo = MsgBus.CenterInfo;
 using ModuleInterface;
 using Zenterix.MessageBus;
+using CmdLog = Zenterix.MessageBus.CmdLog;
+using CmdReport = Zenterix.MessageBus.CmdReport;
 
 namespace Zenterix.JiaoYouRoom.ViewModel
 {
@@ -35,55 +38,6 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             }
         }
 
-        // 更新音频流地址
-        public void UpdateUserAudioStreamUrl(string sStreamName)
-        {
-            try
-            {
-                List<MeetingSeatInfo> infos = getSeatUserInfo();
-                foreach (MeetingSeatInfo seat in infos)
-                {
-                    // Only this account's seat on this device gets the new stream. The same
-                    // account seated from another device keeps its own stream url.
-                    if (seat.bHasUser && seat.lUid == CenterInfo.Instance().UserId().lUid && seat.sDeviceId == WatchVM.sDeviceGuid)
-                    {
-                        seat.sStreamUrl = sStreamName;
-                    }
-                }
-
-                var req = new ZENTERIX.ModifyMeetingContextReq();
-                req.tId = CenterInfo.Instance().UserId();
-                req.lSessionId = this.lSessionId;
-                req.mpAddValue = new System.Collections.Generic.Dictionary<string, string>();
-                req.mpAddValue.Add("stream_name", sStreamName);
-                // guidpc tells the server which device's seat the stream name belongs to.
-                req.mpAddValue.Add("guidpc", sDeviceGuid);
-                var tafReq = new Zenterix.MessageBus.CmdNet.TafReq();
-                tafReq.Pack = Wup.WupHelper.MakeupPacket(req, appName: "mfui", funcName: "modifyMeetingContext");
-                tafReq.act3 = (obj, objCallBack, iRetCode) =>
-                {
-                    // When there is no presenter id, as after leaving, the reply is dropped. A
-                    // non-null reply needs no further handling.
-                    if (this.lPid <= 0)
-                    {
-                        return;
-                    }
-                    var resp = Wup.WupHelper.PacketToResp<ZENTERIX.ModifyMeetingContextRsp>(obj);
-                    if (resp == null)
-                    {
-                        CommImpl.Impl.PostMessage(new CmdLog.TafLog($" 更新流名称失败，回包为NULL，iRetCode={iRetCode}。"));
-                        return;
-                    }
-
-                };
-                NetImpl.Impl.NetRequest(tafReq);
-            }
-            catch (Exception err)
-            {
-                CommImpl.Impl.PostMessage(new CmdLog.TafLog($" 异常：{err.Message}"));
-                Console.WriteLine(err.Message);
-            }
-        }
         private void EntryOrLeaveRoomAction()
         {
             CommImpl.Impl.Register(typeof(MessageBus.CMD.CmdJiaoYou.LeaveLivingRoom), (obj) =>
@@ -104,7 +58,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                     var rsp = obj as MessageBus.CMD.CmdJiaoYou.EntryLivingRoom;
                     if (rsp == null)
                     {
-                        CommImpl.Impl.PostMessage(new CmdLog.TafLog("MessageBus.CMD.CmdJiaoYou.BeginLiveRspToJiaoYou ====>  cmd is NULL", lDebugFlag: false));
+                        CommImpl.Impl.PostMessage(new CmdLog.TafLog("MessageBus.CMD.CmdJiaoYou.BeginLiveRspToJiaoYou ====>  cmd is NULL", false));
                         return;
                     }
 
@@ -153,7 +107,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                                 anchorVM.toJiaoyouPage(param.lUid, param.lTid, param.lSid, param.lRoomId, param.lYYIM, 10, 0, param.bHasVideo, param.bIsLiving);
                         }
                     }
-                    CommImpl.Impl.PostMessage(new CmdLog.TafLog($" LiveInfoNotice bIsAnchor={anchorVM.bIsAnchor},isLiving={notice.bIsLiving},iSourceType={notice.tNotice.iSourceType},lPid={notice.tNotice.lPresenterUid},lTid={notice.tNotice.lChannelId},lSid={notice.tNotice.lSubChannelId}", lDebugFlag: false));
+                    CommImpl.Impl.PostMessage(new CmdLog.TafLog($" LiveInfoNotice bIsAnchor={anchorVM.bIsAnchor},isLiving={notice.bIsLiving},iSourceType={notice.tNotice.iSourceType},lPid={notice.tNotice.lPresenterUid},lTid={notice.tNotice.lChannelId},lSid={notice.tNotice.lSubChannelId}", false));
                     // Presenter level info is requested before the source-type filter, so it goes
                     // out for any notice whose presenter is the current user.
                     if (notice.tNotice.lPresenterUid == CenterInfo.Instance().UserId().lUid)
@@ -254,11 +208,11 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             try
             {
                 CommImpl.Impl.Register(typeof(MessageBus.CmdRoomMgr.UserRoleChangeNotice), new Action<object>(OnUserRoleChangeNotice));
-                CommImpl.Impl.Register(typeof(MessageBus.CmdWatchView.JiaoYouSendGiftUserListReq), new Action<object>(OnSendGiftUserListReq));
+                CommImpl.Impl.Register(typeof(MessageBus.CmdWatchView.JiaoYouSendGiftUserListReq), new Action<object>(OnJiaoYouSendGiftUserListReq));
                 CommImpl.Impl.Register(typeof(MessageBus.CmdWatchView.IsInMeetingSeatReq), new Action<object>(OnIsInMeetingSeatReq));
                 // Event subscription is additive, so calling RegistAction twice would attach
                 // OnEventArgsPush twice.
-                JiaoYouImpl.instance().EventArgsPush += OnEventArgsPush;
+                JiaoYouImpl.instance().EventArgsPush += OnPushMessage;
                 CommImpl.Impl.Register(typeof(MessageBus.CMD.CmdJiaoYou.reqSeatUser), new Action<object>(OnReqSeatUser));
                 CommImpl.Impl.Register(typeof(MessageBus.CmdVideo.PresenterToJiaoYouViwer), new Action<object>(OnPresenterToJiaoYouViwer));
 
@@ -305,7 +259,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                         // 1. 判断rsp.data.vSkill.data.数组长度是否大于0；
                         if (bPresenterHasSkill)
                         {
-                            var req2 = new ZENTERIX.ACGetMasterSkillIdByGameIdReq();
+                            var req2 = new order::ZENTERIX.ACGetMasterSkillIdByGameIdReq();
                             req2.tId = CenterInfo.Instance().UserId();
                             // The service takes an int game id. The cast keeps only the low 32
                             // bits of a larger value.
@@ -316,7 +270,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                             h2.Pack = Wup.WupHelper.MakeupPacket(req2, "accompanyui", "acGetMasterSkillIdByGameId");
                             h2.act3 = (pack2, ext, icode) => //需要获取 技能Id
                             {
-                                var rsp2 = Wup.WupHelper.PacketToResp<ZENTERIX.ACGetMasterSkillIdByGameIdRsp>(pack2);
+                                var rsp2 = Wup.WupHelper.PacketToResp<order::ZENTERIX.ACGetMasterSkillIdByGameIdRsp>(pack2);
                                 // A failed lookup still builds the order, with skill id 0, which
                                 // the comment below treats as no skill.
                                 long iSkillId = 0;
@@ -367,7 +321,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                         }
                         else
                         {
-                            CommImpl.Impl.PostMessage(new CmdLog.TafLog($" 获取主播技能，服务器返回 [0],不显示下单控件", lDebugFlag: false));
+                            CommImpl.Impl.PostMessage(new CmdLog.TafLog($" 获取主播技能，服务器返回 [0],不显示下单控件", false));
                         }
                     }
                     catch (Exception err)
@@ -438,7 +392,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                     // callback has already run counts here. The non-short-circuit | evaluates both
                     // sides but gives the same result as ||.
                     bHasMgrAction = lPid == CenterInfo.Instance().UserId().lUid | bIsRoomMgr;
-                    CommImpl.Impl.PostMessage(new CmdLog.TafLog($"是否是管理员权限，bHasMgrAction={bHasMgrAction}，是否是主播 ={lPid == CenterInfo.Instance().UserId().lUid},是否是房管 ={bIsRoomMgr}", lDebugFlag: false));
+                    CommImpl.Impl.PostMessage(new CmdLog.TafLog($"是否是管理员权限，bHasMgrAction={bHasMgrAction}，是否是主播 ={lPid == CenterInfo.Instance().UserId().lUid},是否是房管 ={bIsRoomMgr}", false));
                     getPresentAccPrivilege();
                     getRoomMgrPrivilege();
                     FetchPKPrivilege();
@@ -484,7 +438,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                             // The dialog answer arrives as text. True means the user confirmed,
                             // despite the variable's name; null or false leaves the charm values
                             // unchanged.
-                            var isCancel = Convert.ToBoolean(objCallback.ToString());
+                            var isCancel = System.Convert.ToBoolean(objCallback.ToString());
 
                             if (isCancel == false)
                             {
@@ -503,43 +457,6 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             }
         }
 
-        private void DoClearAllCharmValue()
-        {
-            try
-            {
-                var req = new ZENTERIX.ClearMFCharmReq();
-                req.tId = CenterInfo.Instance().UserId();
-                req.lSessionId = lSessionId;
-                var h = new Zenterix.MessageBus.CmdNet.TafReq();
-                h.eReqMode = Zenterix.MessageBus.CmdNet.TafReq.ReqModeTag.Async;
-                h.Pack = Wup.WupHelper.MakeupPacket(req, "mfui", "clearMFCharm");
-                h.act3 = (obj, objCallBack, iRetCode) =>
-                {
-                    // If the presenter id has been cleared, the reply is dropped.
-                    if (this.lPid <= 0)
-                        return;
-
-                    var rsp = Wup.WupHelper.PacketToResp<ZENTERIX.ClearMFCharmRsp>(obj);
-                    if (rsp == null)
-                    {
-                        CommImpl.Impl.PostMessage(new CmdLog.TafLog($"清除心动值失败:iCode={iRetCode}"));
-                    }
-                    else
-                    {
-                        // A server message is shown only when it is non-empty. Success without a
-                        // message stays silent.
-                        if (rsp.sMessage.Length > 0)
-                            ShowMessageToast(rsp.sMessage);
-                    }
-                };
-                NetImpl.Impl.NetRequest(h);
-            }
-            catch (Exception err)
-            {
-                CommImpl.Impl.PostMessage(new CmdLog.TafLog($" 异常：{err.Message}"));
-                Console.WriteLine(err.Message);
-            }
-        }
 
         /// <summary>
         /// 接受大神的上麦申请
@@ -548,7 +465,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         {
             try
             {
-                CommImpl.Impl.PostMessage(new CmdLog.TafLog($"请求一键上麦", lDebugFlag: false));
+                CommImpl.Impl.PostMessage(new CmdLog.TafLog($"请求一键上麦", false));
                 var req = new ZENTERIX.MeetingActionReq();
                 req.lUid = 0; // 表示全部同意
                 // Action 32 with uid 0 accepts every pending boss application at once. Any
@@ -565,7 +482,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             {
                 return _ToAllMasterLeaveSeatCmd ?? (_ToAllMasterLeaveSeatCmd = new RelayCommand(() =>
                 {
-                    CommImpl.Impl.PostMessage(new CmdLog.TafLog($" 点击所有的大神下麦", lDebugFlag: false));
+                    CommImpl.Impl.PostMessage(new CmdLog.TafLog($" 点击所有的大神下麦", false));
                     var req = new ZENTERIX.MeetingActionReq();
                     req.lUid = 0;
                     // Uid 0 with action 31 applies to every boss seat at once.
@@ -576,39 +493,6 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
         }
 
-        public RelayCommand UserMaixuCmd
-        {
-            get
-            {
-                return _UserMaixuCmd ?? (_UserMaixuCmd = new RelayCommand(() =>
-                {
-                    try
-                    {
-                        // States not listed here fall through without any action.
-                        switch (eSeatState)
-                        {
-                            case MeetingSeatState.kApplying:
-                                CancelApplyMeetingSeatCmd?.Execute(null);
-                                break;
-                            case MeetingSeatState.kNotInSeat:
-                                ApplyUserMeetingSeatCmd?.Execute(null);
-                                break;
-                            case MeetingSeatState.kInSeat:
-                                LeaveMeetingSeatCmd?.Execute(null);
-                                break;
-                            case MeetingSeatState.kInOtherDevice:
-                                ShowMessageToast("你帐号已通过其他端上麦，请确认。");
-                                break;
-                        }
-                    }
-                    catch (Exception err)
-                    {
-                        CommImpl.Impl.PostMessage(new CmdLog.TafLog($" 异常：{err.Message}"));
-                        Console.WriteLine(err.Message);
-                    }
-                }));
-            }
-        }
         void _applyMeetingSeat(MFApplySeatType type)
         {
             try
@@ -643,10 +527,10 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                     // guard holder can still take an ordinary guard seat.
                     if (this.iGuardStateInRadio == EGuardStateType.E_NO_PRIVILEGE)
                     {
-                        CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format("上麦操作,但是没有守护权限，弹开通守护窗口，sGuid={0},type={1}", sDeviceGuid, type), lDebugFlag: false));
+                        CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format("上麦操作,但是没有守护权限，弹开通守护窗口，sGuid={0},type={1}", sDeviceGuid, type), false));
                         DispatcherHelper.CheckBeginInvokeOnUI(() =>
                         {
-                            RadioToPayGuradWnd?.ShowWnd(isVip: false);
+                            RadioToPayGuradWnd?.ShowWnd(false);
                         });
                         return;
                     }
@@ -668,10 +552,10 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                     // the payment window in VIP mode.
                     if (this.iGuardStateInRadio != EGuardStateType.E_HIGH_GUARD_PRIVILEGE)
                     {
-                        CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format("上麦操作,但是没有高级守护权限，弹开高级通守护窗口，sGuid={0},type={1}", sDeviceGuid, type), lDebugFlag: false));
+                        CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format("上麦操作,但是没有高级守护权限，弹开高级通守护窗口，sGuid={0},type={1}", sDeviceGuid, type), false));
                         DispatcherHelper.CheckBeginInvokeOnUI(() =>
                         {
-                            RadioToPayGuradWnd?.ShowWnd(isVip: true);
+                            RadioToPayGuradWnd?.ShowWnd(true);
                         });
                         return;
                     }
@@ -692,7 +576,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 // against sDeviceGuid by this device id.
                 h1.mpContext["guidpc"] = sDeviceGuid;
                 SendMeetingActionReq(h1);
-                CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format("上麦操作，sGuid={0},type={1}", sDeviceGuid, type), lDebugFlag: false));
+                CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format("上麦操作，sGuid={0},type={1}", sDeviceGuid, type), false));
                 CommImpl.Impl.PostMessage(new CmdReport.ReportEvent()
                 {
                     sEventKey = "click/jiaoyou/pc/onmai/apply"

@@ -355,38 +355,6 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             SendMeetingActionReq(req);
         }
 
-        /// <summary>
-        /// 取消申请
-        /// </summary>
-        public RelayCommand CancelApplyMeetingSeatCmd
-        {
-            get
-            {
-                return _CancelApplyMeetingSeatCmd ?? (_CancelApplyMeetingSeatCmd = new RelayCommand(
-                    () =>
-                    {
-                        try
-                        {
-                            // The login check here also skips the log line and the report event.
-                            // SendMeetingActionReq repeats the check before sending.
-                            if (!CenterInfo.Instance().bLogined)
-                            {
-                                return;
-                            }
-                            _cancelApplyMeetingSeat();
-                            Impl.PostMessage(new TafLog(string.Format("取消上麦操作，sGuid={0}", sDeviceGuid), false));
-                            Impl.PostMessage(new ReportEvent() { sEventKey = "click/jiaoyou/pc/onmai/cancel" });
-
-                        }
-                        catch (Exception ex)
-                        {
-                            Impl.PostMessage(new TafLog(string.Format(" 异常：{0}", ex.Message), true));
-                            System.Console.WriteLine(ex.Message);
-                        }
-
-                    }));
-            }
-        }
 
         /// <summary>
         /// 下麦申请
@@ -412,7 +380,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                             oMessageBoxReq.MsgText = "确定要下麦吗？";
                             oMessageBoxReq.OkContent = "确定";
                             oMessageBoxReq.CancelContent = "取消";
-                            oMessageBoxReq.act = oMessageBoxReq.act + (objCallback =>
+                            oMessageBoxReq.act += (objCallback =>
                             {
                                 // A null result or one that reads as false means the user
                                 // declined, and nothing is sent.
@@ -421,7 +389,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                                     return;
                                 }
 
-                                if (Convert.ToBoolean(objCallback.ToString()) == false)
+                                if (System.Convert.ToBoolean(objCallback.ToString()) == false)
                                 {
                                     return;
                                 }
@@ -877,7 +845,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                             oMessageBoxReq.MsgText = "取消订阅将收不到上麦通知，是否取消？";
                             oMessageBoxReq.OkContent = "取消订阅";
                             oMessageBoxReq.CancelContent = "否";
-                            oMessageBoxReq.act = oMessageBoxReq.act + (objCallback =>
+                            oMessageBoxReq.act += (objCallback =>
                             {   //取消订阅
 
                                 try
@@ -889,7 +857,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
                                     // The unsubscribe is sent only on a positive answer; a null
                                     // result or a false one does nothing.
-                                    if (Convert.ToBoolean(objCallback.ToString()) == false)
+                                    if (System.Convert.ToBoolean(objCallback.ToString()) == false)
                                     {
                                         return;
                                     }

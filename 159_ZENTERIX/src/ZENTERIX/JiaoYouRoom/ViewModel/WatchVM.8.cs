@@ -40,8 +40,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 if (bPresenterOpenMike && sPresenterStreamUrl.Length > 0)
                 {
                     // 自己是主播，或者主播正在直播时，不单独拉主播的流
-                    if ((!Zenterix.MsgBus.CenterInfo.Instance().bLogined
-                        || Zenterix.MsgBus.CenterInfo.Instance().UserId(false).lUid != pid)
+                    if ((!Zenterix.MsgBus.CenterInfo.Instance.bLogined
+                        || Zenterix.MsgBus.CenterInfo.Instance.UserId(false).lUid != pid)
                         && !bHasVideo)
                     {
                         RalsaVel.StreamInfo item = new RalsaVel.StreamInfo();
@@ -78,7 +78,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                             // sDeviceGuid matches the seat's sDeviceId counts as the pusher. The
                             // same account seated from another device is never pulled here, and
                             // its speaking indicator is cleared.
-                            if (Zenterix.MsgBus.CenterInfo.Instance().bLogined && Zenterix.MsgBus.CenterInfo.Instance().UserId(false).lUid == item.lUid)
+                            if (Zenterix.MsgBus.CenterInfo.Instance.bLogined && Zenterix.MsgBus.CenterInfo.Instance.UserId(false).lUid == item.lUid)
                             {
                                 // 是自己，判断deviceId是否相同
                                 if (sDeviceGuid == item.sDeviceId) 
@@ -135,8 +135,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 }
 
                 //3.播放音频流
-                if ((lPid != Zenterix.MsgBus.CenterInfo.Instance().UserId(false).lUid) || (
-                    lPid == Zenterix.MsgBus.CenterInfo.Instance().UserId(false).lUid
+                if ((lPid != Zenterix.MsgBus.CenterInfo.Instance.UserId(false).lUid) || (
+                    lPid == Zenterix.MsgBus.CenterInfo.Instance.UserId(false).lUid
                     && !anchorVM.bIsAnchor))
                 {
                     // Reached unless the logged-in user is the presenter and anchorVM reports
@@ -149,8 +149,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                             // Only the first entry for the logged-in user gets the server-created
                             // stream name. This applies only when that name is non-empty and the
                             // user is logged in.
-                            if ((item.lUid == Zenterix.MsgBus.CenterInfo.Instance().UserId(false).lUid) && sServerCreateStreamName.Length > 0
-                                && Zenterix.MsgBus.CenterInfo.Instance().bLogined)
+                            if ((item.lUid == Zenterix.MsgBus.CenterInfo.Instance.UserId(false).lUid) && sServerCreateStreamName.Length > 0
+                                && Zenterix.MsgBus.CenterInfo.Instance.bLogined)
                             {
                                 item.sStreamName = sServerCreateStreamName;
                                 break;
@@ -182,7 +182,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                             {
                                 // The stream list is logged only when it changed, not on every
                                 // timed refresh.
-                                string streamInfo = string.Format("myUid={0};", Zenterix.MsgBus.CenterInfo.Instance().UserId(false).lUid);
+                                string streamInfo = string.Format("myUid={0};", Zenterix.MsgBus.CenterInfo.Instance.UserId(false).lUid);
                                 foreach (RalsaVel.StreamInfo item in infos.vStreamsInfo)
                                 {
                                     streamInfo += string.Format("lUid={0},sNick={1},sStream={2},isPublish={3}; ",
@@ -377,7 +377,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             try
             {
                 ZENTERIX.GetMakeFriendsAnnouncementReq req = new ZENTERIX.GetMakeFriendsAnnouncementReq();
-                req.tId = Zenterix.MsgBus.CenterInfo.Instance().UserId(false);
+                req.tId = Zenterix.MsgBus.CenterInfo.Instance.UserId(false);
                 req.lUid = lPid;
                 Zenterix.MessageBus.CmdNet.TafReq net = new Zenterix.MessageBus.CmdNet.TafReq();
                 net.Pack = Wup.WupHelper.MakeupPacket<ZENTERIX.GetMakeFriendsAnnouncementReq>(req,"mfui","getMakeFriendsAnnouncement");
@@ -418,8 +418,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             {
                 ZENTERIX.LiveAnnouncementFetchReq req = new ZENTERIX.LiveAnnouncementFetchReq();
                 // Requested for the logged-in user's own uid, not for lPid.
-                req.tId = MsgBus.CenterInfo.Instance().UserId(false);
-                req.lUId = MsgBus.CenterInfo.Instance().UserId(false).lUid;
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
+                req.lUId = global::MsgBus.CenterInfo.Instance().UserId(false).lUid;
                 Zenterix.MessageBus.CmdNet.TafReq net = new Zenterix.MessageBus.CmdNet.TafReq();
                 net.Pack = Wup.WupHelper.MakeupPacket<ZENTERIX.LiveAnnouncementFetchReq>(req, 
                     "liveui", "getPresenterLiveAnnouncement");
@@ -514,74 +514,6 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             }
         }
 
-        /// <summary>
-        /// 获取用户与登陆用户的订阅关系
-        /// </summary>
-        /// <param name="info"></param>
-        /// <param name="lUid"></param>
-        public void FetchUserSubscribeState(MeetingSeatInfo info, Int64 lUid)
-        {
-            // An empty seat or a seat without a uid never shows the follow layout.
-            if (info == null || info.lUid <= 0)
-            {
-                if (info != null)
-                {
-                    info.bShowSubcribeLayout = false;
-                }
-                return;
-            }
-            try
-            {
-                // Logged-out viewers still see the layout, shown as not followed, and no request
-                // is made.
-                if (!Zenterix.MsgBus.CenterInfo.Instance().bLogined)
-                {
-                    info.bShowSubcribeLayout = true;
-                    info.bSubcribe = false;
-                    return;
-                }
-                ZENTERIX.GetRelationReq req = new ZENTERIX.GetRelationReq();
-                req.tId = Zenterix.MsgBus.CenterInfo.Instance().UserId(false);
-                req.lUid = info.lUid;
-                Zenterix.MessageBus.CmdNet.TafReq net = new Zenterix.MessageBus.CmdNet.TafReq();
-                net.Pack = Wup.WupHelper.MakeupPacket(req, "huyauserui", "getRelation");
-                net.act = new Action<Wup.UniPacket>((pack) =>
-                {
-                    try
-                    {
-                        // A reply that arrives after the seat changed occupant hides the layout
-                        // instead of showing a stale relation.
-                        if (lUid != info.lUid)
-                        {
-                            info.bShowSubcribeLayout = false;
-                            return;
-                        }
-                        ZENTERIX.GetRelationRsp resp = Wup.WupHelper.PacketToResp<ZENTERIX.GetRelationRsp>(pack);
-                        if (null == resp)
-                        {
-                            info.bShowSubcribeLayout = false;
-                            return;
-                        }
-                        // Bit 0 of iRelation is read as the follow state.
-                        bool bolVal = (resp.tItem.iRelation & 1) == 1;
-                        info.bShowSubcribeLayout = true;
-                        info.bSubcribe = bolVal;
-                    }
-                    catch (Exception ex)
-                    {
-                        info.bShowSubcribeLayout = false;
-                        Zenterix.MessageBus.CommImpl.Impl.PostMessage(new Zenterix.MessageBus.CmdLog.TafLog(string.Format(" 异常：{0}", ex.Message), true));
-                        Console.WriteLine(ex.Message);
-                    }
-                });
-                Zenterix.MessageBus.NetImpl.Impl.NetRequest(net);
-            }
-            catch (Exception ex)
-            {
-                Zenterix.MessageBus.CommImpl.Impl.PostMessage(new Zenterix.MessageBus.CmdLog.TafLog(string.Format(" 异常：{0}", ex.Message), true));
-                Console.WriteLine(ex.Message);
-            }
-        }
 
         /// <summary>
         /// 添加订阅
@@ -592,12 +524,12 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             try
             {
                 // Following requires a logged-in user; otherwise nothing is sent.
-                if (!Zenterix.MsgBus.CenterInfo.Instance().bLogined)
+                if (!Zenterix.MsgBus.CenterInfo.Instance.bLogined)
                 {
                     return;
                 }
                 ZENTERIX.ModRelationReq req = new ZENTERIX.ModRelationReq();
-                req.tId = Zenterix.MsgBus.CenterInfo.Instance().UserId(false);
+                req.tId = Zenterix.MsgBus.CenterInfo.Instance.UserId(false);
                 req.lUid = lUserId;
                 req.iOp = (int)ZENTERIX.MODRELATION_OP.E_OP_ADD_SUBSCRIBE;
 
@@ -609,7 +541,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                     // the reply.
                     if (iCode == 929)
                     {
-                        MsgBus.LocalCommImpl.Instance().PostMessage(MsgBus.LocalCommDefine.ClearLoginInfomation, null);
+                        global::MsgBus.LocalCommImpl.Instance().PostMessage(global::MsgBus.LocalCommDefine.ClearLoginInfomation, null);
                         return;
                     }
 
@@ -631,9 +563,9 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                                 item.bSubcribe = bolVal;
                             }
                         }
-                        if (null != Zenterix.MsgBus.CenterInfo.Instance().ActUpdateSubscribe)
+                        if (null != Zenterix.MsgBus.CenterInfo.Instance.ActUpdateSubscribe)
                         {
-                            Zenterix.MsgBus.CenterInfo.Instance().ActUpdateSubscribe(true);
+                            global::MsgBus.CenterInfo.Instance().ActUpdateSubscribe?.Invoke(true);
                         }
                     }
                     // Any server message is shown in a message box with no cancel button, whether
@@ -664,12 +596,12 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             try
             {
                 // Unfollowing requires a logged-in user; otherwise nothing is sent.
-                if (!Zenterix.MsgBus.CenterInfo.Instance().bLogined)
+                if (!Zenterix.MsgBus.CenterInfo.Instance.bLogined)
                 {
                     return;
                 }
                 ZENTERIX.ModRelationReq req = new ZENTERIX.ModRelationReq();
-                req.tId = Zenterix.MsgBus.CenterInfo.Instance().UserId(false);
+                req.tId = Zenterix.MsgBus.CenterInfo.Instance.UserId(false);
                 req.lUid = lUserId;
                 req.iOp = (int)ZENTERIX.MODRELATION_OP.E_OP_DEL_SUBSCRIBE;
 
@@ -683,7 +615,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                         // handling of the reply.
                         if (iCode == 929)
                         {
-                            MsgBus.LocalCommImpl.Instance().PostMessage(MsgBus.LocalCommDefine.ClearLoginInfomation, null);
+                            global::MsgBus.LocalCommImpl.Instance().PostMessage(global::MsgBus.LocalCommDefine.ClearLoginInfomation, null);
                             return;
                         }
                         ZENTERIX.ModRelationRsp resp = Wup.WupHelper.PacketToResp<ZENTERIX.ModRelationRsp>(pack);
@@ -701,9 +633,9 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                                     item.bSubcribe = bolVal;
                                 }
                             }
-                            if (null != Zenterix.MsgBus.CenterInfo.Instance().ActUpdateSubscribe)
+                            if (null != Zenterix.MsgBus.CenterInfo.Instance.ActUpdateSubscribe)
                             {
-                                Zenterix.MsgBus.CenterInfo.Instance().ActUpdateSubscribe(false);
+                                global::MsgBus.CenterInfo.Instance().ActUpdateSubscribe?.Invoke(false);
                             }
                         }
                         // Any server message is shown in a message box with no cancel button.
@@ -933,7 +865,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 // UpdateAudioStream calls this when the user's own seat on this device is silenced
                 // but still has a stream URL.
                 ZENTERIX.ModifyMeetingContextReq req = new ZENTERIX.ModifyMeetingContextReq();
-                req.tId = MsgBus.CenterInfo.Instance().UserId(false);
+                req.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
                 req.lSessionId = lSessionId;
                 req.mpDelValue = new Dictionary<string, string>();
                 req.mpDelValue.Add("stream_name", sStreamName);

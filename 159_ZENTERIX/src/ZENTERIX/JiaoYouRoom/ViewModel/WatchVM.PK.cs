@@ -13,17 +13,10 @@ using Zenterix.JiaoYouRoom.Model;
 using Zenterix.JiaoYouRoom.View;
 using Zenterix.MessageBus.CmdAudio;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CmdMedia;
 using Zenterix.MessageBus.CmdNet;
-using Zenterix.MessageBus.CmdRoom;
 using Zenterix.MessageBus.CmdWin;
 using CommImpl = Zenterix.MessageBus.CommImpl;
 using NetImpl = Zenterix.MessageBus.NetImpl;
-using Zenterix.MessageBus.WndImpl;
-using Zenterix.RoomModule.Common;
-using Zenterix.RoomModule.ViewModels;
-using Zenterix.Utils;
-using Zenterix.Utils.RefelectHelper;
 using MsgBus;
 using Wup;
 
@@ -32,86 +25,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
     //团战相关逻辑
     public partial class WatchVM
     {
-        private void getStrideAcrossRoomPKState()
-        {
-            GetMultiPKPanelInfoReq req = new GetMultiPKPanelInfoReq();
-            req.tId = CenterInfo.Instance().UserId();
-            req.lPid = lPid;
-            TafReq tafReq = new TafReq();
-            tafReq.Pack = WupHelper.MakeupPacket(req, 
-                "revenueui", "getMultiPKPanelInfo");
 
-            tafReq.act3 = (obj, objCallBack, iRetCode) =>
-            {
-                // lPid is checked when the response arrives, so a reply received after lPid has
-                // dropped to 0 or below is dropped.
-                if (lPid <= 0)
-                {
-                    return;
-                }
-                GetMultiPKPanelInfoRsp rsp = ((UniPacket)obj).PacketToResp<GetMultiPKPanelInfoRsp>();
-                // A null response is logged and ignored before the return code is looked at. A
-                // non-zero code clears the cross-room state.
-                if (rsp == null)
-                {
-                    CommImpl.Impl.PostMessage(new TafLog($" 获取PK状态为空", true));
-                    return;
-                }
-                if (iRetCode == 0)
-                {
-                    doMultiPKPanelInfo(rsp.tInfo);
-                }
-                else
-                {
-                    resetStrideAcrossRoomPkVm();
-                }
-            };
-            NetImpl.Impl.NetRequest(tafReq);
-        }
-        private void doMultiPKPanelInfo(MultiPKPanelInfo tInfo)
-        {
-            // Status 0 clears the cross-room state. Any other status, including 2, marks it as in
-            // progress.
-            if (tInfo != null)
-            {
-                //PKStatus:0-准备中 1-PK中 2-已结束
-                if (tInfo.iPKStatus == 0)
-                {
-                    resetStrideAcrossRoomPkVm();
-                    return;
-                }
-                bIsStrideAcrossRoomPkIng = true;
-                TeamMode temPodType = TeamMode.None;
-                // Only the first member of each team is compared with lPid. If neither first
-                // member matches, iTeamMode becomes None.
-                if (tInfo.tLeftTeam.vMemberInfo.Count > 0)
-                {
-                    pkLeftUser = tInfo.tLeftTeam.vMemberInfo[0];
-                    if (tInfo.tLeftTeam.vMemberInfo[0].lPid == lPid)
-                    {
-                        temPodType = TeamMode.Left;
-                    }
-                }
-                else
-                {
-                    pkLeftUser = new PKUserInfo();
-                }
 
-                if (tInfo.tRightTeam.vMemberInfo.Count > 0)
-                {
-                    pkRightUser = tInfo.tRightTeam.vMemberInfo[0];
-                    if (tInfo.tRightTeam.vMemberInfo[0].lPid == lPid)
-                    {
-                        temPodType = TeamMode.Right;
-                    }
-                }
-                else
-                {
-                    pkRightUser = new PKUserInfo();
-                }
-                iTeamMode = temPodType;
-            }
-        }
         //-------------------------------------团战逻辑-------------------------------------
         #region ePKSatae
 
@@ -218,36 +133,15 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             get { return _sImgPK; }
             set { Set(ref _sImgPK, value); }
         }
-
         #endregion // sImgPK
-
         #region sPKProcessText
 
-        public string sPKProcessText
-        {
-            get { return _sPKProcessText; }
-            set { Set(ref _sPKProcessText, value); }
-        }
-
         #endregion // sPKProcessText
-
         #region lTeamAScore
 
-        public long lTeamAScore
-        {
-            get { return _lTeamAScore; }
-            set { Set(ref _lTeamAScore, value); }
-        }
-
         #endregion // lTeamAScore
-
         #region lTeamBScore
 
-        public long lTeamBScore
-        {
-            get { return _lTeamBScore; }
-            set { Set(ref _lTeamBScore, value); }
-        }
 
         #endregion // lTeamBScore
 
@@ -389,65 +283,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             }
         }
 
-        //开始PK的动画逻辑（1~19帧）
-        private void PKStartAnimTimer_Elapsed(object sender, ElapsedEventArgs e)
-        {
-            try
-            {
-                // The index is incremented before the check, so frames 1 to iPKStartAnimImgCount
-                // are shown. It is reset only by ResetPKData, so restarting the timer without a
-                // reset stops it on the first tick.
-                iPKStartAnimImgIndex++;
-                if (iPKStartAnimImgIndex > iPKStartAnimImgCount)
-                {
-                    pkStartAnimTimer.Stop();
-                }
-                else
-                {
-                    sImgPK = "pack://application:,,,/Zenterix.JiaoYou;Component/RoomModule/Resources/pk_anim/" + iPKStartAnimImgIndex.ToString() + ".png";
-                }
-            }
-            catch (Exception ex)
-            {
-                CommImpl.Impl.PostMessage(new TafLog($" 异常：{ex.Message}", true));
-                Console.WriteLine(ex.Message);
-            }
-        }
 
-        //根据PK状态改变机位的Margin数据
-        private void UpdateMeetingSeatItemMarginByPKState()
-        {
-            try
-            {
-                // Seats 0-3 and 4-7 share the same four margins, two left and two right. Seats
-                // from index 8 on are left untouched. A visible start button means no battle, so
-                // all seats use the normal margin.
-                for (int i = 0; i < vMeetSeats.Count; i++)
-                {
-                    if (i == 0 || i == 4)
-                    {
-                        vMeetSeats[i].ItemMargin = bStartPKBtnVisbily ? MeetingSeatItemNormalMargin : MeetingSeatItemPKLeftMargin1;
-                    }
-                    else if (i == 1 || i == 5)
-                    {
-                        vMeetSeats[i].ItemMargin = bStartPKBtnVisbily ? MeetingSeatItemNormalMargin : MeetingSeatItemPKLeftMargin2;
-                    }
-                    else if (i == 2 || i == 6)
-                    {
-                        vMeetSeats[i].ItemMargin = bStartPKBtnVisbily ? MeetingSeatItemNormalMargin : MeetingSeatItemPKRightMargin1;
-                    }
-                    else if (i == 3 || i == 7)
-                    {
-                        vMeetSeats[i].ItemMargin = bStartPKBtnVisbily ? MeetingSeatItemNormalMargin : MeetingSeatItemPKRightMargin2;
-                    }
-                }
-            }
-            catch (Exception ex)
-            {
-                CommImpl.Impl.PostMessage(new TafLog($" 异常：{ex.Message}", true));
-                Console.WriteLine(ex.Message);
-            }
-        }
 
         //拉取PK信息
         private void FetchPKInfo()
@@ -748,60 +584,9 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             }
         }
 
-        //转换服务端PK状态
-        private JiaoYouPKState ConvertPKState(int iStatus)
-        {
-            try
-            {
-                // Status 3 is result display. Unknown values map to kNone, which shows the start
-                // button but matches no case in HandlePKInfo.
-                switch (iStatus)
-                {
-                    case 0:
-                        return JiaoYouPKState.kPKing;
-                    case 1:
-                        return JiaoYouPKState.kNormalEnd;
-                    case 2:
-                        return JiaoYouPKState.kForceEnd;
-                    case 3:
-                        return JiaoYouPKState.kShowPKResult;
-                    default:
-                        break;
-                }
-            }
-            catch
-            {
-            }
-            return JiaoYouPKState.kNone;
-        }
-
         #region StartPKCmd
 
-        private RelayCommand _StartPKCmd;
 
-        /// <summary>
-        /// Gets the StartPKCmd.
-        /// </summary>
-        public RelayCommand StartPKCmd
-        {
-            get
-            {
-                return _StartPKCmd
-                    ?? (_StartPKCmd = new RelayCommand(
-                                          () =>
-                                          {
-                                              try
-                                              {
-                                                  ShowStartPKWindow(true);
-                                              }
-                                              catch (Exception ex)
-                                              {
-                                                  CommImpl.Impl.PostMessage(new TafLog($" 异常：{ex.Message}", true));
-                                                  Console.WriteLine(ex.Message);
-                                              }
-                                          }));
-            }
-        }
 
         //发送开始PK命令，PK时长单位（分钟）
         public void DoStartPK(int iPKTime)
@@ -966,100 +751,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
         private RelayCommand _StopPKCmd;
 
-        /// <summary>
-        /// Gets the StopPKCmd.
-        /// </summary>
-        public RelayCommand StopPKCmd
-        {
-            get
-            {
-                return _StopPKCmd
-                    ?? (_StopPKCmd = new RelayCommand(
-                                          () =>
-                                          {
-                                              try
-                                              {
-                                                  // Only a running battle asks for confirmation, since
-                                                  // stopping it skips scoring. In other states the
-                                                  // stop is sent directly.
-                                                  if (ePKSatae == JiaoYouPKState.kPKing)
-                                                  {
-                                                      MessageBoxReq req = new MessageBoxReq();
-                                                      req.MsgText = "退出将中断团战，并不进行胜负结算，是否现在退出?";
-                                                      req.OkContent = "确定";
-                                                      req.CancelContent = "取消";
 
-                                                      req.act += (objCallback) =>
-                                                      {
-                                                          // The dialog result arrives as text. Anything other
-                                                          // than a parsable true cancels the stop.
-                                                          if (objCallback == null)
-                                                          {
-                                                              return;
-                                                          }
-                                                          if (!Convert.ToBoolean(objCallback.ToString()))
-                                                          {
-                                                              return;
-                                                          }
-                                                          DoStopPK();
-                                                      };
-                                                      CommImpl.Impl.PostMessage(req);
-                                                  }
-                                                  else
-                                                  {
-                                                      DoStopPK();
-                                                  }
-                                              }
-                                              catch (Exception ex)
-                                              {
-                                                  CommImpl.Impl.PostMessage(new TafLog($" 异常：{ex.Message}", true));
-                                                  Console.WriteLine(ex.Message);
-                                              }
-                                          }));
-            }
-        }
-        private void DoStopPK()
-        {
-            try
-            {
-                TafLog log = new TafLog("req stop pk",false);
-                CommImpl.Impl.PostMessage(log);
-
-                StopMakeFriendsPKReq stopPKReq = new StopMakeFriendsPKReq();
-                stopPKReq.tId = CenterInfo.Instance().UserId();
-                stopPKReq.lPid = lPid;
-                TafReq stopPKTafReq = new TafReq();
-                stopPKTafReq.Pack = WupHelper.MakeupPacket(stopPKReq, "mfui", "stopMakeFriendsPK");
-                stopPKTafReq.act3 = (obj, objCallBack, iRetCode) =>
-                {
-                    var startPkStartLog = new TafLog("receive stop pk rsp  return code: " + iRetCode.ToString(), false);
-                    CommImpl.Impl.PostMessage(startPkStartLog);
-                    StopMakeFriendsPKRsp rsp = ((UniPacket)obj).PacketToResp<StopMakeFriendsPKRsp>();
-                    if (rsp == null)
-                    {
-                        return;
-                    }
-
-                    // The server message is shown only on failure. Success shows the fixed toast
-                    // and resets locally without waiting for a status push.
-                    if (rsp.sMessage.Length > 0 && iRetCode != 0)
-                    {
-                        ShowMessageToast(rsp.sMessage);
-                    }
-                    if (iRetCode == 0)
-                    {
-                        ShowMessageToast("团战已关闭，回到正常直播");
-                        ResetPKData();
-                    }
-                };
-                NetImpl.Impl.NetRequest(stopPKTafReq);
-            }
-            catch (Exception ex)
-            {
-                CommImpl.Impl.PostMessage(new TafLog($" 异常：{ex.Message}", true));
-                Console.WriteLine(ex.Message);
-            }
-        }
 
         #endregion // StopPKCmd
 

@@ -21,8 +21,9 @@ using Zenterix.JiaoYouRoom.VideoStream;
 using MsgBus;
 using Wup;
 using Wup.Jce;
-using Impl = Zenterix.MessageBus.CommImpl.Impl;
+using static Zenterix.MessageBus.CommImpl;
 using NetImpl = Zenterix.MessageBus.NetImpl;
+using Zenterix.JiaoYouRoom.View;
 
 namespace Zenterix.JiaoYouRoom.ViewModel
 {
@@ -34,35 +35,31 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         /// </summary>
         private bool _bInitMedia;
 
-        public JiaoYou.RoomModule.Viwer.QQVIPListWnd QQVipWnd = null;
 
-        private int _iListCount;
+ //请求次数
+    //是否展示等级
+ //勋章是否获取
+     //是否达到满级
+ //距离升级进度条
+//进度条值
+                //主播成长排名
+             //本周增加经验
 
-        private int _iPresenterLevelTryCount; //请求次数
-        private bool _bShowPresenterLevel;    //是否展示等级
-        private bool _bPresenterMedalLightUp; //勋章是否获取
-        private bool _bPresenterLevelMax;     //是否达到满级
-        private long _lPresenterLevelUpLeftExp; //距离升级进度条
-        private int _iPresenterLevelUpProgressValue;//进度条值
 
-        private int _iPresenterGrowRank;                //主播成长排名
-        private long _lPresenterWeekIncExp;             //本周增加经验
-        private long _iFireCount;
-        private long _iRenQiCount;
-        private int _iAddedSharedCount;
-        private int _iAddedSubscribeCount;
+
+
         /// <summary>
         /// 重定位 video.dll
         /// </summary>
         private int videoWidgetX;
-        private int videoWidgetY;
-        private int videoWidgetW;
-        private int videoWidgetH;
+
+
+
         /// <summary>
         /// Standard Win32 message ids for window move and resize.
         /// </summary>
         private const int WM_MOVE = 3;
-        private const int WM_SIZE = 5;
+
 
 
         /// <summary>
@@ -133,38 +130,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             }
         }
 
-        /// <summary>
-        /// 反初始化Media模块
-        /// </summary>
-        public void UnInitMediaModule()
-        {
-            try
-            {
-                // Video is stopped before audio, and both go before the module is uninitialised.
-                // The flag is cleared last so InitMediaModule can run again. If any step throws,
-                // the flag stays true.
-                unInitVideo();
-                unInitAudio();
-                MediaInterface.unInit(ModuleType.kModuleLive);
-                lock (this)
-                {
-                    _bInitMedia = false;
-                }
-            }
-            catch (Exception ex)
-            {
-                Impl.PostMessage(new TafLog(string.Format(" 异常：{0}", ex.Message), true));
-                Console.WriteLine(ex.Message);
-            }
-        }
-        /// <summary>
-        /// 结束音频
-        /// </summary>
-        private void unInitAudio()
-        {
-            // Stops every stream of the live module, both pushed and pulled.
-            MediaInterface.stopAllStream(ModuleType.kModuleLive);
-        }
+
 
         /// <summary>
         /// 监听报语音通知
@@ -317,183 +283,12 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             }
         }
 
-        public string toHex(int digit)
-        {
-            // Pads to two digits: 5 becomes "05" and 255 becomes "FF". This fits values 0 to 255,
-            // which a Color channel always is.
-            string h = digit.ToString("X");
-            if (h.Length == 1)
-            {
-                h = "0" + h;
-            }
-            return h;
-        }
 
-        private string Int2Color(int iColor)
-        {
-            // The packed value is read as ARGB and the alpha byte is dropped. For example,
-            // 16744448 (0xFF8000) gives "#FF8000".
-            Color cl = Color.FromArgb(iColor);
-            return string.Format("#{0}{1}{2}",
-                toHex(cl.R), toHex(cl.G), toHex(cl.B));
-        }
 
-        public void initQQVipListVm()
-        {
-            JiaoYouImpl.instance().EventArgsPush += (s, e) =>
-            {
-                try
-                {
-                    // Only presenter rooms whose _iLiveSourceType is 10 take part. Each call adds
-                    // another handler to EventArgsPush.
-                    if (lPid <= 0 || _iLiveSourceType != 10)
-                    {
-                        return;
-                    }
-                    // A push is applied only with management rights and only for the anchor or a
-                    // seated user. Anything else, including notices for another lPid, is ignored.
-                    if (e.lUri == (long)TafUri.kQQListNotice && bHasMgrAction)
-                    {
-                        if (anchorVM.bIsAnchor ||
-                            eSeatState == MeetingSeatState.kInSeat)
-                        {
-                            // The payload is decoded as a QQListNotice. A decoding failure is
-                            // swallowed by the empty catch.
-                            JceInputStream iis = new JceInputStream(e.vData.ToArray());
-                            ZENTERIX.QQListNotice o = new ZENTERIX.QQListNotice();
-                            o.ReadFrom(iis);
-                            if (o.lPid != lPid)
-                            {
-                                return;
-                            }
-                            _updateData(o.vQQs);
-                        }
-                    }
-                }
-                catch { }
-            };
-        }
 
-        private void _updateData(List<ZENTERIX.QQEnterNotice> vQQs)
-        {
-            // The collection is bound to the UI, so every change is marshalled to the dispatcher
-            // thread. Exceptions inside are swallowed.
-            DispatcherHelper.CheckBeginInvokeOnUI(() =>
-            {
-                try
-                {
-                    // Surplus rows are hidden rather than removed, so the collection never shrinks
-                    // and existing bound items are reused.
-                    for (int i = vQQs.Count; i < vQQVipList.Count; ++i)
-                    {
-                        (vQQVipList.ElementAt(i)).bVisable = false;
-                    }
-                    for (int i = 0; i < vQQs.Count; ++i)
-                    {
-                        // A new item is appended only when index i has no row yet. Otherwise the
-                        // row at i is overwritten in place.
-                        if (i + 1 > vQQVipList.Count)
-                        {
-                            vQQVipList.Add(new QQVipItemInfo()
-                            {
-                                bVisable = true,
-                                sSnickName = (vQQs[i].sNickName) + " ",
-                                iNickNameColor = Int2Color(vQQs[i].iNickNameColor),
-                                sNotice = (vQQs[i].sNotice),
-                                iNoticeColor = Int2Color(vQQs[i].iNoticeColor)
-                            });
-                        }
-                        else
-                        {
-                            (vQQVipList.ElementAt(i)).bVisable = true;
-                            (vQQVipList.ElementAt(i)).sSnickName = vQQs[i].sNickName + " ";
-                            (vQQVipList.ElementAt(i)).iNickNameColor = Int2Color(vQQs[i].iNickNameColor);
-                            (vQQVipList.ElementAt(i)).sNotice = vQQs[i].sNotice;
-                            (vQQVipList.ElementAt(i)).iNoticeColor = Int2Color(vQQs[i].iNoticeColor);
-                        }
-                    }
-                    // The count reflects the pushed list, not the number of rows kept in the
-                    // collection.
-                    iListCount = vQQs.Count;
-                    // Once the collection holds more than 100 rows, the title is no longer
-                    // updated, although iListCount still is.
-                    if (vQQVipList.Count > 100)
-                    {
-                        return;
-                    }
-                    // Counts above 100 show as "99+". A count of exactly 100 shows "100".
-                    sQQVipWinTittle = string.Format("手Q用户在线 ({0})",
-                        vQQs.Count > 100 ? "99+" : vQQs.Count.ToString());
-                }
-                catch { }
-            });
-        }
 
-        /// <summary>
-        /// 请求手Q在线的通知
-        /// </summary>
-        public void reqQQVipList()
-        {
-            // The request is sent with management rights or while seated. When the response is
-            // null, the list is left as it was and the failure is logged with the code.
-            if (bHasMgrAction ||
-                eSeatState == MeetingSeatState.kInSeat)
-            {
-                ZENTERIX.QQListReq req = new ZENTERIX.QQListReq();
-                req.lPid = lPid;
-                TafReq pReq = new TafReq();
-                pReq.Pack = WupHelper.MakeupPacket(req, "wupui", "getQQList");
-                // The lPid at send time travels with the request. The callback itself reads the
-                // current lPid.
-                pReq.TempObj = lPid;
-                pReq.act3 = (UniPacket obj2, object param,int code) =>
-                {
-                    var rsp = WupHelper.PacketToResp<ZENTERIX.QQListRsp>(obj2);
-                    if (rsp == null)
-                    {
-                        Impl.PostMessage(new TafLog(string.Format("获取QQVIP列表错误，lPid={0}, iCode={1}", lPid, code), true));
-                        return;
-                    }
-                    _updateData(rsp.vQQs);
-                };
-                NetImpl.Impl.NetRequest(pReq);
-            }
-        }
 
-        public void resetQQVipListVm()
-        {
-            // Runs on the UI thread because the collection and the window are UI-bound.
-            DispatcherHelper.CheckBeginInvokeOnUI(() =>
-            {
-                try
-                {
-                    // The window may not exist yet, so Hide is skipped when it is null.
-                    QQVipWnd?.Hide();
 
-                    if (vQQVipList.Count > 0)
-                    {
-                        vQQVipList.Clear();
-
-                        // The list has just been cleared, so this always yields "手Q用户在线 (0)".
-                        sQQVipWinTittle = string.Format("手Q用户在线 ({0})",
-                            vQQVipList.Count > 100 ? "99+" : vQQVipList.Count.ToString());
-                    }
-                }
-                catch { }
-            });
-        }
-
-        public bool bShowPresenterLevel
-        {
-            get
-            {
-                return _bShowPresenterLevel;
-            }
-            set
-            {
-                Set("bShowPresenterLevel", ref _bShowPresenterLevel, value);
-            }
-        }
         
         public int iPresenterLevel
         {
@@ -748,17 +543,6 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             }
         }
 
-        public string sAnnouncement 
-        {
-            get
-            {
-                return _sAnnouncement;
-            }
-            set
-            {
-                Set("sAnnouncement", ref _sAnnouncement, value);
-            }
-        }
         public string sLiveAnnouncement
         {
             get
@@ -851,108 +635,30 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             }
         }
 
-        private bool _bHasVideo;
-        public bool bHasStartVideo = false;
-        private int _iRequestLivingInfoTryCount;
 
-        /// <summary>
-        /// 判断AnchorWndHandle是否可用
-        /// </summary>
-        public bool IsAnchorWndHandleIsOk()
-        {
-            if (AnchorWndHandle != IntPtr.Zero)
-                return true;
-            return false;
-        }
 
-        ZENTERIX.BeginLiveNotice _beginLiveNotice = new ZENTERIX.BeginLiveNotice();
-        private int _iDefaultLiveBitRate = -1;
-        /// <summary>
-        /// 获取观众人数
-        /// </summary>
-        private void getWatcherViewerCount()
-        {
-            try
-            {
-                var infoReq = new ZENTERIX.LiveAttendeeByChannelReq();
-                infoReq.tId = CenterInfo.Instance().UserId(false);
-                infoReq.lChannelId = lTid;
-                infoReq.lSubChannelId = lSid;
-                var tafReq = new TafReq();
-                tafReq.Pack = WupHelper.MakeupPacket(infoReq, "liveui", "getLiveAttendeeByChannelId");
-                tafReq.act = obj =>
-                {
-                    // A null response leaves the previous audience count unchanged. The try/catch
-                    // covers only building and sending; it does not cover this callback.
-                    var infoRsp = WupHelper.PacketToResp<ZENTERIX.LiveAttendeeByChannelRsp>(obj);
-                    if (infoRsp == null)
-                    {
-                        return;
-                    }
-                    iRenQiCount = infoRsp.iAttendeeCount;
-                };
-                NetImpl.Impl.NetRequest(tafReq);
-            }
-            catch (Exception e)
-            {
-                Impl.PostMessage(new TafLog(string.Format(" 异常：{0}", e.Message), true));
-                Console.WriteLine(e.Message);
-            }
-        }
 
-        /// <summary>
-        /// 获取已订阅用户数
-        /// </summary>
-        private void getSubscribeCount()
-        {
-            try
-            {
-                var req = new ZENTERIX.SubscribedCountReq();
-                req.tId = CenterInfo.Instance().UserId(false);
-                req.tTo = new ZENTERIX.Activity();
-                req.tTo.iType = (int)ZENTERIX.EActivityType.kActivityTypeUid;
-                // Subscriptions are counted by the presenter uid sent as a string key.
-                req.tTo.sKey = lPid.ToString();
-                var tafReq = new TafReq();
-                tafReq.Pack = WupHelper.MakeupPacket(req, "liveui", "getSubscribedCount");
-                tafReq.act = obj =>
-                {
-                    // A null response leaves the previous subscriber count unchanged.
-                    var infoRsp = WupHelper.PacketToResp<ZENTERIX.SubscribedCountResp>(obj);
-                    if (infoRsp == null)
-                    {
-                        return;
-                    }
-                    this.iAddedSubscribeCount = infoRsp.iCount;
-                };
-                NetImpl.Impl.NetRequest(tafReq);
-            }
-            catch (Exception e)
-            {
-                Impl.PostMessage(new TafLog(string.Format(" 异常：{0}", e.Message), true));
-                System.Console.WriteLine(e.Message);
-            }
-        }
-        private System.Timers.Timer _timeToUpdateAntiCodeTimer = null;
-        private bool bIsReqLivingInfo;
-        private long _lReqLivingLastTm;
 
-        private int _iOrderTickTime = 10;
-        private OrderState _iOrderState = OrderState.kBeforeOrder;
-        private int _iOrderUserCount = 0;
-        private float _iOrderPriceCount = 0;
-        private long _iMeOnSeatTime = 0;
+
+
+
+
+
+
+
+
+
+
+
 
         private bool _bHasApplyListMgr;
-        private bool _bShowApplyList;
-        private bool _bBoosSeatHasUser = false;
 
-        private bool bAcReceptionCtrlShow = false;
-        public MeetingSeatInfo lCurrentHoverUser = null;
 
-        private ReceptionResultWnd _receptionResultWnd;
-        public long lCurrentUserId;
-        public long lSessionId;
+
+
+
+
+
         /// <summary>
         /// 是否为主播自己
         /// </summary>
@@ -984,30 +690,27 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         /// 麦序增强
         /// </summary>
         private bool _bMicEnhance;
-        private bool _bPresentSpeaking;
-        private bool _bPresentIsFemale;
-        private bool _bPresenterHasSkill;
+
+
 
         #region 御坐上的BOSS动画帧
-        private int _iImgBossFrameAnimIndex = 0;
+
         #endregion 御坐上的BOSS动画帧
         #region 御坐上的BOSS相关属性
         private long _iLastNoticeSession;
         #endregion 御坐上的BOSS相关属性
 
-        private System.Timers.Timer applySeatHeartBeatTimer;
         //心跳
         private Timer inseatHeartBeatTimer;
 
         Timer toastShowTimer = new Timer();
-        Timer toastApplyListShowTimer = new Timer();
-        public Timer speakingAnimTimer;
-        private int iSpeakingImgIndex;
-        
-        private VideoStream.PLAY_LINE_TYPE iVideoPlayLineType = VideoStream.PLAY_LINE_TYPE.UNKONW;
 
-        private bool bAcOrderCtrlShow = false;
-        private bool _bInit = false;
+
+
+        
+        private PLAY_LINE_TYPE iVideoPlayLineType = PLAY_LINE_TYPE.UNKONW;
+
+
         /// <summary>
         /// 麦序最大的数量
         /// </summary>
@@ -1021,17 +724,16 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         /// </summary>
         private bool bEntryRoom = false;
 
-        private RelayCommand _ClearCharmCmd;
-        private RelayCommand _ToAllMasterLeaveSeatCmd;
-        private RelayCommand _UserMaixuCmd;
-        private RadioToPayGuradWnd _RadioToPayGuradWnd;
+
+
+
 
         private RelayCommand<ZENTERIX.MFApplySeatType> _ApplyUserMeetingSeatCmd;
-        private RelayCommand _CancelApplyMeetingSeatCmd;
-        private RelayCommand _LeaveMeetingSeatCmd;
-        private RelayCommand _OpenMikeCmd;
-        private RelayCommand _CloseMikeCmd;
-        private RelayCommand _VioceCmd;
+
+
+
+
+
 
         private RelayCommand<object> _AgreeMeetingSeatCommand;
 
@@ -1046,37 +748,34 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         private bool bPrintMsg = false;
 
         private bool _bShowFireIcon =false;
-        private bool _bHasPKPrivilege =false;
+
 
         private long _lTeamAScore;
-        private long _lTeamBScore;
+
 
         private ZENTERIX.LiveMeetingSyncNotice _meetNotice;        
-        private System.Threading.Thread _thread;
-        private long _lastUpdateVideoTime;
-        private long _lastUpdateAudioTime;
-        MeetingSeatApplyListWindow _applyListWindow;
-        private ObservableCollection<MeetingSeatInfo> _vMeetSeats;
-        private JIAOYOU_ROOM_TYPE _iJiaoyouRoomType;
-        private bool _bIsSupportTestVoice;
-        private ZENTERIX.MFSeatType _iMySeatType;
-        private int _iApplyListCount;
-        private bool _iEnableModeChangeBtn;
-        private bool _bHasMgrAction = false;
+
+
+
+
+
+
+
+
+
+
+
         #region 银战
-        private bool _bPresentHasAccompanyPrivilege = false;
-        private ZENTERIX.EGuardStateType _iGuardStateInRadio = ZENTERIX.EGuardStateType.EGT_NOGUARD;
+
+
         #endregion
 
         private int _iJukeBoxApplySeatPrivilege = (int)ZENTERIX.MFApplySeatType.MFSEAT_APPLYNORMAL;
-        private int _iAtApplyListPos = 0;
-        private ZENTERIX.MFApplySeatType _iCurrentSelectBtn = ZENTERIX.MFApplySeatType.MFSEAT_APPLYNORMAL;
-        private ZENTERIX.MFApplySeatType _iAtApplyListType = ZENTERIX.MFApplySeatType.MFSEAT_DEFAULT;
-        private TeamMode _iTeamMode;
-        /// <summary>
-        /// 是否在跨房PK中
-        /// </summary>
-        private bool _bIsStrideAcrossRoomPkIng;
+
+
+
+
+
         /// <summary>
         /// PK时长列表
         /// </summary>
@@ -1087,10 +786,10 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         private bool _bShowAddPKTimeBtn;
         #region 跨房PK相关属性
         long lPKTotalSecond;
-        long lShowPKResultTotalSecond;
+
         long lServerPKEndTime;
-        DateTime dtStartPKTime;
-        DateTime dtShowPKResultStartTime;
+
+
         #endregion 跨房PK相关属性
         #region PK开始动画图片序号
         private int iPKStartAnimImgIndex = 1;
@@ -1101,8 +800,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         #endregion 跨房PK相关消息
         #region 跨房PK相关定时器
         Timer pkingCountdownTimer;
-        Timer pkShowResultTimer;
-        Timer pkStartAnimTimer;
+
+
         #endregion 跨房PK相关定时器
         /// <summary>
         /// 发起PK消息
@@ -1110,21 +809,14 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         private RelayCommand _StartPKCmd;
 
         private StartPKWindow mStartPKWnd = null;
-        /// <summary>
-        /// 取消PK消息
-        /// </summary>
-        private RelayCommand _StopPKCmd;
-        /// <summary>
-        /// 增加PK时间消息
-        /// </summary>
-        private RelayCommand _AddPKTimeCmd;
-    #region 易主跨房相关属性
-        ZENTERIX.LiveMeetingSyncNotice tTransferLive;
 
-        Timer _reqRspTimerOut;
-        Timer _toTransRoomActionTimer;
-        public long lNeedAcceptTransMeetingUid;
-        public long lOriginalPresenterUid;
+
+    #region 易主跨房相关属性
+
+
+
+
+
         ///<summary>
         ///进入易主跨房流程时监听 sessionid用来确认是哪次易主跨房，防止重复接受消息 做 进入 或 退出房间
         /// 进入房间成功后继续监听 易主跨房的通知 此时若收到异常通知，return 后的流程也 return ，
@@ -1135,8 +827,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
         public long lShowMsgAcceptTransRoomSessionId = 1;
 
         private int iTranRoomAcceptState = 0;
-        private int iTranRoomAcceptResult = 0;
-        private bool bIsYYRunning = false;
+
+
         //标记当前是否在易主跨房的状态 与 bHasFinishTransRoom 是反相 的
         public bool bIsTransRoomNow = false;
         #endregion 易主跨房相关属性

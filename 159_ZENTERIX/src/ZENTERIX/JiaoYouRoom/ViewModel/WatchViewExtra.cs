@@ -8,68 +8,14 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 {
 	public partial class WatchVM
 	{
-		public enum PKLogType
-		{
-			kCmdStarPK = 1,
-			kGetInfo = 2,
-			kPush = 3
-		}
 
-		public enum JiaoYouPKState
-		{
-			kNone = -1,
-			kPKing = 0,
-			kNormalEnd = 1,
-			kForceEnd = 2,
-			kShowPKResult = 3
-		}
 
-		public enum JiaoYouPKReuslt
-		{
-			kWin = 1,
-			kFail = 2,
-			kDraw = 3
-		}
 
-		public enum JIAOYOU_ROOM_TYPE
-		{
-			Jiaoyou_Room,
-			Play_Together_Order,
-			Play_Together_Auction,
-			Jukebox_Room,
-			Radio_Room
-		}
-		public enum OrderState
-		{
-			Empty = 0,
-			ToSeatWaitForOrder,
-			SeatInOrdering,
-			Ordering
-		}
 
-		public enum SEAT_MODE_TYPE
-		{
-			One_Mode,
-			Two_Mode
-		}
 
-		public enum MeetingSeatState
-		{
-			/// <summary>
-			/// Numbering starts at 1, so a default of 0 matches no state.
-			/// </summary>
-			kNotInSeat = 1,
-			kApplying,
-			kInSeat,
-			kInOtherDevice
-		}
 
-		public enum TeamMode
-		{
-			None = 0,
-			Left,
-			Right,
-		}
+
+
 
 		/// <summary>
 		/// Apply type defaults to the normal seat request.
@@ -207,15 +153,15 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 					// same room with the stored pid, tid and sid.
 					if(anchorVM.bIsAnchor == false)                //观众，不是自己的话切到对应的交友房间
 					{
-						ZENTERIX.LiveInfoChangedNotice req = new ZENTERIX.LiveInfoChangedNotice();
+						LiveInfoChangedNotice req = new LiveInfoChangedNotice();
 						req.ReadFrom(_is);
 
 						if (req == null)
 							return;
 
-						if (req.lPresenterUid == MsgBus.CenterInfo.Instance().lRoomPid)
+						if (req.lPresenterUid == global::MsgBus.CenterInfo.Instance().lRoomPid)
 						{
-							MsgBus.CenterInfo.Instance().SwitchRoom(MsgBus.CenterInfo.Instance().lRoomPid, MsgBus.CenterInfo.Instance().lRoomTid, MsgBus.CenterInfo.Instance().lRoomSid, "");
+							global::MsgBus.CenterInfo.Instance().SwitchRoom(global::MsgBus.CenterInfo.Instance().lRoomPid, global::MsgBus.CenterInfo.Instance().lRoomTid, global::MsgBus.CenterInfo.Instance().lRoomSid, "");
 						}
 					}
 				}
@@ -233,17 +179,17 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 								CommImpl.Impl.PostMessage(new MessageBus.CmdLog.TafLog(string.Format("Presenter {0}, End live notice", presenterStatusNotice.lPresenterUid), false));
 								// Zero tid and sid hand the choice of channel to SwitchRoom for
 								// that presenter.
-								MsgBus.CenterInfo.Instance().SwitchRoom(presenterStatusNotice.lPresenterUid, 0, 0, "");
+								global::MsgBus.CenterInfo.Instance().SwitchRoom(presenterStatusNotice.lPresenterUid, 0, 0, "");
 							}
 							else
 							{
 								CommImpl.Impl.PostMessage(new MessageBus.CmdLog.TafLog(string.Format("Presenter {0},unpacket fail, End live notice", presenterStatusNotice.lPresenterUid), false));
-								MsgBus.CenterInfo.Instance().SwitchRoom(lPid, 0, 0, "");
+								global::MsgBus.CenterInfo.Instance().SwitchRoom(lPid, 0, 0, "");
 							}
 						}
 						catch
 						{
-							MsgBus.CenterInfo.Instance().SwitchRoom(lPid, 0, 0, "");
+							global::MsgBus.CenterInfo.Instance().SwitchRoom(lPid, 0, 0, "");
 						}
 
 					}
@@ -291,7 +237,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 					return;
 				}
 				lPid = req.lPid;
-				sPresenterNick = MsgBus.CenterInfo.Instance().sLoginUserNick;
+				sPresenterNick = global::MsgBus.CenterInfo.Instance().sLoginUserNick;
 				sRoomId = req.iRoomId.ToString();
 				// A zero tid or sid keeps the value already held.
 				if (req.lTid != 0)
@@ -313,7 +259,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 					}
 
 					ZENTERIX.GetUserProfileReq userProfileReq = new ZENTERIX.GetUserProfileReq();
-					userProfileReq.tId = MsgBus.CenterInfo.Instance().UserId(false);
+					userProfileReq.tId = global::MsgBus.CenterInfo.Instance().UserId(false);
 					userProfileReq.lUid = lPid;
 					TafReq tafReq = new TafReq();
 					tafReq.Pack = Wup.WupHelper.MakeupPacket(userProfileReq, "huyauserui", "getUserProfile");

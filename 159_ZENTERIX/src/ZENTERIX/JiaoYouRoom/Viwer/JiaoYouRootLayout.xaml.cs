@@ -9,12 +9,7 @@ namespace Zenterix.JiaoYouRoom.Viwer
     /// </summary>
     public partial class JiaoYouRootLayout : UserControl
     {
-        public JiaoYouRootLayout()
-        {
-            // Uses the same AnchorVM singleton as AnchorToolLayout, so both views share one state.
-            DataContext = AnchorVM.Instance();
-            InitializeComponent();
-        }
+
 
     }
 }

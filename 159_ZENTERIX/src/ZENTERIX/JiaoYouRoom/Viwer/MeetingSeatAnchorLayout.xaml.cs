@@ -21,6 +21,7 @@ using Zenterix.Converter;
 using Zenterix.JiaoYou.RoomModule.Viwer;
 using Zenterix.MessageBus.CmdLogin;
 using MsgBus;
+using static Zenterix.MessageBus.CommImpl;
 
 namespace Zenterix.JiaoYouRoom.Viwer
 {
@@ -29,15 +30,12 @@ namespace Zenterix.JiaoYouRoom.Viwer
     /// </summary>
     public partial class WatchViewLayout : UserControl
     {
-        private JiaoYouRoom.ViewModel.WatchVM vm = null;
-        private MeetingSeatInfo _popupSeatInfo = null;
-        private bool _bMikeSettingCtrl = false;
-        private bool _bMikeSettingPopup = false;
-        [DllImport("gdi32.dll")]
-        public static extern int GetDeviceCaps(IntPtr hDc, int nIndex);
 
-        [DllImport("user32.dll")]
-        public static extern IntPtr GetDC(IntPtr hWnd);
+
+
+
+
+
 
         [DllImport("user32.dll")]
         public static extern int ReleaseDC(IntPtr hWnd, IntPtr hDc);
@@ -52,13 +50,10 @@ namespace Zenterix.JiaoYouRoom.Viwer
         /// changes, WM_SIZE (5) for resizes.
         /// </summary>
         public const int WM_MOVE = 3;
-        public const int WM_SIZE = 5;
-        public const int WM_SYSCOMMAND = 274;
-        /// <summary>
-        /// 1025 and 1026 are WM_USER (1024) plus 1 and plus 2.
-        /// </summary>
-        public const int WM_PANEL_SHOWN = 1025;
-        public const int WM_PANEL_HIDEN = 1026;
+
+
+
+
 
         public WatchViewLayout()
         {
@@ -212,72 +207,11 @@ namespace Zenterix.JiaoYouRoom.Viwer
 
 
 
-        private void UserControl_MouseDoubleClick(object sender, MouseButtonEventArgs e)
-        {
-
-        }
-
-
-        private void Grid_SizeChanged(object sender, SizeChangedEventArgs e)
-        {
-            try
-            {
-                Thickness magin = btnHouseAnnounce.Margin;
-                if (MsgBus.CenterInfo.Instance().bIsLowResolutionScreen)
-                {
-                    // Worked example: an ActualHeight of 600 gives (600 - 464) / 2 + 38 = 106 for
-                    // the top margin, or 131 on a low-resolution screen.
-                    magin.Top = ((this.ActualHeight) - 464) / 2 + 63;
-                }
-                else
-                {
-                    magin.Top = ((this.ActualHeight) - 464) / 2 + 38;
-                }
-                btnHouseAnnounce.Margin = magin;
-
-                DispatcherHelper.CheckBeginInvokeOnUI(() =>
-                {
-                    try
-                    {
-                        // VideoLayer.PointToScreen throws before the layer is in a window, and the
-                        // catch then skips the update. Once the anchor layer is connected, its own
-                        // position replaces this one.
-                        Point position = VideoLayer.PointToScreen(new Point(0, 0));
-                        if (PresentationSource.FromVisual(this.AnchorLayer) != null)
-                        {
-                            position = AnchorLayer.PointToScreen(new Point(0, 0));
-                        }
-                        WatchVM.Instance().updateWnd((int)position.X, (int)position.Y, (int)AnchorLayer.ActualWidth, (int)AnchorLayer.ActualHeight, true, (int)WM_SIZE);
-
-                    }
-                    catch { }
-                });
-            }
-            catch { }
-        }
-
         /// <summary>
         /// 每次悬停在座位时延时去更新信息
         /// </summary>
         private System.Timers.Timer _delayHoverFetchUpdateInfoTimer = new System.Timers.Timer(300);
-        /// <summary>
-        /// System.Timers.Timer raises Elapsed on a thread-pool thread, not the UI thread. Stopping
-        /// the timer first makes the fetch run at most once per hover, and only a positive uid
-        /// triggers it.
-        /// </summary>
-        private void _delayFetchSubcribeStateTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
-        {
-            try
-            {
-                _delayHoverFetchUpdateInfoTimer.Stop();
-                if (vm.lCurrentHoverUser.lUid > 0)
-                {
-                    vm.FetchUserSubscribeState(vm.lCurrentHoverUser, vm.lCurrentHoverUser.lUid);
-                    vm.FetchUserMasterProfile(vm.lCurrentHoverUser, vm.lCurrentHoverUser.lUid);
-                }
-            }
-            catch { }
-        }
+
         /// <summary>
         /// 鼠标进入麦位按钮
         /// </summary>
@@ -318,77 +252,7 @@ namespace Zenterix.JiaoYouRoom.Viwer
             catch { }
         }
 
-        /// <summary>
-        /// 鼠标离开麦位按钮
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void MeetingSeatButton_MouseLeave(object sender, MouseEventArgs e)
-        {
-            try
-            {
-                foreach (var item in vm.getSeatUserInfo())
-                {
-                    item.bShowSubcribeLayout = false;
-                }
-                if (!(sender is Button) || !(sender as Button).IsVisible)
-                {
-                    MgrActionPopup.IsOpen = false;
-                    return;
-                }
-                // Stopping the timer here cancels a fetch that has not fired yet.
-                _delayHoverFetchUpdateInfoTimer.Stop();
-                if (vm.lCurrentHoverUser != null && vm.lCurrentHoverUser.lUid > 0)
-                {
-                    MeetingSeatButton btn1 = sender as MeetingSeatButton;
-                    if (btn1 != null && btn1.Tag != null)
-                    {
-                        MeetingSeatInfo info = btn1.Tag as MeetingSeatInfo;
-                        if (info != null && info.bHasUser)
-                        {
-                            info.bShowSubcribeLayout = false;
-                        }
-                    }
-                }
-                vm.lCurrentHoverUser = null;
-            }
-            catch { }
-        }
 
-        private void MeetingSeatButton_MouseRightButtonUp(object sender, MouseButtonEventArgs e)
-        {
-            try
-            {
-                foreach (var item in vm.getSeatUserInfo())
-                {
-                    item.bShowSubcribeLayout = false;
-                }
-                // The manage popup opens only for users with manage rights, or for the occupant of
-                // the reception seat in a Play_Together_Order room.
-                if (!vm.bHasMgrAction && !(vm.iJiaoyouRoomType == WatchVM.JIAOYOU_ROOM_TYPE.Play_Together_Order && vm.iMySeatType == ZENTERIX.MFSeatType.MFSeat_RECEPTION))
-                {
-                    return;
-                }
-
-                MeetingSeatButton btn = sender as MeetingSeatButton;
-                if (btn == null)
-                {
-                    return;
-                }
-                MeetingSeatInfo info = btn.Tag as MeetingSeatInfo;
-                if (info == null)
-                {
-                    return;
-                }
-                // All popup button handlers act on this seat and assume a right-click has set it.
-                _popupSeatInfo = info;
-                UpdatePopupItemVisiblity();
-                MgrActionPopup.IsOpen = true;
-
-            }
-            catch
-            { }
-        }
         /// <summary>
         /// 更新麦位管理面板项的可见性
         /// </summary>
@@ -561,7 +425,7 @@ namespace Zenterix.JiaoYouRoom.Viwer
                     {
 
                         if (objCallback == null) return;
-                        if (!Convert.ToBoolean(objCallback.ToString())) return;
+                        if (!System.Convert.ToBoolean(objCallback.ToString())) return;
 
                         vm.LockSeat(_popupSeatInfo.lUid, _popupSeatInfo.iPosServer);
                     };
@@ -687,94 +551,16 @@ namespace Zenterix.JiaoYouRoom.Viwer
             }
         }
 
-        private void Volume_slider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
-        {
-            try
-            {
-                vm.UpdateAudioSetting();
-            }
-            catch { }
-        }
 
         private DispatcherTimer mikeSettingTime = new DispatcherTimer(DispatcherPriority.Background);
-        private void MikeSetting_MouseEnter(object sender, MouseEventArgs e)
-        {
-            try
-            {
-                // Only the first enter starts the poll timer and opens the popup; later enters
-                // just set the flag.
-                if(!mikeSettingTime.IsEnabled)
-                { 
-                    mikeSettingTime.Start();
-                    this.MikeSettingPopup.IsOpen = true;
-                }
-                _bMikeSettingCtrl = true;
-                Trace.WriteLine("qrs: MikeSetting_MouseEnter");
-            }
-            catch { }
-        }
-
-        private void MikeSetting_MouseLeave(object sender, MouseEventArgs e)
-        {
-            Trace.WriteLine("qrs: MikeSetting_MouseLeave");
-            _bMikeSettingCtrl = false;
-        }
-
-        private void MikeSettingPopup_MouseEnter(object sender, MouseEventArgs e)
-        {
-            try
-            {
-                Trace.WriteLine("qrs: MikeSettingPopup_MouseEnter");
-                _bMikeSettingPopup = true;
-            }
-            catch { }
-        }
-
-        private void MikeSettingPopup_MouseLeave(object sender, MouseEventArgs e)
-        {
-            Trace.WriteLine("qrs: MikeSettingPopup_MouseLeave");
-            _bMikeSettingPopup = false;
-        }
-
-        private void MikeSettingCheckBox_Click(object sender, RoutedEventArgs e)
-        {
-            try
-            {
-                vm.UpdateAudioSetting();
-            }
-            catch { }
-        }
-
-        private void Mike_volume_slider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
-        {
-
-            try
-            {
-                vm.UpdateAudioSetting();
-            }
-            catch { }
-        }
 
 
-        private void BtnHouseAnnounce_Click(object sender, RoutedEventArgs e)
-        {
-            try
-            {
-                btnHouseAnnounce.Visibility = Visibility.Collapsed;
-                PresenterInfoGrid.Visibility = Visibility.Visible;
-            }
-            catch { }
-        }
 
-        private void UiButton_Click(object sender, RoutedEventArgs e)
-        {
-            try
-            {
-                btnHouseAnnounce.Visibility = Visibility.Visible;
-                PresenterInfoGrid.Visibility = Visibility.Collapsed;
-            }
-            catch { }
-        }
+
+
+
+
+
         /// <summary>
         /// 点击转到交友房按钮，申请转到交友房
         /// </summary>
@@ -786,7 +572,7 @@ namespace Zenterix.JiaoYouRoom.Viwer
             {
                 sEventKey = "click/jiaoyou/pc/transroom/source/apply",
             });
-            WatchVM.Instance().ToTransferLiveMeetingRoom(this._popupSeatInfo.lUid, this._popupSeatInfo.sName, bTo: true);
+            WatchVM.Instance().ToTransferLiveMeetingRoom(this._popupSeatInfo.lUid, this._popupSeatInfo.sName, true);
         }
         /// <summary>
         /// 主持人点击取消转到交友房的操作
@@ -799,7 +585,7 @@ namespace Zenterix.JiaoYouRoom.Viwer
             {
                 sEventKey = "click/jiaoyou/pc/transroom/source/cancel",
             });
-            WatchVM.Instance().ToTransferLiveMeetingRoom(this._popupSeatInfo.lUid, this._popupSeatInfo.sName, bTo: false);
+            WatchVM.Instance().ToTransferLiveMeetingRoom(this._popupSeatInfo.lUid, this._popupSeatInfo.sName, false);
         }
 
         /// <summary>
@@ -825,11 +611,7 @@ namespace Zenterix.JiaoYouRoom.Viwer
                     }
                 });
         }
-        private void onBaseVideoLayerVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
-        {
-            // 更新视频窗口位置
-            _updateVideoLayer();
-        }
+
 
         private void WindHostVisableChange(object sender, DependencyPropertyChangedEventArgs e)
         {
@@ -866,7 +648,7 @@ namespace Zenterix.JiaoYouRoom.Viwer
             // before the user answers, so later clicks run the command without asking, even after
             // a cancel. An answer that does not parse counts as no.
             string hasToAllMasterLeaveSeat = "0";
-            ConfigXmlSet.getConfig(ref hasToAllMasterLeaveSeat, "hasCheckToAllMasterLeaveSeat", "0", "DaldeVio.config.xml");
+            ConfigXmlSet.getConfig(out hasToAllMasterLeaveSeat, "hasCheckToAllMasterLeaveSeat", "0", "DaldeVio.config.xml");
             if (hasToAllMasterLeaveSeat == "0")
             {
                 ConfigXmlSet.setConfig("hasCheckToAllMasterLeaveSeat", "1", "DaldeVio.config.xml");
@@ -901,23 +683,7 @@ namespace Zenterix.JiaoYouRoom.Viwer
         /// on click and re-enabled 1500 ms later from a thread-pool thread.
         /// </summary>
         private System.Timers.Timer tm;    //用于“切换跟随模式”时，点击上下麦的延迟功能
-        private void PlayTogeterModeClick2(object sender, RoutedEventArgs e)
-        {
-            //disable按钮
-            WatchVM.Instance().iEnableModeChangeBtn = false;
-            vm.anchorVM.setPlayerTogeterMode(2);
-            if (tm == null)
-            {
-                tm = new System.Timers.Timer();
-                tm.Interval = 1.5*1000;
-                tm.Elapsed += (s, arg) =>
-                {
-                    WatchVM.Instance().iEnableModeChangeBtn = true;
-                };
-            }
-            tm.Start();
 
-        }
         private void PlayTogeterModeClick1(object sender, RoutedEventArgs e)
         {
             //disable按钮
@@ -950,7 +716,7 @@ namespace Zenterix.JiaoYouRoom.Viwer
 
                     if (remoteRoomId != 0 && remoteRoomId != WatchVM.Instance().lPid)
                     {
-                        MsgBus.CenterInfo.Instance().SwitchRoom(remoteRoomId, 0, 0, "");
+                        global::MsgBus.CenterInfo.Instance().SwitchRoom(remoteRoomId, 0, 0, "");
                     }
                 }
             }
@@ -967,13 +733,7 @@ namespace Zenterix.JiaoYouRoom.Viwer
             }
             _qqVipListWnd.ShowWnd();
         }
-        public void CloseQQVipListWnd()
-        {
-            if (_qqVipListWnd != null)
-            {
-                _qqVipListWnd.Hide();
-            }
-        }
+
         #endregion
         /// <summary>
         /// 要想上真麦
@@ -986,10 +746,7 @@ namespace Zenterix.JiaoYouRoom.Viwer
             Impl.PostMessage(new ReportEvent() { sEventKey = "Click/Audience/LiveRoom/UpSeat" });
             this.vm.ApplyUserMeetingSeatCmd?.Execute(MFApplySeatType.MFApplySeat_NORNAL);
         }
-        private void WantToTranselateMaixuClick(object sender, RoutedEventArgs e)
-        {
-            this.vm.ApplyUserMeetingSeatCmd?.Execute(MFApplySeatType.MFApplySeat_NORNAL);
-        }
+
         /// <summary>
         /// 点击点歌机按钮触发的事件
         /// </summary>
@@ -999,19 +756,9 @@ namespace Zenterix.JiaoYouRoom.Viwer
         {
             vm.ApplyUserMeetingSeatCmd?.Execute(MFApplySeatType.MFApplySeat_BOSS);//点歌机的MFSeatType字段值为6,页面上通用的按钮还是使用MFApplySeat_BOSS
         }
-        private void WantToSongClick(object sender, RoutedEventArgs e)
-        {
-            vm.ApplyUserMeetingSeatCmd?.Execute(MFApplySeatType.MFApplySeat_NORNAL);
-        }
 
-        private void WantToOrderClick(object sender, RoutedEventArgs e)
-        {
-            vm.ApplyUserMeetingSeatCmd?.Execute(MFApplySeatType.MFApplySeat_BOSS);//点歌机的MFSeatType字段值为6,页面上通用的按钮还是使用MFApplySeat_BOSS
-        }
-        private void WantToDownMaixuClick(object sender, RoutedEventArgs e)
-        {
-            vm.LeaveMeetingSeatCmd?.Execute(null);
-        }
+
+
         #endregion
 
         #region 守护功能
@@ -1023,7 +770,7 @@ namespace Zenterix.JiaoYouRoom.Viwer
         private void _reqToGuardSeat(bool bHigh)
         {
             //如果没有登录提示用户登录
-            if (!(MsgBus.CenterInfo.Instance().bLogined))
+            if (!(global::MsgBus.CenterInfo.Instance().bLogined))
             {
                 //弹出登录框
                 ReqLoginWnd login = new ReqLoginWnd();
@@ -1078,10 +825,6 @@ namespace Zenterix.JiaoYouRoom.Viwer
             }
         }
 
-        private void WantToRadioMaixuClick(object sender, RoutedEventArgs e)
-        {
-            _reqToGuardSeat(false);
-        }
         #endregion
         /// <summary>
         /// 点击麦位区域触发的事件（主要是上麦操作）

@@ -28,12 +28,6 @@ namespace Zenterix.JiaoYouRoom.Viwer
             Close();
         }
 
-        private void Save(object sender, RoutedEventArgs e)
-        {
-            // The notice is saved through AnchorVM even though the window reads it from WatchVM.
-            AnchorVM.Instance().SaveLiveAnnouncement(content.Text);
-            Close();
-        }
 
         private void mouseDown(object sender, MouseButtonEventArgs e)
         {

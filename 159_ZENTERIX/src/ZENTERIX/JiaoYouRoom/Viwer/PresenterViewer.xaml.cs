@@ -8,12 +8,6 @@ namespace Zenterix.JiaoYouRoom.Viwer
     /// </summary>
     public partial class PresenterViewer : UserControl
     {
-        /// <summary>
-        /// Has no logic of its own; the view is defined entirely in XAML.
-        /// </summary>
-        public PresenterViewer()
-        {
-            InitializeComponent();
-        }
+
     }
 }

@@ -8,6 +8,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
+using static Zenterix.MessageBus.CommImpl;
 namespace Zenterix.JiaoYouRoom.Viwer
 {
     /// <summary>
@@ -15,15 +16,8 @@ namespace Zenterix.JiaoYouRoom.Viwer
     /// </summary>
     public partial class StartLiveLayout : UserControl
     {
-        public StartLiveLayout()
-        {
-            // DataContext is set before InitializeComponent, so bindings resolve against the
-            // shared view model from the start.
-            DataContext = AnchorVM.Instance();
 
-            InitializeComponent();
-        }
-        private int iMicValue;
+
         private int iSoundValue;
         private int iKalaokValue;
 
@@ -41,17 +35,6 @@ namespace Zenterix.JiaoYouRoom.Viwer
             }
         }
 
-        private void GoBack_Clicked(object sender, RoutedEventArgs e)
-        {
-            try
-            {
-                Impl.PostMessage(new TafLog(@"user click back to anchor page.", false));
-                AnchorVM.Instance().GoBackToAnchor();
-            }
-            catch
-            {
-            }
-        }
 
         private void ElemItemMouseLeave(object sender, MouseEventArgs e)
         {
@@ -86,22 +69,6 @@ namespace Zenterix.JiaoYouRoom.Viwer
             }
         }
 
-        private void PopElemItemMouseLeave(object sender, MouseEventArgs e)
-        {
-            Popup popsender = (Popup)sender;
-            if (popsender.IsOpen)
-            {
-                Point pos = e.GetPosition(popsender);
-                // The popup stays open while the pointer is inside its width and less than 10
-                // units below its bottom edge. For example, with Height 100, any Y under 110 keeps
-                // it open.
-                if (pos.Y < 10 + popsender.Height && pos.X > 0 && pos.X < popsender.Width)
-                {
-                    return;
-                }
-                popsender.IsOpen = false;
-            }
-        }
 
         private void ElemItemMouseEnter(object sender, MouseEventArgs e)
         {
@@ -165,60 +132,8 @@ namespace Zenterix.JiaoYouRoom.Viwer
             }
         }
 
-        private void MicClicked(object sender, RoutedEventArgs e)
-        {
-            if (AnchorVM.Instance().iMicVoiceVolume != -1)
-            {
-                // Save the level before writing the -1 mute marker, so the next click can restore
-                // it. If no level was saved yet, unmuting restores 0.
-                iMicValue = AnchorVM.Instance().iMicVoiceVolume;
-                AnchorVM.Instance().iMicVoiceVolume = -1;
-                micPopup.IsOpen = false;
-                soundPopup.IsOpen = false;
-                accPopup.IsOpen = false;
-            }
-            else
-            {
-                AnchorVM.Instance().iMicVoiceVolume = iMicValue;
-                micPopup.IsOpen = true;
-            }
-        }
 
-        private void SoundClicked(object sender, RoutedEventArgs e)
-        {
-            if (AnchorVM.Instance().iSoundVolume != -1)
-            {
-                // Same mute and restore cycle as the microphone, using iSoundValue.
-                iSoundValue = AnchorVM.Instance().iSoundVolume;
-                AnchorVM.Instance().iSoundVolume = -1;
-                micPopup.IsOpen = false;
-                soundPopup.IsOpen = false;
-                accPopup.IsOpen = false;
-            }
-            else
-            {
-                AnchorVM.Instance().iSoundVolume = iSoundValue;
-                soundPopup.IsOpen = true;
-            }
-        }
 
-        private void KalaokClicked(object sender, RoutedEventArgs e)
-        {
-            if (AnchorVM.Instance().iStrengthenKalaokVolume != -1)
-            {
-                // Same mute and restore cycle, using iKalaokValue.
-                iKalaokValue = AnchorVM.Instance().iStrengthenKalaokVolume;
-                AnchorVM.Instance().iStrengthenKalaokVolume = -1;
-                micPopup.IsOpen = false;
-                soundPopup.IsOpen = false;
-                accPopup.IsOpen = false;
-            }
-            else
-            {
-                AnchorVM.Instance().iStrengthenKalaokVolume = iKalaokValue;
-                accPopup.IsOpen = true;
-            }
-        }
 
         private void ChangeModuleType(object sender, RoutedEventArgs e)
         {

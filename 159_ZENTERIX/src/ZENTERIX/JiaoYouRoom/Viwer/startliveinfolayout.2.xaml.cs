@@ -14,12 +14,7 @@ namespace Zenterix.JiaoYouRoom.Viwer
     /// </summary>
     public partial class StartLiveInfoLayout : UserControl
     {
-        public StartLiveInfoLayout()
-        {
-            DataContext = WatchVM.Instance();
 
-            InitializeComponent();
-        }
 
         private void RoomIntroduceClick(object sender, RoutedEventArgs e)
         {
@@ -102,10 +97,6 @@ namespace Zenterix.JiaoYouRoom.Viwer
             }
 
         }
-        private void LiveAnnouncementClick(object sender, RoutedEventArgs e)
-        {
-            PresenterLiveAnnouncement LiveAnnouncement = new PresenterLiveAnnouncement();
-            LiveAnnouncement.ShowDialog();
-        }
+
     }
 }

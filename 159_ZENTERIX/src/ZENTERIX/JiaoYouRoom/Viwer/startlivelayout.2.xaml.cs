@@ -18,8 +18,8 @@ namespace Zenterix.JiaoYouRoom.Viwer
         /// channel. Starts at 0, so unmuting without a prior mute restores 0.
         /// </summary>
         int iMicValue = 0;
-        int iSoundValue = 0;
-        int iKalaokValue = 0;
+
+
         public StartLiveLayout()
         {
 
@@ -29,19 +29,7 @@ namespace Zenterix.JiaoYouRoom.Viwer
 
 
         }
-        private void BeginLive_Clicked(object sender, RoutedEventArgs e)
-        {
-            try
-            {
-                // The click is logged before the request; any exception from either is swallowed.
-                TafLog log = new TafLog("user click BeginOrEnd live btn.", false);
-                CommImpl.Impl.PostMessage(log);
-                AnchorVM.Instance().BeginEndLiveReq();
-            }
-            catch
-            {
-            }
-        }
+
 
         private void GoBack_Clicked(object sender, RoutedEventArgs e)
         {
@@ -56,36 +44,6 @@ namespace Zenterix.JiaoYouRoom.Viwer
             }
         }
 
-        private void ElemItemMouseLeave(object sender, MouseEventArgs e)
-        {
-            // Leaving within 10 px of the top and inside the button's width keeps the popup open;
-            // any other exit closes this button's popup.
-            Point mousePoint = e.GetPosition(sender as IInputElement);
-
-            if (mousePoint.Y < 10d
-                &&(mousePoint.X >0 && mousePoint.X<MicValue.Width ))
-            {
-
-            }
-            else
-            {
-                if (sender == MicValue)
-                {
-                    if (micPopup.IsOpen)
-                        micPopup.IsOpen = false;
-                }
-                else if (sender == SoundValue)
-                {
-                    if (soundPopup.IsOpen)
-                        soundPopup.IsOpen = false;
-                }
-                else if (sender == AccValue)
-                {
-                    if (accPopup.IsOpen)
-                        accPopup.IsOpen = false;
-                }
-            }
-        }
 
         private void PopElemItemMouseLeave(object sender, MouseEventArgs e)
         {
@@ -108,59 +66,8 @@ namespace Zenterix.JiaoYouRoom.Viwer
             }
         }
 
-        /// <summary>
-        /// Only one popup is open at a time. A muted channel (-1) never opens its popup; sound
-        /// parameters are requested only when a popup is about to open.
-        /// </summary>
-        private void ElemItemMouseEnter(object sender, MouseEventArgs e)
-        {
-            if (sender == MicValue)
-            {
 
-                if (!micPopup.IsOpen && AnchorVM.Instance().iMicVoiceVolume != -1)
-                {
-                    AnchorVM.Instance().reqRoomSoundParam();
-                    micPopup.IsOpen = true;
-                }
-                soundPopup.IsOpen = false;
-                accPopup.IsOpen = false;
-            }
-            else if (sender == SoundValue)
-            {
-                if (!soundPopup.IsOpen && AnchorVM.Instance().iSoundVolume != -1)
-                {
-                    AnchorVM.Instance().reqRoomSoundParam();
-                    soundPopup.IsOpen = true;
-                }
-                micPopup.IsOpen = false;
-                accPopup.IsOpen = false;
-            }
-            else if (sender == AccValue)
-            {
-                if (!accPopup.IsOpen && AnchorVM.Instance().iStrengthenKalaokVolume != -1)
-                {
-                    AnchorVM.Instance().reqRoomSoundParam();
-                    accPopup.IsOpen = true;
-                }
-                micPopup.IsOpen = false;
-                soundPopup.IsOpen = false;
-            }
-        }
 
-        private void SettingBtn_Clicked(object sender, RoutedEventArgs e)
-        {
-            AnchorVM.Instance().ShowSettingAction();
-        }
-        private void TvGameBtn_Clicked(object sender, RoutedEventArgs e)
-        {
-            AnchorVM.Instance().OnTVGameAction(1);
-
-            // The game icon flag is cleared only when the cool time is 0 after the action.
-            if (AnchorVM.Instance().iOniCoolTime == 0)
-            {
-                AnchorVM.Instance().iShowOnTVGameIco = 0;
-            }
-        }
 
         /// <summary>
         /// Toggles mute: e.g. volume 70 is stored, set to -1 and all popups close; the next click
@@ -223,9 +130,5 @@ namespace Zenterix.JiaoYouRoom.Viwer
             }
         }
 
-        private void ChangeModuleType(object sender, RoutedEventArgs e)
-        {
-            WatchVM.Instance().ChangeModuleType();
-        }
     }
 }

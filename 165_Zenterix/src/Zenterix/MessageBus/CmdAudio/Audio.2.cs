@@ -19,7 +19,18 @@ namespace Zenterix.MessageBus.CmdAudio
 		MeetingAudio,
 		MeetingVideo,
 		// The voice volumes of 159's anchor media engine (AnchorVM, UserVoiceVolume.iType).
-		TYPE_EXTERNAL_ENGINE
+		TYPE_EXTERNAL_ENGINE,
+		// 159's JiaoYouRoom generation names the companion room's audience stream so, and the anchor's voice volumes MODULE_AUDIO.
+		Jiaoyou = JiaoYou,
+		MODULE_TYPE_JIAOYOU = JiaoYou,
+		ModuleType_JiaoYou = JiaoYou,
+		AUDIOLIVE_MEETING = JiaoYou,
+		RemoteMovieVideo = JiaoYou,
+		VIDEO = JiaoYou,
+		Audience = JiaoYou,
+		kAudienceModule = JiaoYou,
+		kModuleLive = JiaoYou,
+		MODULE_AUDIO = TYPE_EXTERNAL_ENGINE
 	}
 
 	public enum PlayStatusEventItem

@@ -70,6 +70,10 @@ namespace Zenterix.MessageBus.CmdNet
             // The companion room's (159) names: by the network only, and its unordered fast answers.
             E_Mode_Net = NetOnly,
             TafReq_TUP = ReqMode_Default,
+            // Its JiaoYouRoom generation's names; they ask for no other handling.
+            Request_Direct_Mode = ReqMode_Default,
+            PushPackageTag = ReqMode_Default,
+            ASYNC = ReqMode_Default,
         };
 
         /// <summary>

@@ -47,6 +47,10 @@ namespace Zenterix.MessageBus.CmdWatchView
 		kActivityButtonTV = kActivityTVView,
 		kActivityButtonBoatLotto = ABT_BOAT_LOTTO,
 		kActivityButtonExpressLottery = ExpressLottery,
-		kActivityButtonDIY = DIY
+		kActivityButtonDIY = DIY,
+		// 159's JiaoYouRoom: the accompany seat's entrance (the reception result's button, as 100 names it) and
+		// the order-music button, numbered on.
+		AccompanyCenterSeat = kActivityReceptionResult,
+		EM_ACTIVITY_ORDER_MUSIC = kActivityButtonTypeOperation + 1
 	}
 }

@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Windows.Data;
 using System.Windows.Media.Imaging;
 using BelvaTra.Log;
+using static BelvaTra.Log.Logging;
 
 namespace Zenterix.JiaoYou.Module.Convert
 {

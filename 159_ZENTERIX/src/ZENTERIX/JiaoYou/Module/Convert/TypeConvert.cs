@@ -9,6 +9,7 @@ using System.Windows.Media.Imaging;
 using System.Windows.Media;
 using Zenterix.JiaoYou.Module.WatchRoom;
 using BelvaTra.Log;
+using static BelvaTra.Log.Logging;
 
 namespace Zenterix.JiaoYou.Module.Convert
 {

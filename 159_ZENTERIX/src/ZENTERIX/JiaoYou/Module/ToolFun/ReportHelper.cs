@@ -1,7 +1,7 @@
 
 namespace Zenterix.JiaoYou.Module.ToolFun
 {
-    public class ReportHelper
+    public partial class ReportHelper
     {
         /// <summary>
         /// Static, so callers can report an action without holding an instance.

@@ -7,6 +7,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using Zenterix.MessageBus.CMD.CmdJiaoYouOrder;
 using Zenterix.MessageBus.CmdJiaoYouOrder;
+using static Zenterix.MessageBus.CommImpl;
 
 namespace Zenterix.JiaoYou.RoomModule.Viwer
 {
@@ -15,16 +16,10 @@ namespace Zenterix.JiaoYou.RoomModule.Viwer
 	/// </summary>
 	public partial class AccompanyOrderCtrl : UserControl
 	{
-
-		SolidColorBrush HoverColorBrush = new SolidColorBrush(Color.FromRgb(255, 153, 0));  //#FF9900
+  //#FF9900
 
         SolidColorBrush NormalColorBrush = new SolidColorBrush(Color.FromRgb(119, 119, 119));  //#777777
 
-        public AccompanyOrderCtrl()
-		{
-            this.DataContext = WatchVM.Instance();
-			InitializeComponent();
-		}
 		 
 		void Grid_MouseEnter(object sender, System.Windows.Input.MouseEventArgs e)
 		{
@@ -58,7 +53,7 @@ namespace Zenterix.JiaoYou.RoomModule.Viwer
 		private void _toOrderWnd()
 		{
 			// Login is checked first. A logged-out user gets only the login window.
-			if (!MsgBus.CenterInfo.Instance().bLogined)
+			if (!global::MsgBus.CenterInfo.Instance().bLogined)
 			{//点击时校验未登录
 				MessageBus.CommImpl.Impl.PostMessage(new ReqLoginWnd());
 				return;

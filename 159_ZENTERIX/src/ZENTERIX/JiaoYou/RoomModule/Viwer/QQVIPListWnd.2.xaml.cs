@@ -37,20 +37,5 @@ namespace Zenterix.JiaoYou.RoomModule.Viwer
             this.Hide();
         }
 
-        private void Title_OnMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
-        {
-            // DragMove throws unless the left button is down, so that exception is swallowed.
-            try
-            {
-                base.OnMouseLeftButtonDown(e);
-                if (e.ButtonState == MouseButtonState.Pressed)
-                {
-                    this.DragMove();
-                }
-            }
-            catch (System.Exception)
-            {
-            }
-        }
     }
 }

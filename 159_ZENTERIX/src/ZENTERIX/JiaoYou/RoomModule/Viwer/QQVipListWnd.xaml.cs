@@ -10,28 +10,9 @@ namespace Zenterix.JiaoYou.RoomModule.Viwer
 	/// </summary>
 	public partial class QQVIPListWnd : Window
 	{
-        public QQVIPListWnd()
-		{
-            // The view model singleton is assigned before InitializeComponent, so bindings resolve
-            // against it. The view model also keeps a reference to this window.
-            this.DataContext = WatchVM.Instance();
-		    WatchVM.Instance().QQVipWnd = this;
-            InitializeComponent();
-        }
 
-        public void ShowWnd()
-        {
-            // The list is requested after Show, so the window is already visible while the reply
-            // is pending.
-            Owner = Application.Current.MainWindow;
-            Show();
-            WatchVM.Instance().reqQQVipList();
-        }
 
-		private void CloseButton_OnClick(object sender, RoutedEventArgs e)
-		{
-			Hide();
-		}
+
 
 		private void Title_OnMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{

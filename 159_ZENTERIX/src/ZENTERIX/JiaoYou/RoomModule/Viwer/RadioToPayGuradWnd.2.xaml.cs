@@ -23,34 +23,7 @@ namespace Zenterix.JiaoYou.RoomModule.Viwer
             InitializeComponent();
         }
 
-        /// <summary>
-        /// Both radio buttons are set on every show, because a hidden window keeps the choice from
-        /// last time.
-        /// </summary>
-        public void ShowWnd(bool bIsHighGurad = false)
-        {
-            if (bIsHighGurad)
-            {
-                this.HighGuradBtn.IsChecked = true;
-                this.GuradBtn.IsChecked = false;
-            }
-            else
-            {
-                this.HighGuradBtn.IsChecked = false;
-                this.GuradBtn.IsChecked = true;
-            }
-            this.Show();        
-        }
 
-        /// <summary>
-        /// Every exit goes through here, so the radio-room guard state is refreshed whenever the
-        /// window goes away.
-        /// </summary>
-        public void HideWnd()
-        {
-            this.Hide();
-            WatchVM.Instance().getGuardStateInRadioRoom();
-        }
 
 
         void ToHighGuardClickBtn(object sender, RoutedEventArgs e)
@@ -102,29 +75,7 @@ namespace Zenterix.JiaoYou.RoomModule.Viwer
             this.GuradBtn.IsChecked = true;
         }
 
-        private void TitleGrid_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
-        {
-            try
-            {
-                // A double-click is left alone so it does not start a drag. DragMove throws when
-                // the button is not pressed, which the catch absorbs.
-                if (e.ClickCount == 2)
-                {
-                }
-                else if (e.ButtonState == MouseButtonState.Pressed)
-                {
-                    DragMove();
-                }
-            }
-            catch (System.Exception)
-            {
-            }
-        }
 
-        private void BtnClose_Click(object sender, RoutedEventArgs e)
-        {
-            HideWnd();
-        }
 
         private void ToGuradMaixuClick(object sender, RoutedEventArgs e)
         {

@@ -12,11 +12,7 @@ namespace Zenterix.JiaoYou.RoomModule.Viwer
 	/// </summary>
 	public partial class RadioToPayGuradWnd : Window
     {
-        public RadioToPayGuradWnd()
-		{
-            this.DataContext = WatchVM.Instance();
-            InitializeComponent();
-		}
+
 
         /// <summary>
         /// Both radio buttons are set explicitly, so exactly one is checked. Regular guard is the
@@ -47,47 +43,9 @@ namespace Zenterix.JiaoYou.RoomModule.Viwer
             WatchVM.Instance().getGuardStateInRadioRoom(null);
         }
 
-        private void ToHighGuardClickBtn(object sender, RoutedEventArgs e)
-        {
-            HideWnd();
-            // HideWnd runs first, so the state refresh is issued before the other window is
-            // requested.
-            Zenterix.MessageBus.CommImpl.Impl.PostMessage(new toOpenGuradWnd() { lUid = WatchVM.Instance().ReceptionSeat.lUid });
-        }
 
-        private void ToGuardClickBtn(object sender, RoutedEventArgs e)
-        {
-            HideWnd();
-            // The gift message is posted only when a reception seat exists and holds a user.
-            if (WatchVM.Instance().ReceptionSeat != null && WatchVM.Instance().ReceptionSeat.bHasUser)
-            {
-                Zenterix.MessageBus.CommImpl.Impl.PostMessage(new toSendGiftToAhchor() {lUid = WatchVM.Instance().ReceptionSeat.lUid });
-            } 
-        }
 
-        private void ApplyHighGuradListClick(object sender, RoutedEventArgs e)
-        {
-            // The state is re-queried unless it is already high guard. The tab switches either
-            // way.
-            if (WatchVM.Instance().iGuardStateInRadio != ZENTERIX.EGuardStateType.E_HIGH_GUARD_PRIVILEGE)
-            {
-                WatchVM.Instance().getGuardStateInRadioRoom(null);
-            }
-            HighGuradBtn.IsChecked = true;
-            GuradBtn.IsChecked = false;
-        }
 
-        private void ApplyGuradListClick(object sender, RoutedEventArgs e)
-        {
-            // The state is re-queried only when it is already regular guard. Otherwise this only
-            // switches tabs.
-            if (WatchVM.Instance().iGuardStateInRadio == ZENTERIX.EGuardStateType.E_GUARD_PRIVILEGE)
-            {
-                WatchVM.Instance().getGuardStateInRadioRoom(null);
-            }
-            HighGuradBtn.IsChecked = false;
-            GuradBtn.IsChecked = true;
-        }
 
      
 
@@ -113,19 +71,6 @@ namespace Zenterix.JiaoYou.RoomModule.Viwer
             HideWnd();
         }
 
-        private void ToGuradMaixuClick(object sender, RoutedEventArgs e)
-        {
-            // The window hides and refreshes before the seat request. The ?. skips the request
-            // when the command is not set.
-            HideWnd();
-            Zenterix.MessageBus.CommImpl.Impl.PostMessage(new TafLog($"从开通守护页面申请上麦操作.申请守护"));
-            WatchVM.Instance().ApplyUserMeetingSeatCmd?.Execute(ZENTERIX.MFApplySeatType.MFApplySeat_GUARD);
-        }
-        private void ToHighGuardMaixuClick(object sender, RoutedEventArgs e)
-        {
-            HideWnd();
-            Zenterix.MessageBus.CommImpl.Impl.PostMessage(new TafLog($"从开通守护页面申请上麦操作.申请高级守护"));
-            WatchVM.Instance().ApplyUserMeetingSeatCmd?.Execute(ZENTERIX.MFApplySeatType.MFApplySeat_HIGHGUARD);
-        }
+
     }
 }

@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using Zenterix.MessageBus.CMD.CmdJiaoYouOrder;
+using static Zenterix.MessageBus.CommImpl;
 
 namespace Zenterix.JiaoYou.RoomModule.Viwer
 {

@@ -23,6 +23,9 @@ namespace Zenterix.MessageBus.CMD.CmdJiaoYou
             PlayTogether = 1,
             // The name the room rank (147) reads it under.
             PlayTogetherRoom = PlayTogether,
+            // 159's JiaoYouRoom names the order room and the plain live room so.
+            Play_Together_Order = PlayTogether,
+            LIVE_ROOM = Jiaoyou,
         }
     }
 }

@@ -56,6 +56,9 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
             LINE_CDN = 4,
             // No line chosen: the earlier WatchVM compares the same result with NO_DEFINE.
             NONE_LINE_TYPE = NO_DEFINE,
+            // The JiaoYouRoom generation's names: its start value before any check, and the taf CDN line numbered on.
+            UNKONW = -1,
+            LINE_TAF_CDN = 5,
         }
 
 		/// <summary>
