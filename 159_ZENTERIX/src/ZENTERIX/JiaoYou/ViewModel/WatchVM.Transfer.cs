@@ -2,7 +2,6 @@ using System;
 using Wup;
 using ZENTERIX;
 using Zenterix.MessageBus.CmdLog;
-using Zenterix.MessageBus.CmdReport;
 using Zenterix.MessageBus.CmdWin;
 using NetImpl = Zenterix.MessageBus.NetImpl;
 
@@ -27,9 +26,7 @@ namespace Zenterix.JiaoYou.ViewModel
         /// </summary>
         public void TransRoomtRepor(int iState, long lPresenterUid, long lAcceptUid, int iSide)
         {
-            string sEventKey = string.Format("Status/LiveRoom/TransRoom&state={0}&presenter={1}&accept={2}&side={3}", iState, lPresenterUid, lAcceptUid, iSide);
-            Impl.PostMessage(new TafLog(sEventKey, false));
-            Impl.PostMessage(new ReportEvent() { sEventKey = sEventKey });
+            Zenterix.JiaoYou.Module.ToolFun.ReportHelper.TransRoomtRepor(iState, lPresenterUid, lAcceptUid, iSide);
         }
 
         /// <summary>

@@ -7,7 +7,7 @@ namespace Zenterix.JiaoYou.Module.ToolFun
     public partial class ReportHelper
     {
         /// <summary>
-        /// A room transfer's step (JiaoYouRoom's WatchVM and AnchorVM report each one): the code names no event key,
+        /// A room transfer's step (both generations' WatchVM and AnchorVM report each one): the code names no event key,
         /// so the state, the presenter, the accepting user and the side go in the key's query.
         /// </summary>
         public static void TransRoomtRepor(int iState, long lPresenterUid, long lAcceptUid, int iSide)
