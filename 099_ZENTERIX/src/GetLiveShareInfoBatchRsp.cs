@@ -14,14 +14,18 @@ namespace ZENTERIX
             get;
             set;
         }
+        // The server's message on a refused share (tag 1, as the older page's copy reads it).
+        public string sMessage { get; set; } = "";
         public override void WriteTo(JceOutputStream _os)
         {
             _os.Write((object)vInfos, 0);
+            _os.Write(sMessage, 1);
         }
 
         public override void ReadFrom(JceInputStream _is)
         {
             vInfos = (List<LiveShareInfo>)_is.Read<List<LiveShareInfo>>(vInfos, 0, false);
+            sMessage = _is.Read(sMessage, 1, false);
         }
 
         public override void Display(StringBuilder _os, int _level)

@@ -35,5 +35,6 @@ namespace BelvaTra.Net
         WUP_CACHE = Default,
         NoLimitedAsyncRetry = Default,
         SendQuickSend = Default,
+        ERM_NOT_CACHE = Default,
     }
 }

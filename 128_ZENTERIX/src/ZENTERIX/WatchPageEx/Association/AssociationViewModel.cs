@@ -82,7 +82,7 @@ namespace Zenterix.WatchPageEx.Association
     /// <summary>
     /// AssociationViewModel
     /// </summary>
-    public class AssociationViewModel : ViewModelBase
+    public partial class AssociationViewModel : ViewModelBase
     {
         /// <summary>
         /// The constructor is private, so this lazily created object is the only instance; the
@@ -342,7 +342,7 @@ namespace Zenterix.WatchPageEx.Association
                     return;
                 }
 
-                GuildLevel = rsp.tInfo.iGuildTypeBits;
+                GuildLevel = ReadGuildTypeBits(tafRsp.rspPack);
                 sAssociationName = rsp.tInfo.sName;
                 lAssociationNo = rsp.tInfo.lGuildNo;
                 // An empty description yields "" rather than a bare "简介：" prefix.

@@ -1,4 +1,6 @@
+using System.Windows;
 using System.Windows.Controls;
+using Zenterix.WatchPageEx.ToolWnd.Module.Report;
 using Zenterix.WatchPageEx.ViewModel;
 
 namespace Zenterix.WatchPageEx.ToolWnd
@@ -13,6 +15,11 @@ namespace Zenterix.WatchPageEx.ToolWnd
         {
             InitializeComponent();
             WatchVM.Instance.toolUserControl = this;
+        }
+
+        private void ReportBtn_Click(object sender, RoutedEventArgs e)
+        {
+            ReportManager.Instance.ShowReportWnd();
         }
     }
 }

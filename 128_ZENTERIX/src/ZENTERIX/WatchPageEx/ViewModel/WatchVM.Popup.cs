@@ -5,8 +5,8 @@ namespace Zenterix.WatchPageEx.ViewModel
         private LiveRoomPopupWndMgr popupWndMgr = new LiveRoomPopupWndMgr();
 
         /// <summary>
-        /// Reports the team view button's exposure when the tool bar shows it. The team view module
-        /// (ToolWnd/Module/MatchTeamViewAudio) is out of the build and the page holds no team view,
+        /// Reports the team view button's exposure when the tool bar shows it. Nothing in the code
+        /// fills vMatchTeamViews or opens the team view popup (ToolWnd/Module/MatchTeamViewAudio),
         /// so the button never shows and there is nothing to report.
         /// </summary>
         private void CheckReportShowTeamViewBtn()

@@ -135,17 +135,22 @@ namespace Zenterix.WatchPageEx.ViewModel
             iCurGameid = beginLiving.iGameId;
             sGameName = beginLiving.sGameName ?? "";
             sLiveDesc = beginLiving.sLiveDesc ?? "";
+            sAvatarImage = beginLiving.sAvatarUri ?? "";
+            iCurSourceType = beginLiving.iSourceType;
+            bIsLiving = beginLiving.iLiving > 0;
             bWatch = true;
 
             // The room's plug-ins: props, boxes and the resource info they share.
             Left.Extra.ExtraVM.Instance.SetExtraResource();
             Left.Extra.ExtraVM.Instance.SetExtraProp(beginLiving);
             Left.Extra.ExtraVM.Instance.SetExtraBox(beginLiving, null);
+            ToolWnd.Module.Barrage.ViewModel.BarrageViewModel.Instance.EnterRoom?.Invoke();
 
             var notice = (rsp ?? m_GetLivingInfoRsp)?.tNotice;
             if (beginLiving.iLiving > 0 && notice != null)
             {
                 lCurSid = notice.lChannelId;
+                lCurTid = notice.lChannelId;
                 eLivingMode = LivingMode.Mode_Living;
                 HandleNormalLiveStream(notice, beginLiving.sContext, 0);
             }
@@ -154,6 +159,7 @@ namespace Zenterix.WatchPageEx.ViewModel
                 bHasLivingStream = false;
                 bShowLineStream = false;
             }
+            Association.AssociationViewModel.Instance.Update();
         }
 
         private void StopBeginLiving()
@@ -161,6 +167,7 @@ namespace Zenterix.WatchPageEx.ViewModel
             StopStream();
             ExitAllP2PGroup();
             UnRegisterAICaptionGroup();
+            ToolWnd.Module.Barrage.ViewModel.BarrageViewModel.Instance.OutRoom?.Invoke();
             eLivingMode = LivingMode.Mode_None;
         }
 

@@ -24,7 +24,7 @@ namespace Zenterix.WatchPageEx.ViewModel
         internal GetLivingInfoRsp m_GetLivingInfoRsp = null;
         public long lCurPid { get; set; }
         public long lCurSid { get; set; }
-        public long iCurRoomid { get; set; }
+        public int iCurRoomid { get; set; }
         public int iCurGameid { get; set; }
         public string sRoomId { get; set; } = "";
         public string sGameName { get; set; } = "";

@@ -1,4 +1,5 @@
 using System;
+using Zenterix.WatchPageEx.ViewModel;
 
 namespace Zenterix.WatchPageEx.ToolWnd.Module.Barrage.ViewModel
 {
@@ -12,6 +13,37 @@ namespace Zenterix.WatchPageEx.ToolWnd.Module.Barrage.ViewModel
         public static BarrageViewModel Instance => lazyVM.Value;
 
         public bool bBarrageEffect { get; set; }
+
+        public BarrageView barrageView;
+        public BarrageViewCtrl barrageViewCtrl;
+        public BarrageEffectHint barrageHint;
+        public Action EnterRoom;
+        public Action OutRoom;
+        public Action playHint;
+        public Action<long> changePidHint;
+
+        public bool bBarVis { get; set; }
+        public bool bBarNotVis { get; set; }
+        public bool bBarEffNotVis { get; set; }
+        public double PlayerWidth { get; set; }
+
+        /// <summary>
+        /// The barrage layer shows in a room while the barrage is switched on.
+        /// </summary>
+        public bool IsVisable()
+        {
+            return WatchVM.Instance.bWatch && WatchVM.Instance.bShowBarrage;
+        }
+
+        /// <summary>
+        /// The room's barrage effects (GetEffectsMessengerList) are asked by a request whose
+        /// servant and function the code does not name: the new room starts without effects.
+        /// </summary>
+        public void getEffectsMessengerList(long lPid)
+        {
+            bBarrageEffect = false;
+            LogHelper.LogInfo("barrage effects of room " + lPid + ": none");
+        }
 
         public Action OnCleanBarrage { get; set; }
 
