@@ -1,4 +1,5 @@
 extern alias watchpageex;
+extern alias infoview;
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -9,6 +10,7 @@ using BelvaTra.Net;
 using Wup;
 using Xunit;
 using ZENTERIX;
+using AssociationViewModel = watchpageex::Zenterix.WatchPageEx.Association.AssociationViewModel;
 using FullScreenListVM = watchpageex::Zenterix.WatchPageEx.Left.AInfo.Subscribe.ViewModel.FullScreenListVM;
 
 namespace Zenterix.Tests
@@ -18,12 +20,12 @@ namespace Zenterix.Tests
     // whose WPF value-type fields do not load here, so it has no test.
     public class WatchPageViewsTests
     {
-        [Fact]
-        public async Task FollowedListAsksTheSubscriptionsAndKeepsTheLivingOnes()
+        /// <summary>
+        /// Points NetService at a local gateway; each request is handed to serve, whose answer
+        /// (null: none) goes back with return code 0.
+        /// </summary>
+        private static async Task Gateway(int requests, Func<UniPacket, Wup.Jce.JceStruct> serve, Action start)
         {
-            bool oldLogin = FXService.Instance.bLogined;
-            FXService.Instance.bLogined = true;
-
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -32,19 +34,62 @@ namespace Zenterix.Tests
             http.Prefixes.Add($"http://localhost:{port}/");
             http.Start();
             string oldUrl = NetService.Instance.WupUrl;
+            bool oldLogin = FXService.Instance.bLogined;
             NetService.Instance.WupUrl = $"http://localhost:{port}/";
+            FXService.Instance.bLogined = true;
             try
             {
                 var pending = http.GetContextAsync();
-                FullScreenListVM.Instance.CheckUpdateSubscribeList();
-                var ctx = await pending.WaitAsync(TimeSpan.FromSeconds(10));
-                var body = new System.IO.MemoryStream();
-                await ctx.Request.InputStream.CopyToAsync(body);
-                var pack = WupHelper.MakeupPacket(body.ToArray());
-                Assert.Equal("huyauserui", pack.ServantName);
-                Assert.Equal("getSubscribeToUserList", pack.FuncName);
+                start();
+                for (int i = 0; i < requests; i++)
+                {
+                    var ctx = await pending.WaitAsync(TimeSpan.FromSeconds(10));
+                    pending = http.GetContextAsync();
+                    var body = new System.IO.MemoryStream();
+                    await ctx.Request.InputStream.CopyToAsync(body);
+                    var pack = WupHelper.MakeupPacket(body.ToArray());
+                    var rsp = serve(pack);
+                    var reply = new UniPacket { ServantName = pack.ServantName, FuncName = pack.FuncName, RequestId = pack.RequestId };
+                    reply.Put("", 0);
+                    if (rsp != null)
+                        reply.Put("tRsp", rsp);
+                    ctx.Response.Close(reply.Encode(), false);
+                }
+            }
+            finally
+            {
+                NetService.Instance.WupUrl = oldUrl;
+                FXService.Instance.bLogined = oldLogin;
+            }
+        }
 
-                var rsp = new SubscribeToUserListRsp
+        [Fact]
+        public async Task GuildPanelAsksTheAnchorsGuildThenItsBaseInfo()
+        {
+            var asked = new List<UniPacket>();
+            await Gateway(2, pack =>
+            {
+                asked.Add(pack);
+                if (pack.FuncName == "getGuildId")
+                    return new infoview::ZENTERIX.GetGuildIdRsp { mPid2GuildIds = new Dictionary<long, long> { { 9001, 77 } } };
+                return null;
+            }, () => AssociationViewModel.Instance.ReqGuildInfo(9001, 5));
+
+            Assert.Equal(new[] { "getGuildId", "getGuildBase" }, asked.ConvertAll(p => p.FuncName));
+            Assert.Equal("guildui", asked[1].ServantName);
+            Assert.Equal(new List<long> { 9001 }, WupHelper.PacketToReq<infoview::ZENTERIX.GetGuildIdReq>(asked[0]).vPids);
+            Assert.Equal(77, WupHelper.PacketToReq<infoview::ZENTERIX.GetGuildBaseReq>(asked[1]).lGuildId);
+            Assert.Equal(77, AssociationViewModel.Instance.lGuildId);
+        }
+
+        [Fact]
+        public async Task FollowedListAsksTheSubscriptionsAndKeepsTheLivingOnes()
+        {
+            UniPacket asked = null;
+            await Gateway(1, pack =>
+            {
+                asked = pack;
+                return new SubscribeToUserListRsp
                 {
                     vSubscribers = new List<SubscriberStat>
                     {
@@ -52,22 +97,15 @@ namespace Zenterix.Tests
                         new SubscriberStat { bLiving = false, tLive = new GameLiveInfo { lUid = 502, sNick = "off" } },
                     },
                 };
-                var reply = new UniPacket { ServantName = pack.ServantName, FuncName = pack.FuncName, RequestId = pack.RequestId };
-                reply.Put("", 0);
-                reply.Put("tRsp", rsp);
-                ctx.Response.Close(reply.Encode(), false);
+            }, () => FullScreenListVM.Instance.CheckUpdateSubscribeList());
 
-                for (int i = 0; i < 100 && FullScreenListVM.Instance.vSubscribeItems.Count == 0; i++)
-                    await Task.Delay(50);
-                var item = Assert.Single(FullScreenListVM.Instance.vSubscribeItems);
-                Assert.Equal(501, item.lPresenterId);
-                Assert.Equal("live", item.sNick);
-            }
-            finally
-            {
-                NetService.Instance.WupUrl = oldUrl;
-                FXService.Instance.bLogined = oldLogin;
-            }
+            Assert.Equal("huyauserui", asked.ServantName);
+            Assert.Equal("getSubscribeToUserList", asked.FuncName);
+            for (int i = 0; i < 100 && FullScreenListVM.Instance.vSubscribeItems.Count == 0; i++)
+                await Task.Delay(50);
+            var item = Assert.Single(FullScreenListVM.Instance.vSubscribeItems);
+            Assert.Equal(501, item.lPresenterId);
+            Assert.Equal("live", item.sNick);
         }
     }
 }

@@ -6,3 +6,4 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("SeldaNo")]
 // The video player (173) registers the same message and the line switch on its bus (LivesPage/PlayerBusImpl).
 [assembly: InternalsVisibleTo("Zenterix.VideoPlayer")]
+[assembly: InternalsVisibleTo("Zenterix.Tests")]
