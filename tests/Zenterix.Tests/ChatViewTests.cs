@@ -1,9 +1,13 @@
 extern alias chatview;
+extern alias homepage2;
+using System.Collections.Generic;
+using BelvaTra.MsgBus;
+using VelreNex.WelriVo;
 using Wup;
 using Xunit;
 using ZENTERIX;
 using ChatMsgItem = chatview::Zenterix.ChatView.Module.Chat.Model.ChatMsgItem;
-using ChatVM = chatview::Zenterix.ChatView.Module.Chat.ChatVM;
+using ChatVM = chatview::Zenterix.ChatView.ViewModel.ChatViewVM;
 using PublicMsg = chatview::Zenterix.ChatView.Module.Chat.Model.PublicMsg;
 using SendMessageReq = chatview::ZENTERIX.SendMessageReq;
 
@@ -62,6 +66,37 @@ namespace Zenterix.Tests
             var noSender = Notice("text");
             noSender.tUserInfo = null;
             Assert.Null(ChatVM.ToPublicMsg(noSender));
+        }
+
+        [Fact]
+        public void TheRoomIdsFollowBeginLivingOnTheBus()
+        {
+            var vm = ChatVM.Instance;
+
+            MsgService.PostMsg(new BeginLiving { bEnter = true, lPid = 5005, iRoomId = 77, iGameId = 1663 });
+            Assert.Equal(5005, vm.lRoomPId);
+            Assert.Equal(77, vm.iRoomId);
+            Assert.Equal(1663, vm.iRoomGameId);
+
+            MsgService.PostMsg(new BeginLiving { bEnter = false, lPid = 5005, iRoomId = 77, iGameId = 1663 });
+            Assert.Equal(0, vm.lRoomPId);
+            Assert.Equal(0, vm.iRoomId);
+            Assert.Equal(0, vm.iRoomGameId);
+        }
+
+        [Fact]
+        public void ThePlayersPreRollAwardBecomesTheChatsAward()
+        {
+            // The player hands on its own copy of the award struct.
+            var award = new homepage2::VelreNex.TeldaTix.AdAwardInfo { sTraceId = "trace-9", Id = 3, AwardDesc = "gift" };
+
+            ChatVM.Instance.SetBusData(new Dictionary<string, object> { { "PreRollAwardUpdate", award } });
+            Assert.Equal("trace-9", ChatVM.Instance.AwardRsp.sTraceId);
+            Assert.Equal(3, ChatVM.Instance.AwardRsp.Id);
+
+            // Once claimed it hands on null, and the chat no longer offers it.
+            ChatVM.Instance.SetBusData(new Dictionary<string, object> { { "PreRollAwardUpdate", null } });
+            Assert.Null(ChatVM.Instance.AwardRsp);
         }
     }
 }

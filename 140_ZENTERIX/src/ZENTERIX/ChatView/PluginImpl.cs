@@ -4,17 +4,14 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using Wup;
-using Wup.Jce;
-using Zenterix.ChatView.Module.Chat;
-using Zenterix.ChatView.UI;
+using Zenterix.ChatView.ViewModel;
 
 namespace Zenterix.ChatView
 {
     /// <summary>
     /// Entry the watch pages (128, 183) load as "Zenterix.ChatView.dll": CreateElement with
     /// "NChatView" gives the room chat, SetBusData takes the MessageNotice of the user's own sent
-    /// message.
+    /// message and the player's pre-roll award.
     /// </summary>
     public class PluginImpl : IModulePlugin
     {
@@ -29,7 +26,7 @@ namespace Zenterix.ChatView
             {
                 if (cfg != null && cfg.ContainsKey("NChatView"))
                 {
-                    ChatLayout view = new ChatLayout();
+                    ChatEntry view = new ChatEntry();
                     parent?.Add(view);
                     return view;
                 }
@@ -50,11 +47,7 @@ namespace Zenterix.ChatView
         {
             try
             {
-                if (cfg != null && cfg.TryGetValue(typeof(ZENTERIX.MessageNotice).ToString(), out object notice))
-                {
-                    // The pages send their own copy of the struct: it is read again as this one.
-                    ChatVM.Instance.AddMessageNotice(WupHelper.JceToResp<ZENTERIX.MessageNotice>(notice as JceStruct));
-                }
+                ChatViewVM.Instance.SetBusData(cfg);
             }
             catch (Exception ex)
             {

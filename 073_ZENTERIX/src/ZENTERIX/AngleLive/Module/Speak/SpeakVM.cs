@@ -25,7 +25,7 @@ namespace Zenterix.AngleLive.Module.Speak
             {
                 return;
             }
-            NetService.Instance.Req(chatview::Zenterix.ChatView.Module.Chat.ChatVM.MakeSendMessageReq(FXService.Instance.UserId(true), lPid, sText, OnSendMessageRsp));
+            NetService.Instance.Req(chatview::Zenterix.ChatView.ViewModel.ChatViewVM.MakeSendMessageReq(FXService.Instance.UserId(true), lPid, sText, OnSendMessageRsp));
         }
 
         private void OnSendMessageRsp(TafRsp rsp)

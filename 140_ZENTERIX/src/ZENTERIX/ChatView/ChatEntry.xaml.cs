@@ -1,24 +1,28 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Zenterix.ChatView.Module.Chat;
+using Zenterix.ChatView.ViewModel;
 
-namespace Zenterix.ChatView.UI
+namespace Zenterix.ChatView
 {
     /// <summary>
-    /// The room chat: the lines of ChatVM and the box that sends one.
+    /// The room chat panel: the lines of ChatViewVM and the box that sends one. The user card
+    /// and the windows of the modules place themselves on it (ViewInstance).
     /// </summary>
-    public partial class ChatLayout : UserControl
+    public partial class ChatEntry : UserControl
     {
-        public ChatLayout()
+        public static ChatEntry ViewInstance { get; private set; }
+
+        public ChatEntry()
         {
             InitializeComponent();
-            DataContext = ChatVM.Instance;
+            ViewInstance = this;
+            DataContext = ChatViewVM.Instance;
         }
 
         private void Send()
         {
-            ChatVM.Instance.SendMessage(inputBox.Text);
+            ChatViewVM.Instance.SendMessage(inputBox.Text);
             inputBox.Clear();
         }
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace Zenterix.ChatView
 {
     /// <summary>
-    /// The chat's bus: the room it enters and the login state.
+    /// The chat's bus: the room it enters, the login state and the DIY pets' resources.
     /// </summary>
     public class ChatMsgBusImpl : IMsgBus
     {
@@ -12,7 +12,8 @@ namespace Zenterix.ChatView
         {
             return new List<string>() {
                 typeof(VelreNex.WelriVo.BeginLiving).ToString(),
-                typeof(BelvaTra.Login.LoginStateChangeNotcie).ToString() };
+                typeof(BelvaTra.Login.LoginStateChangeNotcie).ToString(),
+                typeof(PetResPackage).ToString() };
         }
     }
 }

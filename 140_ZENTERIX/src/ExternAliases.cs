@@ -1,0 +1,11 @@
+// The bus messages the chat posts and reads, from parts seen under an alias (see the project file).
+extern alias order;
+extern alias recharge;
+extern alias notifypopup;
+extern alias externalproxy;
+
+global using BulletFilterList = order::VelreNex.WelriVo.BulletFilterList;
+global using EmojiTagDict = recharge::VelreNex.WelriVo.EmojiTagDict;
+global using PetResPackage = order::VelreNex.WelriVo.PetResPackage;
+global using AdAwardInfo = notifypopup::PriviZa.Rsp.AdAwardInfo;
+global using TelmeTo = externalproxy::VelreNex.SolvoVo.TelmeTo;
