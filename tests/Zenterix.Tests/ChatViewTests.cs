@@ -1,5 +1,7 @@
 extern alias chatview;
 extern alias homepage2;
+extern alias order;
+using System;
 using System.Collections.Generic;
 using BelvaTra.MsgBus;
 using VelreNex.WelriVo;
@@ -8,6 +10,9 @@ using Xunit;
 using ZENTERIX;
 using ChatMsgItem = chatview::Zenterix.ChatView.Module.Chat.Model.ChatMsgItem;
 using ChatVM = chatview::Zenterix.ChatView.ViewModel.ChatViewVM;
+using BulletFilterList = order::VelreNex.WelriVo.BulletFilterList;
+using BulletScreenFilterKeywordsHelper = chatview::Zenterix.ChatView.Module.ToolBar.BulletFilter.BulletScreenFilterKeywordsHelper;
+using Wup.Jce;
 using PublicMsg = chatview::Zenterix.ChatView.Module.Chat.Model.PublicMsg;
 using SendMessageReq = chatview::ZENTERIX.SendMessageReq;
 
@@ -97,6 +102,39 @@ namespace Zenterix.Tests
             // Once claimed it hands on null, and the chat no longer offers it.
             ChatVM.Instance.SetBusData(new Dictionary<string, object> { { "PreRollAwardUpdate", null } });
             Assert.Null(ChatVM.Instance.AwardRsp);
+        }
+
+        private class FilterListener : IMsgBus
+        {
+            public BulletFilterList Sent;
+            public override List<string> AllRegisters() => new List<string> { typeof(BulletFilterList).ToString() };
+            public override void BusRecv(JceStruct jce, IMsgBus sender) => Sent = (BulletFilterList)jce;
+        }
+
+        [Fact]
+        public void TheBarrageKeywordsGoToThePlayerAndFilterAnyCase()
+        {
+            var player = new FilterListener();
+            player.RegiserMsg();
+            try
+            {
+                var helper = new BulletScreenFilterKeywordsHelper();
+                helper.SetBulletScreenFilterKeywords(new List<string> { "Spam" });
+
+                Assert.Equal(new[] { "spam" }, player.Sent.vBlockwordList);
+                Assert.Equal(new[] { Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("Spam")) }, player.Sent.vEncodeList);
+                Assert.Equal(0, player.Sent.iType);
+                Assert.True(helper.IsContainKeyword("no SPAM here", out string key));
+                Assert.Equal("spam", key);
+
+                helper.SetBulletScreenFilterUserList(new Dictionary<long, string> { { 9, "troll" } });
+                Assert.Equal(1, player.Sent.iType);
+                Assert.True(helper.IsInFilterUserList(9));
+            }
+            finally
+            {
+                MsgService.UnRegister(player);
+            }
         }
     }
 }

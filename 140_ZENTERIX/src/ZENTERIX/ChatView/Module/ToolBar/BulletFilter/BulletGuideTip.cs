@@ -1,5 +1,3 @@
-using BelvaTra.CommonLib;
-using BelvaTra.Widgets;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
