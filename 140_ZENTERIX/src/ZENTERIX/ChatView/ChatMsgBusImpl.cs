@@ -4,7 +4,8 @@ using System.Collections.Generic;
 namespace Zenterix.ChatView
 {
     /// <summary>
-    /// The chat's bus: the room it enters, the login state and the DIY pets' resources.
+    /// The chat's bus: the room it enters (and the room its modules take), the login state and the
+    /// DIY pets' resources.
     /// </summary>
     public class ChatMsgBusImpl : IMsgBus
     {
@@ -12,6 +13,7 @@ namespace Zenterix.ChatView
         {
             return new List<string>() {
                 typeof(VelreNex.WelriVo.BeginLiving).ToString(),
+                typeof(VelreNex.WelriVo.EnterToLiveChat).ToString(),
                 typeof(BelvaTra.Login.LoginStateChangeNotcie).ToString(),
                 typeof(PetResPackage).ToString() };
         }

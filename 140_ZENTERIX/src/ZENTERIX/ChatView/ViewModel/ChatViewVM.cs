@@ -42,12 +42,18 @@ namespace Zenterix.ChatView.ViewModel
         /// </summary>
         public AdAwardInfo AwardRsp { get; set; }
 
+        /// <summary>
+        /// The room's activity panel (ActivityView shows it).
+        /// </summary>
+        public Module.Activity.ActivityVM m_ActivityVM { get; }
+
         private ChatMsgBusImpl m_bus = new ChatMsgBusImpl();
 
         private ChatViewVM()
         {
             try
             {
+                m_ActivityVM = new Module.Activity.ActivityVM() { ChatVM = this };
                 m_bus.InvokeBusRecv = OnInvokeBusRecv;
                 m_bus.RegiserMsg();
                 NetService.Instance.RegisterSignal(1400, OnCallMessageNotice, () => bRecvChat && bEnterRoom);
@@ -65,6 +71,10 @@ namespace Zenterix.ChatView.ViewModel
                 if (jce is BeginLiving beginLiving)
                 {
                     SetBeginLiving(beginLiving);
+                }
+                else if (jce is EnterToLiveChat enterToLiveChat)
+                {
+                    m_ActivityVM.SetActivityBeginLiving(enterToLiveChat);
                 }
                 else if (jce is PetResPackage pet)
                 {

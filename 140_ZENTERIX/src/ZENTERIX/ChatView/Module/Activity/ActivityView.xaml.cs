@@ -1,6 +1,3 @@
-using Zenterix.ChatView.BasicViewModel;
-using Zenterix.ChatView.BasicView.Common;
-using Zenterix.ChatView.Common;
 using Zenterix.ChatView.ViewModel;
 using System.Windows;
 using System.Windows.Controls;
