@@ -1,9 +1,18 @@
 extern alias chatview;
+extern alias homepage2;
+extern alias order;
+using System;
+using System.Collections.Generic;
+using BelvaTra.MsgBus;
+using VelreNex.WelriVo;
 using Wup;
 using Xunit;
 using ZENTERIX;
 using ChatMsgItem = chatview::Zenterix.ChatView.Module.Chat.Model.ChatMsgItem;
-using ChatVM = chatview::Zenterix.ChatView.Module.Chat.ChatVM;
+using ChatVM = chatview::Zenterix.ChatView.ViewModel.ChatViewVM;
+using BulletFilterList = order::VelreNex.WelriVo.BulletFilterList;
+using BulletScreenFilterKeywordsHelper = chatview::Zenterix.ChatView.Module.ToolBar.BulletFilter.BulletScreenFilterKeywordsHelper;
+using Wup.Jce;
 using PublicMsg = chatview::Zenterix.ChatView.Module.Chat.Model.PublicMsg;
 using SendMessageReq = chatview::ZENTERIX.SendMessageReq;
 
@@ -62,6 +71,70 @@ namespace Zenterix.Tests
             var noSender = Notice("text");
             noSender.tUserInfo = null;
             Assert.Null(ChatVM.ToPublicMsg(noSender));
+        }
+
+        [Fact]
+        public void TheRoomIdsFollowBeginLivingOnTheBus()
+        {
+            var vm = ChatVM.Instance;
+
+            MsgService.PostMsg(new BeginLiving { bEnter = true, lPid = 5005, iRoomId = 77, iGameId = 1663 });
+            Assert.Equal(5005, vm.lRoomPId);
+            Assert.Equal(77, vm.iRoomId);
+            Assert.Equal(1663, vm.iRoomGameId);
+
+            MsgService.PostMsg(new BeginLiving { bEnter = false, lPid = 5005, iRoomId = 77, iGameId = 1663 });
+            Assert.Equal(0, vm.lRoomPId);
+            Assert.Equal(0, vm.iRoomId);
+            Assert.Equal(0, vm.iRoomGameId);
+        }
+
+        [Fact]
+        public void ThePlayersPreRollAwardBecomesTheChatsAward()
+        {
+            // The player hands on its own copy of the award struct.
+            var award = new homepage2::VelreNex.TeldaTix.AdAwardInfo { sTraceId = "trace-9", Id = 3, AwardDesc = "gift" };
+
+            ChatVM.Instance.SetBusData(new Dictionary<string, object> { { "PreRollAwardUpdate", award } });
+            Assert.Equal("trace-9", ChatVM.Instance.AwardRsp.sTraceId);
+            Assert.Equal(3, ChatVM.Instance.AwardRsp.Id);
+
+            // Once claimed it hands on null, and the chat no longer offers it.
+            ChatVM.Instance.SetBusData(new Dictionary<string, object> { { "PreRollAwardUpdate", null } });
+            Assert.Null(ChatVM.Instance.AwardRsp);
+        }
+
+        private class FilterListener : IMsgBus
+        {
+            public BulletFilterList Sent;
+            public override List<string> AllRegisters() => new List<string> { typeof(BulletFilterList).ToString() };
+            public override void BusRecv(JceStruct jce, IMsgBus sender) => Sent = (BulletFilterList)jce;
+        }
+
+        [Fact]
+        public void TheBarrageKeywordsGoToThePlayerAndFilterAnyCase()
+        {
+            var player = new FilterListener();
+            player.RegiserMsg();
+            try
+            {
+                var helper = new BulletScreenFilterKeywordsHelper();
+                helper.SetBulletScreenFilterKeywords(new List<string> { "Spam" });
+
+                Assert.Equal(new[] { "spam" }, player.Sent.vBlockwordList);
+                Assert.Equal(new[] { Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("Spam")) }, player.Sent.vEncodeList);
+                Assert.Equal(0, player.Sent.iType);
+                Assert.True(helper.IsContainKeyword("no SPAM here", out string key));
+                Assert.Equal("spam", key);
+
+                helper.SetBulletScreenFilterUserList(new Dictionary<long, string> { { 9, "troll" } });
+                Assert.Equal(1, player.Sent.iType);
+                Assert.True(helper.IsInFilterUserList(9));
+            }
+            finally
+            {
+                MsgService.UnRegister(player);
+            }
         }
     }
 }
