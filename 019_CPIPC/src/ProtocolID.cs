@@ -17,8 +17,15 @@ namespace CP.IPC
         ePID_UpdateAVConfig = ePID_Begin + 12,
         ePID_PlayEventNotice = ePID_Begin + 13,
         ePID_StartCallAPI = ePID_Begin + 14,
+        ePID_WindowSizeChanged = ePID_Begin + 15,
 
         ePID_End,
+
+        // The names the client (118's GamePlayerProxy) uses for the same ids.
+        ePID_MINVALUE = ePID_Begin,
+        ePID_MAXVALUE = ePID_End,
+        ePID_UpdateTsEvent = ePID_SendTsEvent,
+        ePID_UpdateFpsEvent = ePID_SendFPSEvent,
 
     }
 }

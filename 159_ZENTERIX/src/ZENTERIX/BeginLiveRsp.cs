@@ -8,7 +8,7 @@ namespace ZENTERIX
 	/// Reply data for starting a broadcast. Tags 0 to 14 are shared by WriteTo, ReadFrom and
 	/// Display, so keep the three in step when a field is added or moved.
 	/// </summary>
-	public sealed class BeginLiveRsp : JceStruct
+	public sealed partial class BeginLiveRsp : JceStruct
 	{
 		public string sMesssage
 		{

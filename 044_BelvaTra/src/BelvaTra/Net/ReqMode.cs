@@ -35,5 +35,7 @@ namespace BelvaTra.Net
         WUP_CACHE = Default,
         NoLimitedAsyncRetry = Default,
         SendQuickSend = Default,
+        ENUM_WUP_SERVERSTATE_ACTIVE = Default,
+        Hybrid = WSAndHttp,
     }
 }

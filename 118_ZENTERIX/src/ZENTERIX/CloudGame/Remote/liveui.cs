@@ -37,15 +37,11 @@ namespace Zenterix.CloudGame.Remote
                 return Server<ZENTERIX.LiveAnnouncementFetchReq, ZENTERIX.LiveAnnouncementFetchRsp>.Req("liveui", "getPresenterLiveAnnouncement", req, tafReq);
             });
         }
-        /// <summary>
-        /// The response type is declared as EndLiveReq, so the reply is decoded as the request
-        /// struct.
-        /// </summary>
-        public static async Task<FuncResult<ZENTERIX.EndLiveReq>> endLiveAsync(ZENTERIX.EndLiveReq req, TafReq tafReq = null)
+        public static async Task<FuncResult<ZENTERIX.EndLiveRsp>> endLiveAsync(ZENTERIX.EndLiveReq req, TafReq tafReq = null)
         {
             return await Task.Run(() =>
             {
-                return Server<ZENTERIX.EndLiveReq, ZENTERIX.EndLiveReq>.Req("liveui", "endLive", req, tafReq);
+                return Server<ZENTERIX.EndLiveReq, ZENTERIX.EndLiveRsp>.Req("liveui", "endLive", req, tafReq);
             });
         }
 

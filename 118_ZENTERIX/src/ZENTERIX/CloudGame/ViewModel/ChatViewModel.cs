@@ -237,7 +237,7 @@ namespace Zenterix.CloudGame.ViewModel
         {
             try
             {
-                var rsp = WupHelper.ByteToResp<ZENTERIX.HYAudioChatRoomPublicMessageNotice>( packetBytes.ToArray() );
+                var rsp = WupHelper.ByteToResp<HYAudioChatRoomPublicMessageNotice>( packetBytes.ToArray() );
                 if ( rsp == null )
                 {
                     LogHelper.LogError( "rsp == null" );

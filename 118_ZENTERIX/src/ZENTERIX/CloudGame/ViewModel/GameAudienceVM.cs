@@ -18,10 +18,8 @@ using Wup;
 using WupJce = Wup.Jce;
 
 
-using BelvaTra.Common;
 
 using ZENTERIX;
-using HYAV;
 using CYLANIA;
 
 using Zenterix.CloudGame.Utility;
@@ -34,8 +32,7 @@ using Zenterix.CloudGame.Module.Audience;
 namespace Zenterix.CloudGame.ViewModel
 {
     using BusObject = Wup.Jce.JceStruct;
-    using AudioRoomBaseNotice = PeldaVo.Base.Protocal.Business.AudioRoomBaseNotice;
-    using UserCancelMicRsp = PeldaVo.Base.Protocal.Business.UserCancelMicRsp;
+    using AudioRoomBaseNotice = Zenterix.CloudGame.CustomTaf.AudioRoomBaseNotice;
     using GameShowInfo = Model.GameShowInfo;
     using GameRunInfo = Model.GameRunInfo;
     using GameExtraInfo = Model.GameExtraInfo;

@@ -7,7 +7,6 @@ using System.Timers;
 using System.Windows;
 using ZENTERIX;
 using PeldaVo.Base;
-using PeldaVo.Base.MenuCommon;
 using PeldaVo.Base.Protocal.Business;
 using PeldaVo.Base.Room;
 using PeldaVo.Base.User;
@@ -1257,7 +1256,7 @@ namespace Zenterix.CloudGame.ViewModel
 
         #region interface IComponent impl
 
-        public FrameworkElement GetHostView(object param)
+        public FrameworkElement GetHostView(object param = null)
         {
             return this._host;
         }

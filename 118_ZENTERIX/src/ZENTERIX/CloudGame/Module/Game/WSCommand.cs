@@ -1,9 +1,5 @@
 using Zenterix.CloudGame.Utility;
 using Zenterix.CloudGame.ViewModel.Model;
-using PeldaVo.Base.ClientEngine;
-using PeldaVo.Base.Event;
-using PeldaVo.Base.Event.Base;
-using PeldaVo.Base.Models;
 using SuperSocket.ClientEngine;
 using System.Collections.Generic;
 using System.Windows;

@@ -1,3 +1,4 @@
+extern alias jiaoyou;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -43,6 +44,12 @@ using Timer = System.Timers.Timer;
 using ProtocolPacket = Zenterix.CloudGame.Shared.IPC.ProtocolPacket;
 // The game process (036) reads the argument in CP.IPC's layout.
 using GameProcessArgs = CP.IPC.GameProcessArgs;
+// liveui's beginLive sends and answers 159's live structs.
+using BeginLiveReq = jiaoyou::ZENTERIX.BeginLiveReq;
+using BeginLiveRsp = jiaoyou::ZENTERIX.BeginLiveRsp;
+using ChangeLiveInfoReq = jiaoyou::ZENTERIX.ChangeLiveInfoReq;
+using ChangeLiveInfoRsp = jiaoyou::ZENTERIX.ChangeLiveInfoRsp;
+using AttendeeCountNotice = jiaoyou::ZENTERIX.AttendeeCountNotice;
 
 
 namespace Zenterix.CloudGame.Module.GamePlayer

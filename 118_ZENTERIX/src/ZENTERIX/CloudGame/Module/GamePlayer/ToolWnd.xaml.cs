@@ -9,7 +9,6 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
-using Zenterix.CloudGame.Base;
 using Zenterix.CloudGame.Utility;
 using Zenterix.CloudGame.Module.Live;
 

@@ -30,7 +30,7 @@ namespace Zenterix.CloudGame.Module.Toolbar
                 // DialogResult left unset.
                 if(_lSelectUid != 0)
                 {
-                    var vm = CGModelInstance.Instance.QueryInterface("ToolBarVM") as ToolBarVm;
+                    var vm = CGModelInstance.Instance.QueryInterface(typeof(ToolBarVm).ToString()) as ToolBarVm;
                     if(vm != null)
                     {
                         LogHelper.LogInfo(string.Format("confirm select uid:{0}.", _lSelectUid));

@@ -1,0 +1,72 @@
+// Stand-in for SharpDX.DirectInput, the managed binding of DirectInput, which no package in reach
+// serves. It has the types and members 118's game-pad manager uses; there is no input device
+// here, so GetDevices finds none and no Joystick is ever opened.
+using System;
+using System.Collections.Generic;
+
+namespace SharpDX.DirectInput
+{
+    public enum DeviceType
+    {
+        Device = 17,
+        Mouse = 18,
+        Keyboard = 19,
+        Joystick = 20,
+        Gamepad = 21,
+        Driving = 22,
+        Flight = 23,
+        FirstPerson = 24
+    }
+
+    public class DeviceInstance
+    {
+        public Guid InstanceGuid { get; set; }
+
+        public DeviceType Type { get; set; }
+    }
+
+    public class DirectInput : IDisposable
+    {
+        public IList<DeviceInstance> GetDevices()
+        {
+            return new List<DeviceInstance>();
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    public class JoystickState
+    {
+        public int X { get; set; }
+        public int Y { get; set; }
+        public int Z { get; set; }
+        public int RotationX { get; set; }
+        public int RotationY { get; set; }
+        public int RotationZ { get; set; }
+        public int[] PointOfViewControllers { get; } = { -1, -1, -1, -1 };
+        public bool[] Buttons { get; } = new bool[128];
+    }
+
+    public class Joystick : IDisposable
+    {
+        public Joystick(DirectInput directInput, Guid deviceGuid)
+        {
+            throw new NotSupportedException("no DirectInput device here");
+        }
+
+        public void Acquire()
+        {
+        }
+
+        public JoystickState GetCurrentState()
+        {
+            return new JoystickState();
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+}
