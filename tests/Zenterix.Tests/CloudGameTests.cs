@@ -1,10 +1,31 @@
+extern alias cloudgame;
+extern alias teamplay;
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using CP.IPC;
 using CP.IPC.Protocol;
 using CP.MsgMgr.Login.LocalStorage;
+using Wup;
 using Xunit;
+using CGModelInstance = cloudgame::Zenterix.CloudGame.ViewModel.CGModelInstance;
+using CloudGameCommonHelper = cloudgame::Zenterix.CloudGame.ViewModel.CloudGameCommonHelper;
+using CloudGameIUri = cloudgame::Zenterix.CloudGame.ViewModel.AudioRoomCloudGameIUriType;
+using CloudGameOpType = cloudgame::Zenterix.CloudGame.ViewModel.AudioRoomOpType;
+using ECloudGameBaseProtocol = cloudgame::Zenterix.CloudGame.Interface.ECloudGameBaseProtocol;
+using GameControlState = cloudgame::Zenterix.CloudGame.Interface.GameControlState;
+using GameMode = cloudgame::Zenterix.CloudGame.Component.GameMode;
+using GameState = cloudgame::Zenterix.CloudGame.Component.GameState;
+using GameViewModel = cloudgame::Zenterix.CloudGame.ViewModel.GameViewModel;
+using MultiSetComparer = cloudgame::Zenterix.CloudGame.ViewModel.MultiSetComparer<cloudgame::Zenterix.CloudGame.CustomTaf.PlayerInfo>;
+using PlayerInfo = cloudgame::Zenterix.CloudGame.CustomTaf.PlayerInfo;
+using PlayerInfoComparer = cloudgame::Zenterix.CloudGame.ViewModel.PlayerInfoComparer;
+using RoomBaseNotice = teamplay::Zenterix.CloudGame.CustomTaf.AudioRoomBaseNotice;
+using RoomClientNotice = teamplay::ZENTERIX.ObroNiaClientCommNotice;
+using StateMachine = cloudgame::Zenterix.CloudGame.Component.StateMachine;
+using StopCloudGame = cloudgame::Zenterix.CloudGame.CustomTaf.StopCloudGame;
 
 namespace Zenterix.Tests
 {
@@ -119,6 +140,85 @@ namespace Zenterix.Tests
             {
                 System.IO.Directory.Delete(dir, true);
             }
+        }
+
+        [Fact]
+        public void CloudGameMessageIsWrappedAsTheRoomsPushesAreRead()
+        {
+            // CloudGameCommonHelper wraps the owner's stop notice; each member's GamePlayViewModel
+            // gets it through BusinessPush (iType 2) and reads the inner iUri as STOP_GAME_NOTICE.
+            var data = new StopCloudGame { sGameId = "g1" }.RespToBytes().ToList();
+            var bytes = CloudGameCommonHelper._wrap(ECloudGameBaseProtocol.ECLOUDGAME_StopGameNotice, data);
+
+            var client = WupHelper.ByteToResp<RoomClientNotice>(bytes.ToArray());
+            Assert.Equal((int)CloudGameOpType.AUDIO_ROOM_OP_CLOUD_GAME, client.iType);
+            var inner = WupHelper.ByteToResp<RoomBaseNotice>(client.vData.ToArray());
+            Assert.Equal(CloudGameIUri.STOP_GAME_NOTICE, (CloudGameIUri)inner.iUri);
+            Assert.Equal("g1", WupHelper.ByteToResp<StopCloudGame>(inner.vData.ToArray()).sGameId);
+        }
+
+        [Fact]
+        public void GameStateMachineRefusesStepsOutOfOrder()
+        {
+            var machine = new StateMachine();
+            Assert.True(machine.IsCurrentState(GameState.Stopped));
+            // The game list picks a game; the queue and the start follow.
+            Assert.True(machine.SwitchState(GameState.Ready));
+            Assert.True(machine.SwitchState(GameState.Queueing));
+            Assert.False(machine.SwitchState(GameState.Running));
+            Assert.True(machine.SwitchState(GameState.Starting));
+            // A second start is refused (GameQueueViewModel._startGame).
+            Assert.False(machine.SwitchState(GameState.Starting));
+            Assert.True(machine.SwitchState(GameState.Started));
+            Assert.True(machine.SwitchState(GameState.Connecting));
+            Assert.True(machine.SwitchState(GameState.Connected));
+            Assert.True(machine.SwitchState(GameState.Running));
+            // A dropped channel reconnects only from Disconnected.
+            Assert.False(machine.SwitchState(GameState.Reconnecting));
+            Assert.True(machine.SwitchState(GameState.Disconnected));
+            Assert.True(machine.SwitchState(GameState.Reconnecting));
+            Assert.True(machine.SwitchState(GameState.Stopping));
+            Assert.True(machine.SwitchState(GameState.Stopped));
+            Assert.False(machine.SwitchState(GameState.Stopping));
+            Assert.True(machine.IsCurrentState(GameState.Stopped));
+        }
+
+        [Fact]
+        public void ComponentsFindEachOtherByTypeNameAndModeAndControlAreHandedOn()
+        {
+            var models = new CGModelInstance();
+            var game = new GameViewModel(models.QueryInterface);
+            var machine = new StateMachine();
+            models.Register(game);
+            models.Register(machine);
+
+            Assert.Same(machine, models.QueryInterface(typeof(StateMachine).ToString()));
+            Assert.Same(game, models.QueryInterface(typeof(GameViewModel).ToString()));
+            Assert.Null(models.QueryInterface("ToolBarVM"));
+
+            var modes = new List<GameMode>();
+            var states = new List<GameControlState>();
+            game.ModeChanged += modes.Add;
+            game.GameCtrlStateChanged += states.Add;
+            game.SwitchMode(GameMode.Mode_Play);
+            game.ControlState = GameControlState.Control;
+            game.ControlState = GameControlState.Control;
+            Assert.Equal(GameMode.Mode_Play, game.CurrentMode());
+            Assert.Equal(new[] { GameMode.Mode_Play }, modes);
+            Assert.Equal(new[] { GameControlState.Control }, states);
+        }
+
+        [Fact]
+        public void PlayerListIsUnchangedWhateverTheOrder()
+        {
+            // ToolBarVm rebuilds its player list only when the room's list changed.
+            var comparer = new MultiSetComparer(new PlayerInfoComparer());
+            var a = new PlayerInfo { lUid = 1, sNick = "a" };
+            var b = new PlayerInfo { lUid = 2, sNick = "b" };
+            Assert.True(comparer.Equals(new List<PlayerInfo> { a, b }, new List<PlayerInfo> { new PlayerInfo { lUid = 2, sNick = "b" }, a }));
+            Assert.False(comparer.Equals(new List<PlayerInfo> { a, b }, new List<PlayerInfo> { a, a }));
+            Assert.False(comparer.Equals(new List<PlayerInfo> { a }, new List<PlayerInfo> { new PlayerInfo { lUid = 1, sNick = "renamed" } }));
+            Assert.False(comparer.Equals(new List<PlayerInfo> { a }, null));
         }
     }
 }
