@@ -8,14 +8,8 @@ namespace SharpDX.DirectInput
 {
     public enum DeviceType
     {
-        Device = 17,
-        Mouse = 18,
-        Keyboard = 19,
-        Joystick = 20,
-        Gamepad = 21,
-        Driving = 22,
-        Flight = 23,
-        FirstPerson = 24
+        Gamepad,
+        FirstPerson
     }
 
     public class DeviceInstance
@@ -45,8 +39,9 @@ namespace SharpDX.DirectInput
         public int RotationX { get; set; }
         public int RotationY { get; set; }
         public int RotationZ { get; set; }
-        public int[] PointOfViewControllers { get; } = { -1, -1, -1, -1 };
-        public bool[] Buttons { get; } = new bool[128];
+        // Centred (-1), as GamePad reads a hat at rest.
+        public int[] PointOfViewControllers { get; } = { -1 };
+        public bool[] Buttons { get; } = new bool[0];
     }
 
     public class Joystick : IDisposable

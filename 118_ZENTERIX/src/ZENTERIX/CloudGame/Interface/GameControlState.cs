@@ -12,7 +12,7 @@ namespace Zenterix.CloudGame.Interface
     }
 
     /// <summary>
-    /// The control state a player carries in the room's player list (PlayerInfo.iControlState).
+    /// The control a player starts the game process with (GamePlayerProxy.StartPlayer).
     /// </summary>
     public enum EGameControlState
     {

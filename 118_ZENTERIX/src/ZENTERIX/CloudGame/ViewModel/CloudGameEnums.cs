@@ -33,7 +33,7 @@ namespace Zenterix.CloudGame.ViewModel
         MEMBER_STOP_GAME_NOTICE = ECloudGameBaseProtocol.ECLOUDGAME_MemberStopGameNotice
     }
 
-    /// <summary>The role a player takes in the game session (PlayerInfo list, StartPlayer).</summary>
+    /// <summary>The role a player starts the game process with (GamePlayerProxy.StartPlayer).</summary>
     internal enum EPPGameRoleType
     {
         EPPRoleMixPlayer = 0
