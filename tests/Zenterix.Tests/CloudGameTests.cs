@@ -18,6 +18,8 @@ using ECloudGameBaseProtocol = cloudgame::Zenterix.CloudGame.Interface.ECloudGam
 using GameControlState = cloudgame::Zenterix.CloudGame.Interface.GameControlState;
 using GameMode = cloudgame::Zenterix.CloudGame.Component.GameMode;
 using GameState = cloudgame::Zenterix.CloudGame.Component.GameState;
+using GameQueueViewModel = cloudgame::Zenterix.CloudGame.ViewModel.GameQueueViewModel;
+using CloudGameQueueNotice = cloudgame::ZENTERIX.CloudGameQueueNotice;
 using GameViewModel = cloudgame::Zenterix.CloudGame.ViewModel.GameViewModel;
 using MultiSetComparer = cloudgame::Zenterix.CloudGame.ViewModel.MultiSetComparer<cloudgame::Zenterix.CloudGame.CustomTaf.PlayerInfo>;
 using PlayerInfo = cloudgame::Zenterix.CloudGame.CustomTaf.PlayerInfo;
@@ -219,6 +221,38 @@ namespace Zenterix.Tests
             Assert.False(comparer.Equals(new List<PlayerInfo> { a, b }, new List<PlayerInfo> { a, a }));
             Assert.False(comparer.Equals(new List<PlayerInfo> { a }, new List<PlayerInfo> { new PlayerInfo { lUid = 1, sNick = "renamed" } }));
             Assert.False(comparer.Equals(new List<PlayerInfo> { a }, null));
+        }
+
+        [Fact]
+        public void QueuePushMovesTheRoomToTheQueueView()
+        {
+            var models = new CGModelInstance();
+            var game = new GameViewModel(models.QueryInterface);
+            var machine = new StateMachine();
+            var queue = new GameQueueViewModel(models.QueryInterface);
+            models.Register(game);
+            models.Register(machine);
+            models.Register(queue);
+            Assert.True(machine.SwitchState(GameState.Ready));
+            Assert.True(machine.SwitchState(GameState.Queueing));
+            // Set when the enqueue request succeeds; pushes before it are not taken.
+            typeof(GameQueueViewModel).GetProperty("NeedQueuePush", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(queue, true);
+            string ua = teamplay::PeldaVo.Base.User.UserService.Instance.UserId().sZenteRixUA;
+
+            // Another client's push is not this user's.
+            BelvaTra.Net.NetService.Instance.DoAddPush(1032002, new CloudGameQueueNotice
+            {
+                tCloudGameQueuePushInfo = new ZENTERIX.CloudGameQueuePushInfo { iStatus = 1, iRank = 9, sZenteRixUA = ua + "x" }
+            }.RespToBytes().ToList());
+            Assert.Equal(GameMode.Mode_List, game.CurrentMode());
+
+            BelvaTra.Net.NetService.Instance.DoAddPush(1032002, new CloudGameQueueNotice
+            {
+                tCloudGameQueuePushInfo = new ZENTERIX.CloudGameQueuePushInfo { iStatus = 1, iRank = 5, sZenteRixUA = ua }
+            }.RespToBytes().ToList());
+            Assert.Equal(5, queue.QueueRank);
+            Assert.Equal(GameMode.Mode_Queue, game.CurrentMode());
         }
     }
 }
