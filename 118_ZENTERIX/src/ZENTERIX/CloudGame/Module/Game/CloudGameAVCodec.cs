@@ -46,14 +46,13 @@ namespace Zenterix.CloudGame.Module.Game
         public override void WriteTo(JceOutputStream _os)
         {
             _os.Write(rs, 0);
-            if (avcode_data != null)
-                _os.Write(avcode_data, 1);
+            _os.Write(avcode_data, 1);
         }
 
         public override void ReadFrom(JceInputStream _is)
         {
             rs = _is.Read(rs, 0, false);
-            avcode_data = (List<byte>)_is.Read(new List<byte>(), 1, false);
+            avcode_data = (List<byte>)_is.Read(avcode_data, 1, false);
         }
 
         public override void Display(System.Text.StringBuilder _os, int _level)
