@@ -36,5 +36,7 @@ namespace BelvaTra.Net
         NoLimitedAsyncRetry = Default,
         SendQuickSend = Default,
         ERM_NOT_CACHE = Default,
+        ENUM_WUP_SERVERSTATE_ACTIVE = Default,
+        Hybrid = WSAndHttp,
     }
 }
