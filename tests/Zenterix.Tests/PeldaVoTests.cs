@@ -177,7 +177,7 @@ namespace Zenterix.Tests
                 Assert.Equal(new object[] { "r5", 5 }, new object[] { content.sRoomId, content.iRoomType });
 
                 var panes = peldavo::PeldaVo.MainFrame.ModuleRoom.RoomDetail.PluginsManager.vPlugins;
-                Assert.Superset(new HashSet<int> { 1, 5 }, new HashSet<int>(panes.Keys));
+                Assert.Superset(new HashSet<int> { 1, 2, 5 }, new HashSet<int>(panes.Keys));
                 foreach (var (sAssembly, sType) in panes.Values)
                 {
                     using var pe = new System.Reflection.PortableExecutable.PEReader(System.IO.File.OpenRead(System.IO.Path.Combine(AppContext.BaseDirectory, sAssembly + ".dll")));

@@ -23,7 +23,7 @@ namespace PeldaVo.MainFrame.ModuleRoom.RoomDetail
         {
             { (int)RoomType.KAIHEI_ROOM, ("NORVETOR.KaiheiComponent", "NORVETOR.KaiheiComponent.KaiheiPlugin") },
             { (int)RoomType.WATCH_WITH_CHATTING_ROOM, ("NORVETOR.WatchWithChattingComponent", "NORVETOR.WatchWithChattingComponent.WatchWithChattingPlugin") },
-            // CLOUD_GAME_RROM: 118's cloud-game room (Zenterix.CloudGame) joins here once it has its IPlugin.
+            { (int)RoomType.CLOUD_GAME_RROM, ("Zenterix.CloudGame", "Zenterix.CloudGame.CloudGamePlugin") },
         };
 
         private IPlugin plugin_;
