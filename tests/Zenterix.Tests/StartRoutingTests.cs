@@ -41,6 +41,29 @@ namespace Zenterix.Tests
         }
 
         [Fact]
+        public void LiteFrameFindsTheFollowAndHistoryPagesInTheLocalFolder()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "pages-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, "Local"));
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "Zenterix.Subscribe.dll"), Path.Combine(dir, "Local", "Zenterix.Subscribe.dll"));
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "Zenterix.HistoryRecord.dll"), Path.Combine(dir, "Local", "Zenterix.HistoryRecord.dll"));
+            var oldDir = PluginService.Instance.PluginDir;
+            try
+            {
+                PluginService.Instance.PluginDir = dir;
+                Assert.Equal("Zenterix.Subscribe.Impl", TorbeRen.MainFrame.PluginLoader.FindCreateFrame("Zenterix.Subscribe.dll").DeclaringType.FullName);
+                Assert.Equal("Zenterix.HistoryRecord.Impl", TorbeRen.MainFrame.PluginLoader.FindCreateFrame("Zenterix.HistoryRecord.dll").DeclaringType.FullName);
+                // Beside the program, not in Local, they are not the frame's pages.
+                PluginService.Instance.PluginDir = AppContext.BaseDirectory;
+                Assert.Null(TorbeRen.MainFrame.PluginLoader.FindCreateFrame("Zenterix.Subscribe.dll"));
+            }
+            finally
+            {
+                PluginService.Instance.PluginDir = oldDir;
+            }
+        }
+
+        [Fact]
         public void EnterMessageRoutesTheWebPageOverThePipe()
         {
             Web2Helper.Instance.StartProcess(false);

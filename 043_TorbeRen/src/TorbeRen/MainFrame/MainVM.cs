@@ -319,6 +319,7 @@ namespace TorbeRen.MainFrame
                         if (m_subscribePlugin == null)
                         {
                             m_subscribePlugin = PluginLoader.LoadEnterSubscribe();
+                            PluginLoader.CreatePage(m_subscribePlugin, PageModeTag.Mode_Subscribe);
                         }
                         m_subscribePlugin?.SetBusData(dict);
                     }
@@ -331,6 +332,7 @@ namespace TorbeRen.MainFrame
                         if (m_historyPlugin == null)
                         {
                             m_historyPlugin = PluginLoader.LoadEnterHistoryPage();
+                            PluginLoader.CreatePage(m_historyPlugin, PageModeTag.Mode_History);
                         }
                         m_historyPlugin?.SetBusData(dict);
                     }

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
 using System.Windows;
+using System.Windows.Controls;
 using BelvaTra.Log;
 using BelvaTra.Plugin;
 using BelvaTra.Plugin.Interface;
@@ -41,12 +44,12 @@ namespace TorbeRen.MainFrame
 
         public static IModulePlugin LoadEnterSubscribe()
         {
-            return Load("Zenterix.Subscribe.dll");
+            return LoadFrame("Zenterix.Subscribe.dll");
         }
 
         public static IModulePlugin LoadEnterHistoryPage()
         {
-            return Load("Zenterix.HistoryRecord.dll");
+            return LoadFrame("Zenterix.HistoryRecord.dll");
         }
 
         /// <summary>
@@ -98,6 +101,72 @@ namespace TorbeRen.MainFrame
                 LogUtils.Error(nameof(PluginLoader), $"page plugin {dllName} not loaded");
             }
             return plugin;
+        }
+   
+        /// <summary>
+        /// The follow and history pages hold no PluginImpl: their entry is the static
+        /// Impl.CreateFrame of the file in the Local folder, as the view frame (076) loads them.
+        /// </summary>
+        private static IModulePlugin LoadFrame(string dllName)
+        {
+            var createFrame = FindCreateFrame(dllName);
+            if (createFrame == null)
+            {
+                LogUtils.Error(nameof(PluginLoader), $"page {dllName} not loaded");
+                return null;
+            }
+            return new FramePlugin(dllName, createFrame);
+        }
+
+        public static MethodInfo FindCreateFrame(string dllName)
+        {
+            try
+            {
+                string path = Path.Combine(PluginService.Instance.PluginDir, "Local", dllName);
+                if (!File.Exists(path))
+                {
+                    return null;
+                }
+                var impl = Assembly.LoadFrom(path).GetType(Path.GetFileNameWithoutExtension(dllName) + ".Impl");
+                return impl?.GetMethod("CreateFrame", BindingFlags.Public | BindingFlags.Static);
+            }
+            catch (Exception ex)
+            {
+                LogUtils.Error(nameof(PluginLoader), ex.ToString());
+                return null;
+            }
+        }
+
+        private class FramePlugin : IModulePlugin
+        {
+            private readonly string _dllName;
+            private readonly MethodInfo _createFrame;
+
+            public FramePlugin(string dllName, MethodInfo createFrame)
+            {
+                _dllName = dllName;
+                _createFrame = createFrame;
+            }
+
+            public override FrameworkElement CreateElement(UIElementCollection parent = null, Dictionary<string, object> cfg = null)
+            {
+                var page = _createFrame.Invoke(null, null) as Page;
+                if (page != null)
+                {
+                    parent?.Add(page);
+                }
+                return page;
+            }
+
+            public override string GetModuleName()
+            {
+                return Path.GetFileNameWithoutExtension(_dllName);
+            }
+
+            // The pages read their lists themselves; the Enter message carries nothing for them.
+            public override void SetBusData(Dictionary<string, object> cfg)
+            {
+            }
         }
     }
 }
