@@ -52,6 +52,16 @@ namespace Zenterix.Tests
         }
 
         [Fact]
+        public void VolumeChangeOnTheBusReachesThePlayer()
+        {
+            PlayerVM.Instance.iVolume = 50;
+            MsgService.PostMsg(new VelreNex.SolvoVo.ChangeVolume { Changed = -20 }, MsgBusCrossMode.Local);
+            Assert.Equal(30, PlayerVM.Instance.iVolume);
+            MsgService.PostMsg(new VelreNex.SolvoVo.ChangeVolume { Changed = 90 }, MsgBusCrossMode.Local);
+            Assert.Equal(100, PlayerVM.Instance.iVolume);
+        }
+
+        [Fact]
         public void PageOfflineAdMessagesShowMuteAndEndTheAd()
         {
             var vm = OfflineAdvViewModel.Instance;

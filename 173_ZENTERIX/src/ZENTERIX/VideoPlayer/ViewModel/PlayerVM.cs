@@ -2,6 +2,7 @@ extern alias order;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using BelvaTra.MsgBus;
 using BelvaTra.UI;
 using Wup;
 using Zenterix.MessageBus;
@@ -57,8 +58,12 @@ namespace Zenterix.VideoPlayer.ViewModel
         public bool bVolBtnHover { get; set; }
         public bool bVolPopupHover { get; set; }
 
+        private readonly Zenterix.LivesPage.PlayerBusImpl _playerBus = new Zenterix.LivesPage.PlayerBusImpl();
+
         private PlayerVM()
         {
+            _playerBus.InvokeBusRecv = OnBusRecv;
+            MsgService.Register(_playerBus);
             // The player posts the vod position in seconds; the vod bar reads milliseconds.
             CommImpl.Impl.Register(typeof(WndSeekVodNotice), obj =>
             {
@@ -67,6 +72,21 @@ namespace Zenterix.VideoPlayer.ViewModel
                     actSeedVod?.Invoke(seek.iSeekTime * 1000, seek.iTotalTime * 1000);
                 }
             });
+        }
+
+        /// <summary>
+        /// The player's bus end. The room and the vods come from the page through SetBusData; of the
+        /// rest only the volume change has a target in the player.
+        /// </summary>
+        private void OnBusRecv(Wup.Jce.JceStruct jce, IMsgBus sender)
+        {
+            if (jce?.GetType().ToString() == typeof(ChangeVolume).ToString())
+            {
+                var change = WupHelper.JceToResp<ChangeVolume>(jce);
+                // As 168's tool bar changes it: by the offset, within 0-100.
+                iVolume = change.Changed > 0 ? Math.Min(iVolume + change.Changed, 100) : Math.Max(iVolume + change.Changed, 0);
+                NoticeVolume(iVolume);
+            }
         }
 
         public int GetGameId() => _iGameId;
