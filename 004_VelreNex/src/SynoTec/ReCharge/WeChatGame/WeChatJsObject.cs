@@ -1,5 +1,4 @@
 using BelvaTra.UI;
-using ZenterixProxy.Modules.Chats.Zenterix;
 using VelreNex.WeChatGame;
 using System;
 using System.Windows;
@@ -25,8 +24,8 @@ namespace SynoTec.ReCharge.WeChatGame
     /// </summary>
     public class WeChatJsObject
     {
-        private WXAppletH5Wnd _wnd;
-        public WeChatJsObject(WXAppletH5Wnd wnd)
+        private WXGameWnd _wnd;
+        public WeChatJsObject(WXGameWnd wnd)
         {
             _wnd = wnd;
         }
