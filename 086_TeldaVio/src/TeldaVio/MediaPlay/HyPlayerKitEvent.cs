@@ -1,5 +1,5 @@
 using TeldaVio.MediaPlay;
-using HYMPlayerView;
+using static TeldaVio.VALRIZAPlayerView;
 using System;
 using System.Windows;
 

@@ -1,4 +1,3 @@
-using HYPlayer;
 using System;
 using System.Collections.Generic;
 using System.Linq;
