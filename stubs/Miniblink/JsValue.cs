@@ -31,8 +31,8 @@ namespace BelvaTra.WebView.Js
             Value = value;
         }
 
-        public static explicit operator long(JsValue value) => value.Value;
-        public static explicit operator JsValue(long value) => new JsValue(value);
+        public static implicit operator long(JsValue value) => value.Value;
+        public static implicit operator JsValue(long value) => new JsValue(value);
 
         public bool IsFunction => false;
         public bool IsNumber => false;

@@ -13,6 +13,7 @@ using HandleResult = belvawebview::EvneVik.WebView.Args.HandleResult;
 using HostProcessMonitor = zenterixwebview::Zenterix.WebView.HostProcessMonitor;
 using IpcEventHandlers = Zenterix.IPC.WebView.Rpc.EventHandlers;
 using IpcEventMessage = Zenterix.IPC.WebView.Rpc.EventMessage;
+using IpcLaunchArgs = Zenterix.IPC.WebView.Args.LaunchArgs;
 using IpcMessageType = Zenterix.IPC.WebView.Enums.MessageType;
 using LaunchArgs = belvawebview::EvneVik.WebView.Args.LaunchArgs;
 using MessageType = belvawebview::EvneVik.WebView.Enums.MessageType;
@@ -82,6 +83,27 @@ namespace Zenterix.Tests
 
             Assert.False(result.IsHandled);
             Assert.Null(result.Result);
+        }
+
+        // Zenterix.WebView.exe: its one argument as 111's WebViewWindow writes it, read as App.OnStartup
+        // reads it before it hands it to MainWindow (pipe, page, parent window, size).
+        [Fact]
+        public void ZenterixWebViewDecodesTheUiComponentsLaunchArgument()
+        {
+            string arg = JceSerializer.ToString(new IpcLaunchArgs
+            {
+                PipeName = "wv-pipe", Url = "https://h5.example/page", ParentWindow = new IntPtr(0x1a2b),
+                Width = 799, Height = 600, UserAgent = "ua", InspectorPath = "",
+            });
+
+            var launchArgs = JceSerializer.FromString<IpcLaunchArgs>(arg);
+
+            Assert.True(launchArgs.IsValid);
+            Assert.Equal("wv-pipe", launchArgs.PipeName);
+            Assert.Equal("https://h5.example/page", launchArgs.Url);
+            Assert.Equal(0x1a2b, launchArgs.ParentWindow.ToInt32());
+            Assert.Equal(799, launchArgs.Width);
+            Assert.Equal(600, launchArgs.Height);
         }
 
         // Zenterix.WebView.exe ends itself once the client process that started it is gone.

@@ -4,11 +4,10 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Threading;
-using EvneVik.WebView.Args;
+using Zenterix.IPC.WebView.Args;
 using Zenterix.IPC.WebView.Jce;
 using Zenterix.WebView.Enum;
 using Zenterix.WebView.UI;
-using BelvaTra.WebView.UI;
 using BelvaTra;
 using BelvaTra.Log;
 using BelvaTra.Logging;
@@ -18,11 +17,14 @@ namespace Zenterix.WebView {
     /// App.xaml 的交互逻辑
     /// </summary>
     public partial class App : Application {
-        private WebViewBaseBrowser _browser;
+        private MainWindow _mainWindow;
         private HostProcessMonitor hostProcessMonitor;
 
         [DllImport("Kernel32.dll", EntryPoint = "LoadLibraryW", CharSet = CharSet.Unicode)]
         private static extern IntPtr LoadLibrary(string dllPath);
+
+        [DllImport("user32.dll")]
+        private static extern uint GetWindowThreadProcessId(IntPtr hWnd, out int processId);
 
         private IntPtr _mNodeDllModuleHandle = IntPtr.Zero;
 
@@ -101,7 +103,9 @@ namespace Zenterix.WebView {
 
                 // The parent watch starts before initialization, so the helper still closes if the
                 // parent exits during startup.
-                hostProcessMonitor = new HostProcessMonitor(launchArgs.MainProcessId);
+                // The starter (111's WebViewWindow) names its window, not its process.
+                GetWindowThreadProcessId(launchArgs.ParentWindow, out var mainProcessId);
+                hostProcessMonitor = new HostProcessMonitor(mainProcessId);
                 hostProcessMonitor.OnHostProcessExit += OnMainProssExit;
                 hostProcessMonitor.Start();
 
@@ -113,12 +117,9 @@ namespace Zenterix.WebView {
                 }
 
                 // 启动主窗口
-                if (launchArgs.EnableOffScreen)
-                    _browser = new WebViewOsrBrowser();
-                else
-                    _browser = new WebViewWindowBrowser();
-                
-                if (!_browser.Create(launchArgs)) {
+                _mainWindow = new MainWindow();
+                _mainWindow.SetLaunchParams(launchArgs);
+                if (!_mainWindow.Start()) {
                     Logging.Impl.Fatal("Start Application Failed!");
                     ShutdownApp(AppShutdownCode.StartFailed);
                 }

@@ -24,7 +24,7 @@ namespace BelvaTra.WebView.Util
             // are only logged.
             if (!File.Exists(inspectorPath))
             {
-                Logging.Error("Invalid Inspector File Path! path=>" + inspectorPath, 3);
+                BelvaTra.Log.Logging.Impl.Error("Invalid Inspector File Path! path=>" + inspectorPath);
                 return;
             }
             UpdateDebugConfig("showDevTools", Encoding.UTF8.GetBytes(inspectorPath));
@@ -72,7 +72,7 @@ namespace BelvaTra.WebView.Util
             // not kept for later.
             if (_webView == IntPtr.Zero)
             {
-                Logging.Error("Invalid WebView Instance!", 3);
+                BelvaTra.Log.Logging.Impl.Error("Invalid WebView Instance!");
                 return;
             }
             MBApi.wkeSetDebugConfig(_webView, configName, configParams); 

@@ -12,5 +12,10 @@ namespace Zenterix.WebView.Enum
         StartFailed,
         ExceptionOccured,
         MainProcessExit,
+        // The window's own ends (RpcWindow).
+        PipeClosed,
+        CreateWindowFailed,
+        WindowDestroyed,
+        WindowClosed,
     }
 }

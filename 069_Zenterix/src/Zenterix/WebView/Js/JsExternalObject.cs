@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Zenterix.IPC.WebView.Js;
-using Zenterix.WebView.Core;
+using BelvaTra.WebView.Core;
 using BelvaTra.Log;
 using BelvaTra.WebView.Js;
 

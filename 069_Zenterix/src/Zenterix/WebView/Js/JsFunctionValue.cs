@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using Zenterix.WebView.Core;
+using BelvaTra.WebView.Core;
 using BelvaTra.Log;
 
 namespace Zenterix.WebView.Js {

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Linq;
 using Zenterix.IPC.WebView.Enums;
 using Zenterix.IPC.WebView.Js;
-using Zenterix.WebView.Core;
+using BelvaTra.WebView.Core;
 using BelvaTra.Log;
 using Newtonsoft.Json;
 using Wup.Jce;
@@ -97,13 +97,13 @@ namespace Zenterix.WebView.Js {
                 num = jceInputStream.Read(num, 0, true);
                 
                 switch ((JsExecuteRetType) num) {
-                    case JsExecuteRetType.JERT_NUMBER:
+                    case JsExecuteRetType.Number:
                         var num1 = 0;
                         return jceInputStream.Read(num1, 1, true);
-                    case JsExecuteRetType.JERT_BOOLEAN:
+                    case JsExecuteRetType.Boolean:
                         var flag = false;
                         return jceInputStream.Read(flag, 1, true);
-                    case JsExecuteRetType.JERT_STRING:
+                    case JsExecuteRetType.String:
                         var empty = "";
                         return jceInputStream.Read(empty, 1, true);
                     default:

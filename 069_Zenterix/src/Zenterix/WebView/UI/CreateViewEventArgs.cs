@@ -7,7 +7,7 @@ namespace Zenterix.WebView.UI
 	/// <summary>
 	/// Data for a request to open a new view.
 	/// </summary>
-	public class CreateViewEventArgs : MiniblinkEventArgs
+	public partial class CreateViewEventArgs : MiniblinkEventArgs
 	{
 		private wkeNavigationType m_type;
 		private IntPtr m_url;

@@ -7,7 +7,7 @@ namespace Zenterix.WebView.UI
 	/// <summary>
 	/// Data for a navigation that a handler may cancel.
 	/// </summary>
-	public class NavigateEventArgs
+	public partial class NavigateEventArgs
 	{
 		private wkeNavigationType m_type;
 		private IntPtr m_url;

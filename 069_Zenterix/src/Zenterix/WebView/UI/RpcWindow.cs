@@ -6,8 +6,7 @@ using Zenterix.IPC.WebView.Enums;
 using Zenterix.IPC.WebView.Jce;
 using Zenterix.IPC.WebView.Pipe;
 using Zenterix.IPC.WebView.Rpc;
-using Zenterix.IPC.WebView.Rpc.EventHandlers;
-using Zenterix.WebView.Core;
+using BelvaTra.WebView.Core;
 using Zenterix.WebView.Enum;
 using Zenterix.WebView.Js;
 using Logging = BelvaTra.Log.Logging;
@@ -37,7 +36,7 @@ namespace Zenterix.WebView.UI
     // 处理产生导航到新URL事件
     private void OnHandleNavigateToUrlEvent(object sender, NavigateEventArgs args)
     {
-      _mMessenger.SendEvent(MessageType.NavigateToUrlEvent,
+      _mMessenger.SendEvent(MessageType.NavigateToUrl,
           new Zenterix.IPC.WebView.Args.NavigateEventArgs {Url = args.URL, CancelNavigate = args.Cancel}, navArgs =>
           {
             if (navArgs != null)
@@ -50,7 +49,7 @@ namespace Zenterix.WebView.UI
     // 处理JavaScript脚本函数调用
     private bool OnJsFunctionCall(JavascriptRpcCall javascriptRpcCall)
     {
-      return _mMessenger.SendEvent(MessageType.ExecuteJs, javascriptRpcCall, fun =>
+      return _mMessenger.SendEvent(MessageType.RpcCall, javascriptRpcCall, fun =>
       {
         if (fun == null)
           return;
@@ -70,14 +69,14 @@ namespace Zenterix.WebView.UI
     {
       // 打开URL
       _mMessenger.Handler
-          .OnHandle<NavigateToUrlArgs>(MessageType.NavigateToUrlEvent, args => NavigateTo(args.Url, args.IsForceLoad))
+          .OnHandle<NavigateToUrlArgs>(MessageType.NavigateToUrl, args => NavigateTo(args.Url, args.IsForceLoad))
           // 关闭程序
-          .OnHandle(MessageType.Shutdown, () => ShutdownApp(AppShutdownCode.WindowClosed))
+          .OnHandle(MessageType.CloseWindow, () => ShutdownApp(AppShutdownCode.WindowClosed))
           // 开启Webkit窗口
-          .OnHandleSimple<bool>(MessageType.OpenWebKitWindow, SetWindowVisible)
+          .OnHandleSimple<bool>(MessageType.ShowWindow, SetWindowVisible)
           // 调用JavaScript函数
-          .OnHandle<JavascriptRpcCall>(MessageType.ExecuteJs, ExecuteJsFunction)
-          .OnHandle<ScriptObjectOperateArgs>(MessageType.ExposeJsObject, scriptObjectOperateArgs =>
+          .OnHandle<JavascriptRpcCall>(MessageType.RpcCall, ExecuteJsFunction)
+          .OnHandle<ScriptObjectOperateArgs>(MessageType.ScriptObject, scriptObjectOperateArgs =>
           {
             if (scriptObjectOperateArgs == null)
               return;
@@ -124,13 +123,13 @@ namespace Zenterix.WebView.UI
           if (Create(_mInitArgs.ParentWindow, _mInitArgs.Width, _mInitArgs.Height))
           {
             NavigateTo(_mInitArgs.Url);
-            _mMessenger.PostMessage(EventMessage.OfSimpleMessage(MessageType.InitWindowSuccess,
+            _mMessenger.PostMessage(EventMessage.OfSimpleMessage(MessageType.SyncWindowHandle,
                 HostHandle.ToInt32()));
           }
           else
           {
             Logging.Impl.Error($"Create Window Failed!");
-            _mMessenger.PostMessage(EventMessage.OfMessage(MessageType.InitWindowFailed, null));
+            _mMessenger.PostMessage(EventMessage.OfMessage(MessageType.WindowCreateFailed, null));
             ShutdownApp(AppShutdownCode.CreateWindowFailed);
           }
         }
@@ -211,7 +210,7 @@ namespace Zenterix.WebView.UI
     // 标题栏更新的消息响应
     private void OnHandleTitleChange(object sender, TitleChangeEventArgs args)
     {
-      _mMessenger.PostMessage(EventMessage.OfMessage(MessageType.SetTitle,
+      _mMessenger.PostMessage(EventMessage.OfMessage(MessageType.TitleChanged,
           SimpleJceObject<string>.New(args.Title)));
     }
 

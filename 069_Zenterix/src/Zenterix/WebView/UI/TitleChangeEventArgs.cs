@@ -5,7 +5,7 @@ namespace Zenterix.WebView.UI
 	/// <summary>
 	/// Holds the raw pointer to the new title; no accessor exposes it.
 	/// </summary>
-	public class TitleChangeEventArgs
+	public partial class TitleChangeEventArgs
 	{
 		private IntPtr m_title;
 

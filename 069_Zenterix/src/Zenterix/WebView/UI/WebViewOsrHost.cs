@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.Windows;
 using System.Windows.Threading;
 
-using Zenterix.WebView.Core;
+using BelvaTra.WebView.Core;
 
 using Zenterix.IPC.WebView;
 using Zenterix.IPC.WebView.Args;
@@ -170,7 +170,7 @@ namespace Zenterix.WebView.UI
         /// </summary>
         public void OnChangeCursor(wkeCursorInfo newCursor)
         {
-            _messenger.PostMessage(EventMessage.OfMessage(MessageType.OnChangeCursor, SimpleJceObject<int>.New((int)newCursor)));
+            _messenger.PostMessage(EventMessage.OfMessage(MessageType.CursorChanged, SimpleJceObject<int>.New((int)newCursor)));
         }
 
         protected override void DoHandlePipeClosed()

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows;
 using Zenterix.IPC.WebView.Js;
-using Zenterix.WebView.Core;
+using BelvaTra.WebView.Core;
 using Zenterix.WebView.Js;
 using Logging = BelvaTra.Log.Logging;
 using BelvaTra.WebView.Js;
@@ -315,14 +315,14 @@ namespace Zenterix.WebView.UI
           switch (javascriptRpcCall.Type)
           {
             // 调用脚本函数
-            case RpcCall.CallType.JsFunctionCode:
+            case RpcCall.CallType.ByName:
               var funCode = javascriptRpcCall.GetFunctionCode();
               var result = RunJS(funCode);
               javascriptRpcCall.RetValue = JsValueTranslator.ToObject(glbObject, result);
               break;
 
             // 呼叫已经暴露的函数
-            case RpcCall.CallType.ExposedFunction:
+            case RpcCall.CallType.ByIndex:
               // 这里根据调用者Rpc传过来的Name转化是js的Function内存
               var jsFunc = new JsValue(long.Parse(javascriptRpcCall.Name));
               var args = JsValueTranslator.ToValues(glbObject, (object[]) javascriptRpcCall.Args);

@@ -1,7 +1,7 @@
 using System;
 
 using Zenterix.IPC.WebView.Enums;
-using Zenterix.WebView.Core;
+using BelvaTra.WebView.Core;
 
 namespace Zenterix.WebView.UI
 {
@@ -21,7 +21,7 @@ namespace Zenterix.WebView.UI
             base.InitMessenger();
 
             _messenger.Handler
-                .OnHandleSimple<bool>(MessageType.WakeUpMb, OnHandleShowWindow);
+                .OnHandleSimple<bool>(MessageType.ShowWindow, OnHandleShowWindow);
         }
 
         private void OnHandleShowWindow(bool show)
