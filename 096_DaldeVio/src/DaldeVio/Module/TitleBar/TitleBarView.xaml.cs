@@ -40,6 +40,9 @@ public partial class TitleBarView
     {
         InitializeComponent();
         SettingGrid.DataContext = SettingViewModel.Instance;
+        // The login entry (avatar and its popup) sits before the settings button.
+        personCtrl = new TitleCtrl();
+        RightStackPanel.Children.Insert(RightStackPanel.Children.IndexOf(SettingGrid), personCtrl);
         Loaded += TitleBarView_Loaded;
     }
 
