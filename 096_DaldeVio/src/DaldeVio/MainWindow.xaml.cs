@@ -62,7 +62,7 @@ namespace DaldeVio
 
         private void MainVM_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == nameof(MainVM.ModeTag) || e.PropertyName == nameof(MainVM.bWeb2Visible))
+            if (e.PropertyName == nameof(MainVM.ModeTag) || e.PropertyName == nameof(MainVM.bWeb2Visible) || e.PropertyName == nameof(MainVM.bAudience))
             {
                 Helper.InvokeOnUIAsync(UpdatePageArea);
             }
@@ -75,6 +75,7 @@ namespace DaldeVio
                 var vm = MainVM.Instance;
                 watchLayout.Visibility = vm.ModeTag == PageModeTag.Mode_Watch ? Visibility.Visible : Visibility.Collapsed;
                 web2Container.Visibility = vm.bWeb2Visible ? Visibility.Visible : Visibility.Collapsed;
+                anchorLayout.Visibility = vm.bAudience ? Visibility.Collapsed : Visibility.Visible;
             }
             catch (Exception ex)
             {

@@ -56,6 +56,7 @@ namespace DaldeVio.ViewModel
                     typeof(EnterWatch).ToString(),
                     typeof(VelreNex.WelriVo.AppServerCfg).ToString(),
                     typeof(LoginStateChangeNotcie).ToString(),
+                    typeof(EnterAnchor).ToString(),
                 });
                 m_mainBus.InvokeBusRecv = OnCallBusRecv;
                 MsgService.Register(m_mainBus);
@@ -411,6 +412,16 @@ namespace DaldeVio.ViewModel
                         CurUserInfo.RefreshUserInfo();
                     }
                     web2.NoticeLoginEvent(login.bLogined, login.lUid);
+                }
+                else if (uri == typeof(EnterAnchor).ToString())
+                {
+                    // The anchor mode: the page area shows the anchor layout, which starts the anchor.
+                    var anchor = WupHelper.ByteToResp<EnterAnchor>(data);
+                    bAudience = !anchor.bEnter;
+                    if (anchor.bEnter)
+                    {
+                        Helper.InvokeOnUIAsync(() => Anchor.AnchorModeVM.Instance.LoadAnchor());
+                    }
                 }
             }
             catch (Exception e)

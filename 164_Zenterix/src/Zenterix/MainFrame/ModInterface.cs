@@ -211,6 +211,9 @@ namespace Zenterix.MainFrame
                         Application.Current.MainWindow = wnd;
                         wnd.Show();
                         FXService.Instance.MainWnd = wnd;
+                        // The anchor page plug-in shows in the anchor's layer of the page area.
+                        (DaldeVio.Anchor.AnchorModeVM.Instance.m_layout?.Content as System.Windows.Controls.Panel)?.Children.Add(new Module.Anchor.AnchorEntry());
+                        BelvaTra.MsgBus.MsgService.Register(new MainFrameBusImpl());
                     }
                     catch
                     {

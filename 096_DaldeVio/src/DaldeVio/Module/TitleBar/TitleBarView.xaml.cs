@@ -183,6 +183,16 @@ public partial class TitleBarView
 
     private async void OnClickAnchor(object sender, RoutedEventArgs e)
     {
+        try
+        {
+            // MainVM turns the client into the anchor's tool (AnchorLayout in the page area).
+            MsgService.PostMsg(new EnterAnchor { bEnter = true });
+            ReportClick("开播");
+        }
+        catch (Exception exception)
+        {
+            LogHelper.LogError(exception.Message);
+        }
     }
 
     private async void OnClickAudience(object sender, RoutedEventArgs e)
