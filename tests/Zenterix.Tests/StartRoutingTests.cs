@@ -63,6 +63,24 @@ namespace Zenterix.Tests
             }
         }
 
+        // The title bar's anchor button posts EnterAnchor: the shell leaves audience mode (AnchorLayout shows).
+        [Fact]
+        public void EnterAnchorTurnsTheShellIntoTheAnchorsTool()
+        {
+            Assert.True(DaldeVio.ViewModel.MainVM.Instance.bAudience);
+            try
+            {
+                MsgService.PostMsg(new EnterAnchor { bEnter = true }, MsgBusCrossMode.Local);
+                Assert.False(DaldeVio.ViewModel.MainVM.Instance.bAudience);
+                MsgService.PostMsg(new EnterAnchor { bEnter = false }, MsgBusCrossMode.Local);
+                Assert.True(DaldeVio.ViewModel.MainVM.Instance.bAudience);
+            }
+            finally
+            {
+                DaldeVio.ViewModel.MainVM.Instance.bAudience = true;
+            }
+        }
+
         [Fact]
         public void EnterMessageRoutesTheWebPageOverThePipe()
         {
