@@ -1,10 +1,12 @@
 extern alias jiaoyouroom;
 extern alias jiaoyou;
+extern alias mediamodule;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using Wup;
 using Xunit;
 using Zenterix.JiaoYouModuleEntry.ViewModel;
@@ -14,6 +16,9 @@ using PlayVideoFun = jiaoyou::Zenterix.JiaoYouRoom.VideoStream.PlayVideoFun;
 using LiveMeetingSyncNotice = jiaoyou::ZENTERIX.LiveMeetingSyncNotice;
 using MeetingSeat = jiaoyou::ZENTERIX.MeetingSeat;
 using MeetingStat = jiaoyou::ZENTERIX.MeetingStat;
+using MediaInterface = mediamodule::Zenterix.Jiaoyou.MediaModule.Interface.MediaInterface;
+using MediaModuleImpl = mediamodule::Zenterix.Jiaoyou.MediaModule.Impl;
+using CmdAudio = Zenterix.MessageBus.CmdAudio;
 
 namespace Zenterix.Tests
 {
@@ -126,6 +131,36 @@ namespace Zenterix.Tests
             Assert.Equal("LINE_CDN", PlayVideoFun.checkPlayLineType(Notice(cdn, me + 1)).ToString());
             Assert.Equal("LINE_TAF_CDN", PlayVideoFun.checkPlayLineType(Notice(new Dictionary<string, string> { { "use_cdn_all", "0" } })).ToString());
             Assert.Equal("LINE_4", PlayVideoFun.checkPlayLineType(Notice(cdn, me + 1, me)).ToString());
+        }
+
+        [Fact]
+        public void TheModuleGenerationsVolumeReachesTheMediaModuleAsABusCommand()
+        {
+            // JiaoYouImpl loads the media module and calls its Impl.CreateInstance, which makes the manager.
+            MediaModuleImpl.CreateInstance();
+            CmdAudio.Client2ModuleSDK seen = null;
+            var done = new ManualResetEventSlim();
+            Action<object> onCommand = o =>
+            {
+                if (o is CmdAudio.Client2ModuleSDK cmd && cmd.lUri == 4)
+                {
+                    seen = cmd;
+                    done.Set();
+                }
+            };
+            Zenterix.MessageBus.CommImpl.Impl.Register(typeof(CmdAudio.Client2ModuleSDK), onCommand);
+            try
+            {
+                MediaInterface.setVolume(35, Zenterix.MsgBus.JiaoyouMedia.ModuleType.ModuleType_Jiaoyou);
+
+                Assert.True(done.Wait(5000));
+                Assert.Equal(CmdAudio.ModuleType.JiaoYou, seen.iType);
+                Assert.Equal(35, WupHelper.ByteToResp<RalsaVel.VideoUpdateVolumeEvent>(seen.vData.ToArray()).iVolume);
+            }
+            finally
+            {
+                Zenterix.MessageBus.CommImpl.Impl.Unregister(typeof(CmdAudio.Client2ModuleSDK), onCommand);
+            }
         }
     }
 }

@@ -11,7 +11,7 @@ namespace Zenterix.Jiaoyou.MediaModule
     /// Holds at most one MediaModule per ModuleType and drives them from message-bus events,
     /// guarded by a reader/writer lock.
     /// </summary>
-    class MediaModuleMgr
+    partial class MediaModuleMgr
     {
         private Dictionary<ModuleType, MediaModule> _module = new Dictionary<ModuleType, MediaModule>();
         /// <summary>
@@ -22,6 +22,7 @@ namespace Zenterix.Jiaoyou.MediaModule
         public MediaModuleMgr ()
         {
             _init();
+            instance = this;
         }
 
         ~MediaModuleMgr()

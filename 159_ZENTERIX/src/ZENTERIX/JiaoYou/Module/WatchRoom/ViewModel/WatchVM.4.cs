@@ -1,3 +1,5 @@
+extern alias mediamodule;
+using MediaInterface = mediamodule::Zenterix.Jiaoyou.MediaModule.Interface.MediaInterface;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,3 +1,4 @@
+extern alias mediamodule;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -126,7 +127,7 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
         private void unInitAudio()
         {
             Logging.Impl.Info("Audio StopVideo");
-            Zenterix.Jiaoyou.MediaModule.Interface.MediaInterface.stopAllStream(_iJiaoYouMediaModuleType);
+            mediamodule::Zenterix.Jiaoyou.MediaModule.Interface.MediaInterface.stopAllStream(_iJiaoYouMediaModuleType);
             sPushStreamName = "";
         }
 
@@ -435,7 +436,7 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
                     // The id, test-environment flag and numeric arguments are passed to the SDK
                     // unchanged; the last value but one differs only between the test environment
                     // and production.
-                    Zenterix.Jiaoyou.MediaModule.Interface.MediaInterface.init(lPid, lTid, lSid, myUid, BelvaTra.Kit.Config.Impl.IsInTestEnvironment(), iVoiceVolume, hWnd, 0, 0, 0, 0, BelvaTra.Kit.Config.Impl.IsInTestEnvironment() ? 67 : 66, iType);
+                    mediamodule::Zenterix.Jiaoyou.MediaModule.Interface.MediaInterface.init(lPid, lTid, lSid, myUid, BelvaTra.Kit.Config.Impl.IsInTestEnvironment(), iVoiceVolume, hWnd, 0, 0, 0, 0, BelvaTra.Kit.Config.Impl.IsInTestEnvironment() ? 67 : 66, iType);
                 }
 
 
@@ -467,7 +468,7 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
             {
                 unInitVideo();
                 unInitAudio();
-                Zenterix.Jiaoyou.MediaModule.Interface.MediaInterface.unInit(_iJiaoYouMediaModuleType);
+                mediamodule::Zenterix.Jiaoyou.MediaModule.Interface.MediaInterface.unInit(_iJiaoYouMediaModuleType);
                 lock (this)
                 {
                     _bInitMedia = false;
@@ -503,11 +504,11 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
         {
             try
             {
-                Zenterix.Jiaoyou.MediaModule.Interface.MediaInterface.setPlayConfigParam(iVoiceVolume, iMikeVolume, bAEC, bDenoise, bMicEnhance, false, 0, _iJiaoYouMediaModuleType);
+                mediamodule::Zenterix.Jiaoyou.MediaModule.Interface.MediaInterface.setPlayConfigParam(iVoiceVolume, iMikeVolume, bAEC, bDenoise, bMicEnhance, false, 0, _iJiaoYouMediaModuleType);
                 if (bHasVideo)
                 {
                     // The playback volume is pushed separately only while video is playing.
-                    Zenterix.Jiaoyou.MediaModule.Interface.MediaInterface.setVolume(iVoiceVolume, _iJiaoYouMediaModuleType);
+                    mediamodule::Zenterix.Jiaoyou.MediaModule.Interface.MediaInterface.setVolume(iVoiceVolume, _iJiaoYouMediaModuleType);
                 }
             }
             catch (Exception ex)
@@ -518,7 +519,7 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
 
         public void ExitRoom()
         {
-            Zenterix.Jiaoyou.MediaModule.Interface.MediaInterface.ExitRoom(_iJiaoYouMediaModuleType);
+            mediamodule::Zenterix.Jiaoyou.MediaModule.Interface.MediaInterface.ExitRoom(_iJiaoYouMediaModuleType);
         }
 
         public bool IsAudienceWndHandleIsOk()
@@ -803,7 +804,7 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
             {
                 bHasStartVideo = false;
                 Logging.Impl.Info($"Video StopVideo");
-                Zenterix.Jiaoyou.MediaModule.Interface.MediaInterface.stopVideo(_iJiaoYouMediaModuleType);
+                mediamodule::Zenterix.Jiaoyou.MediaModule.Interface.MediaInterface.stopVideo(_iJiaoYouMediaModuleType);
             }
             catch (Exception ex)
             {
@@ -867,7 +868,7 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
                 }
                 if (tNotice != null && tNotice.vStreamInfo != null)
                 {
-                    Zenterix.Jiaoyou.MediaModule.Interface.MediaInterface.updateWnd((int)AudienceWndHandle, 0);
+                    mediamodule::Zenterix.Jiaoyou.MediaModule.Interface.MediaInterface.updateWnd((int)AudienceWndHandle, 0);
                     if (tNotice.vStreamInfo.Count > 0)
                     {
                         var req = new ZENTERIX.GetMeetingStatByUidReq();

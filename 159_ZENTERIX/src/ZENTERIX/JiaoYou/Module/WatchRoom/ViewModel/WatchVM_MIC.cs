@@ -1,3 +1,4 @@
+extern alias mediamodule;
 using BelvaTra.UILibrary.Helper;
 using System;
 using System.Collections.Generic;
@@ -1009,7 +1010,7 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
                 // video.
                 if (bHasVideo == true && videoPlayLineType == PLAY_LINE_TYPE.LINE_CDN)
                 {
-                    Zenterix.Jiaoyou.MediaModule.Interface.MediaInterface.stopAllStream(Zenterix.MsgBus.JiaoyouMedia.ModuleType.ModuleType_Jiaoyou);
+                    mediamodule::Zenterix.Jiaoyou.MediaModule.Interface.MediaInterface.stopAllStream(Zenterix.MsgBus.JiaoyouMedia.ModuleType.ModuleType_Jiaoyou);
                     PlayVideoFun.playVideo(_beginLiveNotice, _iDefaultLiveBitRate, _meetNotice, Zenterix.MsgBus.JiaoyouMedia.ModuleType.ModuleType_Jiaoyou,sStreamAntiCode);
                 }
                 else
