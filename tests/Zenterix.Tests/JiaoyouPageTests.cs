@@ -1,12 +1,14 @@
 extern alias order;
 extern alias jiaoyoupage;
+extern alias jiaoyou;
 using Wup;
 using Wup.Jce;
 using Xunit;
 using AccompanyDispatchOrderStatRsp = order::ZENTERIX.AccompanyDispatchOrderStatRsp;
 using MicEffectTimeMgr = jiaoyoupage::Zenterix.JiaoyouPage.LocalUI.MicEffectTimeMgr;
-using PageNotice = jiaoyoupage::ZENTERIX.AccompanyRoomDispatchOrderNotice;
-using PageSkill = jiaoyoupage::ZENTERIX.AccompanySkillProfile;
+// The page's own structs (012's zenterixWupRspProto.cs), which 159 compiles.
+using PageNotice = jiaoyou::ZENTERIX.AccompanyRoomDispatchOrderNotice;
+using PageSkill = jiaoyou::ZENTERIX.AccompanySkillProfile;
 
 namespace Zenterix.Tests
 {

@@ -830,7 +830,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
         {
             try
             {
-                var resp = ByteToResp<ZENTERIX.ACSendPairingInvitationResultNotice>(bytes);
+                var resp = ByteToResp<ACSendPairingInvitationResultNotice>(bytes);
                 if (resp == null)
                 {
                     LogHelper.LogError("ACSendPairingInvitationResultNotice is null");
