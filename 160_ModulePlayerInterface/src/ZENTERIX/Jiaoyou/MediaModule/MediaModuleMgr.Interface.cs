@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using BelvaTra.Dispatcher;
 using Zenterix.MessageBus;
 using CmdAudio = Zenterix.MessageBus.CmdAudio;
 using JiaoyouMedia = Zenterix.MsgBus.JiaoyouMedia;
@@ -8,10 +10,15 @@ namespace Zenterix.Jiaoyou.MediaModule
     /// <summary>
     /// The later MediaInterface (RalsaVel.cs) hands its messages to the manager; they go on the bus as the CmdAudio
     /// messages the manager's handlers take, with the module type of the same room kind (the modules are keyed by it).
+    /// The module's reports go back to the room that opened it as JiaoyouMedia.ModuleSDK2Client on ThDispatcher, where
+    /// that generation's WatchVM listens.
     /// </summary>
     partial class MediaModuleMgr
     {
         public static MediaModuleMgr instance { get; private set; }
+
+        private readonly Dictionary<CmdAudio.ModuleType, JiaoyouMedia.ModuleType> _roomTypes = new Dictionary<CmdAudio.ModuleType, JiaoyouMedia.ModuleType>();
+        private bool _bReportsHandedOn = false;
 
         private static CmdAudio.ModuleType _audioType(JiaoyouMedia.ModuleType type)
         {
@@ -48,12 +55,42 @@ namespace Zenterix.Jiaoyou.MediaModule
                     y = o.wndEvent.y,
                 },
             };
+            lock (_roomTypes)
+            {
+                _roomTypes[init.iType] = o.iType;
+                if (!_bReportsHandedOn)
+                {
+                    _bReportsHandedOn = true;
+                    CommImpl.Impl.Register(typeof(CmdAudio.ModuleSDK2Client), _handOnReport);
+                }
+            }
             CommImpl.Impl.SendMessage(init);
         }
 
         public void unInitMediaMudle(JiaoyouMedia.UnInitMediaModuleEvent o)
         {
+            lock (_roomTypes)
+            {
+                _roomTypes.Remove(_audioType(o.iType));
+            }
             CommImpl.Impl.SendMessage(new CmdAudio.UnInitMediaModuleEvent { iType = _audioType(o.iType) });
+        }
+
+        private void _handOnReport(object obj)
+        {
+            var report = obj as CmdAudio.ModuleSDK2Client;
+            JiaoyouMedia.ModuleType type;
+            lock (_roomTypes)
+            {
+                if (report == null || !_roomTypes.TryGetValue(report.iType, out type))
+                    return;
+            }
+            object data = report.objData;
+            if (data is CmdAudio.UserVoiceVolume volume)
+                data = new JiaoyouMedia.UserVoiceVolume { iType = type, lUid = volume.lUid, iVolume = volume.iVolume };
+            else if (data is CmdAudio.PushStreamState state)
+                data = new JiaoyouMedia.PushStreamState { iType = type, lUid = state.lUid, iState = state.iState, sStreamName = state.sStreamName };
+            ThDispatcher.Current.PostMessage(new JiaoyouMedia.ModuleSDK2Client { iType = type, lUri = report.lUri, objData = data });
         }
 
         /// <summary>
