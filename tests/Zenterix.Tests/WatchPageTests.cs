@@ -1,9 +1,15 @@
 extern alias watchpage;
+extern alias infoview;
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using BelvaTra.Report;
 using Newtonsoft.Json.Linq;
+using VelreNex.WelriVo;
+using Wup;
 using Xunit;
+using ZENTERIX;
+using AssociationViewModel = watchpage::Zenterix.WatchPage.Association.AssociationViewModel;
 using WatchVM = watchpage::Zenterix.WatchPage.ViewModel.WatchVM;
 using ZenterixReportHelper = watchpage::Zenterix.WatchPage.ZenterixReportHelper;
 
@@ -38,6 +44,28 @@ namespace Zenterix.Tests
             Assert.Equal("2", (string)prop["game_id"]);
             Assert.Equal("5678", (string)prop["room_id"]);
             Assert.Equal("9", (string)prop["union_id"]);
+        }
+
+        // The guild panel on entering a room (SetInfoBeginLiving): the anchor's guild id from 099's
+        // request, then that guild's base info. The base answer's handler awaits a BitmapImage, which
+        // does not load here, so the server answers it with nothing.
+        [Fact]
+        public async Task GuildPanelAsksTheAnchorsGuildThenItsBaseInfo()
+        {
+            var asked = new List<UniPacket>();
+            var living = new GetLivingInfoRsp { tNotice = new BeginLiveNotice { lPresenterUid = 9101, lChannelId = 7, lSubChannelId = 8 } };
+            await WatchPageViewsTests.Gateway(2, pack =>
+            {
+                asked.Add(pack);
+                if (pack.FuncName == "getGuildId")
+                    return new infoview::ZENTERIX.GetGuildIdRsp { mPid2GuildIds = new Dictionary<long, long> { { 9101, 66 } } };
+                return null;
+            }, () => AssociationViewModel.Instance().SetInfoBeginLiving(new BeginLiving { bEnter = true, bytes = living.RespToBytes() }));
+
+            Assert.Equal(new[] { "getGuildId", "getGuildBase" }, asked.ConvertAll(p => p.FuncName));
+            Assert.Equal(new List<long> { 9101 }, WupHelper.PacketToReq<infoview::ZENTERIX.GetGuildIdReq>(asked[0]).vPids);
+            Assert.Equal(66, WupHelper.PacketToReq<infoview::ZENTERIX.GetGuildBaseReq>(asked[1]).lGuildId);
+            Assert.Equal(66, AssociationViewModel.Instance().lGuildId);
         }
     }
 }

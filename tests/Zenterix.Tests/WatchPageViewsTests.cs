@@ -24,7 +24,7 @@ namespace Zenterix.Tests
         /// Points NetService at a local gateway; each request is handed to serve, whose answer
         /// (null: none) goes back with return code 0.
         /// </summary>
-        private static async Task Gateway(int requests, Func<UniPacket, Wup.Jce.JceStruct> serve, Action start)
+        internal static async Task Gateway(int requests, Func<UniPacket, Wup.Jce.JceStruct> serve, Action start)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();

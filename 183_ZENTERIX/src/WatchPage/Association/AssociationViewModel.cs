@@ -21,7 +21,7 @@ namespace Zenterix.WatchPage.Association
     /// Singleton view model for the watch page's guild panel: the current streamer's guild details
     /// plus the guild's other live channels, kept as a full list and a visible prefix of it.
     /// </summary>
-    public class AssociationViewModel : ViewModelBase
+    public partial class AssociationViewModel : ViewModelBase
     {
         private MsgBusImpl m_bus = new MsgBusImpl();
 
@@ -294,7 +294,7 @@ namespace Zenterix.WatchPage.Association
                     return;
                 }
                 // iGuildTypeBits is a bit set. GuildTypeUtil tests individual flags in it.
-                GuildLevel = rsp.tInfo.iGuildTypeBits;
+                GuildLevel = ReadGuildTypeBits(tafRsp.rspPack);
                 sAssociationName = rsp.tInfo.sName;
                 lAssociationNo = rsp.tInfo.lGuildNo;
                 // An empty description shows nothing instead of a bare prefix.

@@ -1,11 +1,9 @@
-using Zenterix.WatchPage.Module.AsyncReportHelper;
-using Zenterix.WatchPage.Module.GuildInfoButtonHelper;
 using Zenterix.WatchPage.ViewModel;
 using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using ZenterixReportHelper = BelvaTra.Report.ZenterixReport;
+using ZenterixReportHelper = Zenterix.WatchPage.ZenterixReportHelper;
 
 namespace Zenterix.WatchPage.Association
 {
