@@ -2,9 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Zenterix.ChatView.Common;
 using Zenterix.ChatView.UI;
-using Zenterix.ChatView.Util;
 using Zenterix.ChatView.ViewModel;
 using BelvaTra.UI.Controls.Buttons;
 

@@ -8,6 +8,10 @@ using Zenterix.ChatView.Module.ToolBar.Emoji.ViewModels;
 
 namespace Zenterix.ChatView.Module.ToolBar.Emoji.UserControls
 {
+    // The older picker's EmojiVM and EmojiItem stand in the enclosing namespace: name this version's.
+    using EmojiItem = Models.EmojiItem;
+    using EmojiVM = ViewModels.EmojiVM;
+
     /// <summary>
     /// BigEmojiLayout.xaml 的交互逻辑
     /// </summary>
