@@ -1,4 +1,3 @@
-using Zenterix.ChatView.Module.Business.Dto;
 using System.Windows.Controls;
 
 

@@ -2,8 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using BelvaTra;
 using Zenterix.ChatView.ViewModel;
-using NobleSVR;
-using FXExtension = Zenterix.ChatView.Common.FXExtension;
 using Zenterix.ChatView.Module.FansBadgeEx.ViewModel;
 using BelvaTra.Tools;
 

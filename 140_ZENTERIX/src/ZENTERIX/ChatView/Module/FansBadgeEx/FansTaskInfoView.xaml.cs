@@ -4,14 +4,8 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using BelvaTra;
 using Zenterix.ChatView.Model;
-using Zenterix.ChatView.Util;
-using BelvaTra.Common;
-using NobleSVR;
-using UserGuard;
 using Zenterix.ChatView.ViewModel;
-using FXExtension = Zenterix.ChatView.Common.FXExtension;
 using Zenterix.ChatView.Module.FansBadgeEx.ViewModel;
-using static Zenterix.ChatView.Common.ZenterixDefine;
 using BelvaTra.Tools;
 
 namespace Zenterix.ChatView.Module.FansBadgeEx

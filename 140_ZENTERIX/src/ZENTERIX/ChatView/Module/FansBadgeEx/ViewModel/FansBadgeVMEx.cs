@@ -11,8 +11,6 @@ using Zenterix.ChatView.Module.FansBadgeEx.UI;
 using Zenterix.ChatView.Module.Speak;
 using BelvaTra.Scheduler;
 using BelvaTra.UI;
-using BelvaTra.UI.Controls.ListView;
-using BelvaTra.UI.Controls.ListView.Filters;
 using BelvaTra.Login;
 using System;
 using System.Collections.Generic;
