@@ -9,3 +9,4 @@ global using EmojiTagDict = recharge::VelreNex.WelriVo.EmojiTagDict;
 global using PetResPackage = order::VelreNex.WelriVo.PetResPackage;
 global using AdAwardInfo = notifypopup::PriviZa.Rsp.AdAwardInfo;
 global using TelmeTo = externalproxy::VelreNex.SolvoVo.TelmeTo;
+global using SecDownloadRsp = externalproxy::VelreNex.NORRORIA.SecPack.SecDownloadRsp;

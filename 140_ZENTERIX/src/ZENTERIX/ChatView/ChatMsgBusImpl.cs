@@ -15,6 +15,7 @@ namespace Zenterix.ChatView
                 typeof(VelreNex.WelriVo.BeginLiving).ToString(),
                 typeof(VelreNex.WelriVo.EnterToLiveChat).ToString(),
                 typeof(BelvaTra.Login.LoginStateChangeNotcie).ToString(),
+                typeof(SecDownloadRsp).ToString(),
                 typeof(PetResPackage).ToString() };
         }
     }

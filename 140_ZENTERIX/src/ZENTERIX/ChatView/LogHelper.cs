@@ -3,7 +3,7 @@ namespace Zenterix.ChatView
     /// <summary>
     /// The chat's log, under its own category (as the watch pages keep theirs).
     /// </summary>
-    public static class LogHelper
+    public static partial class LogHelper
     {
         public static void LogInfo(string s)
         {

@@ -55,6 +55,7 @@ namespace Zenterix.ChatView.ViewModel
             {
                 m_ActivityVM = new Module.Activity.ActivityVM() { ChatVM = this };
                 m_bus.InvokeBusRecv = OnInvokeBusRecv;
+                InitAdvertise();
                 m_bus.RegiserMsg();
                 NetService.Instance.RegisterSignal(1400, OnCallMessageNotice, () => bRecvChat && bEnterRoom);
             }
@@ -75,6 +76,10 @@ namespace Zenterix.ChatView.ViewModel
                 else if (jce is EnterToLiveChat enterToLiveChat)
                 {
                     m_ActivityVM.SetActivityBeginLiving(enterToLiveChat);
+                }
+                else if (jce is SecDownloadRsp download)
+                {
+                    OnAdvDownloadRsp(download);
                 }
                 else if (jce is PetResPackage pet)
                 {

@@ -1,5 +1,3 @@
-using Zenterix.ChatView.Common.View;
-using Zenterix.ChatView.Sender.PBLive;
 using Zenterix.ChatView.ViewModel;
 using Zenterix.MediaPlay;
 using Zenterix.MediaPlay.ViewModel;

@@ -18,6 +18,9 @@ using BelvaTra.UI;
 using PriviZa;
 using Zenterix.ChatView.ViewModel;
 using Zenterix.MediaPlay.ViewModel;
+// The chat's own, not those of BelvaTra.Log and PriviZa that the usings above also bring.
+using LogHelper = Zenterix.ChatView.LogHelper;
+using MediaAdvLocalType = Zenterix.ChatView.ViewModel.MediaAdvLocalType;
 
 public partial class MediaTopBannerAdv : System.Windows.Controls.UserControl
 {

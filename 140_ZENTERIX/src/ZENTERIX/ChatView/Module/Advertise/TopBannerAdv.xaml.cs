@@ -5,7 +5,6 @@ using BelvaTra.UI;
 using PriviZa;
 using PriviZa.Config;
 using Zenterix.ChatView.Model;
-using Zenterix.ChatView.Module.Dialog;
 using Zenterix.ChatView.ViewModel;
 
 namespace Zenterix.ChatView.Module.Advertise
