@@ -1,8 +1,10 @@
 extern alias chatview;
 using System.Collections.Generic;
+using BelvaTra.MsgBus;
 using DaldeVio.Module.Advertise.Model;
 using PriviZa.Config;
 using PriviZa.Rsp;
+using VelreNex.WelriVo;
 using Xunit;
 using ChatVM = chatview::Zenterix.ChatView.ViewModel.ChatViewVM;
 using ETrackType = chatview::PriviZa.ETrackType;
@@ -75,5 +77,26 @@ namespace Zenterix.Tests
 
             vm.SetBusData(new Dictionary<string, object> { { "PreRollAwardUpdate", null } });
         }
-    }
+    
+
+        [Fact]
+        public void EnteringAnotherRoomDropsTheBannerButTheSameRoomKeepsIt()
+        {
+            var vm = ChatVM.Instance;
+            int dropped = 0;
+            vm.OnMeRefreshRoom = () => dropped++;
+            try
+            {
+                MsgService.PostMsg(new BeginLiving { bEnter = true, lPid = 6006, iRoomId = 1 });
+                Assert.Equal(1, dropped);
+                MsgService.PostMsg(new BeginLiving { bEnter = true, lPid = 6006, iRoomId = 1 });
+                Assert.Equal(1, dropped);
+            }
+            finally
+            {
+                vm.OnMeRefreshRoom = null;
+                MsgService.PostMsg(new BeginLiving { bEnter = false, lPid = 6006 });
+            }
+        }
+}
 }

@@ -104,6 +104,8 @@ namespace Zenterix.ChatView.ViewModel
             // A new room starts an empty chat.
             if (bNewRoom)
             {
+                // The last room's banner is dropped (MediaTopBannerAdv.RefreshRoom).
+                OnMeRefreshRoom?.Invoke();
                 BelvaTra.UI.Helper.InvokeOnUI(() => vPublicMsg.Clear());
             }
         }
