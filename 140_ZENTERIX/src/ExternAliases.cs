@@ -9,3 +9,10 @@ global using EmojiTagDict = recharge::VelreNex.WelriVo.EmojiTagDict;
 global using PetResPackage = order::VelreNex.WelriVo.PetResPackage;
 global using AdAwardInfo = notifypopup::PriviZa.Rsp.AdAwardInfo;
 global using TelmeTo = externalproxy::VelreNex.SolvoVo.TelmeTo;
+global using SecDownloadRsp = externalproxy::VelreNex.NORRORIA.SecPack.SecDownloadRsp;
+// 004's ad report messages, built by 080 (the chat's top banner reports through them).
+global using AdvertiseTrackNotice = order::PriviZa.Report.AdvertiseTrackNotice;
+global using PlayInfo = order::PriviZa.Report.PlayInfo;
+global using HsReportInfo = order::PriviZa.Report.HsReportInfo;
+global using NewHsReportInfo = order::PriviZa.Report.NewHsReportInfo;
+global using EAdLandingType = notifypopup::PriviZa.EAdLandingType;

@@ -18,6 +18,9 @@ using BelvaTra.UI;
 using PriviZa;
 using Zenterix.ChatView.ViewModel;
 using Zenterix.MediaPlay.ViewModel;
+// The chat's own, not those of BelvaTra.Log and PriviZa that the usings above also bring.
+using LogHelper = Zenterix.ChatView.LogHelper;
+using MediaAdvLocalType = Zenterix.ChatView.ViewModel.MediaAdvLocalType;
 
 public partial class MediaTopBannerAdv : System.Windows.Controls.UserControl
 {
@@ -277,7 +280,7 @@ public partial class MediaTopBannerAdv : System.Windows.Controls.UserControl
                 isSendDp = false;
             }
             vm.ReportTrack(ETrackType.Impression, bAdLog,
-                new PriviZa.Report.NewHsReportInfo()
+                new NewHsReportInfo()
                 {
                     AdStyle = "bigarea", AdClickArea = "", CloseType = "",
                 }, isSendDp);
@@ -539,7 +542,7 @@ public partial class MediaTopBannerAdv : System.Windows.Controls.UserControl
                 
                 vm.ReportTrack(ETrackType.LandingImpression,false);
                 vm.ReportTrack(ETrackType.Impression,false,
-                    new PriviZa.Report.NewHsReportInfo()
+                    new NewHsReportInfo()
                     {
                         AdStyle = "smallbanner", AdClickArea = "", CloseType = "",
                     }, false);
@@ -554,7 +557,7 @@ public partial class MediaTopBannerAdv : System.Windows.Controls.UserControl
                
                 vm.bShowTopImage = true;
                 
-                PlayFinish(new PriviZa.Report.NewHsReportInfo()
+                PlayFinish(new NewHsReportInfo()
                 {
                     AdStyle = "bigarea", AdClickArea = "", CloseType = "autoclose",
                 });
@@ -578,7 +581,7 @@ public partial class MediaTopBannerAdv : System.Windows.Controls.UserControl
             vm.sMePlayAmsJson = "";
             vm.ReportTrack(ETrackType.LandingImpression,false);
             vm.ReportTrack(ETrackType.Impression,false,
-                new PriviZa.Report.NewHsReportInfo()
+                new NewHsReportInfo()
                 {
                     AdStyle = "smallbanner", AdClickArea = "", CloseType = "",
                 }, false);
@@ -586,7 +589,7 @@ public partial class MediaTopBannerAdv : System.Windows.Controls.UserControl
             vm.sMePlayAmsJson = "";
             vm.iMeCurrentProgress = 200;
             vm.ReportTrack(ETrackType.Close,false,
-                new PriviZa.Report.NewHsReportInfo()
+                new NewHsReportInfo()
                 {
                     AdStyle = "bigarea", AdClickArea = "", CloseType = "autoclose",
                 });
@@ -620,7 +623,7 @@ public partial class MediaTopBannerAdv : System.Windows.Controls.UserControl
     /// 7) 如果AD点击了X，那么历史上报值为“close”
     /// 8) 如果播放结束自动倒计时关闭挂件，那么历史上报值为“autoclose”
     /// </summary>
-    public void PlayFinish(PriviZa.Report.NewHsReportInfo hs)
+    public void PlayFinish(NewHsReportInfo hs)
     {
         // Progress is captured before the report, while _lastBoxCount still holds the elapsed
         // ticks.
@@ -878,7 +881,7 @@ public partial class MediaTopBannerAdv : System.Windows.Controls.UserControl
     /// Opens the landing page and requests the pre-roll award when applicable. It returns the click
     /// report info, or null when there is no landing URL or on error.
     /// </summary>
-    PriviZa.Report.NewHsReportInfo MouseLeftButtonDown(string sAdClickArea)
+    NewHsReportInfo MouseLeftButtonDown(string sAdClickArea)
     {
         try
         {
@@ -922,7 +925,7 @@ public partial class MediaTopBannerAdv : System.Windows.Controls.UserControl
                 adStyle = "smallbanner";
             }
             
-            return new PriviZa.Report.NewHsReportInfo()
+            return new NewHsReportInfo()
             {
                 AdStyle = adStyle,
                 AdClickArea = sAdClickArea,
@@ -1238,7 +1241,7 @@ public partial class MediaTopBannerAdv : System.Windows.Controls.UserControl
             }
             // PlayFinish must run before Clear. Clear resets _lastBoxCount, which PlayFinish reads
             // for the reported progress.
-            PlayFinish(new PriviZa.Report.NewHsReportInfo()
+            PlayFinish(new NewHsReportInfo()
             {
                 AdStyle = adStyle,
                 AdClickArea = "",
