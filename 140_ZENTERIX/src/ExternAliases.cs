@@ -9,3 +9,5 @@ global using EmojiTagDict = recharge::VelreNex.WelriVo.EmojiTagDict;
 global using PetResPackage = order::VelreNex.WelriVo.PetResPackage;
 global using AdAwardInfo = notifypopup::PriviZa.Rsp.AdAwardInfo;
 global using TelmeTo = externalproxy::VelreNex.SolvoVo.TelmeTo;
+global using CefSharpInitializeReady = externalproxy::VelreNex.Applet.CefSharpInitializeReady;
+global using SecDownloadReq = externalproxy::VelreNex.NORRORIA.SecPack.SecDownloadReq;

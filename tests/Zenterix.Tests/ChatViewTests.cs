@@ -15,6 +15,9 @@ using BulletScreenFilterKeywordsHelper = chatview::Zenterix.ChatView.Module.Tool
 using Wup.Jce;
 using PublicMsg = chatview::Zenterix.ChatView.Module.Chat.Model.PublicMsg;
 using SendMessageReq = chatview::ZENTERIX.SendMessageReq;
+using MuteRoomUserReq = chatview::ZENTERIX.MuteRoomUserReq;
+using EMutedAction = chatview::ZENTERIX.EMutedAction;
+using ToolBarVM = chatview::Zenterix.ChatView.Module.ToolBar.ToolBarVM;
 
 namespace Zenterix.Tests
 {
@@ -135,6 +138,29 @@ namespace Zenterix.Tests
             {
                 MsgService.UnRegister(player);
             }
+        }
+
+        [Fact]
+        public void TheCardsMuteAsksLiveuiForTheUserInTheRoomEntered()
+        {
+            MsgService.PostMsg(new BeginLiving { bEnter = true, lPid = 5005, iRoomId = 77 });
+            Assert.Equal(5005, ToolBarVM.Instance._lRoomPid);
+
+            // The card's menu mutes the user it shows for 30 minutes, in the room entered.
+            var req = ToolBarVM.MakeMuteRoomUserReq(new UserId { lUid = 42 }, ToolBarVM.Instance._lRoomPid, 9, "spam", 30 * 60, EMutedAction.EMA_MuteSpeak, 0, "");
+
+            Assert.Equal("liveui", req.reqPack.ServantName);
+            Assert.Equal("muteRoomUser", req.reqPack.FuncName);
+            MuteRoomUserReq sent = WupHelper.PacketToReq<MuteRoomUserReq>(req.reqPack);
+            Assert.Equal(42, sent.tId.lUid);
+            Assert.Equal(9, sent.lUid);
+            Assert.Equal(5005, sent.lPresenterUid);
+            Assert.Equal(1800, sent.iMutedTime);
+            Assert.Equal((int)EMutedAction.EMA_MuteSpeak, sent.iMutedAction);
+            Assert.Equal("spam", sent.sText);
+
+            MsgService.PostMsg(new BeginLiving { bEnter = false, lPid = 5005 });
+            Assert.Equal(0, ToolBarVM.Instance._lRoomPid);
         }
     }
 }

@@ -5,7 +5,7 @@ namespace VelreNex.WelriVo
     /// <summary>
     /// 在订阅时打点
     /// </summary>
-    public class SubscribeReq : JceStruct
+    public partial class SubscribeReq : JceStruct
     {
         /// <summary>
         /// 订阅来源

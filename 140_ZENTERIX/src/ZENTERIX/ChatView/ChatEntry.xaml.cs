@@ -1,6 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using Zenterix.ChatView.Module.Chat.Model;
+using Zenterix.ChatView.Module.UserInfo;
 using Zenterix.ChatView.ViewModel;
 
 namespace Zenterix.ChatView
@@ -29,6 +31,17 @@ namespace Zenterix.ChatView
         private void Send_Click(object sender, RoutedEventArgs e)
         {
             Send();
+        }
+
+        /// <summary>
+        /// A click on a line's nick opens that user's card.
+        /// </summary>
+        private void Nick_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            if ((sender as FrameworkContentElement)?.DataContext is PublicMsg msg && msg.objMsg is ChatMsgItem item)
+            {
+                UserInfoViewModel.Instance.ShowUserInfoTips(item.Uid, item.msgLayout?.sShowContent ?? "");
+            }
         }
 
         private void InputBox_KeyDown(object sender, KeyEventArgs e)

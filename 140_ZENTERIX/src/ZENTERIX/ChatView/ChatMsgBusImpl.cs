@@ -15,6 +15,8 @@ namespace Zenterix.ChatView
                 typeof(VelreNex.WelriVo.BeginLiving).ToString(),
                 typeof(VelreNex.WelriVo.EnterToLiveChat).ToString(),
                 typeof(BelvaTra.Login.LoginStateChangeNotcie).ToString(),
+                typeof(VelreNex.WelriVo.UpdateSubscribeState).ToString(),
+                typeof(CefSharpInitializeReady).ToString(),
                 typeof(PetResPackage).ToString() };
         }
     }

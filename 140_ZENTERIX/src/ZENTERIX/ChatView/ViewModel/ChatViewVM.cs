@@ -75,6 +75,7 @@ namespace Zenterix.ChatView.ViewModel
                 else if (jce is EnterToLiveChat enterToLiveChat)
                 {
                     m_ActivityVM.SetActivityBeginLiving(enterToLiveChat);
+                    Module.UserInfo.UserInfoViewModel.Instance.SetUserInfoBeginLiving(enterToLiveChat);
                 }
                 else if (jce is PetResPackage pet)
                 {

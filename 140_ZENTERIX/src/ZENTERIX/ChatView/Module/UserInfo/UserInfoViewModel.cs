@@ -7,21 +7,15 @@ using System.Windows.Interop;
 using System.Diagnostics;
 using Wup.Jce;
 using Wup;
+using BelvaTra;
 using BelvaTra.UI;
 using BelvaTra.Net;
-using BelvaTra.Comman;
 using BelvaTra.Report;
 using BelvaTra.Login;
 using BelvaTra.UI.Converter;
 using BelvaTra.MsgBus;
-using BelvaTra.Mailbox;
-using BelvaTra.Mailbox.Bulletin;
-using BelvaTra.HWatchParty;
-using Zenterix.Apis;
-using BelvaTra.Security;
 using Zenterix.ChatView.Model;
 using System.IO;
-using Zenterix.ChatView.Util;
 using Zenterix.ChatView.ViewModel;
 
 namespace Zenterix.ChatView.Module.UserInfo
@@ -218,7 +212,7 @@ namespace Zenterix.ChatView.Module.UserInfo
         {
             // The handler is set before registration so no bus message arrives before the handler
             // exists.
-            m_bus.InvokeBusRecv = OnInvokeBusRecv;
+            m_bus.InvokeBusRecv = (jce, sender) => OnInvokeBusRecv(jce.GetType().ToString(), new List<byte>(WupHelper.RespToBytes(jce)), sender);
             MsgService.Register(m_bus);
         }
         void OnInvokeBusRecv(string uri, List<byte> data, IMsgBus sender = null, bool bcross = false, Dictionary<string, object> objMap = null)
@@ -237,9 +231,9 @@ namespace Zenterix.ChatView.Module.UserInfo
                         bHasSubscribed = rsp.bSubscribe;
                     }
                 }
-                else if (uri == typeof(VelreNex.Applet.CefSharpInitializeReady).ToString())
+                else if (uri == typeof(CefSharpInitializeReady).ToString())
                 {
-                    VelreNex.Applet.CefSharpInitializeReady rsp = WupHelper.ByteToResp<VelreNex.Applet.CefSharpInitializeReady>(data.ToArray());
+                    CefSharpInitializeReady rsp = WupHelper.ByteToResp<CefSharpInitializeReady>(data.ToArray());
                     // The flag is set before the callback runs, so handlers see the game hall as
                     // initialized.
                     GameHall.GameHallVM.Instance.bIsInitializeCef = true;
@@ -282,7 +276,7 @@ namespace Zenterix.ChatView.Module.UserInfo
                     return;
                 }
                 ZENTERIX.GetUserCardReq req = new ZENTERIX.GetUserCardReq();
-                req.tId = FXService.Instance.UserId(bReq: true);
+                req.tId = FXService.Instance.UserId(true);
                 req.lReqUid = lUid;
 
                 TafReq treq = new TafReq();
@@ -413,7 +407,7 @@ namespace Zenterix.ChatView.Module.UserInfo
                 UserRoomRoleInfo tToolBarRoomRoleInfo = ToolBar.ToolBarVM.Instance.UserRoomRole;
                 // The room owner's own card never gets management controls or a control-status
                 // query. Other users' cards follow the viewer's own room-manager flag.
-                if (lUserId != Chat.ChatVM.Instance.lRoomPid)
+                if (lUserId != ChatViewVM.Instance.lRoomPId)
                 {
                     bShowManageButton = tToolBarRoomRoleInfo.RoomMgrState.bIsRoomManager;
 
@@ -507,7 +501,7 @@ namespace Zenterix.ChatView.Module.UserInfo
             try
             {
                 ZENTERIX.NobleInfoReq req = new ZENTERIX.NobleInfoReq();
-                req.tUserId = FXService.Instance.UserId(bReq:true);
+                req.tUserId = FXService.Instance.UserId(true);
                 req.lUid = req.tUserId.lUid;
 
                 TafReq treq = new TafReq();
@@ -559,7 +553,7 @@ namespace Zenterix.ChatView.Module.UserInfo
                 // instead of carrying over from the previous card.
                 bIsRoomGreenManager = false;
                 ZENTERIX.GetUserTypeReq req = new ZENTERIX.GetUserTypeReq();
-                req.tId = FXService.Instance.UserId(bReq: true);
+                req.tId = FXService.Instance.UserId(true);
                 req.lUid = lUserId;
                 req.lPresenterUid = lPid;
 
@@ -628,7 +622,7 @@ namespace Zenterix.ChatView.Module.UserInfo
                 }
 
                 ZENTERIX.GetRelationReq req = new ZENTERIX.GetRelationReq();
-                req.tId = FXService.Instance.UserId(bReq: false);
+                req.tId = FXService.Instance.UserId(false);
                 req.lUid = lUserId;
                 TafReq treq = new TafReq();
                 treq.reqPack = WupHelper.MakeupPacket(req, "huyauserui", "getRelation");
@@ -734,7 +728,7 @@ namespace Zenterix.ChatView.Module.UserInfo
                 // Type 0 follows and type 1 unfollows. The top window handle goes with the request
                 // so the receiver can parent any UI to it.
                 eq.iSubscribeType = 0;
-                eq.lTopWnd = (ulong)mhwnd;
+                eq.lTopWnd = (long)mhwnd;
                 // The result comes back on the bus as UpdateSubscribeState, which OnInvokeBusRecv
                 // applies to bHasSubscribed.
                 eq.bRetCallback = true;
@@ -800,7 +794,7 @@ namespace Zenterix.ChatView.Module.UserInfo
                 eq.sSource = "ChatView";
                 eq.lUserId = lUid;
                 eq.iSubscribeType = 1;
-                eq.lTopWnd = (ulong)mhwnd;
+                eq.lTopWnd = (long)mhwnd;
                 eq.bRetCallback = true;
 
                 MsgService.PostMsg(eq);

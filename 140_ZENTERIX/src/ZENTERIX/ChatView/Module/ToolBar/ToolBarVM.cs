@@ -1,0 +1,121 @@
+using BelvaTra;
+using BelvaTra.MsgBus;
+using BelvaTra.Net;
+using System;
+using VelreNex.WelriVo;
+using Wup;
+using Wup.Jce;
+using ZENTERIX;
+using Zenterix.ChatView.Model;
+
+namespace Zenterix.ChatView.Module.ToolBar
+{
+    /// <summary>
+    /// The chat's tool bar: the room it acts in, the viewer's own role there, and the room
+    /// manager's requests (mute, report) that the user card and the manager windows send.
+    /// </summary>
+    public class ToolBarVM : BelvaTra.UI.ViewModelBase
+    {
+        private static readonly Lazy<ToolBarVM> lazy = new Lazy<ToolBarVM>(() => new ToolBarVM());
+        public static ToolBarVM Instance => lazy.Value;
+
+        public long _lRoomPid;
+        public bool _bAnchor;
+
+        /// <summary>
+        /// The viewer's guild; 0 until known, and then the card asks no guild VIP state.
+        /// </summary>
+        public long GuildId;
+
+        public UserRoomRoleInfo UserRoomRole { get; } = new UserRoomRoleInfo();
+
+        /// <summary>
+        /// Raised once a mute request succeeded (the black-list window closes on it).
+        /// </summary>
+        public event Action MuteUserEvent;
+
+        private ChatMsgBusImpl m_bus = new ChatMsgBusImpl();
+
+        private ToolBarVM()
+        {
+            m_bus.InvokeBusRecv = OnInvokeBusRecv;
+            m_bus.RegiserMsg();
+        }
+
+        private void OnInvokeBusRecv(JceStruct jce, IMsgBus sender)
+        {
+            try
+            {
+                if (jce is BeginLiving beginLiving)
+                {
+                    SetBeginLiving(beginLiving);
+                }
+            }
+            catch (Exception ex)
+            {
+                LogHelper.LogError(ex.Message);
+            }
+        }
+
+        public void SetBeginLiving(BeginLiving beginLiving)
+        {
+            _lRoomPid = beginLiving.bEnter ? beginLiving.lPid : 0L;
+            // The anchor manages the own room; other roles are not fetched here.
+            _bAnchor = _lRoomPid != 0 && FXService.Instance.bLogined && FXService.Instance.UserId().lUid == _lRoomPid;
+            UserRoomRole.RoomMgrState.bIsRoomManager = _bAnchor;
+        }
+
+        public static TafReq MakeMuteRoomUserReq(UserId tId, long lPresenterUid, long ForbidUid, string Speak, int ForbidTime, EMutedAction action, int ReasonType, string Reason)
+        {
+            var req = new MuteRoomUserReq
+            {
+                tId = tId,
+                lUid = ForbidUid,
+                sText = Speak,
+                lPresenterUid = lPresenterUid,
+                iMutedTime = ForbidTime,
+                iMutedAction = (int)action,
+                iReasonType = ReasonType,
+                sReason = Reason
+            };
+            return new TafReq { reqPack = WupHelper.MakeupPacket(req, "liveui", "muteRoomUser") };
+        }
+
+        /// <summary>
+        /// Mutes (or black-lists, or bans the IP of) a user of this room for ForbidTime seconds.
+        /// </summary>
+        public void ReqMuteRoomUserAsync(long ForbidUid, string Speak, int ForbidTime, EMutedAction action, int ReasonType, string Reason)
+        {
+            try
+            {
+                var treq = MakeMuteRoomUserReq(FXService.Instance.UserId(), _lRoomPid, ForbidUid, Speak, ForbidTime, action, ReasonType, Reason);
+                treq.OnCallRsp = obj =>
+                {
+                    try
+                    {
+                        if (obj.iSuccess != 0 || obj.rspPack == null)
+                        {
+                            LogHelper.LogError($"ReqMuteRoomUserAsync failed, uid={ForbidUid}");
+                            return;
+                        }
+                        var rsp = WupHelper.PacketToResp<MuteRoomUserRsp>(obj.rspPack);
+                        LogHelper.LogInfo($"ReqMuteRoomUserAsync iRetCode={rsp?.iRetCode}, uid={ForbidUid}, msg={rsp?.sMsg}");
+                        if (rsp != null && rsp.iRetCode == 0)
+                        {
+                            BelvaTra.UI.Helper.InvokeOnUIAsync(() => MuteUserEvent?.Invoke());
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        LogHelper.LogError(ex.Message);
+                    }
+                };
+                NetService.Instance.Req(treq);
+            }
+            catch (Exception ex)
+            {
+                LogHelper.LogError(ex.Message);
+            }
+        }
+    }
+}
