@@ -143,6 +143,8 @@ namespace Zenterix.Tests
         [Fact]
         public void TheCardsMuteAsksLiveuiForTheUserInTheRoomEntered()
         {
+            // The chat panel is up when the room is entered; the card's tool bar comes later.
+            Assert.NotNull(ChatVM.Instance);
             MsgService.PostMsg(new BeginLiving { bEnter = true, lPid = 5005, iRoomId = 77 });
             Assert.Equal(5005, ToolBarVM.Instance._lRoomPid);
 

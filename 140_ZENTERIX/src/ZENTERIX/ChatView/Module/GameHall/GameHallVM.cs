@@ -15,5 +15,10 @@ namespace Zenterix.ChatView.Module.GameHall
         /// </summary>
         public bool bIsInitializeCef;
         public Action<bool> ActCefSharpInitializeReady;
+
+        /// <summary>
+        /// The anchor of the room the hall shows games for.
+        /// </summary>
+        public long lCurPid;
     }
 }

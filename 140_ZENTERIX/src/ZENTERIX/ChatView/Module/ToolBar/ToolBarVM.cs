@@ -38,6 +38,8 @@ namespace Zenterix.ChatView.Module.ToolBar
 
         private ToolBarVM()
         {
+            // Made when the card first needs it: the room already entered comes from the chat.
+            SetRoom(ViewModel.ChatViewVM.Instance.lRoomPId);
             m_bus.InvokeBusRecv = OnInvokeBusRecv;
             m_bus.RegiserMsg();
         }
@@ -59,7 +61,12 @@ namespace Zenterix.ChatView.Module.ToolBar
 
         public void SetBeginLiving(BeginLiving beginLiving)
         {
-            _lRoomPid = beginLiving.bEnter ? beginLiving.lPid : 0L;
+            SetRoom(beginLiving.bEnter ? beginLiving.lPid : 0L);
+        }
+
+        private void SetRoom(long lPid)
+        {
+            _lRoomPid = lPid;
             // The anchor manages the own room; other roles are not fetched here.
             _bAnchor = _lRoomPid != 0 && FXService.Instance.bLogined && FXService.Instance.UserId().lUid == _lRoomPid;
             UserRoomRole.RoomMgrState.bIsRoomManager = _bAnchor;

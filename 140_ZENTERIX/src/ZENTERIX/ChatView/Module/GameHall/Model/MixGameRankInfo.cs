@@ -1,6 +1,5 @@
 using GameRecommend;
 using BelvaTra.UI;
-using Zenterix.ChatView.Helper;
 using System;
 using System.Collections.Generic;
 

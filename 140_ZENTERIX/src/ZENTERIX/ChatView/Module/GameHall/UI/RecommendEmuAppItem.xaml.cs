@@ -1,5 +1,4 @@
 using GameRecommend;
-using BelvaTra.MediaPlay.Data.PlayParams;
 using BelvaTra.Plugin;
 using BelvaTra.Plugin.Interface;
 using BelvaTra.Report;
