@@ -29,6 +29,16 @@ namespace Zenterix.ChatView.Module.ToolBar
 
         public UserRoomRoleInfo UserRoomRole { get; } = new UserRoomRoleInfo();
 
+        private string _userForbidTipText = "";
+        /// <summary>
+        /// The notice that the viewer may not speak (UserForbidSpeakTips shows it; empty hides it).
+        /// </summary>
+        public string UserForbidTipText
+        {
+            get => _userForbidTipText;
+            set => Set(nameof(UserForbidTipText), ref _userForbidTipText, value);
+        }
+
         /// <summary>
         /// Raised once a mute request succeeded (the black-list window closes on it).
         /// </summary>
