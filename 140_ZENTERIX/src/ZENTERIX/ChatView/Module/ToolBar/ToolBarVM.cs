@@ -134,5 +134,43 @@ namespace Zenterix.ChatView.Module.ToolBar
                 LogHelper.LogError(ex.Message);
             }
         }
+
+        /// <summary>
+        /// Reports a user's chat line to the room's managers.
+        /// </summary>
+        public void ReqAgainst(long lUid, string sNick, string sContent)
+        {
+            try
+            {
+                if (lUid <= 0)
+                {
+                    return;
+                }
+                var req = new ReportMessageReq
+                {
+                    tId = FXService.Instance.UserId(),
+                    tScene = new RMessageScene { lPid = _lRoomPid },
+                    tMessage = new RMessageBase { lSenderUid = lUid, sSenderNick = sNick, sContent = sContent }
+                };
+                var treq = new TafReq { reqPack = WupHelper.MakeupPacket(req, "mobileui", "reportMessage") };
+                treq.OnCallRsp = obj =>
+                {
+                    try
+                    {
+                        var rsp = obj.iSuccess == 0 && obj.rspPack != null ? WupHelper.PacketToResp<ReportMessageRsp>(obj.rspPack) : null;
+                        LogHelper.LogInfo($"ReqAgainst result={rsp?.iResult}, uid={lUid}");
+                    }
+                    catch (Exception ex)
+                    {
+                        LogHelper.LogError(ex.Message);
+                    }
+                };
+                NetService.Instance.Req(treq);
+            }
+            catch (Exception ex)
+            {
+                LogHelper.LogError(ex.Message);
+            }
+        }
     }
 }

@@ -3,11 +3,13 @@ using System.Windows;
 using System.Windows.Controls;
 using ZENTERIX;
 using Zenterix.ChatView.Module.ToolBar;
+using Zenterix.ChatView.Module.ToolBar.RoomMgr;
 
 namespace Zenterix.ChatView.Module.UserInfo
 {
     /// <summary>
-    /// The user card's management menu: mutes the user the card shows, for the time picked.
+    /// The user card's management menu: mutes the user the card shows, for the time picked, or
+    /// black-lists the user (with a reason, in AddToBlackListWnd).
     /// </summary>
     public partial class UserInfoMgrMenu : UserControl
     {
@@ -56,6 +58,21 @@ namespace Zenterix.ChatView.Module.UserInfo
         private void MenuItemForbidSpeakSevenDay_Click(object sender, RoutedEventArgs e)
         {
             ForbidSpeak(7 * 24 * 60 * 60);
+        }
+
+        private void MenuItemAddToBlackList_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                var dlg = new AddToBlackListWnd { Owner = Application.Current.MainWindow };
+                dlg.Initialize(menuInfo.lUid, menuInfo.sNick, menuInfo.sSpeak, EMutedAction.AddIntoBlackList);
+                dlg.Topmost = true;
+                dlg.ShowDialog();
+            }
+            catch (Exception ex)
+            {
+                LogHelper.LogError(ex.Message);
+            }
         }
     }
 }
