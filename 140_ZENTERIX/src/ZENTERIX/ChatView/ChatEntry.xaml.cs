@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Zenterix.ChatView.Module.Chat.Model;
+using Zenterix.ChatView.Module.Speak;
 using Zenterix.ChatView.Module.UserInfo;
 using Zenterix.ChatView.ViewModel;
 
@@ -20,6 +21,12 @@ namespace Zenterix.ChatView
             InitializeComponent();
             ViewInstance = this;
             DataContext = ChatViewVM.Instance;
+            SpeakVM.Instance.ActInsertNormalEmoji = s =>
+            {
+                int i = inputBox.CaretIndex;
+                inputBox.Text = inputBox.Text.Insert(i, s);
+                inputBox.CaretIndex = i + s.Length;
+            };
         }
 
         private void Send()
