@@ -1,6 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using Zenterix.ChatView.Module.Chat.Model;
+using Zenterix.ChatView.Module.Speak;
+using Zenterix.ChatView.Module.UserInfo;
 using Zenterix.ChatView.ViewModel;
 
 namespace Zenterix.ChatView
@@ -18,6 +21,12 @@ namespace Zenterix.ChatView
             InitializeComponent();
             ViewInstance = this;
             DataContext = ChatViewVM.Instance;
+            SpeakVM.Instance.ActInsertNormalEmoji = s =>
+            {
+                int i = inputBox.CaretIndex;
+                inputBox.Text = inputBox.Text.Insert(i, s);
+                inputBox.CaretIndex = i + s.Length;
+            };
         }
 
         private void Send()
@@ -29,6 +38,17 @@ namespace Zenterix.ChatView
         private void Send_Click(object sender, RoutedEventArgs e)
         {
             Send();
+        }
+
+        /// <summary>
+        /// A click on a line's nick opens that user's card.
+        /// </summary>
+        private void Nick_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            if ((sender as FrameworkContentElement)?.DataContext is PublicMsg msg && msg.objMsg is ChatMsgItem item)
+            {
+                UserInfoViewModel.Instance.ShowUserInfoTips(item.Uid, item.msgLayout?.sShowContent ?? "");
+            }
         }
 
         private void InputBox_KeyDown(object sender, KeyEventArgs e)

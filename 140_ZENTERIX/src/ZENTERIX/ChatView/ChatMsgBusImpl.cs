@@ -16,6 +16,8 @@ namespace Zenterix.ChatView
                 typeof(VelreNex.WelriVo.EnterToLiveChat).ToString(),
                 typeof(BelvaTra.Login.LoginStateChangeNotcie).ToString(),
                 typeof(SecDownloadRsp).ToString(),
+                typeof(VelreNex.WelriVo.UpdateSubscribeState).ToString(),
+                typeof(CefSharpInitializeReady).ToString(),
                 typeof(PetResPackage).ToString() };
         }
     }
