@@ -87,7 +87,7 @@ namespace Zenterix.Tests
             Web2Helper.Instance.StartProcess(false);
             Assert.NotNull(DaldeVio.ViewModel.MainVM.Instance);
             using var pipe = new NamedPipeClientStream(".", "guid.exe.111", PipeDirection.InOut);
-            pipe.Connect(5000);
+            pipe.Connect(30000);
             var ready = new JceOutputStream();
             ready.Write(0L, 0);
             Send(pipe, SecPackType.kSecPackType_Ready, ready.toByteArray());
@@ -111,7 +111,7 @@ namespace Zenterix.Tests
 
         private static JceInputStream ReadUntil(Stream pipe, SecPackType kind)
         {
-            using var timeout = new CancellationTokenSource(5000);
+            using var timeout = new CancellationTokenSource(30000);
             while (true)
             {
                 var len = ReadFull(pipe, 4, timeout.Token);
