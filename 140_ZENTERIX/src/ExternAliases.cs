@@ -4,6 +4,7 @@ extern alias recharge;
 extern alias notifypopup;
 extern alias externalproxy;
 extern alias gamecenter;
+extern alias gameservice;
 
 global using BulletFilterList = order::VelreNex.WelriVo.BulletFilterList;
 global using EmojiTagDict = recharge::VelreNex.WelriVo.EmojiTagDict;
@@ -25,3 +26,4 @@ global using MiniGameInfo = gamecenter::ShareGameCenterMsg.MiniGameInfo;
 global using GameManageModel = gamecenter::ShareGameCenterMsg.GameManageModel;
 global using GameSource = gamecenter::ShareGameCenterMsg.GameSource;
 global using GBtnStyle = gamecenter::ShareGameCenterMsg.GBtnStyle;
+global using GameReleaseToGameHall = gameservice::ShareGameCenterMsg.GameReleaseToGameHall;

@@ -1,4 +1,6 @@
 using System;
+using Zenterix.ChatView.Module.GameHall.Model;
+using Zenterix.ChatView.Module.GameHall.QrPopup;
 
 namespace Zenterix.ChatView.Module.GameHall
 {
@@ -20,5 +22,70 @@ namespace Zenterix.ChatView.Module.GameHall
         /// The anchor of the room the hall shows games for.
         /// </summary>
         public long lCurPid;
+
+        /// <summary>
+        /// The game card's game: its details page, landing and cloud-game links.
+        /// </summary>
+        public GameDetailsInfo GameDetails { get; } = new GameDetailsInfo();
+
+        private string _gameAdLandingUrl = "";
+        public string GameAdLandingUrl
+        {
+            set => SetProperty(ref _gameAdLandingUrl, value);
+            get => _gameAdLandingUrl;
+        }
+
+        private string _cloudGamePcLink = "";
+        public string CloudGamePcLink
+        {
+            set => SetProperty(ref _cloudGamePcLink, value);
+            get => _cloudGamePcLink;
+        }
+
+        private bool _showGameCenterBtn;
+        public bool ShowGameCenterBtn
+        {
+            set => SetProperty(ref _showGameCenterBtn, value);
+            get => _showGameCenterBtn;
+        }
+
+        private bool _showQrCode;
+        public bool ShowQrCode
+        {
+            set => SetProperty(ref _showQrCode, value);
+            get => _showQrCode;
+        }
+
+        /// <summary>
+        /// Called when the details' screenshots are downloaded.
+        /// </summary>
+        public Action LoadScreenShotImageAction;
+
+        private QRScanBtnPopup _gameQrCodePopup;
+
+        /// <summary>
+        /// Shows the landing URL's QR code beside the card's button.
+        /// </summary>
+        public void InitGameQrCodePopup(OpenQrPopup param)
+        {
+            if (_gameQrCodePopup == null)
+            {
+                _gameQrCodePopup = new QRScanBtnPopup();
+            }
+            _gameQrCodePopup.PlacementTarget = param.Btn;
+            _gameQrCodePopup.Placement = param.Placement;
+            _gameQrCodePopup.HorizontalOffset = param.OffsetX;
+            _gameQrCodePopup.VerticalOffset = param.OffsetY;
+            _gameQrCodePopup.InitGameQrCode(param.QrCodeUrl);
+            _gameQrCodePopup.IsOpen = true;
+        }
+
+        public void CloseGameQrCodePopup()
+        {
+            if (_gameQrCodePopup != null)
+            {
+                _gameQrCodePopup.IsOpen = false;
+            }
+        }
     }
 }

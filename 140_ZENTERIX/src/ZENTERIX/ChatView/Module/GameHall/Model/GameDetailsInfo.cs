@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 using System.Windows.Media.Imaging;
 using BelvaTra.UI;
 using ShareGameCenterMsg;
-using Zenterix.ChatView.Helper;
+using ChatViewHelper = DaldeVio.Helpers.Helper;
 using ImageFunc = BelvaTra.UI.ImageFunc;
 
 namespace Zenterix.ChatView.Module.GameHall.Model

@@ -1,5 +1,5 @@
 using BelvaTra.Scheduler;
-using Zenterix.ChatView.Helper;
+using ChatViewHelper = DaldeVio.Helpers.Helper;
 using System;
 using System.Threading;
 using System.Threading.Tasks;

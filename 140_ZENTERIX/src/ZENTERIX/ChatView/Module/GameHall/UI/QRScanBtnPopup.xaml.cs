@@ -1,5 +1,5 @@
 using System.Windows;
-using Zenterix.ChatView.Helper;
+using ChatViewHelper = DaldeVio.Helpers.Helper;
 using Win = System.Windows;
 using Con = System.Windows.Controls;
 using Med = System.Windows.Media;
