@@ -27,3 +27,5 @@ global using GameManageModel = gamecenter::ShareGameCenterMsg.GameManageModel;
 global using GameSource = gamecenter::ShareGameCenterMsg.GameSource;
 global using GBtnStyle = gamecenter::ShareGameCenterMsg.GBtnStyle;
 global using GameReleaseToGameHall = gameservice::ShareGameCenterMsg.GameReleaseToGameHall;
+global using GameStateChanged = externalproxy::VelreNex.GameStation.GameStateChanged;
+global using GsAdShow = externalproxy::VelreNex.GameStation.GsAdShow;

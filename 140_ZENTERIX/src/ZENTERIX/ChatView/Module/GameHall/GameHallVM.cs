@@ -61,6 +61,31 @@ namespace Zenterix.ChatView.Module.GameHall
         /// </summary>
         public Action LoadScreenShotImageAction;
 
+        /// <summary>
+        /// Set once the anchor's recommended game (GameReleaseToGameHall) fills the card.
+        /// </summary>
+        public bool IsAnchorRecommend;
+
+        /// <summary>
+        /// Fills the game card from the anchor's recommended game.
+        /// </summary>
+        public void SetGameReleaseToGameCard(GameReleaseToGameHall info)
+        {
+            GameDetails.InsertGameReleaseInfo(info);
+            GameDetails.InitGameQrCode();
+            GameAdLandingUrl = GameDetails.GameLandingUrl;
+            CloudGamePcLink = GameDetails.CloudGamePcLink;
+            ShowGameCenterBtn = GameDetails.ShowGameCenterBtn;
+            ShowQrCode = GameDetails.ShowQrCode;
+        }
+
+        public void ShowGameDetailPage(GameReleaseToGameHall info)
+        {
+            GameDetails.InsertGameReleaseInfo(info);
+            GameDetails.InitGameQrCode();
+            GameReleaseVm.Instance.ExposureDetailsPageWnd();
+        }
+
         private QRScanBtnPopup _gameQrCodePopup;
 
         /// <summary>

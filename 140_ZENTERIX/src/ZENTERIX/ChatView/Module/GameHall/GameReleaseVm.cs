@@ -1,3 +1,4 @@
+extern alias externalproxy;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -9,6 +10,7 @@ using Wup.Jce;
 using BelvaTra.MsgBus;
 using VelreNex.GameStation;
 using BelvaTra.Log;
+using GameState = externalproxy::VelreNex.GameStation.GameState;
 
 namespace Zenterix.ChatView.Module.GameHall
 {
@@ -39,7 +41,7 @@ namespace Zenterix.ChatView.Module.GameHall
             return _gameReleaseInfo;
         }
 
-        public GameManageModel GetGameManageModel()
+        public ShareGameCenterMsg.GameManageModel GetGameManageModel()
         {
             return _gameReleaseInfo?.AppGameInfo;
         }
@@ -68,7 +70,7 @@ namespace Zenterix.ChatView.Module.GameHall
                 }
 
                 //卸载态
-                if (rsp.eGameState == GameState.Uninstall)
+                if (rsp.eGameState == GameState.Uninstalling)
                 {
                     _gameReleaseInfo.AppGameInfo.PostStatus = 1;
                     return;
