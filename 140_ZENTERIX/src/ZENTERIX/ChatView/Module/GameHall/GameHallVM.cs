@@ -1,4 +1,5 @@
 using System;
+using System.Collections.ObjectModel;
 using Zenterix.ChatView.Module.GameHall.Model;
 using Zenterix.ChatView.Module.GameHall.QrPopup;
 
@@ -84,6 +85,31 @@ namespace Zenterix.ChatView.Module.GameHall
             GameDetails.InsertGameReleaseInfo(info);
             GameDetails.InitGameQrCode();
             GameReleaseVm.Instance.ExposureDetailsPageWnd();
+        }
+
+        /// <summary>
+        /// The anchor's accompany (pei wan) services under the game card; the first rows show
+        /// until "more" expands the list to its whole height.
+        /// </summary>
+        public ObservableCollection<AccompanyServiceInfo> vPeiWanServiceList { get; set; } = new ObservableCollection<AccompanyServiceInfo>();
+        public AccompanyServiceInfo peiwanSelectService;
+
+        private int _iCurSelectPeiWanServicePrice;
+        public int iCurSelectPeiWanServicePrice
+        {
+            set => SetProperty(ref _iCurSelectPeiWanServicePrice, value);
+            get => _iCurSelectPeiWanServicePrice;
+        }
+
+        public bool bAccompanyServiceExpand;
+        public int iPeiWanServiceTotalHeight;
+        public int iPeiWanServiceinitialHeight;
+
+        private int _iAccompanyServiceShowHeight;
+        public int iAccompanyServiceShowHeight
+        {
+            set => SetProperty(ref _iAccompanyServiceShowHeight, value);
+            get => _iAccompanyServiceShowHeight;
         }
 
         private QRScanBtnPopup _gameQrCodePopup;

@@ -1,5 +1,4 @@
 using GameRecommend;
-using BelvaTra.MediaPlay.Data.PlayParams;
 using BelvaTra.MsgBus;
 using BelvaTra.Report;
 using Zenterix.ChatView.Module.GameHall.Model;
@@ -34,7 +33,7 @@ namespace Zenterix.ChatView.Module.GameHall.UI
 		        {
 			        var info = DataContext as RecommendMasterInfo;
 					string sUrl = $"https://zenterix.com?telmeto=accompanymasterpage&srctype=207&master_uid={info.lMasterUid}&skill_id={info.iSkillId}";
-			        MsgService.PostMsg(new VelreNex.SolvoVo.TelmeTo()
+			        MsgService.PostMsg(new TelmeTo()
 			        {
 					 	sUrl = sUrl, sSource = "GameHall"
 			        });
