@@ -1,6 +1,7 @@
 extern alias chatview;
 extern alias homepage2;
 extern alias order;
+extern alias gameservice;
 using System;
 using System.Collections.Generic;
 using BelvaTra.MsgBus;
@@ -18,6 +19,10 @@ using SendMessageReq = chatview::ZENTERIX.SendMessageReq;
 using MuteRoomUserReq = chatview::ZENTERIX.MuteRoomUserReq;
 using EMutedAction = chatview::ZENTERIX.EMutedAction;
 using ToolBarVM = chatview::Zenterix.ChatView.Module.ToolBar.ToolBarVM;
+using GameReleaseVm = chatview::Zenterix.ChatView.Module.GameHall.GameReleaseVm;
+using GameReleaseToGameHall = gameservice::ShareGameCenterMsg.GameReleaseToGameHall;
+using GameStateChanged = VelreNex.GameStation.GameStateChanged;
+using GameStationState = VelreNex.GameStation.GameState;
 
 namespace Zenterix.Tests
 {
@@ -163,6 +168,26 @@ namespace Zenterix.Tests
 
             MsgService.PostMsg(new BeginLiving { bEnter = false, lPid = 5005 });
             Assert.Equal(0, ToolBarVM.Instance._lRoomPid);
+        }
+
+        [Fact]
+        public void TheRecommendedGamesStateMovesTheGameCard()
+        {
+            var release = new GameReleaseToGameHall
+            {
+                AppGameInfo = new ShareGameCenterMsg.GameManageModel { PackageName = "com.example.game", PostStatus = 2 }
+            };
+            var vm = GameReleaseVm.Instance;
+            vm.UpdateGameInfoByAnchorRecommend(release);
+
+            // Another game's state leaves the card as it is.
+            vm.ChangeGameRelease(new GameStateChanged { sPackageName = "com.example.other", eGameState = GameStationState.Reserved });
+            Assert.False(vm.GetGameManageModel().IsReserved);
+            vm.ChangeGameRelease(new GameStateChanged { sPackageName = "com.example.game", eGameState = GameStationState.Reserved });
+            Assert.True(vm.GetGameManageModel().IsReserved);
+            Assert.Equal(2, vm.GetGameManageModel().PostStatus);
+            vm.ChangeGameRelease(new GameStateChanged { sPackageName = "com.example.game", eGameState = GameStationState.Uninstalling });
+            Assert.Equal(1, vm.GetGameManageModel().PostStatus);
         }
     }
 }
