@@ -4,13 +4,9 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Media.Animation;
 using Zenterix.ChatView.Module.GameHall;
 using BelvaTra.MsgBus;
-using Zenterix.ChatView.Module.VideoPlayerModule;
 using VelreNex.SolvoVo;
 using Zenterix.MediaPlay;
 using BelvaTra;
-using Zenterix.MediaPlay.CefSharp;
-using Zenterix.MediaPlay.MediaEventArgs;
-using Zenterix.MediaPlay.MediaConfigModel;
 
 namespace Zenterix.ChatView.Module.GameWebSite
 {
