@@ -11,7 +11,7 @@ extern alias protocal;
 extern alias jiaoyou;
 global using AccompanyMasterProfile = order::ZENTERIX.AccompanyMasterProfile;
 global using DecorationInfoRsp = chatview::ZENTERIX.DecorationInfoRsp;
-global using EffectFilterSetting = propmodule::VelreNex.WelriVo.EffectFilterSetting;
+global using EffectFilterSetting = chatview::VelreNex.WelriVo.EffectFilterSetting;
 global using GetRelationReq = home::ZENTERIX.GetRelationReq;
 global using GetRelationRsp = home::ZENTERIX.GetRelationRsp;
 global using GetMultiPKPanelInfoReq = home::ZENTERIX.GetMultiPKPanelInfoReq;

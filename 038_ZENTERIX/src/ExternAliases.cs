@@ -21,3 +21,4 @@ global using SendItemSubBroadcastPacket = chatview::ZENTERIX.SendItemSubBroadcas
 global using PopupType = appletlive::SharedLiveRoomPopupMsg.PopupType;
 global using ClickAreaType = appletlive::SharedLiveRoomPopupMsg.ClickAreaType;
 global using DecorationInfoRsp = chatview::ZENTERIX.DecorationInfoRsp;
+global using EffectFilterSetting = chatview::VelreNex.WelriVo.EffectFilterSetting;

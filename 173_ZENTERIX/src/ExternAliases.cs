@@ -5,13 +5,13 @@ extern alias recharge;
 extern alias watchpageex;
 extern alias mainframe;
 extern alias homepage;
-extern alias propmodule;
+extern alias chatview;
 
 global using BulletFilterList = order::VelreNex.WelriVo.BulletFilterList;
 global using EmojiTagDict = recharge::VelreNex.WelriVo.EmojiTagDict;
 global using AWatchMode = mainframe::VelreNex.WelriVo.AWatchMode;
 global using ExperimentInfo = homepage::VelreNex.WelriVo.ExperimentInfo;
-global using EffectFilterSetting = propmodule::VelreNex.WelriVo.EffectFilterSetting;
+global using EffectFilterSetting = chatview::VelreNex.WelriVo.EffectFilterSetting;
 global using EmojiCompatibilityDictData = order::VelreNex.WelriVo.EmojiCompatibilityDictData;
 global using ChangeVolume = externalproxy::VelreNex.SolvoVo.ChangeVolume;
 global using SwitchLine = watchpageex::VelreNex.WelriVo.SwitchLine;

@@ -18,6 +18,7 @@ using SendMessageReq = chatview::ZENTERIX.SendMessageReq;
 using MuteRoomUserReq = chatview::ZENTERIX.MuteRoomUserReq;
 using EMutedAction = chatview::ZENTERIX.EMutedAction;
 using ToolBarVM = chatview::Zenterix.ChatView.Module.ToolBar.ToolBarVM;
+using EffectFilterSetting = chatview::VelreNex.WelriVo.EffectFilterSetting;
 
 namespace Zenterix.Tests
 {
@@ -137,6 +138,31 @@ namespace Zenterix.Tests
             finally
             {
                 MsgService.UnRegister(player);
+            }
+        }
+
+        private class EffectFilterListener : IMsgBus
+        {
+            public EffectFilterSetting Saved;
+            public override List<string> AllRegisters() => new List<string> { typeof(EffectFilterSetting).ToString() };
+            public override void BusRecv(JceStruct jce, IMsgBus sender) => Saved = (EffectFilterSetting)jce;
+        }
+
+        [Fact]
+        public void TheEffectFilterSavedReachesTheRoomPage()
+        {
+            var roomPage = new EffectFilterListener();
+            roomPage.RegiserMsg();
+            try
+            {
+                ChatVM.Instance.SaveEffectFilterSetting(new EffectFilterSetting { FilterGift = true, FilterGiftEffect = false });
+
+                Assert.True(roomPage.Saved.FilterGift);
+                Assert.False(roomPage.Saved.FilterGiftEffect);
+            }
+            finally
+            {
+                MsgService.UnRegister(roomPage);
             }
         }
 

@@ -14,7 +14,7 @@ namespace Zenterix.ChatView.Module.ToolBar
     /// The chat's tool bar: the room it acts in, the viewer's own role there, and the room
     /// manager's requests (mute, report) that the user card and the manager windows send.
     /// </summary>
-    public class ToolBarVM : BelvaTra.UI.ViewModelBase
+    public partial class ToolBarVM : BelvaTra.UI.ViewModelBase
     {
         private static readonly Lazy<ToolBarVM> lazy = new Lazy<ToolBarVM>(() => new ToolBarVM());
         public static ToolBarVM Instance => lazy.Value;
