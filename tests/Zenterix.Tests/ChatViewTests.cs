@@ -23,6 +23,7 @@ using GameReleaseVm = chatview::Zenterix.ChatView.Module.GameHall.GameReleaseVm;
 using GameReleaseToGameHall = gameservice::ShareGameCenterMsg.GameReleaseToGameHall;
 using GameStateChanged = VelreNex.GameStation.GameStateChanged;
 using GameStationState = VelreNex.GameStation.GameState;
+using EffectFilterSetting = chatview::VelreNex.WelriVo.EffectFilterSetting;
 
 namespace Zenterix.Tests
 {
@@ -142,6 +143,31 @@ namespace Zenterix.Tests
             finally
             {
                 MsgService.UnRegister(player);
+            }
+        }
+
+        private class EffectFilterListener : IMsgBus
+        {
+            public EffectFilterSetting Saved;
+            public override List<string> AllRegisters() => new List<string> { typeof(EffectFilterSetting).ToString() };
+            public override void BusRecv(JceStruct jce, IMsgBus sender) => Saved = (EffectFilterSetting)jce;
+        }
+
+        [Fact]
+        public void TheEffectFilterSavedReachesTheRoomPage()
+        {
+            var roomPage = new EffectFilterListener();
+            roomPage.RegiserMsg();
+            try
+            {
+                ChatVM.Instance.SaveEffectFilterSetting(new EffectFilterSetting { FilterGift = true, FilterGiftEffect = false });
+
+                Assert.True(roomPage.Saved.FilterGift);
+                Assert.False(roomPage.Saved.FilterGiftEffect);
+            }
+            finally
+            {
+                MsgService.UnRegister(roomPage);
             }
         }
 
