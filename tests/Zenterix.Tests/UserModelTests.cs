@@ -57,14 +57,21 @@ namespace Zenterix.Tests
                     TempObj = param,
                     ActOnCall = (pack, id, ret, obj) => answered.TrySetResult((pack, id, ret, obj))
                 };
-                var pending = http.GetContextAsync();
-                int reqId = NetImpl.Req(req);
-                var ctx = await pending.WaitAsync(TimeSpan.FromSeconds(10));
                 var answer = WupHelper.MakeupPacket(new ZENTERIX.UserId { lUid = 5 }, "mobileui", "getUserLevelInfo", "tRsp");
                 answer.Put("", 3);
                 byte[] body = answer.Encode();
-                await ctx.Response.OutputStream.WriteAsync(body, 0, body.Length);
-                ctx.Response.Close();
+                // Every request that reaches the gateway while the test holds it gets the answer: another test's
+                // timer may still send one there, and it must not take the place of this request.
+                _ = Task.Run(async () =>
+                {
+                    while (!answered.Task.IsCompleted)
+                    {
+                        var ctx = await http.GetContextAsync();
+                        await ctx.Response.OutputStream.WriteAsync(body, 0, body.Length);
+                        ctx.Response.Close();
+                    }
+                });
+                int reqId = NetImpl.Req(req);
 
                 var (rspPack, rspId, retCode, tempObj) = await answered.Task.WaitAsync(TimeSpan.FromSeconds(10));
                 Assert.NotNull(rspPack);
