@@ -13,3 +13,6 @@ global using SecPackType = VelreNex.MultiViewWatch.SecPackType;
 global using PublicMsg = chatview::Zenterix.ChatView.Module.Chat.Model.PublicMsg;
 global using ChatMsgUIElement = chatview::Zenterix.ChatView.Module.Chat.Model.ChatMsgUIElement;
 global using ChatMsgUIElementType = chatview::Zenterix.ChatView.Module.Chat.Model.ChatMsgUIElementType;
+
+// The gift request (038's ElteVioService.cs and ElteVio.SendGiftHelper), which 140 compiles for its fans tasks.
+global using ElteVio = chatview::ElteVio;

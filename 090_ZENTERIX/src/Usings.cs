@@ -13,5 +13,5 @@ global using BadgeInfo = chatview::ZENTERIX.BadgeInfo;
 global using BadgeScoreChanged = chatview::ZENTERIX.BadgeScoreChanged;
 global using FansScoreUpReq = roomrank::ZENTERIX.FansScoreUpReq;
 global using FansScoreUpRsp = roomrank::ZENTERIX.FansScoreUpRsp;
-global using BadgeItemReq = roomrank::ZENTERIX.BadgeItemReq;
-global using BadgeItemRsp = roomrank::ZENTERIX.BadgeItemRsp;
+global using BadgeItemReq = chatview::ZENTERIX.BadgeItemReq;
+global using BadgeItemRsp = chatview::ZENTERIX.BadgeItemRsp;

@@ -57,9 +57,9 @@ global using CheckRoomStatus = zpack::ZENTERIX.CheckRoomStatus;
 global using GetCurCheckRoomStatusReq = express::ZENTERIX.GetCurCheckRoomStatusReq;
 // The noble badge converter stands in 143.
 global using NobelToImageConvert = jiaoyouorder::Zenterix.JiaoYou.RoomModule.Convert.NobelToImageConvert;
-// The TV pane's badge request (026's files) is built in 147.
-global using BadgeItemReq = roomrank::ZENTERIX.BadgeItemReq;
-global using BadgeItemRsp = roomrank::ZENTERIX.BadgeItemRsp;
+// The TV pane's badge request (026's files) is built in 140.
+global using BadgeItemReq = chatview::ZENTERIX.BadgeItemReq;
+global using BadgeItemRsp = chatview::ZENTERIX.BadgeItemRsp;
 // The quiz list request stands in 092 and in 162 (031's ZenterixPack.cs): 092's, the quiz pane's.
 global using GetGameInfoListReq = gamble::ZENTERIX.GetGameInfoListReq;
 global using GetGameInfoListRsp = gamble::ZENTERIX.GetGameInfoListRsp;

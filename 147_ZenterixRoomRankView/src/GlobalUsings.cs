@@ -6,3 +6,6 @@ global using SuperFansRankListRsp = chatview::ZENTERIX.SuperFansRankListRsp;
 global using GuestWeekRankListRsp = chatview::ZENTERIX.GuestWeekRankListRsp;
 global using SuperFansConfig = chatview::ZENTERIX.SuperFansConfig;
 global using WeekRankItem = chatview::ZENTERIX.WeekRankItem;
+// 026's fans badge request and answer, which 140 compiles for its fans badge windows.
+global using BadgeItemReq = chatview::ZENTERIX.BadgeItemReq;
+global using BadgeItemRsp = chatview::ZENTERIX.BadgeItemRsp;

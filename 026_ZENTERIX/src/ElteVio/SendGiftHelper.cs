@@ -1,12 +1,12 @@
-extern alias anglelive;
+extern alias chatview;
 
-using SendModel = anglelive::ElteVio.SendModel;
+using SendModel = chatview::ElteVio.SendModel;
 
 namespace ElteVio
 {
     /// <summary>
     /// Sends a gift through the client's gift request (165), as 073's helper does, and gives the text
-    /// of a pay code (126); the model and answer are 073's build of 038's ElteVioService.
+    /// of a pay code (126); the model and answer are 140's build of 038's ElteVioService.
     /// </summary>
     public static class SendGiftHelper
     {

@@ -4,8 +4,8 @@ using Wup.Jce;
 namespace ZENTERIX
 {
     /// <summary>
-    /// Reply describing one badge item. Tags run 0 to 7 and then 9, and tag 8 is not used here.
-    /// Keep tExternal at 9 rather than closing the gap.
+    /// Reply describing one badge item. Tags run 0 to 9; tag 8 is the discount to join the fans
+    /// group (tObtainItem), which the chat's fans badge reads.
     /// </summary>
     public sealed class BadgeItemRsp : JceStruct
     {
@@ -75,6 +75,8 @@ namespace ZENTERIX
 
         public CustomBadgeDynamicExternal tExternal { get; set; }
 
+        public ObtainBadgeItemInfo tObtainItem { get; set; }
+
         public override void WriteTo(JceOutputStream _os)
         {
             _os.Write(this.iItemType, 0);
@@ -85,8 +87,7 @@ namespace ZENTERIX
             _os.Write(this.lBadgeId, 5);
             _os.Write(this.tFaithItem, 6);
             _os.Write(this.tSuperFansConfig, 7);
-            // This tag must equal the one in ReadFrom. Writing tExternal under 8 would leave it
-            // unset for readers of this type.
+            _os.Write(this.tObtainItem, 8);
             _os.Write(this.tExternal, 9);
         }
 
@@ -102,6 +103,7 @@ namespace ZENTERIX
             this.lBadgeId = _is.Read(this.lBadgeId, 5, false);
             this.tFaithItem = (FaithBadgeItem)_is.Read(this.tFaithItem, 6, false);
             this.tSuperFansConfig = (SuperFansConfig)_is.Read(this.tSuperFansConfig, 7, false);
+            this.tObtainItem = (ObtainBadgeItemInfo)_is.Read(this.tObtainItem, 8, false);
             this.tExternal = (CustomBadgeDynamicExternal)_is.Read(this.tExternal, 9, false);
         }
 
@@ -119,6 +121,7 @@ namespace ZENTERIX
             jd.Display(this.lBadgeId, "lBadgeId");
             jd.Display(this.tFaithItem, "tFaithItem");
             jd.Display(this.tSuperFansConfig, "tSuperFansConfig");
+            jd.Display(this.tObtainItem, "tObtainItem");
             jd.Display(this.tExternal, "tExternal");
         }
     }

@@ -1,4 +1,4 @@
-extern alias rankview;
+extern alias chatview;
 using System;
 using System.Threading.Tasks;
 using System.Windows;
@@ -148,8 +148,8 @@ namespace Zenterix.RoomInteractive.FansBadge
             }
         }
 
-        private rankview::ZENTERIX.BadgeItemRsp _fansSupportList = new rankview::ZENTERIX.BadgeItemRsp();
-        public rankview::ZENTERIX.BadgeItemRsp FansSupportList
+        private chatview::ZENTERIX.BadgeItemRsp _fansSupportList = new chatview::ZENTERIX.BadgeItemRsp();
+        public chatview::ZENTERIX.BadgeItemRsp FansSupportList
         {
             get
             {
@@ -194,8 +194,8 @@ namespace Zenterix.RoomInteractive.FansBadge
             }
         }
 
-        private rankview::ZENTERIX.FaithBadgeItem _FaithBadge = new rankview::ZENTERIX.FaithBadgeItem();
-        public rankview::ZENTERIX.FaithBadgeItem FaithBadge
+        private chatview::ZENTERIX.FaithBadgeItem _FaithBadge = new chatview::ZENTERIX.FaithBadgeItem();
+        public chatview::ZENTERIX.FaithBadgeItem FaithBadge
         {
             get
             {
@@ -507,7 +507,7 @@ namespace Zenterix.RoomInteractive.FansBadge
         private void RoomFaithBadgeInfoCleanUp()
         {
             RoomHasFaith = false;
-            FaithBadge = new rankview::ZENTERIX.FaithBadgeItem();
+            FaithBadge = new chatview::ZENTERIX.FaithBadgeItem();
             FaithId = 0;
         }
 
@@ -668,7 +668,7 @@ namespace Zenterix.RoomInteractive.FansBadge
                     return;
                 }
 
-                var rsp = WupHelper.PacketToResp<rankview::ZENTERIX.BadgeItemRsp>(pack);
+                var rsp = WupHelper.PacketToResp<chatview::ZENTERIX.BadgeItemRsp>(pack);
                 if (rsp == null)
                 {
                     if (CenterInfo.Instance.UserInfo.bLogined)
@@ -715,7 +715,7 @@ namespace Zenterix.RoomInteractive.FansBadge
         /// <summary>
         /// 更新房间徽章信息
         /// </summary>
-        private void HandleFaithBadgeInfo(rankview::ZENTERIX.BadgeItemRsp rsp)
+        private void HandleFaithBadgeInfo(chatview::ZENTERIX.BadgeItemRsp rsp)
         {
             try
             {
@@ -745,7 +745,7 @@ namespace Zenterix.RoomInteractive.FansBadge
         /// <summary>
         /// 是否展示信物徽章
         /// </summary>
-        private bool HasFaithBadgeInFaithItem(rankview::ZENTERIX.FaithBadgeItem item)
+        private bool HasFaithBadgeInFaithItem(chatview::ZENTERIX.FaithBadgeItem item)
         {
             // A faith badge is shown only when every text field is non-empty and there is at least
             // one picture.

@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using Zenterix.ChatView.Module.FansBadgeEx.ViewModel;
 
 namespace Zenterix.ChatView.Module.FansBadgeEx
 {

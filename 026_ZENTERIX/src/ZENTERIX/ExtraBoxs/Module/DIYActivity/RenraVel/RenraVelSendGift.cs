@@ -1,4 +1,4 @@
-extern alias anglelive;
+extern alias chatview;
 using ZENTERIX;
 using ElteVio;
 using VelreNex;
@@ -74,7 +74,7 @@ namespace Zenterix.ExtraBoxs.Module.DIYActivity.RenraVel
                         ShowTipBox("对不起，你处于首麦状态，不能给自己送礼物！");
                         return;
                     }
-                    ElteVio.SendGiftHelper.ReqSendGift(new anglelive::ElteVio.SendModel()
+                    ElteVio.SendGiftHelper.ReqSendGift(new chatview::ElteVio.SendModel()
                     {
                         lPid = DIYActivityModel.Instance.lPid,
                         iItemId = iCode,

@@ -1,4 +1,4 @@
-extern alias anglelive;
+extern alias chatview;
 
 using System;
 using System.Collections.Generic;
@@ -398,7 +398,7 @@ namespace Zenterix.ExtraBoxs.Module.TVView.ViewModel
                 ShowTip("对不起，你处于首麦状态，不能给自己送礼物！！");
                 return;
             }
-            ElteVio.SendGiftHelper.ReqSendGift(new anglelive::ElteVio.SendModel()
+            ElteVio.SendGiftHelper.ReqSendGift(new chatview::ElteVio.SendModel()
             {
                 lPid = lRoomPid,
                 iItemId = iItemId,

@@ -1,9 +1,12 @@
+extern alias order;
+
 using BelvaTra;
 using VelreNex.WelriVo;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
+using OpenExtraDiyButton = order::VelreNex.WelriVo.OpenExtraDiyButton;
 
 namespace Zenterix.ChatView.Module.FansBadgeEx.UI
 {

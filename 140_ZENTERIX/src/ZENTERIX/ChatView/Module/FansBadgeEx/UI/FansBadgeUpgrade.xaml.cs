@@ -13,6 +13,8 @@ namespace Zenterix.ChatView.Module.FansBadgeEx.UI
     public partial class FansBadgeUpgrade : UserControl
     {
         private ThicknessAnimation _levelThicknessAnimation;
+        // The XAML names it in the resources, where no field is made for it.
+        private Storyboard LevelStoryboard => Resources["LevelStoryboard"] as Storyboard;
 
         public FansBadgeUpgrade()
         {

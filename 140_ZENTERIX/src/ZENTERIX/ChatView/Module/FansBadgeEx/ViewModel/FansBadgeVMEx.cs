@@ -1,3 +1,7 @@
+extern alias teamplay;
+extern alias order;
+extern alias recharge;
+
 using ZENTERIX;
 using BelvaTra;
 using BelvaTra.MsgBus;
@@ -25,6 +29,11 @@ using System.Windows.Media.Imaging;
 using System.Timers;
 using Wup;
 using Wup.Jce;
+using BeginPropList = teamplay::VelreNex.WelriVo.BeginPropList;
+using PropItem = teamplay::VelreNex.WelriVo.PropItem;
+using SendGift = order::VelreNex.WelriVo.SendGift;
+using GuardPresenterInfo = recharge::ZENTERIX.GuardPresenterInfo;
+using Zenterix.ChatView.ViewModel;
 namespace Zenterix.ChatView.Module.FansBadgeEx.ViewModel;
 
 public class FansBadgeVMEx : ViewModelBase
@@ -283,7 +292,7 @@ public class FansBadgeVMEx : ViewModelBase
                             if (iNewItemCount > iCurItemCount)
                             {
                                 var iAddCount = iNewItemCount - iCurItemCount;
-                                for (var i = 0; i < iAddCount; i++)
+                                for (var j = 0; j < iAddCount; j++)
                                 {
                                     var curNewItem = new BadgeInfoModel();
                                     CurFansBadgeList.Add(curNewItem);
@@ -397,7 +406,7 @@ public class FansBadgeVMEx : ViewModelBase
         });
     }
 
-    private GetNewTrialFansBadgeEx _newTrialFansBadgeEx = null;
+    private UI.GetNewTrialFansBadgeEx _newTrialFansBadgeEx = null;
     private bool _showNewTrialFansBadge = false;
     public bool ShowNewTrialFansBadge
     {
@@ -432,7 +441,7 @@ public class FansBadgeVMEx : ViewModelBase
             {
                 if (_newTrialFansBadgeEx == null)
                 {
-                    _newTrialFansBadgeEx = new GetNewTrialFansBadgeEx();
+                    _newTrialFansBadgeEx = new UI.GetNewTrialFansBadgeEx();
                     FansWndParent?.GetNewTrialFansBadge?.Children.Add(_newTrialFansBadgeEx);
                 }
 
@@ -867,13 +876,13 @@ public class FansBadgeVMEx : ViewModelBase
                         () => m_lCurPid > 0);
                     NetService.Instance.RegisterSignal((int)EWupCmd.kSecPackFansUsingBadgeInfoNotice,
                         OnCallFansUsingBadgeInfoNotice,
-                        () => ChatVM.Instance.bRecvChat && ChatVM.Instance.bEnterRoom);
+                        () => ChatViewVM.Instance.bRecvChat && ChatViewVM.Instance.bEnterRoom);
                     NetService.Instance.RegisterSignal((int)EWupCmd.kSecPackFansBadgeScoreChangedNotice,
                         OnCallFansBadgeScoreChangedNotice,
-                        () => ChatVM.Instance.bRecvChat && ChatVM.Instance.bEnterRoom);
+                        () => ChatViewVM.Instance.bRecvChat && ChatViewVM.Instance.bEnterRoom);
                     NetService.Instance.RegisterSignal((int)EWupCmd.kSectTrialFansBadgeScoreChangedNotice,
                         OnCallTrialFansBadgeScoreChangedNotice,
-                        () => ChatVM.Instance.bRecvChat && ChatVM.Instance.bEnterRoom);
+                        () => ChatViewVM.Instance.bRecvChat && ChatViewVM.Instance.bEnterRoom);
                 }
                 catch (Exception ex)
                 {
