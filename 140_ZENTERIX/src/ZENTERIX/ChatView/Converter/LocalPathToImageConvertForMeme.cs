@@ -142,7 +142,7 @@ namespace Zenterix.ChatView.Converter
             catch (Exception ecep)
             {
                 // The error is logged, and the fallback image is still returned below.
-                LogHelper.LogError("Meme Convert In LocalPathToImage" + ecep.Message.ToString(), Category.Normal);
+                LogHelper.LogError("Meme Convert In LocalPathToImage" + ecep.Message.ToString());
             }
 
             return GetErrorImage();

@@ -91,7 +91,7 @@ namespace Zenterix.ChatView.Model
             {
                 // The cache key pairs a hash of the URL with the level, e.g. "<md5>_5", so the
                 // same badge at different levels is cached separately.
-                var sGuardMedalInfo = string.Concat(sUrl.GetStringMD5(), "_", iLevel);
+                var sGuardMedalInfo = string.Concat(sUrl.NewGetStringMD5(), "_", iLevel);
                 lock (_dictGuardIconList)
                 {
                     _dictGuardIconList.TryGetValue(sGuardMedalInfo, out vResult);

@@ -1,6 +1,6 @@
 using BelvaTra.Login;
 using Zenterix.ChatView.ViewModel;
-using Zenterix.ChatView.UI;
+using Zenterix.PlayerModel.Ui;
 using BelvaTra;
 using System;
 using System.Collections.Generic;

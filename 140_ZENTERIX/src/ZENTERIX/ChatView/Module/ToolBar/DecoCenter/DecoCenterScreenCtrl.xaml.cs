@@ -1,7 +1,6 @@
 using Zenterix.ChatView.ViewModel;
 using BelvaTra;
 using BelvaTra.Login;
-using BelvaTra.Theme.Controls;
 using BelvaTra.UI.Controls.Buttons;
 using System;
 using System.Collections.Generic;
@@ -10,7 +9,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using Zenterix.ChatView.Model;
 using BelvaTra.Report;
-using UgcVideoGift.Common;
 
 namespace Zenterix.ChatView.Module.ToolBar.DecoCenter
 {
