@@ -25,6 +25,29 @@ namespace Zenterix.ChatView.Module.GameHall
         public long lCurPid;
 
         /// <summary>
+        /// The web site page (WebsitePage) tells the site it is seen only in the CustomMade style.
+        /// </summary>
+        public GameHallStyle GameHallStyle { get; set; }
+
+        private int _iWebSiteCenterState;
+        /// <summary>
+        /// 1 while the web site shows its load error (WebSiteLoging), 0 while it loads or shows.
+        /// </summary>
+        public int iWebSiteCenterState
+        {
+            set => SetProperty(ref _iWebSiteCenterState, value);
+            get => _iWebSiteCenterState;
+        }
+
+        /// <summary>
+        /// Whether the chat panel (ChatEntry), the view the hall and the site belong to, is shown.
+        /// </summary>
+        public bool IsUiVisable()
+        {
+            return ChatEntry.ViewInstance?.IsVisible == true;
+        }
+
+        /// <summary>
         /// The game card's game: its details page, landing and cloud-game links.
         /// </summary>
         public GameDetailsInfo GameDetails { get; } = new GameDetailsInfo();

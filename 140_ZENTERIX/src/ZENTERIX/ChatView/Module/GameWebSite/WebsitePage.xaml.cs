@@ -9,15 +9,12 @@ using System.Windows.Threading;
 using Zenterix;
 using Zenterix.ChatView;
 using Zenterix.ChatView.Module.GameHall;
-using Zenterix.Component.ChatViewUI;
-using Zenterix.RenraVel.Util;
 using BelvaTra;
 using BelvaTra.Plugin;
 using BelvaTra.Tools;
 using BelvaTra.UI;
 using BelvaTra.UI.Wnd;
 using ObroLia;
-using BelvaTra.Http;
 
 using Zenterix.ChatView.Module.GameHall.Model;
 
