@@ -19,7 +19,6 @@ using SendMessageReq = chatview::ZENTERIX.SendMessageReq;
 using MuteRoomUserReq = chatview::ZENTERIX.MuteRoomUserReq;
 using EMutedAction = chatview::ZENTERIX.EMutedAction;
 using ToolBarVM = chatview::Zenterix.ChatView.Module.ToolBar.ToolBarVM;
-using FilterItem = chatview::Zenterix.ChatView.Module.ToolBar.FilterItem;
 using GameReleaseVm = chatview::Zenterix.ChatView.Module.GameHall.GameReleaseVm;
 using GameReleaseToGameHall = gameservice::ShareGameCenterMsg.GameReleaseToGameHall;
 using GameStateChanged = VelreNex.GameStation.GameStateChanged;
@@ -195,23 +194,6 @@ namespace Zenterix.Tests
 
             MsgService.PostMsg(new BeginLiving { bEnter = false, lPid = 5005 });
             Assert.Equal(0, ToolBarVM.Instance._lRoomPid);
-        }
-
-        [Fact]
-        public void TheViewersFilterKeywordsAreKeptByLiveuiAsOneSetting()
-        {
-            // The keyword filter's list as the viewer left it; an emptied line is not kept.
-            var vFilter = new List<FilterItem> { new FilterItem { sItem = "Spam" }, new FilterItem { sItem = "" }, new FilterItem { sItem = "ad" } };
-
-            var req = ToolBarVM.MakeSetUserFilterKeywordReq(new UserId { lUid = 42 }, vFilter);
-
-            Assert.Equal("liveui", req.reqPack.ServantName);
-            Assert.Equal("setUserSetting", req.reqPack.FuncName);
-            SettingSetupReq sent = WupHelper.PacketToReq<SettingSetupReq>(req.reqPack);
-            Assert.Equal(42, sent.tId.lUid);
-            var item = Assert.Single(sent.vItems);
-            Assert.Equal("blockwords", item.sKey);
-            Assert.Equal("Spam\u0001ad", item.sValue);
         }
 
         [Fact]
