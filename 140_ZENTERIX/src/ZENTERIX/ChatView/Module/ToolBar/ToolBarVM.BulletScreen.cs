@@ -114,13 +114,11 @@ namespace Zenterix.ChatView.Module.ToolBar
         public LocalBadgeInfo localBadgeInfo = new LocalBadgeInfo();
 
         /// <summary>
-        /// Gives the viewer's badge state in this room (the fans badge's DoGetLocalBadgeInfo).
+        /// The viewer's badge state in this room, as the fans badge holds it.
         /// </summary>
-        public Func<LocalBadgeInfo> FunGetBadgeInfo;
-
         public void CheckBulletScreenSetting()
         {
-            localBadgeInfo = FunGetBadgeInfo?.Invoke() ?? new LocalBadgeInfo();
+            localBadgeInfo = Module.FansBadgeEx.ViewModel.FansBadgeVMEx.Instance.DoGetLocalBadgeInfo();
         }
 
         private List<string> _vTips = new List<string>();
