@@ -20,6 +20,8 @@ using PublishOrderInvitationReq = order::ZENTERIX.PublishOrderInvitationReq;
 using PublishOrderInvitationRsp = order::ZENTERIX.PublishOrderInvitationRsp;
 using SkillProfile = order::ZENTERIX.AccompanySkillProfile;
 using JiaoYouOrderImpl = jiaoyou::Zenterix.JiaoYouOrder.JiaoYouOrderImpl;
+using GuruOrderBubbleManagerVM = jiaoyou::Zenterix.JiaoYou.OrderModule.Guru.ViewModel.GuruOrderBubbleManagerVM;
+using ImWndPropertyReq = Zenterix.MessageBus.CmdWin.ImWndPropertyReq;
 
 namespace Zenterix.Tests
 {
@@ -87,7 +89,30 @@ namespace Zenterix.Tests
             Assert.False(vm.bIsDeliveringOrder);
             Assert.Equal((0L, 0L, "00:00:00"), (vm.iTimeToDeliverOrder, vm.iNoticeMasterCount, vm.sTimeToDeliverOrder));
         }
-    
+
+        [Fact]
+        public void AnOrderStatusPushReachesTheOrderBubbles()
+        {
+            var user = global::MsgBus.CenterInfo.Instance().UserInfo;
+            bool oldLogined = user.bLogined;
+            var asked = new ManualResetEventSlim();
+            // The bubble manager asks whether the private chat is open before it pops the order.
+            BelvaTra.Dispatcher.ThDispatcher.Current.Register(typeof(ImWndPropertyReq).ToString(), obj => asked.Set());
+            try
+            {
+                user.bLogined = true;
+                GuruOrderBubbleManagerVM.Instance.init();
+                var order = Order(1, "wait");
+                order.tMTInfo.lUid = user.lCurUid;
+                BelvaTra.Net.NetService.Instance.DoAddPush(1060003, order.RespToBytes().ToList());
+                Assert.True(asked.Wait(5000));
+            }
+            finally
+            {
+                user.bLogined = oldLogined;
+            }
+        }
+
         private static TafReq WaitFor(List<TafReq> reqs, string func)
         {
             var sw = Stopwatch.StartNew();

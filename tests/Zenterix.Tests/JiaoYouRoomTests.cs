@@ -16,6 +16,7 @@ using PlayVideoFun = jiaoyou::Zenterix.JiaoYouRoom.VideoStream.PlayVideoFun;
 using LiveMeetingSyncNotice = jiaoyou::ZENTERIX.LiveMeetingSyncNotice;
 using MeetingSeat = jiaoyou::ZENTERIX.MeetingSeat;
 using MeetingStat = jiaoyou::ZENTERIX.MeetingStat;
+using MFSeatType = jiaoyou::ZENTERIX.MFSeatType;
 using MediaInterface = mediamodule::Zenterix.Jiaoyou.MediaModule.Interface.MediaInterface;
 using MediaModuleImpl = mediamodule::Zenterix.Jiaoyou.MediaModule.Impl;
 using CmdAudio = Zenterix.MessageBus.CmdAudio;
@@ -131,6 +132,20 @@ namespace Zenterix.Tests
             Assert.Equal("LINE_CDN", PlayVideoFun.checkPlayLineType(Notice(cdn, me + 1)).ToString());
             Assert.Equal("LINE_TAF_CDN", PlayVideoFun.checkPlayLineType(Notice(new Dictionary<string, string> { { "use_cdn_all", "0" } })).ToString());
             Assert.Equal("LINE_4", PlayVideoFun.checkPlayLineType(Notice(cdn, me + 1, me)).ToString());
+        }
+
+        [Fact]
+        public void TheServersSeatTypes3And4AreTheGuardSeats()
+        {
+            // The rooms take a seat's kind as (MFSeatType)iSeatTypeV2 (HomePageVM._updateSeatInfo, WatchVM's seat list).
+            var notice = new LiveMeetingSyncNotice
+            {
+                tStat = new MeetingStat(),
+                vSeats = new List<MeetingSeat> { new MeetingSeat { iSeatTypeV2 = 3 }, new MeetingSeat { iSeatTypeV2 = 4 } }
+            };
+            var seats = WupHelper.ByteToResp<LiveMeetingSyncNotice>(WupHelper.RespToBytes(notice)).vSeats;
+
+            Assert.Equal(new[] { MFSeatType.MFSeat_GUARD, MFSeatType.MFSeat_HIGHGUARD }, seats.Select(seat => (MFSeatType)seat.iSeatTypeV2));
         }
 
         [Fact]

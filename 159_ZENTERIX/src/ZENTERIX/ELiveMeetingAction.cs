@@ -34,21 +34,23 @@ namespace ZENTERIX
 		/// </summary>
 		LIVEMEETING_KICK_ALL_MASTER = 31,
 		LIVEMEETING_OFFER_SEAT_ALL_MASTER,
-		// The Module generation's action names (its WatchVM sends them); no call gives their codes: numbered on.
-		ELiveMeetingAction_BossMeetingApply,
-		ELiveMeetingAction_BossMeetingCancelReMoveFrom,
-		ELiveMeetingAction_CustomerMeetingApply,
-		ELiveMeetingAction_CustomerMeetingCancelApply,
-		ELiveMeetingAction_CustomerMeetingCancelReMoveFrom,
-		ELiveMeetingAction_CustomerMeetingIsRemove,
-		ELiveMeetingAction_CustomerMeetingKeepAlive,
-		ELiveMeetingAction_CustomerMeetingLeaveMeeting,
-		ELiveMeetingAction_CustomerMeetingReMoveFrom,
-		ELiveMeetingAction_CustomerMeetingSilenceSet,
-		ELiveMeetingAction_MuteSet,
-		ELiveMeetingAction_MuteSilence,
-		ELiveMeetingAction_SeatLock,
-		ELiveMeetingAction_SeatUnlock,
+		// The Module generation's action names (its WatchVM sends them), as the JiaoYou and JiaoYouRoom generations send the
+		// same actions: apply 3, boss apply 15, cancel 4, in-seat heartbeat 8, applying heartbeat 14, leave 9, kick 7,
+		// the anchor's open and close of a guest's mic 11 and 10, lock 1, unlock 2. The three removals no call gives: numbered on.
+		ELiveMeetingAction_BossMeetingApply = LIVEMEETING_APPLY_CUSTOMER_SEAT,
+		ELiveMeetingAction_BossMeetingCancelReMoveFrom = LIVEMEETING_OFFER_SEAT_ALL_MASTER + 1,
+		ELiveMeetingAction_CustomerMeetingApply = LIVEMEETING_APPLY_SEAT,
+		ELiveMeetingAction_CustomerMeetingCancelApply = LIVEMEETING_CANCEL_APPLY,
+		ELiveMeetingAction_CustomerMeetingCancelReMoveFrom = ELiveMeetingAction_BossMeetingCancelReMoveFrom + 1,
+		ELiveMeetingAction_CustomerMeetingIsRemove = LIVEMEETING_KICK_USER,
+		ELiveMeetingAction_CustomerMeetingKeepAlive = LIVEMEETING_HEARTBEAT,
+		ELiveMeetingAction_CustomerMeetingLeaveMeeting = LIVEMEETING_LEAVE_SEAT,
+		ELiveMeetingAction_CustomerMeetingReMoveFrom = ELiveMeetingAction_CustomerMeetingCancelReMoveFrom + 1,
+		ELiveMeetingAction_CustomerMeetingSilenceSet = LIVEMEETING_APPLY_SEAT_HOLD,
+		ELiveMeetingAction_MuteSet = LIVEMEETING_UNMUTE,
+		ELiveMeetingAction_MuteSilence = LIVEMEETING_MUTE,
+		ELiveMeetingAction_SeatLock = LIVEMEETING_LOCK_SEAT,
+		ELiveMeetingAction_SeatUnlock = LIVEMEETING_UNLOCK_SEAT,
 		// JiaoYouRoom's names of the same actions; the has-apply update is numbered on.
 		EMEETING_APPLY_GENERAL_CHAIR = LIVEMEETING_APPLY_SEAT,
 		EMEETING_APPLY_GUARD_CHAIR = LIVEMEETING_APPLY_GUARD_SEAT,
@@ -60,6 +62,6 @@ namespace ZENTERIX
 		EMEETING_OPEN_MIC = LIVEMEETING_UNMUTE,
 		EMEETING_UPDATE_WEIGUI_OPEN = LIVEMEETING_SILENCE,
 		EMEETING_UPDATE_WEIGUI_CLOSE = LIVEMEETING_UNSILENCE,
-		EMEETING_UPDATE_HAS_APPLY = ELiveMeetingAction_SeatUnlock + 1
+		EMEETING_UPDATE_HAS_APPLY = ELiveMeetingAction_CustomerMeetingReMoveFrom + 1
 	}
 }

@@ -11,14 +11,15 @@ namespace ZENTERIX
     }
 
     /// <summary>
-    /// Push uris of the room: the QQ VIP list as 139's QQ_VIP_17, the boss order state and the customer's purchase
-    /// as the two uris the room registers (JiaoYouImpl.GetRegisterList) that no other name takes.
+    /// Push uris of the room: the QQ VIP list as 139's QQ_VIP_17; the boss order state and the customer's purchase
+    /// as WatchVM.3's ReceptionActServerPushEvent reads them (012's kSecPackAccompanyRoomDispatchOrderNotice and
+    /// kSecPackAccompanyCustomerPurchaseInfoNotice).
     /// </summary>
     public enum EUriType
     {
         EUriType_QQList = 1060005,
-        EUriType_JiaoYou_BossOrderState = 1025605,
-        EUriType_JiaoYou_CustomerPurchaseInfo = 6512,
+        EUriType_JiaoYou_BossOrderState = 1060001,
+        EUriType_JiaoYou_CustomerPurchaseInfo = 1060005,
     }
 
     public enum OrderSourceType
