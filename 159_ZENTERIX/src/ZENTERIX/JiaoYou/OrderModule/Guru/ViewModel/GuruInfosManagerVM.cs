@@ -287,7 +287,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
         /// </summary>
         private void _reqGuruInfo()
         {
-            Dictionary<long, int> vRet = JiaoYou.ViewModel.WatchVM.Instance().getSeatUser();
+            Dictionary<long, int> vRet = JiaoYou.Module.WatchRoom.ViewModel.WatchVM.Instance.getSeatUser();
             ZENTERIX.MasterProfileInRoomReq iReq = new ZENTERIX.MasterProfileInRoomReq();
             iReq.tId = CenterInfo.Instance.UserId();
             iReq.lPresenterUid = CenterInfo.Instance.lRoomPid;
