@@ -2,6 +2,7 @@ extern alias order;
 extern alias watchpage;
 extern alias zenrolix;
 extern alias roomextra;
+extern alias homepage;
 // The order structs that only the order plug-in (080) holds; its other ZENTERIX copies clash with 139's.
 global using MasterListItem = order::ZENTERIX.MasterListItem;
 global using AccompanyOrderInvitationNotice = order::ZENTERIX.AccompanyOrderInvitationNotice;
@@ -58,3 +59,6 @@ global using ACGetFirstRelationOrderRsp = order::ZENTERIX.ACGetFirstRelationOrde
 global using LiveInfoChangedNotice = watchpage::ZENTERIX.LiveInfoChangedNotice;
 // The IM order panel's skill rows (ImOrder's ImOrderVm), which stand only in the IM module (054).
 global using UserSkillTable = zenrolix::ZENROLIX.JiaoyouOrder.ViewModel.UserSkillTable;
+// The receptionist's figures request and answer: 012's MasterPageDefine.cs, which the home page (156) compiles.
+global using GetReceptionistDataByTimeReq = homepage::ZENTERIX.GetReceptionistDataByTimeReq;
+global using GetReceptionistDataByTimeRsp = homepage::ZENTERIX.GetReceptionistDataByTimeRsp;

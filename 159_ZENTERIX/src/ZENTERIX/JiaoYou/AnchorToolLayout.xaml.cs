@@ -20,7 +20,10 @@ private void ClickRoomIntroduce(System.Object sender, System.Windows.RoutedEvent
 {
     // A new modal dialog is made on each click, and ShowDialog blocks this handler until it
     // closes.
-    RoomIntroduce dialog = new RoomIntroduce();
+    Module.WatchRoom.RoomIntroduce dialog = new Module.WatchRoom.RoomIntroduce();
+    // This generation's room keeps the announcement in its own WatchVM.
+    dialog.DataContext = WatchVM.Instance();
+    WatchVM.Instance().FetchAnnouncement();
     dialog.ShowDialog();
 
 }

@@ -21,6 +21,7 @@ using Zenterix.Converter;
 
 namespace Zenterix.JiaoYou.ViewModel
 {
+    using OrderingWindow = Zenterix.JiaoYou.OrderModule.Guru.View.OrderingWindow;
     public class AccompanyOrderVM : ViewModelBase
     {
         private static Object objLock = new Object();

@@ -217,7 +217,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 //2. 显示派单结果框
 
                 // 请求后台的派单数据
-                ZENTERIX.GetReceptionistDataByTimeReq req = new ZENTERIX.GetReceptionistDataByTimeReq();
+                GetReceptionistDataByTimeReq req = new GetReceptionistDataByTimeReq();
                 req.tId = CenterInfo.Instance().UserId();
                 // Asks for figures since my seat time, which _updateMySelfRecptionState records
                 // when it finds my seat.

@@ -712,7 +712,7 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
                 {
                         try
                         {
-                                ZENTERIX.GetReceptionistDataByTimeReq req = new ZENTERIX.GetReceptionistDataByTimeReq();
+                                GetReceptionistDataByTimeReq req = new GetReceptionistDataByTimeReq();
                                 req.tId = CenterInfo.Instance.UserId();
                                 // The server returns reception data counted from the time this
                                 // user took the seat.
@@ -722,7 +722,7 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
                                         Pack = WupHelper.MakeupPacket(req, "accompanyui", "getReceptionistDataByTime"),
                                         ActOnCall = (obj, id, iRetCode, objCallBack) =>
                                         {
-                                                ZENTERIX.GetReceptionistDataByTimeRsp rspTemp = WupHelper.PacketToResp<ZENTERIX.GetReceptionistDataByTimeRsp>(obj);
+                                                GetReceptionistDataByTimeRsp rspTemp = WupHelper.PacketToResp<GetReceptionistDataByTimeRsp>(obj);
                                                 // The displayed data changes only when there is a
                                                 // presenter and a decoded reply. Otherwise the
                                                 // previous data stays.
