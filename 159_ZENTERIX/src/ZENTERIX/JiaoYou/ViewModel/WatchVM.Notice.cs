@@ -195,7 +195,7 @@ namespace Zenterix.JiaoYou.ViewModel
                 ObservableCollection<MeetingSeatInfo> vTempList = new ObservableCollection<MeetingSeatInfo>();
                 for (int iIndex = 1; iIndex <= MAX_SEAT_COUNT; iIndex++)
                 {
-                    MeetingSeatInfo item = new MeetingSeatInfo();
+                    MeetingSeatInfo item = new MeetingSeatInfo(iIndex);
                     item.ItemMargin = MeetingSeatItemNormalMargin;
                     item.sName = iIndex + "号麦位";
                     if (vSeats.ContainsKey(iIndex))

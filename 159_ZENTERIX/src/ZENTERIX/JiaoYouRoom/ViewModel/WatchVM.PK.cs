@@ -586,7 +586,29 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
         #region StartPKCmd
 
-
+        /// <summary>
+        /// Gets the StartPKCmd.
+        /// </summary>
+        public RelayCommand StartPKCmd
+        {
+            get
+            {
+                return _StartPKCmd
+                    ?? (_StartPKCmd = new RelayCommand(
+                                          () =>
+                                          {
+                                              try
+                                              {
+                                                  ShowStartPKWindow(true);
+                                              }
+                                              catch (Exception ex)
+                                              {
+                                                  CommImpl.Impl.PostMessage(new TafLog($" 异常：{ex.Message}", true));
+                                                  Console.WriteLine(ex.Message);
+                                              }
+                                          }));
+            }
+        }
 
         //发送开始PK命令，PK时长单位（分钟）
         public void DoStartPK(int iPKTime)
