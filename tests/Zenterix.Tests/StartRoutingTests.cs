@@ -81,6 +81,26 @@ namespace Zenterix.Tests
             }
         }
 
+        // A login reaches the title bar's person popup: TitleCtrl opens it only while bIsLogined holds.
+        [Fact]
+        public void LoginNoticeSetsThePersonPopupsLoginState()
+        {
+            var onAgentNotice = typeof(BelvaTra.Login.LoginService).GetMethod("OnAgentNotice", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            Assert.NotNull(DaldeVio.ViewModel.MainVM.Instance);
+            try
+            {
+                onAgentNotice.Invoke(BelvaTra.Login.LoginService.Instance, new object[] { new BelvaTra.Login.LoginStateChangeNotcie { bLogined = true, lUid = 6060 }, false });
+                Assert.True(DaldeVio.Module.Person.PersonVM.Instance.bIsLogined);
+                onAgentNotice.Invoke(BelvaTra.Login.LoginService.Instance, new object[] { new BelvaTra.Login.LoginStateChangeNotcie { bLogined = false, lUid = 6060 }, false });
+                Assert.False(DaldeVio.Module.Person.PersonVM.Instance.bIsLogined);
+            }
+            finally
+            {
+                BelvaTra.FXService.Instance.bLogined = false;
+                BelvaTra.FXService.Instance.lUid = 0;
+            }
+        }
+
         [Fact]
         public void EnterMessageRoutesTheWebPageOverThePipe()
         {

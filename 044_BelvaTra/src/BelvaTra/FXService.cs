@@ -138,9 +138,13 @@ namespace BelvaTra
             OnEventSkin?.Invoke(this, iSkinType);
         }
 
+        /// <summary>Without a handler the login opens over the top window, as 125's IMUtilImpl.OpenLogin does.</summary>
         public void ShowLogin(int iFrom)
         {
-            ActShowLogin?.Invoke(iFrom);
+            if (ActShowLogin != null)
+                ActShowLogin(iFrom);
+            else
+                Login.LoginService.Instance.Login(GetTopWnd());
         }
 
         /// <summary>Called once when the program exits, so modules can save their state.</summary>

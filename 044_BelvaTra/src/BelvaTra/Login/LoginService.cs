@@ -58,21 +58,32 @@ namespace BelvaTra.Login
             FXService.Instance.bIsAutoStart = bAutoStart;
         }
 
-        /// <summary>Login of the main program: starts the agent and tries the stored login.</summary>
+        /// <summary>
+        /// Login of the main program: starts the agent and, once its SDK is built (the agent builds
+        /// it on its own thread), tries the stored login.
+        /// </summary>
         public static void UsingLogin(string sAppId, string sAppKey)
         {
-            InitLogin(sAppId, sAppKey, true, null);
-            Instance._agent?.TryAutoLogin();
+            InitLogin(sAppId, sAppKey, true, bRet =>
+            {
+                if (bRet)
+                    Instance._agent?.TryAutoLogin();
+            });
         }
 
         /// <summary>
         /// Loads the agent from the program's folder and starts it; initAct gets whether that
-        /// worked.
+        /// worked. A later call (138's anchor page) keeps the agent that holds the session.
         /// </summary>
         public static void InitLogin(string sAppId, string sAppKey, bool bHome, Action<bool> initAct)
         {
             try
             {
+                if (Instance._agent != null)
+                {
+                    initAct?.Invoke(true);
+                    return;
+                }
                 string path = Path.Combine(FXService.GetInstallDir(), AgentDll);
                 Type type = Assembly.LoadFrom(path).GetTypes().FirstOrDefault(t => !t.IsAbstract && typeof(ILogin).IsAssignableFrom(t));
                 if (type == null)
@@ -104,6 +115,9 @@ namespace BelvaTra.Login
                 var otp = notice.bLogined ? GetOTP() : new KeyValuePair<int, string>(0, "");
                 fx.iTokenType = otp.Key;
                 fx.sToken = otp.Value;
+                // The push connection learns who logged in, as 130's ModInterface tells it.
+                if (notice.bLogined && fx.bAutoVerifyToken)
+                    Net.NetService.Instance.VerifyToken(fx.UserId());
             }
             LogInfo(string.Format("state logined:{0} uid:{1} anonymous:{2}", notice.bLogined, notice.lUid, bAnonymous));
             MsgService.PostMsg(notice);

@@ -63,6 +63,8 @@ namespace DaldeVio.ViewModel
                 // The telmeto links and ShowMainWindow requests of the other modules.
                 m_linkBus.InvokeBusRecv = m_linkBus.HandleMsgBus;
                 MsgService.Register(m_linkBus);
+                // The room and page modules (085, 145, 159) ask the host for the safety check.
+                LoginService.Instance.ActShowUserSafeVerifyWnd = () => Module.Person.PersonVM.Instance.ShowUserSafeVerifyWnd(false, 0);
             }
             catch (Exception e)
             {
@@ -407,6 +409,7 @@ namespace DaldeVio.ViewModel
                 {
                     var login = WupHelper.ByteToResp<LoginStateChangeNotcie>(data);
                     CurUserInfo.bLogined = login.bLogined;
+                    Module.Person.PersonVM.Instance.HandleLoginStateChange();
                     if (login.bLogined)
                     {
                         CurUserInfo.RefreshUserInfo();
