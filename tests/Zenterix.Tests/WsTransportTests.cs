@@ -138,6 +138,56 @@ namespace Zenterix.Tests
         }
 
         /// <summary>
+        /// The main client asks for the token verification (SetAutoVerifyToken): a login reported by
+        /// the agent tells the open push connection who logged in, with the login's token.
+        /// </summary>
+        [Fact]
+        public async Task LoginSendsTheTokenVerificationOverThePushConnection()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Start();
+
+            var net = NetService.Instance;
+            var fx = BelvaTra.FXService.Instance;
+            var login = BelvaTra.Login.LoginService.Instance;
+            var onAgentNotice = typeof(BelvaTra.Login.LoginService).GetMethod("OnAgentNotice", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            fx.SetAutoVerifyToken(true);
+            login.FuncGetOTP = () => new BelvaTra.Login.OTPInfo { iTokenType = 1, sToken = "otp-9" };
+            try
+            {
+                NetService.UsingSignal("zenterix&cn&2052", null, "ws://127.0.0.1:" + port + "/");
+                var accepted = listener.GetContextAsync();
+                net.Start();
+                var ctx = await accepted.WaitAsync(TimeSpan.FromSeconds(10));
+                WebSocket ws = (await ctx.AcceptWebSocketAsync(null)).WebSocket;
+                WaitFor(() => net.IsHasWsConnected());
+
+                onAgentNotice.Invoke(login, new object[] { new BelvaTra.Login.LoginStateChangeNotcie { bLogined = true, lUid = 8765 }, false });
+
+                var cmd = await Receive(ws);
+                Assert.Equal((int)EWebSocketCommandType.EWSCmdC2S_VerifyZenterixTokenReq, cmd.iCmdType);
+                var verify = WupHelper.ByteToResp<WSVerifyZenterixTokenReq>(cmd.vData);
+                Assert.Equal(8765, verify.tId.lUid);
+                Assert.Equal("otp-9", verify.tId.sToken);
+                await ws.CloseAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None);
+                WaitFor(() => !net.IsHasWsConnected());
+            }
+            finally
+            {
+                onAgentNotice.Invoke(login, new object[] { new BelvaTra.Login.LoginStateChangeNotcie { bLogined = false }, false });
+                login.FuncGetOTP = null;
+                fx.SetAutoVerifyToken(false);
+                NetService.UsingSignal("zenterix&cn&2052");
+                listener.Stop();
+            }
+        }
+
+        /// <summary>
         /// A default Mars build that crashed twice on one day is recorded as disabled: the next
         /// start keeps Mars off (NetService then opens the websocket).
         /// </summary>

@@ -10,6 +10,7 @@ namespace ZENTERIX
         EWSCmdC2S_RegisterGroupReq = 2,
         EWSCmdC2S_UnRegisterGroupReq = 3,
         EWSCmdS2C_MsgPushReq = 4,
+        EWSCmdC2S_VerifyZenterixTokenReq = 5,
         // The pushes 100's horse race registers as signals, under the URIs 181's banner takes them by.
         EWSCmdS_VipEnterBanner_Notice = 6110,
         EWSCmdS_NewNobleNotice_Notice = 1001,

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Threading.Tasks;
 using BelvaTra.Log;
 using BelvaTra.Management;
 using BelvaTra.Net.Interface;
@@ -20,6 +21,8 @@ namespace BelvaTra.Net
     /// </summary>
     public partial class NetService
     {
+        /// <summary>Wait before a dropped websocket is opened again (a guessed value).</summary>
+        private const int WsReopenDelayMs = 3000;
         private IWs4Agent _wsAgent;
         private long _lWsReqId;
         private readonly Dictionary<long, Action<JceRsp>> _wsPending = new Dictionary<long, Action<JceRsp>>();
@@ -39,6 +42,11 @@ namespace BelvaTra.Net
                         var user = FXService.Instance.UserId(false);
                         mars.Init(user.sZenteRixUA, user.sGuid, Utils.GetMachineId(), FXService.Instance.bDevEnv, FXService.Instance.AppLogPath, sPlayerSDKUA);
                         mars.EventPushData += msg => DoAddPush((int)msg.iUri, msg.sMsg, msg.lMsgId);
+                        mars.EventGuid += sGuid =>
+                        {
+                            if (!string.IsNullOrEmpty(sGuid))
+                                FXService.Instance.SetGuid(sGuid);
+                        };
                         // The Mars process is gone (or never connected): open again, which takes
                         // the websocket once Mars counts as disabled.
                         mars.EventPipeError += (s, e) => ReopenWsAgent(mars);
@@ -47,12 +55,18 @@ namespace BelvaTra.Net
                     else
                     {
                         _eWsMode = EWsMode.WS_DEFAULT_TYPE;
+                        // Mars would have made the launch itself; the websocket needs it sent.
+                        _bLaunch = true;
                     }
                 }
                 if (agent == null)
                 {
-                    agent = LoadAgent("BelvaTra.WSAgent.Mars.dll", "BelvaTra.WSAgent.WsProxy");
-                    agent.EventData += (s, e) => OnWsData(e.data);
+                    var ws = LoadAgent("BelvaTra.WSAgent.Mars.dll", "BelvaTra.WSAgent.WsProxy");
+                    ws.EventData += (s, e) => OnWsData(e.data);
+                    // WsProxy never reconnects by itself; the modules waiting on EventWsOpened and
+                    // WSConnectedEvent expect the next open.
+                    ws.EventClosed += (s, e) => Task.Delay(WsReopenDelayMs).ContinueWith(t => ReopenWsAgent(ws));
+                    agent = ws;
                 }
                 agent.EventOpened += (s, e) => SetWsConnected(true);
                 agent.EventClosed += (s, e) => OnWsClosed();
@@ -89,6 +103,12 @@ namespace BelvaTra.Net
             if (mars != null)
             {
                 // Mars makes the launch and the registrations itself and answers none of them here.
+                if (req is WSVerifyZenterixTokenReq verify)
+                {
+                    mars.SetVertifyToken(verify.tId.lUid, verify.tId.sToken, verify.tId.iTokenType);
+                    actCall?.Invoke(null);
+                    return;
+                }
                 var vReg = (req as WSRegisterGroupReq)?.vGroupId ?? (req as WSUnRegisterGroupReq)?.vGroupId;
                 foreach (var group in vReg ?? new List<string>())
                     mars.RegGroup(group, req is WSRegisterGroupReq);
@@ -119,6 +139,8 @@ namespace BelvaTra.Net
                 return EWebSocketCommandType.EWSCmdC2S_RegisterGroupReq;
             if (req is WSUnRegisterGroupReq)
                 return EWebSocketCommandType.EWSCmdC2S_UnRegisterGroupReq;
+            if (req is WSVerifyZenterixTokenReq)
+                return EWebSocketCommandType.EWSCmdC2S_VerifyZenterixTokenReq;
             throw new ArgumentException("no ws command for " + req.GetType().Name);
         }
 

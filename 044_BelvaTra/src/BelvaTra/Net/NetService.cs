@@ -126,13 +126,34 @@ namespace BelvaTra.Net
                 sAppSrc = "",
                 tDeviceInfo = new WSDeviceInfo { sNetType = getNetType(), sMId = Utils.GetMachineId() }
             };
-            SendWsReq(req, null);
+            SendWsReq(req, OnLaunchRsp);
+        }
+
+        /// <summary>The server's guid for this client (WSLaunchRsp) becomes the client's guid.</summary>
+        private void OnLaunchRsp(JceRsp rsp)
+        {
+            try
+            {
+                if (rsp?.retCmd?.vData == null)
+                    return;
+                var launch = WupHelper.ByteToResp<WSLaunchRsp>(rsp.retCmd.vData.ToArray());
+                if (!string.IsNullOrEmpty(launch?.sGuid))
+                    FXService.Instance.SetGuid(launch.sGuid);
+            }
+            catch (Exception ex)
+            {
+                LogUtils.Error(LogTag, "launch rsp error: " + ex.Message);
+            }
         }
 
         private void OnWsOpened()
         {
             if (_bLaunch)
                 SendLaunch();
+            // As 130's ModInterface does on each socket open; the main client asks for it with
+            // SetAutoVerifyToken.
+            if (FXService.Instance.bAutoVerifyToken && FXService.Instance.bLogined)
+                VerifyToken(FXService.Instance.UserId());
             List<string> vGroup;
             lock (_globalGroups)
             {
