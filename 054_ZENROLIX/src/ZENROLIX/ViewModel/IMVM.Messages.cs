@@ -371,6 +371,7 @@ namespace ZENROLIX.ViewModel
                 IMService.Instance.Net?.TafReq(WupHelper.MakeupPacket(req, "huyauserui", "sendIMMsg").Encode(), req, (iSuccess, retCode, reqContext, rspPack) =>
                 {
                     bool bOk = false;
+                    int ret = -1;
                     MsgSendRsp rsp = null;
                     try
                     {
@@ -378,7 +379,7 @@ namespace ZENROLIX.ViewModel
                         {
                             var packet = new UniPacket();
                             packet.Decode(rspPack, 0);
-                            int ret = WupHelper.PacketToResp<MsgSendRsp>(packet, out rsp);
+                            ret = WupHelper.PacketToResp<MsgSendRsp>(packet, out rsp);
                             bOk = ret == 0 && rsp != null && rsp.lClientMsgId == req.lClientMsgId && rsp.iOptStatus != 1;
                         }
                         LogHelper.LogInfo(string.Format("sendIMMsg Response: iSuccess={0}, ret={1}, ok={2}", iSuccess, retCode, bOk));
@@ -396,6 +397,11 @@ namespace ZENROLIX.ViewModel
                             sending.lTime = rsp.tMsgItem.lTime;
                             session.lLatestMsgId = sending.lMsgId;
                             UpdateMsgTableBatch(new List<MsgSession>() { session }, new List<ChatItem>() { CreateItemPar(sending, session.lId, rsp.tMsgItem.vData) });
+                        }
+                        else if (rsp != null && rsp.iOptStatus == 1 && (ret == 0 || ret == 927))
+                        {
+                            // Refused for an unbound phone: as 141's IMVM, the bind prompt opens the bind page.
+                            MessageBox("立即绑定", "以后再说", ret == 0 ? "绑定手机才能发送私信哦~" : rsp.sErrMsg, "http://i.zenterix.example/");
                         }
                         else if (!bOk && rsp != null && !string.IsNullOrEmpty(rsp.sErrMsg))
                         {

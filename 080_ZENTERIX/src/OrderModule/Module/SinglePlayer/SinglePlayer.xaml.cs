@@ -92,7 +92,7 @@ namespace Zenterix.OrderModule.Module.SinglePlayer
         /// 获取状态
         /// </summary>
         /// <returns></returns>
-        public ViewModel.HyPlayEvent GetState()
+        public TeldaVio.MediaPlay.HySdkMediaPlay.HyPlayEvent GetState()
         {
             return spVM.GetState();
         }

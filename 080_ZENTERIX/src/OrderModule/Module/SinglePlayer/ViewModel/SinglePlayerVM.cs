@@ -144,11 +144,11 @@ namespace Zenterix.OrderModule.Module.SinglePlayer.ViewModel
         /// 获取状态
         /// </summary>
         /// <returns></returns>
-        public HyPlayEvent GetState()
+        public HySdkMediaPlay.HyPlayEvent GetState()
         {
             // Casts the player's integer state straight to HyPlayEvent, so both must use the same
             // numbering.
-            return (HyPlayEvent)hySdkMediaPlay.GetStateInt();
+            return (HySdkMediaPlay.HyPlayEvent)hySdkMediaPlay.GetStateInt();
         }
 
     }
