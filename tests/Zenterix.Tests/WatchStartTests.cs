@@ -45,6 +45,15 @@ namespace Zenterix.Tests
             }
         }
 
+        // The proxy's pipe, listening once (its server serves one client after another).
+        private static readonly Lazy<string> ProxyPipe = new Lazy<string>(() =>
+        {
+            var server = (CrossPipeServer)typeof(WatchProxy).GetField("_serverPipe", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(WatchProxy.Instance);
+            var name = "Watch_Cross_Msg__" + Guid.NewGuid().ToString("N");
+            server.StartListen(name);
+            return name;
+        });
+
         [Fact]
         public void EnterWatchStartsTheRoomProcessAndItsReadyGetsTheRoom()
         {
@@ -63,12 +72,9 @@ namespace Zenterix.Tests
                 var proxy = WatchProxy.Instance;
                 typeof(WatchProxy).GetMethod("OnPipeReceived", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(proxy, new object[] { new CrossMessage { iUri = 0, vData = new CrossReady { lHandle = 1, lTopHandle = 2 }.RespToBytes().ToList() } });
-                var server = (CrossPipeServer)typeof(WatchProxy).GetField("_serverPipe", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(proxy);
-                var name = "Watch_Cross_Msg__" + Guid.NewGuid().ToString("N");
-                server.StartListen(name);
                 var got = new TaskCompletionSource<CrossMessage>();
                 client.ActionReceived = m => { if (m.iUri == 1001) got.TrySetResult(m); };
-                client.Connect(name);
+                client.Connect(ProxyPipe.Value);
 
                 Assert.True(got.Task.Wait(TimeSpan.FromSeconds(10)), "no room sent");
                 var watch = got.Task.Result.vData.ToArray().ByteToResp<CrossWatch>();
@@ -85,6 +91,33 @@ namespace Zenterix.Tests
                 client.ClosePipe();
                 File.Delete(exe);
                 File.Delete(argFile);
+            }
+        }
+
+        [Fact]
+        public void PushGoesOnToTheRoomPipe()
+        {
+            var client = new CrossPipeClient();
+            try
+            {
+                var got = new TaskCompletionSource<PushMessage>();
+                client.ActionReceived = m =>
+                {
+                    var push = m.iUri == 3 ? m.vData.ToArray().ByteToResp<PushMessage>() : null;
+                    if (push?.iMsgId == 4712)
+                        got.TrySetResult(push);
+                };
+                client.Connect(ProxyPipe.Value);
+
+                BelvaTra.Net.NetService.Instance.DoAddPush(424242, new List<byte> { 7, 8, 9 }, 4712);
+
+                Assert.True(got.Task.Wait(TimeSpan.FromSeconds(10)), "no push sent");
+                Assert.Equal(424242, got.Task.Result.iUri);
+                Assert.Equal(new List<byte> { 7, 8, 9 }, got.Task.Result.vData);
+            }
+            finally
+            {
+                client.ClosePipe();
             }
         }
 

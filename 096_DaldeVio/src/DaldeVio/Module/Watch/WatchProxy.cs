@@ -41,6 +41,13 @@ public class WatchProxy
 
     public static WatchProxy Instance => LazyProxy.Value;
 
+    private WatchProxy()
+    {
+        // Every push goes on to the room process (Push_Message), as Web2Helper hands them to the
+        // web process.
+        NetService.Instance.wsPushAction += OnWebsocketPushMessage;
+    }
+
     private readonly CrossPipeServer _serverPipe = new();
 
     private string _sPipeName = "";
