@@ -38,10 +38,15 @@ namespace SolteRen
                 FXService.Instance.MainWnd = wnd;
                 ShutdownMode = ShutdownMode.OnExplicitShutdown;
 
+                // The top window, as the main client's: the page lays it over its tool window
+                // (WndPositionHelper.SetToolWnd) and the main client owns its own top window to it.
+                long handle = new WindowInteropHelper(wnd).EnsureHandle().ToInt64();
+                var top = new Window { ShowInTaskbar = false, Owner = wnd };
+                FXService.Instance.TopMainWnd = top;
+
                 proxy.Init(args);
 
-                long handle = new WindowInteropHelper(wnd).EnsureHandle().ToInt64();
-                long topHandle = new WindowInteropHelper(FXService.Instance.GetTopWnd()).EnsureHandle().ToInt64();
+                long topHandle = new WindowInteropHelper(top).EnsureHandle().ToInt64();
                 proxy.CrossReady(false, handle, topHandle);
             }
             catch (Exception ex)

@@ -309,12 +309,12 @@ namespace Zenterix.WatchPageEx.ViewModel
                         }
 
                         popupWndMgr?.DoStart(lCurPid);
-                        StartBeginLiving(beginLiving, m_GetLivingInfoRsp, historyVideoInfo);
+                        ReqUserProfile(beginLiving, historyVideoInfo);
                     }
                     else
                     {
                         popupWndMgr?.DoStart(lCurPid);
-                        StartBeginLiving(beginLiving, m_GetLivingInfoRsp, historyVideoInfo);
+                        ReqUserProfile(beginLiving, historyVideoInfo);
                         // When not live, the advertise state is set after playback starts instead
                         // of before it.
                         AdvertiseVm.Instance.SetAdvertise(beginLiving);

@@ -7,7 +7,12 @@ namespace Zenterix.WatchPageEx.ViewModel
         /// <summary>
         /// The room's streamer's avatar, from the profile StartBeginLiving is given.
         /// </summary>
-        public string sAvatarImage { get; set; } = "";
+        public string sAvatarImage
+        {
+            get { return _sAvatarImage; }
+            set { Set(nameof(sAvatarImage), ref _sAvatarImage, value); }
+        }
+        private string _sAvatarImage = "";
 
         /// <summary>
         /// Set once the private chat entry's exposure is reported, so it is reported once.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Windows;
 using BelvaTra;
+using BelvaTra.MsgBus;
 using BelvaTra.Net;
 using QuaneRex;
 using VelreNex.SolvoVo;
@@ -70,6 +71,8 @@ namespace Zenterix.WatchPageEx.ViewModel
             RoomPassWord = enter.sPassword ?? "";
             mpEnterExtraContext = enter.mpExtraContext;
             bWatch = true;
+            // The room's live and chat pushes (in SolteRen.exe the main client joins them).
+            NetService.Instance.RegChatGroup(lCurPid, true);
             ReqLivingInfo(enter);
         }
 
@@ -120,6 +123,10 @@ namespace Zenterix.WatchPageEx.ViewModel
                     iGameId = notice?.iGameId ?? 0,
                     sGameName = notice?.sGameName ?? "",
                     sLiveDesc = notice?.sLiveDesc ?? "",
+                    sPNick = notice?.sNick ?? "",
+                    sAvatarUri = notice?.sAvatarUrl ?? "",
+                    iRoomId = notice?.iRoomId ?? 0,
+                    lAttendeeCount = notice?.lAttendeeCount ?? 0,
                     lLiveId = notice?.lLiveId ?? 0,
                     sPassword = enter.sPassword ?? "",
                     sContext = enter.sContext ?? "",
@@ -153,7 +160,7 @@ namespace Zenterix.WatchPageEx.ViewModel
             var notice = (rsp ?? m_GetLivingInfoRsp)?.tNotice;
             if (beginLiving.iLiving > 0 && notice != null)
             {
-                lCurSid = notice.lChannelId;
+                lCurSid = notice.lSubChannelId;
                 lCurTid = notice.lChannelId;
                 eLivingMode = LivingMode.Mode_Living;
                 HandleNormalLiveStream(notice, beginLiving.sContext, 0);
@@ -164,6 +171,23 @@ namespace Zenterix.WatchPageEx.ViewModel
                 bShowLineStream = false;
             }
             Association.AssociationViewModel.Instance.Update();
+
+            // The chat, its activity and user panels, and the main client's history and follow lists
+            // learn the room.
+            MsgService.PostMsg(beginLiving);
+            MsgService.PostMsg(new EnterToLiveChat
+            {
+                bAnchor = false,
+                bEnter = beginLiving.bEnter,
+                lPid = beginLiving.lPid,
+                iSourceType = beginLiving.iSourceType,
+                iGameId = beginLiving.iGameId,
+                iLiving = beginLiving.iLiving,
+                sAvatarUri = beginLiving.sAvatarUri,
+                sPNick = beginLiving.sPNick,
+                lLiveId = beginLiving.lLiveId,
+                iRoomId = beginLiving.iRoomId
+            });
         }
 
         private void StopBeginLiving()
@@ -173,6 +197,27 @@ namespace Zenterix.WatchPageEx.ViewModel
             UnRegisterAICaptionGroup();
             ToolWnd.Module.Barrage.ViewModel.BarrageViewModel.Instance.OutRoom?.Invoke();
             eLivingMode = LivingMode.Mode_None;
+            MsgService.PostMsg(new BeginLiving { bEnter = false });
+            MsgService.PostMsg(new EnterToLiveChat { bEnter = false, lPid = lCurPid });
+        }
+
+        /// <summary>
+        /// Asks for the presenter's profile; its answer (OnCallUserProfile) fills the info bars and
+        /// starts the room, or shows a banned room.
+        /// </summary>
+        private void ReqUserProfile(BeginLiving beginLiving, GameLiveHlsInfo historyVideoInfo)
+        {
+            var req = new GetUserProfileReq
+            {
+                tId = FXService.Instance.UserId(),
+                lUid = beginLiving.lPid,
+            };
+            BelvaTra.Net.TafReq taf = new BelvaTra.Net.TafReq
+            {
+                reqPack = WupHelper.MakeupPacket<GetUserProfileReq>(req, "huyauserui", "getUserProfile")
+            };
+            taf.OnCallRsp += (tafRsp) => BelvaTra.UI.Helper.InvokeOnUIAsync(() => OnCallUserProfile(tafRsp, beginLiving, historyVideoInfo));
+            NetService.Instance.Req(taf);
         }
 
         /// <summary>
@@ -183,6 +228,7 @@ namespace Zenterix.WatchPageEx.ViewModel
         {
             try
             {
+                NetService.Instance.RegChatGroup(lCurPid, false);
                 StopBeginLiving();
                 bWatch = false;
                 m_GetLivingInfoRsp = null;

@@ -26,11 +26,32 @@ namespace Zenterix.WatchPageEx.ViewModel
         public long lCurSid { get; set; }
         public int iCurRoomid { get; set; }
         public int iCurGameid { get; set; }
-        public string sRoomId { get; set; } = "";
-        public string sGameName { get; set; } = "";
-        public string sNick { get; set; } = "";
+        // The info bars show these, so they notify.
+        private string _sRoomId = "";
+        public string sRoomId
+        {
+            get { return _sRoomId; }
+            set { Set(nameof(sRoomId), ref _sRoomId, value); }
+        }
+        private string _sGameName = "";
+        public string sGameName
+        {
+            get { return _sGameName; }
+            set { Set(nameof(sGameName), ref _sGameName, value); }
+        }
+        private string _sNick = "";
+        public string sNick
+        {
+            get { return _sNick; }
+            set { Set(nameof(sNick), ref _sNick, value); }
+        }
         public string sLiveDesc { get; set; } = "";
-        public string sLastStartTime { get; set; } = "";
+        private string _sLastStartTime = "";
+        public string sLastStartTime
+        {
+            get { return _sLastStartTime; }
+            set { Set(nameof(sLastStartTime), ref _sLastStartTime, value); }
+        }
         public string RoomPassWord { get; set; } = "";
         public bool bWatch { get; set; }
         public LivingMode eLivingMode { get; set; } = LivingMode.Mode_None;
