@@ -315,8 +315,8 @@ namespace Zenterix.WatchPageEx.ViewModel
                     {
                         popupWndMgr?.DoStart(lCurPid);
                         ReqUserProfile(beginLiving, historyVideoInfo);
-                        // When not live, the advertise state is set after playback starts instead
-                        // of before it.
+                        // When not live, the advertise state is set after the room is started
+                        // (its profile asked for) instead of before it.
                         AdvertiseVm.Instance.SetAdvertise(beginLiving);
                     }
                 }
