@@ -309,14 +309,14 @@ namespace Zenterix.WatchPageEx.ViewModel
                         }
 
                         popupWndMgr?.DoStart(lCurPid);
-                        StartBeginLiving(beginLiving, m_GetLivingInfoRsp, historyVideoInfo);
+                        ReqUserProfile(beginLiving, historyVideoInfo);
                     }
                     else
                     {
                         popupWndMgr?.DoStart(lCurPid);
-                        StartBeginLiving(beginLiving, m_GetLivingInfoRsp, historyVideoInfo);
-                        // When not live, the advertise state is set after playback starts instead
-                        // of before it.
+                        ReqUserProfile(beginLiving, historyVideoInfo);
+                        // When not live, the advertise state is set after the room is started
+                        // (its profile asked for) instead of before it.
                         AdvertiseVm.Instance.SetAdvertise(beginLiving);
                     }
                 }
