@@ -25,7 +25,7 @@ namespace Zenterix.Tests
     {
         static string PipeName() => "h42test_" + Guid.NewGuid().ToString("N");
 
-        static byte[] ReadFrame(NamedPipeClientStream client)
+        internal static byte[] ReadFrame(NamedPipeClientStream client)
         {
             byte[] head = new byte[4];
             client.Read(head, 0, 4);

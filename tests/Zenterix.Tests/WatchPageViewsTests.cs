@@ -1,17 +1,25 @@
 extern alias watchpageex;
 extern alias infoview;
+extern alias playermodel;
+extern alias teldavio;
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.IO.Pipes;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using BelvaTra;
+using BelvaTra.Component.Player;
 using BelvaTra.Net;
 using Wup;
 using Xunit;
 using ZENTERIX;
 using AssociationViewModel = watchpageex::Zenterix.WatchPageEx.Association.AssociationViewModel;
 using FullScreenListVM = watchpageex::Zenterix.WatchPageEx.Left.AInfo.Subscribe.ViewModel.FullScreenListVM;
+using SEIListerManager = watchpageex::Zenterix.WatchPageEx.ViewModel.SEIListerManager;
 
 namespace Zenterix.Tests
 {
@@ -106,6 +114,54 @@ namespace Zenterix.Tests
             var item = Assert.Single(FullScreenListVM.Instance.vSubscribeItems);
             Assert.Equal(501, item.lPresenterId);
             Assert.Equal("live", item.sNick);
+        }
+
+        // The page's player (WatchVM.exeMgr): PlayVideo starts the player where PlayerHelper finds
+        // it (here an empty file, which does not run) on two new pipes; once the player is on them,
+        // the next PlayVideo sends the stream down its command pipe.
+        [Fact]
+        public void PlayVideoHandsTheStreamToThePlayersPipe()
+        {
+            var helper = PlayerHelper.Instance;
+            string ver = "98.0.0." + Environment.ProcessId;
+            string dir = helper.GetPlayerFolderByVersion(ver);
+            string setting = FXService.Instance.AppConfigPath + Path.Combine("PlayerUpdate", "Setting.json");
+            string saved = File.Exists(setting) ? File.ReadAllText(setting) : null;
+            try
+            {
+                Directory.CreateDirectory(dir);
+                File.WriteAllText(Path.Combine(dir, "cfg"), "");
+                File.WriteAllText(Path.Combine(dir, "huyaplayerModule.exe"), "");
+                helper.UpdatePlayerSetting(new { sVersion = ver });
+                var mgr = new SEIListerManager();
+                var stream = new teldavio::QuaneRex.StreamInfo { lPid = 4242, sStreamName = "room-stream" };
+                mgr.PlayVideo(60, stream, 0, false);
+
+                string name = mgr.processMgr.sPipeName;
+                Assert.NotEqual("", name);
+                using var report = new NamedPipeClientStream(".", name + "1", PipeDirection.InOut);
+                using var command = new NamedPipeClientStream(".", name + "2", PipeDirection.InOut);
+                report.Connect(5000);
+                command.Connect(5000);
+                for (int i = 0; i < 100 && !mgr.processMgr.bPipeConnected; i++)
+                    Thread.Sleep(50);
+                mgr.PlayVideo(60, stream, 0, false);
+
+                var pipe = Wup.WupHelper.ByteToResp<playermodel::QuaneRex.PipeProtocol>(PlayerModelTests.ReadFrame(command));
+                var toClient = Wup.WupHelper.ByteToResp<playermodel::QuaneRex.ProcessToClient>(Convert.FromBase64String(Encoding.ASCII.GetString(pipe.vData.ToArray())));
+                Assert.Equal(2, toClient.iUri);
+                var sent = Wup.WupHelper.ByteToResp<teldavio::QuaneRex.StreamInfo>(toClient.vData.ToArray());
+                Assert.Equal(4242, sent.lPid);
+                Assert.Equal("room-stream", sent.sStreamName);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+                if (saved != null)
+                    File.WriteAllText(setting, saved);
+                else
+                    File.Delete(setting);
+            }
         }
     }
 }

@@ -1,12 +1,15 @@
-// Stand-in for the page's player process manager: the player program and its pipe (the
-// QuaneRex protocol) are not here, so nothing is played. It keeps what the page told the player
-// (window, stream, volume, speed, pause, SEI ports) and logs each notice.
+using System;
 using System.Collections.Generic;
+using Zenterix.PlayerModel.VideoFunc;
 
 namespace Zenterix.WatchPageEx.ViewModel
 {
+    /// <summary>
+    /// The page's player: 168's ProcessManager starts the player program and speaks to it over its two pipes.
+    /// </summary>
     public class SEIListerManager
     {
+        internal readonly ProcessManager processMgr = new ProcessManager();
         private readonly object _lock = new object();
         private readonly HashSet<int> _seiPorts = new HashSet<int>();
 
@@ -20,6 +23,7 @@ namespace Zenterix.WatchPageEx.ViewModel
         public void SetPlayerHandle(long handle)
         {
             lPlayerHandle = handle;
+            processMgr.hClientWnd = new IntPtr(handle);
             LogHelper.LogInfo($"player handle={handle}");
         }
 
@@ -31,6 +35,7 @@ namespace Zenterix.WatchPageEx.ViewModel
                 iVolume = volume;
                 bPaused = false;
             }
+            processMgr.DoBegin(volume, streamInfo, decoderMode);
             LogHelper.LogInfo($"play pid={streamInfo?.lPid}, decoder={decoderMode}, hard={hardDecode}");
         }
 
@@ -41,16 +46,18 @@ namespace Zenterix.WatchPageEx.ViewModel
                 if (curStreamInfo != null)
                     curStreamInfo.sVodUri = url;
             }
+            processMgr.UpdateReplayUrl(url);
         }
 
         public void SeekVod(int ms)
         {
-            LogHelper.LogInfo($"seek vod to {ms}ms");
+            processMgr.SeekVod(ms);
         }
 
         public void NoticePause()
         {
             bPaused = true;
+            processMgr.Pause();
         }
 
         public void NoticeStop()
@@ -59,6 +66,7 @@ namespace Zenterix.WatchPageEx.ViewModel
             {
                 curStreamInfo = null;
             }
+            processMgr.Stop();
         }
 
         public void NoticeRightClick(int x, int y)
@@ -70,6 +78,9 @@ namespace Zenterix.WatchPageEx.ViewModel
         {
             iVolume = volume;
             sVolumeStream = streamName ?? "";
+            // The player's VolumeNotice names no stream: only the room's own sound is sent.
+            if (sVolumeStream.Length == 0)
+                processMgr.Volume(volume);
         }
 
         public void NoticeVodSpeed(int speed)
@@ -84,6 +95,7 @@ namespace Zenterix.WatchPageEx.ViewModel
 
         public void NoticeWndMsg()
         {
+            processMgr.NoticeWindowMessage(5);
         }
 
         public void ListenSeiPort(int port, bool listen)
