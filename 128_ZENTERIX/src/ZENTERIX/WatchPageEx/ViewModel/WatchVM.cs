@@ -614,6 +614,8 @@ namespace Zenterix.WatchPageEx.ViewModel
             set
             {
                 Set("iVideoDecoderMode", ref _iVideoDecoderMode, value);
+                // 168's barrage layer forwards the room's barrage by the same mode.
+                Zenterix.PlayerModel.ViewModel.VideoVM.Instance().iVideoDecoderMode = (int)value;
             }
         }
         /// <summary>

@@ -36,8 +36,8 @@ namespace Zenterix.WatchPageEx.ToolWnd.Module.Barrage.ViewModel
         }
 
         /// <summary>
-        /// The room's barrage effects (GetEffectsMessengerList) are asked by a request whose
-        /// servant and function the code does not name: the new room starts without effects.
+        /// The room's barrage effects: 173 holds GetEffectsMessengerListReq/Rsp, but no code names
+        /// the servant that answers them, so nothing is asked and the new room starts without effects.
         /// </summary>
         public void getEffectsMessengerList(long lPid)
         {

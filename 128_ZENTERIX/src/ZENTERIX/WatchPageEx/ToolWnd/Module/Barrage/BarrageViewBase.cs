@@ -1,6 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
+using BelvaTra.Net;
 using Zenterix.PlayerModel;
+using Zenterix.PlayerModel.ViewModel;
+using Zenterix.WatchPageEx.ViewModel;
 
 namespace Zenterix.WatchPageEx.ToolWnd.Module.Barrage
 {
@@ -15,6 +18,10 @@ namespace Zenterix.WatchPageEx.ToolWnd.Module.Barrage
         public BarrageViewBase()
         {
             Children.Add(_viewer);
+            VideoVM.Instance().iVideoDecoderMode = (int)WatchVM.Instance.iVideoDecoderMode;
+            // The pushes the barrage shows (messages, TV barrage), while the page is in a room.
+            NetService.Instance.RegisterSignal(1400, data => _viewer.DoPush(1400, data), () => WatchVM.Instance.bWatch);
+            NetService.Instance.RegisterSignal(6298, data => _viewer.DoPush(6298, data), () => WatchVM.Instance.bWatch);
         }
 
         public void Clear()
