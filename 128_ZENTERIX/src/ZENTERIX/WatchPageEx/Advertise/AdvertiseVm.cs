@@ -1,24 +1,35 @@
-// The page's ad view model, in part: the ad plug-in (Zenterix.Advertise.dll, 008) and the ad
-// helper's pipe (SeldaNo.exe, 022) are joined, and the ad views' clicks are handed to the plug-in;
-// the room's ad requests and the handling of their answers are not in the code, so no ad is
-// served here.
+extern alias mainframe;
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
+using BelvaTra.Login;
+using BelvaTra.MsgBus;
 using BelvaTra.Plugin;
 using BelvaTra.Plugin.Interface;
 using PriviZa;
 using PriviZa.Landing;
 using PriviZa.Report;
+using PriviZa.Req;
+using PriviZa.Rsp;
+using VelreNex.NORRORIA.SecPack;
 using VelreNex.WelriVo;
+using Wup;
 using Wup.Jce;
 using Zenterix.WatchPageEx.Advertise.Model;
 using Zenterix.WatchPageEx.Advertise.View;
 using Zenterix.WatchPageEx.ViewModel;
+using AWatchMode = mainframe::VelreNex.WelriVo.AWatchMode;
 using BaseAdvInfo = DaldeVio.Module.Advertise.Model.BaseAdvInfo;
 
 namespace Zenterix.WatchPageEx.Advertise
 {
+    /// <summary>
+    /// The page's ads: the room's pre-roll or off-air ad is asked of the ad plug-in
+    /// (Zenterix.Advertise.dll, 008), whose answers come back on the bus; the ad helper SeldaNo.exe
+    /// (022) gets the room's window mode, login state and downloads.
+    /// </summary>
     public class AdvertiseVm
     {
         private static readonly Lazy<AdvertiseVm> lazyVM = new Lazy<AdvertiseVm>(() => new AdvertiseVm());
@@ -39,6 +50,9 @@ namespace Zenterix.WatchPageEx.Advertise
         public EAdvertiseType eAdvViewType { get; private set; }
 
         private bool bAdvMute;
+        private int _iAdvReqId;
+        private AdvReq _advReq = new AdvReq();
+        private MsgBusImpl _msgBus;
 
         public int iWndMode { get; private set; }
         public double dpiScale { get; private set; } = 1.0;
@@ -57,6 +71,16 @@ namespace Zenterix.WatchPageEx.Advertise
                     {
                         advProxyPlugin = PluginService.Instance.LoadPlugin("Zenterix.Advertise.dll");
                     }
+                    if (_msgBus == null)
+                    {
+                        _msgBus = new MsgBusImpl { InvokeBusRecv = OnInvokeBusRecv };
+                        _msgBus.vRegisters.AddRange(new[]
+                        {
+                            typeof(AdvertisePreRollMsg).ToString(), typeof(AdvertiseOfflineMsg).ToString(), typeof(AdvertiseRewardMsg).ToString(),
+                            typeof(AWatchMode).ToString(), typeof(LoginStateChangeNotcie).ToString(), typeof(SecDownloadRsp).ToString()
+                        });
+                        MsgService.Register(_msgBus);
+                    }
                 }
                 SeldaNoProxyService.Instance.InitProxy();
             });
@@ -65,10 +89,106 @@ namespace Zenterix.WatchPageEx.Advertise
         public void SetAdvertise(BeginLiving beginLiving)
         {
             eAdvViewType = beginLiving.iLiving > 0 ? EAdvertiseType.PreRollReq : EAdvertiseType.OfflineReq;
-            // The room's ad requests and the handling of their answers are not in the page's code; the
-            // old room's ads are dropped.
             ResetPreRollAdData();
             ResetOfflineAdData();
+            _advReq = new AdvReq
+            {
+                AnchorPid = beginLiving.lPid,
+                AnchorName = beginLiving.sPNick,
+                GameId = beginLiving.iGameId,
+                GameName = beginLiving.sGameName,
+                LiveDesc = beginLiving.sLiveDesc
+            };
+            // The plug-in answers under the request id: the answer to an older request is dropped.
+            int iReqId = Interlocked.Increment(ref _iAdvReqId);
+            JceStruct req;
+            if (eAdvViewType == EAdvertiseType.PreRollReq)
+            {
+                advPreRollInfo.sTraceId = iReqId.ToString();
+                req = new PreRollReq { iReqId = iReqId, TraceId = iReqId.ToString(), AdvReqInfo = _advReq };
+            }
+            else
+            {
+                advOfflineInfo.sTraceId = iReqId.ToString();
+                req = new OfflineReq { iReqId = iReqId, TraceId = iReqId.ToString(), AdvReqInfo = _advReq };
+            }
+            HandOn(new AdvReqBusData
+            {
+                MsgBusName = req.GetType().ToString(),
+                vData = WupHelper.RespToBytes(req).ToList(),
+                ReqAdvType = (int)eAdvViewType
+            });
+        }
+
+        private void OnInvokeBusRecv(string uri, List<byte> data, IMsgBus sender, bool bcross, Dictionary<string, object> objMap)
+        {
+            try
+            {
+                if (uri == typeof(AdvertisePreRollMsg).ToString())
+                {
+                    var msg = WupHelper.ByteToResp<AdvertisePreRollMsg>(data.ToArray());
+                    lock (advPreRollInfo)
+                    {
+                        if (msg == null || advPreRollInfo.sTraceId != msg.TraceId)
+                            return;
+                        // An answer without an ad ends the wait.
+                        if (msg.AdvInfo == null || msg.AdvVideoInfo == null)
+                        {
+                            advPreRollInfo.sTraceId = "";
+                            return;
+                        }
+                        advPreRollInfo.eAdvShowType = EAdvertiseType.PreRollReq;
+                        advPreRollInfo.advInfo = msg.AdvInfo;
+                        advPreRollInfo.advVideoInfo = msg.AdvVideoInfo;
+                        advPreRollInfo.qrCodeInfo = msg.QrCodeInfo;
+                        advPreRollInfo.SoundInfo = msg.SoundInfo;
+                        advPreRollInfo.UpdateAdvInfo();
+                        advPreRollInfo.bShowAdv = true;
+                    }
+                }
+                else if (uri == typeof(AdvertiseOfflineMsg).ToString())
+                {
+                    var msg = WupHelper.ByteToResp<AdvertiseOfflineMsg>(data.ToArray());
+                    lock (advOfflineInfo)
+                    {
+                        if (msg == null || advOfflineInfo.sTraceId != msg.TraceId)
+                            return;
+                        if (msg.AdvInfo == null || msg.AdvVideoInfo == null)
+                        {
+                            advOfflineInfo.sTraceId = "";
+                            return;
+                        }
+                        advOfflineInfo.eAdvShowType = EAdvertiseType.OfflineReq;
+                        advOfflineInfo.advMsg = msg;
+                        advOfflineInfo.advInfo = msg.AdvInfo;
+                        advOfflineInfo.advVideoInfo = msg.AdvVideoInfo;
+                        advOfflineInfo.qrCodeInfo = msg.QrCodeInfo;
+                        advOfflineInfo.SoundInfo = msg.SoundInfo;
+                        advOfflineInfo.UpdateAdvInfo();
+                        advOfflineInfo.bShowAdv = true;
+                    }
+                }
+                else if (uri == typeof(AdvertiseRewardMsg).ToString())
+                {
+                    RewardNoticeVM.Instance.advReward = WupHelper.ByteToResp<AdvertiseRewardMsg>(data.ToArray());
+                }
+                else if (uri == typeof(AWatchMode).ToString())
+                {
+                    SeldaNoProxyService.Instance.DoAWatchModeMsg(data);
+                }
+                else if (uri == typeof(LoginStateChangeNotcie).ToString())
+                {
+                    SeldaNoProxyService.Instance.DoLoginStateChangeNotcie(uri, data);
+                }
+                else if (uri == typeof(SecDownloadRsp).ToString())
+                {
+                    SeldaNoProxyService.Instance.DoResDownloadFinished(WupHelper.ByteToResp<SecDownloadRsp>(data.ToArray()));
+                }
+            }
+            catch (Exception e)
+            {
+                LogHelper.LogError(e.Message);
+            }
         }
 
         public bool IsPlayingPreRollAdv()
@@ -81,15 +201,23 @@ namespace Zenterix.WatchPageEx.Advertise
 
         public void ResetPreRollAdData()
         {
+            // Cleared in place: the ad views hold this instance.
             lock (advPreRollInfo)
             {
-                advPreRollInfo = new PreRollAdvInfo();
+                advPreRollInfo.sTraceId = "";
+                advPreRollInfo.bShowAdv = false;
+                advPreRollInfo.bBeginPlayingAdv = false;
             }
         }
 
         public void ResetOfflineAdData()
         {
-            advOfflineInfo = new OfflineAdvInfo();
+            lock (advOfflineInfo)
+            {
+                advOfflineInfo.sTraceId = "";
+                advOfflineInfo.bShowAdv = false;
+                advOfflineInfo.bBeginPlayingAdv = false;
+            }
         }
 
         public bool IsPlayingOfflineAdv()
@@ -159,7 +287,8 @@ namespace Zenterix.WatchPageEx.Advertise
 
         public void HandleAdvTreasureBoxMute(bool bMute)
         {
-            LogHelper.LogInfo($"adv treasure box mute={bMute}, no ad playing");
+            // The treasure box's ad hands the room its sound back (OpenLiveRoomSoundMsg) or takes it.
+            WatchVM.Instance.exeMgr?.NoticeVolume(bMute ? 0 : WatchVM.Instance.iVolume);
         }
 
         public void VideoPlayerLocationChanged(double left, double top, double width, double height, double dpi, bool visible)

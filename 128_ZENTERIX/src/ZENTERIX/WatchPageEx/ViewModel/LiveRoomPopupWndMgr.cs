@@ -2,8 +2,9 @@ namespace Zenterix.WatchPageEx.ViewModel
 {
     /// <summary>
     /// The live room's popup windows (ZENTERIX.LiveRoomPopupWindowSummary and its strategies), started
-    /// for each room the page plays. The request that hands out a room's popup list stands in no
-    /// part, so the manager only keeps the room it was started for and shows nothing.
+    /// for each room the page plays. 026 holds the request for a room's popup list
+    /// (GetLiveRoomPopupWindowReq/Rsp), but no code names the servant that answers it, so the
+    /// manager only keeps the room it was started for and shows nothing.
     /// </summary>
     internal class LiveRoomPopupWndMgr
     {

@@ -27,7 +27,7 @@ namespace Zenterix.WatchPageEx.ViewModel
             set { Set(nameof(bNotice), ref _bNotice, value); }
         }
 
-        /// <summary>The reward ad the notice counts down for; none is kept until the ad module serves one.</summary>
+        /// <summary>The reward ad the notice counts down for: the ad plug-in's last AdvertiseRewardMsg.</summary>
         internal JceStruct advReward;
 
         public void SendRewardAdTask()

@@ -16,6 +16,8 @@ namespace Zenterix.WatchPageEx.Advertise.View
             InitializeComponent();
 
             DataContext = AdvertiseVm.Instance;
+            gdPreRoll.Children.Add(new PreRollAdvView());
+            gdOffline.Children.Add(new OfflineAdvView());
         }
     }
 }

@@ -67,7 +67,8 @@ namespace Zenterix.WatchPageEx.Left.AInfo
 								{
 									Dictionary<string, object> args = new Dictionary<string, object>();
 									// The key alone tells the plugin which element to create; its
-									// value is not used here.
+									// value is not used here. 140 creates only "NChatView": no
+									// first-commit file holds a rank view for this key.
 									args.Add("LoadInfoRankView", null);
 									// This runs on every Loaded event, so the rank view may be
 									// added to the grid again each time the control reloads.
