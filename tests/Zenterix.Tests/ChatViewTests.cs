@@ -24,6 +24,13 @@ using GameReleaseToGameHall = gameservice::ShareGameCenterMsg.GameReleaseToGameH
 using GameStateChanged = VelreNex.GameStation.GameStateChanged;
 using GameStationState = VelreNex.GameStation.GameState;
 using EffectFilterSetting = chatview::VelreNex.WelriVo.EffectFilterSetting;
+using SendMessageRsp = chatview::ZENTERIX.SendMessageRsp;
+using GetAuditorRoleReq = chatview::ZENTERIX.GetAuditorRoleReq;
+using AuditorEnterLiveNotice = chatview::ZENTERIX.AuditorEnterLiveNotice;
+using EAuditorUserType = chatview::ZENTERIX.EAuditorUserType;
+using BelvaTra;
+using BelvaTra.Net;
+using BelvaTra.Net.Interface;
 
 namespace Zenterix.Tests
 {
@@ -194,6 +201,88 @@ namespace Zenterix.Tests
 
             MsgService.PostMsg(new BeginLiving { bEnter = false, lPid = 5005 });
             Assert.Equal(0, ToolBarVM.Instance._lRoomPid);
+        }
+
+        private class Agent : ICrossNetAgent
+        {
+            public readonly List<UniPacket> Packs = new List<UniPacket>();
+            public void SendPack(UniPacket pack) { lock (Packs) { Packs.Add(pack); } }
+            public void RegChatAndLive(long lPid, bool bReg, Action<JceRsp> actCall) { }
+            public void RegGlobalGroup(string sGroup, bool bReg, Action<JceRsp> actCall) { }
+            public void RegP2PGroup(bool bReg, List<string> vGroup) { }
+
+            public UniPacket LastRoleReq()
+            {
+                lock (Packs)
+                {
+                    return Packs.FindLast(p => p.FuncName == "getAuditorRole");
+                }
+            }
+        }
+
+        private static void AnswerRole(UniPacket sent, AuditorEnterLiveNotice role)
+        {
+            var answer = new UniPacket { RequestId = sent.RequestId };
+            answer.Put("", 0);
+            answer.Put("tRsp", role);
+            NetService.Instance.OnCrossPacketResponse(answer);
+        }
+
+        [Fact]
+        public void EnteringAsksTheViewersRoleWhoseAnswerMakesAManagerOrTellsTheBan()
+        {
+            var agent = new Agent();
+            var vm = ToolBarVM.Instance;
+            NetService.Instance.CrossInit(agent);
+            FXService.Instance.bLogined = true;
+            try
+            {
+                MsgService.PostMsg(new BeginLiving { bEnter = true, lPid = 5005 });
+                UniPacket sent = agent.LastRoleReq();
+                Assert.Equal("liveui", sent.ServantName);
+                Assert.Equal(5005, WupHelper.PacketToReq<GetAuditorRoleReq>(sent).lPresenterUid);
+                Assert.False(vm.UserRoomRole.RoomMgrState.bIsRoomManager);
+
+                AnswerRole(sent, new AuditorEnterLiveNotice { iUserType = (int)EAuditorUserType.EAU_Auditor });
+                Assert.True(vm.UserRoomRole.RoomMgrState.bIsRoomManager);
+                Assert.Equal("", vm.UserForbidTipText);
+
+                // Entered again, the role is asked again: a banned viewer gets the room's own text.
+                MsgService.PostMsg(new BeginLiving { bEnter = true, lPid = 5005 });
+                Assert.False(vm.UserRoomRole.RoomMgrState.bIsRoomManager);
+                AnswerRole(agent.LastRoleReq(), new AuditorEnterLiveNotice { iUserType = (int)EAuditorUserType.EAU_Ban, bSendMessagePopUp = true, sSendMessageTips = "muted for 10 minutes" });
+                Assert.False(vm.UserRoomRole.RoomMgrState.bIsRoomManager);
+                Assert.Equal("muted for 10 minutes", vm.UserForbidTipText);
+            }
+            finally
+            {
+                FXService.Instance.bLogined = false;
+                NetService.Instance.CrossInit(null);
+                MsgService.PostMsg(new BeginLiving { bEnter = false, lPid = 5005 });
+            }
+        }
+
+        [Fact]
+        public void ARefusedLineIsToldInTheTipAboveTheInput()
+        {
+            static TafRsp Answer(SendMessageRsp rsp)
+            {
+                var pack = WupHelper.MakeupPacket(rsp, "liveui", "sendMessage", "tRsp");
+                return new TafRsp { rspPack = WupHelper.MakeupPacket(pack.Encode()) };
+            }
+            try
+            {
+                // 905: the account must bind a phone before it speaks.
+                ChatVM.Instance.OnSendMessageFinish(Answer(new SendMessageRsp { iStatus = 905, sToast = "ignored", tNotice = Notice("hi") }));
+                Assert.Equal("发言需要绑定手机哦~", ToolBarVM.Instance.UserForbidTipText);
+
+                ChatVM.Instance.OnSendMessageFinish(Answer(new SendMessageRsp { sToast = "too fast" }));
+                Assert.Equal("too fast", ToolBarVM.Instance.UserForbidTipText);
+            }
+            finally
+            {
+                ToolBarVM.Instance.UserForbidTipText = "";
+            }
         }
 
         [Fact]

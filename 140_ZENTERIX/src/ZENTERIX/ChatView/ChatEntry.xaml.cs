@@ -2,15 +2,17 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Zenterix.ChatView.Module.Chat.Model;
+using Zenterix.ChatView.Module.FansBadgeEx.ViewModel;
 using Zenterix.ChatView.Module.Speak;
+using Zenterix.ChatView.Module.ToolBar;
 using Zenterix.ChatView.Module.UserInfo;
 using Zenterix.ChatView.ViewModel;
 
 namespace Zenterix.ChatView
 {
     /// <summary>
-    /// The room chat panel: the lines of ChatViewVM and the box that sends one. The user card
-    /// and the windows of the modules place themselves on it (ViewInstance).
+    /// The room chat panel: the lines of ChatViewVM, the tool bar row and the box that sends one.
+    /// The user card and the windows of the modules place themselves on it (ViewInstance).
     /// </summary>
     public partial class ChatEntry : UserControl
     {
@@ -21,6 +23,12 @@ namespace Zenterix.ChatView
             InitializeComponent();
             ViewInstance = this;
             DataContext = ChatViewVM.Instance;
+            // The fans badge's windows show in this grid; the tool bar's popups place themselves by these.
+            FansBadgeVMEx.Instance.CreateElement(fansWndGrid);
+            ToolBarVM.Instance.ctrleffectfilter = effectFilter;
+            ToolBarVM.Instance.ctrlanchortip = anchorTip;
+            ToolBarVM.Instance.ctrlPopupParent = rootGrid;
+            decoCenter.ctrlPopupParent = btnSend;
             SpeakVM.Instance.ActInsertNormalEmoji = s =>
             {
                 int i = inputBox.CaretIndex;

@@ -77,6 +77,7 @@ namespace Zenterix.ChatView.ViewModel
                 {
                     m_ActivityVM.SetActivityBeginLiving(enterToLiveChat);
                     Module.UserInfo.UserInfoViewModel.Instance.SetUserInfoBeginLiving(enterToLiveChat);
+                    SetEnterToLiveChat(enterToLiveChat);
                 }
                 else if (jce is SecDownloadRsp download)
                 {
@@ -92,6 +93,16 @@ namespace Zenterix.ChatView.ViewModel
             {
                 LogHelper.LogError(ex.Message);
             }
+        }
+
+        /// <summary>
+        /// The fans badge and the decoration centre follow the room entered. Their view models load
+        /// WPF types: kept out of the bus handler, whose other messages need none.
+        /// </summary>
+        private void SetEnterToLiveChat(EnterToLiveChat enterToLiveChat)
+        {
+            Module.FansBadgeEx.ViewModel.FansBadgeVMEx.Instance.SetFansBadgeBeginLiving(enterToLiveChat);
+            Module.ToolBar.DecoCenter.DecoCenterVM.Instance.SetDecoCenterBeginLiving(enterToLiveChat);
         }
 
         public void SetBeginLiving(BeginLiving beginLiving)
@@ -196,6 +207,11 @@ namespace Zenterix.ChatView.ViewModel
         {
             try
             {
+                if (!FXService.Instance.bLogined)
+                {
+                    BelvaTra.Login.LoginService.Instance.Login(FXService.Instance.GetTopWnd());
+                    return;
+                }
                 if (string.IsNullOrWhiteSpace(sText) || !bEnterRoom)
                 {
                     return;
@@ -208,19 +224,31 @@ namespace Zenterix.ChatView.ViewModel
             }
         }
 
-        private void OnSendMessageFinish(TafRsp obj)
+        /// <summary>
+        /// A refused line is told through the tool bar's tip above the input (UserForbidSpeakTips).
+        /// </summary>
+        public void OnSendMessageFinish(TafRsp obj)
         {
             try
             {
                 SendMessageRsp rsp = WupHelper.PacketToResp<SendMessageRsp>(obj.rspPack);
-                if (rsp?.tNotice != null && string.IsNullOrEmpty(rsp.sToast))
+                if (rsp == null)
+                {
+                    return;
+                }
+                if (rsp.iStatus == 905)
+                {
+                    Module.ToolBar.ToolBarVM.Instance.UserForbidTipText = "发言需要绑定手机哦~";
+                }
+                else if (!string.IsNullOrEmpty(rsp.sToast))
+                {
+                    Module.ToolBar.ToolBarVM.Instance.UserForbidTipText = rsp.sToast;
+                }
+                else if (rsp.tNotice != null)
                 {
                     AddMessageNotice(rsp.tNotice);
                 }
-                else if (rsp != null)
-                {
-                    LogHelper.LogError(string.Format("sendMessage status:{0} toast:{1}", rsp.iStatus, rsp.sToast));
-                }
+                LogHelper.LogInfo(string.Format("sendMessage status:{0}", rsp.iStatus));
             }
             catch (Exception ex)
             {

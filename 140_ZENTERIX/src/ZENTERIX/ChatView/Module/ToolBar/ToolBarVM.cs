@@ -11,8 +11,8 @@ using Zenterix.ChatView.Model;
 namespace Zenterix.ChatView.Module.ToolBar
 {
     /// <summary>
-    /// The chat's tool bar: the room it acts in, the viewer's own role there, and the room
-    /// manager's requests (mute, report) that the user card and the manager windows send.
+    /// The chat's tool bar: the room it acts in, the viewer's own role there (liveui.getAuditorRole),
+    /// and the room manager's requests (mute, report) that the user card and the manager windows send.
     /// </summary>
     public partial class ToolBarVM : BelvaTra.UI.ViewModelBase
     {
@@ -77,9 +77,51 @@ namespace Zenterix.ChatView.Module.ToolBar
         private void SetRoom(long lPid)
         {
             _lRoomPid = lPid;
-            // The anchor manages the own room; other roles are not fetched here.
             _bAnchor = _lRoomPid != 0 && FXService.Instance.bLogined && FXService.Instance.UserId().lUid == _lRoomPid;
             UserRoomRole.RoomMgrState.bIsRoomManager = _bAnchor;
+            UserForbidTipText = "";
+            // The other managers and the banned are known from the role the room gives the viewer.
+            if (_lRoomPid != 0 && FXService.Instance.bLogined)
+            {
+                NetService.Instance.Req(MakeGetAuditorRoleReq(FXService.Instance.UserId(), _lRoomPid, OnGetAuditorRoleFinish));
+            }
+        }
+
+        public static TafReq MakeGetAuditorRoleReq(UserId tId, long lPresenterUid, Action<TafRsp> onRsp)
+        {
+            var req = new GetAuditorRoleReq { tId = tId, lPresenterUid = lPresenterUid };
+            return new TafReq { reqPack = WupHelper.MakeupPacket(req, "liveui", "getAuditorRole"), OnCallRsp = onRsp };
+        }
+
+        /// <summary>
+        /// The answer to getAuditorRole comes in the shape of AuditorEnterLiveNotice.
+        /// </summary>
+        public void OnGetAuditorRoleFinish(TafRsp obj)
+        {
+            try
+            {
+                if (obj.iSuccess != 0 || obj.rspPack == null)
+                {
+                    LogHelper.LogError("getAuditorRole failed");
+                    return;
+                }
+                var rsp = WupHelper.PacketToResp<AuditorEnterLiveNotice>(obj.rspPack);
+                if (rsp == null)
+                {
+                    return;
+                }
+                LogHelper.LogInfo($"getAuditorRole uid={rsp.lUid}, UserType={rsp.iUserType}");
+                var eType = (EAuditorUserType)rsp.iUserType;
+                UserRoomRole.RoomMgrState.bIsRoomManager = _bAnchor || eType == EAuditorUserType.EAU_Auditor || eType == EAuditorUserType.EAU_Super;
+                if (eType == EAuditorUserType.EAU_Ban || eType == EAuditorUserType.EAU_NoSpeak)
+                {
+                    UserForbidTipText = rsp.bSendMessagePopUp ? rsp.sSendMessageTips : "你已被禁止发言！";
+                }
+            }
+            catch (Exception ex)
+            {
+                LogHelper.LogError(ex.Message);
+            }
         }
 
         public static TafReq MakeMuteRoomUserReq(UserId tId, long lPresenterUid, long ForbidUid, string Speak, int ForbidTime, EMutedAction action, int ReasonType, string Reason)

@@ -1,6 +1,7 @@
 using Zenterix.ChatView.UI;
 
 using Zenterix.ChatView.ViewModel;
+using TextInfoCollection = DaldeVio.Module.Search.UI.TextInfoCollection;
 
 
 namespace Zenterix.ChatView.Module.Chat.Model
