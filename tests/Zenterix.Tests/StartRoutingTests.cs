@@ -1,3 +1,4 @@
+extern alias mediaplay;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -98,6 +99,68 @@ namespace Zenterix.Tests
 
             Assert.Equal("/home/lives/7@x", ReadUntil(pipe, SecPackType.kSecPackType_GoWebRouter).ReadString(0, false));
             Assert.True(DaldeVio.ViewModel.MainVM.Instance.bWeb2Visible);
+        }
+
+        // The settings window binds the auto-start box to bStartUp: unchecking it (false) removes the start-up shortcut,
+        // checking it keeps it (the shortcut is made only beside an installed zenterix.exe).
+        [Fact]
+        public void AutoStartCommandFollowsTheBox()
+        {
+            var vm = DaldeVio.TitleBar.Setting.ViewModel.SettingViewModel.Instance;
+            var link = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Startup), "星河直播.lnk");
+            File.WriteAllText(link, "");
+            try
+            {
+                vm.bStartUp = true;
+                vm.StartupCmd.Execute(true);
+                Thread.Sleep(500);
+                Assert.True(File.Exists(link));
+
+                // Repeated: the view model's start sets bStartUp once, from the shortcut, on its own thread.
+                for (int i = 0; i < 100 && File.Exists(link); i++)
+                {
+                    vm.bStartUp = false;
+                    vm.StartupCmd.Execute(false);
+                    Thread.Sleep(100);
+                }
+                Assert.False(File.Exists(link));
+            }
+            finally
+            {
+                File.Delete(link);
+            }
+        }
+
+        // The decoder radios pass the mode SplitterChangeCmd stores as SplitterMode, which 060's player reads.
+        [Fact]
+        public void DecoderRadiosPassTheModesThePlayerReads()
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "Zenterix.sln")))
+            {
+                dir = dir.Parent;
+            }
+            var xaml = System.Xml.Linq.XDocument.Load(Path.Combine(dir.FullName, "096_DaldeVio", "src", "DaldeVio", "TitleBar", "Setting", "Windows", "SettingWindow.xaml"));
+            string Mode(string name) => xaml.Descendants().Single(e => (string)e.Attribute(System.Xml.Linq.XName.Get("Name", "http://schemas.microsoft.com/winfx/2006/xaml")) == name).Attribute("CommandParameter").Value;
+
+            Assert.Equal((int)mediaplay::Zenterix.MediaPlay.PlayMode.SOFTWARE, int.Parse(Mode("Splitter1")));
+            Assert.Equal((int)mediaplay::Zenterix.MediaPlay.PlayMode.FFMPEG, int.Parse(Mode("Splitter3")));
+        }
+
+        // The settings popup saves the skin through MainConfigSetting; the start (164's ModInterface) reads SkinType.
+        [Fact]
+        public void SkinSavedIsTheSkinTheStartReads()
+        {
+            var settings = DaldeVio.TitleBar.Setting.ViewModel.SettingViewModel.Instance.SettingItems;
+            try
+            {
+                DaldeVio.ToolUnity.MainConfigSetting.UpdateSkin(1);
+                Assert.Equal(1, settings.SkinType);
+            }
+            finally
+            {
+                DaldeVio.ToolUnity.MainConfigSetting.UpdateSkin(0);
+            }
         }
 
         private static void Send(Stream pipe, SecPackType kind, byte[] data)

@@ -1,5 +1,6 @@
 using BelvaTra;
 using BelvaTra.MsgBus;
+using DaldeVio.TitleBar.Setting.ViewModel;
 using VelreNex.WelriVo;
 using System;
 using System.IO;
@@ -106,6 +107,9 @@ namespace DaldeVio.ToolUnity
         {
             try
             {
+                // The start (Zenterix.MainFrame's ModInterface) applies the skin of the app settings.
+                SettingViewModel.Instance.SettingItems.SkinType = skinStyle;
+                SettingViewModel.Instance.SaveAppConfig();
                 Instance.iSkinStyle = skinStyle;
                 SaveConfig();
             }
