@@ -14,7 +14,6 @@ using BelvaTra.UI;
 using VelreNex;
 using VelreNex.AudioRoom;
 using VelreNex.NORRORIA;
-using VelreNex.NORRORIA.SecPack;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;

@@ -1,11 +1,7 @@
-using System.Windows.Controls;
-
 namespace TorbeRen.MainFrame.UI
 {
-    /// <summary>
-    /// The radio of the setting and feedback choices; the frame uses only what RadioButton has.
-    /// </summary>
-    public class ImageTextRadio : RadioButton
+    // The client's image radio (icons for the selected and unselected states) under the frame's name.
+    public class ImageTextRadio : Zenterix.SettingModel.Ui.ImageTextRadio
     {
     }
 }

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using BelvaTra.Report;
 using VelreNex.NORRORIA;
-using VelreNex.NORRORIA.SecPack;
 using PeldaVo.Base.User;
 using PeldaVo.Base.Utility;
 using PeldaVo.MainFrame.Module.Member.Controls;
