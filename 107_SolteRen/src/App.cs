@@ -22,6 +22,7 @@ namespace SolteRen
             if (args.Length == 0)
                 return;
             LoggingImpl.Impl.UseLog4NetLogging("ZenterixPCLive", "SolteRen");
+            Zenterix.DeployModel.NetServiceJoin.Start();
             var app = new App();
             app.Startup += (s, e) => app.OnStart(args[0]);
             app.Run();

@@ -1,11 +1,17 @@
 extern alias propmodule;
 extern alias propview;
+extern alias advroom;
 
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using BelvaTra;
+using BelvaTra.Login;
 using BelvaTra.MsgBus;
+using BelvaTra.Net;
+using BelvaTra.Net.Interface;
 using VelreNex.NORRORIA.SecPack;
+using Wup;
 using Wup.Jce;
 using Xunit;
 using MsgBusImpl = propmodule::Zenterix.PropModule.MsgBusImpl;
@@ -15,6 +21,7 @@ using SpecialEffectsDownloader = propmodule::Zenterix.PropModule.ViewModel.Speci
 using GetPropsListRsp = propview::ZENTERIX.GetPropsListRsp;
 using PropsItem = propview::ZENTERIX.PropsItem;
 using PropsIdentityGod = propview::ZENTERIX.PropsIdentityGod;
+using SendGift = advroom::VelreNex.WelriVo.SendGift;
 
 namespace Zenterix.Tests
 {
@@ -58,6 +65,78 @@ namespace Zenterix.Tests
             Assert.Equal("ccc3", vm.GetAllWorldBannerPropMd5(kPropId, true));
             Assert.Equal(1000, vm.lOnceLimitGoldBean);
             Assert.Equal("", vm.GetPropName(1));
+        }
+
+        [Fact]
+        public void TheGiftListAnswerFillsTheBar()
+        {
+            var vm = PropBarVM.Instance;
+            vm.OnPropList(GiftList("list5", Rocket()));
+
+            var item = Assert.Single(vm.PropList);
+            Assert.Equal(kPropId, item.iPropId);
+            Assert.Equal("http://img/rocket.png", item.sIconUrl);
+            Assert.Equal("Rocket", item.propertyNewItem.sPropsName);
+            Assert.Equal(kPropId, item.propertyItem.iPropsId);
+        }
+
+        private class Agent : ICrossNetAgent
+        {
+            public readonly List<UniPacket> Packs = new List<UniPacket>();
+            public void SendPack(UniPacket pack) { lock (Packs) Packs.Add(pack); }
+            public void RegChatAndLive(long lPid, bool bReg, Action<JceRsp> actCall) { }
+            public void RegGlobalGroup(string sGroup, bool bReg, Action<JceRsp> actCall) { }
+            public void RegP2PGroup(bool bReg, List<string> vGroup) { }
+        }
+
+        private static void Answer(UniPacket req, JceStruct rsp)
+        {
+            var answer = new UniPacket { RequestId = req.RequestId };
+            answer.Put("", 0);
+            answer.Put("tRsp", rsp);
+            NetService.Instance.OnCrossPacketResponse(answer);
+        }
+
+        [Fact]
+        public async Task AGiftOnTheBusGoesThroughTheProgramsNetworkAndItsAnswerFliesTheGift()
+        {
+            // As the room process starts: 165's requests and login go to 044's network and login.
+            Zenterix.DeployModel.NetServiceJoin.Start();
+            var agent = new Agent();
+            NetService.Instance.CrossInit(agent);
+            var shown = new TaskCompletionSource<int>();
+            Action<double, double, int, int> onShow = (x, y, iCount, iPropId) => shown.TrySetResult(iPropId);
+            SendPropVm.Instance.ActShowGift += onShow;
+            FXService.Instance.bLogined = true;
+            FXService.Instance.lUid = 5;
+            LoginService.Instance.CallLoginStateChanged(new LoginContext { bLogined = true, lUid = 5 });
+            try
+            {
+                PropBarVM.Instance.Pid = 9;
+                PropBarVM.Instance.lOnceLimitGoldBean = -1;
+                MsgBusImpl.Instance.BusRecv(new SendGift { lPid = 9, iPropsId = kPropId, iCount = 2, iPropsGreenBean = 30, sSourceType = "fansgroup" }, null);
+
+                UniPacket seq = Assert.Single(agent.Packs);
+                Assert.Equal("getSequence", seq.FuncName);
+                Answer(seq, new ZENTERIX.GetSequenceRsp { iRetCode = 0, sSeq = "order1" });
+
+                UniPacket consume = agent.Packs[1];
+                Assert.Equal("PropsUIServer", consume.ServantName);
+                Assert.Equal("consumeGift", consume.FuncName);
+                var req = WupHelper.PacketToReq<ZENTERIX.ConsumeGiftReq>(consume);
+                Assert.Equal(new object[] { kPropId, 2, 9L, 5L, "ORDER1" }, new object[] { req.iItemType, req.iItemCount, req.lPresenterUid, req.tId.lUid, req.sPayId });
+                Answer(consume, new ZENTERIX.ConsumeGiftRsp { iPayRespCode = 0, iItemType = kPropId, iItemCount = 2 });
+
+                Assert.Equal(kPropId, await shown.Task.WaitAsync(TimeSpan.FromSeconds(5)));
+            }
+            finally
+            {
+                SendPropVm.Instance.ActShowGift -= onShow;
+                NetService.Instance.CrossInit(null);
+                LoginService.Instance.CallLoginStateChanged(new LoginContext { bLogined = false, lUid = 5 });
+                FXService.Instance.bLogined = false;
+                FXService.Instance.lUid = 0;
+            }
         }
 
         [Fact]

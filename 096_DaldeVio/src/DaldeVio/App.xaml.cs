@@ -19,6 +19,7 @@ namespace DaldeVio
                 // Started first, so the start's own failures are recorded too.
                 LoggingImpl.Impl.UseLog4NetLogging("ZenterixPCLive", "DaldeVio");
                 LogHelper.LogInfo("==========================App Start==========================");
+                Zenterix.DeployModel.NetServiceJoin.Start();
                 var mainFrame = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Zenterix.MainFrame.dll"));
                 var modInterface = mainFrame.GetType("Zenterix.MainFrame.ModInterface", true);
                 modInterface.GetMethod("RepairShort").Invoke(null, null);

@@ -85,6 +85,15 @@ namespace Zenterix.PropModule
                 {
                     PropBarVM.Instance.HandleResDownloadFinish(jce);
                 }
+                else if (jce.GetType().ToString() == typeof(SendGift).ToString())
+                {
+                    SendGift gift = Wup.WupHelper.JceToResp<SendGift>(jce);
+                    SendPropVm.Instance.SendGift(gift.iCount, gift.iPropsId, gift.iPropsGreenBean, gift.sIconUrl, gift.dX, gift.dY);
+                }
+                else if (jce.GetType().ToString() == typeof(BelvaTra.Login.LoginStateChangeNotcie).ToString())
+                {
+                    PropBarVM.Instance.OnLoginStateChange(Wup.WupHelper.JceToResp<BelvaTra.Login.LoginStateChangeNotcie>(jce).bLogined);
+                }
                 else if (jce.GetType().ToString() == typeof(AWatchMode).ToString())
                 {
                     AWatchMode watchMode = Wup.WupHelper.JceToResp<AWatchMode>(jce);

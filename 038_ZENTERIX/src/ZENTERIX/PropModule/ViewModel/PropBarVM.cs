@@ -67,6 +67,14 @@ namespace Zenterix.PropModule.ViewModel
         private Dictionary<int, PropsItem> _props = new Dictionary<int, PropsItem>();
         private string _propListMd5 = "";
 
+        private List<UIPropItem> _propList = new List<UIPropItem>();
+        /// <summary>The gifts the bar and its gift tab show, in the server's order.</summary>
+        public List<UIPropItem> PropList
+        {
+            get { return _propList; }
+            private set { SetProperty(ref _propList, value); }
+        }
+
         public void SetPropPanelPopupVisible(bool bVisible)
         {
             PropPanelPopupVisible?.Invoke(bVisible);
@@ -122,6 +130,22 @@ namespace Zenterix.PropModule.ViewModel
             };
         }
 
+        /// <summary>
+        /// After a login the list is asked again, which brings the user's once-limit; a logout
+        /// lifts the limit.
+        /// </summary>
+        internal void OnLoginStateChange(bool bLogined)
+        {
+            if (!bLogined)
+            {
+                lOnceLimitGoldBean = -1;
+            }
+            else if (Pid > 0)
+            {
+                ReqPropList();
+            }
+        }
+
         private void ReqPropList()
         {
             TafReq req = new TafReq();
@@ -170,6 +194,13 @@ namespace Zenterix.PropModule.ViewModel
                 _props = props;
                 _propListMd5 = rsp.sMd5 ?? "";
             }
+            PropList = rsp.vPropsItemList.Select(item => new UIPropItem
+            {
+                iPropId = item.iPropsId,
+                sIconUrl = GetPropImageUrl(item.iPropsId),
+                propertyNewItem = GetPropsItem(item.iPropsId),
+                propertyItem = item,
+            }).ToList();
         }
 
         private PropsItem FindProp(int propId)

@@ -145,7 +145,7 @@ namespace Zenterix.PropModule.ViewModel
             {
                 return;
             }
-            SendGift(iCount, item.iPropsId, item.iPropsGreenBean, posSendBtn);
+            SendGift(iCount, item.iPropsId, item.iPropsGreenBean, IconUrl, posSendBtn.X, posSendBtn.Y);
         }
 
         public void SendGift(int iCount, PropsRawInfoModel item, Point posSendBtn)
@@ -154,10 +154,11 @@ namespace Zenterix.PropModule.ViewModel
             {
                 return;
             }
-            SendGift(iCount, item.iPropsId, item.iPropsGreenBean, posSendBtn);
+            SendGift(iCount, item.iPropsId, item.iPropsGreenBean, IconUrl, posSendBtn.X, posSendBtn.Y);
         }
 
-        private void SendGift(int iCount, int iPropId, int iPropsGreenBean, Point posSendBtn)
+        /// <summary>A gift named by its id, as the send window or a SendGift on the bus names it.</summary>
+        internal void SendGift(int iCount, int iPropId, int iPropsGreenBean, string sIconUrl, double dX, double dY)
         {
             try
             {
@@ -177,8 +178,8 @@ namespace Zenterix.PropModule.ViewModel
                     return;
                 }
 
-                global::MsgBus.Utility.SendGiftHelper.ReqestSendGift(lPid, iPropId, iCount, iPropsGreenBean, IconUrl, bJiaoYou, lReceiverUid, bar.RoomId,
-                    rsp => OnSendGiftRsp(rsp, posSendBtn));
+                global::MsgBus.Utility.SendGiftHelper.ReqestSendGift(lPid, iPropId, iCount, iPropsGreenBean, sIconUrl, bJiaoYou, lReceiverUid, bar.RoomId,
+                    rsp => OnSendGiftRsp(rsp, dX, dY));
             }
             catch (Exception ex)
             {
@@ -186,7 +187,7 @@ namespace Zenterix.PropModule.ViewModel
             }
         }
 
-        private void OnSendGiftRsp(global::MsgBus.Utility.SendGiftRsp rsp, Point posSendBtn)
+        private void OnSendGiftRsp(global::MsgBus.Utility.SendGiftRsp rsp, double dX, double dY)
         {
             if (rsp == null)
             {
@@ -195,7 +196,7 @@ namespace Zenterix.PropModule.ViewModel
             if (rsp.iPayRespCode == 0)
             {
                 PropBarVM.Instance.HideSendPropWinAction?.Invoke();
-                ActShowGift?.Invoke(posSendBtn.X, posSendBtn.Y, rsp.iItemCount, rsp.iItemType);
+                ActShowGift?.Invoke(dX, dY, rsp.iItemCount, rsp.iItemType);
                 return;
             }
             string sMsg = string.IsNullOrEmpty(rsp.sRspMsg) ? "道具赠送失败" : rsp.sRspMsg;
