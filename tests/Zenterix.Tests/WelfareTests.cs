@@ -60,6 +60,23 @@ namespace Zenterix.Tests
         }
 
         [Fact]
+        public void LeavingTheRoomEndsTheRoomsBoxes()
+        {
+            var vm = WelfareVm.Instance;
+            vm.OnEnterRoom(new VelreNex.WelriVo.BeginLiving { bEnter = true, lPid = 9, iGameId = 2 });
+            vm.OnGetLiveBoxGrowthTimingBox(Answer(new Zx.GetLiveBoxGrowthTimingBoxRsp
+            {
+                tModule = new Zx.LiveBoxGrowthTimingBoxModule { vBox = new List<Zx.LiveBoxInfo> { Box(1, 0, 0, 125) } }
+            }));
+
+            // The room's leave comes as BeginLiving with bEnter false, as the page hands it to the box plug-in.
+            vm.OnEnterRoom(new VelreNex.WelriVo.BeginLiving { bEnter = false, lPid = 9 });
+
+            Assert.Equal(0, vm.AnchorPid);
+            Assert.Empty(vm.BoxItems);
+        }
+
+        [Fact]
         public void AwardAnswerShowsTheAwardOnlyWhenTheBoxWasGiven()
         {
             var vm = WelfareVm.Instance;

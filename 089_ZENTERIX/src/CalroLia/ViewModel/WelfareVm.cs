@@ -265,6 +265,11 @@ namespace CalroLia.ViewModel
                     LogHelper.LogError("OnEnterRoom error, msg is null");
                     return;
                 }
+                if (!msg.bEnter)
+                {
+                    OnLeaveRoom();
+                    return;
+                }
 
                 AnchorPid = msg.lPid;
                 CategoryId = msg.iGameId;

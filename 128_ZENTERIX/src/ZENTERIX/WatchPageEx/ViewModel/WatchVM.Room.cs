@@ -184,6 +184,7 @@ namespace Zenterix.WatchPageEx.ViewModel
             try
             {
                 StopBeginLiving();
+                Left.Extra.ExtraVM.Instance.ExitRoom(lCurPid);
                 bWatch = false;
                 m_GetLivingInfoRsp = null;
                 vLineItems = new System.Collections.ObjectModel.ObservableCollection<LineItem>();

@@ -118,6 +118,11 @@ namespace Zenterix.ExtraBoxs.Module.Welfare
                 {
                     _welfarePlugin = PluginService.Instance.LoadPlugin(WelfareCenterPath);
                 }
+                // The ad module answers the video box's TreasureBoxVideoReq.
+                _welfarePlugin?.SetBusData(new Dictionary<string, object>
+                {
+                    { "WelfareProxy", PluginService.Instance.LoadPlugin("Zenterix.Advertise.dll") }
+                });
             }
             catch (Exception e)
             {

@@ -133,6 +133,18 @@ namespace Zenterix.WatchPageEx.Left.Extra
             }
         }
 
+        /// <summary>
+        /// The room's leave, for the prop and box plug-ins already loaded: they end what they
+        /// showed for the room.
+        /// </summary>
+        public void ExitRoom(long lPid)
+        {
+            var leave = new BeginLiving { bEnter = false, lPid = lPid };
+            var mp = new Dictionary<string, object> { { leave.GetType().ToString(), leave } };
+            _propPlugin?.SetBusData(mp);
+            _boxsPlugin?.SetBusData(mp);
+        }
+
         private FrameworkElement _boxsEntry;
 
         private FrameworkElement _revenueBar;
