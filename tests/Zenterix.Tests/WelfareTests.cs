@@ -77,6 +77,17 @@ namespace Zenterix.Tests
         }
 
         [Fact]
+        public void ARefusedTaskPrizeShowsTheServersMessage()
+        {
+            var vm = WelfareVm.Instance;
+            vm.ToastText = "";
+
+            vm.OnReceiveUserLevelTaskPrize(Answer(new ZENTERIX.ReceiveUserLevelTaskPrizeRsp { iSuccess = 0, sMessage = "task not done" }));
+
+            Assert.Equal("task not done", vm.ToastText);
+        }
+
+        [Fact]
         public void AwardAnswerShowsTheAwardOnlyWhenTheBoxWasGiven()
         {
             var vm = WelfareVm.Instance;

@@ -135,6 +135,11 @@ namespace CalroLia
             }
         }
 
+        private void TaskBtn_Click(object? sender, RoutedEventArgs e)
+        {
+            WelfareVm.Instance.OnTaskClick((sender as FrameworkElement)?.Tag as UserTaskItemInfo);
+        }
+
         private void Close_QCode(object? sender, MouseButtonEventArgs e)
         {
             ClearQCode();

@@ -88,6 +88,15 @@ namespace CalroLia.ViewModel
             set => SetProperty(ref _awardInfo, value);
         }
 
+        private System.Windows.Media.Imaging.BitmapImage _qrCodeBmp;
+
+        /// <summary>The QR code of a coop task's jump URL.</summary>
+        public System.Windows.Media.Imaging.BitmapImage QrCodeBmp
+        {
+            get => _qrCodeBmp;
+            set => SetProperty(ref _qrCodeBmp, value);
+        }
+
         private bool _showQrCode;
 
         public bool ShowQrCode
@@ -234,8 +243,11 @@ namespace CalroLia.ViewModel
                         AwardAdTask(msg.sADuuid, msg.sTaskId);
                     }
                 }
-                else if (uri == typeof(OpenWXGameState).ToString()
-                         || uri == typeof(AdvertiseTrBoxTaskMsg).ToString())
+                else if (uri == typeof(OpenWXGameState).ToString())
+                {
+                    OnUpdateUserLevelTaskProgress(WupHelper.ByteToResp<OpenWXGameState>(data.ToArray()));
+                }
+                else if (uri == typeof(AdvertiseTrBoxTaskMsg).ToString())
                 {
                     // A game opened from a task card: its progress shows in the refreshed task list.
                     RefreshTaskCenterAndIntegral();
@@ -804,6 +816,157 @@ namespace CalroLia.ViewModel
         #endregion
 
         #region 任务和积分
+
+        /// <summary>
+        /// A task's button, as 096's task list does: a finished task claims its prize, another is
+        /// done through its QR code (coop tasks) or its jump URL.
+        /// </summary>
+        public void OnTaskClick(UserTaskItemInfo it)
+        {
+            if (it == null)
+            {
+                return;
+            }
+            if (it.IsFinished)
+            {
+                ReceiveUserLevelTaskPrize(it.TaskId, it);
+                return;
+            }
+            if (it.GenerateQrCode)
+            {
+                ShowQrCode = true;
+                QrCodeBmp = DaldeVio.Helpers.Helper.GetBitmapCode(it.JumpUrl, 200);
+            }
+            else
+            {
+                MsgService.PostMsg(new OpenRenraVelWeb()
+                {
+                    ownerWindow = IntPtr.Zero,
+                    sUrl = it.JumpUrl,
+                    bUseToken = true,
+                });
+            }
+            WelfareReport.TaskAwardReport(it, -1, "直播间");
+        }
+
+        public void ReceiveUserLevelTaskPrize(int iTaskId, UserTaskItemInfo it)
+        {
+            try
+            {
+                var tReq = new ZENTERIX.ReceiveUserLevelTaskPrizeReq()
+                {
+                    tId = FXService.Instance.UserId(true),
+                    iTaskId = iTaskId,
+                };
+                var req = new TafReq()
+                {
+                    reqPack = WupHelper.MakeupPacket(tReq, "commui", "receiveUserLevelTaskPrize"),
+                    OnCallRsp = OnReceiveUserLevelTaskPrize,
+                    reqContext = it,
+                };
+                NetService.Instance.Req(req);
+            }
+            catch (Exception ex)
+            {
+                LogHelper.LogError(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// A prize given reloads points and tasks; a refusal shows the server's message.
+        /// </summary>
+        internal void OnReceiveUserLevelTaskPrize(TafRsp obj)
+        {
+            try
+            {
+                if (obj == null || obj.iSuccess != 0 || obj.rspPack == null)
+                {
+                    LogHelper.LogError($"receiveUserLevelTaskPrize error, iSuccess:{obj?.iSuccess}");
+                    return;
+                }
+                var rsp = WupHelper.PacketToResp<ZENTERIX.ReceiveUserLevelTaskPrizeRsp>(obj.rspPack);
+                if (rsp == null)
+                {
+                    LogHelper.LogError("receiveUserLevelTaskPrize error, rsp is null");
+                    return;
+                }
+                bool isSuccess = obj.retCode == 0 && rsp.iSuccess == 1;
+                WelfareReport.TaskAwardReport(obj.reqContext as UserTaskItemInfo, isSuccess ? 1 : 0, "直播间");
+                if (!isSuccess)
+                {
+                    if (!string.IsNullOrWhiteSpace(rsp.sMessage))
+                    {
+                        ToastText = rsp.sMessage;
+                    }
+                    LogHelper.LogError($"receiveUserLevelTaskPrize error, retCode:{obj.retCode}, sMessage:{rsp.sMessage}");
+                    return;
+                }
+                RefreshTaskCenterAndIntegral();
+            }
+            catch (Exception ex)
+            {
+                LogHelper.LogError(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// A game opened from a task card counts one step of its task; the list is then refreshed.
+        /// </summary>
+        private void OnUpdateUserLevelTaskProgress(OpenWXGameState msg)
+        {
+            try
+            {
+                if (msg == null)
+                {
+                    return;
+                }
+                var tReq = new ZENTERIX.UpdateUserLevelTaskProgressReq()
+                {
+                    tId = FXService.Instance.UserId(),
+                    sBizId = msg.sBizId,
+                    iTaskId = msg.iTaskId,
+                    // 0 updates the progress (1 the state), by one step.
+                    iUpdateType = 0,
+                    iUpdateValue = 1,
+                    lUpdateTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
+                    sUpdateId = "",
+                };
+                var req = new TafReq()
+                {
+                    reqPack = WupHelper.MakeupPacket(tReq, "commui", "updateUserLevelTaskProgress"),
+                    OnCallRsp = OnUpdateUserLevelTaskProgressRsp,
+                };
+                NetService.Instance.Req(req);
+            }
+            catch (Exception ex)
+            {
+                LogHelper.LogError(ex.Message);
+            }
+        }
+
+        private void OnUpdateUserLevelTaskProgressRsp(TafRsp obj)
+        {
+            try
+            {
+                if (obj == null || obj.iSuccess != 0 || obj.rspPack == null || obj.retCode != 0)
+                {
+                    LogHelper.LogError($"updateUserLevelTaskProgress error, iSuccess:{obj?.iSuccess}, retCode:{obj?.retCode}");
+                    return;
+                }
+                var rsp = WupHelper.PacketToResp<ZENTERIX.UpdateUserLevelTaskProgressRsp>(obj.rspPack);
+                // iSuccess 0 is the server's refusal.
+                if (rsp == null || rsp.iSuccess == 0)
+                {
+                    LogHelper.LogError("updateUserLevelTaskProgress refused, " + rsp?.sMessage);
+                    return;
+                }
+                RefreshTaskCenterAndIntegral();
+            }
+            catch (Exception ex)
+            {
+                LogHelper.LogError(ex.Message);
+            }
+        }
 
         /// <summary>
         /// 刷新任务中心和积分
