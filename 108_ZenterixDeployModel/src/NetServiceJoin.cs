@@ -28,12 +28,13 @@ namespace Zenterix.DeployModel
                 reqPack = req.Pack,
                 reqContext = req.TempObj,
                 lTimeoutTime = req.iTimeoutTime * 1000L,
-                // A failed request hands on a null packet, with the failure as the code.
+                // act3's code is the server's return code; a failed request hands on a null packet
+                // with the failure as the code.
                 OnCallRsp = rsp =>
                 {
                     req.act?.Invoke(rsp.rspPack);
                     req.act2?.Invoke(rsp.rspPack, rsp.reqContext);
-                    req.act3?.Invoke(rsp.rspPack, rsp.reqContext, rsp.iSuccess);
+                    req.act3?.Invoke(rsp.rspPack, rsp.reqContext, rsp.rspPack != null ? rsp.retCode : rsp.iSuccess);
                 }
             });
             bus.IsTestAction = () => FXService.Instance.bDevEnv;

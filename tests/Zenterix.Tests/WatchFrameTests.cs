@@ -5,7 +5,6 @@ using MsgBus;
 using Wup;
 using Xunit;
 using Zenterix.MessageBus;
-using Zenterix.MessageBus.CmdNet;
 using AwardBoxPrizeReq = treasurebox::ZENTERIX.AwardBoxPrizeReq;
 using AwardBoxPrizeRsp = treasurebox::ZENTERIX.AwardBoxPrizeRsp;
 using TaskState = treasurebox::Zenterix.WatchFrame.TreasureBox.ViewModel.TreasureBoxItemInfo.TreasureTaskState;
@@ -30,25 +29,18 @@ namespace Zenterix.Tests
             return vm;
         }
 
-        private static TafReq ClaimBox(TreasureBoxViewModel vm, uint taskId)
+        private static UniPacket ClaimBox(ProgramNet net, TreasureBoxViewModel vm, uint taskId)
         {
-            TafReq sent = null;
-            var old = NetImpl.Impl.TafReqAction;
-            NetImpl.Impl.TafReqAction = r => sent = r;
-            try
-            {
-                vm.ReqAwardBoxPrizeDataAsync(taskId);
-            }
-            finally
-            {
-                NetImpl.Impl.TafReqAction = old;
-            }
-            return sent;
+            int iSent = net.Packs.Count;
+            vm.ReqAwardBoxPrizeDataAsync(taskId);
+            return net.Packs.Count > iSent ? net.Packs[iSent] : null;
         }
 
         private static UniPacket Answer(AwardBoxPrizeRsp rsp)
         {
-            return WupHelper.MakeupPacket(WupHelper.MakeupPacket(rsp, "huyauserui", "awardBoxPrize", "tRsp").Encode());
+            UniPacket answer = WupHelper.MakeupPacket(WupHelper.MakeupPacket(rsp, "huyauserui", "awardBoxPrize", "tRsp").Encode());
+            answer.Put("", 0);
+            return answer;
         }
 
         [Fact]
@@ -70,11 +62,12 @@ namespace Zenterix.Tests
         public void AClaimIsSentSignedForTheRoomAndAPrizeAnswerOpensTheBox()
         {
             var vm = EnterRoomAsGuest(21, 31);
+            using var net = new ProgramNet();
 
-            TafReq sent = ClaimBox(vm, 3);
+            UniPacket sent = ClaimBox(net, vm, 3);
 
             Assert.NotNull(sent);
-            UniPacket pack = WupHelper.MakeupPacket(sent.Pack.Encode());
+            UniPacket pack = WupHelper.MakeupPacket(sent.Encode());
             Assert.Equal("huyauserui", pack.ServantName);
             Assert.Equal("awardBoxPrize", pack.FuncName);
             var req = WupHelper.PacketToReq<AwardBoxPrizeReq>(pack);
@@ -84,7 +77,7 @@ namespace Zenterix.Tests
             Assert.Equal(10, req.iFromType);
             Assert.Equal(32, req.sMd5.Length);
 
-            sent.act3(Answer(new AwardBoxPrizeRsp { iRspCode = 0, iTaskId = 3, iItemType = 8, iCount = 600 }), null, 0);
+            net.Answer(sent, Answer(new AwardBoxPrizeRsp { iRspCode = 0, iTaskId = 3, iItemType = 8, iCount = 600 }));
 
             var box = vm.ItemsInfo[2];
             Assert.Equal(TaskState.TASK_STATE_COMPLETE_AWARDED, box.TaskState);
@@ -97,22 +90,24 @@ namespace Zenterix.Tests
         public void AnAnswerOf502OpensTheBoxEmptyAndASecondClickWithinTwoSecondsIsNotSent()
         {
             var vm = EnterRoomAsGuest(22, 32);
-            TafReq sent = ClaimBox(vm, 4);
+            using var net = new ProgramNet();
+            UniPacket sent = ClaimBox(net, vm, 4);
 
-            sent.act3(Answer(new AwardBoxPrizeRsp { iRspCode = 502, iTaskId = 4, iItemType = 8 }), null, 0);
+            net.Answer(sent, Answer(new AwardBoxPrizeRsp { iRspCode = 502, iTaskId = 4, iItemType = 8 }));
 
             Assert.Equal(TaskState.TASK_STATE_COMPLETE_AWARDED, vm.ItemsInfo[3].TaskState);
             Assert.Equal(-1, vm.ItemsInfo[3].AwardType);
             Assert.EndsWith("green_light.gif", vm.ItemsInfo[3].AnimPath);
-            Assert.Null(ClaimBox(vm, 4));
+            Assert.Null(ClaimBox(net, vm, 4));
         }
 
         [Fact]
         public void AGuestClaimingTheFirstBoxIsAskedToLogInAndNoClaimIsSent()
         {
             var vm = EnterRoomAsGuest(23, 33);
+            using var net = new ProgramNet();
 
-            Assert.Null(ClaimBox(vm, 1));
+            Assert.Null(ClaimBox(net, vm, 1));
             Assert.Equal(TaskState.TASK_STATE_COMPLETE_UNAWARD, vm.ItemsInfo[0].TaskState);
         }
 
@@ -120,18 +115,17 @@ namespace Zenterix.Tests
         public void AnAnswerOf929IsPostedAsAnAppIdErrorAndLeavesTheBox()
         {
             var vm = EnterRoomAsGuest(24, 34);
-            TafReq sent = ClaimBox(vm, 5);
+            using var net = new ProgramNet();
+            UniPacket sent = ClaimBox(net, vm, 5);
             using var heard = new ManualResetEventSlim();
             Action<LocalCommDefine, object> onError = (uri, obj) => heard.Set();
-            LocalCommImpl.Instance().Register(LocalCommDefine.LCID_AppId_Errno, onError);
+            LocalCommImpl.Instance().RegisterSpecial(LocalCommDefine.LCID_AppId_Errno, onError);
             try
             {
-                // The handler is put in place on another thread; answer until it is heard.
-                for (int i = 0; i < 50 && !heard.IsSet; i++)
-                {
-                    sent.act3(null, null, 929);
-                    heard.Wait(100);
-                }
+                var answer = new UniPacket();
+                answer.Put("", 929);
+                net.Answer(sent, answer);
+                heard.Wait(5000);
                 Assert.True(heard.IsSet);
                 Assert.Equal(TaskState.TASK_STATE_UNCOMPLETE_WAIT, vm.ItemsInfo[4].TaskState);
             }
