@@ -7,7 +7,6 @@ using System.Linq;
 using System.Threading;
 using Wup;
 using Xunit;
-using Zenterix.MessageBus.CmdNet;
 using ACOrderBase = order::ZENTERIX.ACOrderBase;
 using ACOrderInfo = order::ZENTERIX.ACOrderInfo;
 using GuruOrder = jiaoyou::Zenterix.JiaoYou.RoomOrderModule.Module.GuruOrder;
@@ -15,7 +14,6 @@ using UserBase = ZENTERIX.UserBase;
 using AccompanyOrderVM = jiaoyou::Zenterix.JiaoYouOrder.ViewModel.AccompanyOrderVM;
 using DispatchNotice = order::ZENTERIX.AccompanyRoomDispatchOrderNotice;
 using DispatchStatRsp = order::ZENTERIX.AccompanyDispatchOrderStatRsp;
-using NetImpl = Zenterix.MessageBus.NetImpl;
 using PublishOrderInvitationReq = order::ZENTERIX.PublishOrderInvitationReq;
 using PublishOrderInvitationRsp = order::ZENTERIX.PublishOrderInvitationRsp;
 using SkillProfile = order::ZENTERIX.AccompanySkillProfile;
@@ -88,14 +86,14 @@ namespace Zenterix.Tests
             Assert.Equal((0L, 0L, "00:00:00"), (vm.iTimeToDeliverOrder, vm.iNoticeMasterCount, vm.sTimeToDeliverOrder));
         }
     
-        private static TafReq WaitFor(List<TafReq> reqs, string func)
+        private static UniPacket WaitFor(List<UniPacket> reqs, string func)
         {
             var sw = Stopwatch.StartNew();
             while (sw.ElapsedMilliseconds < 5000)
             {
                 lock (reqs)
                 {
-                    var q = reqs.FirstOrDefault(r => r.Pack.FuncName == func);
+                    var q = reqs.FirstOrDefault(r => r.FuncName == func);
                     if (q != null)
                         return q;
                 }
@@ -107,6 +105,7 @@ namespace Zenterix.Tests
         private static UniPacket Answer(Wup.Jce.JceStruct rsp)
         {
             var pack = new UniPacket();
+            pack.Put("", 0);
             pack.Put("tRsp", rsp);
             return pack;
         }
@@ -114,55 +113,47 @@ namespace Zenterix.Tests
         [Fact]
         public void AnOrderIsPublishedForTheLevelsPickedAndItsPriceInCents()
         {
-            var reqs = new List<TafReq>();
-            var old = NetImpl.Impl.TafReqAction;
-            NetImpl.Impl.TafReqAction = r => { lock (reqs) reqs.Add(r); };
+            using var net = new ProgramNet();
+            var reqs = net.Packs;
             var vm = AccompanyOrderVM.Instance();
-            try
-            {
-                var skill = new SkillProfile { iId = 7, sName = "sing", sLevel = "A,,B,C" };
-                vm.SkillInfos = new ObservableCollection<SkillProfile> { skill };
-                // Choosing a skill lists its levels under the select-all row, all of them picked.
-                vm.SkillSelectedCommand.Execute(skill);
-                Assert.Equal(new[] { "全选", "A", "B", "C" }, vm.SkillLevels.Select(l => l.LevelName));
-                Assert.True(vm.bSendOrderBtnEnable);
+            var skill = new SkillProfile { iId = 7, sName = "sing", sLevel = "A,,B,C" };
+            vm.SkillInfos = new ObservableCollection<SkillProfile> { skill };
+            // Choosing a skill lists its levels under the select-all row, all of them picked.
+            vm.SkillSelectedCommand.Execute(skill);
+            Assert.Equal(new[] { "全选", "A", "B", "C" }, vm.SkillLevels.Select(l => l.LevelName));
+            Assert.True(vm.bSendOrderBtnEnable);
 
-                // A click on one row while select-all is on narrows the order to that row.
-                var b = vm.SkillLevels[2];
-                b.LevelCheck = true;
-                vm.LevelSelectedOnCommand.Execute(b);
-                Assert.False(vm.SkillLevels[0].LevelCheck);
-                b.LevelCheck = false;
-                vm.LevelSelectedOnCommand.Execute(b);
-                Assert.False(vm.bSendOrderBtnEnable);
-                var c = vm.SkillLevels[3];
-                c.LevelCheck = true;
-                vm.LevelSelectedOnCommand.Execute(c);
-                Assert.True(vm.bSendOrderBtnEnable);
+            // A click on one row while select-all is on narrows the order to that row.
+            var b = vm.SkillLevels[2];
+            b.LevelCheck = true;
+            vm.LevelSelectedOnCommand.Execute(b);
+            Assert.False(vm.SkillLevels[0].LevelCheck);
+            b.LevelCheck = false;
+            vm.LevelSelectedOnCommand.Execute(b);
+            Assert.False(vm.bSendOrderBtnEnable);
+            var c = vm.SkillLevels[3];
+            c.LevelCheck = true;
+            vm.LevelSelectedOnCommand.Execute(c);
+            Assert.True(vm.bSendOrderBtnEnable);
 
-                vm.MinValue = "5";
-                vm.MaxValue = "20";
-                vm.CheckAndSendOrder();
-                // No dispatch is running in the room, so the order goes out.
-                var stat = WaitFor(reqs, "getAccompanyDispatchOrderStat");
-                Assert.NotNull(stat);
-                stat.act3(Answer(new DispatchStatRsp { tNotice = new DispatchNotice { iStop = 1 } }), null, 0);
+            vm.MinValue = "5";
+            vm.MaxValue = "20";
+            vm.CheckAndSendOrder();
+            // No dispatch is running in the room, so the order goes out.
+            var stat = WaitFor(reqs, "getAccompanyDispatchOrderStat");
+            Assert.NotNull(stat);
+            net.Answer(stat, Answer(new DispatchStatRsp { tNotice = new DispatchNotice { iStop = 1 } }));
 
-                var publish = WaitFor(reqs, "publishOrderInvitation");
-                Assert.NotNull(publish);
-                var need = WupHelper.PacketToReq<PublishOrderInvitationReq>(publish.Pack).tRequirement;
-                Assert.Equal((500, 2000, 7, "sing"), (need.iMinPrice, need.iMaxPrice, need.iSkillId, need.sSkillName));
-                Assert.Equal(new[] { "C" }, need.vSkillLevel);
+            var publish = WaitFor(reqs, "publishOrderInvitation");
+            Assert.NotNull(publish);
+            var need = WupHelper.PacketToReq<PublishOrderInvitationReq>(publish).tRequirement;
+            Assert.Equal((500, 2000, 7, "sing"), (need.iMinPrice, need.iMaxPrice, need.iSkillId, need.sSkillName));
+            Assert.Equal(new[] { "C" }, need.vSkillLevel);
 
-                // The server's refusal ends the dispatch it had started.
-                Assert.True(vm.bIsDeliveringOrder);
-                publish.act3(Answer(new PublishOrderInvitationRsp { sMessage = "busy" }), null, 0);
-                Assert.False(vm.bIsDeliveringOrder);
-            }
-            finally
-            {
-                NetImpl.Impl.TafReqAction = old;
-            }
+            // The server's refusal ends the dispatch it had started.
+            Assert.True(vm.bIsDeliveringOrder);
+            net.Answer(publish, Answer(new PublishOrderInvitationRsp { sMessage = "busy" }));
+            Assert.False(vm.bIsDeliveringOrder);
         }
     }
 }

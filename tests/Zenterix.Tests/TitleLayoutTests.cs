@@ -9,7 +9,6 @@ using Wup;
 using Xunit;
 using ZENTERIX;
 using Zenterix.MessageBus;
-using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdReport;
 using SearchViewModel = searchctrl::Zenterix.TitleLayout.SearchCtrl.ViewModel.SearchViewModel;
 using XmlFunc = searchctrl::Zenterix.TitleLayout.SearchCtrl.xml.XmlFunc;
@@ -90,35 +89,33 @@ namespace Zenterix.Tests
         public void SuggestionsAndHotWordsAreAskedAndShown()
         {
             var vm = Vm();
-            var reqs = new List<TafReq>();
-            var old = NetImpl.Impl.TafReqAction;
-            NetImpl.Impl.TafReqAction = r => { lock (reqs) reqs.Add(r); };
+            using var net = new ProgramNet();
+            var reqs = net.Packs;
             try
             {
                 vm.GetAssociateAndHotKeyWord("ab");
                 vm.GetAssociateAndHotKeyWord("");
                 vm.GetAssociateAndHotKeyWord(null);
-                Assert.Equal(new[] { "getAssociateKeyWord", "getFinalHotKeywords" }, reqs.Select(r => r.Pack.FuncName));
-                Assert.Equal("ab", WupHelper.PacketToReq<GetAssociateKeyWordReq>(reqs[0].Pack).sKeyWord);
+                Assert.Equal(new[] { "getAssociateKeyWord", "getFinalHotKeywords" }, reqs.Select(r => r.FuncName));
+                Assert.Equal("ab", WupHelper.PacketToReq<GetAssociateKeyWordReq>(reqs[0]).sKeyWord);
 
                 var words = new GetAssociateKeyWordRsp { vAssociateWordWithType = new List<AssociateWord> { new AssociateWord { sAssociateWord = "abc", lPid = 3 } } };
                 var answer = new UniPacket();
                 answer.Put("tRsp", words);
-                reqs[0].act(answer);
+                net.Answer(reqs[0], answer);
                 Assert.Equal("abc", vm.AssociateWordWithColor.Single().text);
                 Assert.Equal(3, vm.AssociateWordWithColor.Single().lPid);
 
                 var hot = new SMGetFinalHotKeywordsRsp { vHotKeys = new List<string> { "h1", "h2" } };
                 answer = new UniPacket();
                 answer.Put("tRsp", hot);
-                reqs[1].act(answer);
+                net.Answer(reqs[1], answer);
                 Assert.Equal(new[] { "h1", "h2" }, vm.HotKeyWord.Select(h => h.HotKey));
                 Assert.Equal("h1", vm.HotKeyShowInSearchCtrl);
             }
             finally
             {
                 vm.RefreshHotKey.Stop();
-                NetImpl.Impl.TafReqAction = old;
             }
         }
 

@@ -8,8 +8,6 @@ using System.Linq;
 using System.Threading;
 using Wup;
 using Xunit;
-using Zenterix.MessageBus;
-using Zenterix.MessageBus.CmdNet;
 using TreasureMapImpl = treasuremap::Zenterix.WatchFrame.TreasureMap.Impl;
 using TreasureMapViewModel = treasuremap::Zenterix.WatchFrame.TreasureMap.ViewModel.TreasureMapViewModel;
 using QueryTreasureInfoReq = propmodule::ZENTERIX.QueryTreasureInfoReq;
@@ -21,14 +19,14 @@ namespace Zenterix.Tests
     // the answers that succeed and the claim go through the WPF dispatcher and are not reached here.
     public class TreasureMapTests
     {
-        private static TafReq WaitForQuery(List<TafReq> reqs)
+        private static UniPacket WaitForQuery(List<UniPacket> reqs)
         {
             var sw = Stopwatch.StartNew();
             while (sw.ElapsedMilliseconds < 5000)
             {
                 lock (reqs)
                 {
-                    var q = reqs.FirstOrDefault(r => r.Pack.FuncName == "queryTreasure");
+                    var q = reqs.FirstOrDefault(r => r.FuncName == "queryTreasure");
                     if (q != null)
                         return q;
                 }
@@ -40,31 +38,22 @@ namespace Zenterix.Tests
         [Fact]
         public void EnteringARoomQueriesItsChestAndAFailedAnswerHidesThePanel()
         {
-            var reqs = new List<TafReq>();
-            var old = NetImpl.Impl.TafReqAction;
-            NetImpl.Impl.TafReqAction = r => { lock (reqs) reqs.Add(r); };
-            try
-            {
-                TreasureMapImpl.DoStarting(51, 52, 53, true);
+            using var net = new ProgramNet();
+            TreasureMapImpl.DoStarting(51, 52, 53, true);
 
-                TafReq query = WaitForQuery(reqs);
-                Assert.NotNull(query);
-                Assert.Equal("liveui", query.Pack.ServantName);
-                var req = WupHelper.PacketToReq<QueryTreasureInfoReq>(query.Pack);
-                // The channel goes into lSid and the sub-channel into lSubSid.
-                Assert.Equal((52L, 53L, 51L, 1), (req.lSid, req.lSubSid, req.lPid, req.iFromType));
+            UniPacket query = WaitForQuery(net.Packs);
+            Assert.NotNull(query);
+            Assert.Equal("liveui", query.ServantName);
+            var req = WupHelper.PacketToReq<QueryTreasureInfoReq>(query);
+            // The channel goes into lSid and the sub-channel into lSubSid.
+            Assert.Equal((52L, 53L, 51L, 1), (req.lSid, req.lSubSid, req.lPid, req.iFromType));
 
-                var vm = TreasureMapViewModel.Instance();
-                vm.showTreasureMap = true;
-                var pack = new UniPacket();
-                pack.Put("tRsp", new QueryTreasureInfoRsp { iRetCode = 3, iStatus = 1 });
-                query.act(pack);
-                Assert.False(vm.showTreasureMap);
-            }
-            finally
-            {
-                NetImpl.Impl.TafReqAction = old;
-            }
+            var vm = TreasureMapViewModel.Instance();
+            vm.showTreasureMap = true;
+            var pack = new UniPacket();
+            pack.Put("tRsp", new QueryTreasureInfoRsp { iRetCode = 3, iStatus = 1 });
+            net.Answer(query, pack);
+            Assert.False(vm.showTreasureMap);
         }
     }
 }

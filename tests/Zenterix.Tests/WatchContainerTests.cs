@@ -9,7 +9,6 @@ using Xunit;
 using Zenterix.MessageBus;
 using ZENTERIX;
 using RecommendImpl = watchcontainer::Zenterix.RecommendLives.RecommendImpl;
-using TafReq = Zenterix.MessageBus.CmdNet.TafReq;
 using NetServerFunc = watchcontainer::Zenterix.WatchContainer.NetServerFunc;
 using WatchVM = watchcontainer::Zenterix.WatchContainer.ViewModel.WatchVM;
 
@@ -78,25 +77,17 @@ namespace Zenterix.Tests
         [Fact]
         public void AnOffAirRoomWithoutReplayAsksTheRecommendedLives()
         {
-            var reqs = new System.Collections.Generic.List<TafReq>();
-            var old = NetImpl.Impl.TafReqAction;
-            NetImpl.Impl.TafReqAction = r => { if (r.Pack.FuncName == "getPcRecListByGame") lock (reqs) reqs.Add(r); };
-            try
-            {
-                // A replay plays instead: nothing is asked.
-                RecommendImpl.Dostart(91, false, true);
-                lock (reqs) Assert.Empty(reqs);
+            using var net = new ProgramNet();
+            var reqs = net.Packs;
+            // A replay plays instead: nothing is asked.
+            RecommendImpl.Dostart(91, false, true);
+            lock (reqs) Assert.DoesNotContain(reqs, r => r.FuncName == "getPcRecListByGame");
 
-                RecommendImpl.Dostart(91, false, false);
-                lock (reqs)
-                {
-                    var req = Assert.Single(reqs);
-                    Assert.Equal("mobileui", req.Pack.ServantName);
-                }
-            }
-            finally
+            RecommendImpl.Dostart(91, false, false);
+            lock (reqs)
             {
-                NetImpl.Impl.TafReqAction = old;
+                var req = Assert.Single(reqs, r => r.FuncName == "getPcRecListByGame");
+                Assert.Equal("mobileui", req.ServantName);
             }
         }
     }

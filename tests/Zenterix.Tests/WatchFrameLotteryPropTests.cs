@@ -10,7 +10,6 @@ using Xunit;
 using ZENTERIX;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdLogin;
-using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdWatchView;
 using BoatLottoViewModel = boatlotto::Zenterix.WatchFrame.BoatLottoView.ViewModel.BoatLottoViewModel;
 using LotteryUserReq = boatlotto::ZENTERIX.LotteryUserReq;
@@ -22,17 +21,10 @@ namespace Zenterix.Tests
     // express lottery's view model (180) hold WPF types and are not reached here.
     public class WatchFrameLotteryPropTests
     {
-        private static List<TafReq> CaptureRequests(out Action<TafReq> old)
-        {
-            var reqs = new List<TafReq>();
-            old = NetImpl.Impl.TafReqAction;
-            NetImpl.Impl.TafReqAction = r => { lock (reqs) reqs.Add(r); };
-            return reqs;
-        }
-
         private static UniPacket Answer<T>(T rsp)
         {
             var pack = new UniPacket();
+            pack.Put("", 0);
             pack.Put("tRsp", rsp);
             return pack;
         }
@@ -40,27 +32,22 @@ namespace Zenterix.Tests
         [Fact]
         public void EnteringARoomAsksTheBoatLotteryPanelOfThatRoom()
         {
-            var reqs = CaptureRequests(out var old);
-            try
-            {
-                BoatLottoViewModel.Instance();
-                CommImpl.Impl.SendMessage(new EnterRoomDelayNotice { lPid = 11, lTid = 22, lSid = 33 });
+            using var net = new ProgramNet();
+            var reqs = net.Packs;
+            BoatLottoViewModel.Instance();
+            CommImpl.Impl.SendMessage(new EnterRoomDelayNotice { lPid = 11, lTid = 22, lSid = 33 });
 
-                TafReq panel = reqs.Single(r => r.Pack.FuncName == "getLotteryPanel");
-                Assert.Equal("revenueui", panel.Pack.ServantName);
-                var req = WupHelper.PacketToReq<LotteryUserReq>(panel.Pack);
-                Assert.Equal((11L, 22L, 33L), (req.lPid, req.lTid, req.lSid));
-            }
-            finally
-            {
-                NetImpl.Impl.TafReqAction = old;
-            }
+            UniPacket panel = reqs.Single(r => r.FuncName == "getLotteryPanel");
+            Assert.Equal("revenueui", panel.ServantName);
+            var req = WupHelper.PacketToReq<LotteryUserReq>(panel);
+            Assert.Equal((11L, 22L, 33L), (req.lPid, req.lTid, req.lSid));
         }
 
         [Fact]
         public void AGuestBuyingTicketsIsSentToTheLoginAndNothingIsOrdered()
         {
-            var reqs = CaptureRequests(out var old);
+            using var net = new ProgramNet();
+            var reqs = net.Packs;
             var asked = new ManualResetEventSlim();
             Action<object> onLogin = o => asked.Set();
             CommImpl.Impl.Register(typeof(ReqLoginWnd), onLogin);
@@ -70,19 +57,19 @@ namespace Zenterix.Tests
                 BoatLottoViewModel.Instance().reqQuickSendGift(20, 1);
 
                 Assert.True(asked.Wait(5000));
-                Assert.DoesNotContain(reqs, r => r.Pack.FuncName == "getSequence");
+                Assert.DoesNotContain(reqs, r => r.FuncName == "getSequence");
             }
             finally
             {
                 CommImpl.Impl.Unregister(typeof(ReqLoginWnd), onLogin);
-                NetImpl.Impl.TafReqAction = old;
             }
         }
 
         [Fact]
         public void AGiftIsOrderedThenConsumedAndARefusalReachesTheSenderWithTheServersText()
         {
-            var reqs = CaptureRequests(out var old);
+            using var net = new ProgramNet();
+            var reqs = net.Packs;
             var center = global::MsgBus.CenterInfo.Instance();
             bool wasLogined = center.bLogined;
             center.bLogined = true;
@@ -92,21 +79,20 @@ namespace Zenterix.Tests
                 string text = null;
                 SendGiftHelper.ReqSendGift(5, 6, 7, 4, 10, 100, "pic", false, 0, 0, (ok, msg) => { sent = ok; text = msg; });
 
-                TafReq seq = reqs.Single(r => r.Pack.FuncName == "getSequence");
-                seq.act3(Answer(new GetSequenceRsp { iRetCode = 0, sSeq = "ab12" }), seq.TempObj, 0);
+                UniPacket seq = reqs.Single(r => r.FuncName == "getSequence");
+                net.Answer(seq, Answer(new GetSequenceRsp { iRetCode = 0, sSeq = "ab12" }));
 
-                TafReq consume = reqs.Single(r => r.Pack.FuncName == "consumeGift");
-                var req = WupHelper.PacketToReq<ConsumeGiftReq>(consume.Pack);
+                UniPacket consume = reqs.Single(r => r.FuncName == "consumeGift");
+                var req = WupHelper.PacketToReq<ConsumeGiftReq>(consume);
                 Assert.Equal((4, 10, 5L, "AB12"), (req.iItemType, req.iItemCount, req.lPresenterUid, req.sPayId));
 
-                consume.act3(Answer(new ConsumeGiftRsp { iPayRespCode = 3, sMsg = "余额不足" }), consume.TempObj, 0);
+                net.Answer(consume, Answer(new ConsumeGiftRsp { iPayRespCode = 3, sMsg = "余额不足" }));
                 Assert.False(sent);
                 Assert.Equal("余额不足", text);
             }
             finally
             {
                 center.bLogined = wasLogined;
-                NetImpl.Impl.TafReqAction = old;
             }
         }
     }
