@@ -13,7 +13,6 @@ using System.Threading;
 using Wup;
 using Xunit;
 using Zenterix.MessageBus;
-using Zenterix.MessageBus.CmdNet;
 using Zenterix.MessageBus.CmdPage.ViewType;
 using ClassViewModel = classpage::Zenterix.ClassContainer.ViewModel.ClassViewModel;
 using GameFixInfo = homepage::ZENTERIX.GameFixInfo;
@@ -31,17 +30,10 @@ namespace Zenterix.Tests
     // The pages 076's ViewPage loads from Local: their requests and answers, without their views.
     public class ViewFramePagesTests
     {
-        private static List<TafReq> CaptureRequests(out Action<TafReq> old)
-        {
-            var reqs = new List<TafReq>();
-            old = NetImpl.Impl.TafReqAction;
-            NetImpl.Impl.TafReqAction = r => { lock (reqs) reqs.Add(r); };
-            return reqs;
-        }
-
         private static UniPacket Answer<T>(T rsp)
         {
             var pack = new UniPacket();
+            pack.Put("", 0);
             pack.Put("tRsp", rsp);
             return pack;
         }
@@ -49,32 +41,26 @@ namespace Zenterix.Tests
         [Fact]
         public void ClassPageAsksAllCategoriesAndListsTheAnsweredGames()
         {
-            var reqs = CaptureRequests(out var old);
-            try
-            {
-                var vm = new ClassViewModel();
-                vm.UpdateClassList();
-                TafReq req;
-                lock (reqs) req = reqs.Single(r => r.Pack.FuncName == "getAllCategoryGame");
-                Assert.Equal("liveui", req.Pack.ServantName);
+            using var net = new ProgramNet();
+            var reqs = net.Packs;
+            var vm = new ClassViewModel();
+            vm.UpdateClassList();
+            UniPacket req;
+            lock (reqs) req = reqs.Single(r => r.FuncName == "getAllCategoryGame");
+            Assert.Equal("liveui", req.ServantName);
 
-                var rsp = new GetAllCategoryGameRsp
-                {
-                    tAllGameMd5Info = new AllGameMd5Info
-                    {
-                        tMapGameFixInfo = new MapGameFixInfo
-                        {
-                            mGameFixInfo = new Dictionary<int, GameFixInfo> { { 1, new GameFixInfo { iGameId = 1, sGameFullName = "英雄联盟" } } }
-                        }
-                    }
-                };
-                req.act(Answer(rsp));
-                Assert.Equal("英雄联盟", vm.vCurGameFixInfo.Single().sGameFullName);
-            }
-            finally
+            var rsp = new GetAllCategoryGameRsp
             {
-                NetImpl.Impl.TafReqAction = old;
-            }
+                tAllGameMd5Info = new AllGameMd5Info
+                {
+                    tMapGameFixInfo = new MapGameFixInfo
+                    {
+                        mGameFixInfo = new Dictionary<int, GameFixInfo> { { 1, new GameFixInfo { iGameId = 1, sGameFullName = "英雄联盟" } } }
+                    }
+                }
+            };
+            net.Answer(req, Answer(rsp));
+            Assert.Equal("英雄联盟", vm.vCurGameFixInfo.Single().sGameFullName);
         }
 
         [Fact]
@@ -99,66 +85,60 @@ namespace Zenterix.Tests
         [Fact]
         public void SearchPageSearchesTheKeyOfGoSearchAndShowsMoreLivesOnDemand()
         {
-            var reqs = CaptureRequests(out var old);
-            try
+            using var net = new ProgramNet();
+            var reqs = net.Packs;
+            var vm = new SearchViewModel();
+            var reset = new ManualResetEventSlim();
+            vm.ResetTabAction = () => reset.Set();
+            CommImpl.Impl.PostMessage(new GoSearch { sSearchKey = "dota" });
+
+            UniPacket req = null;
+            for (int i = 0; i < 250 && req == null; i++)
             {
-                var vm = new SearchViewModel();
-                var reset = new ManualResetEventSlim();
-                vm.ResetTabAction = () => reset.Set();
-                CommImpl.Impl.PostMessage(new GoSearch { sSearchKey = "dota" });
-
-                TafReq req = null;
-                for (int i = 0; i < 250 && req == null; i++)
-                {
-                    Thread.Sleep(20);
-                    lock (reqs) req = reqs.FirstOrDefault(r => r.Pack.FuncName == "getResultByKeyWord");
-                }
-                Assert.NotNull(req);
-                Assert.Equal("dota", WupHelper.PacketToReq<ZENTERIX.GetResultByKeyWordReq>(req.Pack).sKeyWord);
-
-                var rsp = new ZENTERIX.GetResultByKeyWordRsp { vSubChannelInfo = Enumerable.Range(0, 30).Select(n => new ZENTERIX.LiveChannelInfo { lSid = n }).ToList() };
-                req.act(Answer(rsp));
-                Assert.True(reset.Wait(5000));
-                Assert.Equal(24, vm.vSubChannelInfo.Count);
-                vm.IncreaseLiveData();
-                Assert.Equal(30, vm.vSubChannelInfo.Count);
-
-                vm.SearchPresenterList(2);
-                TafReq page;
-                lock (reqs) page = reqs.Single(r => r.Pack.FuncName == "getPresenterPageInfo");
-                var pageReq = WupHelper.PacketToReq<ZENTERIX.GetPresenterPageInfoReq>(page.Pack);
-                Assert.Equal((2, "dota"), (pageReq.iPageNum, pageReq.sCacheId));
+                Thread.Sleep(20);
+                lock (reqs) req = reqs.FirstOrDefault(r => r.FuncName == "getResultByKeyWord");
             }
-            finally
-            {
-                NetImpl.Impl.TafReqAction = old;
-            }
+            Assert.NotNull(req);
+            Assert.Equal("dota", WupHelper.PacketToReq<ZENTERIX.GetResultByKeyWordReq>(req).sKeyWord);
+
+            var rsp = new ZENTERIX.GetResultByKeyWordRsp { vSubChannelInfo = Enumerable.Range(0, 30).Select(n => new ZENTERIX.LiveChannelInfo { lSid = n }).ToList() };
+            net.Answer(req, Answer(rsp));
+            Assert.True(reset.Wait(5000));
+            Assert.Equal(24, vm.vSubChannelInfo.Count);
+            vm.IncreaseLiveData();
+            Assert.Equal(30, vm.vSubChannelInfo.Count);
+
+            vm.SearchPresenterList(2);
+            UniPacket page;
+            lock (reqs) page = reqs.Single(r => r.FuncName == "getPresenterPageInfo");
+            var pageReq = WupHelper.PacketToReq<ZENTERIX.GetPresenterPageInfoReq>(page);
+            Assert.Equal((2, "dota"), (pageReq.iPageNum, pageReq.sCacheId));
         }
     
         [Fact]
         public void SubscribePageAsksTheFollowListAndCountsTheLiving()
         {
-            var reqs = CaptureRequests(out var old);
+            using var net = new ProgramNet();
+            var reqs = net.Packs;
             bool logined = global::MsgBus.CenterInfo.Instance().bLogined;
             try
             {
                 global::MsgBus.CenterInfo.Instance().bLogined = true;
                 var vm = SubscribeViewModel.Instance();
                 vm.UpdateSubscribe2();
-                TafReq req;
-                lock (reqs) req = reqs.Last(r => r.Pack.FuncName == "getSubscribeToUserList");
-                Assert.Equal("huyauserui", req.Pack.ServantName);
+                UniPacket req;
+                lock (reqs) req = reqs.Last(r => r.FuncName == "getSubscribeToUserList");
+                Assert.Equal("huyauserui", req.ServantName);
 
                 var living = new ZENTERIX.SubscriberStat { bLiving = true, tLive = new ZENTERIX.GameLiveInfo { sNick = "a" } };
                 var rsp = new ZENTERIX.SubscribeToUserListRsp { vSubscribers = new List<ZENTERIX.SubscriberStat> { living } };
-                req.act2(Answer(rsp), false);
+                net.Answer(req, Answer(rsp));
                 Assert.True(vm.bHasSubscribe);
                 Assert.Equal("我订阅的有1个主播正在直播", vm.sLivingTip);
             }
             finally
             {
                 global::MsgBus.CenterInfo.Instance().bLogined = logined;
-                NetImpl.Impl.TafReqAction = old;
             }
         }
     

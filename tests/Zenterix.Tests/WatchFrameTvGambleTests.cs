@@ -7,7 +7,6 @@ using Wup;
 using Xunit;
 using ZENTERIX;
 using Zenterix.MessageBus;
-using Zenterix.MessageBus.CmdNet;
 using GambleViewModel = gambleview::Zenterix.WatchFrame.GambleView.ViewModel.GambleViewModel;
 using BetViewModel = gambleview::Zenterix.WatchFrame.GambleView.ViewModel.BetViewModel;
 using GetGameInfoListReq = gambleview::ZENTERIX.GetGameInfoListReq;
@@ -20,17 +19,10 @@ namespace Zenterix.Tests
     // thread from its constructor, so it has no test.
     public class WatchFrameTvGambleTests
     {
-        private static List<TafReq> CaptureRequests(out Action<TafReq> old)
-        {
-            var reqs = new List<TafReq>();
-            old = NetImpl.Impl.TafReqAction;
-            NetImpl.Impl.TafReqAction = r => { lock (reqs) reqs.Add(r); };
-            return reqs;
-        }
-
         private static UniPacket Answer<T>(T rsp)
         {
             var pack = new UniPacket();
+            pack.Put("", 0);
             pack.Put("tRsp", rsp);
             return pack;
         }
@@ -38,69 +30,51 @@ namespace Zenterix.Tests
         [Fact]
         public void EnteringALiveRoomAsksTheQuizListOfItsPresenter()
         {
-            var reqs = CaptureRequests(out var old);
-            try
-            {
-                GambleViewModel.Instance().DoStart(44, 55, 66, true);
+            using var net = new ProgramNet();
+            var reqs = net.Packs;
+            GambleViewModel.Instance().DoStart(44, 55, 66, true);
 
-                TafReq list = reqs.Single(r => r.Pack.FuncName == "getGameInfo");
-                Assert.Equal("gameui", list.Pack.ServantName);
-                Assert.Equal(44L, WupHelper.PacketToReq<GetGameInfoListReq>(list.Pack).lPid);
-            }
-            finally
-            {
-                NetImpl.Impl.TafReqAction = old;
-            }
+            UniPacket list = reqs.Single(r => r.FuncName == "getGameInfo");
+            Assert.Equal("gameui", list.ServantName);
+            Assert.Equal(44L, WupHelper.PacketToReq<GetGameInfoListReq>(list).lPid);
         }
 
         [Fact]
         public void ABetIsOrderedThenBoughtUnderTheOrderIdOfTheAnswer()
         {
-            var reqs = CaptureRequests(out var old);
-            try
-            {
-                GambleViewModel.Instance().PresenterUid = 44;
-                new BetViewModel().ReqBuyBetAsync(2, 15, 100);
+            using var net = new ProgramNet();
+            var reqs = net.Packs;
+            GambleViewModel.Instance().PresenterUid = 44;
+            new BetViewModel().ReqBuyBetAsync(2, 15, 100);
 
-                TafReq seq = reqs.Single(r => r.Pack.FuncName == "getSequence");
-                var seqReq = WupHelper.PacketToReq<GetSequenceReq>(seq.Pack);
-                Assert.Equal((1, 9, 3, 32), (seqReq.iSeqNum, seqReq.iFromType, seqReq.iBusinessType, seqReq.sSgin.Length));
-                seq.act2(Answer(new GetSequenceRsp { iRetCode = 0, sSeq = "S1" }), seq.TempObj);
+            UniPacket seq = reqs.Single(r => r.FuncName == "getSequence");
+            var seqReq = WupHelper.PacketToReq<GetSequenceReq>(seq);
+            Assert.Equal((1, 9, 3, 32), (seqReq.iSeqNum, seqReq.iFromType, seqReq.iBusinessType, seqReq.sSgin.Length));
+            net.Answer(seq, Answer(new GetSequenceRsp { iRetCode = 0, sSeq = "S1" }));
 
-                var buy = WupHelper.PacketToReq<BuyBetReq>(reqs.Single(r => r.Pack.FuncName == "buyBet").Pack);
-                Assert.Equal((44L, 2, 15, 100, "S1"), (buy.lPid, buy.iUnitId, buy.iBetOdds, buy.iExchangeAmount, buy.sOrderId));
-            }
-            finally
-            {
-                NetImpl.Impl.TafReqAction = old;
-            }
+            var buy = WupHelper.PacketToReq<BuyBetReq>(reqs.Single(r => r.FuncName == "buyBet"));
+            Assert.Equal((44L, 2, 15, 100, "S1"), (buy.lPid, buy.iUnitId, buy.iBetOdds, buy.iExchangeAmount, buy.sOrderId));
         }
 
         [Fact]
         public void ARefusedOrderFallsBackToALocalOrderIdAndNoPresenterMeansNoBet()
         {
-            var reqs = CaptureRequests(out var old);
-            try
-            {
-                GambleViewModel.Instance().PresenterUid = 44;
-                var bet = new BetViewModel();
-                bet.ReqBuyBetAsync(1, 20, 50);
-                TafReq seq = reqs.Single(r => r.Pack.FuncName == "getSequence");
-                seq.act2(Answer(new GetSequenceRsp { iRetCode = 1 }), seq.TempObj);
+            using var net = new ProgramNet();
+            var reqs = net.Packs;
+            GambleViewModel.Instance().PresenterUid = 44;
+            var bet = new BetViewModel();
+            bet.ReqBuyBetAsync(1, 20, 50);
+            UniPacket seq = reqs.Single(r => r.FuncName == "getSequence");
+            net.Answer(seq, Answer(new GetSequenceRsp { iRetCode = 1 }));
 
-                string orderId = WupHelper.PacketToReq<BuyBetReq>(reqs.Single(r => r.Pack.FuncName == "buyBet").Pack).sOrderId;
-                Assert.Equal(32, orderId.Length);
-                Assert.Equal("090030", orderId.Substring(14, 6));
+            string orderId = WupHelper.PacketToReq<BuyBetReq>(reqs.Single(r => r.FuncName == "buyBet")).sOrderId;
+            Assert.Equal(32, orderId.Length);
+            Assert.Equal("090030", orderId.Substring(14, 6));
 
-                reqs.Clear();
-                GambleViewModel.Instance().PresenterUid = 0;
-                bet.ReqBuyBetAsync(1, 20, 50);
-                Assert.Empty(reqs);
-            }
-            finally
-            {
-                NetImpl.Impl.TafReqAction = old;
-            }
+            reqs.Clear();
+            GambleViewModel.Instance().PresenterUid = 0;
+            bet.ReqBuyBetAsync(1, 20, 50);
+            Assert.Empty(reqs);
         }
     }
 }
