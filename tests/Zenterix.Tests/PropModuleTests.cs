@@ -8,8 +8,6 @@ using System.Threading.Tasks;
 using BelvaTra;
 using BelvaTra.Login;
 using BelvaTra.MsgBus;
-using BelvaTra.Net;
-using BelvaTra.Net.Interface;
 using VelreNex.NORRORIA.SecPack;
 using Wup;
 using Wup.Jce;
@@ -80,30 +78,19 @@ namespace Zenterix.Tests
             Assert.Equal(kPropId, item.propertyItem.iPropsId);
         }
 
-        private class Agent : ICrossNetAgent
+        private static UniPacket Answer(JceStruct rsp)
         {
-            public readonly List<UniPacket> Packs = new List<UniPacket>();
-            public void SendPack(UniPacket pack) { lock (Packs) Packs.Add(pack); }
-            public void RegChatAndLive(long lPid, bool bReg, Action<JceRsp> actCall) { }
-            public void RegGlobalGroup(string sGroup, bool bReg, Action<JceRsp> actCall) { }
-            public void RegP2PGroup(bool bReg, List<string> vGroup) { }
-        }
-
-        private static void Answer(UniPacket req, JceStruct rsp)
-        {
-            var answer = new UniPacket { RequestId = req.RequestId };
+            var answer = new UniPacket();
             answer.Put("", 0);
             answer.Put("tRsp", rsp);
-            NetService.Instance.OnCrossPacketResponse(answer);
+            return answer;
         }
 
         [Fact]
         public async Task AGiftOnTheBusGoesThroughTheProgramsNetworkAndItsAnswerFliesTheGift()
         {
             // As the room process starts: 165's requests and login go to 044's network and login.
-            Zenterix.DeployModel.NetServiceJoin.Start();
-            var agent = new Agent();
-            NetService.Instance.CrossInit(agent);
+            using var net = new ProgramNet();
             var shown = new TaskCompletionSource<int>();
             Action<double, double, int, int> onShow = (x, y, iCount, iPropId) => shown.TrySetResult(iPropId);
             SendPropVm.Instance.ActShowGift += onShow;
@@ -116,23 +103,20 @@ namespace Zenterix.Tests
                 PropBarVM.Instance.lOnceLimitGoldBean = -1;
                 MsgBusImpl.Instance.BusRecv(new SendGift { lPid = 9, iPropsId = kPropId, iCount = 2, iPropsGreenBean = 30, sSourceType = "fansgroup" }, null);
 
-                UniPacket seq = Assert.Single(agent.Packs);
-                Assert.Equal("getSequence", seq.FuncName);
-                Answer(seq, new ZENTERIX.GetSequenceRsp { iRetCode = 0, sSeq = "order1" });
+                UniPacket seq = Assert.Single(net.Packs, p => p.FuncName == "getSequence");
+                net.Answer(seq, Answer(new ZENTERIX.GetSequenceRsp { iRetCode = 0, sSeq = "order1" }));
 
-                UniPacket consume = agent.Packs[1];
+                UniPacket consume = Assert.Single(net.Packs, p => p.FuncName == "consumeGift");
                 Assert.Equal("PropsUIServer", consume.ServantName);
-                Assert.Equal("consumeGift", consume.FuncName);
                 var req = WupHelper.PacketToReq<ZENTERIX.ConsumeGiftReq>(consume);
                 Assert.Equal(new object[] { kPropId, 2, 9L, 5L, "ORDER1" }, new object[] { req.iItemType, req.iItemCount, req.lPresenterUid, req.tId.lUid, req.sPayId });
-                Answer(consume, new ZENTERIX.ConsumeGiftRsp { iPayRespCode = 0, iItemType = kPropId, iItemCount = 2 });
+                net.Answer(consume, Answer(new ZENTERIX.ConsumeGiftRsp { iPayRespCode = 0, iItemType = kPropId, iItemCount = 2 }));
 
                 Assert.Equal(kPropId, await shown.Task.WaitAsync(TimeSpan.FromSeconds(5)));
             }
             finally
             {
                 SendPropVm.Instance.ActShowGift -= onShow;
-                NetService.Instance.CrossInit(null);
                 LoginService.Instance.CallLoginStateChanged(new LoginContext { bLogined = false, lUid = 5 });
                 FXService.Instance.bLogined = false;
                 FXService.Instance.lUid = 0;
