@@ -230,6 +230,7 @@ namespace Zenterix.WatchPageEx.ViewModel
             {
                 NetService.Instance.RegChatGroup(lCurPid, false);
                 StopBeginLiving();
+                Left.Extra.ExtraVM.Instance.ExitRoom(lCurPid);
                 bWatch = false;
                 m_GetLivingInfoRsp = null;
                 vLineItems = new System.Collections.ObjectModel.ObservableCollection<LineItem>();
