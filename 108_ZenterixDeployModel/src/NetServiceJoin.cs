@@ -41,7 +41,7 @@ namespace Zenterix.DeployModel
             bus.WSStateAction = NetService.Instance.IsHasWsConnected;
             bus.ActWsRegGlobalGroup = (bReg, vGroup) => vGroup.ForEach(sGroup => NetService.Instance.RegGlobalGroup(sGroup, bReg));
             bus.ActWsRegP2PGroup = NetService.Instance.WsRegP2PGroup;
-            NetService.Instance.wsPushAction = (lUri, lMsgId, vData) => bus.DoDataPush2(lUri, vData, lMsgId);
+            NetService.Instance.wsPushAction += (lUri, lMsgId, vData) => bus.DoDataPush2(lUri, vData, lMsgId);
 
             var center = global::MsgBus.CenterInfo.Instance();
             center.FuncGetOTP = () =>
