@@ -178,5 +178,20 @@ namespace Zenterix.Tests
             Assert.Null(cards.HandleHotGameListRsp(new TafRsp { iSuccess = -1 }));
             Assert.Empty(cards.HotGameList);
         }
+
+        // The engine SDK lists the installed apps under the JSON names of 032's SdkAppInfo; the
+        // game center (093) reads the same list into its InstalledApp.
+        [Fact]
+        public void SdkListOfInstalledAppsFillsTheGameCentersInstalledApps()
+        {
+            var sdkList = System.Text.Json.JsonSerializer.Serialize(new List<gameserver::Zenterix.GameServerProxy.Models.SdkAppInfo>
+            {
+                new() { PackageName = "com.test.app", Icon = "http://icon", VersionCode = "12", VersionName = "1.2" },
+            });
+
+            var apps = System.Text.Json.JsonSerializer.Deserialize<List<gamecentermain::Zenterix.GameCenter.ExternalModule.InstalledApp>>(sdkList);
+
+            Assert.Equal(("com.test.app", "http://icon", "12", "1.2"), (apps[0].PkgName, apps[0].Icon, apps[0].VersionCode, apps[0].VersionName));
+        }
     }
 }

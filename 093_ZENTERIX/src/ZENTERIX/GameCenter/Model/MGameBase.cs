@@ -194,7 +194,8 @@ namespace Zenterix.GameCenter.Model
             var apk = GamesManager.Instance.FindApkInfo(PackageName);
             AppState = AppStateEnum.Installing;
             GameH5Notifier.Instance.NotifyAppInstalledStatus(this);
-            var ok = await EngineSdkWrapper.Instance.InstallAppAsync(new InstallAppReq
+            // The package goes into the engine, which is installed first where it is missing.
+            var ok = await EngineViewModel.Instance.InstallEngineAsync() && await EngineSdkWrapper.Instance.InstallAppAsync(new InstallAppReq
             {
                 PackageName = PackageName,
                 sApkDonwloadPath = ApkSavePath,
