@@ -70,8 +70,11 @@ namespace Zenterix.Tests
             Assert.True(DaldeVio.ViewModel.MainVM.Instance.bAudience);
             try
             {
+                DaldeVio.ViewModel.MainVM.Instance.bWeb2Visible = true;
                 MsgService.PostMsg(new EnterAnchor { bEnter = true }, MsgBusCrossMode.Local);
                 Assert.False(DaldeVio.ViewModel.MainVM.Instance.bAudience);
+                // Web2Helper.GoToAnchor: the web page routes /anchor and hides under the anchor layout.
+                Assert.False(DaldeVio.ViewModel.MainVM.Instance.bWeb2Visible);
                 MsgService.PostMsg(new EnterAnchor { bEnter = false }, MsgBusCrossMode.Local);
                 Assert.True(DaldeVio.ViewModel.MainVM.Instance.bAudience);
             }
@@ -84,21 +87,56 @@ namespace Zenterix.Tests
         [Fact]
         public void EnterMessageRoutesTheWebPageOverThePipe()
         {
+            MsgService.PostMsg(new EnterLives { iGameId = 7, sGameName = "x" }, MsgBusCrossMode.Local);
+
+            ReadUntil(WebPage.Value, SecPackType.kSecPackType_GoWebRouter, 0, "/home/lives/7@x");
+            Assert.True(DaldeVio.ViewModel.MainVM.Instance.bWeb2Visible);
+        }
+
+        // MainBusImpl posts the web page's pay actions (recharge, openvt, ...) as ZalneLin: the
+        // main window hands them back to the web page.
+        [Fact]
+        public void RechargeActionReachesTheWebPage()
+        {
+            var pipe = WebPage.Value;
+            const string url = "zenterix://x?telmeto=recharge&from=1";
+
+            MsgService.PostMsg(new TelmeTo { sUrl = url, sSource = "web" }, MsgBusCrossMode.Local);
+
+            Assert.Equal(url, ReadUntil(pipe, SecPackType.kSecPackType_NotifyMsg, 0, "@zenterixAction").ReadString(1, false));
+        }
+
+        [Fact]
+        public void HomeGameListIsAnswered()
+        {
+            var pipe = WebPage.Value;
+            Web2Helper.Instance.NotifyHomeHeaderGameListChanged("{\"0\":[]}");
+            var req = new JceOutputStream();
+            req.Write(5, 0);
+            req.Write("homegamelist", 1);
+            req.Write("", 2);
+
+            Send(pipe, SecPackType.kSecPackType_JsonReq, req.toByteArray());
+
+            var rsp = ReadUntil(pipe, SecPackType.kSecPackType_JsonRsp, 1, "homegamelist");
+            Assert.Equal(5, rsp.Read(0, 0, false));
+            Assert.Equal("{\"0\":[]}", rsp.ReadString(2, false));
+        }
+
+        // One connection for the class, as the web process keeps one.
+        private static readonly Lazy<NamedPipeClientStream> WebPage = new Lazy<NamedPipeClientStream>(() =>
+        {
             Web2Helper.Instance.StartProcess(false);
             Assert.NotNull(DaldeVio.ViewModel.MainVM.Instance);
-            using var pipe = new NamedPipeClientStream(".", "guid.exe.111", PipeDirection.InOut);
+            var pipe = new NamedPipeClientStream(".", "guid.exe.111", PipeDirection.InOut);
             pipe.Connect(30000);
             var ready = new JceOutputStream();
             ready.Write(0L, 0);
             Send(pipe, SecPackType.kSecPackType_Ready, ready.toByteArray());
             // The client answers the ready message with the log folder once the pipe is up.
-            Assert.Equal("@initlog", ReadUntil(pipe, SecPackType.kSecPackType_NotifyMsg).ReadString(0, false));
-
-            MsgService.PostMsg(new EnterLives { iGameId = 7, sGameName = "x" }, MsgBusCrossMode.Local);
-
-            Assert.Equal("/home/lives/7@x", ReadUntil(pipe, SecPackType.kSecPackType_GoWebRouter).ReadString(0, false));
-            Assert.True(DaldeVio.ViewModel.MainVM.Instance.bWeb2Visible);
-        }
+            ReadUntil(pipe, SecPackType.kSecPackType_NotifyMsg, 0, "@initlog");
+            return pipe;
+        });
 
         private static void Send(Stream pipe, SecPackType kind, byte[] data)
         {
@@ -109,14 +147,15 @@ namespace Zenterix.Tests
             pipe.Write(frame, 0, frame.Length);
         }
 
-        private static JceInputStream ReadUntil(Stream pipe, SecPackType kind)
+        // Skips the other messages until one of this kind whose string at tag is value.
+        private static JceInputStream ReadUntil(Stream pipe, SecPackType kind, int tag, string value)
         {
             using var timeout = new CancellationTokenSource(30000);
             while (true)
             {
                 var len = ReadFull(pipe, 4, timeout.Token);
                 var msg = WupHelper.ByteToResp<CrossMsg>(ReadFull(pipe, System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(len), timeout.Token));
-                if (msg.iUri == (int)kind)
+                if (msg.iUri == (int)kind && new JceInputStream(msg.vData.ToArray()).ReadString(tag, false) == value)
                 {
                     return new JceInputStream(msg.vData.ToArray());
                 }

@@ -30,6 +30,18 @@ namespace DaldeVio
             TopWindow = new TopWindow(this);
             MainVM.Instance.PropertyChanged += MainVM_PropertyChanged;
             Loaded += MainWindow_Loaded;
+            StateChanged += (s, e) => UpdateWndState();
+            IsVisibleChanged += (s, e) => UpdateWndState();
+            UpdateWndState();
+        }
+
+        /// <summary>
+        /// The web page's autoplay and the live room read the main window's state from WatchProxy.
+        /// </summary>
+        private void UpdateWndState()
+        {
+            WatchProxy.Instance.iMainWndState = (int)(!IsVisible ? WatchStateEnum.kWatch_Hide
+                : WindowState == WindowState.Minimized ? WatchStateEnum.kWatch_Min : WatchStateEnum.kWatch_Normal);
         }
 
         private void MainWindow_Loaded(object sender, RoutedEventArgs e)
@@ -75,6 +87,7 @@ namespace DaldeVio
                 var vm = MainVM.Instance;
                 watchLayout.Visibility = vm.ModeTag == PageModeTag.Mode_Watch ? Visibility.Visible : Visibility.Collapsed;
                 web2Container.Visibility = vm.bWeb2Visible ? Visibility.Visible : Visibility.Collapsed;
+                gameCenterGrid.Visibility = vm.ModeTag == PageModeTag.Mode_Game ? Visibility.Visible : Visibility.Collapsed;
                 anchorLayout.Visibility = vm.bAudience ? Visibility.Collapsed : Visibility.Visible;
             }
             catch (Exception ex)

@@ -4,6 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
+using BelvaTra.MsgBus;
 using BelvaTra.Plugin;
 using BelvaTra.Plugin.Interface;
 using BelvaTra.Scheduler;
@@ -34,6 +35,12 @@ namespace DaldeVio.Helpers
                     {
                         var parms1 = new Dictionary<string, object> { { "InitGameCenter", null } };
                         _gameCenterPlugin?.SetBusData(parms1);
+                        // The config came before the game center joined the bus: it gets it now.
+                        var cfg = DaldeVio.ViewModel.MainVM.Instance.appServerConfig;
+                        if (cfg != null)
+                        {
+                            MsgService.PostMsg(cfg, MsgBusCrossMode.Local);
+                        }
                     }, CancellationToken.None, TaskCreationOptions.None, TaskService.Current);
                 }
             }

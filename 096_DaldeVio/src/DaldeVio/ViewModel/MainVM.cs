@@ -19,7 +19,7 @@ namespace DaldeVio.ViewModel
     /// The shell's view model: it routes the page messages of the bus (the web pages through
     /// Web2Helper, the live room through WatchProxy) and holds the state the pages share.
     /// </summary>
-    public class MainVM : ViewModelBase
+    public partial class MainVM : ViewModelBase
     {
         public enum PageModeTag
         {
@@ -31,7 +31,8 @@ namespace DaldeVio.ViewModel
             Mode_Search,
             Mode_Subscribe,
             Mode_Watch,
-            Mode_History
+            Mode_History,
+            Mode_Game
         }
 
         public static MainVM Instance { get; } = new MainVM();
@@ -63,6 +64,7 @@ namespace DaldeVio.ViewModel
                 // The telmeto links and ShowMainWindow requests of the other modules.
                 m_linkBus.InvokeBusRecv = m_linkBus.HandleMsgBus;
                 MsgService.Register(m_linkBus);
+                InitGameCenterBus();
             }
             catch (Exception e)
             {
@@ -420,6 +422,7 @@ namespace DaldeVio.ViewModel
                     bAudience = !anchor.bEnter;
                     if (anchor.bEnter)
                     {
+                        web2.GoToAnchor();
                         Helper.InvokeOnUIAsync(() => Anchor.AnchorModeVM.Instance.LoadAnchor());
                     }
                 }

@@ -941,10 +941,10 @@ namespace DaldeVio.Web2
 
                     if (string.IsNullOrWhiteSpace(reply))
                     {
-                        var gameJsons = System.Windows.Application.GetResourceStream(new Uri("pack://application:,,,/DaldeVio;component/Module/HomePage/Resources/naviNew.json"));
+                        var gameJsons = ReadResourceStream("Module/HomePage/Resources/naviNew.json");
                         if (gameJsons != null)
                         {
-                            using (var reader = new StreamReader(gameJsons.Stream))
+                            using (var reader = new StreamReader(gameJsons))
                             {
                                 var str = reader.ReadToEnd();
 
@@ -969,6 +969,11 @@ namespace DaldeVio.Web2
                 Console.WriteLine(e.Message);
             }
 
+        }
+        // Apart, so that the answer's method itself touches no WPF type.
+        private static Stream ReadResourceStream(string path)
+        {
+            return System.Windows.Application.GetResourceStream(new Uri("pack://application:,,,/DaldeVio;component/" + path))?.Stream;
         }
         private void HandleUserId(int reqid)
         {

@@ -57,6 +57,7 @@ public partial class TitleBarView
                 try
                 {
                     this.pluginIMex = PluginService.Instance.LoadPlugin("Zenterix.IMEx.dll");
+                    var pluginAccelerator = PluginService.Instance.LoadPlugin("Zenterix.GameAcceleratorProxy.dll");
                     // CreateElement adds into IMContainer.Children, a WPF collection, so it must
                     // run on the dispatcher; a failure there is logged apart from the outer load.
                     Helper.InvokeOnUIAsync(() =>
@@ -67,6 +68,11 @@ public partial class TitleBarView
                             {
                                 Dictionary<string, object> param = new();
                                 this.pluginIMex?.CreateElement(IMContainer.Children, param);
+                            }
+                            if (pluginAccelerator != null)
+                            {
+                                var dict = new Dictionary<string, object> { { "CreateEntry", null } };
+                                pluginAccelerator.CreateElement(BoosterGrid.Children, dict);
                             }
                         }
                         catch (Exception e)
