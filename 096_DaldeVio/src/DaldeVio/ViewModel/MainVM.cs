@@ -19,7 +19,7 @@ namespace DaldeVio.ViewModel
     /// The shell's view model: it routes the page messages of the bus (the web pages through
     /// Web2Helper, the live room through WatchProxy) and holds the state the pages share.
     /// </summary>
-    public class MainVM : ViewModelBase
+    public partial class MainVM : ViewModelBase
     {
         public enum PageModeTag
         {
@@ -31,7 +31,8 @@ namespace DaldeVio.ViewModel
             Mode_Search,
             Mode_Subscribe,
             Mode_Watch,
-            Mode_History
+            Mode_History,
+            Mode_Game
         }
 
         public static MainVM Instance { get; } = new MainVM();
@@ -65,6 +66,7 @@ namespace DaldeVio.ViewModel
                 MsgService.Register(m_linkBus);
                 // The room and page modules (085, 145, 159) ask the host for the safety check.
                 LoginService.Instance.ActShowUserSafeVerifyWnd = () => Module.Person.PersonVM.Instance.ShowUserSafeVerifyWnd(false, 0);
+                InitGameCenterBus();
             }
             catch (Exception e)
             {
@@ -423,6 +425,7 @@ namespace DaldeVio.ViewModel
                     bAudience = !anchor.bEnter;
                     if (anchor.bEnter)
                     {
+                        web2.GoToAnchor();
                         Helper.InvokeOnUIAsync(() => Anchor.AnchorModeVM.Instance.LoadAnchor());
                     }
                 }
