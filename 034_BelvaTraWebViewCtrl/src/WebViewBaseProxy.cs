@@ -22,7 +22,7 @@ namespace BelvaTra.WebViewCtrl
     /// </summary>
     public class WebViewBaseProxy : DispatcherObject
     {
-        private static string RENDERER_PROCESS_NAME = "BelvaTra.WebView.exe";
+        private static string RENDERER_PROCESS_NAME = "Zenterix.WebView.exe";
 
         private static int _sessionCount = 0;
         private int _sessionId = 0;

@@ -4,6 +4,11 @@ extern alias zenterixwebview;
 
 using System;
 using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection.Metadata;
+using System.Reflection.Metadata.Ecma335;
+using System.Reflection.PortableExecutable;
 using System.Threading;
 using Xunit;
 using Zenterix.IPC.WebView.Jce;
@@ -104,6 +109,38 @@ namespace Zenterix.Tests
             Assert.Equal(0x1a2b, launchArgs.ParentWindow.ToInt32());
             Assert.Equal(799, launchArgs.Width);
             Assert.Equal(600, launchArgs.Height);
+        }
+
+        // The program BelvaTra.WebViewCtrl's WebViewBaseProxy starts (169's recharge, guard and noble windows,
+        // 096's safe-verify window), read from the first ldstr of its static constructor: the proxy is a WPF
+        // type, which does not load here.
+        static string WebViewCtrlProxyProgram()
+        {
+            using var pe = new PEReader(File.OpenRead(Path.Combine(AppContext.BaseDirectory, "BelvaTra.WebViewCtrl.dll")));
+            var md = pe.GetMetadataReader();
+            var proxy = md.TypeDefinitions.Select(md.GetTypeDefinition).Single(t => md.GetString(t.Name) == "WebViewBaseProxy");
+            var cctor = proxy.GetMethods().Select(md.GetMethodDefinition).Single(m => md.GetString(m.Name) == ".cctor");
+            byte[] il = pe.GetMethodBody(cctor.RelativeVirtualAddress).GetILBytes();
+            Assert.Equal(0x72, il[0]);
+            return md.GetUserString(MetadataTokens.UserStringHandle(BitConverter.ToInt32(il, 1) & 0xFFFFFF));
+        }
+
+        // The proxy starts Zenterix.WebView.exe, whose start reads the proxy's argument (pipe "<guid>_pipe").
+        [Fact]
+        public void WebViewCtrlProxyStartsTheProgramThatDecodesItsArgument()
+        {
+            Assert.Equal(typeof(HostProcessMonitor).Assembly.GetName().Name + ".exe", WebViewCtrlProxyProgram());
+            string arg = JceSerializer.ToString(new IpcLaunchArgs
+            {
+                Url = "https://h5.example/recharge", ParentWindow = new IntPtr(0x2b3c), Width = 640, Height = 480,
+                PipeName = "0f1e_pipe", UserAgent = "ua", InspectorPath = "",
+            });
+
+            var launchArgs = JceSerializer.FromString<IpcLaunchArgs>(arg);
+
+            Assert.True(launchArgs.IsValid);
+            Assert.Equal("0f1e_pipe", launchArgs.PipeName);
+            Assert.Equal("https://h5.example/recharge", launchArgs.Url);
         }
 
         // Zenterix.WebView.exe ends itself once the client process that started it is gone.

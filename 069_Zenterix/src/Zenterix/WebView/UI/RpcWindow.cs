@@ -72,6 +72,10 @@ namespace Zenterix.WebView.UI
           .OnHandle<NavigateToUrlArgs>(MessageType.NavigateToUrl, args => NavigateTo(args.Url, args.IsForceLoad))
           // 关闭程序
           .OnHandle(MessageType.CloseWindow, () => ShutdownApp(AppShutdownCode.WindowClosed))
+          // 重新加载
+          .OnHandle(MessageType.ReloadUrl, () => Dispatcher?.BeginInvoke(new Action(() => MBApi.wkeReload(Handle))))
+          // 调整大小
+          .OnHandle<FireResizeToMbArgs>(MessageType.FireResizeEventToMb, args => Dispatcher?.BeginInvoke(new Action(() => MBApi.wkeResize(Handle, args.Width, args.Height))))
           // 开启Webkit窗口
           .OnHandleSimple<bool>(MessageType.ShowWindow, SetWindowVisible)
           // 调用JavaScript函数
@@ -198,7 +202,7 @@ namespace Zenterix.WebView.UI
     // 文档准备完毕的响应
     private void OnHandleDocumentReady(object sender, DocumentReadyEventArgs args)
     {
-      _mMessenger.PostMessage(EventMessage.OfMessage(MessageType.DocumentReady, null));
+      _mMessenger.PostMessage(EventMessage.OfMessage(MessageType.DocumentReady, SimpleJceObject<string>.New(args.Url)));
     }
 
     // 销毁窗口的响应
