@@ -3,11 +3,19 @@ extern alias seldarex;
 extern alias elmerex;
 extern alias homepage;
 extern alias watchpageex;
+extern alias playermodel;
+extern alias teldavio;
 
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.IO.Pipes;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using System.Threading.Tasks;
 using VelreNex.NORRORIA;
 using VelreNex.NORRORIA.SecPack;
@@ -16,6 +24,9 @@ using Xunit;
 using SeldaNoStartParam = seldano::SeldaNo.StartParam;
 using SeldaNoBussiness = seldano::SeldaNo.Model.BussinessProxy;
 using AdvertiseViewModel = seldano::SeldaNo.Advertisement.ViewModel.AdvertiseViewModel;
+using TreasureBoxViewModle = seldano::SeldaNo.Advertisement.ViewModel.TreasureBoxViewModle;
+using TreasureBoxAdvMsg = seldano::PriviZa.SeldaNo.TreasureBoxAdvMsg;
+using AdVideoInfo = seldano::PriviZa.SeldaNo.AdVideoInfo;
 using InitializedWindow = watchpageex::VelreNex.WelriVo.InitializedWindow;
 using ExternalServer = seldarex::SeldaRex.ExternalServer;
 using ElmeRexStartParam = elmerex::ElmeRex.StartParam;
@@ -25,6 +36,12 @@ using StartArgs = homepage::QuaneRex.StartArgs;
 using PipeProtocol = homepage::QuaneRex.PipeProtocol;
 using ProcessToServer = homepage::QuaneRex.ProcessToServer;
 using ProtocalConverter = homepage::Zenterix.HomePageEx2.PlayerModel.ProtocalConverter;
+using ElmeRexPlayer = elmerex::ElmeRex.Player;
+using HostReadPipe = playermodel::Zenterix.PlayerModel.VideoFunc.ReadPipeServer;
+using HostWritePipe = playermodel::Zenterix.PlayerModel.VideoFunc.WritePipeServer;
+using HostStreamInfo = teldavio::QuaneRex.StreamInfo;
+using HostStopNotice = playermodel::QuaneRex.StopNotice;
+using StopStreamBack = homepage::QuaneRex.StopStreamBack;
 
 namespace Zenterix.Tests
 {
@@ -53,6 +70,41 @@ namespace Zenterix.Tests
             Assert.Equal(new IntPtr(4), vm.videoWindow);
         }
 
+        // The box ad the live room sends: its task, award and the ad in VideoInfo.Bytes reach the window's view
+        // model, whose video URL the window plays.
+        [Fact]
+        public void SeldaNo_keeps_the_treasure_box_ad_it_is_sent()
+        {
+            var ad = new PriviZa.Rsp.AdvertiseTrBoxVideoMsg
+            {
+                AdvInfo = new PriviZa.Rsp.AdvertiseInfo { Id = "ad1", LandingUrl = "https://land.example/" },
+                AdvVideoInfo = new PriviZa.Rsp.AdvertiseVideoInfo { VideoUrl = "https://cdn.example/box.mp4", VideoDuration = 15 },
+            };
+            var msg = new TreasureBoxAdvMsg
+            {
+                VideoInfo = new AdVideoInfo { sTaskId = "task1", iLucky = 1, Bytes = WupHelper.RespToBytes(ad) },
+                AwardInfo = new PriviZa.Rsp.AdAwardInfo
+                {
+                    Round = 2, RoundMax = 3, AwardDesc = "gift",
+                    AwardGiftMap = new Dictionary<int, PriviZa.Rsp.AwardGiftInfo> { [1] = new PriviZa.Rsp.AwardGiftInfo { AwardImgUrl = "g.png", AwardNum = 5 } },
+                },
+                adenvReqUniqId = "req9",
+            };
+            var vm = TreasureBoxViewModle.Instance;
+
+            AdvertiseViewModel.SetTreasureBoxAd(vm, WupHelper.ByteToResp<TreasureBoxAdvMsg>(WupHelper.RespToBytes(msg)));
+
+            Assert.Equal("https://cdn.example/box.mp4", vm.sVideoUrl);
+            Assert.Equal(15, vm.iDuration);
+            Assert.Equal("ad1", vm.sId);
+            Assert.Equal("https://land.example/", vm.sLandingUrl);
+            Assert.Equal("task1", vm.sTaskId);
+            Assert.True(vm.bLucky);
+            Assert.Equal(3, vm.iRoundMax);
+            Assert.Equal("req9", vm.sAdenvReqUniqId);
+            Assert.Equal(5, vm.vAward.Single().num);
+        }
+
         // SeldaRex.exe reads the envelope 028's PipeProxy sends: pack type and the message's type name.
         [Fact]
         public void SeldaRex_reads_the_external_proxy_envelope()
@@ -71,6 +123,94 @@ namespace Zenterix.Tests
             Assert.Equal("VelreNex.NORRORIA.SecPack.SecDownloadReq", read.sSecPck);
             Assert.Equal("t1", WupHelper.ByteToResp<SecDownloadReq>(read.vData).sTaskGuid);
             Assert.Null(ExternalServer.Read(WupHelper.RespToBytes(new PrimaryProtocol { iUrl = proto.iUrl })));
+        }
+
+        // SeldaRex.exe downloads the file a SecDownloadReq names, unzips it into the save path and answers
+        // with the progress and the SecDownloadRsp 028's PipeProxy posts back to the requester.
+        [Fact]
+        public void SeldaRex_downloads_and_unzips_the_requested_file_and_answers()
+        {
+            var zip = new MemoryStream();
+            using (var archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
+            using (var entry = new StreamWriter(archive.CreateEntry("flag.txt").Open()))
+                entry.Write("anchor");
+            byte[] body = zip.ToArray();
+            var socket = new TcpListener(IPAddress.Loopback, 0);
+            socket.Start();
+            int port = ((IPEndPoint)socket.LocalEndpoint).Port;
+            socket.Stop();
+            using var http = new HttpListener();
+            http.Prefixes.Add($"http://127.0.0.1:{port}/");
+            http.Start();
+            _ = Task.Run(() =>
+            {
+                var ctx = http.GetContext();
+                ctx.Response.ContentLength64 = body.Length;
+                ctx.Response.OutputStream.Write(body, 0, body.Length);
+                ctx.Response.Close();
+            });
+            string sSave = Path.Combine(Path.GetTempPath(), "seldarex_" + Guid.NewGuid().ToString("N"));
+            var answers = new BlockingCollection<PrimaryProtocol>();
+            var req = new SecDownloadReq { sTaskGuid = "t2", sResId = "r2", sFileType = "zip", sDownloadUrl = $"http://127.0.0.1:{port}/a.zip", sSavePath = sSave, iShowProgress = 1 };
+            byte[] buf = WupHelper.RespToBytes(new PrimaryProtocol
+            {
+                iUrl = (int)PrimaryPackType.kSecPackTypeDownload,
+                sSecPck = typeof(SecDownloadReq).ToString(),
+                vData = WupHelper.RespToBytes(req).ToList()
+            });
+
+            // What the pipe server hands over and sends back (its handshake waits for a pipe drain, which
+            // only Windows pipes do).
+            ExternalServer.Instance.OnMessage(buf, answer => answers.Add(WupHelper.ByteToResp<PrimaryProtocol>(answer)));
+
+            int iProgress = -1;
+            PrimaryProtocol answer;
+            while (answers.TryTake(out answer, 10000) && answer.sSecPck == typeof(SecDownloadProgress).ToString())
+                iProgress = WupHelper.ByteToResp<SecDownloadProgress>(answer.vData.ToArray()).iProgress;
+
+            Assert.Equal(typeof(SecDownloadRsp).ToString(), answer?.sSecPck);
+            var rsp = WupHelper.ByteToResp<SecDownloadRsp>(answer.vData.ToArray());
+            Assert.Equal(0, rsp.iSucceed);
+            Assert.Equal("t2", rsp.sTaskGuid);
+            Assert.Equal("r2", rsp.sResId);
+            Assert.Equal(100, iProgress);
+            Assert.Equal("anchor", File.ReadAllText(Path.Combine(sSave, "flag.txt")));
+            Directory.Delete(sSave, true);
+        }
+
+        // ElmeRex.exe's start joins both pipes of the room player's pipe servers, reads the stream it is
+        // sent on "<pipe>2" and answers a stop with StopStreamBack on "<pipe>1".
+        [Fact]
+        public void ElmeRex_connects_both_pipes_of_its_starter_and_answers_a_stop()
+        {
+            string sPipe = "elmerex_pipes_" + Guid.NewGuid().ToString("N");
+            var read = new HostReadPipe();
+            var write = new HostWritePipe();
+            var readUp = new ManualResetEventSlim();
+            var writeUp = new ManualResetEventSlim();
+            var got = new ManualResetEventSlim();
+            byte[] frame = null;
+            read.EventConnected += (s, e) => readUp.Set();
+            write.EventConnected += (s, e) => writeUp.Set();
+            read.EventReadEvent += (s, e) => { frame = e.byteBuf; got.Set(); };
+            read.CreatePipe(sPipe);
+            write.CreatePipe(sPipe);
+
+            ElmeRexPlayer.Connect(sPipe);
+
+            Assert.True(readUp.Wait(5000));
+            Assert.True(writeUp.Wait(5000));
+            write.SendToCPlusProtocal(new HostStreamInfo { lPid = 77, sFlvUri = "https://flv.example/77" });
+            write.SendToCPlusProtocal(new HostStopNotice { iRet = 2 });
+            Assert.True(got.Wait(5000));
+            var pack = new UniPacket();
+            pack.Decode(frame);
+            var process = WupHelper.ByteToResp<ProcessToServer>(WupHelper.PacketToResp<PipeProtocol>(pack).vData.ToArray());
+            Assert.Equal(15, process.iUri);
+            Assert.Equal(77L, WupHelper.ByteToResp<StopStreamBack>(process.vData.ToArray()).lPid);
+            Assert.Equal("https://flv.example/77", ElmeRexPlayer.Stream.sFlvUri);
+            Assert.Equal(2, ElmeRexPlayer.Stopped);
+            write.AbortPipe();
         }
 
         // ElmeRex.exe decodes the Base64 StartArgs the video area's ProcessManager builds.

@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using ElmeRex.VideoFunc;
 using QuaneRex;
 using Zenterix.HomePageEx2.PlayerModel;
 
@@ -9,14 +8,12 @@ namespace ElmeRex
     /// <summary>
     /// ElmeRex.exe, the video player process. The video area's ProcessManager (156, and the older 175
     /// and 178) starts it with one argument, the Base64 Jce StartArgs: the client window, the pipe name,
-    /// the volume and the stream. The player writes to the client's read pipe "&lt;pipe&gt;1"; its
-    /// decoder is not in the code.
+    /// the volume and the stream. The player joins the client's two pipes (Player); its decoder is not
+    /// in the code.
     /// </summary>
     public class App : Application
     {
         internal static StartArgs Args { get; private set; }
-
-        internal static WritePipeClient WritePipe { get; } = new WritePipeClient();
 
         [STAThread]
         public static void Main(string[] args)
@@ -24,7 +21,8 @@ namespace ElmeRex
             Args = StartParam.Read(args);
             if (Args == null)
                 return;
-            WritePipe.CreatePipe(Args.sPipeName + "1");
+            Player.Volume = Args.iVolume;
+            Player.Connect(Args.sPipeName);
             var app = new App();
             app.Startup += (s, e) =>
             {

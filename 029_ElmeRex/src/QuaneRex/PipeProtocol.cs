@@ -29,5 +29,6 @@ namespace QuaneRex
     kSecPackTypeCreateDirectXReq = 2,
     kSecPackTypeIntelVPPReq = 3,
     kSecPackTypeVideoBufferReq = 4,
+    kSecPackTypeStopStreamBack = 15,
   }
 }

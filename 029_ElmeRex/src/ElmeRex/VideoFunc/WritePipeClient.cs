@@ -64,6 +64,11 @@ namespace ElmeRex.VideoFunc
           retProcess.iUri = (int)QuaneRex.kProcessToServer.kSecPackTypeVideoBufferReq;
           retProcess.vData = Wup.WupHelper.RespToBytes(Buffer).ToList();
         }
+        else if (objType == typeof(QuaneRex.StopStreamBack))
+        {
+          retProcess.iUri = (int)QuaneRex.kProcessToServer.kSecPackTypeStopStreamBack;
+          retProcess.vData = Wup.WupHelper.RespToBytes((QuaneRex.StopStreamBack)obj).ToList();
+        }
         // 统一使用processtoserver 可以不用强调vdata是啥包了！
         this.SendToPipeProtocal(retProcess);
       }

@@ -10,6 +10,7 @@ using PriviZa.SeldaNo;
 using SeldaNo.Advertisement.Module;
 using VelreNex.NORRORIA;
 using VelreNex.WelriVo;
+using Wup;
 
 namespace SeldaNo.Advertisement.ViewModel
 {
@@ -65,6 +66,7 @@ namespace SeldaNo.Advertisement.ViewModel
                 var vm = TreasureBoxViewModle.Instance;
                 vm.bPlayFinish = false;
                 SetVideoPosition(vm, data.videoPosition);
+                SetTreasureBoxAd(vm, data);
                 if (treasureBoxWnd == null || !mAdvertiseSet.Contains("TreasureBox"))
                 {
                     treasureBoxWnd = new TreasureBoxWnd();
@@ -123,6 +125,57 @@ namespace SeldaNo.Advertisement.ViewModel
         public void SetTopWndAsOwner(Window wnd) => new WindowInteropHelper(wnd).Owner = topWindow;
         public void SetToolWndAsOwner(Window wnd) => new WindowInteropHelper(wnd).Owner = toolWindow;
         public void SetZeroAsOwner(Window wnd) => new WindowInteropHelper(wnd).Owner = IntPtr.Zero;
+
+        /// <summary>
+        /// Keeps the box's task, award and ad for the window: VideoInfo.Bytes holds the ad and its video
+        /// (AdvertiseTrBoxVideoMsg), whose URL the window plays.
+        /// </summary>
+        internal static void SetTreasureBoxAd(TreasureBoxViewModle vm, TreasureBoxAdvMsg data)
+        {
+            vm.sAdenvReqUniqId = data.adenvReqUniqId;
+            var video = data.VideoInfo;
+            if (video != null)
+            {
+                vm.sTaskId = video.sTaskId;
+                vm.bLucky = video.iLucky != 0;
+                vm.mExArgs = video.mExArgs;
+                vm.sTreasureBoxImage = video.TreasureBoxImage;
+                vm.bTreasureBoxImage = !string.IsNullOrEmpty(video.TreasureBoxImage);
+                var ad = video.Bytes == null || video.Bytes.Length == 0 ? null : WupHelper.ByteToResp<PriviZa.Rsp.AdvertiseTrBoxVideoMsg>(video.Bytes);
+                if (ad?.AdvInfo != null)
+                {
+                    vm.sId = ad.AdvInfo.Id;
+                    vm.sTraceId = ad.AdvInfo.TraceId;
+                    vm.sBrand = ad.AdvInfo.Brand;
+                    vm.sTitle = ad.AdvInfo.Title;
+                    vm.sIconUrl = ad.AdvInfo.IconUrl;
+                    vm.sImageUrl = ad.AdvInfo.ImageUrl;
+                    vm.sActionTxt = ad.AdvInfo.ActionTxt;
+                    vm.sLandingUrl = ad.AdvInfo.LandingUrl;
+                    vm.TrBoxLandingType = ad.AdvInfo.LandingType;
+                    vm.iTemplateId = ad.AdvInfo.TemplateId;
+                    vm.lElementId = ad.AdvInfo.ElementId;
+                }
+                if (ad?.AdvVideoInfo != null)
+                {
+                    vm.sVideoUrl = ad.AdvVideoInfo.VideoUrl;
+                    vm.iDuration = ad.AdvVideoInfo.VideoDuration;
+                }
+            }
+            var award = data.AwardInfo;
+            if (award != null)
+            {
+                vm.iRound = award.Round;
+                vm.iRoundMax = award.RoundMax;
+                vm.sAwardDesc = award.AwardDesc;
+                vm.vAward.Clear();
+                if (award.AwardGiftMap != null)
+                {
+                    foreach (var gift in award.AwardGiftMap.Values)
+                        vm.vAward.Add(new TreasureBoxViewModle.Award { imgUri = gift.AwardImgUrl, num = gift.AwardNum });
+                }
+            }
+        }
 
         private static void SetVideoPosition(TreasureBoxViewModle vm, VideoPosition pos)
         {

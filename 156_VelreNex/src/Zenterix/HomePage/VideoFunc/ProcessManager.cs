@@ -104,8 +104,7 @@ namespace Zenterix.HomePage.VideoFunc
                 this.PlayerPathList.Add(path2);
 
                 //默认exe没有成功打开并且没有连接成功，则尝试用vlcExe
-                var vlcDirSign = BelvaTra.Management.Utils.GetOsVersion().Contains("win7") ? "Net35" : "Net45";
-                var path3 = Path.Combine(FXService.Instance.AppBasePath, @"packages\vlc\" + vlcDirSign + @"\ElmeRex.exe");
+                var path3 = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ElmeRex.exe");
                 if (File.Exists(path3))
                 {
                     //路径3
