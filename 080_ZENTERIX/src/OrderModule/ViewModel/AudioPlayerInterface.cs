@@ -45,7 +45,7 @@ namespace Zenterix.OrderModule.ViewModel
                 if (procModule != null)
                 {
                     var dir = Path.GetDirectoryName(procModule.FileName);
-                    this._sFilePath = Path.Combine(dir, "Zenterix.AudioPlayer.exe");
+                    this._sFilePath = Path.Combine(dir, "ZenterixAudioPlayer.exe");
                 }
             }
             catch (Exception ex)

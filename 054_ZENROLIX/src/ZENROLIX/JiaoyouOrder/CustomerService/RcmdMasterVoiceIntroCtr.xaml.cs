@@ -293,7 +293,7 @@ namespace ZENROLIX.JiaoyouOrder.CustomerService
                
                 // The player exe must sit next to the main executable; if it is missing the UI
                 // returns to stopped.
-                sPlayerPath = System.IO.Path.Combine(directioryName, "Zenterix.AudioPlayer.exe");
+                sPlayerPath = System.IO.Path.Combine(directioryName, "ZenterixAudioPlayer.exe");
                 if (!File.Exists(sPlayerPath))
                 {
                     LogHelper.LogError("audio player path no exist! path:" + sPlayerPath);
