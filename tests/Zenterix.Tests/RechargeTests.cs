@@ -8,6 +8,7 @@ using VelreNex.WelriVo;
 using Wup;
 using Wup.Jce;
 using Xunit;
+using BuyMemeUrl = recharge::Zenterix.ReCharge.Module.MemeAuth.BuyMemeUrl;
 using RechargeBus = recharge::Zenterix.ReCharge.MsgBusImpl;
 using ShowBuyMeme = advroom::VelreNex.WelriVo.ShowBuyMeme;
 
@@ -73,6 +74,19 @@ namespace Zenterix.Tests
             {
                 MsgService.UnRegister(bus);
             }
+        }
+
+        /// <summary>
+        /// The meme-pay page the recharge window and SynoTec's sticker purchase open: the anchor's pid
+        /// and the package id go into the live page's link, or the staging page's in the dev environment.
+        /// </summary>
+        [Fact]
+        public void MemePayLink_CarriesThePidAndPackageToTheLiveOrStagingPage()
+        {
+            Assert.Equal("https://activity.example/web/expressionPay/index.html?profileUid=4242&lPackageId=17",
+                BuyMemeUrl.Get(false, "4242", "17"));
+            Assert.Equal("https://staging-activity.example/web/expressionPay/test/index.html?profileUid=4242&lPackageId=17",
+                BuyMemeUrl.Get(true, "4242", "17"));
         }
     }
 }

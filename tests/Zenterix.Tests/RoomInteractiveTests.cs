@@ -1,6 +1,11 @@
+extern alias order;
 extern alias roominteractive;
+using System.Collections.Generic;
+using BelvaTra.MsgBus;
 using Xunit;
 using InteractiveVM = roominteractive::Zenterix.RoomInteractive.ViewModel.InteractiveVM;
+using PetResPackage = order::VelreNex.WelriVo.PetResPackage;
+using PropertyImpl = Zenterix.Converter.Interface.PropertyImpl;
 
 namespace Zenterix.Tests
 {
@@ -37,6 +42,17 @@ namespace Zenterix.Tests
                 setting.FilterEnter = bEnter;
                 room.ActEffectFilterChange?.Invoke();
             }
+        }
+
+        // The user card's DIY pet takes its resource package from the pets' map the bus brings.
+        [Fact]
+        public void ThePetMapFromTheBusGivesEachDiyPetItsPackage()
+        {
+            Assert.Equal("", PropertyImpl.GetPetResPackageMd5(31));
+            MsgService.PostMsg(new PetResPackage { dictPetIdMd5Map = new Dictionary<long, string> { [31] = "md5-31" } }, MsgBusCrossMode.Local);
+
+            Assert.Equal("md5-31", PropertyImpl.GetPetResPackageMd5(31));
+            Assert.Equal("", PropertyImpl.GetPetResPackageMd5(32));
         }
     }
 }

@@ -1,10 +1,12 @@
 using System;
+using SynoTec.Model;
+using SynoTec.MsgBus;
 
 namespace SynoTec.ReCharge.UserLevel
 {
     /// <summary>
-    /// The user-level window's model. The window itself is not in the code: a request to show it
-    /// keeps where it came from and is logged.
+    /// The user-level window's model: a request to show it opens the user-level page in the browser
+    /// with the login's web token, as the main client's welfare center (WelfareVm) opens it.
     /// </summary>
     public class UserLevelVM
     {
@@ -23,6 +25,16 @@ namespace SynoTec.ReCharge.UserLevel
         {
             sClickSource = clicksource ?? "";
             LogHelper.LogInfo($"ShowUserLevelWnd clicksource:{sClickSource}");
+            string sUrl = "https://i.streamsite.example/index.php?m=UserLevel";
+            if (bDevEnv)
+            {
+                sUrl = "https://test-i.streamsite.example/index.php?m=UserLevel";
+            }
+            BussinessProxy.RequestWebTokenUrl(sUrl, sUrl, (uid, sTokenUrl, context) =>
+            {
+                if (!CenterInfo.Instance.OpenTelmeTo(string.IsNullOrEmpty(sTokenUrl) ? sUrl : sTokenUrl, out var failInfo))
+                    LogHelper.LogError($"ShowUserLevelWnd {failInfo}");
+            });
         }
     }
 }

@@ -1,7 +1,9 @@
+extern alias recharge;
 using System;
 using BelvaTra.UI;
 using SynoTec.ReCharge.Module;
 using VelreNex.WelriVo;
+using BuyMemeUrl = recharge::Zenterix.ReCharge.Module.MemeAuth.BuyMemeUrl;
 
 namespace SynoTec.ReCharge.ViewModel
 {
@@ -18,6 +20,7 @@ namespace SynoTec.ReCharge.ViewModel
 
         private EmuAppWnd _rechargeWnd;
         private EmuAppWnd _payVideoWnd;
+        private EmuAppWnd _buyEmoticonWnd;
 
         public void DevEnvHandle(bool devEnv)
         {
@@ -58,12 +61,15 @@ namespace SynoTec.ReCharge.ViewModel
         }
 
         /// <summary>
-        /// The emoticon package to buy; its page is not in the code, so it is only logged.
+        /// The emoticon package to buy: the recharge plug-in's meme-pay page (BuyMemeWnd's link).
         /// </summary>
         public void ShowBuyEmoticon(ShowBuyEmoticon msg)
         {
-            if (msg != null)
-                LogHelper.LogInfo($"ShowBuyEmoticon pid:{msg.lPid} package:{msg.lPackageId}");
+            if (msg == null)
+                return;
+            LogHelper.LogInfo($"ShowBuyEmoticon pid:{msg.lPid} package:{msg.lPackageId}");
+            string sUrl = BuyMemeUrl.Get(bDevEnv, msg.lPid.ToString(), msg.lPackageId.ToString());
+            Helper.InvokeOnUIAsync(() => { _buyEmoticonWnd = OpenPage(_buyEmoticonWnd, sUrl); });
         }
 
         public void OpenCommonH5(CommonOpenH5Url msg)

@@ -11,6 +11,7 @@ using GalaSoft.MvvmLight.Messaging;
 using Microsoft.Win32;
 using System.Security.Cryptography;
 using Zenterix.MessageBus.CmdWin;
+using Zenterix.Login.Procedure.Windows;
 
 
 namespace Zenterix.Login.Views
@@ -77,7 +78,7 @@ namespace Zenterix.Login.Views
                     return;
                 }
                 LoginServer.Instance().CloseLoginWnd();
-                ThirdLoginWnd = new ThirdLoginWindow();
+                ThirdLoginWnd = new WxLoginWindow();
                 // Owning the dialog to the main window keeps it above that window.
                 ThirdLoginWnd.Owner = Application.Current.MainWindow;
                 ThirdLoginWnd.InitLoginInfo(ThirdLoginWindow.ThirdLoginMode.LoginMode_Weixin);
@@ -111,7 +112,7 @@ namespace Zenterix.Login.Views
                     return;
                 }
                 LoginServer.Instance().CloseLoginWnd();
-                ThirdLoginWnd = new ThirdLoginWindow();
+                ThirdLoginWnd = new QQLoginWindow();
                 ThirdLoginWnd.Owner = Application.Current.MainWindow;
                 ThirdLoginWnd.InitLoginInfo(ThirdLoginWindow.ThirdLoginMode.LoginMode_QQ);
                 ThirdLoginWnd.ShowDialog();
@@ -140,7 +141,7 @@ namespace Zenterix.Login.Views
                     return;
                 }
                 LoginServer.Instance().CloseLoginWnd();
-                ThirdLoginWnd = new ThirdLoginWindow();
+                ThirdLoginWnd = new WeiBoLoginWindow();
                 ThirdLoginWnd.Owner = Application.Current.MainWindow;
                 ThirdLoginWnd.InitLoginInfo(ThirdLoginWindow.ThirdLoginMode.LoginMode_Sina);
                 ThirdLoginWnd.ShowDialog();

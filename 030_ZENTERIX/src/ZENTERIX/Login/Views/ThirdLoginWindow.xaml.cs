@@ -1,13 +1,13 @@
 using System;
-using System.Runtime.InteropServices;
 using System.Windows;
 
 namespace Zenterix.Login.Views
 {
     /// <summary>
-    /// The third-party sign-in page (WeChat, QQ, Weibo) in a browser: the page's script hands back
+    /// The third-party sign-in page (WeChat, QQ, Weibo) in a browser, the base of the web login
+    /// windows (Procedure/Windows), which give its address and script: the page's script hands back
     /// the authorisation code, which the caller reads from ThirdLoginCode after ShowDialog; an empty
-    /// code means the user gave up. The pages' addresses are not in the code, so none is opened.
+    /// code means the user gave up.
     /// </summary>
     public partial class ThirdLoginWindow : Window
     {
@@ -20,12 +20,11 @@ namespace Zenterix.Login.Views
 
         public ThirdLoginMode LoginMode { get; private set; }
 
-        public string ThirdLoginCode { get; private set; } = "";
+        public string ThirdLoginCode { get; protected set; } = "";
 
         public ThirdLoginWindow()
         {
             this.InitializeComponent();
-            ThirdWeb.ObjectForScripting = new ThirdLoginScript(this);
             Loaded += (sender, e) =>
             {
                 if (!string.IsNullOrEmpty(LoginUrl))
@@ -66,41 +65,6 @@ namespace Zenterix.Login.Views
                 case ThirdLoginMode.LoginMode_Sina:
                     Title = "微博登录";
                     break;
-            }
-        }
-
-        private void OnCode(string code)
-        {
-            Dispatcher.BeginInvoke(new Action(() =>
-            {
-                ThirdLoginCode = code ?? "";
-                Close();
-            }));
-        }
-
-        [ComVisible(true)]
-        public class ThirdLoginScript
-        {
-            private readonly ThirdLoginWindow _wnd;
-
-            public ThirdLoginScript(ThirdLoginWindow wnd)
-            {
-                _wnd = wnd;
-            }
-
-            public void getCodeByWeiXin(string code)
-            {
-                _wnd.OnCode(code);
-            }
-
-            public void getCodeByQQ(string code)
-            {
-                _wnd.OnCode(code);
-            }
-
-            public void getCodeByWeiBo(string code)
-            {
-                _wnd.OnCode(code);
             }
         }
     }

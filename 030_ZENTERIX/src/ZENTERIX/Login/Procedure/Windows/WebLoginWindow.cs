@@ -31,6 +31,8 @@ namespace Zenterix.Login.Procedure.Windows
         /// </summary>
         public void OnGetCode(string accessCode)
         {
+            // LoginLayout, which opens the window without a procedure, reads the code once it closes.
+            ThirdLoginCode = accessCode ?? "";
             CloseWindow();
             HandleAccessCode(accessCode);
         }

@@ -36,13 +36,7 @@ namespace Zenterix.ReCharge.Module.MemeAuth
                 _pixelPerDip = VisualTreeHelper.GetDpi(this).PixelsPerDip;
 
                 //页面链接
-                string sUrl = "";
-                if (FXService.Instance.bDevEnv)
-                    sUrl = string.Format("https://staging-activity.example/web/expressionPay/test/index.html?profileUid={0}&lPackageId={1}",
-                    _pid, _packageid);
-                else
-                    sUrl = string.Format("https://activity.example/web/expressionPay/index.html?profileUid={0}&lPackageId={1}",
-                         _pid, _packageid);
+                string sUrl = BuyMemeUrl.Get(FXService.Instance.bDevEnv, _pid, _packageid);
 
                 // An empty result means no token link was produced.
                 string sUrlToken = LoginService.Instance.GetWebTokenUri(sUrl);
@@ -104,6 +98,25 @@ namespace Zenterix.ReCharge.Module.MemeAuth
 
             }
 
+        }
+    }
+
+    /// <summary>
+    /// The meme-pay page's link, apart from the window so that SynoTec's recharge pages, which open
+    /// it in their own page window, build the same one.
+    /// </summary>
+    public static class BuyMemeUrl
+    {
+        public static string Get(bool bDevEnv, string pid, string packageid)
+        {
+            string sUrl = "";
+            if (bDevEnv)
+                sUrl = string.Format("https://staging-activity.example/web/expressionPay/test/index.html?profileUid={0}&lPackageId={1}",
+                pid, packageid);
+            else
+                sUrl = string.Format("https://activity.example/web/expressionPay/index.html?profileUid={0}&lPackageId={1}",
+                     pid, packageid);
+            return sUrl;
         }
     }
 }
