@@ -23,14 +23,14 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
             lTarUid = targetUid;
             lGuildId = guildId;
             UserName.Text = targetNick;
-            ViceChairmanRadio.Visibility = pos == EGuildPos.GUILD_POS_CHAIRMAN ? Visibility.Visible : Visibility.Collapsed;
+            ViceChairmanRadio.Visibility = pos == EGuildPos.EGuildPos_CDR ? Visibility.Visible : Visibility.Collapsed;
         }
 
         private void OKbtn_Click(object sender, RoutedEventArgs e)
         {
             try
             {
-                EGuildPos newPos = ViceChairmanRadio.IsChecked == true ? EGuildPos.GUILD_POS_VICE_CHAIRMAN : EGuildPos.GUILD_POS_ADMIN;
+                EGuildPos newPos = ViceChairmanRadio.IsChecked == true ? EGuildPos.EGuildPos_VC : EGuildPos.EGuildPos_Admin;
                 RoomMgrViewModel.Instance().ReqEditGuildPos(lGuildId, lTarUid, 1, (int)newPos);
                 this.Close();
             }

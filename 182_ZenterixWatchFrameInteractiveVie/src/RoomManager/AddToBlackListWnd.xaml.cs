@@ -13,7 +13,7 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
 
         private long lUid = 0;
         private string sSpeak = "";
-        private ZENTERIX.EMutedAction eAction = ZENTERIX.EMutedAction.EMA_AddMutedList;
+        private ZENTERIX.EMutedAction eAction = ZENTERIX.EMutedAction.EMA_AddBlackList;
 
         public AddToBlackListWnd()
         {

@@ -227,7 +227,7 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
                             if (null == obj) return;
                             bool msgValue = bool.Parse(obj.ToString());
                             if (!msgValue) return; //对话框的返回值
-                            RoomMgrViewModel.Instance().ReqAlterAuditorAsync(AuditorUid, EAuditorAction.EAA_Add);
+                            RoomMgrViewModel.Instance().ReqAlterAuditorAsync(AuditorUid, EAuditorAction.EAA_ADD);
                         });
                         CommImpl.Impl.PostMessage(bReq);
                     }
@@ -268,7 +268,7 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
                         if (null == obj) return;
                         bool msgValue = bool.Parse(obj.ToString());
                         if (!msgValue) return; //对话框的返回值
-                        RoomMgrViewModel.Instance().ReqAlterAuditorAsync(AuditorUid, ZENTERIX.EAuditorAction.EAA_DEL);
+                        RoomMgrViewModel.Instance().ReqAlterAuditorAsync(AuditorUid, ZENTERIX.EAuditorAction.EAA_REVOKE);
                     });
                     CommImpl.Impl.PostMessage(bReq);
                 }
@@ -307,7 +307,7 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
                     // Opened modal over the main window; the mute list action marks this as a
                     // blacklist entry rather than an IP ban.
                     AddToBlackListWnd addBlack = new AddToBlackListWnd() {Owner = Application.Current.MainWindow };
-                    addBlack.Initialize(AuditorUid, AuditorNick, AuditorSpeak, ZENTERIX.EMutedAction.EMA_AddMutedList);
+                    addBlack.Initialize(AuditorUid, AuditorNick, AuditorSpeak, ZENTERIX.EMutedAction.EMA_AddBlackList);
                     addBlack.Topmost = true;
                     addBlack.ShowDialog();
                 }
@@ -328,7 +328,7 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
 
                     // Same window as the blacklist, but the action asks for an IP ban.
                     AddToBlackListWnd addBlack = new AddToBlackListWnd() { Owner = Application.Current.MainWindow };
-                    addBlack.Initialize(AuditorUid, AuditorNick, AuditorSpeak, ZENTERIX.EMutedAction.EMA_AddForbidIdList);
+                    addBlack.Initialize(AuditorUid, AuditorNick, AuditorSpeak, ZENTERIX.EMutedAction.EMA_MuteIP);
                     addBlack.ShowDialog();
                 }
                 catch (System.Exception)
@@ -343,7 +343,7 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
                 {
                     // Durations are in seconds: 30 * 60 = 1800.
                     int time30Min = 30 * 60;
-                    RoomMgrViewModel.Instance().ReqMuteRoomUserAsync(AuditorUid, AuditorSpeak, time30Min, ZENTERIX.EMutedAction.EMA_Mute, 1, "");
+                    RoomMgrViewModel.Instance().ReqMuteRoomUserAsync(AuditorUid, AuditorSpeak, time30Min, ZENTERIX.EMutedAction.EMA_MuteSpeak, 1, "");
 
                     // The mute request is sent before reporting, and only roles above 0 are
                     // reported.
@@ -368,7 +368,7 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
                 {
                     // 24 * 60 * 60 = 86400 seconds.
                     int time1DayMin = 24 * 60 * 60;
-                    RoomMgrViewModel.Instance().ReqMuteRoomUserAsync(AuditorUid, AuditorSpeak, time1DayMin, ZENTERIX.EMutedAction.EMA_Mute, 1, "");
+                    RoomMgrViewModel.Instance().ReqMuteRoomUserAsync(AuditorUid, AuditorSpeak, time1DayMin, ZENTERIX.EMutedAction.EMA_MuteSpeak, 1, "");
 
                     //玩家角色统计
                     int userRole = RoomMgrViewModel.Instance().GetUserRole();
@@ -392,7 +392,7 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
                 {
                     // 86400 * 3 = 259200 seconds.
                     int time3DayMin = 24 * 60 * 60 * 3;
-                    RoomMgrViewModel.Instance().ReqMuteRoomUserAsync(AuditorUid, AuditorSpeak, time3DayMin, ZENTERIX.EMutedAction.EMA_Mute, 1, "");
+                    RoomMgrViewModel.Instance().ReqMuteRoomUserAsync(AuditorUid, AuditorSpeak, time3DayMin, ZENTERIX.EMutedAction.EMA_MuteSpeak, 1, "");
 
                     //玩家角色统计
                     int userRole = RoomMgrViewModel.Instance().GetUserRole();
@@ -416,7 +416,7 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
                 {
                     // 86400 * 7 = 604800 seconds.
                     int time7DayMin = 24 * 60 * 60 * 7;
-                    RoomMgrViewModel.Instance().ReqMuteRoomUserAsync(AuditorUid, AuditorSpeak, time7DayMin, ZENTERIX.EMutedAction.EMA_Mute, 1, "");
+                    RoomMgrViewModel.Instance().ReqMuteRoomUserAsync(AuditorUid, AuditorSpeak, time7DayMin, ZENTERIX.EMutedAction.EMA_MuteSpeak, 1, "");
 
                     //玩家角色统计
                     int userRole = RoomMgrViewModel.Instance().GetUserRole();
@@ -441,7 +441,7 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
                 // Ten 365-day years: 10 * 365 * 86400 = 315,360,000 seconds, well below
                 // int.MaxValue (2,147,483,647), so no overflow; leap days are not counted.
                 int timeForever = 10 * 365 * 24 * 60 * 60;
-                RoomMgrViewModel.Instance().ReqMuteRoomUserAsync(AuditorUid, AuditorSpeak, timeForever, ZENTERIX.EMutedAction.EMA_Mute, 1, "");
+                RoomMgrViewModel.Instance().ReqMuteRoomUserAsync(AuditorUid, AuditorSpeak, timeForever, ZENTERIX.EMutedAction.EMA_MuteSpeak, 1, "");
 
                 //玩家角色统计
                 int userRole = RoomMgrViewModel.Instance().GetUserRole();

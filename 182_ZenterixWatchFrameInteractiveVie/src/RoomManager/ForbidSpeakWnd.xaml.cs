@@ -157,7 +157,7 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
             {
                 if (this.ShowModel == 0)
                 {
-                    RoomMgrViewModel.Instance().ReqMuteRoomUserAsync(ForbidUid, SpeakContent, ForbidTime, ZENTERIX.EMutedAction.EMA_Mute, 1, "");
+                    RoomMgrViewModel.Instance().ReqMuteRoomUserAsync(ForbidUid, SpeakContent, ForbidTime, ZENTERIX.EMutedAction.EMA_MuteSpeak, 1, "");
 
                     Zenterix.MessageBus.CmdReport.ClickEvent ev = new Zenterix.MessageBus.CmdReport.ClickEvent();
                     // Separate event keys tell mute confirmations apart from report confirmations.

@@ -42,7 +42,7 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
         public long GuildId = 0;
         private long LiveId = 0;
         private bool SendMsgSwitch = false;
-        private EGuildPos UserGHType = EGuildPos.GUILD_POS_MEMBER;
+        private EGuildPos UserGHType = EGuildPos.EGuildPos_NONE;
         private bool _newMsgCome = false;
         private int SendMsgForbidTime = 0;
         private System.Timers.Timer ForbidSpeakTimer = new System.Timers.Timer();
@@ -434,7 +434,7 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
         }
         /// <summary>
         /// Order matters. When ReqGetAuditorListAsync runs here, UserGHType may still be
-        /// GUILD_POS_MEMBER, so a non-presenter's list is cleared. OnReqGetGuildCardAction requests
+        /// EGuildPos_NONE, so a non-presenter's list is cleared. OnReqGetGuildCardAction requests
         /// the list again once a higher guild position is known.
         /// </summary>
         private void OnLoginSucceedEvent()
@@ -489,7 +489,7 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
                 SendMsgSwitch = false;
                 SendMsgTip = "";
                 UserRole = EAuditorUserType.EAUT_NOT_AUDITOR;
-                UserGHType = EGuildPos.GUILD_POS_MEMBER;
+                UserGHType = EGuildPos.EGuildPos_NONE;
                 IsRoomMgr = false;
                 ShowRMsgList = false;
                 SendMsgForbidTime = 0;
@@ -739,7 +739,7 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
                 // Only the presenter or a guild officer keeps a list. Others have any cached items
                 // cleared.
                 if (CenterInfo.Instance().UserId(false).lUid != PresenterUid &&
-                    UserGHType == EGuildPos.GUILD_POS_MEMBER)
+                    UserGHType == EGuildPos.EGuildPos_NONE)
                 {
                     if (AuditorList != null && AuditorList.vAuditorItem != null)
                     {
@@ -871,7 +871,7 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
                 GuildId = rsp.tCard.lGuildId;
                 // This re-request covers guild officers whose list was cleared by the login-time
                 // request, which ran before their position was known.
-                if (UserGHType != EGuildPos.GUILD_POS_MEMBER)
+                if (UserGHType != EGuildPos.EGuildPos_NONE)
                 {
                     ReqGetAuditorListAsync();
                 }
@@ -1129,7 +1129,7 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
                     return false;
                 }
                 if ((UserRole == EAuditorUserType.EAUT_PRESIDENT || UserRole == EAuditorUserType.EAUT_AUDITOR) ||
-                    CenterInfo.Instance().UserId(false).lUid == PresenterUid || UserGHType != EGuildPos.GUILD_POS_MEMBER)
+                    CenterInfo.Instance().UserId(false).lUid == PresenterUid || UserGHType != EGuildPos.EGuildPos_NONE)
                 {
                     return true;
                 }
@@ -1194,7 +1194,7 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
         {
             try
             {
-                if (UserGHType == EGuildPos.GUILD_POS_CHAIRMAN || UserGHType == EGuildPos.GUILD_POS_VICE_CHAIRMAN)
+                if (UserGHType == EGuildPos.EGuildPos_CDR || UserGHType == EGuildPos.EGuildPos_VC)
                 {
                     return true;
                 }
@@ -1213,15 +1213,15 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
         {
             try
             {
-                if (UserGHType == EGuildPos.GUILD_POS_CHAIRMAN)
+                if (UserGHType == EGuildPos.EGuildPos_CDR)
                 {
                     return 1;
                 }
-                if (UserGHType == EGuildPos.GUILD_POS_VICE_CHAIRMAN)
+                if (UserGHType == EGuildPos.EGuildPos_VC)
                 {
                     return 2;
                 }
-                if (UserGHType == EGuildPos.GUILD_POS_ADMIN)
+                if (UserGHType == EGuildPos.EGuildPos_Admin)
                 {
                     return 3;
                 }
@@ -1243,9 +1243,9 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
         {
             try
             {
-                if ((UserGHType == EGuildPos.GUILD_POS_CHAIRMAN ||
-                       UserGHType == EGuildPos.GUILD_POS_VICE_CHAIRMAN ||
-                       UserGHType == EGuildPos.GUILD_POS_ADMIN))
+                if ((UserGHType == EGuildPos.EGuildPos_CDR ||
+                       UserGHType == EGuildPos.EGuildPos_VC ||
+                       UserGHType == EGuildPos.EGuildPos_Admin))
                 {
                     return true;
                 }
@@ -1714,43 +1714,43 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
                 // Rules: a vice chairman may not act on the chairman or on another vice chairman.
                 // The chairman may revoke a vice chairman or admin, or promote a member. A vice
                 // chairman may revoke an admin or promote a member. Any other pair does nothing.
-                if (UserGHType == EGuildPos.GUILD_POS_VICE_CHAIRMAN && Pos == EGuildPos.GUILD_POS_CHAIRMAN)
+                if (UserGHType == EGuildPos.EGuildPos_VC && Pos == EGuildPos.EGuildPos_CDR)
                 {
                     ShowTipWnd("无权对会长进行身份设置！");
                     return;
                 }
-                if (UserGHType == EGuildPos.GUILD_POS_VICE_CHAIRMAN &&
-                         Pos == EGuildPos.GUILD_POS_VICE_CHAIRMAN)
+                if (UserGHType == EGuildPos.EGuildPos_VC &&
+                         Pos == EGuildPos.EGuildPos_VC)
                 {
                     ShowTipWnd("无权对其他副会长进行身份设置！");
                     return;
                 }
-                if (UserGHType == EGuildPos.GUILD_POS_CHAIRMAN)
+                if (UserGHType == EGuildPos.EGuildPos_CDR)
                 {
-                    if (Pos == EGuildPos.GUILD_POS_VICE_CHAIRMAN)
+                    if (Pos == EGuildPos.EGuildPos_VC)
                     {
                         string text = string.Format("您真的要撤销{0}的公会副会长资格吗？", model.userNick);
-                        DelGuildPos(GuildId, model.Uid, (int)EGuildPos.GUILD_POS_VICE_CHAIRMAN, text);
+                        DelGuildPos(GuildId, model.Uid, (int)EGuildPos.EGuildPos_VC, text);
                     }
-                    else if (Pos == EGuildPos.GUILD_POS_ADMIN)
+                    else if (Pos == EGuildPos.EGuildPos_Admin)
                     {
                         string text = string.Format("您真的要撤销{0}的公会管理员资格吗？", model.userNick);
-                        DelGuildPos(GuildId, model.Uid, (int)EGuildPos.GUILD_POS_ADMIN, text);
+                        DelGuildPos(GuildId, model.Uid, (int)EGuildPos.EGuildPos_Admin, text);
                     }
-                    else if (Pos == EGuildPos.GUILD_POS_MEMBER)
+                    else if (Pos == EGuildPos.EGuildPos_NONE)
                     {
                         // The caller's own position is passed, not the target's.
                         AddGuildPos(GuildId, model.Uid, model.userNick, UserGHType);
                     }
                 }
-                else if (UserGHType == EGuildPos.GUILD_POS_VICE_CHAIRMAN)
+                else if (UserGHType == EGuildPos.EGuildPos_VC)
                 {
-                    if (Pos == EGuildPos.GUILD_POS_ADMIN)
+                    if (Pos == EGuildPos.EGuildPos_Admin)
                     {
                         string text = string.Format("您真的要撤销{0}的公会管理员资格吗？", model.userNick);
-                        DelGuildPos(GuildId, model.Uid, (int)EGuildPos.GUILD_POS_ADMIN, text);
+                        DelGuildPos(GuildId, model.Uid, (int)EGuildPos.EGuildPos_Admin, text);
                     }
-                    else if (Pos == EGuildPos.GUILD_POS_MEMBER)
+                    else if (Pos == EGuildPos.EGuildPos_NONE)
                     {
                         AddGuildPos(GuildId, model.Uid, model.userNick, UserGHType);
                     }
@@ -1912,7 +1912,7 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
                         if (!bool.Parse(obj.ToString()))
                             return;
                             // The request goes through the singleton, which is this same instance.
-                            RoomMgrViewModel.Instance().ReqAlterAuditorAsync(_userinfo.luid, EAuditorAction.EAA_SET);
+                            RoomMgrViewModel.Instance().ReqAlterAuditorAsync(_userinfo.luid, EAuditorAction.EAA_ADD);
                     };
                 CommImpl.Impl.PostMessage(req);
             }
@@ -1943,7 +1943,7 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
                         }
                         if (!bool.Parse(obj.ToString()))
                             return;
-                            RoomMgrViewModel.Instance().ReqAlterAuditorAsync(_userinfo.luid, EAuditorAction.EAA_UNSET);
+                            RoomMgrViewModel.Instance().ReqAlterAuditorAsync(_userinfo.luid, EAuditorAction.EAA_REVOKE);
                     };
                 CommImpl.Impl.PostMessage(req);
             }

@@ -7,6 +7,7 @@ using BelvaTra;
 using Zenterix.VideoPage.Pipe;
 using StopNotice = teldavio::QuaneRex.StopNotice;
 using BarrageCtrlMsg = teldavio::QuaneRex.BarrageCtrlMsg;
+using SeekVodNotice = teldavio::QuaneRex.SeekVodNotice;
 
 namespace Zenterix.VideoPage
 {
