@@ -20,6 +20,7 @@ using JceSerializer = audioroomshare::AudioRoomShare.Jce.JceSerializer;
 using ModInterface = peldavo::PeldaVo.MainFrame.ModInterface;
 using PrimaryProtocol = VelreNex.NORRORIA.PrimaryProtocol;
 using ProcessStartParam = homepage2::VelreNex.AudioRoom.ProcessStartParam;
+using LobbyLayoutVM = peldavo::PeldaVo.MainFrame.Module.Lobby.LobbyLayoutVM;
 using RoomDetailLayoutVM = peldavo::PeldaVo.MainFrame.ModuleRoom.RoomDetail.RoomDetailLayoutVM;
 using RoomService = teamplay::PeldaVo.Base.Room.RoomService;
 using UserService = teamplay::PeldaVo.Base.User.UserService;
@@ -215,6 +216,103 @@ namespace Zenterix.Tests
             finally
             {
                 MsgService.UnRegister(listener);
+                NetService.Instance.CrossInit(null);
+            }
+        }
+
+        private static UniPacket WaitFor(Agent agent, string func)
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                lock (agent.Sent)
+                {
+                    var p = agent.Sent.FirstOrDefault(x => x.FuncName == func);
+                    if (p != null)
+                        return p;
+                }
+                System.Threading.Thread.Sleep(50);
+            }
+            return null;
+        }
+
+        private static void Answer(UniPacket sent, Wup.Jce.JceStruct rsp)
+        {
+            var answer = new UniPacket { RequestId = sent.RequestId };
+            answer.Put("", 0);
+            answer.Put("tRsp", rsp);
+            NetService.Instance.OnCrossPacketResponse(answer);
+        }
+
+        /// <summary>
+        /// The lobby's view model holds its WPF views as fields, and its enter path the password window: it is
+        /// taken here without its constructor, and followed up to the room handed to EnterRoomCmd.
+        /// </summary>
+        [Fact]
+        public void StartRoomIsAskedOfTheServerOnceAndHandedToTheEnterPath()
+        {
+            var agent = new Agent();
+            NetService.Instance.CrossInit(agent);
+            try
+            {
+                RoomService.Instance.sRoomId = "";
+                ModInterface.sStartupRoomId = "r9";
+                var lobby = (LobbyLayoutVM)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(LobbyLayoutVM));
+                var entering = lobby.EnterStartupRoom();
+                Assert.Equal("", ModInterface.sStartupRoomId);
+                Assert.True(lobby.EnterStartupRoom().IsCompleted);
+
+                var ask = WaitFor(agent, "getHYAudioChatRoomInfo");
+                Assert.Equal("r9", WupHelper.PacketToReq<peldavo::ZENTERIX.GetHYAudioChatRoomInfoReq>(ask).sRoomId);
+                // Answered off the test's context: the enter path, an async void that cannot start here, would hold it.
+                System.Threading.Tasks.Task.Run(() => Answer(ask, new peldavo::ZENTERIX.GetHYAudioChatRoomInfoRsp
+                {
+                    tRoomInfo = new peldavo::ZENTERIX.HYAudioChatRoomInfo
+                    {
+                        sRoomId = "r9", iRoomType = 2, sName = "room",
+                        vUserStreamInfo = new List<peldavo::ZENTERIX.HYAudioChatRoomUserStreamInfo>
+                        {
+                            new peldavo::ZENTERIX.HYAudioChatRoomUserStreamInfo { lUid = 54, iUserType = 2 },
+                            new peldavo::ZENTERIX.HYAudioChatRoomUserStreamInfo { lUid = 55, iUserType = 1 },
+                        }
+                    }
+                })).Wait();
+                Assert.True(entering.Wait(5000));
+
+                var item = (peldavo::PeldaVo.MainFrame.Module.Lobby.Models.RoomEntryItem)typeof(LobbyLayoutVM)
+                    .GetField("currRoomEntryItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lobby);
+                Assert.Equal(new object[] { "r9", 2, "room", 55L }, new object[] { item.sRoomId, item.iRoomType, item.sRoomTitle, item.lOwnerUid });
+            }
+            finally
+            {
+                NetService.Instance.CrossInit(null);
+            }
+        }
+
+        [Fact]
+        public void HeartbeatGoesOutForTheRoomWhileInItAndStopsOnLeaving()
+        {
+            var agent = new Agent();
+            NetService.Instance.CrossInit(agent);
+            Room.Value.ShowLayout = null;
+            try
+            {
+                RoomService.Instance.sRoomId = "r8";
+                RoomService.Instance.iRoomType = 1;
+                RoomService.Instance.iHeartBeatInterval = 1;
+                MsgService.PostMsg(new peldavo::PeldaVo.Base.Protocal.Business.EnterRoomNotice { sRoomId = "r8" }, MsgBusCrossMode.Local);
+
+                var beat = WaitFor(agent, "chatRoomHeartbeat");
+                Assert.Equal("r8", WupHelper.PacketToReq<peldavo::CYLANIA.ChatRoomHeartbeatReq>(beat).sRoomId);
+
+                teamplay::PeldaVo.Base.Communicate.InterfaceService.Instance.InvokeInterface("Room", "ExitRoom", null, (code, ret) => { });
+                // Answered: an unanswered leave is sent again without end.
+                Answer(WaitFor(agent, "leaveChatRoom"), new peldavo::CYLANIA.LeaveChatRoomRsp());
+                var timer = (System.Timers.Timer)typeof(RoomDetailLayoutVM).GetField("heartBeatTimer_", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Room.Value);
+                Assert.False(timer.Enabled);
+            }
+            finally
+            {
+                RoomService.Instance.iHeartBeatInterval = 0;
                 NetService.Instance.CrossInit(null);
             }
         }

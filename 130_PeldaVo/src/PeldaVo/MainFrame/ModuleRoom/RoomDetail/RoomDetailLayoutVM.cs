@@ -19,7 +19,8 @@ namespace PeldaVo.MainFrame.ModuleRoom.RoomDetail
     /// The room that RoomDetailLayout shows. Entering (EnterRoomNotice, posted once RoomService holds the
     /// room) starts the pane of the room's type, then posts LoadTypeRoomContent, on which the pane and the
     /// member panel load the room. Leaving (ExitRoom on the bus, or the lobby's "Room"/"ExitRoom" call)
-    /// tells the server, stops the pane and posts ExitRoomNotice.
+    /// tells the server, stops the pane and posts ExitRoomNotice. While in a room the heartbeat goes out
+    /// every RoomService.iHeartBeatInterval seconds (the join's iHeartbeatFreq).
     /// </summary>
     public class RoomDetailLayoutVM : ViewModelBase
     {
@@ -31,6 +32,8 @@ namespace PeldaVo.MainFrame.ModuleRoom.RoomDetail
 
         private readonly PluginsManager pluginsManager_ = new PluginsManager();
         private readonly MsgBusImpl msgBusImpl_ = new MsgBusImpl();
+        private readonly System.Timers.Timer heartBeatTimer_ = new System.Timers.Timer();
+        private readonly HashSet<IPlugin> vShownPanes_ = new HashSet<IPlugin>();
 
         public RoomDetailLayoutVM()
         {
@@ -43,6 +46,7 @@ namespace PeldaVo.MainFrame.ModuleRoom.RoomDetail
                 };
                 msgBusImpl_.InvokeBusRecv = OnBuscRecvMsg;
                 msgBusImpl_.RegiserMsg();
+                heartBeatTimer_.Elapsed += (sender, e) => SendHeartBeat();
 
                 // The lobby leaves the room this way before entering another, and enters once this answers true.
                 InterfaceService.Instance.RegisterInterface("Room", "ExitRoom",
@@ -61,7 +65,20 @@ namespace PeldaVo.MainFrame.ModuleRoom.RoomDetail
                 {
                     var enter = WupHelper.JceToResp<EnterRoomNotice>(jce);
                     var content = new LoadTypeRoomContent { sRoomId = enter.sRoomId, iRoomType = RoomService.Instance.iRoomType };
-                    ShowLayout?.Invoke(pluginsManager_.LoadPlugins(content.iRoomType), () => msgBusImpl_.PostMsg(content));
+                    var plugin = pluginsManager_.LoadPlugins(content.iRoomType);
+                    // The bus hands a notice to the receivers it had when posted: a pane created for this one gets it now.
+                    bool bNewPane = plugin != null && vShownPanes_.Add(plugin);
+                    ShowLayout?.Invoke(plugin, () =>
+                    {
+                        if (bNewPane)
+                            msgBusImpl_.PostMsg(enter, MsgBusCrossMode.Local);
+                        msgBusImpl_.PostMsg(content);
+                    });
+                    if (RoomService.Instance.iHeartBeatInterval > 0)
+                    {
+                        heartBeatTimer_.Interval = RoomService.Instance.iHeartBeatInterval * 1000;
+                        heartBeatTimer_.Start();
+                    }
                 }
                 else if (jce.GetType().ToString() == typeof(ExitRoom).ToString())
                 {
@@ -80,6 +97,7 @@ namespace PeldaVo.MainFrame.ModuleRoom.RoomDetail
         private bool ExitRoom()
         {
             LogUtils.Log("MainFrame", "RoomDetailLayoutVM: exit room " + RoomService.Instance.sRoomId);
+            heartBeatTimer_.Stop();
             ReqApis.ExitRoom(new LeaveChatRoomReq
             {
                 tId = UserService.Instance.BizUserId(),
@@ -90,6 +108,16 @@ namespace PeldaVo.MainFrame.ModuleRoom.RoomDetail
             msgBusImpl_.PostMsg(new ExitRoomNotice());
             RoomService.Instance.sRoomId = "";
             return true;
+        }
+
+        private void SendHeartBeat()
+        {
+            ReqApis.InRoomHeartBeat(new ChatRoomHeartbeatReq
+            {
+                tId = UserService.Instance.BizUserId(),
+                sAppId = AppService.Instance.sAppId,
+                sRoomId = RoomService.Instance.sRoomId,
+            });
         }
     }
 }
