@@ -141,9 +141,9 @@ namespace NORVETOR.WatchWithChattingComponent
                 if (jce.GetType().ToString() == typeof(LoadTypeRoomContent).ToString())
                 {
                     var rsp = jce.JceToResp<LoadTypeRoomContent>();
-                    // Room content notices for any other room are dropped, so only entering this
-                    // room resets the view.
-                    if (rsp.sRoomId != RoomService.Instance.sRoomId)
+                    // Room content notices for any other room, or a room of another type (5 the
+                    // watch-together room), are dropped, so only entering this room resets the view.
+                    if (rsp.sRoomId != RoomService.Instance.sRoomId || rsp.iRoomType != 5)
                     {
                         return;
                     }

@@ -178,5 +178,32 @@ namespace Zenterix.Tests
                 NetService.Instance.CrossInit(null);
             }
         }
+
+        [Fact]
+        public void PanesBusDropsTheNoticesOfAnotherRoomType()
+        {
+            var got = new List<Wup.Jce.JceStruct>();
+            var bus = new kaihei::NORVETOR.KaiheiComponent.MsgBusImpl { InvokeBusRecv = (jce, sender) => got.Add(jce) };
+            var rooms = teamplay::PeldaVo.Base.Room.RoomService.Instance;
+            int oldType = rooms.iRoomType;
+            try
+            {
+                // A watch-together room (5) after a kaihei room (1): the kaihei pane stays on the bus.
+                rooms.iRoomType = 5;
+                bus.BusRecv(new peldavo::PeldaVo.Base.Protocal.Business.EnterRoomNotice { sRoomId = "w" }, null);
+                bus.BusRecv(new peldavo::PeldaVo.Base.Protocal.Business.LoadTypeRoomContent { sRoomId = "w", iRoomType = 5 }, null);
+                Assert.Empty(got);
+
+                rooms.iRoomType = 1;
+                bus.BusRecv(new peldavo::PeldaVo.Base.Protocal.Business.EnterRoomNotice { sRoomId = "k" }, null);
+                bus.BusRecv(new peldavo::PeldaVo.Base.Protocal.Business.LoadTypeRoomContent { sRoomId = "k", iRoomType = 1 }, null);
+                bus.BusRecv(new peldavo::PeldaVo.Base.Protocal.Business.ExitRoomNotice(), null);
+                Assert.Equal(3, got.Count);
+            }
+            finally
+            {
+                rooms.iRoomType = oldType;
+            }
+        }
     }
 }

@@ -42,16 +42,16 @@ namespace BelvaTra
         public string sUnityExePath { get; set; } = "";
 
         /// <summary>
-        /// The app's data folder and the folders in it end with a separator: callers append names
-        /// to them (AppConfigPath + "app_config.json").
+        /// The program's own folder (where the build puts Packages\ and the helper programs) and the app's
+        /// data folders end with a separator: callers append names to them (AppConfigPath + "app_config.json").
         /// </summary>
-        public string AppBasePath => AppDataPath + Path.DirectorySeparatorChar;
+        public string AppBasePath => AppDomain.CurrentDomain.BaseDirectory;
         public string AppCurrentDirectory => Directory.GetCurrentDirectory();
         public string AppDataPath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), AppName);
-        public string AppConfigPath => AppBasePath + "Config" + Path.DirectorySeparatorChar;
-        public string AppLogPath => AppBasePath + "Log" + Path.DirectorySeparatorChar;
-        public string AppTempPath => AppBasePath + "Temp" + Path.DirectorySeparatorChar;
-        public string AppResCache => AppBasePath + "ResCache" + Path.DirectorySeparatorChar;
+        public string AppConfigPath => AppDataPath + Path.DirectorySeparatorChar + "Config" + Path.DirectorySeparatorChar;
+        public string AppLogPath => AppDataPath + Path.DirectorySeparatorChar + "Log" + Path.DirectorySeparatorChar;
+        public string AppTempPath => AppDataPath + Path.DirectorySeparatorChar + "Temp" + Path.DirectorySeparatorChar;
+        public string AppResCache => AppDataPath + Path.DirectorySeparatorChar + "ResCache" + Path.DirectorySeparatorChar;
 
         /// <summary>"&lt;platform&gt;&amp;&lt;version&gt;&amp;&lt;channel&gt;", the client id the servers expect.</summary>
         public string sZenteRixUA => string.Format("{0}&{1}&{2}", ExePlatform, ExeVersion, ExeCha);

@@ -50,7 +50,15 @@ namespace Zenterix.CloudGame
             }
 
             _gameViewModel.ModeChanged += mode => Helper.InvokeOnUIAsync(() => ShowMode(mode));
-            // The owner picks a game; the others watch the owner's.
+            ShowRoomMode();
+        }
+
+        /// <summary>
+        /// The owner picks a game; the others watch the owner's. Asked on each room entered, the
+        /// layout being kept.
+        /// </summary>
+        internal void ShowRoomMode()
+        {
             _gameViewModel.SwitchMode(RoomService.Instance.IsRoomOwner(UserService.Instance.UserId().lUid)
                 ? GameMode.Mode_List
                 : GameMode.Mode_Audience);

@@ -37,9 +37,11 @@ namespace Zenterix.CloudGame
             return _layout;
         }
 
+        /// <summary>Each room entered: the layout kept from a room before shows the mode of this one.</summary>
         public override void Start()
         {
             _isRunning = true;
+            _layout?.ShowRoomMode();
         }
 
         public override void Stop()
