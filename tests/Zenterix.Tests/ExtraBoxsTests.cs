@@ -4,6 +4,7 @@ extern alias tvpane;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -123,6 +124,27 @@ namespace Zenterix.Tests
             MsgService.PostMsg(new UpdateSubscribeState { lPid = 5005, bSubscribe = true }, MsgBusCrossMode.Local);
             Assert.True(tv.bIsSubscribe);
             tv.lRoomPid = 0;
+        }
+
+        [Fact]
+        public void TheTvEndPushHidesTheButtonOnlyForTheTvOnThePanel()
+        {
+            var tv = TVViewModel.Instance();
+            tv.lRoomPid = 7007;
+            tv.CurTVPanelInfo = new OnTVPanel { tInfo = new OnTVGameInfo { lOnTVId = 11 } };
+            tv.bTVCtrlVisible = true;
+            try
+            {
+                NetService.Instance.DoAddPush(6297, WupHelper.RespToBytes(new OnTVEndNotice { lOnTVId = 12 }).ToList());
+                Assert.True(tv.bTVCtrlVisible);
+                NetService.Instance.DoAddPush(6297, WupHelper.RespToBytes(new OnTVEndNotice { lOnTVId = 11 }).ToList());
+                Assert.False(tv.bTVCtrlVisible);
+            }
+            finally
+            {
+                tv.lRoomPid = 0;
+                tv.CurTVPanelInfo = new OnTVPanel();
+            }
         }
     }
 }

@@ -1,4 +1,6 @@
 extern alias chatview;
+extern alias advroom;
+extern alias tvpane;
 
 using System;
 using System.Collections.Generic;
@@ -29,7 +31,8 @@ namespace Zenterix.ExtraBoxs.Module.TVView.ViewModel
     /// <summary>
     /// The on-TV panel's view model: the room the plug-in's SetBusData hands it, the panel asked of
     /// revenueui.getOnTVPanel for that room (its TV button put in the box panel while a TV runs), the
-    /// panel window TVMainWnd, and the subscribe, gift and fans actions its windows call.
+    /// panel window TVMainWnd, the subscribe, gift and fans actions its windows call, and the TV's
+    /// pushes while in a room (as 090's pane reads them).
     /// </summary>
     public partial class TVViewModel : ViewModelBase
     {
@@ -50,6 +53,37 @@ namespace Zenterix.ExtraBoxs.Module.TVView.ViewModel
         {
             _msgBus.InvokeBusRecv = OnBusRecvMsg;
             MsgService.Register(_msgBus);
+            // The panel (6294, 6295, 6300), the tickets (6296) and the end of the TV (6297).
+            foreach (int iUri in new[] { 6294, 6295, 6300 })
+            {
+                NetService.Instance.RegisterSignal(iUri, data => OnTVPanelRsp(WupHelper.ByteToResp<OnTVPanel>(data.ToArray())), () => lRoomPid != 0);
+            }
+            NetService.Instance.RegisterSignal(6296, OnTVDataPush, () => lRoomPid != 0);
+            NetService.Instance.RegisterSignal(6297, OnTVEndPush, () => lRoomPid != 0);
+        }
+
+        /// <summary>
+        /// New ticket counts of the TV on screen; before any panel there is nothing to put them in.
+        /// </summary>
+        private void OnTVDataPush(List<byte> data)
+        {
+            var tData = WupHelper.ByteToResp<tvpane::ZENTERIX.OnTVData>(data.ToArray());
+            if (tData != null && CurTVPanelInfo.tInfo != null && CurTVPanelInfo.tInfo.tSettingInfo != null)
+            {
+                CurTVPanelInfo.tInfo.tData = tData;
+            }
+        }
+
+        /// <summary>
+        /// Only the end of the TV the panel holds takes its button away.
+        /// </summary>
+        private void OnTVEndPush(List<byte> data)
+        {
+            var end = WupHelper.ByteToResp<OnTVEndNotice>(data.ToArray());
+            if (end != null && (end.lOnTVId == CurTVPanelInfo.tAward?.lOnTVId || end.lOnTVId == CurTVPanelInfo.tInfo?.lOnTVId))
+            {
+                ShowTVButton(false);
+            }
         }
 
         public long lRoomPid { get; set; }
@@ -537,21 +571,38 @@ namespace Zenterix.ExtraBoxs.Module.TVView.ViewModel
             Helper.InvokeOnUIAsync(() => new TipWnd().ShowWnd(text));
         }
 
-        // The meme packages, their purchase page, the game's auto download and the game reports
-        // have no request or address in the code: the calls are logged.
+        // The meme packages and the game reports have no request or address in the code: the calls
+        // are logged.
         public void ReqMemeList(long pid)
         {
             LogHelper.LogInfo(string.Format("TVViewModel ReqMemeList pid={0}", pid));
         }
 
+        /// <summary>
+        /// The recharge plug-in (169) opens the meme package's purchase.
+        /// </summary>
         public void ShowBuyMemeWeb(long pid, int packageId)
         {
             LogHelper.LogInfo(string.Format("TVViewModel ShowBuyMemeWeb pid={0} package={1}", pid, packageId));
+            MsgService.PostMsg(new advroom::VelreNex.WelriVo.ShowBuyMeme { lPid = pid, lPackageId = packageId });
         }
 
+        /// <summary>
+        /// The TV's game downloads by itself on Wi-Fi, as the game center's reserve page marks it.
+        /// </summary>
         public void MarkGameAutoDownload(bool isAuto)
         {
             LogHelper.LogInfo(string.Format("TVViewModel MarkGameAutoDownload game={0} auto={1}", iMobileGameId, isAuto));
+            GameRelease.GameReserveWifiDlReq req = new GameRelease.GameReserveWifiDlReq
+            {
+                tId = FXService.Instance.UserId(true),
+                gameId = iMobileGameId,
+                wifi = isAuto ? 1 : 0,
+                appId = 1,
+            };
+            TafReq taf = new TafReq();
+            taf.reqPack = WupHelper.MakeupPacket(req, "webGameDownloadui", "gameReserveWifiDl");
+            NetService.Instance.Req(taf);
         }
 
         public void ReportGameSdkOnTv(bool bClick)
