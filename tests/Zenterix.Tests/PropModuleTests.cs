@@ -179,10 +179,10 @@ namespace Zenterix.Tests
 
                 Assert.Equal("http://res/banner.zip", plugin.Req.sDownloadUrl);
                 Assert.Equal("bbb2", plugin.Req.sFileMd5);
-                // An answer to another task leaves it waiting; its own ends it.
-                MsgBusImpl.Instance.BusRecv(new SecDownloadRsp { sTaskGuid = "other", iSucceed = 1 }, null);
+                // An answer to another task leaves it waiting; its own ends it (0 is a success, as 110 answers).
+                MsgBusImpl.Instance.BusRecv(new SecDownloadRsp { sTaskGuid = "other", iSucceed = 0 }, null);
                 Assert.False(download.IsCompleted);
-                MsgBusImpl.Instance.BusRecv(new SecDownloadRsp { sTaskGuid = plugin.Req.sTaskGuid, iSucceed = 1 }, null);
+                MsgBusImpl.Instance.BusRecv(new SecDownloadRsp { sTaskGuid = plugin.Req.sTaskGuid, iSucceed = 0 }, null);
                 Assert.True(await download);
             }
             finally

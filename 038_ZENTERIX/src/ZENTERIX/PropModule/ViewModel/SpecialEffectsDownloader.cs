@@ -78,7 +78,7 @@ namespace Zenterix.PropModule.ViewModel
             {
                 _tasks.TryGetValue(rsp.sTaskGuid, out tcs);
             }
-            tcs?.TrySetResult(rsp.iSucceed != 0);
+            tcs?.TrySetResult(rsp.iSucceed == 0);
         }
     }
 }
