@@ -210,6 +210,8 @@ namespace Zenterix.Tests
                 Assert.Equal(true, left);
                 var sent = agent.Sent.Single(x => x.FuncName == "leaveChatRoom");
                 Assert.Equal("r6", WupHelper.PacketToReq<peldavo::CYLANIA.LeaveChatRoomReq>(sent).sRoomId);
+                // Answered, as ReqApis.ExitRoom sends a failed leave again with no limit.
+                Answer(sent, new peldavo::CYLANIA.LeaveChatRoomRsp());
                 Assert.IsType<peldavo::PeldaVo.Base.Protocal.Business.ExitRoomNotice>(Assert.Single(listener.Received));
                 Assert.Equal("", RoomService.Instance.sRoomId);
             }
