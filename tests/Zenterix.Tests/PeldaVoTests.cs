@@ -252,6 +252,9 @@ namespace Zenterix.Tests
         [Fact]
         public void StartRoomIsAskedOfTheServerOnceAndHandedToTheEnterPath()
         {
+            // Off xunit's context: the enter path's async void (DoEnterRoom, whose password window cannot
+            // load here) never ends, and xunit would wait for it after the test.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             var agent = new Agent();
             NetService.Instance.CrossInit(agent);
             try
@@ -265,8 +268,7 @@ namespace Zenterix.Tests
 
                 var ask = WaitFor(agent, "getHYAudioChatRoomInfo");
                 Assert.Equal("r9", WupHelper.PacketToReq<peldavo::ZENTERIX.GetHYAudioChatRoomInfoReq>(ask).sRoomId);
-                // Answered off the test's context: the enter path, an async void that cannot start here, would hold it.
-                System.Threading.Tasks.Task.Run(() => Answer(ask, new peldavo::ZENTERIX.GetHYAudioChatRoomInfoRsp
+                Answer(ask, new peldavo::ZENTERIX.GetHYAudioChatRoomInfoRsp
                 {
                     tRoomInfo = new peldavo::ZENTERIX.HYAudioChatRoomInfo
                     {
@@ -277,7 +279,7 @@ namespace Zenterix.Tests
                             new peldavo::ZENTERIX.HYAudioChatRoomUserStreamInfo { lUid = 55, iUserType = 1 },
                         }
                     }
-                })).Wait();
+                });
                 Assert.True(entering.Wait(5000));
 
                 var item = (peldavo::PeldaVo.MainFrame.Module.Lobby.Models.RoomEntryItem)typeof(LobbyLayoutVM)
