@@ -1,4 +1,3 @@
-using BelvaTra.Comm.Tars;
 using System.Text;
 using Wup.Jce;
 
@@ -8,7 +7,7 @@ namespace ZENTERIX
     /// Filter tag used in the feed lists. WriteTo, ReadFrom and Display all follow tags 0 to 6 in
     /// order.
     /// </summary>
-    public sealed class FilterTag : JceStruct  
+    public sealed partial class FilterTag : JceStruct  
 	{ 
 
 
