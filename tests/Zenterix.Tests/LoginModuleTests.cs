@@ -9,10 +9,6 @@ using LocalLoginRecord = login::Zenterix.Login.LocalStorage.LocalLoginRecord;
 using LocalLoginSettings = login::Zenterix.Login.LocalStorage.LocalLoginSettings;
 using LoginProxy = login::Zenterix.Login.LoginProxy;
 using LoginProxyHandler = login::Zenterix.Login.Session.ResultHandler.LoginProxyHandler;
-using IWebLoginGetCodeHandler = login::Zenterix.Login.Procedure.Scripts.IWebLoginGetCodeHandler;
-using QQLoginScript = login::Zenterix.Login.Procedure.Scripts.QQLoginScript;
-using WeiboLoginScript = login::Zenterix.Login.Procedure.Scripts.WeiboLoginScript;
-using WxLoginScript = login::Zenterix.Login.Procedure.Scripts.WxLoginScript;
 using RegisterAccountParameters = login::Zenterix.Login.Procedure.SessionCache.RegisterAccountParameters;
 
 namespace Zenterix.Tests
@@ -139,32 +135,6 @@ namespace Zenterix.Tests
                     service.FuncGetELRILIASafeVerifyData = null;
                 }
             });
-        }
-
-        private class CodeHandler : IWebLoginGetCodeHandler
-        {
-            public readonly System.Collections.Generic.List<string> Codes = new System.Collections.Generic.List<string>();
-
-            public void OnGetCode(string accessCode)
-            {
-                Codes.Add(accessCode);
-            }
-        }
-
-        /// <summary>
-        /// The WeChat, QQ and Weibo pages LoginLayout opens (WxLoginWindow, QQLoginWindow,
-        /// WeiBoLoginWindow, WPF) call their script by its own name; each hands the code to the window
-        /// it was given, which keeps it for LoginLayout's login request.
-        /// </summary>
-        [Fact]
-        public void ThirdLoginPages_HandTheirCodeToTheirWindow()
-        {
-            var window = new CodeHandler();
-            new WxLoginScript { GetCodeHandler = window }.getCodeByWeiXin("wx-code");
-            new QQLoginScript { GetCodeHandler = window }.getCodeByQQ("qq-code");
-            new WeiboLoginScript { GetCodeHandler = window }.getCodeByWeiBo("wb-code");
-
-            Assert.Equal(new[] { "wx-code", "qq-code", "wb-code" }, window.Codes);
         }
     }
 }

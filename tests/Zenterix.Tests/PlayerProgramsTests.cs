@@ -3,7 +3,6 @@ extern alias seldarex;
 extern alias elmerex;
 extern alias homepage;
 extern alias watchpageex;
-extern alias playermodel;
 extern alias teldavio;
 
 using System;
@@ -37,10 +36,10 @@ using PipeProtocol = homepage::QuaneRex.PipeProtocol;
 using ProcessToServer = homepage::QuaneRex.ProcessToServer;
 using ProtocalConverter = homepage::Zenterix.HomePageEx2.PlayerModel.ProtocalConverter;
 using ElmeRexPlayer = elmerex::ElmeRex.Player;
-using HostReadPipe = playermodel::Zenterix.PlayerModel.VideoFunc.ReadPipeServer;
-using HostWritePipe = playermodel::Zenterix.PlayerModel.VideoFunc.WritePipeServer;
+using HostReadPipe = homepage::Zenterix.HomePageEx2.PlayerModel.ReadPipeServer;
+using HostWritePipe = homepage::Zenterix.HomePageEx2.PlayerModel.WritePipeServer;
 using HostStreamInfo = teldavio::QuaneRex.StreamInfo;
-using HostStopNotice = playermodel::QuaneRex.StopNotice;
+using HostStopNotice = homepage::QuaneRex.StopNotice;
 using StopStreamBack = homepage::QuaneRex.StopStreamBack;
 
 namespace Zenterix.Tests
@@ -178,8 +177,9 @@ namespace Zenterix.Tests
             Directory.Delete(sSave, true);
         }
 
-        // ElmeRex.exe's start joins both pipes of the room player's pipe servers, reads the stream it is
-        // sent on "<pipe>2" and answers a stop with StopStreamBack on "<pipe>1".
+        // ElmeRex.exe's start joins both pipes of its starters' pipe servers (104's, which 156 builds and 156's
+        // and 178's ProcessManager open), reads the stream it is sent on "<pipe>2" and answers a stop with
+        // StopStreamBack on "<pipe>1".
         [Fact]
         public void ElmeRex_connects_both_pipes_of_its_starter_and_answers_a_stop()
         {
@@ -210,7 +210,6 @@ namespace Zenterix.Tests
             Assert.Equal(77L, WupHelper.ByteToResp<StopStreamBack>(process.vData.ToArray()).lPid);
             Assert.Equal("https://flv.example/77", ElmeRexPlayer.Stream.sFlvUri);
             Assert.Equal(2, ElmeRexPlayer.Stopped);
-            write.AbortPipe();
         }
 
         // ElmeRex.exe decodes the Base64 StartArgs the video area's ProcessManager builds.

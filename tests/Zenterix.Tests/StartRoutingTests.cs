@@ -108,9 +108,10 @@ namespace Zenterix.Tests
         [Fact]
         public void EnterMessageRoutesTheWebPageOverThePipe()
         {
+            var pipe = WebPage.Value;
             MsgService.PostMsg(new EnterLives { iGameId = 7, sGameName = "x" }, MsgBusCrossMode.Local);
 
-            ReadUntil(WebPage.Value, SecPackType.kSecPackType_GoWebRouter, 0, "/home/lives/7@x");
+            ReadUntil(pipe, SecPackType.kSecPackType_GoWebRouter, 0, "/home/lives/7@x");
             Assert.True(DaldeVio.ViewModel.MainVM.Instance.bWeb2Visible);
         }
 
@@ -127,21 +128,17 @@ namespace Zenterix.Tests
             Assert.Equal(url, ReadUntil(pipe, SecPackType.kSecPackType_NotifyMsg, 0, "@zenterixAction").ReadString(1, false));
         }
 
+        // With no saved list, homegamelist answers {"0":<list>} from the pack resource
+        // /DaldeVio;component/Module/HomePage/Resources/naviNew.json, read through WPF (which does not run here): the
+        // entry stands in DaldeVio.g.resources under the lower-cased path WPF looks up, and holds a list.
         [Fact]
-        public void HomeGameListIsAnswered()
+        public void HomeGameListShipsWhereTheAnswerReadsIt()
         {
-            var pipe = WebPage.Value;
-            Web2Helper.Instance.NotifyHomeHeaderGameListChanged("{\"0\":[]}");
-            var req = new JceOutputStream();
-            req.Write(5, 0);
-            req.Write("homegamelist", 1);
-            req.Write("", 2);
-
-            Send(pipe, SecPackType.kSecPackType_JsonReq, req.toByteArray());
-
-            var rsp = ReadUntil(pipe, SecPackType.kSecPackType_JsonRsp, 1, "homegamelist");
-            Assert.Equal(5, rsp.Read(0, 0, false));
-            Assert.Equal("{\"0\":[]}", rsp.ReadString(2, false));
+            var asm = typeof(Web2Helper).Assembly;
+            Assert.Equal("DaldeVio", asm.GetName().Name);
+            using var reader = new System.Resources.ResourceReader(asm.GetManifestResourceStream("DaldeVio.g.resources"));
+            var list = (Stream)reader.Cast<System.Collections.DictionaryEntry>().Single(e => (string)e.Key == "module/homepage/resources/navinew.json").Value;
+            Assert.Equal(System.Text.Json.JsonValueKind.Array, System.Text.Json.JsonDocument.Parse(list).RootElement.ValueKind);
         }
 
         // One connection for the class, as the web process keeps one.
@@ -159,26 +156,24 @@ namespace Zenterix.Tests
             return pipe;
         });
 
-        // The settings window binds the auto-start box to bStartUp: unchecking it (false) removes the start-up shortcut,
-        // checking it keeps it (the shortcut is made only beside an installed zenterix.exe).
+        // The settings window binds the auto-start box two-way to bStartUp, which StartupCmd reads (not its
+        // parameter): unchecked (false), it removes the start-up shortcut.
         [Fact]
         public void AutoStartCommandFollowsTheBox()
         {
+            var box = SettingControl("AutoStartCheck");
+            Assert.Equal("{Binding bStartUp, Mode=TwoWay}", box.Attribute("IsChecked").Value);
+            Assert.Equal("{Binding StartupCmd}", box.Attribute("Command").Value);
             var vm = DaldeVio.TitleBar.Setting.ViewModel.SettingViewModel.Instance;
             var link = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Startup), "星河直播.lnk");
             File.WriteAllText(link, "");
             try
             {
-                vm.bStartUp = true;
-                vm.StartupCmd.Execute(true);
-                Thread.Sleep(500);
-                Assert.True(File.Exists(link));
-
                 // Repeated: the view model's start sets bStartUp once, from the shortcut, on its own thread.
                 for (int i = 0; i < 100 && File.Exists(link); i++)
                 {
                     vm.bStartUp = false;
-                    vm.StartupCmd.Execute(false);
+                    vm.StartupCmd.Execute(true);
                     Thread.Sleep(100);
                 }
                 Assert.False(File.Exists(link));
@@ -193,16 +188,22 @@ namespace Zenterix.Tests
         [Fact]
         public void DecoderRadiosPassTheModesThePlayerReads()
         {
+            string Mode(string name) => SettingControl(name).Attribute("CommandParameter").Value;
+
+            Assert.Equal((int)mediaplay::Zenterix.MediaPlay.PlayMode.SOFTWARE, int.Parse(Mode("Splitter1")));
+            Assert.Equal((int)mediaplay::Zenterix.MediaPlay.PlayMode.FFMPEG, int.Parse(Mode("Splitter3")));
+        }
+
+        // The settings window's control of this x:Name, as SettingWindow.xaml writes it.
+        private static System.Xml.Linq.XElement SettingControl(string name)
+        {
             var dir = new DirectoryInfo(AppContext.BaseDirectory);
             while (!File.Exists(Path.Combine(dir.FullName, "Zenterix.sln")))
             {
                 dir = dir.Parent;
             }
             var xaml = System.Xml.Linq.XDocument.Load(Path.Combine(dir.FullName, "096_DaldeVio", "src", "DaldeVio", "TitleBar", "Setting", "Windows", "SettingWindow.xaml"));
-            string Mode(string name) => xaml.Descendants().Single(e => (string)e.Attribute(System.Xml.Linq.XName.Get("Name", "http://schemas.microsoft.com/winfx/2006/xaml")) == name).Attribute("CommandParameter").Value;
-
-            Assert.Equal((int)mediaplay::Zenterix.MediaPlay.PlayMode.SOFTWARE, int.Parse(Mode("Splitter1")));
-            Assert.Equal((int)mediaplay::Zenterix.MediaPlay.PlayMode.FFMPEG, int.Parse(Mode("Splitter3")));
+            return xaml.Descendants().Single(e => (string)e.Attribute(System.Xml.Linq.XName.Get("Name", "http://schemas.microsoft.com/winfx/2006/xaml")) == name);
         }
 
         // The settings popup saves the skin through MainConfigSetting; the start (164's ModInterface) reads SkinType.

@@ -8,3 +8,5 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("Zenterix.ViewFrame.HomePageEx")]
 // SynoTec.exe (004) reads the applet pipe's company notice.
 [assembly: InternalsVisibleTo("SynoTec")]
+// The tests run ElmeRex.exe against the same pipe servers.
+[assembly: InternalsVisibleTo("Zenterix.Tests")]
