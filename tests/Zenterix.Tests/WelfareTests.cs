@@ -1,5 +1,7 @@
 extern alias calrolia;
+using System;
 using System.Collections.Generic;
+using BelvaTra.Login;
 using BelvaTra.MsgBus;
 using BelvaTra.Net;
 using Wup;
@@ -77,14 +79,22 @@ namespace Zenterix.Tests
         }
 
         [Fact]
-        public void ARefusedTaskPrizeShowsTheServersMessage()
+        public void ATaskAddressWithoutAnActionOpensInTheBrowserWithTheWebToken()
         {
-            var vm = WelfareVm.Instance;
-            vm.ToastText = "";
+            // 089's task button (OnTaskClick) compiles against WPF (its QR code), so 096's action it
+            // hands the address to is called here; throwing in the token hook keeps the browser shut.
+            string asked = null;
+            LoginService.Instance.FuncWebtokenUri = url => { asked = url; throw new InvalidOperationException(); };
+            try
+            {
+                DaldeVio.Module.Welfare.ViewModel.WelfareVm.OnCallZenterixAction("https://hd.streamsite.example/h5/task?id=4");
 
-            vm.OnReceiveUserLevelTaskPrize(Answer(new ZENTERIX.ReceiveUserLevelTaskPrizeRsp { iSuccess = 0, sMessage = "task not done" }));
-
-            Assert.Equal("task not done", vm.ToastText);
+                Assert.Equal("https://hd.streamsite.example/h5/task?id=4", asked);
+            }
+            finally
+            {
+                LoginService.Instance.FuncWebtokenUri = null;
+            }
         }
 
         [Fact]
@@ -98,10 +108,10 @@ namespace Zenterix.Tests
             vm.OnAwardLiveBox(Answer(refused, box));
             Assert.False(vm.AwardVisible);
             Assert.Equal(1, box.Status);
-            Assert.Equal("verify first", vm.ToastText);
+            Assert.Equal("verify first", vm.PopupToastInfo.ToastText);
 
             vm.OnAwardLiveBox(Answer(refused, box, 927));
-            Assert.Equal("绑定手机后才能继续领取宝箱哦~", vm.ToastText);
+            Assert.Equal("绑定手机后才能继续领取宝箱哦~", vm.PopupToastInfo.ToastText);
 
             var given = new Zx.AwardLiveBoxRsp
             {

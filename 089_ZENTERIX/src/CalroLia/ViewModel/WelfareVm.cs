@@ -168,13 +168,8 @@ namespace CalroLia.ViewModel
             set => SetProperty(ref _userIntegralNum, value);
         }
 
-        private string _toastText = "";
-
-        public string ToastText
-        {
-            get => _toastText;
-            set => SetProperty(ref _toastText, value);
-        }
+        /// <summary>A refusal, shown over the window and hidden after 3 s.</summary>
+        public DaldeVio.Module.Welfare.Model.ToastInfo PopupToastInfo { get; } = new(3000);
 
         #endregion
 
@@ -609,7 +604,7 @@ namespace CalroLia.ViewModel
                     // 927 asks for a bound phone, 929 for the safety check, as in the main client.
                     if (obj.retCode == 927)
                     {
-                        ToastText = "绑定手机后才能继续领取宝箱哦~";
+                        PopupToastInfo.ToastText = "绑定手机后才能继续领取宝箱哦~";
                     }
                     else if (obj.retCode == 929)
                     {
@@ -641,7 +636,7 @@ namespace CalroLia.ViewModel
                 }
                 else if (!string.IsNullOrEmpty(rsp.tAuth.sContent))
                 {
-                    ToastText = rsp.tAuth.sContent;
+                    PopupToastInfo.ToastText = rsp.tAuth.sContent;
                 }
                 UpdateTaskFinishCount();
                 LogHelper.LogInfo($"awardLiveBox finish, sMessage:{rsp.sMessage}, iBoxStatus:{rsp.iBoxStatus}, tAuthId:{rsp.tAuth.iId}");
@@ -818,8 +813,8 @@ namespace CalroLia.ViewModel
         #region 任务和积分
 
         /// <summary>
-        /// A task's button, as 096's task list does: a finished task claims its prize, another is
-        /// done through its QR code (coop tasks) or its jump URL.
+        /// A task's button: a finished task claims its prize, a coop task shows its QR code, any other
+        /// runs its jump URL through 096's task action, off the calling thread as 096 does.
         /// </summary>
         public void OnTaskClick(UserTaskItemInfo it)
         {
@@ -839,12 +834,7 @@ namespace CalroLia.ViewModel
             }
             else
             {
-                MsgService.PostMsg(new OpenRenraVelWeb()
-                {
-                    ownerWindow = IntPtr.Zero,
-                    sUrl = it.JumpUrl,
-                    bUseToken = true,
-                });
+                System.Threading.Tasks.Task.Run(() => DaldeVio.Module.Welfare.ViewModel.WelfareVm.OnCallZenterixAction(it.JumpUrl));
             }
             WelfareReport.TaskAwardReport(it, -1, "直播间");
         }
@@ -896,7 +886,7 @@ namespace CalroLia.ViewModel
                 {
                     if (!string.IsNullOrWhiteSpace(rsp.sMessage))
                     {
-                        ToastText = rsp.sMessage;
+                        PopupToastInfo.ToastText = rsp.sMessage;
                     }
                     LogHelper.LogError($"receiveUserLevelTaskPrize error, retCode:{obj.retCode}, sMessage:{rsp.sMessage}");
                     return;

@@ -279,7 +279,9 @@ namespace DaldeVio.Module.Welfare.ViewModel
             set => this.SetProperty(ref _popupToastInfo, value);
         }
 
-        private void OnCallZenterixAction(string action)
+        // Static, so that the room's welfare window (CalroLia) runs a task's action without this
+        // view model, whose bus handlers would answer that process's messages a second time.
+        public static void OnCallZenterixAction(string action)
         {
             try
             {
@@ -355,7 +357,7 @@ namespace DaldeVio.Module.Welfare.ViewModel
         /// <summary>
         /// 直播间
         /// </summary>
-        private void HandleTelmeToLiveRoomPanel()
+        private static void HandleTelmeToLiveRoomPanel()
         {
             var msg = new TaskGoHomepage();
             MsgService.PostMsg(msg);
@@ -365,7 +367,7 @@ namespace DaldeVio.Module.Welfare.ViewModel
         /// 充值
         /// 产品类型：1 - 星光, 2 - 金豆, 3 - 银豆
         /// </summary>
-        private void HandleTelmeToRecharge(string productType)
+        private static void HandleTelmeToRecharge(string productType)
         {
             if (string.IsNullOrWhiteSpace(productType))
             {
@@ -395,7 +397,7 @@ namespace DaldeVio.Module.Welfare.ViewModel
         /// <summary>
         /// 跳转主播中心
         /// </summary>
-        private void HandleTelmeToOpenLive()
+        private static void HandleTelmeToOpenLive()
         {
             var msg = new TaskGoAnchor()
             {
@@ -408,7 +410,7 @@ namespace DaldeVio.Module.Welfare.ViewModel
         /// <summary>
         /// 跳转分区
         /// </summary>
-        private void HandleTelmeToLiveList(int gameId, string gameName)
+        private static void HandleTelmeToLiveList(int gameId, string gameName)
         {
             var msg = new VelreNex.SolvoVo.EnterLives()
             {
@@ -418,7 +420,7 @@ namespace DaldeVio.Module.Welfare.ViewModel
             MsgService.PostMsg(msg);
         }
 
-        private void OpenUrlByExternal(string sUrl, bool needToken = false)
+        private static void OpenUrlByExternal(string sUrl, bool needToken = false)
         {
             try
             {
