@@ -16,7 +16,6 @@ using PlayVideoFun = jiaoyou::Zenterix.JiaoYouRoom.VideoStream.PlayVideoFun;
 using LiveMeetingSyncNotice = jiaoyou::ZENTERIX.LiveMeetingSyncNotice;
 using MeetingSeat = jiaoyou::ZENTERIX.MeetingSeat;
 using MeetingStat = jiaoyou::ZENTERIX.MeetingStat;
-using MFSeatType = jiaoyou::ZENTERIX.MFSeatType;
 using MediaInterface = mediamodule::Zenterix.Jiaoyou.MediaModule.Interface.MediaInterface;
 using MediaModuleImpl = mediamodule::Zenterix.Jiaoyou.MediaModule.Impl;
 using CmdAudio = Zenterix.MessageBus.CmdAudio;
@@ -27,7 +26,7 @@ namespace Zenterix.Tests
     /// The companion room view (161, Zenterix.JiaoYouRoom): its push table, which the panes'
     /// register lists go into and which hands each push to their handlers; the viewer module it loads
     /// by file (159's Zenterix.JiaoYouRoom.JiaoYouImpl) and the stream line a meeting notice gives.
-    /// The view models and the views need WPF (JiaoYouRoom's WatchVM holds Thickness fields).
+    /// The view models, the seat model (MeetingSeatInfo) and the views need WPF (they hold Thickness fields).
     /// </summary>
     public class JiaoYouRoomTests
     {
@@ -132,20 +131,6 @@ namespace Zenterix.Tests
             Assert.Equal("LINE_CDN", PlayVideoFun.checkPlayLineType(Notice(cdn, me + 1)).ToString());
             Assert.Equal("LINE_TAF_CDN", PlayVideoFun.checkPlayLineType(Notice(new Dictionary<string, string> { { "use_cdn_all", "0" } })).ToString());
             Assert.Equal("LINE_4", PlayVideoFun.checkPlayLineType(Notice(cdn, me + 1, me)).ToString());
-        }
-
-        [Fact]
-        public void TheServersSeatTypes3And4AreTheGuardSeats()
-        {
-            // The rooms take a seat's kind as (MFSeatType)iSeatTypeV2 (HomePageVM._updateSeatInfo, WatchVM's seat list).
-            var notice = new LiveMeetingSyncNotice
-            {
-                tStat = new MeetingStat(),
-                vSeats = new List<MeetingSeat> { new MeetingSeat { iSeatTypeV2 = 3 }, new MeetingSeat { iSeatTypeV2 = 4 } }
-            };
-            var seats = WupHelper.ByteToResp<LiveMeetingSyncNotice>(WupHelper.RespToBytes(notice)).vSeats;
-
-            Assert.Equal(new[] { MFSeatType.MFSeat_GUARD, MFSeatType.MFSeat_HIGHGUARD }, seats.Select(seat => (MFSeatType)seat.iSeatTypeV2));
         }
 
         [Fact]

@@ -10,15 +10,15 @@ namespace ZENTERIX
         MFST_BOSS = 1,
         MFST_RECEPTION = 2,
         // The Module generation's names (its WatchVM and WatchRoomLayout): none as 012's "no seat" (-1),
-        // its boss seat as the boss seat above; the own-seat states numbered on past the guard seats.
+        // its boss and accompany seats as the boss and reception seats above; the own-seat states numbered on past the guard seats.
         MFST_NOBODY = -1,
         MF_BOSS = MFST_BOSS,
-        MF_ME_ACCOMPANY = 5,
+        MF_ME_ACCOMPANY = MFST_RECEPTION,
         MF_EMPTY = 6,
         EN_APPLY_LIST_A = 7,
         kWatcher = 8,
         // The JiaoYouRoom generation's names: the seats above, its guard and high-guard seats as 012 numbers them,
-        // its noble and regular seats numbered on.
+        // its noble seat as the high guard (the notice's other parses fill HighGuardSeat there), its regular seat numbered on.
         MFSeat_None = MFST_NOBODY,
         MFSeat_NORNAL = MFST_NORMAL,
         MFSeat_NORMAL = MFST_NORMAL,
@@ -26,7 +26,7 @@ namespace ZENTERIX
         MFSeat_RECEPTION = MFST_RECEPTION,
         MFSeat_GUARD = 3,
         MFSeat_HIGHGUARD = 4,
-        MFSeat_NOBLE = 9,
+        MFSeat_NOBLE = MFSeat_HIGHGUARD,
         MFSeat_REGULAR = 10,
     }
 }
