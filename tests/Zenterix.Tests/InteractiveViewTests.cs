@@ -1,15 +1,20 @@
 extern alias interactive;
+extern alias chatview;
 using System;
 using System.IO;
+using System.Reflection;
 using Xunit;
+using AuditorEnterLiveNotice = chatview::ZENTERIX.AuditorEnterLiveNotice;
+using RoomMgrViewModel = interactive::Zenterix.WatchFrame.InteractiveView.RoomManager.RoomMgrViewModel;
 using InteractiveVmXml = interactive::Zenterix.WatchFrame.InteractiveView.Xml.InteractiveVmXml;
 using XmlFunc = interactive::Zenterix.WatchFrame.InteractiveView.Xml.XmlFunc;
 
 namespace Zenterix.Tests
 {
     /// <summary>
-    /// The room's chat pane (182, Zenterix.WatchFrame.InteractiveView): its view models and views
-    /// need WPF; its two setting files (the chat filters and the muted-tip switch) do not.
+    /// The room's chat pane (182, Zenterix.WatchFrame.InteractiveView): its views and most view models
+    /// need WPF; its two setting files (the chat filters and the muted-tip switch) and the room manager's
+    /// role rules do not.
     /// </summary>
     public class InteractiveViewTests
     {
@@ -56,6 +61,27 @@ namespace Zenterix.Tests
             var read = new XmlFunc();
             Assert.True(read.InitializeInteractiveSetting());
             Assert.False(read.ShowForbidTip);
+        }
+
+        [Fact]
+        public void TheServersRoleLetsANormalViewerSpeakAndRefusesAMutedOne()
+        {
+            var vm = RoomMgrViewModel.Instance();
+            var room = Zenterix.MsgBus.CenterInfo.Instance.WatchRoomInfo.UserRoomRole;
+            try
+            {
+                // The role answer reaches HandleAuditorEnterLiveNotice through the WPF dispatcher, so it is handed in here.
+                foreach (var (iUserType, bCanSpeak) in new[] { (3, false), (4, true) })
+                {
+                    typeof(RoomMgrViewModel).GetMethod("HandleAuditorEnterLiveNotice", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vm,
+                        new object[] { new AuditorEnterLiveNotice { lUid = global::MsgBus.CenterInfo.Instance().UserId(false).lUid, iUserType = iUserType } });
+                    Assert.Equal(bCanSpeak, room.IsUserCanSpeak());
+                }
+            }
+            finally
+            {
+                Zenterix.MessageBus.CommImpl.Impl.UnregisterFunc(typeof(Zenterix.MessageBus.CmdRoomMgr.IsUserCanSpeakReq));
+            }
         }
     }
 }

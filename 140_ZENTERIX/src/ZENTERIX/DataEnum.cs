@@ -100,7 +100,16 @@ namespace ZENTERIX
         EAU_NormalUser = EAR_NORMAL_USER,
         EAU_NoSpeak = EAR_BLACK_USER,
         EAUT_FansGroup = 12,
-        EAUT_Tennants = 13
+        EAUT_Tennants = 13,
+        // 182's names, whose room manager reads the same notice as 085; its guild, admin and moderator roles follow on.
+        EAUT_NOT_AUDITOR = EAU_NormalUser,
+        EAUT_AUDITOR = EAU_Auditor,
+        EAUT_PRESIDENT = EAU_Super,
+        EAUT_GUARD = EAU_Ban,
+        EAUT_DEMO_AUDITOR = EAU_NoSpeak,
+        EUT_ADMIN = 14,
+        EUT_GUILD = 15,
+        EUT_MODERATOR = 16
     }
 
     public enum EUnavailEmoticonActionType : int
