@@ -18,7 +18,8 @@ namespace ZENTERIX
         EN_APPLY_LIST_A = 7,
         kWatcher = 8,
         // The JiaoYouRoom generation's names: the seats above, its guard and high-guard seats as 012 numbers them,
-        // its noble seat as the high guard (the notice's other parses fill HighGuardSeat there), its regular seat numbered on.
+        // its noble seat as the high guard (the notice's other parses fill HighGuardSeat there), its regular seat as the
+        // normal one (where 012 tests MFSeat_NORNAL beside the reception seat, JiaoYouRoom tests it).
         MFSeat_None = MFST_NOBODY,
         MFSeat_NORNAL = MFST_NORMAL,
         MFSeat_NORMAL = MFST_NORMAL,
@@ -27,6 +28,6 @@ namespace ZENTERIX
         MFSeat_GUARD = 3,
         MFSeat_HIGHGUARD = 4,
         MFSeat_NOBLE = MFSeat_HIGHGUARD,
-        MFSeat_REGULAR = 10,
+        MFSeat_REGULAR = MFST_NORMAL,
     }
 }
