@@ -17,7 +17,8 @@ namespace Zenterix.PropModule.ViewModel
     /// The send window: what is sent (the hovered prop and its count), to whom (the anchor, or a
     /// mic seat in a party room) and the motorcade of the anchor's fans. SendGift checks the
     /// count, the once-limit, the login and the receiver, then asks PropsUIServer.consumeGift
-    /// through the shared gift request; a paid gift flies from the send button (ActShowGift).
+    /// through the shared gift request; a paid gift's answer raises ActShowGift from the send
+    /// button, for a gift-fly layer (SendGiftAnimationLayout) where a page places one.
     /// </summary>
     public class SendPropVm : ViewModelBase
     {
@@ -28,7 +29,13 @@ namespace Zenterix.PropModule.ViewModel
         private const string kMotorcadeServant = "revenueui";
 
         public string IconUrl { get; set; } = "";
-        public PropsRawInfoModel PropertyNewItem { get; set; }
+
+        private PropsRawInfoModel _propertyNewItem;
+        public PropsRawInfoModel PropertyNewItem
+        {
+            get { return _propertyNewItem; }
+            set { SetProperty(ref _propertyNewItem, value); }
+        }
 
         private PropsItem _propertyItem;
         public PropsItem PropertyItem
