@@ -3,6 +3,7 @@ using BelvaTra;
 using BelvaTra.Login;
 using BelvaTra.Net;
 using Wup;
+using Zenterix.MessageBus.CmdLogin;
 
 namespace Zenterix.DeployModel
 {
@@ -49,7 +50,19 @@ namespace Zenterix.DeployModel
                 KeyValuePair<int, string> otp = LoginService.Instance.GetOTP();
                 return new global::MsgBus.Login.OTPInfo { iTokenType = otp.Key, sToken = otp.Value };
             };
-            LoginService.Instance.LoginStateChanged += context => center.OnCallLoginState(context.lUid, context.bLogined);
+            LoginService.Instance.LoginStateChanged += context =>
+            {
+                center.OnCallLoginState(context.lUid, context.bLogined);
+                // 165 keeps the login (and the passport its gift requests send) from its LoginNotice.
+                Zenterix.MessageBus.CommImpl.Impl.SendMessage(new LoginNotice
+                {
+                    LoginType = context.bLogined ? LoginNotice.LoginNoticeType.kLoginTypeSuccessed : LoginNotice.LoginNoticeType.kLoginTypeOut,
+                    lUid = context.lUid,
+                    iTokenType = FXService.Instance.iTokenType,
+                    sToken = FXService.Instance.sToken,
+                    Passport = context.sPassport,
+                });
+            };
         }
     }
 }

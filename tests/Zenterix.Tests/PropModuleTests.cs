@@ -4,6 +4,7 @@ extern alias advroom;
 
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Threading.Tasks;
 using BelvaTra;
 using BelvaTra.Login;
@@ -87,16 +88,16 @@ namespace Zenterix.Tests
         }
 
         [Fact]
-        public async Task AGiftOnTheBusGoesThroughTheProgramsNetworkAndItsAnswerFliesTheGift()
+        public async Task AGiftOnTheBusGoesWithThePassportThroughTheProgramsNetworkAndItsAnswerRaisesActShowGift()
         {
             // As the room process starts: 165's requests and login go to 044's network and login.
             using var net = new ProgramNet();
             var shown = new TaskCompletionSource<int>();
             Action<double, double, int, int> onShow = (x, y, iCount, iPropId) => shown.TrySetResult(iPropId);
             SendPropVm.Instance.ActShowGift += onShow;
-            FXService.Instance.bLogined = true;
-            FXService.Instance.lUid = 5;
-            LoginService.Instance.CallLoginStateChanged(new LoginContext { bLogined = true, lUid = 5 });
+            // The login agent's notice, with the passport the gift request carries.
+            var notify = typeof(LoginService).GetMethod("OnAgentNotice", BindingFlags.Instance | BindingFlags.NonPublic);
+            notify.Invoke(LoginService.Instance, new object[] { new LoginStateChangeNotcie { bLogined = true, lUid = 5, sPassport = "pass5" }, false });
             try
             {
                 PropBarVM.Instance.Pid = 9;
@@ -109,7 +110,7 @@ namespace Zenterix.Tests
                 UniPacket consume = Assert.Single(net.Packs, p => p.FuncName == "consumeGift");
                 Assert.Equal("PropsUIServer", consume.ServantName);
                 var req = WupHelper.PacketToReq<ZENTERIX.ConsumeGiftReq>(consume);
-                Assert.Equal(new object[] { kPropId, 2, 9L, 5L, "ORDER1" }, new object[] { req.iItemType, req.iItemCount, req.lPresenterUid, req.tId.lUid, req.sPayId });
+                Assert.Equal(new object[] { kPropId, 2, 9L, 5L, "ORDER1", "pass5" }, new object[] { req.iItemType, req.iItemCount, req.lPresenterUid, req.tId.lUid, req.sPayId, req.sPassport });
                 net.Answer(consume, Answer(new ZENTERIX.ConsumeGiftRsp { iPayRespCode = 0, iItemType = kPropId, iItemCount = 2 }));
 
                 Assert.Equal(kPropId, await shown.Task.WaitAsync(TimeSpan.FromSeconds(5)));
@@ -117,9 +118,7 @@ namespace Zenterix.Tests
             finally
             {
                 SendPropVm.Instance.ActShowGift -= onShow;
-                LoginService.Instance.CallLoginStateChanged(new LoginContext { bLogined = false, lUid = 5 });
-                FXService.Instance.bLogined = false;
-                FXService.Instance.lUid = 0;
+                notify.Invoke(LoginService.Instance, new object[] { new LoginStateChangeNotcie { bLogined = false, lUid = 5 }, false });
             }
         }
 

@@ -11,5 +11,6 @@ namespace BelvaTra.Login
         public bool bLogined { get; set; }
         public long lUid { get; set; }
         public string Description { get; set; } = "";
+        public string sPassport { get; set; } = "";
     }
 }

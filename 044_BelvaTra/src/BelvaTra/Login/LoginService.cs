@@ -124,7 +124,7 @@ namespace BelvaTra.Login
             if (!bAnonymous)
             {
                 MsgService.PostMsg(new LoginStateNotice { bLogined = notice.bLogined, lUid = fx.lUid });
-                CallLoginStateChanged(new LoginContext { bLogined = notice.bLogined, lUid = fx.lUid });
+                CallLoginStateChanged(new LoginContext { bLogined = notice.bLogined, lUid = fx.lUid, sPassport = notice.sPassport });
             }
         }
 
