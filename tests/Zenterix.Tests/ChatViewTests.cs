@@ -4,6 +4,8 @@ extern alias order;
 extern alias gameservice;
 using System;
 using System.Collections.Generic;
+using System.Reflection;
+using BelvaTra.Login;
 using BelvaTra.MsgBus;
 using VelreNex.WelriVo;
 using Wup;
@@ -257,6 +259,31 @@ namespace Zenterix.Tests
             finally
             {
                 FXService.Instance.bLogined = false;
+                NetService.Instance.CrossInit(null);
+                MsgService.PostMsg(new BeginLiving { bEnter = false, lPid = 5005 });
+            }
+        }
+
+        [Fact]
+        public void ALoginAfterTheRoomAsksTheRoleAndMakesTheAnchorAManager()
+        {
+            var agent = new Agent();
+            var vm = ToolBarVM.Instance;
+            var notify = typeof(LoginService).GetMethod("OnAgentNotice", BindingFlags.Instance | BindingFlags.NonPublic);
+            NetService.Instance.CrossInit(agent);
+            try
+            {
+                MsgService.PostMsg(new BeginLiving { bEnter = true, lPid = 5005 });
+                Assert.Null(agent.LastRoleReq());
+
+                // The anchor logs in in their own room: the login agent's notice.
+                notify.Invoke(LoginService.Instance, new object[] { new LoginStateChangeNotcie { bLogined = true, lUid = 5005 }, false });
+                Assert.Equal(5005, WupHelper.PacketToReq<GetAuditorRoleReq>(agent.LastRoleReq()).lPresenterUid);
+                Assert.True(vm.UserRoomRole.RoomMgrState.bIsRoomManager);
+            }
+            finally
+            {
+                notify.Invoke(LoginService.Instance, new object[] { new LoginStateChangeNotcie { bLogined = false, lUid = 5005 }, false });
                 NetService.Instance.CrossInit(null);
                 MsgService.PostMsg(new BeginLiving { bEnter = false, lPid = 5005 });
             }

@@ -48,7 +48,7 @@ namespace Zenterix.ChatView.Module.ToolBar
 
         private ToolBarVM()
         {
-            // Made when the card first needs it: the room already entered comes from the chat.
+            // Made with the chat panel (ChatEntry): a room entered before it comes from the chat.
             SetRoom(ViewModel.ChatViewVM.Instance.lRoomPId);
             m_bus.InvokeBusRecv = OnInvokeBusRecv;
             m_bus.RegiserMsg();
@@ -61,6 +61,11 @@ namespace Zenterix.ChatView.Module.ToolBar
                 if (jce is BeginLiving beginLiving)
                 {
                     SetBeginLiving(beginLiving);
+                }
+                else if (jce is BelvaTra.Login.LoginStateChangeNotcie)
+                {
+                    // A login after the room was entered asks the viewer's role again; a logout drops it.
+                    SetRoom(_lRoomPid);
                 }
             }
             catch (Exception ex)
