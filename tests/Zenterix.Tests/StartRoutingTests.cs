@@ -72,8 +72,11 @@ namespace Zenterix.Tests
             try
             {
                 DaldeVio.ViewModel.MainVM.Instance.bWeb2Visible = true;
+                DaldeVio.ViewModel.MainVM.Instance.ModeTag = DaldeVio.ViewModel.MainVM.PageModeTag.Mode_Game;
                 MsgService.PostMsg(new EnterAnchor { bEnter = true }, MsgBusCrossMode.Local);
                 Assert.False(DaldeVio.ViewModel.MainVM.Instance.bAudience);
+                // No page mode: the game center's grid and the room's view hide under the anchor layout.
+                Assert.Equal(DaldeVio.ViewModel.MainVM.PageModeTag.Mode_None, DaldeVio.ViewModel.MainVM.Instance.ModeTag);
                 // Web2Helper.GoToAnchor: the web page routes /anchor and hides under the anchor layout.
                 Assert.False(DaldeVio.ViewModel.MainVM.Instance.bWeb2Visible);
                 MsgService.PostMsg(new EnterAnchor { bEnter = false }, MsgBusCrossMode.Local);

@@ -426,6 +426,7 @@ namespace DaldeVio.ViewModel
                     if (anchor.bEnter)
                     {
                         web2.GoToAnchor();
+                        SetMode(PageModeTag.Mode_None);
                         Helper.InvokeOnUIAsync(() => Anchor.AnchorModeVM.Instance.LoadAnchor());
                     }
                 }
