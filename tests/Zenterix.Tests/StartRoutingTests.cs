@@ -224,6 +224,28 @@ namespace Zenterix.Tests
             }
         }
 
+        // A 929 refusal posts UserSafeVerify; MainVM hands it to PersonVM.ShowUserSafeVerifyWnd, whose dialog is WPF:
+        // here the call is seen by the WPF load (WindowsBase, its dispatcher) that fails on the posting thread.
+        [Fact]
+        public void SafetyCheckMessageReachesTheSafetyCheckWindow()
+        {
+            Assert.NotNull(DaldeVio.ViewModel.MainVM.Instance);
+            var thread = Environment.CurrentManagedThreadId;
+            var reached = false;
+            EventHandler<System.Runtime.ExceptionServices.FirstChanceExceptionEventArgs> onThrow = (s, e) =>
+                reached |= Environment.CurrentManagedThreadId == thread && (e.Exception as FileNotFoundException)?.FileName?.StartsWith("WindowsBase") == true;
+            AppDomain.CurrentDomain.FirstChanceException += onThrow;
+            try
+            {
+                MsgService.PostMsg(new VelreNex.WelriVo.UserSafeVerify { lTopWnd = 7 }, MsgBusCrossMode.Local);
+            }
+            finally
+            {
+                AppDomain.CurrentDomain.FirstChanceException -= onThrow;
+            }
+            Assert.True(reached);
+        }
+
         private static void Send(Stream pipe, SecPackType kind, byte[] data)
         {
             var frame = WupHelper.RespToBytes(new CrossMsg { iUri = (int)kind, vData = data.ToList() });

@@ -58,13 +58,14 @@ namespace DaldeVio.ViewModel
                     typeof(VelreNex.WelriVo.AppServerCfg).ToString(),
                     typeof(LoginStateChangeNotcie).ToString(),
                     typeof(EnterAnchor).ToString(),
+                    typeof(VelreNex.WelriVo.UserSafeVerify).ToString(),
                 });
                 m_mainBus.InvokeBusRecv = OnCallBusRecv;
                 MsgService.Register(m_mainBus);
                 // The telmeto links and ShowMainWindow requests of the other modules.
                 m_linkBus.InvokeBusRecv = m_linkBus.HandleMsgBus;
                 MsgService.Register(m_linkBus);
-                // The room and page modules (085, 145, 159) ask the host for the safety check.
+                // Each of 085, 145 and 159 asks its own process's LoginService; in this process PersonVM shows the check.
                 LoginService.Instance.ActShowUserSafeVerifyWnd = () => Module.Person.PersonVM.Instance.ShowUserSafeVerifyWnd(false, 0);
                 InitGameCenterBus();
             }
@@ -429,6 +430,12 @@ namespace DaldeVio.ViewModel
                         SetMode(PageModeTag.Mode_None);
                         Helper.InvokeOnUIAsync(() => Anchor.AnchorModeVM.Instance.LoadAnchor());
                     }
+                }
+                else if (uri == typeof(VelreNex.WelriVo.UserSafeVerify).ToString())
+                {
+                    // A 929 refusal asks for the safety check; from another process, over the window it names.
+                    var verify = WupHelper.ByteToResp<VelreNex.WelriVo.UserSafeVerify>(data);
+                    Module.Person.PersonVM.Instance.ShowUserSafeVerifyWnd(bcross, verify.lTopWnd);
                 }
             }
             catch (Exception e)
