@@ -246,6 +246,30 @@ namespace Zenterix.Tests
             Assert.True(reached);
         }
 
+        // HandleMainWindowChanged (it needs a WPF window) stores 2 for a hidden main window; the web page's
+        // autoplay answer reads that state.
+        [Fact]
+        public void AutoPlayAnswerFollowsTheWindowStateWatchProxyStores()
+        {
+            var pipe = WebPage.Value;
+            try
+            {
+                DaldeVio.Module.Watch.WatchProxy.Instance.iMainWndState = 2;
+                var req = new JceOutputStream();
+                req.Write(6, 0);
+                req.Write("getHomepageAutoPlaySetting", 1);
+                req.Write("", 2);
+
+                Send(pipe, SecPackType.kSecPackType_JsonReq, req.toByteArray());
+
+                Assert.Equal("1", ReadUntil(pipe, SecPackType.kSecPackType_JsonRsp, 1, "homepageautoplaysetting").ReadString(2, false));
+            }
+            finally
+            {
+                DaldeVio.Module.Watch.WatchProxy.Instance.iMainWndState = 0;
+            }
+        }
+
         private static void Send(Stream pipe, SecPackType kind, byte[] data)
         {
             var frame = WupHelper.RespToBytes(new CrossMsg { iUri = (int)kind, vData = data.ToList() });

@@ -30,18 +30,6 @@ namespace DaldeVio
             TopWindow = new TopWindow(this);
             MainVM.Instance.PropertyChanged += MainVM_PropertyChanged;
             Loaded += MainWindow_Loaded;
-            StateChanged += (s, e) => UpdateWndState();
-            IsVisibleChanged += (s, e) => UpdateWndState();
-            UpdateWndState();
-        }
-
-        /// <summary>
-        /// The web page's autoplay and the live room read the main window's state from WatchProxy.
-        /// </summary>
-        private void UpdateWndState()
-        {
-            WatchProxy.Instance.iMainWndState = (int)(!IsVisible ? WatchStateEnum.kWatch_Hide
-                : WindowState == WindowState.Minimized ? WatchStateEnum.kWatch_Min : WatchStateEnum.kWatch_Normal);
         }
 
         private void MainWindow_Loaded(object sender, RoutedEventArgs e)

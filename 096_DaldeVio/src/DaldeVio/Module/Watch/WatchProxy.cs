@@ -148,6 +148,7 @@ public class WatchProxy
                 iState = 1;
             }
 
+            iMainWndState = iState;
             UpdateDaldeVioWndState(iState);
         }
         catch
