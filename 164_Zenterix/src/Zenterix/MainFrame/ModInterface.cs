@@ -201,6 +201,8 @@ namespace Zenterix.MainFrame
                 LoadAudienceServerSetting();
                 var bStartApp = IsAutoStartApp();
                 FXService.Instance.bIsAutoStart = bStartApp;
+                // The settings popup offers the other skin of the one saved.
+                _ = DaldeVio.ToolUnity.MainConfigSetting.LoadConfig();
                 UpdateSkinType();
                 //create mainwindow
                 Helper.InvokeOnUIAsync((() =>
