@@ -72,8 +72,11 @@ namespace Zenterix.Tests
             try
             {
                 DaldeVio.ViewModel.MainVM.Instance.bWeb2Visible = true;
+                DaldeVio.ViewModel.MainVM.Instance.ModeTag = DaldeVio.ViewModel.MainVM.PageModeTag.Mode_Game;
                 MsgService.PostMsg(new EnterAnchor { bEnter = true }, MsgBusCrossMode.Local);
                 Assert.False(DaldeVio.ViewModel.MainVM.Instance.bAudience);
+                // No page mode: the game center's grid and the room's view hide under the anchor layout.
+                Assert.Equal(DaldeVio.ViewModel.MainVM.PageModeTag.Mode_None, DaldeVio.ViewModel.MainVM.Instance.ModeTag);
                 // Web2Helper.GoToAnchor: the web page routes /anchor and hides under the anchor layout.
                 Assert.False(DaldeVio.ViewModel.MainVM.Instance.bWeb2Visible);
                 MsgService.PostMsg(new EnterAnchor { bEnter = false }, MsgBusCrossMode.Local);
@@ -219,6 +222,52 @@ namespace Zenterix.Tests
             finally
             {
                 DaldeVio.ToolUnity.MainConfigSetting.UpdateSkin(0);
+            }
+        }
+
+        // A 929 refusal posts UserSafeVerify; MainVM hands it to PersonVM.ShowUserSafeVerifyWnd, whose dialog is WPF:
+        // here the call is seen by the WPF load (WindowsBase, its dispatcher) that fails on the posting thread.
+        [Fact]
+        public void SafetyCheckMessageReachesTheSafetyCheckWindow()
+        {
+            Assert.NotNull(DaldeVio.ViewModel.MainVM.Instance);
+            var thread = Environment.CurrentManagedThreadId;
+            var reached = false;
+            EventHandler<System.Runtime.ExceptionServices.FirstChanceExceptionEventArgs> onThrow = (s, e) =>
+                reached |= Environment.CurrentManagedThreadId == thread && (e.Exception as FileNotFoundException)?.FileName?.StartsWith("WindowsBase") == true;
+            AppDomain.CurrentDomain.FirstChanceException += onThrow;
+            try
+            {
+                MsgService.PostMsg(new VelreNex.WelriVo.UserSafeVerify { lTopWnd = 7 }, MsgBusCrossMode.Local);
+            }
+            finally
+            {
+                AppDomain.CurrentDomain.FirstChanceException -= onThrow;
+            }
+            Assert.True(reached);
+        }
+
+        // HandleMainWindowChanged (it needs a WPF window) stores 2 for a hidden main window; the web page's
+        // autoplay answer reads that state.
+        [Fact]
+        public void AutoPlayAnswerFollowsTheWindowStateWatchProxyStores()
+        {
+            var pipe = WebPage.Value;
+            try
+            {
+                DaldeVio.Module.Watch.WatchProxy.Instance.iMainWndState = 2;
+                var req = new JceOutputStream();
+                req.Write(6, 0);
+                req.Write("getHomepageAutoPlaySetting", 1);
+                req.Write("", 2);
+
+                Send(pipe, SecPackType.kSecPackType_JsonReq, req.toByteArray());
+
+                Assert.Equal("1", ReadUntil(pipe, SecPackType.kSecPackType_JsonRsp, 1, "homepageautoplaysetting").ReadString(2, false));
+            }
+            finally
+            {
+                DaldeVio.Module.Watch.WatchProxy.Instance.iMainWndState = 0;
             }
         }
 
