@@ -22,8 +22,6 @@ namespace BelvaTra.WebViewCtrl
     /// </summary>
     public class WebViewBaseProxy : DispatcherObject
     {
-        private static string RENDERER_PROCESS_NAME = "Zenterix.WebView.exe";
-
         private static int _sessionCount = 0;
         private int _sessionId = 0;
 
@@ -36,6 +34,7 @@ namespace BelvaTra.WebViewCtrl
         protected int _viewHeight;
         protected string _useragent;
         protected string _inspectorPath;
+        protected bool _enableOffScreen;
 
         protected ServerPipe _pipe;
         protected Messenger _messenger = new Messenger();
@@ -274,21 +273,8 @@ namespace BelvaTra.WebViewCtrl
                 // Without a window there is no parent handle to give the renderer.
                 if (_window != null)
                 {
-                    LaunchArgs args = new LaunchArgs()
-                    {
-                        Url = _startUrl,
-                        ParentWindow = new WindowInteropHelper(_window).Handle,
-                        Width = _viewWidth,
-                        Height = _viewHeight,
-                        PipeName = _guid + "_pipe",
-                        UserAgent = _useragent,
-                        InspectorPath = _inspectorPath
-                    };
-
-                    _mainProcess.StartInfo.UseShellExecute = false;
-                    _mainProcess.StartInfo.FileName = RENDERER_PROCESS_NAME;
-                    _mainProcess.StartInfo.CreateNoWindow = true;
-                    _mainProcess.StartInfo.Arguments = JceSerializer.ToString(args);
+                    _mainProcess.StartInfo = RendererLaunch.StartInfo(_enableOffScreen, _guid, _startUrl, new WindowInteropHelper(_window).Handle,
+                        _viewWidth, _viewHeight, _useragent, _inspectorPath);
                     bStart = _mainProcess.Start();
                 }
             }

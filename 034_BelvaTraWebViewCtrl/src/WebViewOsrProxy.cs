@@ -21,6 +21,11 @@ namespace BelvaTra.WebViewCtrl
 
         public event EventHandler<PaintBitUpdatedArgs> OnPaintBitUpdated;
 
+        public WebViewOsrProxy()
+        {
+            _enableOffScreen = true;
+        }
+
         public override bool Init(string startUrl, int width, int height, string useragent, string inspectorPath, Window window)
         {
             if (!base.Init(startUrl, width, height, useragent, inspectorPath, window))

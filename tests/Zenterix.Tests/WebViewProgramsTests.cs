@@ -4,12 +4,8 @@ extern alias zenterixwebview;
 
 using System;
 using System.Diagnostics;
-using System.IO;
-using System.Linq;
-using System.Reflection.Metadata;
-using System.Reflection.Metadata.Ecma335;
-using System.Reflection.PortableExecutable;
 using System.Threading;
+using BelvaTra.WebViewCtrl;
 using Xunit;
 using Zenterix.IPC.WebView.Jce;
 using EventHandlers = belvawebview::EvneVik.WebView.Rpc.EventHandlers;
@@ -111,36 +107,35 @@ namespace Zenterix.Tests
             Assert.Equal(600, launchArgs.Height);
         }
 
-        // The program BelvaTra.WebViewCtrl's WebViewBaseProxy starts (169's recharge, guard and noble windows,
-        // 096's safe-verify window), read from the first ldstr of its static constructor: the proxy is a WPF
-        // type, which does not load here.
-        static string WebViewCtrlProxyProgram()
-        {
-            using var pe = new PEReader(File.OpenRead(Path.Combine(AppContext.BaseDirectory, "BelvaTra.WebViewCtrl.dll")));
-            var md = pe.GetMetadataReader();
-            var proxy = md.TypeDefinitions.Select(md.GetTypeDefinition).Single(t => md.GetString(t.Name) == "WebViewBaseProxy");
-            var cctor = proxy.GetMethods().Select(md.GetMethodDefinition).Single(m => md.GetString(m.Name) == ".cctor");
-            byte[] il = pe.GetMethodBody(cctor.RelativeVirtualAddress).GetILBytes();
-            Assert.Equal(0x72, il[0]);
-            return md.GetUserString(MetadataTokens.UserStringHandle(BitConverter.ToInt32(il, 1) & 0xFFFFFF));
-        }
-
-        // The proxy starts Zenterix.WebView.exe, whose start reads the proxy's argument (pipe "<guid>_pipe").
+        // 034's windowed proxy (169's recharge and noble windows, 096's safe-verify window) starts Zenterix.WebView.exe,
+        // whose start reads the proxy's argument (pipe "<guid>_pipe").
         [Fact]
         public void WebViewCtrlProxyStartsTheProgramThatDecodesItsArgument()
         {
-            Assert.Equal(typeof(HostProcessMonitor).Assembly.GetName().Name + ".exe", WebViewCtrlProxyProgram());
-            string arg = JceSerializer.ToString(new IpcLaunchArgs
-            {
-                Url = "https://h5.example/recharge", ParentWindow = new IntPtr(0x2b3c), Width = 640, Height = 480,
-                PipeName = "0f1e_pipe", UserAgent = "ua", InspectorPath = "",
-            });
+            var info = RendererLaunch.StartInfo(false, "0f1e", "https://h5.example/recharge", new IntPtr(0x2b3c), 640, 480, "ua", "");
 
-            var launchArgs = JceSerializer.FromString<IpcLaunchArgs>(arg);
+            var launchArgs = JceSerializer.FromString<IpcLaunchArgs>(info.Arguments);
 
+            Assert.Equal(typeof(HostProcessMonitor).Assembly.GetName().Name + ".exe", info.FileName);
             Assert.True(launchArgs.IsValid);
             Assert.Equal("0f1e_pipe", launchArgs.PipeName);
             Assert.Equal("https://h5.example/recharge", launchArgs.Url);
+        }
+
+        // 034's off-screen proxy (WebViewOsr) starts BelvaTra.WebView.exe, whose App reads the argument as
+        // off-screen (WebViewOsrBrowser) on the proxy's guid, and watches the starting process.
+        [Fact]
+        public void WebViewCtrlOffScreenProxyStartsTheOffScreenRenderer()
+        {
+            var info = RendererLaunch.StartInfo(true, "0f1e", "https://h5.example/guard", new IntPtr(0x2b3c), 640, 480, "ua", "");
+
+            var launchArgs = JceSerializer.FromString<LaunchArgs>(info.Arguments);
+
+            Assert.Equal(typeof(LaunchArgs).Assembly.GetName().Name + ".exe", info.FileName);
+            Assert.True(launchArgs.IsValid);
+            Assert.True(launchArgs.EnableOffScreen);
+            Assert.Equal("0f1e", launchArgs.LaunchGuid);
+            Assert.Equal(Environment.ProcessId, launchArgs.MainProcessId);
         }
 
         // Zenterix.WebView.exe ends itself once the client process that started it is gone.
