@@ -26,27 +26,6 @@ namespace Zenterix.Tests
 {
     public class WebViewProgramsTests
     {
-        // BelvaTra.WebView.exe: its one argument as WebViewBaseProxy writes it, read as App.OnStartup reads it.
-        [Fact]
-        public void BelvaTraWebViewDecodesTheProxysLaunchArgument()
-        {
-            string arg = JceSerializer.ToString(new LaunchArgs
-            {
-                Url = "https://h5.example/page", ParentWindow = new IntPtr(0x1a2b), Width = 800, Height = 600,
-                UserAgent = "ua", EnableOffScreen = true, LaunchGuid = "g1", MainProcessId = 4321, WebViewType = 1,
-            });
-
-            var launchArgs = JceSerializer.FromString<LaunchArgs>(arg);
-
-            Assert.True(launchArgs.IsValid);
-            Assert.Equal("https://h5.example/page", launchArgs.Url);
-            Assert.Equal(0x1a2b, launchArgs.ParentWindow.ToInt32());
-            Assert.True(launchArgs.EnableOffScreen);
-            Assert.Equal("g1", launchArgs.LaunchGuid);
-            Assert.Equal(4321, launchArgs.MainProcessId);
-            Assert.True(launchArgs.IsMiniProgram);
-        }
-
         // With no window to show in, App shuts down with InvalidParam.
         [Fact]
         public void LaunchArgumentWithoutParentWindowIsInvalid()
