@@ -31,7 +31,8 @@ namespace Zenterix.Tests
         private class Agent : ICrossNetAgent
         {
             public readonly List<UniPacket> Packs = new List<UniPacket>();
-            public void SendPack(UniPacket pack) { lock (Packs) Packs.Add(pack); }
+            // Only the profile requests: a room's heartbeat or leave from another test may still go out.
+            public void SendPack(UniPacket pack) { lock (Packs) if (pack.FuncName == "getUserProfile") Packs.Add(pack); }
             public void RegChatAndLive(long lPid, bool bReg, Action<JceRsp> actCall) { }
             public void RegGlobalGroup(string sGroup, bool bReg, Action<JceRsp> actCall) { }
             public void RegP2PGroup(bool bReg, List<string> vGroup) { }

@@ -213,11 +213,12 @@ namespace Zenterix.Tests
             public void RegGlobalGroup(string sGroup, bool bReg, Action<JceRsp> actCall) { }
             public void RegP2PGroup(bool bReg, List<string> vGroup) { }
 
+            // For the room these tests enter (5005): the interactive panel (182) asks its own role on a login too.
             public UniPacket LastRoleReq()
             {
                 lock (Packs)
                 {
-                    return Packs.FindLast(p => p.FuncName == "getAuditorRole");
+                    return Packs.FindLast(p => p.FuncName == "getAuditorRole" && WupHelper.PacketToReq<GetAuditorRoleReq>(p).lPresenterUid == 5005);
                 }
             }
         }
@@ -242,7 +243,6 @@ namespace Zenterix.Tests
                 MsgService.PostMsg(new BeginLiving { bEnter = true, lPid = 5005 });
                 UniPacket sent = agent.LastRoleReq();
                 Assert.Equal("liveui", sent.ServantName);
-                Assert.Equal(5005, WupHelper.PacketToReq<GetAuditorRoleReq>(sent).lPresenterUid);
                 Assert.False(vm.UserRoomRole.RoomMgrState.bIsRoomManager);
 
                 AnswerRole(sent, new AuditorEnterLiveNotice { iUserType = (int)EAuditorUserType.EAU_Auditor });
@@ -278,7 +278,7 @@ namespace Zenterix.Tests
 
                 // The anchor logs in in their own room: the login agent's notice.
                 notify.Invoke(LoginService.Instance, new object[] { new LoginStateChangeNotcie { bLogined = true, lUid = 5005 }, false });
-                Assert.Equal(5005, WupHelper.PacketToReq<GetAuditorRoleReq>(agent.LastRoleReq()).lPresenterUid);
+                Assert.NotNull(agent.LastRoleReq());
                 Assert.True(vm.UserRoomRole.RoomMgrState.bIsRoomManager);
             }
             finally

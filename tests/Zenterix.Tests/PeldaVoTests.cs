@@ -317,6 +317,12 @@ namespace Zenterix.Tests
             finally
             {
                 RoomService.Instance.iHeartBeatInterval = 0;
+                // Every heartbeat ended: an unanswered one is sent again once it times out, into a later test.
+                lock (agent.Sent)
+                {
+                    foreach (var sent in agent.Sent)
+                        NetService.Instance.OnCrossPacketResponse(new UniPacket { RequestId = sent.RequestId });
+                }
                 NetService.Instance.CrossInit(null);
             }
         }

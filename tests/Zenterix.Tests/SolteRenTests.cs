@@ -94,7 +94,8 @@ namespace Zenterix.Tests
                 var req = new TafReq { reqPack = new UniPacket { ServantName = "liveui", FuncName = "getLivingInfo" }, reqContext = "ctx", OnCallRsp = r => got.TrySetResult(r) };
                 int id = NetService.Instance.Req(req);
 
-                var sent = Assert.Single(agent.Packs);
+                // Only this request: a room's heartbeat or leave from another test may still go out.
+                var sent = Assert.Single(agent.Packs.ToArray(), p => p.FuncName == "getLivingInfo");
                 Assert.Equal(id, sent.RequestId);
 
                 // An answer to another request is dropped; the one carrying the id ends the request.
