@@ -37,7 +37,7 @@ namespace Zenterix.Tests
         /// <summary>
         /// Points NetService at a local gateway that takes one request and answers it with rsp.
         /// </summary>
-        private static async Task<UniPacket> ServeOneRequest(JceStruct rsp, Action send)
+        private static async Task<UniPacket> ServeOneRequest(JceStruct rsp, string sServant, Action send)
         {
             var socket = new TcpListener(IPAddress.Loopback, 0);
             socket.Start();
@@ -53,13 +53,11 @@ namespace Zenterix.Tests
             {
                 var pending = http.GetContextAsync();
                 send();
-                var ctx = await pending.WaitAsync(TimeSpan.FromSeconds(10));
-                var body = new System.IO.MemoryStream();
-                await ctx.Request.InputStream.CopyToAsync(body);
+                var (ctx, pack) = await LoopbackWup.NextAsync(http, pending, sServant);
                 var answer = WupHelper.MakeupPacket(rsp, "test", "answer", "tRsp").Encode();
                 await ctx.Response.OutputStream.WriteAsync(answer, 0, answer.Length);
                 ctx.Response.Close();
-                return WupHelper.MakeupPacket(body.ToArray());
+                return pack;
             }
             finally
             {
@@ -75,7 +73,7 @@ namespace Zenterix.Tests
             try
             {
                 var rsp = new AdRsp { code = 200, data = new List<SlotAd> { new SlotAd { id = 7, ads = new List<Ad>() } } };
-                var pack = await ServeOneRequest(rsp, () =>
+                var pack = await ServeOneRequest(rsp, "adui", () =>
                     advertise::Zenterix.Advertise.AdvertiseVM.Instance.SetData(new Dictionary<string, object> { { "QueryAd_Offline", 42L } }));
 
                 Assert.Equal("adui", pack.ServantName);
@@ -97,7 +95,7 @@ namespace Zenterix.Tests
         public async Task ImpressionGoesToTheAdReportServerWithTheAdsReportData()
         {
             var env = new Dictionary<string, string> { { "adenv_req_uniq_id", "u1" } };
-            var pack = await ServeOneRequest(new advertise::AdTrackServer.TrackRsp { code = 200 }, () =>
+            var pack = await ServeOneRequest(new advertise::AdTrackServer.TrackRsp { code = 200 }, "ad_report", () =>
                 advertise::Zenterix.Advertise.AdvertiseVM.Instance.ImpressionTrack("se-data", env));
 
             Assert.Equal("ad_report", pack.ServantName);

@@ -80,11 +80,7 @@ namespace Zenterix.Tests
                 Assert.True(tv.bAutoOpenOnTV);
                 Assert.False(tv.bTVCtrlVisible);
 
-                var ctx = await pending.WaitAsync(TimeSpan.FromSeconds(10));
-                var body = new MemoryStream();
-                await ctx.Request.InputStream.CopyToAsync(body);
-                var pack = WupHelper.MakeupPacket(body.ToArray());
-                Assert.Equal("revenueui", pack.ServantName);
+                var (ctx, pack) = await LoopbackWup.NextAsync(http, pending, "revenueui");
                 Assert.Equal("getOnTVPanel", pack.FuncName);
                 Assert.Equal(4004, WupHelper.PacketToReq<OnTVUserReq>(pack).lPid);
 

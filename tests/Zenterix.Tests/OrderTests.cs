@@ -48,6 +48,13 @@ namespace Zenterix.Tests
                         var body = new MemoryStream();
                         ctx.Request.InputStream.CopyTo(body);
                         var req = WupHelper.MakeupPacket(body.ToArray());
+                        // A request another test left retrying (a room's heartbeat, say) is refused, not counted.
+                        if (req.ServantName != "accompanyui")
+                        {
+                            ctx.Response.StatusCode = 404;
+                            ctx.Response.Close();
+                            continue;
+                        }
                         lock (Requests) Requests.Add(req);
                         var (rsp, code) = answer(req);
                         var reply = WupHelper.MakeupPacket(rsp, req.ServantName, req.FuncName, "tRsp");

@@ -37,7 +37,7 @@ namespace Zenterix.Tests
                 vm.sSelectedMark = "Mobile";
                 var pending = http.GetContextAsync();
                 vm.ReqClassAsync();
-                var ctx = await pending.WaitAsync(TimeSpan.FromSeconds(10));
+                var (ctx, _) = await LoopbackWup.NextAsync(http, pending, "liveui");
 
                 // 81 mobile games, of which the game map knows 80: one page once the unknown one is dropped.
                 var mobileGames = new List<ZENTERIX.GameChangeInfo>();

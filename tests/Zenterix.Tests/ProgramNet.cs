@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Threading.Tasks;
 using BelvaTra.Net;
 using BelvaTra.Net.Interface;
 using Wup;
@@ -35,6 +38,29 @@ namespace Zenterix.Tests
         public void Dispose()
         {
             NetService.Instance.CrossInit(null);
+        }
+    }
+
+    /// <summary>
+    /// The wup gateway on loopback: the next request to one of the servants named. A request another test
+    /// left retrying (a room's heartbeat, say) reaches whatever gateway is set then: it is refused, not taken.
+    /// </summary>
+    internal static class LoopbackWup
+    {
+        public static async Task<(HttpListenerContext ctx, UniPacket pack)> NextAsync(HttpListener http, Task<HttpListenerContext> pending, params string[] vServant)
+        {
+            while (true)
+            {
+                var ctx = await pending.WaitAsync(TimeSpan.FromSeconds(10));
+                var body = new MemoryStream();
+                await ctx.Request.InputStream.CopyToAsync(body);
+                var pack = WupHelper.MakeupPacket(body.ToArray());
+                if (Array.IndexOf(vServant, pack.ServantName) >= 0)
+                    return (ctx, pack);
+                ctx.Response.StatusCode = 404;
+                ctx.Response.Close();
+                pending = http.GetContextAsync();
+            }
         }
     }
 }

@@ -35,7 +35,7 @@ namespace Zenterix.Tests
                 string version = "9." + Environment.TickCount64;
                 var pending = http.GetContextAsync();
                 vm.InitUpdateStatus();
-                var ctx = await pending.WaitAsync(TimeSpan.FromSeconds(10));
+                var (ctx, _) = await LoopbackWup.NextAsync(http, pending, "mobileui");
 
                 var answer = WupHelper.MakeupPacket(new ZENTERIX.GetMobileUpdateInfoRsp { iIsUpdate = 1, iIsUpdateType = 1, sNewVersion = version }, "mobileui", "getMobileUpdateInfo", "tRsp");
                 answer.Put("", 0);

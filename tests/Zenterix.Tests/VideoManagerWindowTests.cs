@@ -31,12 +31,10 @@ namespace Zenterix.Tests
             {
                 var pending = http.GetContextAsync();
                 send();
-                var ctx = await pending.WaitAsync(TimeSpan.FromSeconds(10));
-                var body = new System.IO.MemoryStream();
-                await ctx.Request.InputStream.CopyToAsync(body);
+                var (ctx, pack) = await LoopbackWup.NextAsync(http, pending, "ixraNiaUI");
                 await ctx.Response.OutputStream.WriteAsync(answer, 0, answer.Length);
                 ctx.Response.Close();
-                return WupHelper.MakeupPacket(body.ToArray());
+                return pack;
             }
             finally
             {

@@ -60,7 +60,7 @@ namespace Zenterix.Tests
                 if (pack.FuncName == "getGuildId")
                     return new infoview::ZENTERIX.GetGuildIdRsp { mPid2GuildIds = new Dictionary<long, long> { { 9101, 66 } } };
                 return null;
-            }, () => AssociationViewModel.Instance().SetInfoBeginLiving(new BeginLiving { bEnter = true, bytes = living.RespToBytes() }));
+            }, () => AssociationViewModel.Instance().SetInfoBeginLiving(new BeginLiving { bEnter = true, bytes = living.RespToBytes() }), "guildui");
 
             Assert.Equal(new[] { "getGuildId", "getGuildBase" }, asked.ConvertAll(p => p.FuncName));
             Assert.Equal(new List<long> { 9101 }, WupHelper.PacketToReq<infoview::ZENTERIX.GetGuildIdReq>(asked[0]).vPids);

@@ -32,7 +32,7 @@ namespace Zenterix.Tests
         /// Points NetService at a local gateway; each request is handed to serve, whose answer
         /// (null: none) goes back with return code 0.
         /// </summary>
-        internal static async Task Gateway(int requests, Func<UniPacket, Wup.Jce.JceStruct> serve, Action start)
+        internal static async Task Gateway(int requests, Func<UniPacket, Wup.Jce.JceStruct> serve, Action start, params string[] vServant)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -51,11 +51,8 @@ namespace Zenterix.Tests
                 start();
                 for (int i = 0; i < requests; i++)
                 {
-                    var ctx = await pending.WaitAsync(TimeSpan.FromSeconds(10));
+                    var (ctx, pack) = await LoopbackWup.NextAsync(http, pending, vServant);
                     pending = http.GetContextAsync();
-                    var body = new System.IO.MemoryStream();
-                    await ctx.Request.InputStream.CopyToAsync(body);
-                    var pack = WupHelper.MakeupPacket(body.ToArray());
                     var rsp = serve(pack);
                     var reply = new UniPacket { ServantName = pack.ServantName, FuncName = pack.FuncName, RequestId = pack.RequestId };
                     reply.Put("", 0);
@@ -81,7 +78,7 @@ namespace Zenterix.Tests
                 if (pack.FuncName == "getGuildId")
                     return new infoview::ZENTERIX.GetGuildIdRsp { mPid2GuildIds = new Dictionary<long, long> { { 9001, 77 } } };
                 return null;
-            }, () => AssociationViewModel.Instance.ReqGuildInfo(9001, 5));
+            }, () => AssociationViewModel.Instance.ReqGuildInfo(9001, 5), "guildui");
 
             Assert.Equal(new[] { "getGuildId", "getGuildBase" }, asked.ConvertAll(p => p.FuncName));
             Assert.Equal("guildui", asked[1].ServantName);
@@ -105,7 +102,7 @@ namespace Zenterix.Tests
                         new SubscriberStat { bLiving = false, tLive = new GameLiveInfo { lUid = 502, sNick = "off" } },
                     },
                 };
-            }, () => FullScreenListVM.Instance.CheckUpdateSubscribeList());
+            }, () => FullScreenListVM.Instance.CheckUpdateSubscribeList(), "huyauserui");
 
             Assert.Equal("huyauserui", asked.ServantName);
             Assert.Equal("getSubscribeToUserList", asked.FuncName);
