@@ -53,9 +53,9 @@ namespace Zenterix.Tests
                         Received.Add(WupHelper.ByteToResp<PrimaryProtocol>(body));
                     }
                 }
-                catch (IOException)
+                catch (Exception e) when (e is IOException || e is ObjectDisposedException)
                 {
-                    // Dispose closed the pipe under the read.
+                    // Dispose closed the pipe under the read (or before it).
                 }
             });
             thread.IsBackground = true;
