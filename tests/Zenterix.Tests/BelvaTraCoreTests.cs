@@ -39,20 +39,7 @@ namespace Zenterix.Tests
                 {
                     foreach (int code in new[] { 1001, 0 })
                     {
-                        HttpListenerContext ctx;
-                        UniPacket sent;
-                        // A room's heartbeat or leave from another test may still go out: it is not answered.
-                        while (true)
-                        {
-                            ctx = await listener.GetContextAsync();
-                            var body = new MemoryStream();
-                            ctx.Request.InputStream.CopyTo(body);
-                            sent = WupHelper.MakeupPacket(body.ToArray());
-                            if (sent.FuncName == "getBlackWhiteList")
-                                break;
-                            ctx.Response.StatusCode = 404;
-                            ctx.Response.Close();
-                        }
+                        var (ctx, sent) = await LoopbackWup.NextAsync(listener, listener.GetContextAsync(), "adui");
                         var req = WupHelper.PacketToReq<ZENTERIX.GetBlackWhiteListReq>(sent);
                         var rsp = new ZENTERIX.GetBlackWhiteListRsp { mpDetail = new Dictionary<string, List<ZENTERIX.BlackWhiteListDetail>> { { req.vSlotCode[0], new List<ZENTERIX.BlackWhiteListDetail>() } } };
                         UniPacket reply = WupHelper.MakeupPacket(rsp, "adui", "getBlackWhiteList", "tRsp");
