@@ -16,14 +16,15 @@ extern alias gamble;
 extern alias watchframe;
 extern alias recharge;
 extern alias chatview;
+extern alias appletlive;
 
 global using ShowExtraBoxNotice = order::VelreNex.WelriVo.ShowExtraBoxNotice;
 global using OpenExtraDiyButton = order::VelreNex.WelriVo.OpenExtraDiyButton;
 global using AWatchMode = advertise::VelreNex.WelriVo.AWatchMode;
 global using OpenApplet = applet::VelreNex.Applet.OpenApplet;
-global using AppletButtonItem = watchpage::VelreNex.Applet.AppletButtonItem;
-global using AppletButtonUpdate = watchpage::VelreNex.Applet.AppletButtonUpdate;
-global using AppletButtonHotState = watchpage::VelreNex.Applet.AppletButtonHotState;
+global using AppletButtonItem = appletlive::VelreNex.Applet.AppletButtonItem;
+global using AppletButtonUpdate = appletlive::VelreNex.Applet.AppletButtonUpdate;
+global using AppletButtonHotState = appletlive::VelreNex.Applet.AppletButtonHotState;
 global using InitializedWindow = watchpage::VelreNex.WelriVo.InitializedWindow;
 global using CloseRecharge = watchpage::VelreNex.WelriVo.CloseRecharge;
 global using PlacingOrder = order::VelreNex.DraroRia.PlacingOrder;

@@ -6,6 +6,7 @@ extern alias watchpageex;
 extern alias mainframe;
 extern alias homepage;
 extern alias chatview;
+extern alias appletlive;
 
 global using BulletFilterList = order::VelreNex.WelriVo.BulletFilterList;
 global using EmojiTagDict = recharge::VelreNex.WelriVo.EmojiTagDict;
@@ -16,7 +17,7 @@ global using EmojiCompatibilityDictData = order::VelreNex.WelriVo.EmojiCompatibi
 global using ChangeVolume = externalproxy::VelreNex.SolvoVo.ChangeVolume;
 global using SwitchLine = watchpageex::VelreNex.WelriVo.SwitchLine;
 global using GetCurLineInfoReq = watchpageex::VelreNex.WelriVo.GetCurLineInfoReq;
-global using GetNativeLayout = watchpageex::VelreNex.Applet.GetNativeLayout;
-global using RegistNativeLayout = watchpageex::VelreNex.Applet.RegistNativeLayout;
-global using UnRegistNativeLayout = watchpageex::VelreNex.Applet.UnRegistNativeLayout;
+global using GetNativeLayout = appletlive::VelreNex.Applet.GetNativeLayout;
+global using RegistNativeLayout = appletlive::VelreNex.Applet.RegistNativeLayout;
+global using UnRegistNativeLayout = appletlive::VelreNex.Applet.UnRegistNativeLayout;
 global using OpenLiveRoomSoundMsg = watchpageex::PriviZa.SeldaNo.OpenLiveRoomSoundMsg;

@@ -1,7 +1,13 @@
+extern alias appletproxy;
+extern alias homepage;
+extern alias synotec;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BelvaTra.Login;
+using BelvaTra.MsgBus;
 using VelreNex.Applet;
+using VelreNex.WelriVo;
 using VelreNex.NORRORIA;
 using Wup;
 using Wup.Jce;
@@ -10,6 +16,10 @@ using Zenterix.AppletLiveProxy;
 using Zenterix.AppletLiveProxy.MiniProgram.Ext;
 using Zenterix.AppletLiveProxy.MiniProgram.Ui;
 using ZENTERIX;
+using AppletBusImpl = appletproxy::Zenterix.AppletProxy.AppletBusImpl;
+using AppletProtocalMsgID = synotec::SynoTec.AppletProtocalMsgID;
+using AppletWebTokenUrlReq = homepage::VelreNex.Applet.AppletWebTokenUrlReq;
+using AppletWebTokenUrlRsp = homepage::VelreNex.Applet.AppletWebTokenUrlRsp;
 
 namespace Zenterix.Tests
 {
@@ -30,6 +40,15 @@ namespace Zenterix.Tests
             return new RpcControlMsg { sGuid = guid, iMsgType = (int)type, vData = WupHelper.RespToBytes(args).ToList() };
         }
 
+        /// <summary>The AppletMsg of a frame, as SynoTec's AppletClient takes it before its DoAppletMsg switch.</summary>
+        private static AppletMsg SentAppletMsg(byte[] frame)
+        {
+            var protocol = WupHelper.ByteToResp<PrimaryProtocol>(frame);
+            Assert.Equal((int)PrimaryPackType.kSecPackTypeApplet, protocol.iUrl);
+            Assert.Equal(typeof(AppletMsg).ToString(), protocol.sSecPck);
+            return WupHelper.ByteToResp<AppletMsg>(protocol.vData.ToArray());
+        }
+
         [Fact]
         public void SentStructIsFramedAsTheAppletClientReadsIt()
         {
@@ -38,10 +57,58 @@ namespace Zenterix.Tests
 
             service.ToSendClient(new CloseWebViewReq { guid = "g1" }, PrimaryPackType.kSecPackTypeApplet, false);
 
-            var protocol = WupHelper.ByteToResp<PrimaryProtocol>(Assert.Single(sent));
-            Assert.Equal((int)PrimaryPackType.kSecPackTypeApplet, protocol.iUrl);
-            Assert.Equal(typeof(CloseWebViewReq).ToString(), protocol.sSecPck);
-            Assert.Equal("g1", WupHelper.ByteToResp<CloseWebViewReq>(protocol.vData.ToArray()).guid);
+            var msg = SentAppletMsg(Assert.Single(sent));
+            Assert.Equal((int)AppletProtocalMsgID.kMsg_CloseWebViewReq, msg.iMsgType);
+            Assert.Equal("g1", WupHelper.ByteToResp<CloseWebViewReq>(msg.vData.ToArray()).guid);
+        }
+
+        [Fact]
+        public void BusPostForTheAppletClientReachesItUnchangedAndTheMainClientsOwnDoesNot()
+        {
+            var sent = new List<byte[]>();
+            var bus = new AppletBusImpl(new AppletService(sent.Add));
+            bus.RegiserMsg();
+            var open = new OpenRenraVelWeb { sUrl = "https://act.example/task", bUseToken = true };
+            try
+            {
+                MsgService.CrossRecv(typeof(OpenRenraVelWeb).ToString(), WupHelper.RespToBytes(open).ToList());
+                MsgService.CrossRecv(typeof(ShowRecharge).ToString(), WupHelper.RespToBytes(new ShowRecharge { iMode = 3 }).ToList());
+            }
+            finally
+            {
+                MsgService.UnRegister(bus);
+            }
+
+            var msg = SentAppletMsg(Assert.Single(sent));
+            Assert.Equal((int)AppletProtocalMsgID.kMsg_OnOpenRenraVelWeb, msg.iMsgType);
+            Assert.Equal(WupHelper.RespToBytes(open), msg.vData.ToArray());
+        }
+
+        [Fact]
+        public void WebTokenRequestIsAnsweredWithItsTaskAndTheTokenAddress()
+        {
+            var sent = new List<byte[]>();
+            var service = new AppletService(sent.Add);
+            var req = new AppletWebTokenUrlReq { sTaskId = "task-7", sReqUrl = "https://pay.example/?a=1" };
+            LoginService.Instance.FuncWebtokenUri = url => url + "&token=t1";
+            try
+            {
+                service.DoClientMessage(Frame(new AppletMsg
+                {
+                    iMsgType = (int)synotec::VelreNex.Applet.AppletMsgType.WebTokenUrlReq,
+                    vData = WupHelper.RespToBytes(req).ToList()
+                }, PrimaryPackType.kSecPackTypeApplet));
+            }
+            finally
+            {
+                LoginService.Instance.FuncWebtokenUri = null;
+            }
+
+            var msg = SentAppletMsg(Assert.Single(sent));
+            Assert.Equal((int)AppletProtocalMsgID.kMsg_GetRechargeWebToeknRsp, msg.iMsgType);
+            var rsp = WupHelper.ByteToResp<AppletWebTokenUrlRsp>(msg.vData.ToArray());
+            Assert.Equal("task-7", rsp.sTaskId);
+            Assert.Equal("https://pay.example/?a=1&token=t1", rsp.sRspUrl);
         }
 
         [Fact]

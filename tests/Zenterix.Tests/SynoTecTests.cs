@@ -1,6 +1,5 @@
 extern alias advertise;
 extern alias synotec;
-extern alias watchpageex;
 
 using System;
 using System.Collections.Generic;
@@ -10,7 +9,7 @@ using Wup;
 using Wup.Jce;
 using Xunit;
 using AppletClient = synotec::SynoTec.AppletClient;
-using AppletMsg = watchpageex::VelreNex.Applet.AppletMsg;
+using AppletMsg = VelreNex.Applet.AppletMsg;
 using AppletProtocalMsgID = synotec::SynoTec.AppletProtocalMsgID;
 using AppletServerConfig = synotec::VelreNex.Applet.AppletServerConfig;
 using BeginLiving = advertise::VelreNex.WelriVo.BeginLiving;

@@ -1,3 +1,4 @@
+extern alias appletlive;
 extern alias watchpageex;
 using System;
 using System.Collections.Concurrent;
@@ -17,7 +18,7 @@ using VelreNex.NORRORIA;
 using VelreNex.SolvoVo;
 using Wup;
 using Xunit;
-using GetNextVedioReq = watchpageex::VelreNex.Applet.GetNextVedioReq;
+using GetNextVedioReq = appletlive::VelreNex.Applet.GetNextVedioReq;
 using SeldaNoProxyService = watchpageex::Zenterix.WatchPageEx.ViewModel.SeldaNoProxyService;
 
 namespace Zenterix.Tests

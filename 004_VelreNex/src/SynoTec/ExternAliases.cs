@@ -1,5 +1,5 @@
 extern alias advertise;
-extern alias watchpageex;
+extern alias appletlive;
 extern alias extraboxs;
 extern alias homepage;
 extern alias imex;
@@ -7,13 +7,13 @@ extern alias externalproxy;
 extern alias jiaoyou;
 
 // The pipe messages that several referenced parts build: AppletClient and the classes written for it take
-// 008's NORRORIA copies and 128's AppletStruct copy (src/VelreNex/ExternAliases.cs names the others); the popup
+// 008's NORRORIA copies and 003's AppletStruct copy (src/VelreNex/ExternAliases.cs names the others); the popup
 // queue's messages are 026's.
 global using PrimaryPackType = advertise::VelreNex.NORRORIA.PrimaryPackType;
 global using ElriliaReq = advertise::VelreNex.NORRORIA.SecPack.ElriliaReq;
 global using ElriliaRsp = advertise::VelreNex.NORRORIA.SecPack.ElriliaRsp;
 global using NetRsp = advertise::VelreNex.NORRORIA.SecPack.NetRsp;
-global using UserLevelInfo = watchpageex::VelreNex.Applet.UserLevelInfo;
+global using UserLevelInfo = appletlive::VelreNex.Applet.UserLevelInfo;
 global using PopupRsp = extraboxs::SharedLiveRoomPopupMsg.PopupRsp;
 global using PopupShow = extraboxs::SharedLiveRoomPopupMsg.PopupShow;
 global using PopupHide = extraboxs::SharedLiveRoomPopupMsg.PopupHide;

@@ -4,7 +4,7 @@ extern alias advertise;
 extern alias externalproxy;
 extern alias order;
 extern alias teamplay;
-extern alias watchpageex;
+extern alias appletlive;
 
 // Classes of the protocol folders that another part builds (see the README). The parts that build 004's files by
 // link, or repeat some of its classes, are referenced under aliases where two of them hold the same class; the
@@ -24,5 +24,5 @@ global using SendGiftRsp = order::VelreNex.WelriVo.SendGiftRsp;
 global using ShowBuyEmoticon = order::VelreNex.WelriVo.ShowBuyEmoticon;
 global using ShowPayVideoWnd = order::VelreNex.WelriVo.ShowPayVideoWnd;
 global using BeginPropList = teamplay::VelreNex.WelriVo.BeginPropList;
-// 128 builds AppletStruct.cs; 096 repeats its UserNobleInfo.
-global using UserNobleInfo = watchpageex::VelreNex.Applet.UserNobleInfo;
+// 003 builds AppletStruct.cs; 096 repeats its UserNobleInfo.
+global using UserNobleInfo = appletlive::VelreNex.Applet.UserNobleInfo;

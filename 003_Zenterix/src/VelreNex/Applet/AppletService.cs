@@ -1,7 +1,13 @@
+extern alias audioroom;
+extern alias room;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
+using System.Threading;
+using BelvaTra.Login;
+using BelvaTra.MsgBus;
 using FXPipeWrapper;
 using FXPipeWrapper.IO;
 using VelreNex.NORRORIA;
@@ -9,6 +15,8 @@ using Wup;
 using Wup.Jce;
 using Zenterix.AppletLiveProxy;
 using Zenterix.AppletLiveProxy.MiniProgram.Ui;
+// The applet client's numbering (004's AppletMsgType), as 002's copy holds it.
+using SynoTecMsgType = room::VelreNex.Applet.AppletMsgType;
 
 namespace VelreNex.Applet
 {
@@ -20,6 +28,37 @@ namespace VelreNex.Applet
     public class AppletService
     {
         public static AppletService Instance => lazyInstance.Value;
+
+        /// <summary>
+        /// The structs that SynoTec.exe reads inside an AppletMsg, by full type name, with the iMsgType it reads
+        /// each under: what the main client posts for it on the bus, the web view requests and the token answer.
+        /// </summary>
+        private static readonly Dictionary<string, SynoTecMsgType> AppletMsgTypes = new Dictionary<string, SynoTecMsgType>
+        {
+            { "VelreNex.Applet.OpenRenraVelWeb", SynoTecMsgType.OpenRenraVelWeb },
+            { "VelreNex.Applet.CloseRenraVelWeb", SynoTecMsgType.CloseRenraVelWeb },
+            { "VelreNex.Applet.OpenApplet", SynoTecMsgType.OpenApplet },
+            { "VelreNex.Applet.OpenInnerApplet", SynoTecMsgType.OpenInnerApplet },
+            { "VelreNex.WelriVo.UpdateSubscribeState", SynoTecMsgType.UpdateSubscribeState },
+            { "VelreNex.Applet.NativeLayoutNotice", SynoTecMsgType.NativePostionNotice },
+            { "VelreNex.Applet.MediaStateChangeNotice", SynoTecMsgType.OnMediaStateChangeNotice },
+            { "VelreNex.Applet.SeiChangeContent", SynoTecMsgType.OnSeiChange },
+            { "VelreNex.WelriVo.GetCurLineInfoRsp", SynoTecMsgType.GetCurLineRsp },
+            { "VelreNex.WelriVo.CloseRecharge", SynoTecMsgType.CloseRecharge },
+            { "ShareGameCenterMsg.H5Msg.GSStateRsp", SynoTecMsgType.EmuAppMsgRsp },
+            { "VelreNex.GameStation.GsAdShow", SynoTecMsgType.EmuAppShowAd },
+            { typeof(OpenWebViewReq).ToString(), SynoTecMsgType.OpenWebViewReq },
+            { typeof(CloseWebViewReq).ToString(), SynoTecMsgType.CloseWebViewReq },
+            { typeof(audioroom::VelreNex.Applet.AppletWebTokenUrlRsp).ToString(), SynoTecMsgType.WebTokenUrlRsp },
+        };
+
+        /// <summary>
+        /// The full type names of AppletMsgTypes: what the plug-in's bus module takes.
+        /// </summary>
+        public static List<string> AppletMsgNames()
+        {
+            return AppletMsgTypes.Keys.ToList();
+        }
 
         /// <summary>
         /// Frame times by resolution for the off-screen controls; while empty they draw every 30 ms.
@@ -66,6 +105,39 @@ namespace VelreNex.Applet
                 _pipeServer.ClientDisconnected += (s, e) => OnClientLost();
                 _pipeServer.Start();
                 _push = (bytes) => _pipeServer.PushMessage(ref bytes);
+                RunAppletExe();
+            }
+        }
+
+        /// <summary>
+        /// Starts SynoTec.exe from the program's folder unless one already holds this process's mutex.
+        /// </summary>
+        private void RunAppletExe()
+        {
+            try
+            {
+                int pid = Process.GetCurrentProcess().Id;
+                if (Mutex.TryOpenExisting($"____MUTEX_SYNOTEC_EXE_NAMEPIPE_SB_{pid}__", out Mutex mutex))
+                {
+                    mutex.Dispose();
+                    return;
+                }
+                string exeFile = BelvaTra.FXService.Instance.AppCurrentDirectory + "\\SynoTec.exe";
+                if (!File.Exists(exeFile))
+                {
+                    LogHelper.LogError("RunAppletExe: no " + exeFile);
+                    return;
+                }
+                Process.Start(new ProcessStartInfo
+                {
+                    FileName = exeFile,
+                    UseShellExecute = false,
+                    Arguments = $"{pid}_{BelvaTra.FXService.Instance.bDevEnv}_False_{BelvaTra.FXService.Instance.bUseSoftwareRenderMode}"
+                });
+            }
+            catch (Exception ex)
+            {
+                LogHelper.LogError("RunAppletExe exception: " + ex.Message);
             }
         }
 
@@ -94,10 +166,17 @@ namespace VelreNex.Applet
             }
         }
 
+        /// <summary>
+        /// A struct that the client reads inside an AppletMsg (AppletMsgTypes) goes out wrapped in one.
+        /// </summary>
         public void ToSendClient(JceStruct jce, PrimaryPackType type, bool bLog = true)
         {
             try
             {
+                if (type == PrimaryPackType.kSecPackTypeApplet && AppletMsgTypes.TryGetValue(jce.GetType().ToString(), out SynoTecMsgType msgType))
+                {
+                    jce = new AppletMsg { iMsgType = (int)msgType, vData = WupHelper.RespToBytes(jce).ToList() };
+                }
                 PrimaryProtocol pro = new PrimaryProtocol()
                 {
                     iUrl = (int)type,
@@ -114,6 +193,17 @@ namespace VelreNex.Applet
             catch (Exception ex)
             {
                 LogHelper.LogError("ToSendClient exception: " + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// A bus message named in AppletMsgTypes, handed on unchanged inside an AppletMsg.
+        /// </summary>
+        public void ToSendClient(string uri, List<byte> data)
+        {
+            if (AppletMsgTypes.TryGetValue(uri, out SynoTecMsgType msgType))
+            {
+                ToSendClient(new AppletMsg { iMsgType = (int)msgType, vData = data }, PrimaryPackType.kSecPackTypeApplet);
             }
         }
 
@@ -145,6 +235,10 @@ namespace VelreNex.Applet
                         {
                             CefViewHelp.Instance.OnOpenWebViewRsp(WupHelper.ByteToResp<OpenWebViewRsp>(data));
                         }
+                        else if (protocol.sSecPck == typeof(AppletMsg).ToString())
+                        {
+                            DoAppletMsg(WupHelper.ByteToResp<AppletMsg>(data));
+                        }
                         break;
                     default:
                         break;
@@ -153,6 +247,31 @@ namespace VelreNex.Applet
             catch (Exception ex)
             {
                 LogHelper.LogError("DoClientMessage exception: " + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// The client's requests: a web token address is answered here, a game page's state request goes to
+        /// this process's bus (093's GameCenterService); the heartbeat and the rest are dropped.
+        /// </summary>
+        private void DoAppletMsg(AppletMsg msg)
+        {
+            switch ((SynoTecMsgType)msg.iMsgType)
+            {
+                case SynoTecMsgType.WebTokenUrlReq:
+                    var req = WupHelper.ByteToResp<audioroom::VelreNex.Applet.AppletWebTokenUrlReq>(msg.vData?.ToArray() ?? new byte[0]);
+                    ToSendClient(new audioroom::VelreNex.Applet.AppletWebTokenUrlRsp
+                    {
+                        sTaskId = req.sTaskId,
+                        sRspUrl = LoginService.Instance.GetWebTokenUri(req.sReqUrl),
+                        lUid = BelvaTra.FXService.Instance.lUid
+                    }, PrimaryPackType.kSecPackTypeApplet);
+                    break;
+                case SynoTecMsgType.EmuAppMsgReq:
+                    MsgService.CrossRecv("ShareGameCenterMsg.H5Msg.GSStateReq", msg.vData ?? new List<byte>());
+                    break;
+                default:
+                    break;
             }
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using BelvaTra.MsgBus;
 using BelvaTra.Plugin.Interface;
 using VelreNex.Applet;
 using Zenterix.AppletLiveProxy.MiniProgram.Ui;
@@ -9,8 +10,8 @@ using Zenterix.AppletLiveProxy.MiniProgram.Ui;
 namespace Zenterix.AppletProxy
 {
     /// <summary>
-    /// Loaded at start-up: opens the applet pipe. The chat and watch pages ask it for the layer
-    /// that shows the mini programs over their area.
+    /// Loaded at start-up: opens the applet pipe, which starts SynoTec.exe, and joins the bus. The chat
+    /// and watch pages ask it for the layer that shows the mini programs over their area.
     /// </summary>
     public class PluginImpl : IModulePlugin
     {
@@ -21,6 +22,7 @@ namespace Zenterix.AppletProxy
         public PluginImpl()
         {
             AppletService.Instance.Start();
+            new AppletBusImpl(AppletService.Instance).RegiserMsg();
         }
 
         public override string GetModuleName()
@@ -73,6 +75,30 @@ namespace Zenterix.AppletProxy
 
         public override void SetBusData(Dictionary<string, object> cfg)
         {
+        }
+    }
+
+    /// <summary>
+    /// The plug-in's module on the bus: what the main client posts for the applet client goes to it unchanged, in an
+    /// AppletMsg numbered as it reads it (AppletService.AppletMsgNames).
+    /// </summary>
+    public class AppletBusImpl : IMsgBus
+    {
+        private readonly AppletService _service;
+
+        public AppletBusImpl(AppletService service)
+        {
+            _service = service;
+        }
+
+        public override List<string> AllRegisters()
+        {
+            return AppletService.AppletMsgNames();
+        }
+
+        public void BusRecv(string uri, List<byte> data, IMsgBus sender, bool bcross, Dictionary<string, object> objMap)
+        {
+            _service.ToSendClient(uri, data);
         }
     }
 }
