@@ -30,10 +30,10 @@ namespace VelreNex.Applet
         public static AppletService Instance => lazyInstance.Value;
 
         /// <summary>
-        /// The structs that SynoTec.exe reads inside an AppletMsg, by full type name, with the iMsgType it reads
-        /// each under: what the main client posts for it on the bus, the web view requests and the token answer.
+        /// The structs that the main client posts for SynoTec.exe on the bus, by full type name, with the iMsgType
+        /// it reads each under inside an AppletMsg.
         /// </summary>
-        private static readonly Dictionary<string, SynoTecMsgType> AppletMsgTypes = new Dictionary<string, SynoTecMsgType>
+        private static readonly Dictionary<string, SynoTecMsgType> BusMsgTypes = new Dictionary<string, SynoTecMsgType>
         {
             { "VelreNex.Applet.OpenRenraVelWeb", SynoTecMsgType.OpenRenraVelWeb },
             { "VelreNex.Applet.CloseRenraVelWeb", SynoTecMsgType.CloseRenraVelWeb },
@@ -47,17 +47,24 @@ namespace VelreNex.Applet
             { "VelreNex.WelriVo.CloseRecharge", SynoTecMsgType.CloseRecharge },
             { "ShareGameCenterMsg.H5Msg.GSStateRsp", SynoTecMsgType.EmuAppMsgRsp },
             { "VelreNex.GameStation.GsAdShow", SynoTecMsgType.EmuAppShowAd },
+        };
+
+        /// <summary>
+        /// All that SynoTec.exe reads inside an AppletMsg: the bus's structs, the web view requests and the token answer.
+        /// </summary>
+        private static readonly Dictionary<string, SynoTecMsgType> AppletMsgTypes = new Dictionary<string, SynoTecMsgType>(BusMsgTypes)
+        {
             { typeof(OpenWebViewReq).ToString(), SynoTecMsgType.OpenWebViewReq },
             { typeof(CloseWebViewReq).ToString(), SynoTecMsgType.CloseWebViewReq },
             { typeof(audioroom::VelreNex.Applet.AppletWebTokenUrlRsp).ToString(), SynoTecMsgType.WebTokenUrlRsp },
         };
 
         /// <summary>
-        /// The full type names of AppletMsgTypes: what the plug-in's bus module takes.
+        /// The full type names of BusMsgTypes: what the plug-in's bus module takes.
         /// </summary>
         public static List<string> AppletMsgNames()
         {
-            return AppletMsgTypes.Keys.ToList();
+            return BusMsgTypes.Keys.ToList();
         }
 
         /// <summary>
@@ -110,7 +117,8 @@ namespace VelreNex.Applet
         }
 
         /// <summary>
-        /// Starts SynoTec.exe from the program's folder unless one already holds this process's mutex.
+        /// Starts SynoTec.exe from the program's folder (AppCurrentDirectory, where 128 and 060 find their helpers)
+        /// unless one already holds this process's mutex.
         /// </summary>
         private void RunAppletExe()
         {
@@ -197,11 +205,11 @@ namespace VelreNex.Applet
         }
 
         /// <summary>
-        /// A bus message named in AppletMsgTypes, handed on unchanged inside an AppletMsg.
+        /// A bus message named in BusMsgTypes, handed on unchanged inside an AppletMsg.
         /// </summary>
         public void ToSendClient(string uri, List<byte> data)
         {
-            if (AppletMsgTypes.TryGetValue(uri, out SynoTecMsgType msgType))
+            if (BusMsgTypes.TryGetValue(uri, out SynoTecMsgType msgType))
             {
                 ToSendClient(new AppletMsg { iMsgType = (int)msgType, vData = data }, PrimaryPackType.kSecPackTypeApplet);
             }
