@@ -37,6 +37,11 @@ namespace BelvaTra.MsgBox
                                 int retVal = ImplShowTimeOut((MessageBoxTimeOutOption)opt);
                                 ((MessageBoxTimeOutOption)opt).act?.Invoke(retVal);
                             }
+                            else if (null == opt.MsgText || opt.MsgText.Length == 0 ||
+                                     null != _zenterixMsgBox)
+                            {
+                                opt.act?.Invoke(false);
+                            }
                             else
                             {
                                 Show(opt);
@@ -65,14 +70,19 @@ namespace BelvaTra.MsgBox
                 if (null == _zenterixMsgBox)
                 {
                     _zenterixMsgBox = new NormalWnd();
-                    bool retVal = _zenterixMsgBox.ShowWndNormal(opt);
-                    opt.act?.Invoke(retVal);
-                    // The guard is cleared only after the callback returns; an exception thrown
-                    // before this point leaves the guard set, and later calls of this kind show
-                    // nothing.
-                    _zenterixMsgBox = null;
+                    try
+                    {
+                        bool retVal = _zenterixMsgBox.ShowWndNormal(opt);
+                        opt.act?.Invoke(retVal);
 
-                    return retVal;
+                        return retVal;
+                    }
+                    finally
+                    {
+                        // The guard is cleared after the callback returns, and also when the
+                        // dialog or the callback throws.
+                        _zenterixMsgBox = null;
+                    }
                 }
             }
             catch (Exception ex)
