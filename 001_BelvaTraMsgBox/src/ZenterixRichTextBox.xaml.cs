@@ -96,6 +96,7 @@ namespace BelvaTra.MsgBox
                     return;
                 }
 
+                tb.Inlines.Clear();
                 foreach (Match match in regs)
                 {
                     string head = match.Groups[1].Value;
