@@ -101,6 +101,8 @@ namespace Zenterix.GameCenterRoom.Pipe
                     // being sent.
                     if(m_bConnected && m_clientStream != null)
                     {
+                        try
+                        {
                             var content = WupHelper.RespToBytes(item);
                             var sharedBuffer = ArrayPool<byte>.Shared.Rent(content.Length + 4);
                             try
@@ -118,6 +120,11 @@ namespace Zenterix.GameCenterRoom.Pipe
                             {
                                 ArrayPool<byte>.Shared.Return(sharedBuffer);
                             }
+                        }
+                        catch (Exception ex)
+                        {
+                            this.LogErrorAction?.Invoke("pipeStream send exception=" + ex.Message);
+                        }
                     }
                 }
             }
