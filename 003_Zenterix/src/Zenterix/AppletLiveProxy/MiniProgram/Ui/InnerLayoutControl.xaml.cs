@@ -40,7 +40,7 @@ namespace Zenterix.AppletLiveProxy.MiniProgram.Ui
             {
                 ((FrameworkElement) _innerCtrl).Width = ActualWidth;
                 ((FrameworkElement) _innerCtrl).Height = ActualHeight;
-                _innerCtrl.SendMessage(7, new ResizeEventArgs() {iWidth = (int) Width, iHeight = (int) Height});
+                _innerCtrl.SendMessage(7, new ResizeEventArgs() {iWidth = (int) ActualWidth, iHeight = (int) ActualHeight});
             }
         }
 
