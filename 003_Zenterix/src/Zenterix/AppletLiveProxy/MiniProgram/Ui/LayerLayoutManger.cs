@@ -155,11 +155,12 @@ namespace Zenterix.AppletLiveProxy.MiniProgram.Ui
 
         /// <summary>
         /// Runs on the UI thread and asks every layer of every type; layers that do not hold the id
-        /// ignore it.
+        /// ignore it. It is done before returning, so a control re-created under the same id is
+        /// not removed afterwards.
         /// </summary>
         public void RemoveRpcControl(long id)
         {
-            Helper.InvokeOnUIAsync(() =>
+            Helper.InvokeOnUI(() =>
             {
                 foreach (var value in _layoutMangerDict.Values)
                 {

@@ -46,6 +46,22 @@ namespace Zenterix.AppletLiveProxy.MiniProgram.Ui
         {
             // Released before taking from the pool, so with an otherwise empty pool the old
             // control for this id is the one reused.
+            var oldCtrl = GetRpcControl(internalId);
+            if (oldCtrl != null)
+            {
+                if (oldCtrl.IsInnerCtrl())
+                {
+                    var oldInnerLayout = InnerLayerLayoutManger.Instance.GetInnerLayout(oldCtrl.InnerGuid);
+                    if (oldInnerLayout != null)
+                    {
+                        oldInnerLayout.RemoveRpcControl(internalId);
+                    }
+                }
+                else
+                {
+                    LayerLayoutManger.Instance.RemoveRpcControl(internalId);
+                }
+            }
             _destoryRpcControl(internalId);
             var ctrl = _getFreeRpcControl();
             if (ctrl != null)
@@ -180,7 +196,7 @@ namespace Zenterix.AppletLiveProxy.MiniProgram.Ui
         {
             BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
             {
-                foreach (var item in _layoutContainerDict)
+                foreach (var item in new List<KeyValuePair<long, RpcControl>>(_layoutContainerDict))
                 {
                     var ctrl = item.Value;
                     if (ctrl.IsInnerCtrl())
