@@ -24,7 +24,8 @@ namespace Zenterix.AppletLiveProxy.MiniProgram.Ui
         private byte[] _readBuffer;
         private string _name = "";
         private string _guid = "";
-        private bool readThreadRunning = true;
+        private volatile bool readThreadRunning = true;
+        private readonly ManualResetEvent _stopEvent = new ManualResetEvent(false);
         private long _curLastWrtiteIndex = -1;
         private long _capacity;
         private bool connected = false;
@@ -63,7 +64,7 @@ namespace Zenterix.AppletLiveProxy.MiniProgram.Ui
             try
             {
                 this.readThreadRunning = false;
-                Uninit();
+                _stopEvent.Set();
             }
             catch (Exception exception)
             {
@@ -147,7 +148,8 @@ namespace Zenterix.AppletLiveProxy.MiniProgram.Ui
                         {
                             LogHelper.LogInfo("MMFServer connectEvent.WaitOne() begin");
                         }
-                        _connectEvent.WaitOne();
+                        if (WaitHandle.WaitAny(new WaitHandle[] { _connectEvent, _stopEvent }) != 0)
+                            break;
                         connected = true;
                         if (_bIsDebugOutputFile)
                         {
