@@ -148,11 +148,15 @@ namespace Zenterix.AppletLiveProxy.MiniProgram.Ui
                     _parentWin.LocationChanged -= SyncPositionChanged;
                     _parentWin.SizeChanged -= PositionChanged;
                     _parentWin.StateChanged -= OnStateChanged;
-                    if (_videoWin != null)
-                    {
-                        _videoWin.StateChanged -= OnStateChanged;
-                    }
                 }
+                if (_videoWin != null)
+                {
+                    _videoWin.StateChanged -= OnStateChanged;
+                }
+                LayerLayoutManger.Instance.RefreshWindowPostion -= OnRefreshWindowPostion;
+                LayerLayoutManger.Instance.ActWatchModeChange -= OnActWatchModeChange;
+                _isInitializedVideo = false;
+                _isInitialized = false;
             } catch (Exception) { };
 
         }
