@@ -64,6 +64,7 @@ namespace BelvaTra.WebViewProxy.UI.FloatControls
                 {
                     _mouseDown = true;
                     this.DragMove();
+                    _mouseDown = false;
                 }
             }
             catch (Exception)
