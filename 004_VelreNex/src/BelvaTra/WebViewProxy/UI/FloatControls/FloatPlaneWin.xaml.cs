@@ -106,6 +106,10 @@ namespace BelvaTra.WebViewProxy.UI.FloatControls
             {
 
             }
+            finally
+            {
+                _mouseDown = false;
+            }
         }
         protected override void OnMouseLeftButtonUp(MouseButtonEventArgs e)
         {
