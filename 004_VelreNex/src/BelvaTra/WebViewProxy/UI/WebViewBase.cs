@@ -229,6 +229,18 @@ namespace BelvaTra.WebViewProxy.UI
                 // Window.GetWindow returns null if the control is not yet in a window.
                 Created = _browserProxy.Init(Url, (int)ActualWidth, (int)ActualHeight, UserAgent, InspectorPath, currentWindow, WebViewType);
 
+                _browserProxy.OnAfterCreated -= OnHandleAfterCreated;
+                _browserProxy.OnCreateFailed -= OnHandleCreateFailed;
+                _browserProxy.OnRpcCall -= OnHandleRpcCall;
+                _browserProxy.OnNavigateToUrl -= OnHandleNavigateToUrl;
+                _browserProxy.OnDocumentReady -= OnHandleDocumentReady;
+                _browserProxy.OnConsoleError -= OnHandleConsoleError;
+                _browserProxy.OnTitleChanged -= OnHandleTitleChanged;
+                _browserProxy.OnScriptGetProperty -= OnScriptGetProperty;
+                _browserProxy.OnError -= OnHandleProxyError;
+                _browserProxy.OnLoadingError -= OnHandleLoadingError;
+                _browserProxy.OnExceptionProcessExit -= OnHandleExceptionProcessExit;
+
                 _browserProxy.OnAfterCreated += OnHandleAfterCreated;
                 _browserProxy.OnCreateFailed += OnHandleCreateFailed;
                 _browserProxy.OnRpcCall += OnHandleRpcCall;
