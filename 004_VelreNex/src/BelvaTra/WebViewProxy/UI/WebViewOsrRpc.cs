@@ -125,22 +125,28 @@ namespace BelvaTra.WebViewProxy.UI
             });
         }
         /// <summary>
-        /// Unlike the cursor handler, this raises the event on whatever thread the proxy calls back
-        /// on.
+        /// Like the cursor handler, this raises the event through the dispatcher since the proxy
+        /// may call back off the UI thread.
         /// </summary>
         private void OnHandleInitMmf(object sender, string mmf)
         {
             WebViewRpcMmfNotifyArgs mmfNotifyArgs = new WebViewRpcMmfNotifyArgs(OnMmfNotifyEvent, this);
             mmfNotifyArgs.mmfGuid = mmf;
             mmfNotifyArgs.notifyType = 1;
-            RaiseEvent(mmfNotifyArgs);
+            Helper.InvokeOnUIAsync(() =>
+            {
+                RaiseEvent(mmfNotifyArgs);
+            });
         }
         private void OnHandleUninitMMF(object sender, string mmf)
         {
             WebViewRpcMmfNotifyArgs mmfNotifyArgs = new WebViewRpcMmfNotifyArgs(OnMmfNotifyEvent, this);
             mmfNotifyArgs.mmfGuid = mmf;
             mmfNotifyArgs.notifyType = 2;
-            RaiseEvent(mmfNotifyArgs);
+            Helper.InvokeOnUIAsync(() =>
+            {
+                RaiseEvent(mmfNotifyArgs);
+            });
         }
 
         public void SendMouseEvent(uint message, int x, int y, uint flag)
