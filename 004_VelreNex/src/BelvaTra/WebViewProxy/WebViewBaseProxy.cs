@@ -64,8 +64,8 @@ namespace BelvaTra.WebViewProxy
         private string _tmpUrl;
 
         /// <summary>
-        /// Hold the last size asked for while no renderer was connected. Both start at 0 and are
-        /// replayed in OnHandleAfterCreated when they differ from the initial view size.
+        /// Hold the last size asked for while no renderer was connected. Init seeds both with the
+        /// initial view size, and they are replayed in OnHandleAfterCreated when they differ from it.
         /// </summary>
         private int _tmpWidth;
         private int _tmpHeight;
@@ -134,6 +134,8 @@ namespace BelvaTra.WebViewProxy
                 // Seed the pending URL with the start URL. After the handshake, a navigation is
                 // replayed only if Navigate changed it in the meantime.
                 _tmpUrl = _startUrl;
+                _tmpWidth = _viewWidth;
+                _tmpHeight = _viewHeight;
                 _webViewType = webViewType;
 
                 // Handlers must be registered before the renderer can send SyncWindowHandle.
@@ -168,7 +170,10 @@ namespace BelvaTra.WebViewProxy
             UninitMessenger();
 
             // Unsubscribe so that an exit after teardown no longer raises OnExceptionProcessExit.
-            _rendererProcessMonitor.OnRendererProcessExit -= OnRendererProcessExit;
+            if (_rendererProcessMonitor != null)
+            {
+                _rendererProcessMonitor.OnRendererProcessExit -= OnRendererProcessExit;
+            }
         }
 
         /// <summary>
