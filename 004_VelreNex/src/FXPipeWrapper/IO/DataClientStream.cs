@@ -198,24 +198,28 @@ namespace FXPipeWrapper.IO
 
 
                             int iRecvLen = 0;
-                            while (true)
+                            while (iRecvLen < iLen - 4)
                             {
+                                int iRead = 0;
                                 if (bDataOut)
                                 {
                                     // An oversized frame is read in chunks of at most 8000 bytes
                                     // into the same buffer and discarded.
                                     int iRead2Log = iLen - iRecvLen - 4 > 8000 ? 8000 : iLen - iRecvLen - 4;
-                                    iRecvLen += m_clientStream.Read(m_bufBytes, 4, iRead2Log);
+                                    iRead = m_clientStream.Read(m_bufBytes, 4, iRead2Log);
                                 }
                                 else
                                 {
                                     // A single Read may return fewer bytes than requested; the
-                                    // loop always breaks after one read, so iRecvLen can fall
-                                    // short of iLen - 4.
-                                    iRecvLen += m_clientStream.Read(m_bufBytes, 4 + iRecvLen, iLen - iRecvLen - 4);
+                                    // loop keeps reading until iRecvLen reaches iLen - 4.
+                                    iRead = m_clientStream.Read(m_bufBytes, 4 + iRecvLen, iLen - iRecvLen - 4);
 
                                 }
-                                break;
+                                if (iRead <= 0)
+                                {
+                                    throw new System.IO.EndOfStreamException();
+                                }
+                                iRecvLen += iRead;
                             }
                             if (bDataOut)
                             {
