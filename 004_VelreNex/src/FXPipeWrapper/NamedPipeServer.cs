@@ -33,11 +33,11 @@ namespace FXPipeWrapper
         {
             Thread thRecvHandShake = new Thread(() =>
             {
-                try
+                // Each pass serves one client: the handshake gives a fresh pipe name, and the
+                // loop returns to wait for the next client.
+                while (true)
                 {
-                    // Each pass serves one client: the handshake gives a fresh pipe name, and the
-                    // loop returns to wait for the next client.
-                    while (true)
+                    try
                     {
                         HandShackeServerWrapper handShake = new HandShackeServerWrapper();
                         string sNextName = handShake.CreateServerAndWaitConnect(m_sPipeName, m_bEveryoneConnect);
@@ -100,10 +100,13 @@ namespace FXPipeWrapper
                         // loop from accepting the next client early.
                         dataServer.CreateDataServerAndWait(sNextName,m_bEveryoneConnect);
                     }
-                }
-                catch
-                {
-
+                    catch (Exception e)
+                    {
+                        ClientLog?.Invoke(this, e.ToString());
+                        // A failure that repeats at once, such as the pipe name held by another
+                        // process, must not spin this loop.
+                        Thread.Sleep(1000);
+                    }
                 }
             });
             thRecvHandShake.IsBackground = true;
