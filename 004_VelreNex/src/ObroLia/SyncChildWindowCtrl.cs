@@ -125,20 +125,20 @@ namespace ObroLia
             if (_childMode == false)
             {
                 // 如果上次是最小化... 那么可能出现闪烁或者不显示的情况。稍微慢一点在做位置调整。
-                if (Application.Current.MainWindow.WindowState == WindowState.Maximized)
+                if (_ownWindow.WindowState == WindowState.Maximized)
                 {
                     // 最大化的时候闪屏... 做个延时处理
                     await Task.Delay(150);
                     RefreshSubWindow(false);
                 }
-                else if (Application.Current.MainWindow.WindowState == WindowState.Normal)
+                else if (_ownWindow.WindowState == WindowState.Normal)
                 {
                     await Task.Delay(150);
                     RefreshSubWindow(false);
                 }
                 _stateChangeding = false;
                 // OwnWindow_LocationChanged reads this to ignore moves that come from maximising.
-                _lastState = Application.Current.MainWindow.WindowState;
+                _lastState = _ownWindow.WindowState;
             }
         }
 
@@ -156,6 +156,10 @@ namespace ObroLia
         private void ChildWindow_Loaded(object sender, RoutedEventArgs e)
         {
             InitOwnerWnd();
+            if (_childMode && _chilidWindow != null && _ownWindowHandle != IntPtr.Zero)
+            {
+                User32.SetParent(_chilidWindowHandle, _ownWindowHandle);
+            }
             // 如果是第一次加载。
             if(_listenWindowLocationChange==false && _ownWindow!=null  && _chilidWindow!=null )
             {
@@ -170,6 +174,10 @@ namespace ObroLia
                 // The owner is resolved once, on first load; a handle read before the window has a
                 // source is IntPtr.Zero.
                 _ownWindow = Window.GetWindow(this);
+                _ownWindowHandle = (new WindowInteropHelper(_ownWindow)).Handle;
+            }
+            else if (_ownWindowHandle == IntPtr.Zero)
+            {
                 _ownWindowHandle = (new WindowInteropHelper(_ownWindow)).Handle;
             }
         }
@@ -264,8 +272,15 @@ namespace ObroLia
                 {
                     _chilidWindow = childWindow;
                     _chilidWindowHandle = (new WindowInteropHelper(_chilidWindow)).Handle;
+                    if (_ownWindow != null)
+                    {
+                        InitOwnerWnd();
+                    }
                     // 子窗口
-                    User32.SetParent(_chilidWindowHandle, _ownWindowHandle);
+                    if (_ownWindowHandle != IntPtr.Zero)
+                    {
+                        User32.SetParent(_chilidWindowHandle, _ownWindowHandle);
+                    }
                     // 无需监听位置变化了。
                 }
                 else
