@@ -271,7 +271,14 @@ namespace SynoTec
                         if (m_signalProtocols.TryTake(out signal, -1))
                         {
                             //从BlockingCollection 读出并删除一个对象
-                            Model.SignalProxy.Instance.DoRsp(ref signal);
+                            try
+                            {
+                                Model.SignalProxy.Instance.DoRsp(ref signal);
+                            }
+                            catch
+                            {
+
+                            }
                         }
                     }
                 }
