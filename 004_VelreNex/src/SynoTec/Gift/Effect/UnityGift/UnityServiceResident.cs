@@ -71,7 +71,11 @@ namespace SynoTec.Gift.Effect.UnityGift
         {
             if (null != _unityProcess)
             {
-                _unityProcess.Kill();
+                try
+                {
+                    _unityProcess.Kill();
+                }
+                catch { }
             }
         }
         public void RefreshUnityInfo()
@@ -399,6 +403,10 @@ namespace SynoTec.Gift.Effect.UnityGift
                         // across reads or several messages in one read are not handled.
                         byte[] recvBytes = new byte[40960];
                         int recvLen = socket.Receive(recvBytes);
+                        if (recvLen == 0)
+                        {
+                            break;
+                        }
 
                         if (recvLen > 0)
                         {
