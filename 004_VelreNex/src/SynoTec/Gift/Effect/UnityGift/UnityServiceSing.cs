@@ -299,9 +299,6 @@ namespace SynoTec.Gift.Effect.UnityGift
                 if (null == _chatSyncWnd)
                 {
                     _chatSyncWnd = SyncWindowManager.Instance.GetSyncWindowByKey((int)EnumRoomType.ERT_GiftBar);
-                    // DPI is read only on the first call, when the window is looked up; later
-                    // calls keep the default of 1.
-                    dDpi = BelvaTra.UI.Wnd.DPIHelper.GetDpiFromVisual(_chatSyncWnd);
                     if (null != _chatSyncWnd)
                     {
                         _chatSyncWnd.SizeChanged += (s, e) =>
@@ -314,6 +311,8 @@ namespace SynoTec.Gift.Effect.UnityGift
                         return false;
                     }
                 }
+                // DPI is read on every launch from the looked-up window.
+                dDpi = BelvaTra.UI.Wnd.DPIHelper.GetDpiFromVisual(_chatSyncWnd);
 
                 if (null == _unityNewWindow)
                 {
@@ -450,20 +449,21 @@ namespace SynoTec.Gift.Effect.UnityGift
                     catch (Exception e)
                     {
                         // A socket error ends the session. The player is killed, and a finish is
-                        // raised whatever state was pending.
+                        // raised if any state was still pending.
+                        int pendingState = _needSendFinishState;
                         socket.Close();
                         socket.Dispose();
                         SuspendPlay(false);
                         _clientSocket = null;
                         _isConnected = false;
 
-                        if (_needSendFinishState == 2)
+                        if (pendingState == 2)
                         {
                             LogHelper.LogInfo("unity没有发送完成事件");
                             OnPlayFinish();
                             _needSendFinishState = 0;
                         }
-                        else
+                        else if (pendingState != 0)
                         {
                             OnPlayFinish();
                             _needSendFinishState = 0;
