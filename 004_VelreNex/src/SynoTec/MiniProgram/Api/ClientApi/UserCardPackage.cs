@@ -93,7 +93,7 @@ namespace SynoTec.MiniProgram.Api.ClientApi
             try
             {
                 // Unregisters only when a listener exists and ignores any failure, so a second
-                // call does nothing. No success reply is sent on this path.
+                // call does nothing. A success reply is sent either way.
                 if (apiProperty.ApiInvoker.IsOnUserCardPackageUpdate())
                 {
                     try
@@ -104,6 +104,8 @@ namespace SynoTec.MiniProgram.Api.ClientApi
                     {
                     }
                 }
+
+                OnExecuteFinish(apiProperty, $"取消监听成功");
             }
             catch (Exception e)
             {
