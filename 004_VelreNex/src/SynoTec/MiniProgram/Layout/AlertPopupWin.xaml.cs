@@ -10,6 +10,8 @@ namespace SynoTec.MiniProgram.Layout
         // popup 是否关闭
         public AutoResetEvent PopupShowEvent { get; set; }
 
+        private bool _holdsSlot;
+
         /// <summary>
         /// Message, confirm and cancel texts are dependency properties, so bindings on this window
         /// update when they change.
@@ -81,12 +83,15 @@ namespace SynoTec.MiniProgram.Layout
                 this.Close();
                 return;
             }
+            _holdsSlot = true;
         }
 
         private void OnUnLoaded(object sender, RoutedEventArgs e)
         {
-            // Signals the shared event when the dialog leaves the tree, so the next dialog can
-            // take the slot. Without this, every later dialog would close itself.
+            // Signals the shared event when a dialog that took the slot leaves the tree, so the next
+            // dialog can take the slot. Without this, every later dialog would close itself.
+            if (!_holdsSlot) return;
+            _holdsSlot = false;
             PopupShowEvent?.Set();
         }
     }
