@@ -21,6 +21,8 @@ namespace SynoTec.MiniProgram.Layout
         /// </summary>
         public AutoResetEvent PopupShowEvent { get; set; }
 
+        private bool _holdsGate;
+
         public string MessageText
         {
             get => (string)GetValue(MessageTextProperty);
@@ -69,7 +71,7 @@ namespace SynoTec.MiniProgram.Layout
         {
             // No gate means no limit. WaitOne(0) takes the signal without blocking, so this window
             // proceeds only if no other notice currently holds it.
-            if (PopupShowEvent == null || PopupShowEvent.WaitOne(0))
+            if (PopupShowEvent == null || (_holdsGate = PopupShowEvent.WaitOne(0)))
                 return;
             
             // Another notice is showing, so this one closes at once and the caller sees a false
@@ -80,9 +82,10 @@ namespace SynoTec.MiniProgram.Layout
 
         private void OnUnLoaded(object sender, RoutedEventArgs e)
         {
-            // Hands the signal back so the next notice can open; this runs even when this window
-            // closed itself on load.
-            PopupShowEvent?.Set();
+            // Hands the signal back so the next notice can open; only a window that took the
+            // signal on load gives it back.
+            if (_holdsGate)
+                PopupShowEvent?.Set();
         }
     }
 }
