@@ -142,9 +142,16 @@ namespace SynoTec.MiniProgram.Layout
                 }
 
                 // At exactly 100% the start and end points coincide and WPF draws no arc, so a
-                // full ring does not appear.
-                PathGeometry pathGeometry = DrawArcSegment(0, Progress * 0.01 * 360, r, offset);
-                dc.DrawGeometry(null, pen, pathGeometry);
+                // full ring is drawn as an ellipse instead.
+                if (Progress >= 100)
+                {
+                    dc.DrawEllipse(null, pen, new Point(offset.X + r, offset.Y + r), r, r);
+                }
+                else
+                {
+                    PathGeometry pathGeometry = DrawArcSegment(0, Progress * 0.01 * 360, r, offset);
+                    dc.DrawGeometry(null, pen, pathGeometry);
+                }
             }
             catch (Exception)
             {
