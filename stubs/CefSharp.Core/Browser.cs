@@ -164,6 +164,7 @@ namespace CefSharp
         public int Width { get; set; }
         public int Height { get; set; }
         public bool Handled { get; set; }
+        public bool IsPopup { get; set; }
     }
 
     public class LoadErrorEventArgs : EventArgs

@@ -52,6 +52,8 @@ namespace SynoTec.MiniProgram.Layout
         /// </summary>
         private uint _modifiterKey =0;
 
+        private bool _leftButtonDown = false;
+
         //OSR标记
         private bool _isInit = false;//是否初始化
 
@@ -235,6 +237,10 @@ namespace SynoTec.MiniProgram.Layout
                 }
                 else
                 {
+                    if (e.IsPopup)
+                    {
+                        return;
+                    }
                     // rect中的 width和height是脏区域的宽和高；x和y则是脏区域位于WebView控件的左上角偏移位置 ==脏区域\全部区域
                     var rect = e.DirtyRect;
                     int width = e.Width;
@@ -711,13 +717,13 @@ namespace SynoTec.MiniProgram.Layout
 
         }
         /// <summary>
-        /// Before the browser is initialized, objects are queued by name, with a later call for the
+        /// Before the browser is created, objects are queued by name, with a later call for the
         /// same name replacing the earlier one; Create registers the queue only when the browser is
         /// first built.
         /// </summary>
         public void RegisterJavascriptObject(string name, object jsCallBack)
         {
-            if ( _BrowerBase == null ||  _BrowerBase != null && !_BrowerBase.IsBrowserInitialized)//如果没有初始化
+            if ( _BrowerBase == null)//如果没有创建
             {
                 _jsCallDict[name] = jsCallBack;
                 return;
@@ -911,21 +917,20 @@ namespace SynoTec.MiniProgram.Layout
                 }
 
            
-                // Key-up clears the modifier with XOR, so the flag returns to zero only when each
-                // key-down of this modifier is matched by exactly one key-up.
+                // Key-up clears the modifier flag, whether or not a matching key-down was seen.
                 switch (virtualKey)
                 {
                     case 162:
                     case 163:
-                        _modifiterKey ^= (uint)CefEventFlags.ControlDown;
+                        _modifiterKey &= ~(uint)CefEventFlags.ControlDown;
                         break;
                     case 164:
                     case 165:
-                        _modifiterKey ^= (uint)CefEventFlags.AltDown;
+                        _modifiterKey &= ~(uint)CefEventFlags.AltDown;
                         break;
                     case 160:
                     case 161:
-                        _modifiterKey ^= (uint)CefEventFlags.ShiftDown;
+                        _modifiterKey &= ~(uint)CefEventFlags.ShiftDown;
                         break;
                     default:
                         break;
@@ -967,14 +972,15 @@ namespace SynoTec.MiniProgram.Layout
                 {
                     case WM_MOUSEMOVE:
                         {
-                            // Mouse moves always carry the left-button flag together with any held
-                            // modifiers, whether or not a button is down.
-                            MouseEvent iem = new MouseEvent(x, y, (CefEventFlags)_modifiterKey | CefEventFlags.LeftMouseButton );
+                            // Mouse moves carry any held modifiers, and the left-button flag only
+                            // while the left button is down.
+                            MouseEvent iem = new MouseEvent(x, y, (CefEventFlags)_modifiterKey | (_leftButtonDown ? CefEventFlags.LeftMouseButton : CefEventFlags.None));
                             _BrowerBase.GetBrowser().GetHost()?.SendMouseMoveEvent(iem, mouseLeave: false);
                             break;
                         }
                     case WM_LBUTTONDOWN:
                         {
+                            _leftButtonDown = true;
                             MouseEvent iem = new MouseEvent(x, y, (CefEventFlags)_modifiterKey | CefEventFlags.LeftMouseButton);
                             _BrowerBase?.GetBrowser().GetHost()?.SendMouseClickEvent(iem, 
                                 MouseButtonType.Left, 
@@ -983,6 +989,7 @@ namespace SynoTec.MiniProgram.Layout
                         }
                     case WM_LBUTTONUP:
                         {
+                            _leftButtonDown = false;
                             MouseEvent iem = new MouseEvent(x, y, (CefEventFlags)_modifiterKey | CefEventFlags.LeftMouseButton);
                             _BrowerBase?.GetBrowser().GetHost()?.SendMouseClickEvent(iem, MouseButtonType.Left, mouseUp: true, 1);
                             break;
