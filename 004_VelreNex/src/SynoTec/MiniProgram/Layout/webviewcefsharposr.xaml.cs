@@ -1310,7 +1310,7 @@ namespace SynoTec.MiniProgram.Layout
         {
             // Before initialisation, registrations are kept in a dictionary keyed by name, so a
             // repeated name keeps only the last object.
-            if (_BrowerBase == null || _BrowerBase.IsBrowserInitialized == false)
+            if (_BrowerBase == null)
             {
                 _jsCallDict[name] = jsCallBack;
             }
@@ -1526,9 +1526,9 @@ namespace SynoTec.MiniProgram.Layout
                 switch (message)
                 {
                     case (uint)MouseEventMesssage.WM_MOUSEMOVE:
-                        // Every move is sent with the left-button flag set, regardless of the
-                        // actual button state from GetMouseEventFlags.
-                        var mea1 = new MouseEvent(x, y, (CefEventFlags)(_modifiterKey | modifiterKey | (uint)CefEventFlags.LeftMouseButton));
+                        // The left-button flag is set only when GetMouseEventFlags reports the
+                        // left button pressed.
+                        var mea1 = new MouseEvent(x, y, (CefEventFlags)(_modifiterKey | modifiterKey | ((flag & 0x0001) != 0 ? (uint)CefEventFlags.LeftMouseButton : 0u)));
                         _BrowerBase.GetBrowser().GetHost().SendMouseMoveEvent(mea1, false);
                         break;
                     case (uint)MouseEventMesssage.WM_LBUTTONDOWN:
