@@ -132,7 +132,7 @@ namespace SynoTec.MiniProgram.Util
 
                 _cbNotice?.Clear();
 
-                _userCardPackageList?.aryList?.Clear();
+                if (_userCardPackageList != null) _userCardPackageList.aryList = null;
             }
         }
 
