@@ -366,6 +366,9 @@ namespace SynoTec.UnityGift
                                     break;
                             }
                         }
+                        else {
+                            break;
+                        }
 
                     }
                     catch (Exception ex) {
