@@ -379,6 +379,12 @@ namespace SynoTec.UnityGift
                                     break;
                             }
                         }
+                        else {
+                            if (socket == _clientSocket) {
+                                _isConnected = false;
+                            }
+                            break;
+                        }
 
                     }
                     catch (Exception ex) {
