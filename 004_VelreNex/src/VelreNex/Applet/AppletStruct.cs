@@ -818,7 +818,7 @@ namespace VelreNex.Applet
             this.sGuid = (string)_is.Read(this.sGuid, 0, false);
             // The internal id matches a reply to its call, so both sides must read and write tag 1
             // the same way.
-            this.lInternalId = (int)_is.Read(this.lInternalId, 1, false);
+            this.lInternalId = (long)_is.Read(this.lInternalId, 1, false);
             this.iMsgType = (int)_is.Read(this.iMsgType, 2, false);
             // vData holds another serialized structure whose type is chosen by iMsgType.
             this.vData = (List<byte>)_is.Read<List<byte>>(this.vData, 3, false);
