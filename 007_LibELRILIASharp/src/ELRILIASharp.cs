@@ -603,9 +603,9 @@ namespace LibELRILIASharp
                 return;
             }
 
-            // Any parsed anonymous reply counts as success, even when its errcode is nonzero.
+            // Anonymous login success is decided only by errcode being 0.
             AnonymousLoginEvent?.Invoke(this,
-                new AnonymousEventArgs(true, anonymousResult.Context, anonymousResult.Uid, anonymousResult.ErrCode,
+                new AnonymousEventArgs(anonymousResult.ErrCode == 0, anonymousResult.Context, anonymousResult.Uid, anonymousResult.ErrCode,
                     anonymousResult.Description));
         }
 
