@@ -1428,13 +1428,12 @@ namespace Zenterix.Advertise
                         int.TryParse(appCfgDict["LiveRoomCfgType"].ToString(), out iLiveRoomCfgType);
                     }
 
-                    // Dictionary.Add throws if the key is already there, which happens on a second
-                    // push. The catch then logs it, and the earlier limits and range list stay as
-                    // they were.
-                    _frequencyMap.Add(0, iPlatformCount);
-                    _frequencyMap.Add(1, iLiveRoomCount);
+                    // Each push replaces the earlier limits and range list.
+                    _frequencyMap[0] = iPlatformCount;
+                    _frequencyMap[1] = iLiveRoomCount;
 
                     //命中列表
+                    _frequencyRangeList.Clear();
                     if (iLiveRoomCfgType == 2)
                     {
                         _frequencyRangeList.Add(0);
