@@ -92,9 +92,22 @@ namespace Zenterix.Advertise.FaceAdvertise
 
         public FaceAnimation()
         {
-            // The handler is attached to the shared factory instance and is not removed in the
-            // shown code.
+            // The handler is attached to the shared factory instance, detached on unload and
+            // attached again on load.
             _resMgr.InvokeFaceResource += OnInvokeFaceResource;
+            Loaded += OnLoaded;
+            Unloaded += OnUnloaded;
+        }
+
+        private void OnLoaded(object sender, RoutedEventArgs e)
+        {
+            _resMgr.InvokeFaceResource -= OnInvokeFaceResource;
+            _resMgr.InvokeFaceResource += OnInvokeFaceResource;
+        }
+
+        private void OnUnloaded(object sender, RoutedEventArgs e)
+        {
+            _resMgr.InvokeFaceResource -= OnInvokeFaceResource;
         }
 
         /// <summary>
@@ -270,7 +283,14 @@ namespace Zenterix.Advertise.FaceAdvertise
                     var parameter = new FaceParameter {FaceAdType = _faceAdType, GameId = _iGameId};
                     // The compression path is stored before the download starts because the
                     // resource callback reads it to count and fetch frames.
-                    _sCompressionPath = _resMgr.GetCompressionPath(sUrl);
+                    var sNewPath = _resMgr.GetCompressionPath(sUrl);
+                    if (_start && sNewPath != _sCompressionPath)
+                    {
+                        Init();
+                        _allImageIndex = 0;
+                    }
+
+                    _sCompressionPath = sNewPath;
                     _resMgr.DownResources(sUrl, parameter);
                 }
                 else
