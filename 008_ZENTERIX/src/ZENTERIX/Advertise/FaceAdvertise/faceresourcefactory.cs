@@ -101,6 +101,7 @@ namespace Zenterix.Advertise.FaceAdvertise
                             var vParameter = GetFaceType(pair.Key);
                             if (obj.iSucceed == 0)
                             {
+                                _mapDownHandle.TryRemove(pair.Key, out _);
                                 var url = GetCompressionPath(pair.Key);
                                 try
                                 {
@@ -110,8 +111,7 @@ namespace Zenterix.Advertise.FaceAdvertise
                                     if (File.Exists(pathCfg))
                                     {
                                         // A folder that already has a cfg returns here with no
-                                        // cache load and no callback, and the handle stays in the
-                                        // map.
+                                        // cache load and no callback.
                                         return;
                                     }
                                     var streamWriter = File.Create(pathCfg);
@@ -203,8 +203,8 @@ namespace Zenterix.Advertise.FaceAdvertise
                 }
         
                 // The guid is a timestamp to the millisecond, e.g. "Ripple_2020/01/02
-                // 03:04:05:006", so two requests in the same millisecond would get the same guid.
-                var vGUID = "Ripple_" + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss:fff");
+                // 03:04:05:006", followed by a unique suffix so each request gets its own guid.
+                var vGUID = "Ripple_" + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss:fff") + "_" + Guid.NewGuid().ToString("N");
                 _mapDownHandle.TryAdd(sUrl, vGUID);
                 var download = new SecDownloadReq
                 {
