@@ -63,6 +63,12 @@ namespace Zenterix.Advertise.PatFace.UI
             // Every instance listens to the shared singleton; OnInvokeFaceResource filters by ad
             // type and game id so only matching controls react.
             _resMgr.InvokeFaceResource += OnInvokeFaceResource;
+            Loaded += (s, e) =>
+            {
+                _resMgr.InvokeFaceResource -= OnInvokeFaceResource;
+                _resMgr.InvokeFaceResource += OnInvokeFaceResource;
+            };
+            Unloaded += (s, e) => _resMgr.InvokeFaceResource -= OnInvokeFaceResource;
         }
 
         /// <summary>
@@ -253,6 +259,7 @@ namespace Zenterix.Advertise.PatFace.UI
 
                     // The path must be set before DownResources, because a cache hit invokes the
                     // callback synchronously inside that call.
+                    Init();
                     _sCompressionPath = _resMgr.GetCompressionPath(sUrl);
                     _resMgr.DownResources(sUrl, parameter);
                 }
