@@ -145,6 +145,7 @@ namespace Zenterix.Advertise.PatFace.UI
                             var parameter = GetFaceType(kv.Key);
                             if (rsp.iSucceed == 0)
                             {
+                                _mapDownHandle.TryRemove(kv.Key, out _);
                                 var sDestPath = GetCompressionPath(kv.Key);
 
                                 try
@@ -153,7 +154,7 @@ namespace Zenterix.Advertise.PatFace.UI
 
                                     // An existing cfg marker means this response was already
                                     // handled for the URL, so this return skips loading and
-                                    // notifying, and it also leaves the URL in _mapDownHandle.
+                                    // notifying.
                                     if (File.Exists(sPath))
                                     {
                                         return;
@@ -261,9 +262,9 @@ namespace Zenterix.Advertise.PatFace.UI
                     }
                 }
 
-                // The task guid is the local time to the millisecond, so two requests in the same
-                // millisecond share a guid.
-                var guid = $"Ripple_{DateTime.Now:yyyy/MM/dd HH:mm:ss:fff}";
+                // The task guid is the local time to the millisecond plus a random part, so each
+                // request has its own guid.
+                var guid = $"Ripple_{DateTime.Now:yyyy/MM/dd HH:mm:ss:fff}_{Guid.NewGuid():N}";
                 _mapDownHandle.TryAdd(sUrl, guid);
 
                 var sReq = new VelreNex.NORRORIA.SecPack.SecDownloadReq
