@@ -237,7 +237,7 @@ namespace Zenterix.Advertise.ViewModel
                     // as exposure entries.
                     int.TryParse(item2.GetValue("type")?.ToString(), out var type);
                     //0：曝光 1：点击
-                    if (type == 0)
+                    if (type == 0 || (type == 1 && iTrackType == (int)ETrackType.Click))
                     {
                         string url = item2.GetValue("url")?.ToString();
                         if (!string.IsNullOrEmpty(url))
