@@ -150,13 +150,13 @@ namespace Zenterix.Advertise.ViewModel
                             {
                                 foreach (var action in jumpActions.EnumerateArray())
                                 {
-                                    // isWebType is set when web_data.url is present but blank or
-                                    // whitespace, not when it holds a link. GetString throws if
+                                    // isWebType is set when web_data.url is present and holds a
+                                    // link, not when it is blank or whitespace. GetString throws if
                                     // url is not a JSON string, and the outer catch then abandons
                                     // the whole flow.
                                     if (action.TryGetProperty("web_data", out var webData) &&
                                         webData.TryGetProperty("url", out var url) &&
-                                        string.IsNullOrWhiteSpace(url.GetString()))
+                                        !string.IsNullOrWhiteSpace(url.GetString()))
                                     {
                                         isWebType = true;
                                     }
