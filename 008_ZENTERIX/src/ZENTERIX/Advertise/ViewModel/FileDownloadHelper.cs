@@ -245,7 +245,7 @@ namespace Zenterix.Advertise.ViewModel
                         bool bWaitRet = downloadTask.Event.WaitOne(30000);
                         lock (_dicDownloadTasks)
                         {
-                            if (_dicDownloadTasks.ContainsKey(resId))
+                            if (_dicDownloadTasks.ContainsKey(resId) && ReferenceEquals(_dicDownloadTasks[resId], downloadTask))
                             {
                                 downloadTask = _dicDownloadTasks[resId];
                                 if (downloadTask == null)
