@@ -160,8 +160,8 @@ namespace Zenterix.Advertise.WeChatGame.Model
                     byte[] dataBuffer = ArrayPool<byte>.Shared.Rent(dataLength);
                     try
                     {
-                        // The rented buffer can be longer than dataLength, and the deserializer
-                        // gets the whole array, so the region is cleared first.
+                        // The rented buffer can be longer than dataLength, so the deserializer
+                        // gets only the first dataLength bytes; the region is cleared first.
                         Array.Clear(dataBuffer, 0, dataLength);
                         var totalRead = 0;
 
@@ -180,7 +180,7 @@ namespace Zenterix.Advertise.WeChatGame.Model
                             totalRead = prevTotalRead + readBytes;
                         }
 
-                        rspCommand = WupHelper.ByteToResp<WXAppletResponseCommand>(dataBuffer);
+                        rspCommand = WupHelper.ByteToResp<WXAppletResponseCommand>(dataBuffer.AsSpan(0, dataLength).ToArray());
                     }
                     finally
                     {
