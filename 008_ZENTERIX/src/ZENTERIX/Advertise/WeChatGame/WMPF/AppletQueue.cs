@@ -93,7 +93,7 @@ namespace Zenterix.Advertise.WeChatGame.WMPF
                 // thread already blocked in WaitNext keeps waiting.
                 while (_slim.CurrentCount > 0)
                 {
-                    _slim.Wait();
+                    _slim.Wait(0);
                 }
             }
         }
