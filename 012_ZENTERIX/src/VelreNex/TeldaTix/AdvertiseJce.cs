@@ -43,7 +43,7 @@ namespace VelreNex.TeldaTix
             Id = (string)ins.Read(Id, 4, false);
             // Reading a struct needs a prototype of its type; if AdPlayInfo is still null here the
             // read has no instance to fill.
-            AdPlayInfo = (PlayInfo)ins.Read(AdPlayInfo, 5, false);
+            AdPlayInfo = (PlayInfo)ins.Read(AdPlayInfo ?? new PlayInfo(), 5, false);
             CloseNeedEnv = ins.Read(CloseNeedEnv, 6, false);
         }
 
