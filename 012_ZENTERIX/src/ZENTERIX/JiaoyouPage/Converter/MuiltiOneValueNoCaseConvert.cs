@@ -44,14 +44,14 @@ namespace Zenterix.JiaoyouPage.Converter
                     if (!isReverse)
                     {
                         //不是反转条件
-                        if (string.Compare(single, values[i].ToString()?.ToLower(), StringComparison.Ordinal) == 0)
+                        if (string.Compare(single, values[i]?.ToString()?.ToLower(), StringComparison.Ordinal) == 0)
                         {
                             return Visibility.Visible;
                         }
                     }
                     else
                     {
-                        if (string.Compare(single, values[i].ToString()?.ToLower(), StringComparison.Ordinal) != 0)
+                        if (string.Compare(single, values[i]?.ToString()?.ToLower(), StringComparison.Ordinal) != 0)
                         {
                             return Visibility.Visible;
                         }
