@@ -41,7 +41,7 @@ namespace Zenterix.JiaoyouPage.Converter
                     // after "!".
                     if (isReverse)
                     {
-                        if (string.Compare(single, values[i].ToString()?.ToLower(), StringComparison.Ordinal) != 0)
+                        if (string.Compare(single, values[i]?.ToString()?.ToLower(), StringComparison.Ordinal) != 0)
                         {
                             continue;
                         }
