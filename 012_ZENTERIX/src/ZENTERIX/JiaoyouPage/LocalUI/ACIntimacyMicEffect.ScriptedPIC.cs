@@ -32,7 +32,16 @@ namespace Zenterix.JiaoyouPage.LocalUI
 
         public ACIntimacyMicEffect()
         {
-
+            Loaded += (s, e) => DoEffectStageChange();
+            Unloaded += (s, e) =>
+            {
+                if (_running)
+                {
+                    _running = false;
+                    _timeMgr.Stop();
+                    _timeMgr.InvokeEffectAmiTime -= EffectAnimTimer;
+                }
+            };
         }
 
         #endregion
