@@ -233,8 +233,8 @@ namespace Zenterix.JiaoyouPage.LocalUI
 
                 string sPre = "Ripple_";
                 // The task GUID ties the reply back to this URL in OnInvokeBusRecv. It is
-                // "Ripple_" followed by the local time down to milliseconds.
-                string sGuid = sPre + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss:fff");
+                // "Ripple_" followed by the local time down to milliseconds and a unique suffix.
+                string sGuid = sPre + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss:fff") + "_" + Guid.NewGuid().ToString("N");
                 // Registered before posting, so a repeat call made meanwhile returns at the check
                 // above.
                 _mapDownHandle.TryAdd(rippleUrl, sGuid);
