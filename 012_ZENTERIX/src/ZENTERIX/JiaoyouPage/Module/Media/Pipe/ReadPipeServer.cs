@@ -132,7 +132,14 @@ namespace Zenterix.JiaoyouPage.Module.Media.Pipe
                                     // until the whole payload after the header has arrived.
                                     while (dwHasRead < dwLength - 4)
                                     {
-                                        dwHasRead += m_pipe.Read(m_recvBuf, 4 + dwHasRead, dwLength - dwHasRead - 4);
+                                        int iRead = m_pipe.Read(m_recvBuf, 4 + dwHasRead, dwLength - dwHasRead - 4);
+                                        if (iRead <= 0)
+                                        {
+                                            LogHelper.LogError($"data recv length={iRead}");
+                                            OnError?.Invoke(m_sPipeName);
+                                            return;
+                                        }
+                                        dwHasRead += iRead;
                                     }
 
                                     // dwHasRead now equals dwLength - 4, the payload size.
@@ -142,8 +149,12 @@ namespace Zenterix.JiaoyouPage.Module.Media.Pipe
                                     recvItems.sPipeName = m_sPipeName;
                                     m_vRecvItems.Add(recvItems);
                                 }
-                                catch
+                                catch (Exception ex)
                                 {
+                                    LogHelper.LogError($"read pipe error: {ex.Message}");
+                                    m_bPipeConnected = false;
+                                    OnError?.Invoke(m_sPipeName);
+                                    break;
                                 }
                             }
                         }
