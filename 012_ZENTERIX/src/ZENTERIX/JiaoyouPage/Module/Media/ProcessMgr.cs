@@ -268,8 +268,14 @@ namespace Zenterix.JiaoyouPage.Module.Media
                                 }, lastPro);
                             }
                         }
-                        catch
+                        catch (Exception e)
                         {
+                            LogHelper.LogError($"start exe error:" + e.Message);
+                            if (m_bInRoom)
+                            {
+                                DoOnSDKPlayerRunError();
+                                DoOnPlayerError();
+                            }
                         }
                     }
                     else
