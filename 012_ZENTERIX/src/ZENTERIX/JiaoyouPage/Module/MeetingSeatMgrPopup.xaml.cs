@@ -151,9 +151,11 @@ namespace Zenterix.JiaoyouPage.Module
             try
             {
                 // Locking an occupied seat removes its user, so it waits for confirmation. The
-                // callback reads _seatInfo when the answer arrives, not when the box was opened.
+                // callback uses the seat taken when the box was opened, not when the answer arrives.
                 if (_seatInfo.bIsHas)
                 {
+                    var lockUid = _seatInfo.lUid;
+                    var lockPos = _seatInfo.iPosServer;
                     MsgBoxOption opt = new MsgBoxOption
                     {
                         MsgText = "麦位上的用户将被移出麦位\r\n确定要锁定该麦位？",
@@ -166,7 +168,7 @@ namespace Zenterix.JiaoyouPage.Module
                         {
                             return;
                         }
-                        vm.LockSeat(_seatInfo.lUid, _seatInfo.iPosServer);
+                        vm.LockSeat(lockUid, lockPos);
                     });
 
                     MsgBoxService.ShowAsync(opt);
