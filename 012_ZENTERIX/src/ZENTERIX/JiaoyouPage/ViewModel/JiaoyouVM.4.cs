@@ -273,7 +273,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
                                     }
                                     else
                                     {
-                                        ACIntimacyMicEffectHandle(enterUserInfo.vMicEffectUids);
+                                        RemoveEnterEffectAnimation(enterUserInfo.luid);
                                     }
                                 }
                                 catch (Exception e)
@@ -286,7 +286,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
                     else
                     {
                         //对接虚线立刻出现光圈
-                        ACIntimacyMicEffectHandle(enterUserInfo.vMicEffectUids);
+                        RemoveEnterEffectAnimation(enterUserInfo.luid);
                     }
                 }
             }
