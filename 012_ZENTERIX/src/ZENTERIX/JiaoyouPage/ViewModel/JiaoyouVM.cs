@@ -398,9 +398,9 @@ namespace Zenterix.JiaoyouPage.ViewModel
                                                 liveMeetingNoticeCache.sMessage = oldMessage;
                                         }
 
-                                        // This runs for every accepted presenter's notice, even
-                                        // one whose version was too old to replace the cache.
-                                        bOfficialType = notice.tStat.iOfficialType == 1;
+                                        // This runs for every accepted presenter's notice and
+                                        // always follows the cached, newest state.
+                                        bOfficialType = liveMeetingNoticeCache.tStat.iOfficialType == 1;
                                     }
                                 }
                                 catch (Exception e)
