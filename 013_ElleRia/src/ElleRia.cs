@@ -253,7 +253,8 @@ namespace ElleRia
             // SetBackBuffer and AddDirtyRect are valid only between Lock and Unlock. The source is
             // assigned once, and the same D3DImage is reused for every frame.
             d3dImage.Lock();
-            d3dImage.SetBackBuffer(D3DResourceType.IDirect3DSurface9, targetTex.GetSurfaceLevel(0).NativePointer);
+            using (var backSurface = targetTex.GetSurfaceLevel(0))
+                d3dImage.SetBackBuffer(D3DResourceType.IDirect3DSurface9, backSurface.NativePointer);
             _ = image.Source ??= d3dImage;
             d3dImage.AddDirtyRect(new Int32Rect(0, 0, d3dImage.PixelWidth, d3dImage.PixelHeight));
             d3dImage.Unlock();
@@ -307,7 +308,8 @@ namespace ElleRia
                 displayMode = direct3D.GetAdapterDisplayMode(0);
                 targetTex = new Texture(device, width, height, 1, Usage.RenderTarget, displayMode.Format, Pool.Default);
             }
-            device.StretchRectangle(pSurface, targetTex.GetSurfaceLevel(0), TextureFilter.Linear);
+            using (var targetSurface = targetTex.GetSurfaceLevel(0))
+                device.StretchRectangle(pSurface, targetSurface, TextureFilter.Linear);
         }
 
         private void CreateResource(int width, int height, D3DFormat format)
@@ -346,7 +348,8 @@ namespace ElleRia
         {
             // StretchRectangle converts from the YUV or ARGB input format to the display format of
             // targetTex while it scales.
-            device?.StretchRectangle(inputSurface, targetTex.GetSurfaceLevel(0), TextureFilter.Linear);
+            using (var targetSurface = targetTex.GetSurfaceLevel(0))
+                device?.StretchRectangle(inputSurface, targetSurface, TextureFilter.Linear);
         }
     }
 }
@@ -443,7 +446,7 @@ namespace ElleRia
             }
 
             // 分配 RGB 数据
-            if (rgbData == null)
+            if (rgbData == null || rgbData.Length != incomingBlock.Width * incomingBlock.Height * 3)
             {
                 rgbData = new byte[incomingBlock.Width * incomingBlock.Height * 3];
             }
@@ -459,7 +462,9 @@ namespace ElleRia
             }
 
             // 更新显示
-            if (image.Source == null)
+            if (image.Source == null
+                || ((System.Windows.Media.Imaging.BitmapSource)image.Source).PixelWidth != (int)incomingBlock.Width
+                || ((System.Windows.Media.Imaging.BitmapSource)image.Source).PixelHeight != (int)incomingBlock.Height)
             {
                 System.Windows.Media.Imaging.WriteableBitmap bitmap = new System.Windows.Media.Imaging.WriteableBitmap(
                     (int)incomingBlock.Width, (int)incomingBlock.Height,
