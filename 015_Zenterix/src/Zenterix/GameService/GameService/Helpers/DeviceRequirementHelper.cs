@@ -72,7 +72,7 @@ internal class DeviceRequirementHelper
         }
         finally
         {
-            IsSupportGameCenter = !string.IsNullOrEmpty(errMsg);
+            IsSupportGameCenter = string.IsNullOrEmpty(errMsg);
             HardwareTip = errMsg;
         }
     }
