@@ -25,7 +25,7 @@ internal class DiskSpaceHelper
                 requiredSpace += 3;//3G
             }
             TryConvertStringToBytes(gameConfig.PackageSize, out Int64 kPackBytes);
-            int packageSizeGB = kPackBytes > 0 ? (int)(kPackBytes / 1024 / 1024 / 1024) : 1;
+            int packageSizeGB = kPackBytes > 0 ? (int)Math.Ceiling(kPackBytes / Math.Pow(1024, 3)) : 1;
             //APK下载到虾米目录需要3倍的包体
             requiredSpace += packageSizeGB * 3;
             return requiredSpace <= freeSpace;
