@@ -21,6 +21,8 @@ namespace Zenterix.GameService.GameService.Helpers
         /// </summary>
         private static readonly string _sConfigPath;
         private static readonly Mutex _sMutex;
+        private static readonly object _sSaveLock = new object();
+        private static Task _sSaveTask = Task.CompletedTask;
 
         static GamesRecorder()
         {
@@ -70,7 +72,7 @@ namespace Zenterix.GameService.GameService.Helpers
         {
             // The write runs on a thread-pool thread and the caller never waits for it, so a read
             // right after may still see the old file.
-            Task.Run(() =>
+            lock (_sSaveLock) _sSaveTask = _sSaveTask.ContinueWith(_ =>
             {
                 _sMutex.WaitOne();
                 try
@@ -96,7 +98,7 @@ namespace Zenterix.GameService.GameService.Helpers
                 {
                     _sMutex.ReleaseMutex();
                 }
-            });
+            }, TaskScheduler.Default);
         }
     }
 }
