@@ -603,9 +603,9 @@ internal class MobileGameModel : GameModelBase
                         MetricReporter.ReportAppDownloadQuality(MetricReporter.AppDownloadResult.Canceled, gameConfig.PackageName, gameConfig.ApkUrl, gameConfig.PackageMd5, isInstalled, string.Empty, stopwatch.ElapsedMilliseconds);
                         LogHelper.LogInfo($"[{this}({gameConfig.PackageName})] 下载取消");
                         // Canceled and paused end the loop without setting a status; the caller
-                        // that paused or canceled has already set it. The code after the try still
-                        // runs, but install is reached only if the status rules below allow it.
-                        break;
+                        // that paused or canceled has already set it. The method returns here, so
+                        // install is not reached.
+                        return;
                     }
                     else if (callbackInfo.DownloadStatus == DownloadCallbackInfo.Status.Paused)
                     {
@@ -613,7 +613,7 @@ internal class MobileGameModel : GameModelBase
                         WelriToReporter.ReportMobileGameDownloadPaused(this, isInstalled);
                         MetricReporter.ReportAppDownloadQuality(MetricReporter.AppDownloadResult.Paused, gameConfig.PackageName, gameConfig.ApkUrl, gameConfig.PackageMd5, isInstalled, string.Empty, stopwatch.ElapsedMilliseconds);
                         LogHelper.LogInfo($"[{this}({gameConfig.PackageName})] 下载暂停");
-                        break;
+                        return;
                     }
                     else if (callbackInfo.DownloadStatus == DownloadCallbackInfo.Status.Success)
                     {
@@ -803,7 +803,7 @@ internal class MobileGameModel : GameModelBase
                         WelriToReporter.ReportMobileGameDownloadFailed(this, isInstalled, "1");
                         MetricReporter.ReportAppDownloadQuality(MetricReporter.AppDownloadResult.Canceled, gameConfig.PackageName, gameConfig.ApkUrl, gameConfig.PackageMd5, isInstalled, "WITH_ENGINE", stopwatch.ElapsedMilliseconds);
                         LogHelper.LogInfo($"[{this}({gameConfig.PackageName})] 下载取消");
-                        break;
+                        return;
                     }
                     else if (callbackInfo.DownloadStatus == DownloadCallbackInfo.Status.Paused)
                     {
@@ -811,7 +811,7 @@ internal class MobileGameModel : GameModelBase
                         WelriToReporter.ReportMobileGameDownloadPaused(this, isInstalled);
                         MetricReporter.ReportAppDownloadQuality(MetricReporter.AppDownloadResult.Paused, gameConfig.PackageName, gameConfig.ApkUrl, gameConfig.PackageMd5, isInstalled, "WITH_ENGINE", stopwatch.ElapsedMilliseconds);
                         LogHelper.LogInfo($"[{this}({gameConfig.PackageName})] 下载暂停");
-                        break;
+                        return;
                     }
                     else if (callbackInfo.DownloadStatus == DownloadCallbackInfo.Status.Success)
                     {
