@@ -180,7 +180,12 @@ namespace Zenterix.GameService.TitleBarEntry.Views
         {
             try
             {
+                var bRecreate = (this.tipsPopup == null);
                 CheckCreateTipsPopup();
+                if (bRecreate && !string.IsNullOrEmpty(sCurTipsKey) && this.tipsPopup != null)
+                {
+                    this.tipsPopup.UpdateUI(sCachePopupText, bCacheInstallBtn, bCacheCloseBtn);
+                }
 
                 var newKey = string.Format("{0}_{1}_{2}_{3}", sGameId, sText, bShowInstallBtn, bShowCloseBtn);
 
