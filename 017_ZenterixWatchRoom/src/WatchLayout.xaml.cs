@@ -53,6 +53,11 @@ namespace Zenterix.WatchRoom
         /// </summary>
         private bool bInit = false;
 
+        /// <summary>
+        /// 是否已挂接布局请求
+        /// </summary>
+        private bool bLayoutHooked = false;
+
         #endregion
 
         #region Initilize
@@ -94,6 +99,8 @@ namespace Zenterix.WatchRoom
             {
             }
             //当还在主播间时，发送layout的位置信息，否则不发送
+            if (bLayoutHooked) return;
+            bLayoutHooked = true;
             Zenterix.MsgBus.CenterInfo.Instance.MiniProgramState.actGetPlayerLayout +=
                 (string uuid, double x, double y, double height, double width, bool visible) =>
                 {
