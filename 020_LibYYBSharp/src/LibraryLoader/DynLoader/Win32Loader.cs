@@ -45,10 +45,10 @@ namespace LibYYBSharp.LibraryLoader.DynLoader
         static class NativeMethods
         {
             /// <summary>
-            /// Export names in a DLL are ANSI, and ExactSpelling binds "LoadLibrary" without an A/W
+            /// Export names in a DLL are ANSI, and ExactSpelling binds "LoadLibraryA" directly without an A/W
             /// suffix search.
             /// </summary>
-            [DllImport("kernel32", BestFitMapping = false, CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Ansi, ExactSpelling = true, PreserveSig = true, SetLastError = true, ThrowOnUnmappableChar = true)]
+            [DllImport("kernel32", EntryPoint = "LoadLibraryA", BestFitMapping = false, CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Ansi, ExactSpelling = true, PreserveSig = true, SetLastError = true, ThrowOnUnmappableChar = true)]
             public static extern IntPtr LoadLibrary([In, MarshalAs(UnmanagedType.LPStr)] string fileName);
 
             [DllImport("kernel32", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true)]
