@@ -230,6 +230,12 @@ public sealed class YYBSharp : IDisposable
                 break;
             }
 
+            if (errCode == ErrorCode.BufferInsufficient)
+            {
+                detail = null;
+                return errCode;
+            }
+
             var span = new ReadOnlySpan<byte>(buffer, 0, bufferSize);
             // The text ends at the first zero byte. If no zero byte is found, or the first byte is
             // zero, the result is null rather than an empty string.
@@ -338,6 +344,12 @@ public sealed class YYBSharp : IDisposable
                 break;
             }
 
+            if (errCode == ErrorCode.BufferInsufficient)
+            {
+                installedAppInfos = null;
+                return errCode;
+            }
+
             var span = new ReadOnlySpan<byte>(buffer, 0, bufferSize);
             var end = span.IndexOf((byte)0);
             installedAppInfos = end > 0 ? Encoding.UTF8.GetString(span[..end]) : null;
@@ -384,6 +396,12 @@ public sealed class YYBSharp : IDisposable
                 }
 
                 break;
+            }
+
+            if (errCode == ErrorCode.BufferInsufficient)
+            {
+                installedApps = null;
+                return errCode;
             }
 
             var span = new ReadOnlySpan<byte>(buffer, 0, bufferSize);
@@ -437,6 +455,12 @@ public sealed class YYBSharp : IDisposable
                 break;
             }
 
+            if (errCode == ErrorCode.BufferInsufficient)
+            {
+                detailAppInfos = null;
+                return errCode;
+            }
+
             var span = new ReadOnlySpan<byte>(buffer, 0, bufferSize);
             var end = span.IndexOf((byte)0);
             detailAppInfos = end > 0 ? Encoding.UTF8.GetString(span[..end]) : null;
@@ -483,6 +507,12 @@ public sealed class YYBSharp : IDisposable
                 }
 
                 break;
+            }
+
+            if (errCode == ErrorCode.BufferInsufficient)
+            {
+                runningApps = null;
+                return errCode;
             }
 
             var span = new ReadOnlySpan<byte>(buffer, 0, bufferSize);
