@@ -78,7 +78,9 @@ namespace Zenterix.MatchPage.LocalUI
             _parentCtrl = parentCtrl;
             _isLeave = isleave;
 
+            this.MouseLeftButtonDown -= OnMouseLeftButtonDown;
             this.MouseLeftButtonDown += OnMouseLeftButtonDown;
+            this.MouseMove -= OnMouseMove;
             if (_isLeave)
             {
                 this.MouseMove += OnMouseMove;
