@@ -478,6 +478,7 @@ namespace Zenterix.MatchPage.LocalUI
                             bSuccess = true;
                         }
                     }
+                    response.Close();
                 }
             }
             catch (Exception ex)
@@ -656,6 +657,7 @@ namespace Zenterix.MatchPage.LocalUI
                     }
                     // The slot is given back after both the disk read and the download finish.
                     DecrementDownloadThreadCount();
+                    CheckDownloadNextUrl();
                 }
                 catch (Exception ex)
                 {
@@ -684,7 +686,15 @@ namespace Zenterix.MatchPage.LocalUI
                     data = _downloadTaskList.ElementAt(0);
                     _downloadTaskList.RemoveAt(0);
                 }
-            } while (IncrementDownloadThreadTask(data));
+                if (!IncrementDownloadThreadTask(data))
+                {
+                    lock (_threadListLock)
+                    {
+                        _downloadTaskList.Insert(0, data);
+                    }
+                    break;
+                }
+            } while (true);
         }
 
         /// <summary>
