@@ -123,13 +123,14 @@ namespace Zenterix.MatchPage.LocalUI
             {
                 lock (_cacheLock)
                 {
+                    int iRemoveCount = Math.Min(_iCahceResize, _urlMd5Cache.Count);
                     // The front of _urlMd5Cache holds the least recently used keys, so removing
                     // from index 0 drops the oldest images first.
-                    for (int i = 0; i < _iCahceResize; i++)
+                    for (int i = 0; i < iRemoveCount; i++)
                     {
                         _imgCache.Remove(_urlMd5Cache.ElementAt(i));
                     }
-                    _urlMd5Cache.RemoveRange(0, _iCahceResize);
+                    _urlMd5Cache.RemoveRange(0, iRemoveCount);
                 }
             }
 
@@ -470,7 +471,7 @@ namespace Zenterix.MatchPage.LocalUI
                 // The timeout is 3000 ms, so a stalled server holds a worker thread for about
                 // three seconds at most.
                 hwq.Timeout = 3000;
-                HttpWebResponse hwp = (HttpWebResponse)hwq.GetResponse();
+                using (HttpWebResponse hwp = (HttpWebResponse)hwq.GetResponse())
 
                 if (hwp != null)//请求成功
                 {
@@ -686,6 +687,7 @@ namespace Zenterix.MatchPage.LocalUI
                 // The slot is freed only after the disk read or the download has finished, so the
                 // count tracks work that is actually running.
                 DecrementDownloadThreadCount();
+                CheckDownloadNextUrl();
             }));
             t.Start();
             return true;
@@ -709,7 +711,18 @@ namespace Zenterix.MatchPage.LocalUI
                     data = _downloadTaskList.ElementAt(0);
                     _downloadTaskList.RemoveAt(0);
                 }
-            } while (IncrementDownloadThreadTask(data));
+                if (!IncrementDownloadThreadTask(data))
+                {
+                    lock (_threadListLock)
+                    {
+                        if (FindExitsDownloadTask(data.strMd5) == -1)
+                        {
+                            _downloadTaskList.Insert(0, data);
+                        }
+                    }
+                    break;
+                }
+            } while (true);
         }
 
 
