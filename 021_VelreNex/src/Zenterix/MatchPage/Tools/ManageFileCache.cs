@@ -123,7 +123,14 @@ namespace Zenterix.MatchPage.Tools
             if (CleanTimer == null)
             {
                 CleanTimer = new System.Timers.Timer();
-                CleanOldFile();
+                try
+                {
+                    CleanOldFile();
+                }
+                catch
+                {
+
+                }
             }
             else
             {
