@@ -887,7 +887,7 @@ namespace SeldaNo.Advertisement.ViewModel
 					{
 						AdvertiseId = this.sId,
 						LandingUrl = this.sThisLandingUrl,
-						LandingType = this.TrBoxLandingType,
+						LandingType = this.ThisTrBoxLandingType,
 						ShowType = 5
 					};
 					AppletClient.Instance.SendToServer(value, PrimaryPackType.kSecPackTypeAdvertiseVideo);
