@@ -63,7 +63,7 @@ namespace SeldaNo.Model
                     }
                     // A video block with no task id, a zero code and a zero uid counts as award
                     // only, so the award is fetched instead of showing the window.
-                    if (string.IsNullOrEmpty(data.VideoInfo.sTaskId) && data.VideoInfo.iCode == 0 && data.VideoInfo.lUid == 0)
+                    if (data.VideoInfo == null || (string.IsNullOrEmpty(data.VideoInfo.sTaskId) && data.VideoInfo.iCode == 0 && data.VideoInfo.lUid == 0))
                     {
                         AdvertiseViewModel.Instance.GetTresureBoxAward(data);
                     }
