@@ -381,8 +381,15 @@ namespace Zenterix.Association.Func
                             bitmapImage.EndInit();
                             BitmapEncoder bitmapEncoder = (BitmapEncoder)new PngBitmapEncoder();
                             bitmapEncoder.Frames.Add(BitmapFrame.Create((BitmapSource)bitmapImage));
-                            using (FileStream fileStream = new FileStream(fileName, FileMode.Create))
-                                bitmapEncoder.Save((Stream)fileStream);
+                            try
+                            {
+                                using (FileStream fileStream = new FileStream(fileName, FileMode.Create))
+                                    bitmapEncoder.Save((Stream)fileStream);
+                            }
+                            catch (Exception)
+                            {
+                                this.ShowTipWnd("保存弹幕词云图片失败！");
+                            }
                         }
                     });
                 }
