@@ -24,7 +24,7 @@ namespace Zenterix.Association
                 // per call.
                 string boundary = "----------" + DateTime.Now.Ticks.ToString("x");
                 // This delimiter is written after the file bytes and is counted in ContentLength.
-                byte[] beginBoundary = Encoding.ASCII.GetBytes("\r\n--" + boundary + "\r\n");
+                byte[] beginBoundary = Encoding.ASCII.GetBytes("\r\n--" + boundary + "--\r\n");
                 StringBuilder sb = new StringBuilder();
                 sb.Append("--");
                 sb.Append(boundary);
@@ -46,8 +46,8 @@ namespace Zenterix.Association
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(url));
                 request.Method = "POST";
                 // With write buffering off, ContentLength must be set before writing and must
-                // equal the bytes actually sent, e.g. 10,000 file + 180 header + 31 delimiter =
-                // 10,211.
+                // equal the bytes actually sent, e.g. 10,000 file + 180 header + 33 delimiter =
+                // 10,213.
                 request.AllowWriteStreamBuffering = false;
                 // 300000 ms is five minutes, enough for large uploads.
                 request.Timeout = 300000;
