@@ -65,7 +65,10 @@ namespace Zenterix.Association.Layout.AssoDataLayout
                     liveChart.SetDataToolTipCtrl(new CustomDataTip2());
                     // Subscribing comes after SetLinesInfo, so a data event can't reach the chart
                     // before its series exist.
-                    this.InitAction();
+                    if (this.DataContext is AssociationViewModel)
+                        this.InitAction();
+                    else
+                        this.DataContextChanged += this.PresenterLivePcuLayout_DataContextChanged;
                     this.IsInit = true;
                 }
             }
@@ -75,6 +78,15 @@ namespace Zenterix.Association.Layout.AssoDataLayout
         #endregion
 
         #region Private Methods
+
+        private void PresenterLivePcuLayout_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            if (e.NewValue is AssociationViewModel)
+            {
+                this.DataContextChanged -= this.PresenterLivePcuLayout_DataContextChanged;
+                this.InitAction();
+            }
+        }
 
         private void InitAction()
         {
