@@ -85,11 +85,13 @@ namespace Zenterix.Association.Layout.AssoDataLayout
                                 }
                                 else if (newCnt > 0)
                                 {
-                                    // For an appended page the view moves to half the new scroll
-                                    // range, which takes it off the bottom edge so the scroll
-                                    // handler does not request yet another page at once. Example:
-                                    // ScrollableHeight 800 puts the offset at 400.
-                                    tmpScroll.ScrollToVerticalOffset(tmpScroll.ScrollableHeight / 2);
+                                    // For an appended page (newCnt is the page's own count) the
+                                    // view moves to where the old list ended, which takes it off
+                                    // the bottom edge so the scroll handler does not request yet
+                                    // another page at once, and keeps the last read items in view.
+                                    tmpScroll.UpdateLayout();
+                                    double tmpOffset = tmpScroll.ExtentHeight * oldCnt / (oldCnt + newCnt) - tmpScroll.ViewportHeight;
+                                    tmpScroll.ScrollToVerticalOffset(Math.Max(0, tmpOffset));
                                 }
                             }
                         }
