@@ -85,11 +85,14 @@ namespace Zenterix.Association.Layout.AssoDataLayout
                                 }
                                 else if (newCnt > 0)
                                 {
-                                    // For an appended page the view moves to half the new scroll
-                                    // range, which takes it off the bottom edge so the scroll
-                                    // handler does not request yet another page at once. Example:
-                                    // ScrollableHeight 800 puts the offset at 400.
-                                    tmpScroll.ScrollToVerticalOffset(tmpScroll.ScrollableHeight / 2);
+                                    // For an appended page (newCnt is the page's own count) the
+                                    // view moves to the share of the new scroll range held by the
+                                    // old items, which keeps it near where the user was reading and
+                                    // off the bottom edge so the scroll handler does not request yet
+                                    // another page at once. Example: ScrollableHeight 800 with 20
+                                    // old and 20 new items puts the offset at 400.
+                                    tmpScroll.UpdateLayout();
+                                    tmpScroll.ScrollToVerticalOffset(tmpScroll.ScrollableHeight * oldCnt / (oldCnt + newCnt));
                                 }
                             }
                         }
