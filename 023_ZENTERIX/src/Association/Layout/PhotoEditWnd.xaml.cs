@@ -274,6 +274,7 @@ namespace Zenterix.Association.Layout
                     catch (Exception ex)
                     {
                         LogHelper.LogError(ex.Message, 2);
+                        ResetBtnState();
                     }
                 }, cacheFilePath);
             }
@@ -441,7 +442,7 @@ namespace Zenterix.Association.Layout
                     System.IO.Directory.CreateDirectory(localPath);
                 }
 
-                string suffix = GetFileSuffix(fileName);
+                string suffix = GetFileSuffix(fileName).ToLowerInvariant();
                 if (string.IsNullOrEmpty(suffix) || (suffix != ".png" && suffix != ".jpg"))
                 {
                     return "";
