@@ -132,7 +132,7 @@ namespace Zenterix.Association.Layout
                 {
                     // The press point and the frame's top-left are stored so that later moves can
                     // be applied as offsets from this starting state.
-                    dragMoveMDPt = Mouse.GetPosition(e.Source as FrameworkElement);
+                    dragMoveMDPt = e.GetPosition(MainGrid);
                     dragMoveLTPt = ImageArea.TransformToAncestor(MainGrid).Transform(new Point(0, 0));
 
                     // 判断是否在ImageArea 区内
