@@ -48,6 +48,10 @@ namespace Zenterix.Association.Layout
                         StartPicker.Style = (Style)dict["DatePickerStyle"];
                         EndPicker.Style = (Style)dict["DatePickerStyle"];
                     }
+                    if (IsVisible)
+                    {
+                        UserControl_IsVisibleChanged(this, new DependencyPropertyChangedEventArgs(UIElement.IsVisibleProperty, false, true));
+                    }
                 }
             }
             catch (Exception)
@@ -173,8 +177,7 @@ namespace Zenterix.Association.Layout
 
         /// <summary>
         /// Runs the first search only on the first show. Loaded adds the pickers, so if this fires
-        /// before Loaded, the null check skips the search and IsInitList still blocks any later
-        /// try.
+        /// before Loaded, the null check skips the search and Loaded runs it once the pickers exist.
         /// </summary>
         private void UserControl_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
@@ -182,9 +185,9 @@ namespace Zenterix.Association.Layout
             {
                 if (bool.Parse(e.NewValue.ToString()) && !IsInitList)
                 {
-                    IsInitList = true;
                     if (StartPicker != null && EndPicker != null && YYIdTB != null)
                     {
+                        IsInitList = true;
                         if (string.IsNullOrEmpty(StartPicker.Text) || string.IsNullOrEmpty(EndPicker.Text))
                         {
                             // A default range of the last three days up to now, e.g. the 7th to
