@@ -92,8 +92,8 @@ namespace Zenterix.Association
                 // lParam packs screen X in the low word and Y in the high word as signed 16-bit
                 // values; the short cast keeps negatives on monitors left of or above the primary.
                 // Example: X 0xFFF6 becomes -10 before scaling.
-                mousePoint.X = ((short)(lParam.ToInt32() & 0xFFFF)) / dDpiScale;
-                mousePoint.Y = ((short)(lParam.ToInt32() >> 16)) / dDpiScale;
+                mousePoint.X = unchecked((short)(lParam.ToInt64() & 0xFFFF)) / dDpiScale;
+                mousePoint.Y = unchecked((short)(lParam.ToInt64() >> 16)) / dDpiScale;
 
 
                 // Set early so every corner or edge return counts as handled; it is cleared again
@@ -177,10 +177,10 @@ namespace Zenterix.Association
                     mmi.ptMaxSize.x = (int)(maxSize.X * NoTitleWindowBase.dDpiScale);
                     mmi.ptMaxSize.y = (int)(maxSize.Y * NoTitleWindowBase.dDpiScale);
 
-                    // The maximize position is relative to the monitor, so 0,0 puts the window at
-                    // the work area's top-left corner.
-                    mmi.ptMaxPosition.x = 0;
-                    mmi.ptMaxPosition.y = 0;
+                    // The maximize position is relative to the monitor, so the work area's offset
+                    // from the monitor origin puts the window at the work area's top-left corner.
+                    mmi.ptMaxPosition.x = rc.Left - monitorInfo.rcMonitor.Left;
+                    mmi.ptMaxPosition.y = rc.Top - monitorInfo.rcMonitor.Top;
 
                     mmi.ptMinTrackSize.x = (int)(this.MinWidth * NoTitleWindowBase.dDpiScale);
                     mmi.ptMinTrackSize.y = (int)(this.MinHeight * NoTitleWindowBase.dDpiScale);
