@@ -89,8 +89,9 @@ namespace CP.MsgMgr.Utility
                 var requestStream = request.GetRequestStream();
                 requestStream.Write(data, 0, data.Length);
                 requestStream.Close();
-                var response = request.GetResponse() as HttpWebResponse;
-                var readStream = response.GetResponseStream();
+                using (var response = request.GetResponse() as HttpWebResponse)
+                using (var readStream = response.GetResponseStream())
+                {
                 if (readStream == null)
                 {
                     Logging.Impl.Error("streamReader is null");
@@ -118,6 +119,7 @@ namespace CP.MsgMgr.Utility
                 if (readPack.Get<int>("", -1) >= 0)
                 {
                     packet = readPack;
+                }
                 }
             }
             catch (Exception e)
