@@ -79,7 +79,7 @@ namespace Zenterix.NavContainer
                     // 错过发送完成的消息, 注册消息, 在收到服务器反馈后再做设置和展开界面.
                     if (bReceiveRsp)
                     {
-                        // The config is updated but DoInitLayoutExpandState is not called in this
+                        // The config is updated and the expand state is applied right away in this
                         // branch.
                         if (bIsAutoLogin)
                         {
@@ -91,6 +91,7 @@ namespace Zenterix.NavContainer
                             cfg.bHistoryExpend = false;
                             cfg.bSubscribeExpend = false;
                         }
+                        this.DoInitLayoutExpandState();
                     }
                     else
                     {
