@@ -172,7 +172,7 @@ namespace Zenterix.ViewFrame.NavView
         }
 
         /// <summary>
-        /// The history frame is loaded by reflection from a DLL in the working directory; the check
+        /// The history frame is loaded by reflection from a DLL in the application directory; the check
         /// makes repeat Loaded events a no-op.
         /// </summary>
         private void SubscribeAndHistoryView_Loaded(object sender, RoutedEventArgs e)
@@ -181,7 +181,7 @@ namespace Zenterix.ViewFrame.NavView
             {
                 if (this._historyFrame != null)
                     return;
-                System.Reflection.Assembly assmly = System.Reflection.Assembly.LoadFile(Environment.CurrentDirectory + @"\Local\Zenterix.HistoryRecord.dll");
+                System.Reflection.Assembly assmly = System.Reflection.Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"Local\Zenterix.HistoryRecord.dll"));
                 // Takes the first type named Impl from any namespace and calls its static
                 // parameterless CreateNavHistoryFrame.
                 foreach (var type in assmly.GetTypes())
