@@ -66,7 +66,10 @@ namespace Zenterix.ExtraBoxs
                     BmpBitmapEncoder encoder = new BmpBitmapEncoder();
                     encoder.Frames.Add(BitmapFrame.Create(icon));
                     encoder.Save(ms);
-                    bitMap = new Bitmap(ms);
+                    using (Bitmap decoded = new Bitmap(ms))
+                    {
+                        bitMap = new Bitmap(decoded);
+                    }
                 }
             }
             catch (Exception e)
