@@ -76,6 +76,7 @@ namespace Zenterix.ExtraBoxs.Module.AnchorRecommend
         {
             try
             {
+                ExtraBoxHelper.ActGrayFilter -= ActGrayFilter;
                 // After closing, focus goes back to the main window so it does not fall behind
                 // other apps.
                 var hwnd = new WindowInteropHelper(FXService.Instance.GetMainWnd()).Handle;
