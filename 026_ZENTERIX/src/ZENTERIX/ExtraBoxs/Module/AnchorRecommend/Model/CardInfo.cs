@@ -19,9 +19,9 @@ namespace Zenterix.ExtraBoxs.Module.AnchorRecommend.Model
 			}
 			set
 			{
-				// The notification is raised under the name passed here, not the property's own
+				// The notification is raised under the name passed here, which is the property's own
 				// name. Bindings only react to that exact name.
-				Set("EntranceText", ref _cardText, value);
+				Set(nameof(CardText), ref _cardText, value);
 			}
 		}
 
@@ -159,7 +159,7 @@ namespace Zenterix.ExtraBoxs.Module.AnchorRecommend.Model
 		{
 			get => _showQrCode;
 			// The notification is raised under the explicitly given name.
-			set => Set("ShowDownLoadQrCode", ref _showQrCode, value);
+			set => Set(nameof(ShowQrCode), ref _showQrCode, value);
 		}
 
 		private BitmapImage _qrCode = null;
@@ -167,7 +167,7 @@ namespace Zenterix.ExtraBoxs.Module.AnchorRecommend.Model
 		{
 			get => _qrCode;
 			// The notification is raised under the explicitly given name.
-			set => Set("GuideAdQrCode", ref _qrCode, value);
+			set => Set(nameof(QrCode), ref _qrCode, value);
 		}
 
 		private string _activityName = "";
