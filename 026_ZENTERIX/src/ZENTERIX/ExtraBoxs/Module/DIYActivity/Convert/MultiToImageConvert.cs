@@ -33,8 +33,8 @@ namespace Zenterix.ExtraBoxs.Module.DIYActivity.Convert
         {
             try
             {
-                String strSilver = values[0].ToString();
-                String strGold = values[1].ToString();
+                String strSilver = values[0]?.ToString();
+                String strGold = values[1]?.ToString();
                 string str = null;
                 if (strGold != null && strGold.Length > 1)
                 {
