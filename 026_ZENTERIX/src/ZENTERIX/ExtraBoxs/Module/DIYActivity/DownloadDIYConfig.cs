@@ -403,7 +403,8 @@ namespace Zenterix.ExtraBoxs.Module.DIYActivity
                 }
 
                 // Two image paths are checked as a sign that the unpack finished; if one is
-                // missing, the folder is deleted and the zip is unpacked again.
+                // missing, the folder is deleted and the zip is unpacked again while the unpack
+                // count allows.
                 if (oData.anchorBkPic.Length > 0 && !File.Exists(oData.anchorBkPic))
                 {
                     LogHelper.LogInfo($"activitydiy:解析成功,随机验证anchorBkPic失败,重新解压,rankid={iRankId},xml={sXmlPath}");
@@ -411,7 +412,10 @@ namespace Zenterix.ExtraBoxs.Module.DIYActivity
                     {
                         Directory.Delete(sResourceDir, true);
                     }
-                    UnCompressZipFile();
+                    if (iUncompressTryCount <= iUncompressMaxCount)
+                    {
+                        UnCompressZipFile();
+                    }
                     return;
                 }
                 if (oData.closeBtnNormal.Length > 0 && !File.Exists(oData.closeBtnNormal))
@@ -421,7 +425,10 @@ namespace Zenterix.ExtraBoxs.Module.DIYActivity
                     {
                         Directory.Delete(sResourceDir, true);
                     }
-                    UnCompressZipFile();
+                    if (iUncompressTryCount <= iUncompressMaxCount)
+                    {
+                        UnCompressZipFile();
+                    }
                     return;
                 }
                 LogHelper.LogInfo($"activitydiy:解析成功,随机验证图片通过,rankid={iRankId},xml={sXmlPath}");
@@ -440,7 +447,7 @@ namespace Zenterix.ExtraBoxs.Module.DIYActivity
             // The counter also goes up when the URL guard skips the download.
             iDownloadTryCount++;
             LogHelper.LogInfo($"activitydiy: Enter DownloadDIYConfig DownloadZipResource trycount={iDownloadTryCount},rankId={iRankId}, url={sDonwloadUrl}");
-            if (sDonwloadUrl.Length > 2)
+            if (sDonwloadUrl.Length > 2 && iDownloadTryCount <= iDownloadTryMaxCount + 1)
             {
                 _downLoadImpl.Download(sDonwloadUrl, sZipPath);
             }
