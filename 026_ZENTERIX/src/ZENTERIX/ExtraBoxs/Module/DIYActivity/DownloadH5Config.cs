@@ -352,7 +352,7 @@ namespace Zenterix.ExtraBoxs.Module.DIYActivity
         {
             iDownloadTryCount++;
             LogHelper.LogInfo(string.Format("activitydiy: Enter DownloadH5Config DownloadZipResource trycount={0},rankId={1}, url={2}", iDownloadTryCount, iRankId, sDonwloadUrl));
-            if (sDonwloadUrl.Length > 2)
+            if (sDonwloadUrl.Length > 2 && iDownloadTryCount <= iDownloadTryMaxCount + 1)
             {
                 _downLoadImpl.Download(sDonwloadUrl, sZipPath);
             }
@@ -392,7 +392,7 @@ namespace Zenterix.ExtraBoxs.Module.DIYActivity
                 // Unpack is retried while the zip exists and tries remain; otherwise the unpack
                 // counter is reset and the package is downloaded again, so unpack tries restart
                 // for each new download.
-                if (File.Exists(sZipPath) && iUncompressTryCount <= iUncompressMaxCount)
+                if (File.Exists(sZipPath) && iUncompressTryCount < iUncompressMaxCount)
                 {
                     UnCompressZipFile();
                     LogHelper.LogInfo(string.Format("activitydiy 解压失败,重新解压 rankid={0}, TryCout={1}, zip={2} ", iRankId, iUncompressTryCount, sZipPath));
