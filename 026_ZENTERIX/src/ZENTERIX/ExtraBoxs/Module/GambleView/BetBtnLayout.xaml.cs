@@ -20,6 +20,7 @@ namespace Zenterix.ExtraBoxs.Module.GambleView
         private BetWindow BetWnd = null;// 下注浮窗
         private bool IsInit = false;    // 初始化
         private GambleItemLayout itemLayout = null; // 父级下注项布局 
+        private Window hookedWnd = null; // 已监听位置变化的主窗口
 
         public BetBtnLayout()
         {
@@ -172,6 +173,7 @@ namespace Zenterix.ExtraBoxs.Module.GambleView
                     if (ownerWindow != null)
                     {
                         ownerWindow.LocationChanged += new System.EventHandler(MainWnd_LocationChanged);
+                        hookedWnd = ownerWindow;
                     }
                 }
             }
@@ -191,7 +193,8 @@ namespace Zenterix.ExtraBoxs.Module.GambleView
                 {
                     IsInit = false;
                     // 主窗口位置变化监听
-                    var ownerWindow = Window.GetWindow(this);
+                    var ownerWindow = hookedWnd;
+                    hookedWnd = null;
                     if (ownerWindow != null)
                     {
                         // Removing a new delegate built from the same method still detaches the
