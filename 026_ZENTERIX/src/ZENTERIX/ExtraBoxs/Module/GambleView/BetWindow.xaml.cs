@@ -212,10 +212,16 @@ namespace Zenterix.ExtraBoxs.Module.GambleView
                 // Get the point of the bet window's left top
                 Point locationPoint = new Point(this.Left, this.Top);
 
-                // int.Parse throws OverflowException for values above Int32.MaxValue even though
-                // the text box accepts Int64. The outer catch then only logs, and the button stays
-                // disabled.
-                int iSilverCount = int.Parse(BetSilverCountStr);
+                // The text box accepts Int64, so values above Int32.MaxValue are rejected here and
+                // the button is re-enabled.
+                int iSilverCount;
+                if (!int.TryParse(BetSilverCountStr, out iSilverCount))
+                {
+                    BetBtn.IsEnabled = true;
+                    ShowMessageBox("种豆数超出范围，请重新输入！");
+                    SilverTBox.Focus();
+                    return;
+                }
                 // Judge if silver is not enough
                 if (iSilverCount > BetVM.WalletInfo.lItemWhiteBeanCount)
                 {
