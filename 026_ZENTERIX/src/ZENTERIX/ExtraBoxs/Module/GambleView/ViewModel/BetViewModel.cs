@@ -369,15 +369,19 @@ namespace Zenterix.ExtraBoxs.Module.GambleView.ViewModel
                     return;
                 }
 
-                // rp is not null-checked, unlike the other handlers. Subscribers to BuyBetRspAct
-                // can receive null, and the log line below then throws inside the UI dispatch,
-                // outside this try.
+                // Subscribers to BuyBetRspAct get a null rp too: BetWindow treats it as a failed
+                // bet and enables its button again. Only the log line below needs rp.
                 var rp = WupHelper.PacketToResp<BuyBetRsp>(packet);
                 // The callback and the log run later on the UI thread, so "Handle Is Successed"
                 // below can be logged first.
                 Helper.InvokeOnUIAsync(() =>
                 {
                     BuyBetRspAct?.Invoke(rp);
+                    if (rp == null)
+                    {
+                        LogUtils.Error("ExtraBoxs.GambleView", "Rsp Is Null", 2);
+                        return;
+                    }
                     LogUtils.Log("ExtraBoxs.GambleView", string.Format("OnReqBuyBetRsp: iCode={0}, iBetType={1},iBetOdds={2},iSuccessExchangeAmount={3},iFailedExchangeAmount={4},sMsg={5},lBetId={6}.lBetUid={7}"
                               , rp.iCode, rp.iBetType, rp.iBetOdds, rp.iSuccessExchangeAmount, rp.iFailedExchangeAmount, rp.sMsg, rp.lBetId, rp.lBetUid), 2);
                 }
