@@ -1422,11 +1422,23 @@ namespace Zenterix.ExtraBoxs.Module.GambleView.ViewModel
                     dst.SilverGamble.GambleReslut = src.SilverGamble.GambleReslut;
                     dst.SilverGamble.EnableAppeal = src.SilverGamble.EnableAppeal;
                     dst.SilverGamble.GameBetOffTime = src.SilverGamble.GameBetOffTime;
-                    // The countdown fields are copied, but BetOffTimer and lastTickCountTime are
-                    // left as they were. The next tick recomputes BetOffLeaveTime from the old
-                    // base time against this new total.
+                    // The countdown fields are copied, and lastTickCountTime is left as it was.
+                    // A running countdown's total is offset by the time already elapsed against
+                    // that base, so the next tick yields the server's fresh remaining time. A
+                    // stopped timer is started again.
                     dst.SilverGamble.BetOffLeaveTime = src.SilverGamble.BetOffLeaveTime;
-                    dst.SilverGamble.TotalBetOffLeaveTime = src.SilverGamble.TotalBetOffLeaveTime;
+                    if (src.SilverGamble.TotalBetOffLeaveTime > 0 && BetOffTimer != null)
+                    {
+                        dst.SilverGamble.TotalBetOffLeaveTime = src.SilverGamble.TotalBetOffLeaveTime + (int)((Win32.GetTickCount64() - lastTickCountTime) / 1000);
+                        if (!BetOffTimer.Enabled)
+                        {
+                            BetOffTimer.Start();
+                        }
+                    }
+                    else
+                    {
+                        dst.SilverGamble.TotalBetOffLeaveTime = src.SilverGamble.TotalBetOffLeaveTime;
+                    }
                     bHanled = true;
                 }
             }
