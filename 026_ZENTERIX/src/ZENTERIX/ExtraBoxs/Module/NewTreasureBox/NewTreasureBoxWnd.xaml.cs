@@ -52,6 +52,7 @@ namespace Zenterix.ExtraBoxs.Module.NewTreasureBox
             {
                 if (vm != null)
                 {
+                    vm.TreasureBoxActGrayFilter -= OnTreasureBoxActGrayFilter;
                     // Resetting the panel flags means that, because the view model is shared, the
                     // next window starts with the award panels hidden.
                     vm.AwardDetailsVisible = false;
