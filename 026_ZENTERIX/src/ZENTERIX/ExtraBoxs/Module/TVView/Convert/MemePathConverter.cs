@@ -55,12 +55,15 @@ namespace Zenterix.ExtraBoxs.Module.TVView.Convert
                     return GetErrorImage();
 
                 string localpath = value.ToString();
-                // The first check runs without the lock; the check inside the lock stops the same
+                // The first check also takes the lock; the check inside the later lock stops the same
                 // path being added twice.
-                if (vLocalPathToBmp.ContainsKey(localpath))
+                lock (lockObject)
                 {
-                    //从目前缓存的本地图片中拿去
-                    return vLocalPathToBmp[localpath];
+                    if (vLocalPathToBmp.ContainsKey(localpath))
+                    {
+                        //从目前缓存的本地图片中拿去
+                        return vLocalPathToBmp[localpath];
+                    }
                 }
                 if (localpath.Contains("@"))//检测是否带id
                 {
