@@ -116,7 +116,7 @@ namespace Zenterix.ExtraBoxs.Module.Welfare
                 }
                 lock (_pluginLock)
                 {
-                    _welfarePlugin = PluginService.Instance.LoadPlugin(WelfareCenterPath);
+                    if (_welfarePlugin == null) _welfarePlugin = PluginService.Instance.LoadPlugin(WelfareCenterPath);
                 }
                 // The ad module answers the video box's TreasureBoxVideoReq.
                 _welfarePlugin?.SetBusData(new Dictionary<string, object>
@@ -138,7 +138,7 @@ namespace Zenterix.ExtraBoxs.Module.Welfare
             try
             {
                 // The null check is outside the lock, so two callers can both start a load; the
-                // second result replaces the first.
+                // load checks again inside the lock and keeps the first result.
                 if (_welfarePlugin == null)
                 {
                     // Loading runs off the UI thread; since this is async void, the continuation
