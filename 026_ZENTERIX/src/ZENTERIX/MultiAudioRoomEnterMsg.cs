@@ -23,7 +23,7 @@ namespace ZENTERIX
             // Every field is optional, so a missing tag leaves the current value unchanged.
             lUid = _is.Read(lUid, 0, false);
             lPid = _is.Read(lPid, 1, false);
-            tDecorationInfo = _is.Read(tDecorationInfo, 2, false);
+            tDecorationInfo = (DecorationInfoRsp)_is.Read(tDecorationInfo, 2, false);
         }
         public override void Display(StringBuilder _os, int _level)
         {
