@@ -59,6 +59,7 @@ namespace DaldeVio.Web2
                         m_bConnected = true;
                         WrapperConnected?.Invoke(this);
                         await RecvMessageLoopAsync(m_serverStream, m_tokenSource);
+                        m_bConnected = false;
                         WrapperClosed?.Invoke(this);
                     }
                     catch (Exception e)
