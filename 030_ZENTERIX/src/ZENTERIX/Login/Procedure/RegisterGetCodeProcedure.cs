@@ -23,13 +23,6 @@ namespace Zenterix.Login.Procedure
                 return false;
             }
             
-            // Base initialization runs a second time here, so the event handler is added to the
-            // proxy twice.
-            if (!base.OnInitialize())
-            {
-                return false;
-            }
-            
             // Parameters are cached only after validation passes.
             LoginSession.Cache.AddCache(MobileParams);
             return true;
