@@ -112,8 +112,13 @@ namespace Zenterix.Login.Views
                             if (String.IsNullOrEmpty(this.UIStrategyLayout.MobCodeTB.Text))
                                 return;
                         }
-                        // Unlike the button path, Enter does not check the agreement box and
-                        // records no click event.
+                        if (AgreeCheck.IsChecked != true)
+                        {
+                            this.DidntAgreeGrid.Visibility = Visibility.Visible;
+                            this.DidntAgreeLabel.Visibility = Visibility.Visible;
+                            return;
+                        }
+                        // Unlike the button path, Enter records no click event.
                         LoginServer.Instance().LoginVm.LoginRequest(vClickEvents);
                         vClickEvents.Clear();
                     }
