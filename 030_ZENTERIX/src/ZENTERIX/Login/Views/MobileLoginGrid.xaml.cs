@@ -291,9 +291,15 @@ namespace Zenterix.Login.Views
                 if (e.Key == Key.Return)
                 {
                     // Enter logs in only when the login button is visible and at least 6 code
-                    // characters are typed; unlike the button, it doesn't check the agreement box.
+                    // characters are typed; like the button, it requires the agreement box.
                     if (this.MobileLoginBtn.Visibility == System.Windows.Visibility.Visible && this.smsCodeInput.Text.Length >= 6)
                     {
+                        if (this.AgreeCheck.IsChecked != true)
+                        {
+                            this.DidntAgreeGrid.Visibility = Visibility.Visible;
+                            this.DidntAgreeLabel.Visibility = Visibility.Visible;
+                            return;
+                        }
                         this.MobileLoginBtn.Focus();
                         if (LoginServer.Instance().LoginVm != null)
                         {
