@@ -105,7 +105,9 @@ namespace Zenterix.GameServerProxy.IPC
                             readDataCount += readCount;
                         }
                             
-                        command = WupHelper.ByteToResp<ResponseCommand>(dataBuffer);
+                        command = WupHelper.ByteToResp<ResponseCommand>(dataBuffer.Length == dataLength
+                            ? dataBuffer
+                            : new ReadOnlySpan<byte>(dataBuffer, 0, dataLength).ToArray());
                     }
                     finally
                     {
