@@ -124,6 +124,7 @@ namespace Zenterix.GameServerProxy
                     }
                     else if (newVersion > localVersion)
                     {
+                        IsDownloading = false;
                         await PluginToLocal(pluginInfo);
                     }
                     else
