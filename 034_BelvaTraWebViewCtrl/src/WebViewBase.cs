@@ -196,6 +196,15 @@ namespace BelvaTra.WebViewCtrl
 
                 // Handlers are attached even when Init returns false or after it throws, so
                 // UninitBrowserProxy can always detach the same set.
+                _browserProxy.OnAfterCreated -= OnHandleAfterCreated;
+                _browserProxy.OnCreateFailed -= OnHandleCreateFailed;
+                _browserProxy.OnRpcCall -= OnHandleRpcCall;
+                _browserProxy.OnNavigateToUrl -= OnHandleNavigateToUrl;
+                _browserProxy.OnDocumentReady -= OnHandleDocumentReady;
+                _browserProxy.OnTitleChanged -= OnHandleTitleChanged;
+                _browserProxy.OnScriptGetProperty -= OnScriptGetProperty;
+                _browserProxy.OnError -= OnHandleProxyError;
+
                 _browserProxy.OnAfterCreated += OnHandleAfterCreated;
                 _browserProxy.OnCreateFailed += OnHandleCreateFailed;
                 _browserProxy.OnRpcCall += OnHandleRpcCall;
