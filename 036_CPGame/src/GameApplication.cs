@@ -624,7 +624,9 @@ namespace CP.Game
         {
             try
             {
+#if DEBUG
                 MessageBox.Show("");
+#endif
                 Logging.LoggingImpl.Impl.UseLog4NetLogging("ZenterixCloudGame", "");
                 // The whole process configuration comes from the first command-line argument; if
                 // there are no arguments, the index throws and the catch below only logs it.
