@@ -11,15 +11,16 @@ namespace CP.Game
         [STAThread]
         public static void Main(string[] args)
         {
-            // Exceptions from startup or Run are swallowed, so the process exits quietly.
+            // Exceptions from startup or Run are written to the error stream and give a non-zero exit code.
             try
             {
                 var app = new GameApplication();
                 app.Run();
             }
-            catch (Exception)
+            catch (Exception e)
             {
-
+                Console.Error.WriteLine(e);
+                Environment.ExitCode = 1;
             }
         }
     }
