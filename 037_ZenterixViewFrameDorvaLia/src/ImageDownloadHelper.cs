@@ -154,6 +154,7 @@ namespace Zenterix.ViewFrame.DorvaLia
                     MemoryStream bigStream = new MemoryStream();
                     byte[] bytesData = null;
                     Stream responseStream = null;
+                    HttpWebResponse httpWebResponse = null;
                     try
                     {
 
@@ -162,7 +163,7 @@ namespace Zenterix.ViewFrame.DorvaLia
                         // ReadWriteTimeout, which keeps its default.
                         request.Timeout = 3000;
 
-                        HttpWebResponse httpWebResponse = (HttpWebResponse)request.GetResponse();
+                        httpWebResponse = (HttpWebResponse)request.GetResponse();
                         if (httpWebResponse != null)
                         {
                             //读取返回数据长度
@@ -208,6 +209,13 @@ namespace Zenterix.ViewFrame.DorvaLia
                         }
                         TafLog log = new TafLog(sFialedLog, true);
                         Impl.PostMessage(log);
+                    }
+                    finally
+                    {
+                        if (httpWebResponse != null)
+                        {
+                            httpWebResponse.Close();
+                        }
                     }
                     // This runs on every path, so waiting callbacks are always released and
                     // failures are always counted.
