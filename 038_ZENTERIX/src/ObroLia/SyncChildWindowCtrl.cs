@@ -118,12 +118,12 @@ namespace ObroLia
             {
                 // Maximized and Normal both refresh after 150 ms so the host has finished
                 // resizing; Minimized does not refresh.
-                if(Application.Current.MainWindow.WindowState ==WindowState.Maximized)
+                if(_ownWindow.WindowState ==WindowState.Maximized)
                 {
                     await Task.Delay(150);
                     RefreshSubWindow(false);
                 }
-                else if(Application.Current.MainWindow.WindowState == WindowState.Normal)
+                else if(_ownWindow.WindowState == WindowState.Normal)
                 {
                     await Task.Delay(150);
                     RefreshSubWindow(false);
@@ -131,7 +131,7 @@ namespace ObroLia
                 _stateChangeding = false;
                 // Remembered state is read by the location handler to skip refreshes while
                 // maximized.
-                _lastState = Application.Current.MainWindow.WindowState;
+                _lastState = _ownWindow.WindowState;
             }
         }
 
