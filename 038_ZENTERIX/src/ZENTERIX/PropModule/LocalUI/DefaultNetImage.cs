@@ -98,7 +98,12 @@ namespace Zenterix.PropModule.LocalUI
         /// </summary>
         public async void DownloadImage()
         {
-            var image = await ImageFunc.GetIconImageAsync(new ImageFunc.DownLoadImageInfo { Url = NetUri, BusinessName = "", SaveFile = false });
+            var url = NetUri;
+            var image = await ImageFunc.GetIconImageAsync(new ImageFunc.DownLoadImageInfo { Url = url, BusinessName = "", SaveFile = false });
+            if (url != NetUri)
+            {
+                return;
+            }
             // On failure _netImage is null, so the default image is shown again. If no default is
             // set, the previous Source is kept.
             _netImage = image;
