@@ -245,6 +245,7 @@ namespace Zenterix.PropModule.LocalUI.Effect
                 // With 80 ms per frame, 25 frames give a 2000 ms cycle that plays exactly once.
                 // With no images the duration is 0 and nothing is shown.
                 double iCycleDuration = list.Count * uAnimationInterval;
+                ani.Duration = new Duration(TimeSpan.FromMilliseconds(iCycleDuration));
                 ani.RepeatBehavior = new RepeatBehavior(TimeSpan.FromMilliseconds(iCycleDuration));
                 int idex = 0;
                 foreach (BitmapImage item in list)
