@@ -413,6 +413,7 @@ namespace Zenterix.PropModule.LocalUI.Effect
             try
             {
                 _currentPlayItem = item;
+                vPlayFrameList = null;
                 this.DataContext = _currentPlayItem;
             }
             catch (Exception ex) { }
@@ -425,6 +426,7 @@ namespace Zenterix.PropModule.LocalUI.Effect
         {
             _timer.Stop();
             _currentPlayItem = null;
+            vPlayFrameList = null;
             this.InvalidateVisual();
         }
 
