@@ -614,14 +614,18 @@ namespace Zenterix.PropModule.LocalUI.Effect
                     //状态0：Vap连接Applet超时
                     _iVapConnectTimes++;
                     // Allows at most 3 reconnect requests, each after about 8.4 s without a
-                    // connection. After that the count keeps rising, but no further action is
-                    // taken in this branch.
+                    // connection. After that, one more such wait ends the play as a failure.
                     if (_iConnectRetryTime < 3 && _iVapConnectTimes > _kVapConnectTimeOutTick)
                     {
                         LogHelper.LogError("Vap connected timeout");
                         _currentPlayItem.FailedSendToClient();//Applet客户端游戏Vap未及时链接，进行第几次的重连尝试;
                         _iConnectRetryTime++;
                         _iVapConnectTimes = 0;
+                    }
+                    else if (_iConnectRetryTime >= 3 && _iVapConnectTimes > _kVapConnectTimeOutTick)
+                    {
+                        LogHelper.LogError("Vap connected timeout");
+                        OnPlayMediaFail();
                     }
                 }
                 else if (BigEffectVM.Instance.iExternalGiftPlayState == (int)EMExternalGiftPlayState.enConneted)
