@@ -4,6 +4,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using System.Windows.Threading;
 
 namespace Zenterix.PropModule.LocalUI
 {
@@ -110,9 +111,11 @@ namespace Zenterix.PropModule.LocalUI
 				ownWin.LocationChanged += OnHandleLocationChanged;
 				ownWin.SizeChanged += OnHandleSizeChanged;
 				ownWin.StateChanged += OnHandleStateChanged;
-				// The control's own IsVisibleChanged is hooked in the constructor; this adds the
-				// owner's visibility, so either one hiding hides the overlay.
+				// The control's own IsVisibleChanged is hooked in the constructor and hooked again
+				// here after an unload; this adds the owner's visibility, so either one hiding hides the overlay.
 				ownWin.IsVisibleChanged += OnHandleVisibilityChanged;
+				IsVisibleChanged -= OnHandleVisibilityChanged;
+				IsVisibleChanged += OnHandleVisibilityChanged;
 
 				return true;
 			}
@@ -134,7 +137,15 @@ namespace Zenterix.PropModule.LocalUI
 
         private void OnHandleSizeChanged(object o, SizeChangedEventArgs args)
         {
-			ResizeWindow();
+			// Runs after layout so this control's new position and size are read.
+			Dispatcher.BeginInvoke(new Action(() =>
+			{
+				if (IsLoaded)
+				{
+					SyncPosition();
+					ResizeWindow();
+				}
+			}), DispatcherPriority.Loaded);
         }
 
         private void OnHandleLocationChanged(object o, EventArgs args)
@@ -230,12 +241,21 @@ namespace Zenterix.PropModule.LocalUI
 				ownerWin.SizeChanged -= OnHandleSizeChanged;
 				ownerWin.StateChanged -= OnHandleStateChanged;
 				ownerWin.IsVisibleChanged -= OnHandleVisibilityChanged;
-				// This also undoes the constructor's subscription, so a control that is unloaded
-				// and loaded again will not follow its own visibility.
+				// This also undoes the constructor's subscription; AssociateWindow adds it again
+				// when the control is loaded again.
 				IsVisibleChanged -= OnHandleVisibilityChanged;
-				// Closing an owned window cannot be undone; OnLoaded will create or assign a new
-				// one the next time it runs.
-				_mFloatingWindow.Close();
+				// Closing an owned window cannot be undone, so a window given as content is only
+				// hidden; a created one is closed and OnLoaded creates a new one the next time it runs,
+				// so it gives the content back first.
+				if (ReferenceEquals(_mFloatingWindow, FloatingContent))
+				{
+					_mFloatingWindow.Hide();
+				}
+				else
+				{
+					_mFloatingWindow.Content = null;
+					_mFloatingWindow.Close();
+				}
 			}
 			catch
 			{
