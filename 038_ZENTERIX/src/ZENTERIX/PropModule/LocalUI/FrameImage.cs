@@ -60,9 +60,9 @@ namespace Zenterix.PropModule.LocalUI
             this.IsVisibleChanged += FrameImage_IsVisibleChanged;
             this.Unloaded += FrameImage_Unloaded;
             _playTimer = new DispatcherTimer();
-            // Here PlayInterval still holds the double default of 0, so the timer interval stays 0
-            // until the property is set.
-            _playTimer.Interval = TimeSpan.FromMilliseconds(this.PlayInterval);
+            // Here PlayInterval still holds the double default of 0, so the timer starts with the
+            // 30 ms default until the property is set.
+            _playTimer.Interval = TimeSpan.FromMilliseconds(_playInterval);
             _playTimer.Tick += _playTimer_Tick;
         }
 
@@ -186,12 +186,20 @@ namespace Zenterix.PropModule.LocalUI
 
         private void _playTimer_Tick(object sender, EventArgs e)
         {
-            if (_images.Count > 0)
+            if (!Monitor.TryEnter(_images)) return;
+            try
             {
-                // Wraps back to the first frame, so playback loops forever. Example: with 4 frames
-                // the index runs 1, 2, 3, 0, 1, ...
-                this._showIndex = (this._showIndex + 1) % _images.Count;                
-                this.Source = _images[_showIndex];
+                if (_images.Count > 0)
+                {
+                    // Wraps back to the first frame, so playback loops forever. Example: with 4 frames
+                    // the index runs 1, 2, 3, 0, 1, ...
+                    this._showIndex = (this._showIndex + 1) % _images.Count;                
+                    this.Source = _images[_showIndex];
+                }
+            }
+            finally
+            {
+                Monitor.Exit(_images);
             }
         }
 
