@@ -85,7 +85,7 @@ namespace Zenterix.PropModule.LocalUI
             {
                 if (_timer.Enabled)
                 {
-                    _isVisible = false;
+                    _isVisible = IsVisible;
                     _timer.Stop();
                 }
                 InvalidateVisual();
