@@ -43,7 +43,7 @@ namespace Zenterix.PropModule.LocalUI
         static SignFrameImage()
         {
             IconSourceProperty = DependencyProperty.Register("IconSource", typeof(string), typeof(SignFrameImage), new PropertyMetadata(new PropertyChangedCallback(ResourceChangePropertyCallBack)));
-            PlayIntervalProperty = DependencyProperty.Register("PlayIntervalProperty", typeof(double), typeof(SignFrameImage), new PropertyMetadata(new PropertyChangedCallback(PlayIntervalPropertyCallBack)));
+            PlayIntervalProperty = DependencyProperty.Register("PlayInterval", typeof(double), typeof(SignFrameImage), new PropertyMetadata(new PropertyChangedCallback(PlayIntervalPropertyCallBack)));
             DefaultStyleKeyProperty.OverrideMetadata(typeof(SignFrameImage), new FrameworkPropertyMetadata(typeof(SignFrameImage)));
         }
         /// <summary>
@@ -171,6 +171,7 @@ namespace Zenterix.PropModule.LocalUI
         {
             if (Visibility == Visibility.Visible)
             {
+                lock (_images)
                 if (_images.Count > 0)
                 {
                     if (!_playTimer.Enabled)
@@ -217,6 +218,7 @@ namespace Zenterix.PropModule.LocalUI
 
         private void HandleTimer()
         {
+            lock (_images)
             if (_images.Count > 0)
             {
                 // Example: with 5 frames, indices 1..4 are shown and then the next tick finishes,
@@ -301,10 +303,12 @@ namespace Zenterix.PropModule.LocalUI
                                             return;
                                         }
                                     }
+                                }
                                     Helper.InvokeOnUI(() =>
                                     {
                                         try
                                         {
+                                            lock (_images)
                                             this.Source = _images.Count > 0 ? _images[0] : null;
                                             RefreshTimeState(this.Visibility == Visibility.Visible);
                                         }
@@ -313,7 +317,6 @@ namespace Zenterix.PropModule.LocalUI
                                             LogHelper.LogError(ex.ToString());
                                         }
                                     });
-                                }
                             }
                             catch (Exception ex)
                             {
