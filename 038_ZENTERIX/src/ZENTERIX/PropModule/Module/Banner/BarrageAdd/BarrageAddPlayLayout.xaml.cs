@@ -99,6 +99,10 @@ namespace Zenterix.PropModule.Module.Banner.BarrageAdd
                     {
                         canvas.Children.Remove(item);
                     }
+                    else
+                    {
+                        return;
+                    }
                 }
 
                 FirstChanFree = true;
@@ -112,8 +116,8 @@ namespace Zenterix.PropModule.Module.Banner.BarrageAdd
 
         /// <summary>
         /// Queued onto the UI thread so it can be called from any thread. Items still running may
-        /// later call ItemAnimaFinished, which then finds nothing to remove but still pulls the
-        /// next item.
+        /// later call ItemAnimaFinished, which then finds nothing to remove and leaves the slot
+        /// and queue untouched.
         /// </summary>
         public void CleanEffect()
         {
