@@ -1025,14 +1025,18 @@ namespace Zenterix.PropModule.Module.WeekStar.ViewModel
                 _dictCurrentPresentInfo[iRankType] = dictCurrentPresentInfo;
                 _dictSpecialReward[iRankType] = vSpecialReward;
 
-                // Only the response for the section on display refreshes the window and replaces
-                // the week-star gift set. A response for the other section is cached silently.
-                if (iWeekStarsRankCurIndex == rsp.iRankType)
+                // Only the response for the section on display refreshes the window, and only the
+                // response for the anchor's own section replaces the week-star gift set. A response
+                // for any other section is cached silently.
+                if (iWeekStarsRankCurIndex == rsp.iRankType || iCurPresentWeekStarType == rsp.iRankType)
                 {
                     Helper.InvokeOnUIAsync(() =>
                     {
-                        this._dictCurWeekStar = vWeekStarGift;
-                        if (_mainWin != null)
+                        if (iCurPresentWeekStarType == iRankType)
+                        {
+                            this._dictCurWeekStar = vWeekStarGift;
+                        }
+                        if (_mainWin != null && iWeekStarsRankCurIndex == iRankType)
                         {
                             SetPanelData();
                         }
@@ -1647,7 +1651,11 @@ namespace Zenterix.PropModule.Module.WeekStar.ViewModel
                 }
 
                 // After a switch to a section with fewer notices the index can be out of range.
-                // The current text then keeps its old value until NextRewardText wraps the index.
+                // It then starts again from the first notice.
+                if (iRewardIndex >= iRewardCount)
+                {
+                    iRewardIndex = 0;
+                }
                 if (iRewardIndex < iRewardCount)
                 {
                     SpecialReward specialReward = _dictSpecialReward[iWeekStarsRankCurIndex][iRewardIndex];
