@@ -374,7 +374,7 @@ namespace JceSharp
                 // Lists and maps are named from their generic arguments, recursively. For example,
                 // List<int> gives "list<int32>" and Dictionary<string, long> gives
                 // "map<string,int64>".
-                var arguments = type.GetGenericArguments();
+                var arguments = type.IsArray ? new[] { type.GetElementType()! } : type.GetGenericArguments();
                 return "list<" + TypeToTafClassName(arguments[0]) + ">";
             }
             else if (typeof(System.Collections.IDictionary).IsAssignableFrom(type)) {
