@@ -227,7 +227,13 @@ namespace SuperDownloadCaller.IPC
             {
                 // A single Read may return fewer bytes than asked, so reading repeats until the
                 // full frame arrives.
-                completed += pipeClient.Read(buffer.BufferSegment.Slice(completed, dataLength - completed));
+                int read = pipeClient.Read(buffer.BufferSegment.Slice(completed, dataLength - completed));
+                if (read == 0)
+                {
+                    throw new EndOfStreamException("Pipe closed before full frame was received");
+                }
+
+                completed += read;
             }
 
             return WupHelper.ByteToResp<ResponseCommand>(buffer.BufferSegment.Slice(0, dataLength));
@@ -284,9 +290,15 @@ namespace SuperDownloadCaller.IPC
             int completed = 0;
             while (completed < dataLength)
             {
-                // A read returning 0 at end of stream adds nothing, so a closed pipe mid-frame
-                // makes this loop spin.
-                completed += await pipeClient.ReadAsync(buffer.BufferSegment.Slice(completed, dataLength - completed));
+                // A read returning 0 means end of stream, so a closed pipe mid-frame aborts the
+                // request.
+                int read = await pipeClient.ReadAsync(buffer.BufferSegment.Slice(completed, dataLength - completed));
+                if (read == 0)
+                {
+                    throw new EndOfStreamException("Pipe closed before full frame was received");
+                }
+
+                completed += read;
             }
 
             return WupHelper.ByteToResp<ResponseCommand>(buffer.BufferSegment.Slice(0, dataLength));
