@@ -78,6 +78,8 @@ namespace Zenterix.Component
                 XmlNode root = doc.SelectSingleNode("root");
                 foreach (XmlNode node in root.ChildNodes)
                 {
+                    if (node.NodeType != XmlNodeType.Element)
+                        continue;
                     string name = node.Attributes["name"].Value;
                     ComInfo info = new ComInfo();
                     info.sClass = node.Attributes.GetNamedItem("class") != null ? node.Attributes["class"].Value : "";
@@ -92,12 +94,14 @@ namespace Zenterix.Component
                         info.vComInfo = new Dictionary<string, ComInfo>();
                         foreach (XmlNode v in node.ChildNodes)
                         {
+                            if (v.NodeType != XmlNodeType.Element)
+                                continue;
                             string name1 = v.Attributes["name"].Value;
                             ComInfo info1 = new ComInfo();
-                            info1.sClass = node.Attributes.GetNamedItem("class") != null ? node.Attributes["class"].Value : "";
-                            info1.sFunc = node.Attributes.GetNamedItem("func") != null ? node.Attributes["func"].Value : "";
-                            info1.bDelay = node.Attributes.GetNamedItem("delay") != null ? bool.Parse(node.Attributes["delay"].Value) : false;
-                            info1.sDll = Environment.CurrentDirectory + node.Attributes["dll"].Value;
+                            info1.sClass = v.Attributes.GetNamedItem("class") != null ? v.Attributes["class"].Value : info.sClass;
+                            info1.sFunc = v.Attributes.GetNamedItem("func") != null ? v.Attributes["func"].Value : info.sFunc;
+                            info1.bDelay = v.Attributes.GetNamedItem("delay") != null ? bool.Parse(v.Attributes["delay"].Value) : info.bDelay;
+                            info1.sDll = v.Attributes.GetNamedItem("dll") != null ? Environment.CurrentDirectory + v.Attributes["dll"].Value : info.sDll;
 
                              info.vComInfo.Add(name1, info1);
 
