@@ -292,7 +292,7 @@ namespace BelvaTra.Report
         {
             try
             {
-                List<System.Tuple<string, string>> listTags = new List<System.Tuple<string, string>> { new System.Tuple<string, string>("function", ReportItemFunction.kUpdateResult.ToString()), new System.Tuple<string, string>("cost_time", iStatus.ToString()) };
+                List<System.Tuple<string, string>> listTags = new List<System.Tuple<string, string>> { new System.Tuple<string, string>("function", ReportItemFunction.kClientException.ToString()), new System.Tuple<string, string>("cost_time", iStatus.ToString()) };
                 Metric.Report(listTags, null, sMetricName);
             }
             catch
