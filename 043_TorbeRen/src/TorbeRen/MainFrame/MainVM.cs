@@ -579,8 +579,9 @@ namespace TorbeRen.MainFrame
                         bool bUseMars = (rsp.mpConfig["PCAudienceMarsSwitch"] == "1") ? true : false;
 
                         // The Mars setting is saved only when the server value differs from the
-                        // one held in memory. LoadAudienceServerSetting is not called in this
-                        // file, so bWSMarsSwitch starts as false here.
+                        // one held in memory. The stored setting is loaded first, so
+                        // bWSMarsSwitch holds the saved value here.
+                        LoadAudienceServerSetting();
                         bool bChange = (bWSMarsSwitch != bUseMars);
                         if (bChange)
                         {
