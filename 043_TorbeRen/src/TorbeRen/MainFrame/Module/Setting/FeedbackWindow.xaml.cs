@@ -218,12 +218,12 @@ namespace TorbeRen.MainFrame.Module.Setting
 
                 string sAppVersion = FXService.Instance.ExeVersion;
 
-                // Values are joined into the query as they are, with no URL encoding, so an "&" or
-                // "=" in the description or QQ text splits or adds fields.
+                // The description and uid/QQ values are URL encoded; the other values are joined
+                // into the query as they are.
                 string sMsgData =
                     "fbType=" + Problem + "&" +
-                    "fbDetails=" + sFeedbachText + "&" +
-                    "uid=" + sUid + "&" +
+                    "fbDetails=" + Uri.EscapeDataString(sFeedbachText) + "&" +
+                    "uid=" + Uri.EscapeDataString(sUid) + "&" +
                     "appVersion=" + sAppVersion + "&" +
                     "deviceType=9&appId=200&" +
                     "anchorId=" + sPid + "&ssid=" + sSSID + "";
