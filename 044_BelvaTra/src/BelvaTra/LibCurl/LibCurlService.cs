@@ -80,8 +80,8 @@ namespace BelvaTra.LibCurl
                     curl.SetOpt(CURLoption.CURLOPT_IPRESOLVE, CURLipResolve.CURL_IPRESOLVE_V4);
                     if (escape)
                     {
-                        // Escape percent-encodes the whole string, ':' and '/' included.
-                        strUri = Curl.Escape(uri, uri.Length);
+                        // EscapeUriString percent-encodes characters not allowed in a URI and keeps ':' and '/'.
+                        strUri = Uri.EscapeUriString(uri);
                     }
                     curl.SetOpt(CURLoption.CURLOPT_URL, strUri);
 
@@ -631,8 +631,8 @@ namespace BelvaTra.LibCurl
         Func<byte[], int, int, int> write_act;
         Func<double, double, double, double, int> process_act;
         /// <summary>
-        /// timeOut is in whole seconds and 0 means no limit. The callbacks are kept in fields
-        /// because the handlers passed to libcurl are instance methods.
+        /// timeOut is in whole seconds and 0 means no limit. The callbacks are also kept in fields
+        /// for ProgressFunction and WriteDataToFile; the handlers passed to libcurl use this call's callbacks.
         /// </summary>
         public bool HttpGetFile(string sUrl, int timeOut, Func<byte[], int, int, int> wFun, Func<double, double, double, double, int> pFun, long rang = 0)
         {
@@ -655,8 +655,8 @@ namespace BelvaTra.LibCurl
 
                 curl.SetOpt(CURLoption.CURLOPT_IPRESOLVE, CURLipResolve.CURL_IPRESOLVE_V4);
                 curl.SetOpt(CURLoption.CURLOPT_URL, sUrl);
-                curl.SetOpt(CURLoption.CURLOPT_WRITEFUNCTION, (Easy.WriteFunction)WriteDataToFile);
-                curl.SetOpt(CURLoption.CURLOPT_PROGRESSFUNCTION, (Easy.ProgressFunction)ProgressFunction);
+                curl.SetOpt(CURLoption.CURLOPT_WRITEFUNCTION, (Easy.WriteFunction)((buf, size, nmemb, extraData) => wFun == null ? 0 : wFun(buf, size, nmemb)));
+                curl.SetOpt(CURLoption.CURLOPT_PROGRESSFUNCTION, (Easy.ProgressFunction)((extraData, dlTotal, dlNow, ulTotal, ulNow) => pFun == null ? 0 : pFun(dlTotal, dlNow, ulTotal, ulNow)));
                 CURLcode perform = curl.Perform();
                 bRet = (perform == CURLcode.CURLE_OK);
 
