@@ -54,7 +54,9 @@ namespace BelvaTra.Tools {
             if (_isStart) {
                 Stop();
             }
-            _sth = cbObj;
+            if (cbObj != null) {
+                _sth = cbObj;
+            }
             timerDelegate = new MultimediaTimerCallback(TimerCallback);
             _uElapse = uElapse;
             // The second argument is the requested resolution in milliseconds.
