@@ -537,6 +537,7 @@ namespace Zenterix.MatchContainer.UI
                             bFinish = true;
                         }
                     }
+                    response.Close();
                 }
             }
             catch (Exception)
@@ -724,6 +725,7 @@ namespace Zenterix.MatchContainer.UI
                     }
                     // Skipped if the work throws, which leaves the count raised.
                     DecrementDownloadThreadCount();
+                    CheckDownloadNextUrl();
                 }
                 catch (Exception)
                 {
@@ -754,7 +756,18 @@ namespace Zenterix.MatchContainer.UI
                     _downloadTaskList.RemoveAt(0);
                 }
 
-            } while (IncrementDownloadThreadTask(curData));
+                if (!IncrementDownloadThreadTask(curData))
+                {
+                    lock (_threadListLock)
+                    {
+                        if (FindExitsDownloadTask(curData.strMd5) == -1)
+                        {
+                            _downloadTaskList.Insert(0, curData);
+                        }
+                    }
+                    break;
+                }
+            } while (true);
         }
 
         /// <summary>
