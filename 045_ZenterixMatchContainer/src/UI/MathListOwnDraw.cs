@@ -194,7 +194,7 @@ namespace Zenterix.MatchContainer.UI
                     // Each card needs at least 255 units. For example, a 800-wide scroll viewer
                     // gives 775 / 255 = 3 columns, 775 / 3 = 258 per card, and the 320 cap leaves
                     // 258. The height is then (258 - 15) / 1.8 = 135, plus 15 + 60, giving 210.
-                    this._lineShowCount = dTempWidth / 255;
+                    this._lineShowCount = Math.Max(1, dTempWidth / 255);
                     this._itemWidth = dTempWidth / _lineShowCount;
                     this._itemWidth = Math.Min(320, _itemWidth);
                     _itemHeight = (int)((_itemWidth - 15) / 1.8) + 15 + 60;
