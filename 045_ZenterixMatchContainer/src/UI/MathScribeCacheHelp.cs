@@ -449,6 +449,7 @@ namespace Zenterix.MatchContainer.UI
                             bSuccess = true;
                         }
                     }
+                    response.Close();
                 }
             }
             catch (Exception e)
