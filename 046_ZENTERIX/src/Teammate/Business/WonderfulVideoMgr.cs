@@ -234,6 +234,7 @@ namespace Zenterix.Teammate.Business
                 tafReq.eReqMode = TafReq.ReqModeTag.E_REQ_RSP;
                 tafReq.act = (obj) =>
                 {
+                    if(lPid!=_lPid)return;
                     var rsp = WupHelper.PacketToResp<MAVRGetVideoListRsp>(obj);
                     if(rsp!=null&&rsp.tVideoList.Count>0)
                     {
