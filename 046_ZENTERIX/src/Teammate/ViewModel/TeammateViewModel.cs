@@ -300,7 +300,7 @@ namespace Zenterix.Teammate.ViewModel
                 {
                     if (omu.lUid == lUid)
                     {
-                        if (!omu.bForbid && omu.iSeatState == SEAT_STATE.FREE)
+                        if (!omu.bForbid && omu.iSeatState != SEAT_STATE.FREE)
                         {
                             omu.iVolume = iValue;
                         }
@@ -1691,6 +1691,10 @@ namespace Zenterix.Teammate.ViewModel
 	    /// </summary>
         private String sHeartBeatSyncKey = "";
         /// <summary>
+        /// 正在退出房间
+        /// </summary>
+        private bool bLeavingRoom = false;
+        /// <summary>
         /// 同步通知的锁
         /// </summary>
         public object syncNoticeLock = new object();
@@ -2365,6 +2369,7 @@ namespace Zenterix.Teammate.ViewModel
                 {
                     RoomMember member = userIsInRoom(lUid);
                     TafExtern.RoomExternDataMaixuUserList listData = null;
+                    int iFreeIndex = -1;
                     lock (syncNoticeLock)
                     {
                         listData = getAdminExernData<TafExtern.RoomExternDataMaixuUserList>(TeamExtern.RoomExternDataUri_const.kMaixuUser_URI);
@@ -2386,10 +2391,14 @@ namespace Zenterix.Teammate.ViewModel
                         {
                             if (item.iSeatState == 0)
                             {
-                                addUserToMaixuSync(lUid, false, item.iIndex);
+                                iFreeIndex = item.iIndex;
                                 break;
                             }
                         }
+                    }
+                    if (iFreeIndex >= 0)
+                    {
+                        addUserToMaixuSync(lUid, false, iFreeIndex);
                     }
                 }
             }
@@ -2660,7 +2669,7 @@ namespace Zenterix.Teammate.ViewModel
             try
             {
                 sHeartBeatSyncKey = rsp.sSyncKey;
-                if (!_heartTimer.Enabled)
+                if (!_heartTimer.Enabled && !bLeavingRoom)
                 {
                     ReqUserHeartBeat();
                     _heartTimer.Start();
@@ -3659,7 +3668,15 @@ namespace Zenterix.Teammate.ViewModel
                 WonderMgr.ExitRoom();
                 iRoomKind = RoomKind.Normal;  // 恢复成默认的
                 bJoinRoomSDKOK = false;
-                _doRoomStateSyncNotice(new MARoomStateSyncNotice());
+                bLeavingRoom = true;
+                try
+                {
+                    _doRoomStateSyncNotice(new MARoomStateSyncNotice());
+                }
+                finally
+                {
+                    bLeavingRoom = false;
+                }
                 vRoomUsers = new ObservableCollection<RoomMember>();
                 _noticeLeaveRoom();
                 showMode = ShowMode.Mode_Hall;
