@@ -28,11 +28,11 @@ namespace TeltaTix.Model
                 this._sMmfName = name;
                 this._ImageSize = size;
                 // If the name already exists this process cannot create it anew, so the local
-                // handles are released before CreateNew is tried.
+                // handles are released and the existing segment is opened.
                 if (this.IsMemoryMappedFileCreated())
                 {
                     this.Dispose();
-                    this.Setup();
+                    this.Open();
                 }
                 else
                 {
@@ -58,7 +58,9 @@ namespace TeltaTix.Model
         private void Open()
         {
             this.memoryMappedFile = MemoryMappedFile.OpenExisting(this.sMmfName);
-            this.memoryMappedView = this.memoryMappedFile.CreateViewAccessor();
+            // A segment left at an older, smaller size fails to map ImageSize bytes, so the frame
+            // copy never writes past its end.
+            this.memoryMappedView = this.memoryMappedFile.CreateViewAccessor(0, this.ImageSize);
             this._viewHandle = this.memoryMappedView.SafeMemoryMappedViewHandle.DangerousGetHandle();
         }
         /// <summary>
