@@ -34,8 +34,8 @@ namespace DraviTec
         }
         private void OnStartup(object sender, StartupEventArgs e)
         {
-            // Any exception during startup is swallowed, and the steps after the failing one do
-            // not run.
+            // Any exception during startup is logged and the application shuts down, since the
+            // steps after the failing one do not run.
             try
             {
                 // Prepends the app folder and its inputsdk subfolder to this process's PATH so
@@ -79,7 +79,11 @@ namespace DraviTec
 
                 EnableEncoding();
             }
-            catch { }
+            catch (Exception ex)
+            {
+                BelvaTra.Log.Logging.Impl.Exception(ex.ToString());
+                ShutdownApp(CP.MsgMgr.Model.AppShutdownReason.ApplicationClosing);
+            }
         }
         /// <summary>
         /// Every dispatcher exception is marked handled so the UI thread keeps running. Only the
