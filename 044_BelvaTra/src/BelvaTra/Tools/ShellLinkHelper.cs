@@ -1,3 +1,4 @@
+using System.IO;
 using System.Text;
 
 namespace BelvaTra.Tools
@@ -20,7 +21,10 @@ namespace BelvaTra.Tools
         {
             var link = new ShellLink();
 
-            ((IPersistFile) link).Load(shortcutPath, STGM_READWRTITE);
+            if (File.Exists(shortcutPath))
+            {
+                ((IPersistFile) link).Load(shortcutPath, STGM_READWRTITE);
+            }
 
             // Null or empty values are skipped, so a field cannot be cleared through this method.
             if (!string.IsNullOrEmpty(shortcutInfo.TargetPath))
