@@ -91,6 +91,8 @@ namespace ZENROLIX
             catch (Exception e)
             {
                 LogHelper.LogError(e.Message);
+                ctx?.Close();
+                ctx = null;
             }
             return ctx;
         }
