@@ -735,13 +735,18 @@ namespace ZENROLIX.JiaoyouOrder.ViewModel
                 cmd.tId = IMService.Instance.userId;
                 cmd.sId = baseOrdersID;
                 byte[] reqBuffer = WupHelper.MakeupPacket(cmd, "accompanyui", "acGetOrderDetail").Encode();
-                IMService.Instance.Net.TafReq(reqBuffer, null, (iSuccess, retCode, reqContext, rspPack) =>
+                IMService.Instance.Net.TafReq(reqBuffer, lCurrentUid, (iSuccess, retCode, reqContext, rspPack) =>
                 {
                     try
                     {
                         if (iSuccess != 0)
                         {
                             LogHelper.LogError($"IMEx.JiaoyouOrder 没有首个订单，获取订单及技能请求失败. 返回为空,iRet ={retCode}");
+                            return;
+                        }
+                        if ((long)reqContext != lCurrentUid)
+                        {
+                            LogHelper.LogInfo($"IMEx.JiaoyouOrder 获取订单及技能非当前私聊用户,backUid = {(long)reqContext},CurrentUid={lCurrentUid}");
                             return;
                         }
                         UniPacket _up = new UniPacket();
