@@ -478,6 +478,7 @@ namespace ZENROLIX.LocalUI
                             bSuccess = true;
                         }
                     }
+                    wr.Close();
                 }
             }
             catch (System.Exception)
@@ -628,6 +629,8 @@ namespace ZENROLIX.LocalUI
                 // The decrement runs on both the file path and the network path, but it is skipped
                 // if either throws.
                 DecrementDownloadThreadCount();
+                // A task put back while this thread still held its place starts now.
+                CheckDownloadNextUrl();
             });
             pThread.Start();
             return true;
@@ -635,8 +638,8 @@ namespace ZENROLIX.LocalUI
 
         /// <summary>
         /// Takes queued tasks oldest first and starts a thread for each. It stops when the queue
-        /// empties or the limit is reached; in that case the task just taken is dropped from the
-        /// queue and not started.
+        /// empties or the limit is reached; in that case the task just taken is put back at the
+        /// front of the queue and not started.
         /// </summary>
         public void CheckDownloadNextUrl()   //加载下一个任务
         {
@@ -652,7 +655,16 @@ namespace ZENROLIX.LocalUI
                     downloadTask = _downloadTaskList.ElementAt(0);
                     _downloadTaskList.RemoveAt(0);
                 }
-            } while (IncrementDownloadThreadTask(downloadTask));
+            } while (IncrementDownloadThreadTask(downloadTask) || RequeueDownloadTask(downloadTask));
+        }
+
+        private bool RequeueDownloadTask(DownloadUrlData data)   //放回等待下载列表
+        {
+            lock (_threadListLock)
+            {
+                _downloadTaskList.Insert(0, data);
+            }
+            return false;
         }
 
         /// <summary>
