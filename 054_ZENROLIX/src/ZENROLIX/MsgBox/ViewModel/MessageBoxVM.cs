@@ -69,16 +69,22 @@ namespace ZENROLIX.MsgBox.ViewModel
                 ResetMsgBox();
                 msgBox = new MessageBoxWnd();
                 UpdateUI(option);
-                // ShowWnd's result is cast to bool, so a null result throws here and msgBox stays
-                // set, blocking every later prompt.
-                bool ret = (bool)msgBox.ShowWnd(option);
-                if(option.Act!= null)
+                try
                 {
-                    option.Act(ret);
+                    // ShowWnd's result is cast to bool, so a null result throws here; msgBox is
+                    // still cleared below.
+                    bool ret = (bool)msgBox.ShowWnd(option);
+                    if(option.Act!= null)
+                    {
+                        option.Act(ret);
+                    }
                 }
-                // Cleared only after the callback returns, so a prompt raised from inside Act is
-                // ignored.
-                msgBox = null;
+                finally
+                {
+                    // Cleared only after the callback returns, so a prompt raised from inside Act is
+                    // ignored.
+                    msgBox = null;
+                }
             }
         }
         void UpdateUI(MsgBoxOption option)
