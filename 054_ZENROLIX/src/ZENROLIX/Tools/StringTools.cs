@@ -100,8 +100,8 @@ namespace ZENROLIX.Tools
                 bytes[i] = System.Convert.ToByte((s[i]), 16);
             }
 
-            // On .NET Core Encoding.Default is UTF-8, matching Convert2Hex.
-            string ret = Encoding.Default.GetString(bytes);
+            // Decoded as UTF-8, matching Convert2Hex.
+            string ret = Encoding.UTF8.GetString(bytes);
             return ret;
         }
     }
