@@ -914,11 +914,11 @@ namespace ZENROLIX.ViewModel
             try
             {
                 // 请求服务器 获得发信人的信息
-                ZENTERIX.GetUserProfileReq req = new ZENTERIX.GetUserProfileReq();
+                ZENTERIX.PersonalPageDataReq req = new ZENTERIX.PersonalPageDataReq();
                 req.tId = IMService.Instance.userId;
                 req.lUid = lUid;
 
-                byte[] reqPackage = WupHelper.MakeupPacket(req, "huyauserui", "getUserProfile").Encode();
+                byte[] reqPackage = WupHelper.MakeupPacket(req, "huyauserui", "getPersonalPageData").Encode();
 
                 IMService.Instance.Net?.TafReq(reqPackage, req, (iSuccess, retCode, reqContext, rspPack) =>
                 {
