@@ -54,7 +54,7 @@ namespace ZENROLIX.ViewModel
                                     vSessionList.Add(new List<MsgSession>());
                                 }
                                 var lst = vSessionList[vSessionList.Count - 1];
-                                if (vSessionList.Count >= 100)
+                                if (lst.Count >= 100)
                                 {
                                     vSessionList.Add(new List<MsgSession>());
                                     lst = vSessionList[vSessionList.Count - 1];
