@@ -851,10 +851,16 @@ namespace ZENROLIX.ViewModel
 							if (tRsp.sMessage == "")
 							{
 								BlacklistItem bi = new BlacklistItem();
-								bi.sNick = curMsgSession.sTitle;
-								bi.sAvatar = curMsgSession.sIcon;
-								bi.lUid = curMsgSession.lId;
-								bi.iRelation = curMsgSession.iRelation;
+								MsgSession ms = dictMsgSession.ContainsKey(lUid) ? dictMsgSession[lUid] : (curMsgSession.lId == lUid ? curMsgSession : new MsgSession());
+								bi.sNick = ms.sTitle;
+								bi.sAvatar = ms.sIcon;
+								bi.lUid = lUid;
+								bi.iRelation = ms.iRelation;
+								if (ms.lId != lUid && dictContacts.ContainsKey(lUid))
+								{
+									bi.sNick = dictContacts[lUid].sNick;
+									bi.sAvatar = dictContacts[lUid].sAvatar;
+								}
 
 								if (dictMsgSession.ContainsKey(lUid))
                                 {
@@ -867,9 +873,8 @@ namespace ZENROLIX.ViewModel
                                 {
                                     return;
                                 }
-                                // The blocked item is built from curMsgSession, not looked up by
-                                // lUid, so its fields describe whichever session was current when
-                                // the reply arrived.
+                                // The blocked item is built from the session stored for lUid, or
+                                // from the contact entry when no such session exists.
                                 dictBlacklist[bi.lUid] = bi;
                                 Application.Current.Dispatcher.InvokeAsync(() =>
                                 {
