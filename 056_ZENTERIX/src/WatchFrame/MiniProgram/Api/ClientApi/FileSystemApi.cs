@@ -105,9 +105,13 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.ClientApi
             try
             {
                 var resp = WupHelper.PacketToResp<GetPicUploadPolicyResp>(packet);
-                // On a missing or non-zero response nothing is sent back to script, so the
-                // caller's callback never fires for that case.
-                if (resp?.response == null || resp.response.res != 0) return;
+                // On a missing or non-zero response an error is sent back to script, so the
+                // caller's callback still fires for that case.
+                if (resp?.response == null || resp.response.res != 0)
+                {
+                    OnExecuteError(apiProperty, ApiErrorCode.InternalFailure, $"获取上传策略失败! res=>{resp?.response?.res}");
+                    return;
+                }
                 AliCloudFileUploader fileUploader = new AliCloudFileUploader
                 {
                     host = resp.uploadHost,
