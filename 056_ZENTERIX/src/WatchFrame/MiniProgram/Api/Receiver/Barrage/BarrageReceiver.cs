@@ -55,7 +55,7 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.Receiver.Barrage
 
             // A notice that fails the rule still returns true, so it resets the controller's timer
             // even though nothing is sent.
-            if (!options.IsRuleMatched(notice)) { return true; }
+            if (options != null && !options.IsRuleMatched(notice)) { return true; }
 
             SendBarrage(notice);
             return true;
