@@ -16,9 +16,9 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.Receiver.Barrage
 
         public bool IsRuleMatched(MessageNotice notice)
         {
-            // A notice whose level equals the set level is rejected. Every other level passes.
-            if (nobleLevel > 0 && notice.tUserInfo.tNobleLevelInfo.iNobleLevel == nobleLevel) { return false; }
-            if (fansLevel > 0 && fansLevel == MessageNoticeUtil.GetFansLevelFromDecoration(notice)) { return false; }
+            // A notice whose level differs from the set level is rejected. Only the set level passes.
+            if (nobleLevel > 0 && notice.tUserInfo.tNobleLevelInfo.iNobleLevel != nobleLevel) { return false; }
+            if (fansLevel > 0 && fansLevel != MessageNoticeUtil.GetFansLevelFromDecoration(notice)) { return false; }
             // Matching is a case-sensitive substring test.
             if (!string.IsNullOrEmpty(sendNick) && !notice.tUserInfo.sNickName.Contains(sendNick)) { return false; }
             if (!string.IsNullOrEmpty(content) && !notice.sContent.Contains(content)) { return false; }
