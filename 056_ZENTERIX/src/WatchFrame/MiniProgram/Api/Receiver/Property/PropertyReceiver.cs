@@ -57,7 +57,7 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.Receiver.Property
             var item = received as SendItemSubBroadcastPacket;
             if (item == null) { return false; }
 
-            if (!options.IsRuleMatched(item)) { return false; }
+            if (options != null && !options.IsRuleMatched(item)) { return false; }
 
             var message = PropertyMessage.NewMessageFromPack(item);
             if(message == null) { return false; }
