@@ -83,23 +83,30 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.Util
             // A cached list is reused. Only the first call asks the server.
             if (_mGiftConfigCache != null)
             {
-                act?.Invoke(GetGiftConfigList(extUuid));
+                var cachedList = GetGiftConfigList(extUuid);
                 _giftCountQueryEvent.Set();
+                act?.Invoke(cachedList);
                 return;
             }
 
-            CommImpl.Impl.PostMessage(new ReqPropList
+            try
             {
-                act = propList =>
+                CommImpl.Impl.PostMessage(new ReqPropList
                 {
-                    _mGiftConfigCache = propList;
-                    // The gate opens again only when the server replies. If no reply comes, later
-                    // callers time out.
-                    _giftCountQueryEvent.Set();
+                    act = propList =>
+                    {
+                        _mGiftConfigCache = propList;
 
-                    act?.Invoke(GetGiftConfigList(extUuid));
-                }
-            });
+                        act?.Invoke(GetGiftConfigList(extUuid));
+                    }
+                });
+            }
+            finally
+            {
+                // The gate opens again once the request has been posted, so a missing reply
+                // does not hold back later callers.
+                _giftCountQueryEvent.Set();
+            }
         }
 
         private List<GiftConfig> GetGiftConfigList(string extUuid)
