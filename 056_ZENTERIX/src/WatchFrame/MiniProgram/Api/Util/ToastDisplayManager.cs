@@ -117,8 +117,9 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.Util
                     {
                         try
                         {
-                            // Each new toast replaces the stored window reference, and the timeout
-                            // closes only the latest one.
+                            // An earlier toast is closed before its stored window reference is
+                            // replaced, and the timeout closes the latest one.
+                            if (_toastPopupWin != null) _toastPopupWin.Close();
                             _toastPopupWin = new ToastPopupWin()
                                 {
                                     Owner = Application.Current.MainWindow,
