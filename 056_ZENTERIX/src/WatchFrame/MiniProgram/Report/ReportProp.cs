@@ -38,9 +38,8 @@ namespace Zenterix.WatchFrame.MiniProgram.Report
             var iversion = CenterInfo.Instance();
             if (iversion == null)
             {
-                // Returns true with every field left null when no center info exists, so the props
-                // still count as valid.
-                return true;
+                // Returns false when no center info exists, so the props do not count as valid.
+                return false;
             }
 
             auid = $"{iversion.lRoomPid}";
