@@ -44,13 +44,23 @@ namespace Zenterix.WatchFrame.MiniProgram.Util
         /// </summary>
         private void OnHandleAction(object state)
         {
-            while (ExecuteOneAction())
+            while (true)
             {
-            }
+                while (ExecuteOneAction())
+                {
+                }
 
-            lock (_mThreadLock)
-            {
-                _mCurrentThreadCount--;
+                lock (_mThreadLock)
+                {
+                    lock (_mActionList)
+                    {
+                        if (_mActionList.Count == 0)
+                        {
+                            _mCurrentThreadCount--;
+                            return;
+                        }
+                    }
+                }
             }
         }
 
