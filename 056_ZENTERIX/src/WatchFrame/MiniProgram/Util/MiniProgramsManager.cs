@@ -156,6 +156,11 @@ namespace Zenterix.WatchFrame.MiniProgram.Util
 
         private void RemoveMiniProgramButton(string closedExtUuid)
         {
+            if (_entranceButtons == null)
+            {
+                return;
+            }
+
             foreach (var entranceButton in _entranceButtons
                                           .Where(entranceButton => entranceButton.IsTarget(closedExtUuid)))
             {
@@ -211,7 +216,7 @@ namespace Zenterix.WatchFrame.MiniProgram.Util
         {
             // The lookup runs on the calling thread. Only the IsHot change is moved to the UI
             // thread.
-            var targetEntranceButton = _entranceButtons.FirstOrDefault(entranceButton => entranceButton.IsTarget(extUuid));
+            var targetEntranceButton = _entranceButtons?.FirstOrDefault(entranceButton => entranceButton.IsTarget(extUuid));
             if (targetEntranceButton == null)
             {
                 return;
