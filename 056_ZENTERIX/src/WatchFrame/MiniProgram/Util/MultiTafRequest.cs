@@ -66,7 +66,7 @@ namespace Zenterix.WatchFrame.MiniProgram.Util
                 {
                     // Runs while holding the _response lock, on whichever thread delivered the
                     // final response.
-                    Action?.Invoke(_response.Values.ToList());
+                    Action?.Invoke(_response.OrderBy(kv => kv.Key).Select(kv => kv.Value).ToList());
                 }
             }
         }
