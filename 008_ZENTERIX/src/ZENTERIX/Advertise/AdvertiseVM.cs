@@ -1248,9 +1248,9 @@ namespace Zenterix.Advertise
 
                 List<string> lstUrl = null;
 
-                // Each element is expected to be an object with url and an optional type. Only
-                // entries with type 0 or no type are kept. A missing or non-numeric type parses as
-                // 0.
+                // Each element is expected to be an object with url and an optional type. Entries
+                // with type 0 or no type are kept, and click-typed (1) ones for the click list. A
+                // missing or non-numeric type parses as 0.
                 foreach (JToken item in jsToken)
                 {
                     JObject jsTokenItem = (JObject)JsonConvert.DeserializeObject(item.ToString());
@@ -1258,7 +1258,7 @@ namespace Zenterix.Advertise
                     {
                         //若没有type字段，则是type为0的广告监测链接
                         int.TryParse(jsTokenItem.GetValue("type")?.ToString(), out int iCheckType);
-                        if (iCheckType == 0)
+                        if (iCheckType == 0 || (iCheckType == 1 && iTrackType == 2))
                         {
                             string sCheckUrl = jsTokenItem.GetValue("url")?.ToString();
                             if (!String.IsNullOrEmpty(sCheckUrl))
