@@ -32,8 +32,7 @@ namespace Zenterix.OrderModule.Convert
                 {
                     var content = contents[i];
                     var isNot = false;
-                    // There is no length check here. An empty segment throws and yields Collapsed,
-                    // as does a null value met before any match.
+                    // There is no length check here. An empty segment throws and yields Collapsed.
                     if (content.Substring(0, 1) == "!")
                     {
                         isNot = true;
@@ -43,7 +42,7 @@ namespace Zenterix.OrderModule.Convert
                     if (isNot == false)
                     {
                         // The comparison is ordinal after lowering, so only case is ignored.
-                        if (String.Compare(content, values[i].ToString()?.ToLower(), StringComparison.Ordinal) != 0)
+                        if (String.Compare(content, values[i]?.ToString()?.ToLower(), StringComparison.Ordinal) != 0)
                         {
                             continue;
                         }
@@ -52,7 +51,7 @@ namespace Zenterix.OrderModule.Convert
                     //不等于
                     else
                     {
-                        if (String.Compare(content, values[i].ToString()?.ToLower(), StringComparison.Ordinal) == 0)
+                        if (String.Compare(content, values[i]?.ToString()?.ToLower(), StringComparison.Ordinal) == 0)
                         {
                             continue;
                         }
