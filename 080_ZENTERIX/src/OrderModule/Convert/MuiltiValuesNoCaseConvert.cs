@@ -57,7 +57,7 @@ namespace Zenterix.OrderModule.Convert
                     //不等于
                     else
                     {
-                        if (String.Compare(content, values[i].ToString()?.ToLower(), StringComparison.Ordinal) == 0)
+                        if (String.Compare(content, values[i]?.ToString()?.ToLower(), StringComparison.Ordinal) == 0)
                         {
                             return Visibility.Collapsed;
                         }
