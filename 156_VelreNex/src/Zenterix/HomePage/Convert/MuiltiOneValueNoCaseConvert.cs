@@ -47,7 +47,7 @@ namespace Zenterix.HomePage.Convert
                     if (!isNotEqual)
                     {
                         //等于处理
-                        if (sValue.CompareTo(values[i].ToString().ToLower()) == 0)
+                        if (sValue.CompareTo(values[i]?.ToString().ToLower()) == 0)
                         {
                             return Visibility.Visible;
                         }
@@ -55,7 +55,7 @@ namespace Zenterix.HomePage.Convert
                     else
                     {
                         //不等于处理
-                        if (sValue.CompareTo(values[i].ToString().ToLower()) != 0)
+                        if (sValue.CompareTo(values[i]?.ToString().ToLower()) != 0)
                         {
                             return Visibility.Visible;
                         }
