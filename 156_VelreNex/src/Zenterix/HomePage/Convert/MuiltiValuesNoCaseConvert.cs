@@ -46,7 +46,7 @@ namespace Zenterix.HomePage.Convert
                     if (isNotEqual)
                     {
                         //不等于处理
-                        if (sValue.CompareTo(values[i].ToString().ToLower()) != 0)
+                        if (sValue.CompareTo(values[i]?.ToString().ToLower()) != 0)
                         {
                             continue;
                         }
