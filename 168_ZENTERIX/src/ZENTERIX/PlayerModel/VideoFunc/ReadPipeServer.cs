@@ -153,7 +153,19 @@ namespace Zenterix.PlayerModel.VideoFunc
                             // 10240 + 20.
                             while (iActualRecv < packHeader - 4)
                             {
-                                iActualRecv += _pipe.Read(recvBuffData, 4 + iActualRecv, packHeader - iActualRecv - 4);
+                                int nRead = _pipe.Read(recvBuffData, 4 + iActualRecv, packHeader - iActualRecv - 4);
+                                if (nRead <= 0)
+                                {
+                                    PipeErrorEventArgs eA = new PipeErrorEventArgs()
+                                    {
+                                        sPipeName = sPipeName,
+                                        iErrorType = 0,
+                                        iDataLength = nRead,
+                                    };
+                                    EventError?.Invoke(this, eA);
+                                    return;
+                                }
+                                iActualRecv += nRead;
                             }
                             PipeReadEventArgs eventArgs = new PipeReadEventArgs(ref recvBuffData, iActualRecv);
                             EventReadEvent?.Invoke(this, eventArgs);
