@@ -103,7 +103,16 @@ namespace Zenterix.ViewFrame.HomePageEx.VideoFunc
                             int iReadLen = 0;
                             while (iReadLen < iLen - 4)
                             {
-                                iReadLen += _pipe.Read(_recvBuf, 4 + iReadLen, iLen - iReadLen - 4);
+                                int iRead = _pipe.Read(_recvBuf, 4 + iReadLen, iLen - iReadLen - 4);
+                                if (iRead <= 0)
+                                {
+                                    PipeErrorEventArgs error = new PipeErrorEventArgs();
+                                    error.sPipeName = this.sPipeName;
+
+                                    EventError?.Invoke(this, error);
+                                    return;
+                                }
+                                iReadLen += iRead;
                             }
 
                             // The args, and so the copy, are built before queueing. Handlers run
