@@ -157,7 +157,18 @@ namespace Zenterix.AnchorFrame.Func
                                 int iRecving = 0;
                                 while ((iBufLen - 4) > iRecving)
                                 {
-                                    iRecving += _pipe.Read(_recvBuf, 4 + iRecving, (iBufLen - iRecving - 4));
+                                    int iRead = _pipe.Read(_recvBuf, 4 + iRecving, (iBufLen - iRecving - 4));
+                                    if (iRead <= 0)
+                                    {
+                                        PipeErrorEventArgs ee = new PipeErrorEventArgs();
+                                        ee.sPipeName = this.sPipeName;
+                                        ee.iErrorType = 0;
+                                        ee.iDataLength = iRead;
+
+                                        this.EventError?.Invoke(this, ee);
+                                        return;
+                                    }
+                                    iRecving += iRead;
                                 }
                                 
                                 // Handlers run on another pool thread so a slow subscriber does
