@@ -120,7 +120,17 @@ namespace PeldaVo.MainFrame.Pipe
 
                         int r = 0;
                         while (r < iBufLen - 4)
-                            r += m_pipe.Read(m_recvBuf, 4 + r, iBufLen - r - 4);
+                        {
+                            var iRead = m_pipe.Read(m_recvBuf, 4 + r, iBufLen - r - 4);
+                            if (iRead <= 0)
+                            {
+                                LogHelper.LogError(String.Format("data recv length={0}", iRead));
+                                OnError?.Invoke(m_sPipeName);
+                                m_bPipeConnected = false;
+                                return;
+                            }
+                            r += iRead;
+                        }
 
                         RecvItem item = new RecvItem(ref m_recvBuf, r);
                         item.sPipeName = m_sPipeName;
@@ -129,6 +139,8 @@ namespace PeldaVo.MainFrame.Pipe
                     catch (Exception ex)
                     {
                         LogHelper.LogError(ex.Message);
+                        OnError?.Invoke(m_sPipeName);
+                        break;
                     }
                 }
                 m_bPipeConnected = false;
