@@ -49,8 +49,9 @@ namespace Zenterix.MatchContainer.UI
         {
             _parentCtrl = parentCtrl;
             _isLeave = isleave;
-            // Handlers are attached on every call, so calling this more than once doubles them.
+            this.MouseLeftButtonDown -= this.OnMouseLeftButtonDown;
             this.MouseLeftButtonDown += this.OnMouseLeftButtonDown;
+            this.MouseMove -= this.OnMouseMove;
             if (_isLeave)
             {
                 this.MouseMove += this.OnMouseMove;
