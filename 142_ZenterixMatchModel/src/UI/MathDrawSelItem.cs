@@ -29,7 +29,9 @@ namespace Zenterix.MatchModel.UI
         {
             _parentCtrl = parentCtrl;
             _isLeave = isleave;
+            MouseLeftButtonDown -= OnMouseLeftButtonDown;
             MouseLeftButtonDown += OnMouseLeftButtonDown;
+            MouseMove -= OnMouseMove;
             if (_isLeave)
             {
                 MouseMove += OnMouseMove;
