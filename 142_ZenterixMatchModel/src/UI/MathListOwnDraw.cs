@@ -333,7 +333,7 @@ namespace Zenterix.MatchModel.UI
                 // refreshed every time, because the item count may have changed.
                 if (_lastCtrlWidth != actualWidth)
                 {
-                    _lineShowCount = actualWidth / 255;
+                    _lineShowCount = Math.Max(1, actualWidth / 255);
                     _itemWidth = actualWidth / _lineShowCount;
                     _itemWidth = Math.Min(320, _itemWidth);
                     // The first term keeps the preview area near a 1.8:1 ratio; the 90 is the
