@@ -177,6 +177,7 @@ namespace Zenterix.ViewFrame.LivesPage
                                 bDownLoadSucceed = true;
                             }
                         }
+                        httpResp.Close();
                     }
                     //没有内容或状态不对，返回错误
                 }
