@@ -132,7 +132,10 @@ namespace Zenterix.WatchPageEx.ViewModel
                     BmpBitmapEncoder encoder = new BmpBitmapEncoder();
                     encoder.Frames.Add(BitmapFrame.Create(icon));
                     encoder.Save(ms);
-                    bmp = new Bitmap(ms);
+                    using (Bitmap decoded = new Bitmap(ms))
+                    {
+                        bmp = new Bitmap(decoded);
+                    }
                 }
             }
             catch (Exception e)
