@@ -367,7 +367,10 @@ namespace Zenterix.WatchPage.Module.AInfo.GameInfo {
 					// for QRCoder.
 					bmpBitmapEncoder.Frames.Add(BitmapFrame.Create(icon));
 					bmpBitmapEncoder.Save(iconStream);
-					icoBitMap = new Bitmap(iconStream);
+					using (Bitmap decoded = new Bitmap(iconStream))
+					{
+						icoBitMap = new Bitmap(decoded);
+					}
 				}
 			}
 			catch (Exception e)
