@@ -32,8 +32,8 @@ namespace Zenterix.RoomExtra.DIYActivity.Convert
         {
             try
             {
-                string TempLocalUrl = values[0].ToString();
-                string TempUrl = values[1].ToString();
+                string TempLocalUrl = values[0]?.ToString();
+                string TempUrl = values[1]?.ToString();
                 string ImageUrl = null;
                 // Length > 1 means single-character strings count as empty.
                 if (TempUrl != null && TempUrl.Length > 1)
@@ -44,8 +44,8 @@ namespace Zenterix.RoomExtra.DIYActivity.Convert
                 {
                     ImageUrl = TempLocalUrl;
                 }
-                // Any exception here, including from a null binding value or a path that cannot
-                // form a Uri, falls through to defaultImg.
+                // Any exception here, such as from a path that cannot form a Uri, falls through to
+                // defaultImg.
                 if (ImageUrl != null && ImageUrl.Length > 1)
                 {
                     var isUrl = Uri.IsWellFormedUriString(ImageUrl, UriKind.Absolute);
