@@ -417,7 +417,10 @@ namespace Zenterix.RoomExtra.DIYActivity
                         Directory.Delete(sResourceDir, true);
                     }
 
-                    UnCompressZipFile();
+                    if (iUncompressTryCount <= iUncompressMaxCount)
+                    {
+                        UnCompressZipFile();
+                    }
                     return;
                 }
 
@@ -433,7 +436,10 @@ namespace Zenterix.RoomExtra.DIYActivity
                         Directory.Delete(sResourceDir, true);
                     }
 
-                    UnCompressZipFile();
+                    if (iUncompressTryCount <= iUncompressMaxCount)
+                    {
+                        UnCompressZipFile();
+                    }
                     return;
                 }
 
@@ -459,7 +465,7 @@ namespace Zenterix.RoomExtra.DIYActivity
             Logging.Impl.Info(info);
 
             //使用下载内核下载
-            if (2 < sDonwloadUrl.Length)
+            if (2 < sDonwloadUrl.Length && iDownloadTryCount <= iDownloadTryMaxCount + 1)
             {
                 _downLoadImpl.Download(sDonwloadUrl, sZipPath);
             }
