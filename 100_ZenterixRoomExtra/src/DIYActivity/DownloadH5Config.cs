@@ -389,7 +389,7 @@ namespace Zenterix.RoomExtra.DIYActivity
             Logging.Impl.Info(sLogMsg);
             // URLs of two characters or fewer are treated as missing, which also covers the
             // single-space default.
-            if (sDonwloadUrl.Length > 2)
+            if (sDonwloadUrl.Length > 2 && iDownloadTryCount <= iDownloadTryMaxCount + 1)
             {
                 _downLoadImpl.Download(sDonwloadUrl, sZipPath);
             }
@@ -424,7 +424,7 @@ namespace Zenterix.RoomExtra.DIYActivity
                 // The unpack is retried only while the zip still exists and attempts remain;
                 // otherwise the unpack counter is reset and a fresh download starts, so each new
                 // zip gets a full set of unpack attempts.
-                if (File.Exists(sZipPath) && iUncompressTryCount <= iUncompressMaxCount)
+                if (File.Exists(sZipPath) && iUncompressTryCount < iUncompressMaxCount)
                 {
                     UnCompressZipFile();
 
