@@ -181,6 +181,7 @@ namespace Zenterix.WatchFrame.GambleView
 					if (wnd != null)
 					{
 						wnd.LocationChanged += this.MainWnd_LocationChanged;
+						hookedWnd = wnd;
 					}
 				}
 			}
@@ -198,7 +199,9 @@ namespace Zenterix.WatchFrame.GambleView
 				{
 					this.IsInit = false;
 
-					Window wnd = Window.GetWindow(this);
+					// The control has already left its window here, so GetWindow would return null.
+					Window wnd = hookedWnd;
+					hookedWnd = null;
 					if (wnd != null)
 					{
 						wnd.LocationChanged -= this.MainWnd_LocationChanged;
@@ -265,6 +268,7 @@ namespace Zenterix.WatchFrame.GambleView
 
 		private BetWindow BetWnd;
 		private bool IsInit;
+		private Window hookedWnd;
 		private GambleItemLayout itemLayout;
 	}
 }
