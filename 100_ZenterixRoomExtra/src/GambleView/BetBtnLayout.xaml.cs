@@ -23,6 +23,11 @@ namespace Zenterix.RoomExtra.GambleView
         /// </summary>
         private bool IsInit = false;
 
+        /// <summary>
+        /// 已注册移动事件的主窗口
+        /// </summary>
+        private Window hookedWnd = null;
+
         private GambleItemLayout itemLayout = null;
 
         public BetBtnLayout()
@@ -158,6 +163,7 @@ namespace Zenterix.RoomExtra.GambleView
                     if (MainWnd != null)
                     {
                         MainWnd.LocationChanged += MainWnd_LocationChanged;
+                        hookedWnd = MainWnd;
                     }
                 }
             }
@@ -175,7 +181,9 @@ namespace Zenterix.RoomExtra.GambleView
                 {
                     IsInit = false;
                     //反注册主窗口移动事件
-                    Window MainWnd = Window.GetWindow(this);
+                    // The control has already left its window here, so GetWindow would return null.
+                    Window MainWnd = hookedWnd;
+                    hookedWnd = null;
                     if (MainWnd != null)
                     {
                         MainWnd.LocationChanged -= MainWnd_LocationChanged;
