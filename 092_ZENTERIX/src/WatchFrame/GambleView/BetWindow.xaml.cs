@@ -164,7 +164,15 @@ namespace Zenterix.WatchFrame.GambleView
                     return;
                 }
                 Point position = new Point(Left, Top);
-                int betAmount = int.Parse(text);
+                // The text box accepts Int64; a bet above Int32.MaxValue cannot be sent.
+                int betAmount;
+                if (!int.TryParse(text, out betAmount))
+                {
+                    BetBtn.IsEnabled = true;
+                    ShowMessageBox("种豆数超出范围，请重新输入！");
+                    SilverTBox.Focus();
+                    return;
+                }
                 // This checks only the locally cached balance. The server can still answer with
                 // code 12, which shows the same NoMoney tip.
                 if (betAmount > BetVM.WalletInfo.lItemWhiteBeanCount)
