@@ -210,7 +210,15 @@ namespace Zenterix.RoomExtra.GambleView
                 //获取下注点以便于进行弹窗定位
                 Point position = new Point(this.Left, this.Top);
                 //转换成整型数值
-                int betNum = int.Parse(str_betNum);
+                // The text box accepts Int64; a bet above Int32.MaxValue cannot be sent.
+                int betNum;
+                if (!int.TryParse(str_betNum, out betNum))
+                {
+                    BetBtn.IsEnabled = true;
+                    ShowMessageBox("种豆数超出范围，请重新输入！");
+                    SilverTBox.Focus();
+                    return;
+                }
 
                 //验证输入种豆数是否超过银豆数
                 if (betNum > BetVM.WalletInfo.lItemWhiteBeanCount)
