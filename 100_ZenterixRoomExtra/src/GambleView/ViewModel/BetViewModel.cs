@@ -325,6 +325,11 @@ namespace Zenterix.RoomExtra.GambleView.ViewModel
                 DispatcherHelper.InvokeOnUIAsync(() =>
                 {
                     BuyBetRspAct?.Invoke(rsp);
+                    if (rsp == null)
+                    {
+                        Logging.Impl.Error("Rsp Is Null");
+                        return;
+                    }
                     Logging.Impl.Info($"OnReqBuyBetRsp: icode={rsp.iCode}, iBetType={rsp.iBetType},iBetOdds={rsp.iBetOdds},iSuccessExchangeAmount={rsp.iSuccessExchangeAmount},iFailedExchangeAmount={rsp.iFailedExchangeAmount}");
                 });
                 Logging.Impl.Error("Handle Is Successed");
