@@ -21,6 +21,8 @@ namespace Zenterix.MiniProgram.Layout
         /// </summary>
         public AutoResetEvent PopupShowEvent { get; set; }
 
+        private bool _holdsGate;
+
         public string MessageText
         {
             get => (string)GetValue(MessageTextProperty);
@@ -72,7 +74,7 @@ namespace Zenterix.MiniProgram.Layout
         /// </summary>
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
-            if (PopupShowEvent == null || PopupShowEvent.WaitOne(0))
+            if (PopupShowEvent == null || (_holdsGate = PopupShowEvent.WaitOne(0)))
             {
                 return;
             }
@@ -83,8 +85,10 @@ namespace Zenterix.MiniProgram.Layout
 
         private void OnUnLoaded(object sender, RoutedEventArgs e)
         {
-            // Passes the signal on so the next window can show.
-            PopupShowEvent?.Set();
+            // Passes the signal on so the next window can show; a window that closed itself on
+            // load never took it.
+            if (_holdsGate)
+                PopupShowEvent?.Set();
         }
     }
 }
