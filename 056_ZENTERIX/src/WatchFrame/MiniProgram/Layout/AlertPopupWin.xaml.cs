@@ -16,6 +16,8 @@ namespace Zenterix.WatchFrame.MiniProgram.Layout
 	    /// </summary>
 	    public AutoResetEvent PopupShowEvent { get; set; }
 
+		private bool _holdsGate;
+
         /// <summary>
         /// 消息文本
         /// </summary>
@@ -73,7 +75,7 @@ namespace Zenterix.WatchFrame.MiniProgram.Layout
 		{
 			// WaitOne(0) takes the gate without blocking. If another alert already holds it, this
 			// one closes at once with a false result.
-			if (PopupShowEvent == null || PopupShowEvent.WaitOne(0))
+			if (PopupShowEvent == null || (_holdsGate = PopupShowEvent.WaitOne(0)))
 			{
 				return;
 			}
@@ -85,9 +87,9 @@ namespace Zenterix.WatchFrame.MiniProgram.Layout
 
 		private void OnUnLoaded(object sender, RoutedEventArgs e)
 		{
-			// The gate is released even when the window is closed early. That happens after it
-			// failed to take the gate, so an extra signal can be added.
-			PopupShowEvent?.Set();
+			// Only a window that took the gate on load releases it.
+			if (_holdsGate)
+				PopupShowEvent?.Set();
 		}
 
 	}
