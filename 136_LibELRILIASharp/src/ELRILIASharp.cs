@@ -507,7 +507,7 @@ public partial class ELRILIASharp : IDisposable
             if (anonymousEvent == null)
                 AnonymousLoginEvent?.Invoke(this, new AnonymousEventArgs(false, "", 0, JsonError, JsonErrorDescription));
             else
-                AnonymousLoginEvent?.Invoke(this, new AnonymousEventArgs(true, anonymousEvent.Context,
+                AnonymousLoginEvent?.Invoke(this, new AnonymousEventArgs(anonymousEvent.ErrCode == 0, anonymousEvent.Context,
                     anonymousEvent.Uid, anonymousEvent.ErrCode, anonymousEvent.Description));
         }
     }
