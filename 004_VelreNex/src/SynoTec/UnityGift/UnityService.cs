@@ -112,7 +112,11 @@ namespace SynoTec.UnityGift
             }
         }
         ~UnityService() {
-            _unityProcess?.Kill();
+            try {
+                _unityProcess?.Kill();
+            }
+            catch {
+            }
         }
         public bool CanRunUnity() {
 
