@@ -76,7 +76,11 @@ namespace SynoTec.UnityGift
         /// finalizer thread at an unpredictable time.
         /// </summary>
         ~UnityServiceResident() {
-            _unityProcess?.Kill();
+            try {
+                _unityProcess?.Kill();
+            }
+            catch {
+            }
         }
         public bool CanRunUnity() {
 
