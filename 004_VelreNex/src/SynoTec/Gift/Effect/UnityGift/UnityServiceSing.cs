@@ -91,7 +91,11 @@ namespace SynoTec.Gift.Effect.UnityGift
         {
             if (_unityProcess != null)
             {
-                _unityProcess.Kill();
+                try
+                {
+                    _unityProcess.Kill();
+                }
+                catch { }
                 _unityProcess = null;
             }
         }
