@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using Wup;
 using Wup.Jce;
 using Xunit;
@@ -15,6 +16,7 @@ using AppletServerConfig = synotec::VelreNex.Applet.AppletServerConfig;
 using BeginLiving = advertise::VelreNex.WelriVo.BeginLiving;
 using CenterInfo = synotec::SynoTec.MsgBus.CenterInfo;
 using DataArgs = global::FXPipeWrapper.IO.DataArgs;
+using NetRsp = advertise::VelreNex.NORRORIA.SecPack.NetRsp;
 using NetSignalMsg = synotec::VelreNex.Applet.NetSignalMsg;
 using NetSignalMsgType = synotec::VelreNex.Applet.NetSignalMsgType;
 using OnSignalled = synotec::VelreNex.Applet.OnSignalled;
@@ -108,6 +110,31 @@ namespace Zenterix.Tests
                 SignalProxy.Instance.Signalled -= onSignalled;
             }
             Assert.Equal(1, received);
+        }
+
+        [Fact]
+        public void SignalThreadGoesOnAfterAHandlerFails()
+        {
+            // Start runs it once the pipe is up; here it is started without a pipe.
+            typeof(AppletClient).GetMethod("RunSignalLogic", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(AppletClient.Instance, null);
+            var received = 0;
+            Action<NetRsp> onRsp = (r) =>
+            {
+                if (r.iReqId == 1)
+                    throw new InvalidOperationException();
+                received++;
+            };
+            SignalProxy.Instance.NetRspReceived += onRsp;
+            try
+            {
+                Receive(new NetRsp { iReqId = 1 }, PrimaryPackType.kSecPackTypeNet);
+                Receive(new NetRsp { iReqId = 2 }, PrimaryPackType.kSecPackTypeNet);
+                Assert.True(SpinWait.SpinUntil(() => received == 1, 5000));
+            }
+            finally
+            {
+                SignalProxy.Instance.NetRspReceived -= onRsp;
+            }
         }
     }
 }
