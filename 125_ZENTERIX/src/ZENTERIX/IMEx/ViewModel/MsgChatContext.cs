@@ -38,6 +38,8 @@ namespace Zenterix.IMEx.ViewModel
             catch (Exception ex)
             {
                 LogHelper.LogError(ex.Message);
+                mChatContext?.Close();
+                mChatContext = null;
             }
             return mChatContext;
         }
