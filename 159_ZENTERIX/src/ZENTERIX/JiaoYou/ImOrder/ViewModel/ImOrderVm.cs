@@ -759,6 +759,7 @@ namespace Zenterix.Jiaoyou.ImOrder.ViewModel
                 req.sId = baseOrdersID;
                 TafReq tafReq = new TafReq()
                 {
+                    TempObj = lCurrentUid,
                     Pack = WupHelper.MakeupPacket(req, "accompanyui", "acGetOrderDetail"),
                     ActOnCall = (packet, id, iRet, obj) =>
                     {
@@ -768,6 +769,11 @@ namespace Zenterix.Jiaoyou.ImOrder.ViewModel
                             if (packet == null || iRet != 0)
                             {
                                 Logging.Impl.Error(string.Format("没有首个订单，获取订单及技能请求失败. 返回为空,iRet ={0}", iRet));
+                                return;
+                            }
+                            if ((long)obj != lCurrentUid)
+                            {
+                                Logging.Impl.Info(string.Format("获取订单及技能非当前私聊用户,backUid = {0},CurrentUid={1}", obj, lCurrentUid));
                                 return;
                             }
                             ACGetOrderDetailRsp rsp = WupHelper.PacketToResp<ACGetOrderDetailRsp>(packet);
