@@ -726,6 +726,7 @@ namespace Zenterix.Jiaoyou.ImOrder
             req.tId = MsgBus.CenterInfo.Instance().UserId();
             req.sId = baseOrdersID;
             var tafReq = new MessageBus.CmdNet.TafReq();
+            tafReq.TempObj = lCurrentUid;
             tafReq.Pack = WupHelper.MakeupPacket(req, "accompanyui", "acGetOrderDetail");
             tafReq.act3 = (packet, obj, iRet) =>
             {
@@ -733,6 +734,11 @@ namespace Zenterix.Jiaoyou.ImOrder
                 if (packet == null || iRet != 0)
                 {
                     MessageBus.CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format("没有首个订单，获取订单及技能请求失败. 返回为空,iRet ={0}", iRet), true));
+                    return;
+                }
+                if ((long)obj != lCurrentUid)
+                {
+                    MessageBus.CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format("获取订单及技能非当前私聊用户,backUid = {0},CurrentUid={1}", obj, lCurrentUid), false));
                     return;
                 }
                 ZENTERIX.ACGetOrderDetailRsp rsp = WupHelper.PacketToResp<ZENTERIX.ACGetOrderDetailRsp>(packet);
