@@ -160,12 +160,16 @@ namespace BelvaTra.MsgBoxAgent.ViewModel
                 msgBox = new MessageBoxWnd();
                 UpdateUI(option);
                 // Blocks until the dialog closes; the callback then runs and the slot is freed for
-                // the next dialog.
-                bool bOk = msgBox.ShowWnd(option);
-                option.Act?.Invoke(bOk);
-                // If ShowWnd or Act throws, this line is skipped and msgBox stays set, so every
-                // later request is dropped.
-                msgBox = null;
+                // the next dialog, even if ShowWnd or Act throws.
+                try
+                {
+                    bool bOk = msgBox.ShowWnd(option);
+                    option.Act?.Invoke(bOk);
+                }
+                finally
+                {
+                    msgBox = null;
+                }
             }
         }
         /// <summary>
@@ -185,9 +189,15 @@ namespace BelvaTra.MsgBoxAgent.ViewModel
                     ResetMsgBox();
                     msgBox = new MessageBoxWnd();
                     UpdateUI(option);
-                    bool bOk= msgBox.ShowWndByHandle(option,hwndOwner);
-                    option.Act?.Invoke(bOk);
-                    msgBox = null;
+                    try
+                    {
+                        bool bOk= msgBox.ShowWndByHandle(option,hwndOwner);
+                        option.Act?.Invoke(bOk);
+                    }
+                    finally
+                    {
+                        msgBox = null;
+                    }
                 }
             }
             catch(Exception er)
