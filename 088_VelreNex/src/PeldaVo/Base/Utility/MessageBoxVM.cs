@@ -85,14 +85,19 @@ namespace PeldaVo.Base.Utility
 
                 UpdateUI(option);
 
-                // ShowWnd blocks in ShowDialog until the window closes.
-                var res = msgBox_.ShowWnd(option);
+                try
+                {
+                    // ShowWnd blocks in ShowDialog until the window closes.
+                    var res = msgBox_.ShowWnd(option);
 
-                // Act runs after the dialog has closed but before msgBox_ is cleared, so a
-                // ShowMsgBox call made from inside Act is ignored.
-                option.Act?.Invoke(res);
-
-                msgBox_ = null;
+                    // Act runs after the dialog has closed but before msgBox_ is cleared, so a
+                    // ShowMsgBox call made from inside Act is ignored.
+                    option.Act?.Invoke(res);
+                }
+                finally
+                {
+                    msgBox_ = null;
+                }
             }
         }
 
