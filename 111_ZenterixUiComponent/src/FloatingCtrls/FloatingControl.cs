@@ -93,6 +93,9 @@ namespace Zenterix.UiComponent.FloatingCtrls
                 window.SizeChanged += OnHandleSizeChanged;
                 window.StateChanged += OnHandleStateChanged;
                 window.IsVisibleChanged += OnHandleVisibilityChanged;
+                // Hooked again here after an unload removed it.
+                this.IsVisibleChanged -= OnHandleVisibilityChanged;
+                this.IsVisibleChanged += OnHandleVisibilityChanged;
                 return true;
             }
             catch
@@ -113,7 +116,15 @@ namespace Zenterix.UiComponent.FloatingCtrls
 
         private void OnHandleSizeChanged(object o, SizeChangedEventArgs args)
         {
-            ResizeWindow();
+            // Runs after layout so this control's new position and size are read.
+            Dispatcher.BeginInvoke(new Action(() =>
+            {
+                if (IsLoaded)
+                {
+                    SyncPosition();
+                    ResizeWindow();
+                }
+            }), System.Windows.Threading.DispatcherPriority.Loaded);
         }
 
         private void OnHandleLocationChanged(object o, EventArgs args)
@@ -197,11 +208,19 @@ namespace Zenterix.UiComponent.FloatingCtrls
                 window.SizeChanged -= OnHandleSizeChanged;
                 window.StateChanged -= OnHandleStateChanged;
                 window.IsVisibleChanged -= OnHandleVisibilityChanged;
-                // Also detaches the control's own handler, so after an unload the control no
-                // longer reacts to its own visibility.
+                // Also detaches the control's own handler; AssociateWindow hooks it again.
                 this.IsVisibleChanged -= OnHandleVisibilityChanged;
-                // Closing here means a later reload builds the floating window again in OnLoaded.
-                _mFloatingWindow.Close();
+                // A closed window cannot be shown again, so a window given as content is only
+                // hidden; a created one gives the content back and OnLoaded builds a new one.
+                if (ReferenceEquals(_mFloatingWindow, FloatingContent))
+                {
+                    _mFloatingWindow.Hide();
+                }
+                else
+                {
+                    _mFloatingWindow.Content = null;
+                    _mFloatingWindow.Close();
+                }
             }
             catch
             {
