@@ -110,6 +110,9 @@ namespace Zenterix.Recharge.Module.Ui
                 ownerWindow.SizeChanged += OnHandleSizeChanged;
                 ownerWindow.StateChanged += OnHandleStateChanged;
                 ownerWindow.IsVisibleChanged += OnHandleVisibilityChanged;
+                // Hooked again here after an unload removed it.
+                IsVisibleChanged -= OnHandleVisibilityChanged;
+                IsVisibleChanged += OnHandleVisibilityChanged;
 
                 return true;
             }
@@ -131,7 +134,15 @@ namespace Zenterix.Recharge.Module.Ui
 
         private void OnHandleSizeChanged(object o, SizeChangedEventArgs args)
         {
-            ResizeWindow();
+            // Runs after layout so this control's new position and size are read.
+            Dispatcher.BeginInvoke(new Action(() =>
+            {
+                if (IsLoaded)
+                {
+                    SyncPosition();
+                    ResizeWindow();
+                }
+            }), System.Windows.Threading.DispatcherPriority.Loaded);
         }
 
         private void OnHandleLocationChanged(object o, EventArgs args)
@@ -211,7 +222,7 @@ namespace Zenterix.Recharge.Module.Ui
         }
 
         /// <summary>
-        /// Unsubscribes the same handlers added in AssociateWindow, then closes the floating
+        /// Unsubscribes the same handlers added in AssociateWindow, then hides or closes the floating
         /// window, and an Unload before a successful Load simply ends in the catch.
         /// </summary>
         private void UnAssociateWindow()
@@ -231,7 +242,17 @@ namespace Zenterix.Recharge.Module.Ui
 
                 IsVisibleChanged -= OnHandleVisibilityChanged;
 
-                _mFloatingWindow.Close();
+                // A closed window cannot be shown again, so a window given as content is only
+                // hidden; a created one gives the content back and OnLoaded builds a new one.
+                if (ReferenceEquals(_mFloatingWindow, FloatingContent))
+                {
+                    _mFloatingWindow.Hide();
+                }
+                else
+                {
+                    _mFloatingWindow.Content = null;
+                    _mFloatingWindow.Close();
+                }
             }
             catch
             {
