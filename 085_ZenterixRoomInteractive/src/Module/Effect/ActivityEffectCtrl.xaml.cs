@@ -236,6 +236,7 @@ namespace Zenterix.RoomInteractive.Module.Effect
                 // Completed fires after it. An empty folder gives 0 ms and no frames, yet the
                 // method still returns true.
                 double timer = imageList.Count*mSecondTimer;
+                logoFrames.Duration = new Duration(TimeSpan.FromMilliseconds(timer));
                 logoFrames.RepeatBehavior = new RepeatBehavior(TimeSpan.FromMilliseconds(timer));
                 
 
