@@ -220,7 +220,7 @@ namespace Wup
             }
             if (typeof(IList).IsAssignableFrom(type))
             {
-                return "list<" + TypeToTafClassName(type.GetGenericArguments()[0]) + ">";
+                return "list<" + TypeToTafClassName(type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0]) + ">";
             }
             if (typeof(IDictionary).IsAssignableFrom(type))
             {
