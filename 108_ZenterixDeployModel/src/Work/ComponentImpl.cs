@@ -82,12 +82,14 @@ namespace Zenterix.DeployModel.Work
                     info.vComInfo = new Dictionary<string, ComInfo>();
                     foreach (XmlNode node in v.ChildNodes)
                     {
+                        if (node.NodeType != XmlNodeType.Element)
+                            continue;
                         string k = node.Attributes["name"].Value;
                         ComInfo vinfo = new ComInfo();
-                        vinfo.sClass = v.Attributes["class"] != null ? v.Attributes["class"].Value : "";
-                        vinfo.sFunc = v.Attributes["func"] != null ? v.Attributes["func"].Value : "";
-                        vinfo.bDelay = v.Attributes["delay"] != null ? System.Boolean.Parse(v.Attributes["delay"].Value) : false;
-                        vinfo.sDll = System.Environment.CurrentDirectory + v.Attributes["dll"].Value;
+                        vinfo.sClass = node.Attributes["class"] != null ? node.Attributes["class"].Value : info.sClass;
+                        vinfo.sFunc = node.Attributes["func"] != null ? node.Attributes["func"].Value : info.sFunc;
+                        vinfo.bDelay = node.Attributes["delay"] != null ? System.Boolean.Parse(node.Attributes["delay"].Value) : info.bDelay;
+                        vinfo.sDll = node.Attributes["dll"] != null ? System.Environment.CurrentDirectory + node.Attributes["dll"].Value : info.sDll;
                         info.vComInfo.Add(k, vinfo);
                     }
                 }
