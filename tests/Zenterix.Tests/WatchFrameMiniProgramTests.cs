@@ -6,6 +6,7 @@ using ZENTERIX;
 using wfmini::Zenterix.WatchFrame.MiniProgram.Api.ClientApi;
 using wfmini::Zenterix.WatchFrame.MiniProgram.Api.Manager;
 using wfmini::Zenterix.WatchFrame.MiniProgram.Api.Model;
+using wfmini::Zenterix.WatchFrame.MiniProgram.Api.Receiver.Barrage;
 
 namespace Zenterix.Tests
 {
@@ -87,6 +88,24 @@ namespace Zenterix.Tests
 
             Assert.True(api.OnExecute(new ApiProperty { FuncName = "log", CallbackName = "cb", JsInvoker = page, TafReq = "" }));
             Assert.Contains("\"res\":9009", Assert.Single(page.Calls));
+        }
+
+        [Fact]
+        public void BarrageRuleWithANobleLevelPassesOnlyThatLevel()
+        {
+            var rule = new BarrageRule { nobleLevel = 3 };
+
+            Assert.True(rule.IsRuleMatched(Notice(3)));
+            Assert.False(rule.IsRuleMatched(Notice(2)));
+        }
+
+        private static MessageNotice Notice(int nobleLevel)
+        {
+            return new MessageNotice
+            {
+                tUserInfo = new SenderInfo { sNickName = "viewer", tNobleLevelInfo = new NobleLevelInfo { iNobleLevel = nobleLevel } },
+                sContent = "hello"
+            };
         }
     }
 }
