@@ -31,5 +31,16 @@ namespace Zenterix.Tests
             Assert.Same(first, ComponentImpl.Instance().GetComponent("demo"));
             Assert.Null(ComponentImpl.Instance().GetComponent("none"));
         }
+
+        [Fact]
+        public void CommentInDeployXmlDoesNotStopTheComponentsAfterIt()
+        {
+            File.WriteAllText(Path.Combine(Environment.CurrentDirectory, "deploy.xml"),
+                "<root><!-- plugins --><com name=\"commented\" delay=\"true\" dll=\"" + Path.DirectorySeparatorChar + "Zenterix.Tests.dll\" " +
+                "class=\"Zenterix.Tests.DemoComponent\" func=\"Create\" /></root>");
+            ComponentImpl.Instance().Start();
+
+            Assert.NotNull(ComponentImpl.Instance().GetComponent("commented"));
+        }
     }
 }
