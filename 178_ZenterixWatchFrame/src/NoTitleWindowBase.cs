@@ -113,8 +113,8 @@ namespace Zenterix.WatchFrame
                 // The low and high words of lParam are signed screen pixels (negative on monitors
                 // left of or above the primary), turned into WPF units by dividing by the DPI
                 // scale.
-                mousePoint.X = (Int16)(lParam.ToInt32() & 0xFFFF) / dDpiScale;
-                mousePoint.Y = (Int16)(lParam.ToInt32() >> 16) / dDpiScale;
+                mousePoint.X = unchecked((Int16)(lParam.ToInt64() & 0xFFFF)) / dDpiScale;
+                mousePoint.Y = unchecked((Int16)(lParam.ToInt64() >> 16)) / dDpiScale;
 
                 handled = true;
                 // Corners are tested before edges so a point near a corner resizes diagonally.
@@ -202,10 +202,10 @@ namespace Zenterix.WatchFrame
 
                 mmi.ptMaxSize.x = (Int32)(waW.X * dDpiScale);
                 mmi.ptMaxSize.y = (Int32)(waW.Y * dDpiScale);
-                // The maximized position is relative to the monitor, so 0,0 is its top-left
-                // corner.
-                mmi.ptMaxPosition.x = 0;
-                mmi.ptMaxPosition.y = 0;
+                // The maximized position is relative to the monitor, so the work area's offset
+                // from the monitor origin puts the window at its top-left corner.
+                mmi.ptMaxPosition.x = wa.Left - monitorInfo.rcMonitor.Left;
+                mmi.ptMaxPosition.y = wa.Top - monitorInfo.rcMonitor.Top;
                 // The minimum track size is the window's minimum size in WPF units, scaled to
                 // pixels.
                 mmi.ptMinTrackSize.x = (Int32)(this.MinWidth * dDpiScale);
