@@ -54,8 +54,8 @@ namespace Zenterix.ViewFrame.NavView
                     // The request is treated as synchronous: the flag is read right after the
                     // send. If the callback runs later, the wait falls to LoginServerHasInit.
                     Zenterix.MessageBus.CommImpl.Impl.SendMessage(req);
-                    // When the reply does arrive here, only the settings are updated; the layout
-                    // is not applied on this path.
+                    // When the reply does arrive here, the settings are updated and the layout is
+                    // applied at once.
                     if (_bReceiveRsp == true)
                     {
                         if (_bIsAutoLogin == true)
@@ -68,6 +68,7 @@ namespace Zenterix.ViewFrame.NavView
                             setting.bHistoryExpend = false;
                             setting.bSubscribeExpend = false;
                         }
+                        DoInitLayoutExpandState();
                     }
                     else
                     {
