@@ -44,11 +44,11 @@ namespace DaldeVio.Web2
                         m_serverStream = new NamedPipeServerStream(name, PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances,
                             PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
                         await m_serverStream.WaitForConnectionAsync();
-                        // The flag is never reset after a disconnect, so sending checks CanWrite
-                        // as well.
+                        // The flag is cleared again when the helper disconnects.
                         m_bConnected = true;
                         WrapperConnected?.Invoke(this);
                         await RecvMessageLoopAsync(m_serverStream, m_tokenSource);
+                        m_bConnected = false;
                         WrapperClosed?.Invoke(this);
 
                     }
