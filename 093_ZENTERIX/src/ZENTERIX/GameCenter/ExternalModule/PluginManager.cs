@@ -132,10 +132,11 @@ namespace Zenterix.GameCenter.ExternalModule
 
                         return;
                     }
-                    // A newer server version is fetched in the background without touching
-                    // IsDownloading, so the existing copy remains usable in the meantime.
+                    // A newer server version is fetched in the background with IsDownloading
+                    // cleared, so the existing copy remains usable in the meantime.
                     if (serverVersion > localVersion)
                     {
+                        IsDownloading = false;
                         await PluginToLocal(pluginInfo);
                         return;
                     }
