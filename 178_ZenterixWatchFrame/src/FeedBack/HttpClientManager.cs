@@ -80,7 +80,7 @@ namespace Zenterix.WatchFrame.FeedBack
                 // The boundary is built from the current tick count in hex so that it is unlikely
                 // to appear inside the file.
                 string Boundary = "----------" + DateTime.Now.Ticks.ToString("x");
-                byte[] endBoundaryBytes = Encoding.ASCII.GetBytes("\r\n--" + Boundary + "\r\n");
+                byte[] endBoundaryBytes = Encoding.ASCII.GetBytes("\r\n--" + Boundary + "--\r\n");
 
                 StringBuilder sb = new StringBuilder();
                 sb.Append("--");
