@@ -90,7 +90,7 @@ namespace BelvaTra.Logging.Upload
                 //时间戳
                 string strBoundary = "----------" + DateTime.Now.Ticks.ToString("x");
                 // The closing delimiter written after the file data.
-                byte[] boundaryBytes = Encoding.ASCII.GetBytes("\r\n--" + strBoundary + "\r\n");
+                byte[] boundaryBytes = Encoding.ASCII.GetBytes("\r\n--" + strBoundary + "--\r\n");
  
                 //请求头部信息
                 StringBuilder sb = new StringBuilder();
