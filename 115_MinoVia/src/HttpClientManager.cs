@@ -86,7 +86,7 @@ namespace MinoVia
                 // time stamp
                 string strBoundary = "----------" + DateTime.Now.Ticks.ToString("x");
                 // Written after the file bytes as the closing delimiter.
-                byte[] boundaryBytes = System.Text.Encoding.ASCII.GetBytes("\r\n--" + strBoundary + "\r\n");
+                byte[] boundaryBytes = System.Text.Encoding.ASCII.GetBytes("\r\n--" + strBoundary + "--\r\n");
 
                 //request head
                 StringBuilder sb = new StringBuilder();
@@ -114,8 +114,8 @@ namespace MinoVia
                 // 300000 ms, which is five minutes.
                 request.Timeout = 300000;
                 request.ContentType = "multipart/form-data; boundary=" + strBoundary;
-                // For example, a 150-byte header, a 1,000,000-byte file and a 31-byte trailer (a
-                // 25-character boundary plus 6) give 1,000,181.
+                // For example, a 150-byte header, a 1,000,000-byte file and a 33-byte trailer (a
+                // 25-character boundary plus 8) give 1,000,183.
                 long length = fs.Length + postHeaderBytes.Length + boundaryBytes.Length;
                 request.ContentLength = length;
 
