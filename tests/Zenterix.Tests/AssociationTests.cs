@@ -2,6 +2,11 @@ extern alias association;
 
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using Wup;
 using Xunit;
 using DateTimeHelper = association::Zenterix.Association.Func.DateTimeHelper;
@@ -9,6 +14,7 @@ using GetGuildListReq = association::ZENTERIX.GetGuildListReq;
 using GetGuildListRsp = association::ZENTERIX.GetGuildListRsp;
 using GuildInfo = association::ZENTERIX.GuildInfo;
 using GuildType = association::ZENTERIX.GuildType;
+using HttpClientManager = association::Zenterix.Association.HttpClientManager;
 
 namespace Zenterix.Tests
 {
@@ -52,6 +58,42 @@ namespace Zenterix.Tests
             Assert.Equal(new DateTime(2026, 3, 1), back);
 
             Assert.Equal(DateTimeHelper.GetMonthFirstTimeStamp(DateTime.Now.AddMonths(-1)), DateTimeHelper.GetLastMonthFirstTimeStamp());
+        }
+
+        // The guild logo upload (PhotoEditWnd) posts the file as one multipart part; the body must
+        // end with the closing delimiter, the boundary followed by two dashes.
+        [Fact]
+        public async Task LogoUploadEndsWithTheClosingDelimiter()
+        {
+            var socket = new TcpListener(IPAddress.Loopback, 0);
+            socket.Start();
+            int port = ((IPEndPoint)socket.LocalEndpoint).Port;
+            socket.Stop();
+
+            string file = Path.GetTempFileName();
+            File.WriteAllBytes(file, new byte[] { 1, 2, 3 });
+            using var http = new HttpListener();
+            http.Prefixes.Add($"http://localhost:{port}/");
+            http.Start();
+            try
+            {
+                var pending = http.GetContextAsync();
+                var upload = Task.Run(() => HttpClientManager.UploadFile($"http://localhost:{port}/", file, "logo.png"));
+                var ctx = await pending;
+                string boundary = ctx.Request.ContentType.Substring(ctx.Request.ContentType.IndexOf("boundary=") + 9);
+                var body = new MemoryStream();
+                await ctx.Request.InputStream.CopyToAsync(body);
+                byte[] answer = Encoding.UTF8.GetBytes("ok");
+                await ctx.Response.OutputStream.WriteAsync(answer, 0, answer.Length);
+                ctx.Response.Close();
+
+                Assert.Equal("ok", await upload);
+                Assert.EndsWith("\r\n--" + boundary + "--\r\n", Encoding.ASCII.GetString(body.ToArray()));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
     }
 }
