@@ -2,10 +2,13 @@ extern alias legacy;
 
 using System;
 using System.Collections.Generic;
+using System.IO.Pipes;
+using System.Threading;
 using BelvaTra.MsgBus;
 using Wup;
 using Xunit;
 using LegacyMainBus = legacy::DaldeVio.MainBusImpl;
+using SignalServer = legacy::DaldeVio.Web2.SignalServer;
 using EnterClassPage = VelreNex.SolvoVo.EnterClassPage;
 using TelmeTo = VelreNex.SolvoVo.TelmeTo;
 
@@ -77,6 +80,23 @@ namespace Zenterix.Tests
 
             Assert.Single(got);
             Assert.Equal(url, new Wup.Jce.JceInputStream(got[0].ToArray()).ReadString(0, false));
+        }
+
+        // Once the helper process goes away the server no longer reports a connection, so callers
+        // stop sending into the closed pipe until the next helper connects.
+        [Fact]
+        public void SignalServerIsNotConnectedAfterTheHelperLeaves()
+        {
+            string name = "zx-signal-" + Guid.NewGuid().ToString("N");
+            var server = new SignalServer();
+            server.Start(name);
+            using (var client = new NamedPipeClientStream(".", name, PipeDirection.InOut))
+            {
+                client.Connect(5000);
+                Assert.True(SpinWait.SpinUntil(server.IsConnected, 5000));
+            }
+
+            Assert.True(SpinWait.SpinUntil(() => !server.IsConnected(), 5000));
         }
     }
 }
