@@ -243,8 +243,8 @@ namespace Zenterix.MiniVideo
                 // lParam holds screen coordinates in physical pixels, signed 16 bits each, so
                 // values on a monitor left of or above the primary one come out negative. Dividing
                 // by the scale turns them into WPF units; at 1.5 scale, x = 300 becomes 200.
-                mousePoint.X = (short)(lParam.ToInt32() & 0xffff) / dDpiScale;
-                mousePoint.Y = (short)(lParam.ToInt32() >> 16) / dDpiScale;
+                mousePoint.X = unchecked((short)(lParam.ToInt64() & 0xffff)) / dDpiScale;
+                mousePoint.Y = unchecked((short)(lParam.ToInt64() >> 16)) / dDpiScale;
 
                 // A hit inside the border area claims the message. Anything else is passed back to
                 // WPF at the end.
