@@ -496,8 +496,8 @@ namespace Zenterix.WatchRoom
                 // keeps negative coordinates on monitors left of or above the primary one.
                 // Dividing by the DIP factor converts physical pixels into the same units as Left
                 // and Top. For example, x = 300 at a factor of 1.5 gives 200.
-                mousePoint.X = (short)(lParam.ToInt32() & 0xffff) / dWndDIP;
-                mousePoint.Y = (short)(lParam.ToInt32() >> 16) / dWndDIP;
+                mousePoint.X = unchecked((short)(lParam.ToInt64() & 0xffff)) / dWndDIP;
+                mousePoint.Y = unchecked((short)(lParam.ToInt64() >> 16)) / dWndDIP;
 
                 // Top-Left
                 if(Math.Abs(mousePoint.Y - Top) <= cornerWidth && Math.Abs(mousePoint.X - Left) <= cornerWidth)
