@@ -150,8 +150,8 @@ namespace SuperDownload.Report
                     }
                 }
 
-                var response = (HttpWebResponse)request.GetResponse();
-                var responseStream = response.GetResponseStream();
+                using var response = (HttpWebResponse)request.GetResponse();
+                using var responseStream = response.GetResponseStream();
 
                 if (responseStream == null)
                 {
