@@ -196,10 +196,9 @@ namespace DaldeVio.TitleBar.Setting.Windows
                 string stGameSsid = string.Format("gameid:{0}:{1}", iGameId, iSourceType);
 
                 String cli = BelvaTra.FXService.Instance.ExeVersion;
-                // Values are inserted without URL encoding, so an "&" or "=" in the description or
-                // contact would split the query.
+                // The description and contact are URL encoded; the other values are inserted as they are.
                 string url = String.Format("fbType={0}&fbDetails={1}&uid={2}&appVersion={3}&deviceType=9" +
-                "&appId=200&anchorId={4}&ssid={5}", Problem, stdet, feedbackuid, cli, stAnchorID, stGameSsid);
+                "&appId=200&anchorId={4}&ssid={5}", Problem, Uri.EscapeDataString(stdet), Uri.EscapeDataString(feedbackuid), cli, stAnchorID, stGameSsid);
                 string httphead = "http://feedback.example/addFeedBack?" + url;
 
                 LogHelper.LogInfo(stdet);
