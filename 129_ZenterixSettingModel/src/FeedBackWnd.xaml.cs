@@ -178,10 +178,9 @@ namespace Zenterix.SettingModel
                 // Version.ToString() throws if the entry assembly has no version; the outer catch
                 // then drops the send.
                 var sAppVer = Assembly.GetEntryAssembly()?.GetName().Version.ToString();
-                // Values are inserted without URL escaping, so a '&' or '=' in the description or
-                // contact splits into extra parameters.
+                // The description and contact are URL escaped; the other values are inserted as they are.
                 var param = String.Format("fbType={0}&fbDetails={1}&uid={2}&appVersion={3}&deviceType=17&appId=200&anchorId={4}&ssid={5}",
-                    Problem, details, dest, sAppVer, userId, ssid);
+                    Problem, Uri.EscapeDataString(details), Uri.EscapeDataString(dest), sAppVer, userId, ssid);
                 var execUrlStr = String.Format("http://feedback.example/addFeedBack?{0}", param);
                 vm?.ReqFeedBackHttp(execUrlStr);
                 Close();
