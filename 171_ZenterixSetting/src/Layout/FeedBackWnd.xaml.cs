@@ -185,7 +185,7 @@ namespace Zenterix.Setting.Layout
                 string sSSID = String.Format("gameid:{0}:{1}", centerInfo.iRoomGameID, centerInfo.iRoomSourceType);
                 string sAppVersion = Assembly.GetEntryAssembly().GetName().Version.ToString();
                 string strPara = String.Format("fbType={0}&fbDetails={1}&uid={2}&appVersion={3}&deviceType=9&anchorId={4}&ssid={5}",
-                    Problem,sDetail,sUid,sAppVersion,strAnchorId,sSSID);
+                    Problem,Uri.EscapeDataString(sDetail),Uri.EscapeDataString(sUid),sAppVersion,strAnchorId,sSSID);
                 string sReqHttp = String.Format("http://feedback.example/addFeedBack?{0}",strPara);
                 // The window closes right after the request is handed over. If anything above
                 // throws, the exception is swallowed and the window stays open.
