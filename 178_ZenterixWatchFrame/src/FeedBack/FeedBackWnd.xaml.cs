@@ -173,8 +173,8 @@ namespace Zenterix.WatchFrame.FeedBack
 
                string AppVersion = System.Reflection.Assembly.GetEntryAssembly().GetName().Version.ToString();
 
-               // The values are inserted into the query as typed, without encoding.
-               string requestParam = string.Format("fbType={0}&fbDetails={1}&uid={2}&appVersion={3}&deviceType=9&anchorId={4}&ssid={5}", FeedBackType, str, Lid, AppVersion, Pid, Sid);
+               // The description and uid are URL encoded; the other values are inserted as they are.
+               string requestParam = string.Format("fbType={0}&fbDetails={1}&uid={2}&appVersion={3}&deviceType=9&anchorId={4}&ssid={5}", FeedBackType, Uri.EscapeDataString(str), Uri.EscapeDataString(Lid), AppVersion, Pid, Sid);
                string url = "http://feedback-log.example/addFeedBack" + "?" + requestParam;
 
                 vm?.ReqFeedBackHttp(url);
