@@ -105,11 +105,17 @@ namespace BelvaTra.MsgBox
                 if (null == _zenterixMsgBox)
                 {
                     _zenterixMsgBox = new NormalWnd();
-                    bool retVal = _zenterixMsgBox.ShowWndWithOnce(opt);
-                    opt.act?.Invoke(retVal);
-                    _zenterixMsgBox = null;
+                    try
+                    {
+                        bool retVal = _zenterixMsgBox.ShowWndWithOnce(opt);
+                        opt.act?.Invoke(retVal);
 
-                    return retVal;
+                        return retVal;
+                    }
+                    finally
+                    {
+                        _zenterixMsgBox = null;
+                    }
                 }
             }
             catch (Exception ex)
@@ -132,11 +138,17 @@ namespace BelvaTra.MsgBox
                 if (null == _zenterixMsgBox)
                 {
                     _zenterixMsgBox = new NormalWnd();
-                    int retVal = _zenterixMsgBox.ShowWndWithOnceEx(opt);
-                    opt.act?.Invoke(retVal);
-                    _zenterixMsgBox = null;
+                    try
+                    {
+                        int retVal = _zenterixMsgBox.ShowWndWithOnceEx(opt);
+                        opt.act?.Invoke(retVal);
 
-                    return retVal;
+                        return retVal;
+                    }
+                    finally
+                    {
+                        _zenterixMsgBox = null;
+                    }
                 }
             }
             catch (Exception ex)
