@@ -120,22 +120,29 @@ namespace CrossPipe
                 {
                     if (m_bConnected && m_clientStream != null)
                     {
-                        var body = WupHelper.RespToBytes(data);
-                        // The rented buffer may be larger than requested, so only the first
-                        // body.Length + 4 bytes are written.
-                        var sharedBuffer = ArrayPool<byte>.Shared.Rent(body.Length + 4);
                         try
                         {
-                            var span = new Span<byte>(sharedBuffer, 0, 4);
-                            // The length prefix is big-endian, which matches the reader on the
-                            // other end.
-                            BinaryPrimitives.WriteInt32BigEndian(span, body.Length);
-                            Buffer.BlockCopy(body, 0, sharedBuffer, 4, body.Length);
-                            await m_clientStream?.WriteAsync(sharedBuffer, 0, body.Length + 4);
+                            var body = WupHelper.RespToBytes(data);
+                            // The rented buffer may be larger than requested, so only the first
+                            // body.Length + 4 bytes are written.
+                            var sharedBuffer = ArrayPool<byte>.Shared.Rent(body.Length + 4);
+                            try
+                            {
+                                var span = new Span<byte>(sharedBuffer, 0, 4);
+                                // The length prefix is big-endian, which matches the reader on the
+                                // other end.
+                                BinaryPrimitives.WriteInt32BigEndian(span, body.Length);
+                                Buffer.BlockCopy(body, 0, sharedBuffer, 4, body.Length);
+                                await m_clientStream?.WriteAsync(sharedBuffer, 0, body.Length + 4);
+                            }
+                            finally
+                            {
+                                ArrayPool<byte>.Shared.Return(sharedBuffer);
+                            }
                         }
-                        finally
+                        catch (Exception e)
                         {
-                            ArrayPool<byte>.Shared.Return(sharedBuffer);
+                            LogErrorAction?.Invoke("pipeStream send exception=" + e.Message);
                         }
                     }
                 }
