@@ -187,6 +187,7 @@ namespace SynoTec.MiniProgram.Layout
                 {
                     _mouseDown = true;
                     DragMove();
+                    _mouseDown = false;
                 }
             }
             catch (Exception)
