@@ -134,6 +134,7 @@ namespace Zenterix.ExtraBoxs.Module.DIYActivity.Win
                     // DragMove blocks until the button is released and throws if the button is not
                     // pressed, hence the state check.
                     DragMove();
+                    _mouseDown = false;
                 }
             }
             catch (Exception ex)
