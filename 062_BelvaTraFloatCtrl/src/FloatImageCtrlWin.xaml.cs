@@ -65,6 +65,7 @@ namespace BelvaTra.FloatCtrl
                     _mouseDown = true;
                     // DragMove throws if the button is already up; the catch absorbs that.
                     this.DragMove();
+                    _mouseDown = false;
                 }
             }
             catch (System.Exception ex)
