@@ -102,6 +102,7 @@ namespace BelvaTra.FloatCtrl
                 {
                     _mouseDown = true;
                     this.DragMove();
+                    _mouseDown = false;
                 }
             }
             catch (System.Exception ex)
