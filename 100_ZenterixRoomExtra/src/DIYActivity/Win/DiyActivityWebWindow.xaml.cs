@@ -122,6 +122,7 @@ namespace Zenterix.RoomExtra.DIYActivity.Win
 				{
 					_mouseDown = true;
 					DragMove();
+					_mouseDown = false;
 				}
 			}
 			catch (Exception)
