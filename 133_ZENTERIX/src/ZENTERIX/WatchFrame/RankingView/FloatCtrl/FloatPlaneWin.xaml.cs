@@ -102,6 +102,7 @@ namespace Zenterix.WatchFrame.RankingView.FloatCtrl
                     _mouseDown = true;
 
                     DragMove();
+                    _mouseDown = false;
                 }
             }
             catch (Exception)
