@@ -72,6 +72,7 @@ namespace Zenterix.Recharge.FloatCtrl
                     // Set before DragMove so that IsMouseDown reads true during the drag.
                     this._mouseDown = true;
                     this.DragMove();
+                    this._mouseDown = false;
                 }
             }
             catch (Exception)
