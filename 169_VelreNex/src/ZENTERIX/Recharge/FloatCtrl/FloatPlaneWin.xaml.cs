@@ -98,6 +98,7 @@ namespace Zenterix.Recharge.FloatCtrl
                     // check avoids its exception.
                     this._mouseDown = true;
                     this.DragMove();
+                    this._mouseDown = false;
                 }
             }
             catch (Exception)
