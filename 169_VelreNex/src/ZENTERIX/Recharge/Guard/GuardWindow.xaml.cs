@@ -121,6 +121,7 @@ namespace Zenterix.Recharge.Guard
                 {
                     _mouseDown = true;
                     this.DragMove();
+                    _mouseDown = false;
                 }
             }
             catch (Exception excep)
