@@ -56,6 +56,7 @@ namespace Zenterix.WatchFrame.InteractiveView.FloatCtrl
                     // LocationChanged events raised meanwhile must see the flag.
                     _mouseDown = true;
                     this.DragMove();
+                    _mouseDown = false;
                 }
             }
             catch (Exception) { }
