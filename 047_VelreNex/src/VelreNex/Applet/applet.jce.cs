@@ -54,7 +54,7 @@ public class RpcControlMsg : JceStruct
     public override void ReadFrom(JceInputStream _is)
     {
         sGuid = _is.Read(sGuid, 0, false);
-        lInternalId = (int)_is.Read(lInternalId, 1, false);
+        lInternalId = (long)_is.Read(lInternalId, 1, false);
         iMsgType = _is.Read(iMsgType, 2, false);
         vData = (List<byte>)_is.Read(vData, 3, false);
     }
