@@ -19,7 +19,7 @@ namespace VelreNex.Applet
         public override void ReadFrom(JceInputStream _is)
         {
             sGuid = _is.Read(sGuid, 0, false);
-            lInternalId = (int)_is.Read(lInternalId, 1, false);
+            lInternalId = (long)_is.Read(lInternalId, 1, false);
             iMsgType = _is.Read(iMsgType, 2, false);
             vData = (List<byte>)(object)_is.Read(vData, 3, false);
         }
