@@ -193,6 +193,19 @@ namespace Zenterix.Tests
             Assert.Equal((int)RpcControlMessageType.SetLayout, Assert.Single(proxy.Received).iMsgType);
         }
 
+        [Fact]
+        public void ControlMessageKeepsAnInternalIdPastTheIntRange()
+        {
+            var proxy = new ProxyStandIn();
+            var service = new AppletService(b => { });
+            var msg = new RpcControlMsg { sGuid = "mini", lInternalId = 5000000000L, iMsgType = (int)RpcControlMessageType.SetLayout, vData = WupHelper.RespToBytes(new SetLayoutArgs()).ToList() };
+
+            service.BindMiniProgramProxy("mini", proxy);
+            service.DoClientMessage(Frame(msg, PrimaryPackType.kSecPackTypeAppletRpcCtrlMsg));
+
+            Assert.Equal(5000000000L, Assert.Single(proxy.Received).lInternalId);
+        }
+
         private static ExtMain Extension(int versionType)
         {
             return new ExtMain
