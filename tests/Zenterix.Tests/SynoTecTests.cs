@@ -2,10 +2,13 @@ extern alias advertise;
 extern alias synotec;
 
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO.Pipes;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using Wup;
 using Wup.Jce;
 using Xunit;
@@ -17,6 +20,7 @@ using BeginLiving = advertise::VelreNex.WelriVo.BeginLiving;
 using CenterInfo = synotec::SynoTec.MsgBus.CenterInfo;
 using DataArgs = global::FXPipeWrapper.IO.DataArgs;
 using NetRsp = advertise::VelreNex.NORRORIA.SecPack.NetRsp;
+using DataClientStream = global::FXPipeWrapper.IO.DataClientStream;
 using NetSignalMsg = synotec::VelreNex.Applet.NetSignalMsg;
 using NetSignalMsgType = synotec::VelreNex.Applet.NetSignalMsgType;
 using OnSignalled = synotec::VelreNex.Applet.OnSignalled;
@@ -135,6 +139,32 @@ namespace Zenterix.Tests
             {
                 SignalProxy.Instance.NetRspReceived -= onRsp;
             }
+        }
+
+        [Fact]
+        public void PipeFrameWrittenInTwoPiecesArrivesWhole()
+        {
+            string name = "synotec_" + Guid.NewGuid().ToString("N");
+            using var server = new NamedPipeServerStream(name, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
+            var got = new BlockingCollection<byte[]>();
+            var client = new DataClientStream(name);
+            client.EventMessage += (sender, args) => got.Add(args.byteBuf);
+            Task.Run(() => client.CreateAndConnect());
+            server.WaitForConnection();
+
+            byte[] payload = Enumerable.Range(1, 10).Select(i => (byte)i).ToArray();
+            byte[] frame = BitConverter.GetBytes(payload.Length + 4).Concat(payload).ToArray();
+            server.Write(frame, 0, 9);
+            server.Flush();
+            Thread.Sleep(300);
+            server.Write(frame, 9, frame.Length - 9);
+            server.Write(BitConverter.GetBytes(6).Concat(new byte[] { 7, 8 }).ToArray());
+            server.Flush();
+
+            Assert.True(got.TryTake(out var first, 5000));
+            Assert.Equal(payload, first);
+            Assert.True(got.TryTake(out var second, 5000));
+            Assert.Equal(new byte[] { 7, 8 }, second);
         }
     }
 }
