@@ -137,7 +137,7 @@ namespace Zenterix.AudioPlayer
         {
             ulong duration = 0;
             //将url转换为单字符流
-            var utf8_url = Encoding.UTF8.GetChars(Encoding.Default.GetBytes(url.ToCharArray()));
+            var utf8_url = Encoding.Default.GetChars(Encoding.UTF8.GetBytes(url.ToCharArray()));
             // Reset before Create so a failed Create returns 0 and no player is ever stopped.
             _lPlayerId = 0;
             if (EasyAudioPlayer_Create(ref _lPlayerId))
