@@ -112,7 +112,8 @@ namespace Zenterix.MediaPlay
                     {
                         if (null == e.NewValue && null != obj.SafePlayerHandler)
                         {
-                            obj._Player = null;
+                            obj.Stop();
+                            obj.Close();
                             return;
                         }
 
