@@ -652,8 +652,8 @@ namespace Zenterix.MediaPlay
                        this.Main.Background = new SolidColorBrush(Color.FromArgb(255, 0, 0, 255)); 
                     }
                     _iCurPlayMode = 0;
-                    // The path is given as a relative URI for the system player.
-                    this.DefaultMedia.Source = new Uri(path, UriKind.Relative);
+                    // The path is given as a relative or absolute URI for the system player.
+                    this.DefaultMedia.Source = new Uri(path, UriKind.RelativeOrAbsolute);
                     this.DefaultMedia.Play();
                     LogHelper.LogInfo(string.Format("{0} OpenMedia(Nor): {1} ", this._curCtrlId, path));
                 }
