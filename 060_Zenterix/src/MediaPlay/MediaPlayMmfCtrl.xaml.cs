@@ -404,7 +404,7 @@ namespace Zenterix.MediaPlay
                 if (failOpenMmf > 10)
                 {
                     MediaExceptionEventArgs ext = new MediaExceptionEventArgs(ex);
-                    ext.RoutedEvent = MediaElementCtrl.MediaFailedEvent;
+                    ext.RoutedEvent = MediaFailedEvent;
                     this.RaiseEvent(ext);
                 }
                 LogHelper.LogError(ex.ToString());
