@@ -74,7 +74,7 @@ namespace Zenterix.MediaPlay
 
         /// <summary>
         /// The splitter check runs on its own thread, except under the Windows 7 compatibility
-        /// check, so _isHaveLavSplitter may still be false when SetPlayMode runs below.
+        /// check, and the constructor waits up to 1.5 s for it before SetPlayMode runs below.
         /// </summary>
         public MediaPlayViewModel()
         {
@@ -84,6 +84,7 @@ namespace Zenterix.MediaPlay
                 {
                     _checkThread = new Thread(CheckSplitterThread);
                     _checkThread.Start();
+                    _checkThread?.Join(1500);
                 }
 
                 if (File.Exists("C:\\huyatest1111.test"))
@@ -101,8 +102,8 @@ namespace Zenterix.MediaPlay
                     }
 
                     string path = "";
-                    // Throws if app_config.json has no SplitterMode key; the empty catch below
-                    // then leaves the default mode, skipping SetPlayMode.
+                    // Throws if app_config.json has no SplitterMode key; the catch below
+                    // then applies LAV through SetPlayMode.
                     var splitterMode = (JsonElement)localSET["SplitterMode"];
                     // FFmpeg mode needs Packages\ffmpeg\Setting.json with at least one version;
                     // otherwise it falls back to LAV. SOFTWARE from the config is also mapped to
@@ -138,6 +139,7 @@ namespace Zenterix.MediaPlay
             }
             catch
             {
+                SetPlayMode((int)PlayMode.LAV);
             }
         }
 
@@ -190,9 +192,9 @@ namespace Zenterix.MediaPlay
                     Unosquare.FFME.Library.EnableWpfMultiThreadedVideo = true;
                     try
                     {
-                        // LoadFFmpegAsync is not awaited, so _initializeFFmpeg becomes true before
-                        // loading completes, and only synchronous exceptions reach this catch.
-                        Unosquare.FFME.Library.LoadFFmpegAsync();
+                        // LoadFFmpegAsync is waited on, so _initializeFFmpeg becomes true only after
+                        // loading completes, and load failures reach this catch.
+                        Unosquare.FFME.Library.LoadFFmpegAsync().GetAwaiter().GetResult();
                         _initializeFFmpeg = true;
                         _initializeFFmpeging = false;
                     }
