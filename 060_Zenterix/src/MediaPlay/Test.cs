@@ -13,7 +13,7 @@ namespace Zenterix.MediaPlay
         {
             try
             {
-                StringBuilder builder = new StringBuilder();
+                StringBuilder builder = new StringBuilder(2048);
                 Win32.GetPrivateProfileString("DebugOption", optionName, "", builder, 2048, "C:\\huyatest1111.test");
                 return builder.ToString();
             }
