@@ -98,6 +98,8 @@ namespace Zenterix.MediaPlay.ViewModel
 
             // Keys are gathered first because removing from a Dictionary while enumerating it
             // throws.
+            lock (backup)
+            {
             List<int> deles = new List<int>();
             foreach(var kv in backup)
             {
@@ -115,12 +117,14 @@ namespace Zenterix.MediaPlay.ViewModel
             {
                 _freshBackupTimer.Stop();
             }
+            }
         }
         /// <summary>
         /// A duplicate id is ignored, so the type given on a second call has no effect.
         /// </summary>
         public void AddCtrl(int id,string type)
         {
+            lock (backup)
             try
             {
                 if (data.ContainsKey(id))
@@ -155,6 +159,7 @@ namespace Zenterix.MediaPlay.ViewModel
         /// </summary>
         public void RemoveCtrl(int id)
         {
+            lock (backup)
             try
             {
                 if (data.ContainsKey(id))
