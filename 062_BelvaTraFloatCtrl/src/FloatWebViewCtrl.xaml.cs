@@ -59,8 +59,11 @@ namespace BelvaTra.FloatCtrl
                     // the parent.
                     _webViewWin.Owner = this.parentWin;
                     _webViewWin.SetFloatCtrl(this);
-                    System.IntPtr intPtr = new System.Windows.Interop.WindowInteropHelper(this.parentWin).Handle;
-                    this.dDpiShowScale = Win32.GetHwndDpi(intPtr);
+                    if (this.parentWin != null)
+                    {
+                        System.IntPtr intPtr = new System.Windows.Interop.WindowInteropHelper(this.parentWin).Handle;
+                        this.dDpiShowScale = Win32.GetHwndDpi(intPtr);
+                    }
                     this.dDpiScale = Win32.GetDpiScale();
                     // Placed before the move and resize handlers are attached, so the first layout
                     // does not wait for the parent to move.
