@@ -79,8 +79,11 @@ namespace BelvaTra.FloatCtrl
                         _webViewWin.SetApiObject(_apisdk);
                     }
 
-                    System.IntPtr intPtr = new System.Windows.Interop.WindowInteropHelper(this.parentWin).Handle;
-                    this.dDpiShowScale = Win32.GetHwndDpi(intPtr);
+                    if (this.parentWin != null)
+                    {
+                        System.IntPtr intPtr = new System.Windows.Interop.WindowInteropHelper(this.parentWin).Handle;
+                        this.dDpiShowScale = Win32.GetHwndDpi(intPtr);
+                    }
                     this.dDpiScale = Win32.GetDpiScale();
                     // Runs once before the parent events are hooked, so the overlay appears
                     // without waiting for a move.
