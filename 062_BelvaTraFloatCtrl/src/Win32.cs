@@ -29,9 +29,9 @@ namespace BelvaTra.FloatCtrl
         /// </summary>
         public static double GetPointDpi(Point point)
         {
-            // Stays 96 if GetDpiForMonitor returns a nonzero result, so callers then get 96 rather
-            // than a ratio near 1.
-            double dDpiScale = 96;
+            // Stays 1.0 (96 DPI) if GetDpiForMonitor returns a nonzero result, so callers then get
+            // a ratio near 1.
+            double dDpiScale = 1.0;
             try
             {
                 if (bHasException == false)
@@ -63,7 +63,7 @@ namespace BelvaTra.FloatCtrl
         /// </summary>
         public static double GetHwndDpi(IntPtr hwnd)
         {
-            double dDpiScale = 96;
+            double dDpiScale = 1.0;
             try
             {
                 if (bHasException == false)
