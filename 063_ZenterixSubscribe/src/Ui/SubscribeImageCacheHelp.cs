@@ -146,18 +146,19 @@ namespace Zenterix.Subscribe.Ui
         {
             // Eviction runs before an add. It fires when one more entry would exceed the limit,
             // and then drops the oldest _iCahceResize keys at once. If the resize count is larger
-            // than the list, ElementAt and RemoveRange throw.
+            // than the list, the whole list is dropped.
             if ((_urlMd5Cache.Count + 1) > _iLimitCacheSize)
             {
                 lock (_cacheLock)
                 {
                     // _urlMd5Cache is kept in least-recently-used order with the oldest first, so
                     // the first entries are the ones to drop.
-                    for (var i = 0; i < (_iCahceResize); i++)
+                    var releaseCount = Math.Min(_iCahceResize, _urlMd5Cache.Count);
+                    for (var i = 0; i < (releaseCount); i++)
                     {
                         _imgCache.Remove(_urlMd5Cache.ElementAt(i));
                     }
-                    _urlMd5Cache.RemoveRange(0, _iCahceResize);
+                    _urlMd5Cache.RemoveRange(0, releaseCount);
                 }
             }
         }
@@ -500,6 +501,7 @@ namespace Zenterix.Subscribe.Ui
                             bSuccess = true;
                         }
                     }
+                    response.Close();
                 }
             }
             catch (Exception)
@@ -662,8 +664,8 @@ namespace Zenterix.Subscribe.Ui
             lock (_threadLock)
             {
                 // The check and the increment share one lock, so the thread limit holds when this
-                // is called from several threads. On false, the caller stops and the dequeued task
-                // is dropped.
+                // is called from several threads. On false, the caller stops and puts the dequeued
+                // task back.
                 if (_iDownloadThreadCount >= _iLimitThreadMaxCount)
                 {
                     return false;
@@ -683,6 +685,7 @@ namespace Zenterix.Subscribe.Ui
                 // The slot is released only after both the read and the download finish, on either
                 // path.
                 DecrementDownloadThreadCount();
+                CheckDownloadNextUrl();
             });
             tempThread.Start();
             return true;
@@ -709,6 +712,10 @@ namespace Zenterix.Subscribe.Ui
                 // for a finishing download to call this again.
                 if (!IncrementDownloadThreadTask(data))
                 {
+                    lock (_threadListLock)
+                    {
+                        _downloadTaskList.Insert(0, data);
+                    }
                     break;
                 }
             }
