@@ -238,9 +238,9 @@ namespace Zenterix.Subscribe.ViewModel
 
                 bool bRefresh = System.Convert.ToBoolean(param);
                 int iCount = 0;
-                // The full list is rebuilt in place on this thread. When tag 0 is selected,
-                // vSubscribe is this same collection.
-                _vAllSubscribe.Clear();
+                // The full list is built into a fresh collection that is swapped in on the UI
+                // thread. When tag 0 is selected, vSubscribe is that same collection.
+                var vAllTemp = new ObservableCollection<SubscribeItem>();
                 // The live list goes into a fresh collection that is swapped in on the UI thread,
                 // rather than being cleared and refilled while the view is bound to it.
                 var vLiveTemp = new ObservableCollection<SubscribeItem>();
@@ -278,10 +278,10 @@ namespace Zenterix.Subscribe.ViewModel
                         item.sIconUri = itSubscribe.tUserProfile.tUserBase.sAvatarUrl;
                     }
 
-                    _vAllSubscribe.Add(item);
+                    vAllTemp.Add(item);
                 }
 
-                bHasSubscribe = _vAllSubscribe.Count > 0 ? true : false;
+                bHasSubscribe = vAllTemp.Count > 0 ? true : false;
                 sLivingTip = string.Format($"我订阅的有{iCount}个主播正在直播");
 
                 DispatcherHelper.CheckBeginInvokeOnUI(() =>
@@ -290,6 +290,7 @@ namespace Zenterix.Subscribe.ViewModel
                     {
                         // refreshAnyway forces the filter to be rebuilt from the new full list,
                         // even when the tag has not changed.
+                        _vAllSubscribe = vAllTemp;
                         ChangeSelectedTag(iSelectedGameTypeTag, true);
                         vLiveSubscribe = vLiveTemp;
                         _subScribeOwnDraw?.UpdataRow();
@@ -301,7 +302,7 @@ namespace Zenterix.Subscribe.ViewModel
                     catch (Exception) { }
                 });
 
-                var oLog = new global::Zenterix.MessageBus.CmdLog.TafLog($"living={iCount}, itemcount={_vAllSubscribe.Count}", false);
+                var oLog = new global::Zenterix.MessageBus.CmdLog.TafLog($"living={iCount}, itemcount={vAllTemp.Count}", false);
                 global::Zenterix.MessageBus.CommImpl.Impl.PostMessage(oLog);
             }
             catch (Exception)
