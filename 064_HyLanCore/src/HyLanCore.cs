@@ -205,6 +205,7 @@ namespace HyLanCore
                 // Clearing the stopped flag re-arms status handling; a new proxy starts with it
                 // set, so callbacks before the first Start are ignored.
                 _hasStopped = false;
+                _searchReturned = false;
                 // The timer waits one second longer than the search timeout handed to the engine,
                 // so a status reported right at the deadline still arrives first. For example,
                 // 5000 ms gives a 6000 ms timer.
@@ -227,7 +228,8 @@ namespace HyLanCore
                 {
                     return;
                 }
-                _hasStopped = false;
+                _hasStopped = true;
+                _searchTimer?.Stop();
                 _taskWrapper.Stop();
             }
             catch (Exception ex)
