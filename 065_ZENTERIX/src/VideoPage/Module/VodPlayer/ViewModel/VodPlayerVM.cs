@@ -311,9 +311,9 @@ namespace Zenterix.VideoPage.Module.VodPlayer.ViewModel
                             return;
                         }
 
-                        // This call checks vRawDefinitions, while the stream handler reads
-                        // vDefinitions. The two lists are separate fields of the response.
-                        if (rsp.tVideoInfo == null || rsp.tVideoInfo.vRawDefinitions == null)
+                        // This call checks vDefinitions, the same list the stream handler reads.
+                        // The two lists are separate fields of the response.
+                        if (rsp.tVideoInfo == null || rsp.tVideoInfo.vDefinitions == null)
                         {
                             LogHelper.LogError($"[vod] rsp.tVideoInfo empty or no vDefinitions. vid={lCurVid}");
                             return;
@@ -2213,6 +2213,7 @@ namespace Zenterix.VideoPage.Module.VodPlayer.ViewModel
         {
             try
             {
+                long lClosedVid = lCurVid;
                 ClearVideoData();
                 NoticeStop();
 
@@ -2225,7 +2226,7 @@ namespace Zenterix.VideoPage.Module.VodPlayer.ViewModel
 
                 if (bVideoPlay)
                 {
-                    IxraNiaVM.Instance.WelriToReportPlayEnd(lCurVid.ToString(), iStartTime.ToString());
+                    IxraNiaVM.Instance.WelriToReportPlayEnd(lClosedVid.ToString(), iStartTime.ToString());
                 }
             }
             catch (Exception ex)
