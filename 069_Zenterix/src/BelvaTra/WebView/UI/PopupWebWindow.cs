@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using BelvaTra.WebView.Core;
 using BelvaTra.WebView.Util;
@@ -19,6 +20,10 @@ namespace BelvaTra.WebView.UI
         /// </summary>
         private wkeTitleChangedCallback? _wkeTitleChangedCallback;
         private wkeCreateViewCallback? _wkeCreateViewCallback;
+        /// <summary>
+        /// Open popups are held here so they and their callbacks stay reachable.
+        /// </summary>
+        private static readonly List<PopupWebWindow> OpenPopups = new List<PopupWebWindow>();
         /// <summary>
         /// Computed once per process, so every popup shares one cookie jar file name; empty if no
         /// free name was found.
@@ -59,20 +64,25 @@ namespace BelvaTra.WebView.UI
             _wkeCreateViewCallback = (IntPtr webView, IntPtr param, wkeNavigationType navigationType,
                 IntPtr url, IntPtr windowFeatures) =>
             {
+                IntPtr newView = webView;
                 try
                 {
                     PopupWebWindow popupWindow = new PopupWebWindow();
-                    // Create's result is ignored; a failed popup is just dropped.
-                    popupWindow.Create(IntPtr.Zero, WindowDefaultAttributes.DefaultWindowWidth, WindowDefaultAttributes.DefaultWindowHeight);
+                    // A failed popup is just dropped.
+                    if (popupWindow.Create(IntPtr.Zero, WindowDefaultAttributes.DefaultWindowWidth, WindowDefaultAttributes.DefaultWindowHeight))
+                    {
+                        OpenPopups.Add(popupWindow);
+                        newView = popupWindow._wkeView;
+                    }
                 }
                 catch (Exception e)
                 {
                     Logging.Info(e.ToString() ?? "", 3);
                 }
 
-                // Returns the calling view instead of the new one, so the engine keeps loading the
-                // target in the existing view and the new window stays blank.
-                return webView;
+                // Returns the new view so the engine loads the target there; falls back to the
+                // calling view if no popup was created.
+                return newView;
             };
             MBApi.wkeOnCreateView(_wkeView, _wkeCreateViewCallback, IntPtr.Zero);
         }
