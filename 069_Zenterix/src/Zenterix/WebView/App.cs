@@ -142,7 +142,7 @@ namespace Zenterix.WebView {
             Shutdown((int) code);
             // Logging is stopped here so it is closed before Environment.Exit ends the process.
             LoggingImpl.Impl.StopLogging();
-            Environment.Exit(0);
+            Environment.Exit((int) code);
         }
     }
 }
