@@ -1109,9 +1109,10 @@ namespace Zenterix.ViewFrame.BarrageView
                     iMaxRow = 1;
                 }
 
-                // When the row count has not changed, nothing else happens; when it shrinks, the
-                // list is never trimmed, so rows above _maxRow stay in it.
-                if (iMaxRow == _maxRow)
+                // When the row count has not changed and the list already holds the rows, nothing
+                // else happens; when it shrinks, the list is never trimmed, so rows above _maxRow
+                // stay in it.
+                if (iMaxRow == _maxRow && _rowByMarRightList.Count >= _maxRow + 1)
                 {
                     return;
                 }
@@ -1203,9 +1204,9 @@ namespace Zenterix.ViewFrame.BarrageView
                 if (_bulletOwnDrawInfoList.ElementAt(i) != null)
                 {
                     var rect = _bulletOwnDrawInfoList.ElementAt(i).ShowRect;
-                    // The hit rectangle is scaled only when _ratio is below 1. At larger ratios
-                    // the test uses the unscaled rectangle while the drawn one is larger.
-                    if (_ratio < 1.0)
+                    // The hit rectangle is scaled the same way as the drawn rectangle whenever
+                    // _ratio differs from 1.
+                    if (_ratio != 1.0)
                     {
                         rect = new Rect(rect.Left, rect.Top * _ratio, ((int)rect.Width) * _ratio, ((int)rect.Height) * _ratio);
                     }
