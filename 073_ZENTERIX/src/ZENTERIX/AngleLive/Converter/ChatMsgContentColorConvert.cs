@@ -43,7 +43,7 @@ namespace Zenterix.AngleLive.Converter
                     return NormalDarkBrush;
                 }
                 int nColor = -1;
-                int.TryParse(value.ToString(), out nColor);
+                if (!int.TryParse(value.ToString(), out nColor)) nColor = -1;
                 // Negative numbers fall through to the default brush.
                 if (nColor >= 0)
                 {
