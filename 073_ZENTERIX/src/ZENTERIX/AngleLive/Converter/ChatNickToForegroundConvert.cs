@@ -44,7 +44,7 @@ namespace Zenterix.AngleLive.Converter
                     return NormalBrush;
                 }
                 int nColor = -1;
-                int.TryParse(value.ToString(), out nColor);
+                if (!int.TryParse(value.ToString(), out nColor)) nColor = -1;
                 // The cache lookup comes before the sign test, which is what lets the seeded -1
                 // through. Other negative values reach the default.
                 if (dictBrush.ContainsKey(nColor))
