@@ -365,6 +365,11 @@ namespace Zenterix.AngleLive.Module.AnchorPanel
                         sMainViewAnchorNick_ = vAnchors[0].sNick;
                     }
 
+                    if (bIsEditing)
+                    {
+                        OnEnterEdit();
+                    }
+
                     //设置聊天和消息房间
                     AngleLiveVM angleVm = AngleLiveVM.Instance;
                     if (angleVm.lRegPid != this.currentMainViewAnchorId_)
@@ -515,7 +520,8 @@ namespace Zenterix.AngleLive.Module.AnchorPanel
                     }
                     else
                     {
-                        // Deselecting renumbers the remaining selected anchors 1..n in list order.
+                        // Deselecting renumbers the remaining selected anchors 1..n, main view first
+                        // and the others by their current slot.
                         // If the main view was removed, the first remaining one becomes main. For
                         // example, A(1, main), B(2), C(3): deselecting A gives B slot 1 as main
                         // and C slot 2.
@@ -526,7 +532,7 @@ namespace Zenterix.AngleLive.Module.AnchorPanel
                         anchor.iVideoIndex = 0;
 
                         int index = 0;
-                        foreach (var itemAnchor in vAnchors)
+                        foreach (var itemAnchor in vAnchors.Where(a => a.bSelected).OrderBy(a => a.bMainView ? 0 : 1).ThenBy(a => a.iVideoIndex).ToList())
                         {
                             if (itemAnchor.bSelected)
                             {
