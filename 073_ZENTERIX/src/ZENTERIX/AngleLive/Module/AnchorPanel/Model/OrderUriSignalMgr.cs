@@ -358,6 +358,7 @@ namespace Zenterix.AngleLive.Module.AnchorPanel.Model
                                 LogHelper.LogError($"GetOrderBroadcastInfoRsp pid:{notice.lPid} not in list!");
                                 return;
                             }
+                            PresenterOrderInfo presenter = this.dictPresenterList[notice.lPid];
                             foreach (OrderBroadcastInfo info in rsp.broadcastInfos)
                             {
                                 // Only entries with enable 1 are joined. An existing register for
@@ -378,6 +379,7 @@ namespace Zenterix.AngleLive.Module.AnchorPanel.Model
                                     {
                                         this.dictOrderRegister[info.uri].RegisterOrderGroup(info.broadcastGroup);
                                     }
+                                    presenter.dictUriGroupNameMap[info.uri] = info.broadcastGroup;
                                 }
                             }
                         }
