@@ -145,6 +145,8 @@ namespace Zenterix.AngleLive.Module.Video.View
 
                 System.Threading.Thread handle = new Thread(() =>
                 {
+                    try
+                    {
                     ZENTERIX.GetLivingInfoRsp livingInfo = Wup.WupHelper.PacketToResp<ZENTERIX.GetLivingInfoRsp>(obj.rspPack);
                     if (livingInfo == null)
                     {
@@ -168,6 +170,11 @@ namespace Zenterix.AngleLive.Module.Video.View
 
                         videoVM_.sDisableTipsText1 = "该视频无法播放";
                         videoVM_.bShowDisableTips1 = true;
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        BelvaTra.Log.LogUtils.Error("Zenterix.MultiView", ex.Message);
                     }
                 });
 
