@@ -138,9 +138,9 @@ namespace Zenterix.AngleLive.Module.Video.View
                     bool bValid = false;
                     // Playback is attempted only when retCode is not 905, at least one stream
                     // exists, and the source type is not 10. In every other case the pane stops
-                    // and shows the unplayable tip. A null tNotice throws here and is swallowed by
-                    // the outer catch.
-                    if (obj.retCode != 905 && livingInfo.tNotice.vStreamInfo.Count != 0 && livingInfo.tNotice.iSourceType != 10)
+                    // and shows the unplayable tip. A null tNotice or stream list on
+                    // this thread is treated as unplayable.
+                    if (obj.retCode != 905 && livingInfo.tNotice != null && livingInfo.tNotice.vStreamInfo != null && livingInfo.tNotice.vStreamInfo.Count != 0 && livingInfo.tNotice.iSourceType != 10)
                     {
                         this.HandleNormalLiveStream(livingInfo);
                         bValid = true;
