@@ -165,10 +165,12 @@ namespace Zenterix.AngleLive
             try
             {
                 // Any transport failure or non-zero return code ends the check without changing
-                // state.
+                // state; on first use the failure is reported.
                 if (obj == null || obj.iSuccess != 0 || obj.retCode != 0)
                 {
                     LogHelper.LogError("req config error!");
+                    if (bFirstUse)
+                        AngleLiveVM.Instance.DoOnPlayerDownloadFinish(false);
                     return;
                 }
 
