@@ -548,12 +548,13 @@ namespace Zenterix.AngleLive
                     if (radio.Tag is LineItem lineItem)
                     {
                         StreamItem target = null;
+                        var playNow = videoVM_.PlayNowStreamItem;
                         foreach (var s in lineItem.vStreamItems)
                         {
                             // On a line switch, keep the stream with the same bitrate or display
                             // name as the one now playing.
-                            if (videoVM_.PlayNowStreamItem.MultiStreamInfo.iBitRate ==
-                                s.MultiStreamInfo.iBitRate || videoVM_.PlayNowStreamItem.sDisplayName==s.sDisplayName)
+                            if (playNow != null && ((playNow.MultiStreamInfo != null && s.MultiStreamInfo != null &&
+                                playNow.MultiStreamInfo.iBitRate == s.MultiStreamInfo.iBitRate) || playNow.sDisplayName==s.sDisplayName))
                             {
                                 target = s;
                                 break;
