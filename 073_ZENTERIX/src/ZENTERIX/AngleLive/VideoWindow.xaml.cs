@@ -132,7 +132,7 @@ namespace Zenterix.AngleLive
 
         private void OnPlayerViewSizeChanged(object sender, SizeChangedEventArgs e)
         {
-            if (mainWindow_.IsVisible)
+            if (mainWindow_ != null && mainWindow_.IsVisible)
                 UpdateWndPosition();
         }
 
