@@ -155,10 +155,13 @@ namespace DumpModule
             }
             catch (Exception ex)
             {
+                System.Diagnostics.Trace.WriteLine(ex);
+            }
+            finally
+            {
                 stackTraceHandle.Free();
                 sourceHandle.Free();
                 messageHandle.Free();
-                System.Diagnostics.Trace.WriteLine(ex);
             }
         }
 
