@@ -62,8 +62,12 @@ namespace CrossPipe
                     // the background and then disposes the stream.
                     HandleClient(m_clientStream);
                     
-                    RunRecvMessageLoop();
-                    RunSendMessageLoop();
+                    if (!m_bLoopsStarted)
+                    {
+                        m_bLoopsStarted = true;
+                        RunRecvMessageLoop();
+                        RunSendMessageLoop();
+                    }
                 }
                 catch (Exception e)
                 {
@@ -97,7 +101,16 @@ namespace CrossPipe
                 await foreach (var data in m_channelRecvData.Reader.ReadAllAsync())
                 {
                     if(data != null)
-                        ActionReceived?.Invoke(data);
+                    {
+                        try
+                        {
+                            ActionReceived?.Invoke(data);
+                        }
+                        catch (Exception e)
+                        {
+                            LogErrorAction?.Invoke("ActionReceived exception=" + e.Message);
+                        }
+                    }
                 }
             }
             catch 
@@ -118,7 +131,12 @@ namespace CrossPipe
 
                 await foreach (var data in m_channelSendData.Reader.ReadAllAsync())
                 {
-                    if (m_bConnected && m_clientStream != null)
+                    NamedPipeClientStream stream;
+                    while (!m_bConnected || (stream = m_clientStream) == null)
+                    {
+                        await Task.Delay(20);
+                    }
+                    if (stream != null)
                     {
                         try
                         {
@@ -133,7 +151,7 @@ namespace CrossPipe
                                 // other end.
                                 BinaryPrimitives.WriteInt32BigEndian(span, body.Length);
                                 Buffer.BlockCopy(body, 0, sharedBuffer, 4, body.Length);
-                                await m_clientStream?.WriteAsync(sharedBuffer, 0, body.Length + 4);
+                                await stream.WriteAsync(sharedBuffer, 0, body.Length + 4);
                             }
                             finally
                             {
@@ -235,5 +253,6 @@ namespace CrossPipe
         private Channel<CrossMessage> m_channelSendData = Channel.CreateUnbounded<CrossMessage>();
         private NamedPipeClientStream m_clientStream;
         private bool m_bConnected;
+        private bool m_bLoopsStarted;
     }
 }
