@@ -82,11 +82,11 @@ namespace Zenterix.Person.LocalUI
         {
             try
             {
-                if (e.NewValue != null)
+                if (e.NewValue != null || e.OldValue != null)
                 {
                     if (d is HistoryCtrl ctrl)
                     {
-                        string picUrl = e.NewValue.ToString();
+                        string picUrl = e.NewValue?.ToString();
                         BitmapImage headIcon = null;
 
                         // Only absolute, well-formed URLs are downloaded. Empty or relative values
