@@ -111,6 +111,8 @@ namespace Zenterix.Person.LocalUI
                                 SaveFile = true,
                                 ImageWidth = 40
                             });
+                            if (ctrl.sAvatarUri != strUri)
+                                return;
                             BitmapImage img = imgIcon;
                             if (img != null)
                             {
@@ -139,6 +141,8 @@ namespace Zenterix.Person.LocalUI
                                         }
                                         return null;
                                     });
+                                    if (ctrl.sAvatarUri != strUri)
+                                        return;
                                     // If the grey conversion fails, the coloured image is used
                                     // instead of the default header.
                                     if (formatConvertedBitmap != null)
