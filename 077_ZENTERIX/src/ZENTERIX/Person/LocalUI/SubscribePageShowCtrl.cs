@@ -48,6 +48,7 @@ namespace Zenterix.Person.LocalUI
                                 SaveFile = true,
                                 ImageWidth = 40
                             });
+                            if (ctrl.AvatarUri != strUri) return;
                             if (imgIcon != null)
                             {
                                 ctrl.Icon = imgIcon;
@@ -144,6 +145,7 @@ namespace Zenterix.Person.LocalUI
                                 SaveFile = true,
                                 ImageWidth = 206
                             });
+                            if (ctrl.sCouverUrl != strUri) return;
                             if (imgCover != null)
                             {
                                 ctrl.CoverIcon = imgCover;
