@@ -63,8 +63,8 @@ namespace Zenterix.Person.Module.Personal
                 return;
             }
             // Example: width 700 gives floor(700/318)=2 columns, each 350 wide. Width below 318
-            // gives 0 columns and an infinite card width.
-            double div = Math.Floor(width / DefaultCardWidth);
+            // gives 1 column as wide as the control.
+            double div = Math.Max(1d, Math.Floor(width / DefaultCardWidth));
             Zenterix.Person.ViewModel.PersonVM.Instance.CardWidth = width / div;
         }
 
