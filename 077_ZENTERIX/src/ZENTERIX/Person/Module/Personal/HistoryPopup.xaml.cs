@@ -192,13 +192,17 @@ namespace Zenterix.Person.Module.Personal
                         _lsContentList.Add(sContent);
                     }
                 }
-                // Each entry is followed by a comma, including the last, so the output looks like
-                // "[{...},]". An empty range produces "[]".
+                // Entries are separated by commas, so the output looks like
+                // "[{...},{...}]". An empty range produces "[]".
                 StringBuilder sb = new StringBuilder();
                 sb.Append("[");
                 foreach (var s in _lsContentList)
                 {
-                    sb.Append(s + ",");
+                    if (sb.Length > 1)
+                    {
+                        sb.Append(",");
+                    }
+                    sb.Append(s);
                 }
                 sb.Append("]");
                 List<Tuple<string, string>> lsParam = new List<Tuple<string, string>>()
