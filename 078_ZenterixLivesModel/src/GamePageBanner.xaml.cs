@@ -97,10 +97,12 @@ namespace Zenterix.LivesModel
                 }
                 else
                 {
-                    // The uid is everything after the last '='; for "...&liveuid=123" this yields
-                    // "123".
-                    var LastIndex = BannerItem.sUrl.LastIndexOf("=") + 1;
-                    var ALength = BannerItem.sUrl.Length;
+                    // The uid is the liveuid value up to the next '&' (or the text after the last
+                    // '=' when there is no liveuid); for "...&liveuid=123&x=1" this yields "123".
+                    var KeyIndex = BannerItem.sUrl.IndexOf(@"&liveuid=");
+                    var LastIndex = KeyIndex >= 0 ? KeyIndex + @"&liveuid=".Length : BannerItem.sUrl.LastIndexOf("=") + 1;
+                    var ALength = BannerItem.sUrl.IndexOf('&', LastIndex);
+                    if (ALength < 0) ALength = BannerItem.sUrl.Length;
                     var AUid = BannerItem.sUrl.Substring(LastIndex, ALength - LastIndex);
                     DispatcherProxy.SwitchRoom(true, long.Parse(AUid), "", "", "", 0, "");
                 }
