@@ -298,7 +298,11 @@ namespace Zenterix.LivesModel.ViewModel
                 if (reqid != this.iLastReqId)
                     return;
                 if (pack == null)
+                {
+                    if (this.GameListRsp == null)
+                        this.iViewIndicator = (int)ViewIndicator.IND_NETFAILED;
                     return;
+                }
                 // Cleared before parsing so InscreaseLiving adds nothing left over from the
                 // previous reply while this one is processed.
                 this.vInscreaseLivingItem = null;
