@@ -26,7 +26,7 @@ namespace Zenterix.OrderModule.Convert
                    !(values[1] is long allSize) ||
                    !(values[2] is long progress))
                 {
-                    return new Thickness(0, 0, 0, 80);
+                    return "";
                 }
 
                 var state1 = (GuruOrderApealVM.ApealPicItem.UPLOAD_STATE)values[0];
@@ -56,7 +56,7 @@ namespace Zenterix.OrderModule.Convert
             {
                 LogHelper.LogError(ex.Message);
             }
-            return new Thickness(0, 0, 0, 80);
+            return "";
         }
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture)
