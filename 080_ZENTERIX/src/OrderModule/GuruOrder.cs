@@ -223,6 +223,10 @@ namespace Zenterix.OrderModule
                 // Rebuilds the price text with the new unit. Setting iSkillPrice alone does not
                 // refresh sSkillPriceText.
                 sSkillPriceText = string.Format("{0}币/{1}", iSkillPrice, sSkillUnit);
+                if (tDisc?.iType == 1)
+                {
+                    SrcPriceText = string.Format("{0}币/{1}", tDisc.iSrcPrice / 100, sSkillUnit);
+                }
             }
         }
         public string SrcPriceText
