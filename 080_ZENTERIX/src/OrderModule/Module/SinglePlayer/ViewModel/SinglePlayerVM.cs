@@ -89,10 +89,14 @@ namespace Zenterix.OrderModule.Module.SinglePlayer.ViewModel
         /// <param name="url"></param>
         public void Play(Grid parent, string url)
         {
-            // The player element can belong to only one parent, so the grid is cleared before it
-            // is added; this moves it between hosts.
+            // The player element can belong to only one parent, so it is detached from its previous
+            // host and the grid is cleared before it is added; this moves it between hosts.
             try
             {
+                if (hySdkMediaPlay.Parent is Panel oldParent)
+                {
+                    oldParent.Children.Remove(hySdkMediaPlay);
+                }
                 parent.Children.Clear();
                 parent.Children.Add(hySdkMediaPlay);
                 sCurUrl = url;
