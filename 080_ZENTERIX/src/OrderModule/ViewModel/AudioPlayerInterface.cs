@@ -175,6 +175,7 @@ namespace Zenterix.OrderModule.ViewModel
             {
                 // Serializes kill-and-start so two overlapping play calls cannot leave two player
                 // processes running.
+                Process proc = null;
                 lock (objlock)
                 {
                     try
@@ -191,6 +192,7 @@ namespace Zenterix.OrderModule.ViewModel
                             sUrl = url
                         });
                         _process = Process.Start(_sFilePath, base64);
+                        proc = _process;
                     }
                     catch (Exception ex)
                     {
@@ -198,14 +200,14 @@ namespace Zenterix.OrderModule.ViewModel
                     }
                 }
 
-                // Read outside the lock, so a later play call may already have replaced _process
-                // here.
-                if (_process != null && !_process.HasExited)
+                // Uses the process this call started, even if a later play call has since
+                // replaced _process.
+                if (proc != null && !proc.HasExited)
                 {
                     setPlayerState(context, false);
                     // lEndTime is in milliseconds; 0 means wait for up to 268435455 ms (about 74
                     // hours).
-                    _process.WaitForExit(lEndTime == 0 ? 268435455 : lEndTime);
+                    proc.WaitForExit(lEndTime == 0 ? 268435455 : lEndTime);
                 }
                 // Reported as stopped even if the process failed to start or the wait timed out
                 // while it was still running.
