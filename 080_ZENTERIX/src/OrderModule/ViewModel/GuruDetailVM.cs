@@ -909,7 +909,7 @@ namespace Zenterix.OrderModule.ViewModel
          {
              Helper.InvokeOnUIAsync(() =>
              { 
-                _tOrderInfo = info;
+                SetOrderInfo(info);
                 _orderWindow = new GuruOrderDetailWindow();
                 var hwnd1 = Helper.WindowToLong(Win32.GetNativeHandle(_orderWindow));
 
@@ -2264,6 +2264,7 @@ namespace Zenterix.OrderModule.ViewModel
                             MsgText = tRsp.tRet.sDes,
                             CancelVisible = false,
                         }, hwnd);
+                        return;
                     }
 
                     this.ShowMessageToast("您已发起立即服务, 等待用户同意");
