@@ -32,6 +32,7 @@ namespace Zenterix.OrderModule.ViewModel
         private bool _orderEnable = false;
         private int _curDisType = 0;
         private long _iOrderPriceInPay = 1;
+        private long _lOrderCost = 100;
         private double _fAccountBalance = 0;
         private bool _bSkillVisible = false;
         private bool _bSkillInOrderVisible = false;
@@ -345,9 +346,9 @@ namespace Zenterix.OrderModule.ViewModel
 
                 LogHelper.LogInfo(string.Format("acCreateOrderAffirmPannel call rsp finish, iPrice={0}, lCost={1}, iDisType={2}", rsp.iPrice, rsp.lCost, rsp.iDisType));
                 // The server sends the cost at a scale of 100 times. Integer division drops the
-                // remainder, so 1250 gives 12. The order request multiplies by 100 again, so it
-                // would send 1200.
+                // remainder, so 1250 gives 12. The order request sends the full cost as received.
                 iOrderPriceInPay = rsp.lCost / 100;
+                _lOrderCost = rsp.lCost;
                 CurDisType = rsp.iDisType;
                 // The discount from the reply is written back to the skill, and the order request
                 // sends it later as tDisc.
@@ -381,7 +382,7 @@ namespace Zenterix.OrderModule.ViewModel
                     iSrcType = (int)CurrentSkill.iSrcType + 100,
                     tDisc = CurrentSkill.tDisc,
                     iDisType = CurDisType,
-                    lCost = iOrderPriceInPay * 100,
+                    lCost = _lOrderCost,
                     iServiceTime = GetServiceTime()
                 };
                 // Only orders from a room or from the home page carry a room pid. A missing pid is
@@ -692,11 +693,12 @@ namespace Zenterix.OrderModule.ViewModel
                         }
                         object[] objs = param as object[];
                         if (objs.Length != 2 && objs[0] is IntPtr) return;
-                        // CurrentSkill is set before the checks below, which also sends a new
+                        // A different skill is set before the checks below, which also sends a new
                         // price request. If the checks then fail, the choice of skill is still
                         // kept.
-                        CurrentSkill = objs[1] as GuruSkillInfo;
+                        if (!ReferenceEquals(CurrentSkill, objs[1])) CurrentSkill = objs[1] as GuruSkillInfo;
                         IntPtr hwnd = (IntPtr)objs[0];
+                        if (!OrderEnable) return;
 
                         if (!_bOrderCountTextValid)
                         {
