@@ -46,7 +46,11 @@ namespace Zenterix.OrderModule.Convert
                     image.EndInit();
                     // Once frozen, the picture is read-only and usable from threads other than the
                     // one that built it.
-                    image.Freeze();
+                    // A picture still downloading from a web address cannot be frozen yet.
+                    if (!image.IsDownloading)
+                    {
+                        image.Freeze();
+                    }
                     return image;
 
                 }
