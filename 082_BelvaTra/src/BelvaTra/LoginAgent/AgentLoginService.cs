@@ -521,7 +521,7 @@ namespace BelvaTra.LoginAgent
                 {
                     LoginVM viewModel = LoginVM.Instance;
                     notice.lUid = m_lUid;
-                    notice.sPassport = viewModel.sAccountPassword;
+                    notice.sPassport = viewModel.sAccount;
                     notice.sLoginType = m_sLoginType;//新增 登录成功后 辅助用户查找是哪个账号
 
                     if (m_bLogined)
