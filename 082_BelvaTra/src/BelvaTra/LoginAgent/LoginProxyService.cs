@@ -283,13 +283,13 @@ namespace BelvaTra.LoginAgent
             try
             {
                 // 唤醒sdk，通知已获取微信登录态
+                _getWxLoginBufferEvent.Reset();
                 _elriliaSharp.GetWxLoginBuffer(wxAppId, code, "");
 
 				// The SDK answers through ExchangeThirdAuthLoginBufferEvent, which fills
 				// _wxLoginAuth and then signals this event. Waiting longer than 15 seconds returns
-				// -1003 with an empty buffer. The event auto-resets, so a reply that arrives after
-				// the timeout leaves it set, and the next call's WaitOne returns at once with that
-				// older result.
+				// -1003 with an empty buffer. The event is reset before each request, so a reply
+				// left over from an earlier timeout does not end this call's wait.
 				if (_getWxLoginBufferEvent.WaitOne(TimeSpan.FromSeconds(15)))
                 {
 					// 成功获取字节流
