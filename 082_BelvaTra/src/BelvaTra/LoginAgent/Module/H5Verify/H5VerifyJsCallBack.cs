@@ -102,11 +102,14 @@ namespace BelvaTra.LoginAgent.Module.H5Verify
         {
             try
             {
-                // Malformed JSON, a null result or missing param or data throws here or below and
-                // is swallowed, so no next action fires.
+                // Malformed JSON or a null result throws here or below and is swallowed, so no
+                // next action fires.
                 VerifyResponse verifyResp = JsonSerializer.Deserialize<VerifyResponse>(response);
-                // The result of IsValid is not used; the event fires even when authId is empty.
-                verifyResp.IsValid();
+                // The event fires only when the response is valid, including a non-empty authId.
+                if (!verifyResp.IsValid())
+                {
+                    return;
+                }
                 this.EventNextAction?.Invoke(verifyResp.param.data.authId, verifyResp.pageType);
             }
             catch (Exception) { }
