@@ -507,12 +507,12 @@ namespace Zenterix.WatchFrame.EmojiView
                 {
                     var httpRequest = (HttpWebRequest)WebRequest.Create(sUrl);
                     httpRequest.Timeout = 3000;
-                    var httpResponse = (HttpWebResponse)httpRequest.GetResponse();
+                    using (var httpResponse = (HttpWebResponse)httpRequest.GetResponse())
                     if (null != httpResponse)
                     {
                         long fileSize = httpResponse.ContentLength;
                         int statusCode = (int)httpResponse.StatusCode;
-                        if (fileSize > 0 && statusCode / 100 == 2)
+                        if (fileSize != 0 && statusCode / 100 == 2)
                         {
                             stream = httpResponse.GetResponseStream();
                             if (null != stream)
@@ -753,7 +753,7 @@ namespace Zenterix.WatchFrame.EmojiView
                         }
                         Extractor.Dispose();
                     }
-                    catch { }
+                    catch { return false; }
                 }
                 if (!Directory.Exists(UncompressTo))
                 {
