@@ -210,6 +210,9 @@ namespace Zenterix.RoomInteractive.Activity
         }
         public bool TestLoadDeBugPath()
         {
+#if !DEBUG
+            return false;
+#endif
             StringBuilder temp = new StringBuilder(1024);
             Win32.GetPrivateProfileString("DebugOption", "NEWDLLPath", "", temp, 1024, "C:\\huyatest1111.test");
             string dllPath = temp.ToString();
@@ -350,10 +353,7 @@ namespace Zenterix.RoomInteractive.Activity
                     }
                     if (sCurActivity != "")
                     {
-                        DispatcherHelper.InvokeOnUIAsync(() =>
-                        {
-                            this.HideActivityAssembly();
-                        });
+                        this.HideActivityAssembly();
                     }
                     sCurActivity = sDllPath;
                 }
