@@ -1649,6 +1649,16 @@ namespace Zenterix.RoomInteractive.Chat
 
                 resStream?.Close();
                 fileStream?.Close();
+                if (!bIsSuccess && fileStream != null)
+                {
+                    try
+                    {
+                        File.Delete(LocalImgPath);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
             }
         }
 
