@@ -225,7 +225,7 @@ namespace Zenterix.RoomInteractive.Convert
                         if (AppSettingImpl.iSkinStyle == SkinStyle.HeiSe)
                             return new SolidColorBrush(Color.FromArgb(255, 46, 49, 55));
                         else
-                            return Colors.White;
+                            return Brushes.White;
                 }
             }
             catch (Exception)
