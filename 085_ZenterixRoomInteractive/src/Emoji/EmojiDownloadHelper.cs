@@ -56,6 +56,7 @@ namespace Zenterix.RoomInteractive.Emoji
             {
                 HandleDownloadWaitingList();
             });
+            t.IsBackground = true;
             t.Start();
         }
 
@@ -158,6 +159,7 @@ namespace Zenterix.RoomInteractive.Emoji
                                     bSuccess = true;
                                 }
                             }
+                            response.Close();
                         }
                     }
                     catch (Exception e)
@@ -511,11 +513,15 @@ namespace Zenterix.RoomInteractive.Emoji
                 {
                     try
                     {
-                        // Extraction errors are swallowed, so a bad archive can still go on and be
-                        // reported as a success.
+                        // Extraction errors end the method with false, so a bad archive is not
+                        // moved into place or reported as a success.
                         System.IO.Compression.ZipFile.ExtractToDirectory(PackageFrom, tempUncompressTo);
                     }
-                    catch { }
+                    catch (Exception ex)
+                    {
+                        Logging.Impl.Error(ex.Message);
+                        return false;
+                    }
                 }
 
                 if (!Directory.Exists(UncompressTo))
