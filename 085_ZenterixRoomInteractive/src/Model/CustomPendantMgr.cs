@@ -130,6 +130,7 @@ namespace Zenterix.RoomInteractive.Model
                                 }
                                 stream.Close();
                                 bytes = ms.ToArray();
+                                ms.Position = 0;
                                 bitmap.BeginInit();
                                 bitmap.StreamSource = ms;
                                 bitmap.EndInit();
