@@ -2018,7 +2018,7 @@ namespace Zenterix.RoomInteractive.Module.ToolBar
 
                     IsRoomMgr = CenterInfo.Instance.WatchRoomInfo.UserRoomRole.bIsRoomManager;
 
-                    if (UserRoleType == ZENTERIX.EAuditorUserType.EAU_Ban && SendMsgForbidTime >= 0)
+                    if (UserRoleType == ZENTERIX.EAuditorUserType.EAU_Ban && SendMsgForbidTime > 0)
                     {
                         // Seconds to milliseconds, as in OnGetUserRoleTypeFinish.
                         ForbidSpeakTimer.Interval = SendMsgForbidTime * 1000;
