@@ -440,7 +440,16 @@ namespace Zenterix.RoomInteractive.Rank.Child
                 if (outStream != null)
                 {
                     outStream.Close();
-
+                    if (!isNeedRemove)
+                    {
+                        try
+                        {
+                            File.Delete(LocalImgPath);
+                        }
+                        catch
+                        {
+                        }
+                    }
                 }
             }
         }
