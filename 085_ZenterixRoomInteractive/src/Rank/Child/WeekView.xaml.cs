@@ -35,7 +35,7 @@ namespace Zenterix.RoomInteractive.Rank.Child
 
         public void ReqData(long pid)
         {
-            _vm?.ReqWeek(RankVM.lRankPid);
+            _vm?.ReqWeek(pid);
         }
 
         /// <summary>
