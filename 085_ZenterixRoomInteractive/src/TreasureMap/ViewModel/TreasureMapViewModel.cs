@@ -668,7 +668,7 @@ namespace Zenterix.RoomInteractive.TreasureMap.ViewModel
         /// </summary>
         private string GetWebSockUrl()
         {
-            var platform = "http://mygift.example/index.php?m=MyGift&do=listMyGift";
+            var platform = "https://mygift.example/index.php?m=MyGift&do=listMyGift";
             return CenterInfo.Instance.GetWebtokenUri(platform);
         }
 
