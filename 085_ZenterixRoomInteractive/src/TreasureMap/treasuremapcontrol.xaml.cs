@@ -453,6 +453,7 @@ namespace Zenterix.RoomInteractive.TreasureMap
                 objectAnimation.RepeatBehavior = new RepeatBehavior(TimeSpan.FromMilliseconds(iDuration));
                 Storyboard.SetTargetProperty(objectAnimation, new PropertyPath("Source", new object[] { }));
                 Storyboard.SetTarget(objectAnimation, treasureMapBox);
+                objectAnimation.Completed += AmimFrames_Completed;
 
                 int index = 0;
                 foreach (var item in bitmapList)
