@@ -457,10 +457,12 @@ namespace Zenterix.RoomInteractive.UserInfo
                     }
                     DirectoryInfo folder = new DirectoryInfo(sPath);
 
-                    // Frames are added in the order GetFiles returns them, and no explicit sort is
-                    // done. Only the listed image extensions are loaded, compared in lower case,
+                    // Frames are added in the numeric order of the trailing number in their file
+                    // names. Only the listed image extensions are loaded, compared in lower case,
                     // and any other file is skipped.
-                    foreach (FileInfo file in folder.GetFiles())
+                    var vFiles = folder.GetFiles();
+                    Array.Sort(vFiles, CompareFrameFile);
+                    foreach (FileInfo file in vFiles)
                     {
                         var sExt = file.Extension.ToLower();
                         switch (sExt)
@@ -488,6 +490,22 @@ namespace Zenterix.RoomInteractive.UserInfo
             catch { }
 
             return vAnswer;
+        }
+
+        private static int CompareFrameFile(FileInfo a, FileInfo b)
+        {
+            string sA = Path.GetFileNameWithoutExtension(a.Name);
+            string sB = Path.GetFileNameWithoutExtension(b.Name);
+            int iA = sA.Length;
+            while (iA > 0 && char.IsDigit(sA[iA - 1])) --iA;
+            int iB = sB.Length;
+            while (iB > 0 && char.IsDigit(sB[iB - 1])) --iB;
+            int iPrefix = string.Compare(sA.Substring(0, iA), sB.Substring(0, iB), StringComparison.OrdinalIgnoreCase);
+            if (iPrefix != 0) return iPrefix;
+            long lA, lB;
+            if (long.TryParse(sA.Substring(iA), out lA) && long.TryParse(sB.Substring(iB), out lB) && lA != lB)
+                return lA.CompareTo(lB);
+            return string.Compare(a.Name, b.Name, StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary>
