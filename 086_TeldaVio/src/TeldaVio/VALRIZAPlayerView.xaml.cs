@@ -346,6 +346,8 @@ namespace TeldaVio
             // Only one timer exists at a time. The previous one is stopped and disposed before a
             // new one is created.
             CancleMMTimeoutIfNeed();
+            _mmName = string.Empty;
+            _mmMutex = string.Empty;
 
             Logger.Instance.Information($"[playerXaml = {id}] [start] KeepMMTimeout");
             _mmPingTimer = new System.Timers.Timer();
