@@ -219,7 +219,8 @@ namespace TeldaVio
 
         /// <summary>
         /// The bitmap maps the section directly, so it is only rebuilt when the size changes or
-        /// none exists yet. Later frames in the same section show up through the existing bitmap.
+        /// none exists yet. Later frames in the same section show up through the existing bitmap
+        /// once it is invalidated.
         /// </summary>
         public bool updateImage(VideoBlock targetBlock, System.Windows.Controls.Image image)
         {
@@ -229,7 +230,7 @@ namespace TeldaVio
                 {
                     if (targetBlock.Format == 0) //cpu data 默认处理I420/NV12的数据
                     {
-                        if (targetBlock.interopBuffer == null || targetBlock.Width != lastWidth || targetBlock.Height != lastHeight)
+                        if (targetBlock.interopBuffer == null || targetBlock.interopBuffer.PixelWidth != targetBlock.Width || targetBlock.interopBuffer.PixelHeight != targetBlock.Height)
                         {
                             if (targetBlock.YStride != 0)
                             {
@@ -240,6 +241,11 @@ namespace TeldaVio
                             }
                             lastWidth = targetBlock.Width;
                             lastHeight = targetBlock.Height;
+                        }
+                        else
+                        {
+                            image.Source = targetBlock.interopBuffer;
+                            targetBlock.interopBuffer.Invalidate();
                         }
                     }
                 }
@@ -264,6 +270,10 @@ namespace TeldaVio
                                                                                                                                                           , (Int32)targetBlock.YStride, (Int32)targetBlock.DataOffset);
                                 image.Source = targetBlock.interopBuffer;
                             }
+                        }
+                        else
+                        {
+                            targetBlock.interopBuffer.Invalidate();
                         }
                     }
                 }
