@@ -20,8 +20,7 @@ namespace CalroLia.UI
         }
 
         /// <summary>
-        /// The clip is built only when IndexPos changes, from the size at that moment; later
-        /// resizes do not rebuild it.
+        /// The clip is built when IndexPos changes and rebuilt whenever the render size changes.
         /// </summary>
         protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
         {
@@ -41,6 +40,22 @@ namespace CalroLia.UI
                 {
                     LogHelper.LogError(exception.Message);
                 }
+            }
+        }
+
+        protected override void OnRenderSizeChanged(SizeChangedInfo sizeInfo)
+        {
+            base.OnRenderSizeChanged(sizeInfo);
+            try
+            {
+                if (ViewModel.WelfareVm.Instance.TaskItemInfoInRoom.Count == IndexPos)
+                {
+                    UpdateClip();
+                }
+            }
+            catch (Exception exception)
+            {
+                LogHelper.LogError(exception.Message);
             }
         }
 
