@@ -19,8 +19,8 @@ namespace Zenterix.WelfareCenter.UI
         public static readonly DependencyProperty IndexPosProperty =
             DependencyProperty.Register("IndexPos", typeof(int), typeof(TaskClippingBorder), new PropertyMetadata(0));
         /// <summary>
-        /// The clip is built once, when IndexPos changes. It uses the ActualWidth and ActualHeight
-        /// known at that moment and is not rebuilt on resize.
+        /// The clip is built when IndexPos changes and rebuilt when the render size changes, using
+        /// the ActualWidth and ActualHeight known at that moment.
         /// </summary>
         protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
         {
@@ -40,6 +40,20 @@ namespace Zenterix.WelfareCenter.UI
                     // the border stays unclipped.
                     CalroLia.LogHelper.LogError(ex.Message);
                 }
+            }
+        }
+
+        protected override void OnRenderSizeChanged(SizeChangedInfo sizeInfo)
+        {
+            base.OnRenderSizeChanged(sizeInfo);
+            try
+            {
+                if (WelfareVm.Instance.TaskItemInfoInRoom.Count == IndexPos)
+                    UpdateClip();
+            }
+            catch (Exception ex)
+            {
+                CalroLia.LogHelper.LogError(ex.Message);
             }
         }
 
