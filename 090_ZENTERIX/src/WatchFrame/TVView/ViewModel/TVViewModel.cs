@@ -1008,9 +1008,10 @@ namespace Zenterix.WatchFrame.TVView.ViewModel
 			{
 				// An award mode outside the four handled ones makes this update return before any
 				// state changes.
-				EOnTVAwardMode mode = (EOnTVAwardMode)rsp.tInfo.tSettingInfo.iAwardMode;
+				EOnTVAwardMode? mode = (EOnTVAwardMode?)rsp.tInfo?.tSettingInfo?.iAwardMode;
 
-				if (mode != EOnTVAwardMode.ETV_AWARD_MODE_ACCOMPANY &&
+				if (mode != null &&
+					mode != EOnTVAwardMode.ETV_AWARD_MODE_ACCOMPANY &&
 					mode != EOnTVAwardMode.ETV_AWARD_MODE_AUTO &&
 					mode != EOnTVAwardMode.ETV_AWARD_MODE_BARRAGE &&
 					mode != EOnTVAwardMode.ETV_AWARD_MODE_SENTITEM)
@@ -1812,7 +1813,7 @@ namespace Zenterix.WatchFrame.TVView.ViewModel
 
 				//只有是电视结束通知里的对应电视才处理
 				if (
-					data.lOnTVId == CurTVPanelInfo.tAward.lOnTVId ||
+					data.lOnTVId == CurTVPanelInfo.tAward?.lOnTVId ||
 					data.lOnTVId == CurTVPanelInfo.tInfo.lOnTVId)
 				{
 					ResetDataWhileLiveInfoNotice();
