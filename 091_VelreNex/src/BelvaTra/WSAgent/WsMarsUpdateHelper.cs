@@ -68,6 +68,10 @@ namespace BelvaTra.WSAgent
                     }
                 }
                 catch(Exception ex) { LogHelper.LogError(ex.Message); }
+                var cur = ComponentUpdateSettingMgr.Instance.ReloadConfig(kMarsFolder, "QuaviNia.exe", kFlagFileName);
+                sCurrentVersion = cur.Item1;
+                sUseVersion = cur.Item1;
+                sMarsPath = cur.Item2;
                 //对打好的包中的mars做拉起时版本检查，如果不是最新的就使用内置的，但是设定为不可用
                 if (String.IsNullOrEmpty(sMarsPath) || VersionComparision.CompareVersion(sCurrentVersion, sDefaultVersion) <= 0)
                 {
@@ -405,6 +409,7 @@ namespace BelvaTra.WSAgent
                     {
                         File.Delete(strFlag);
                     }
+                    sCurrentVersion = sNewVersion;
                 }
                 LogHelper.LogInfo(String.Format("recv download rsp ,iSuccess:{0}, ret:{1}", rsp.iSucceed,isSucc));
             }
