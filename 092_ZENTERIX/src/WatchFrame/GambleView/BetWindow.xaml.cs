@@ -240,6 +240,8 @@ namespace Zenterix.WatchFrame.GambleView
                                 TipWnd.ShowByTipMode(BetTipViewModel.TipShowModel.TipModel_OddsChanged, position, null);
                             }
                             BetUnitOdds = rsp.iNestBestOdds;
+                            OddsLabel.Content = string.Format("倍数 {0}", BetUnitOdds / 10d);
+                            SilverTBox_TextChanged(SilverTBox, null);
                             BetBtn.Content = "接受并种豆";
                         }
                         else if (rsp.iFailedExchangeAmount != 0)
