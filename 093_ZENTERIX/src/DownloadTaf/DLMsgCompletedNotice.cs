@@ -10,9 +10,9 @@ namespace DownloadTaf
         //是否下载成功 1 成功 0 失败
         public int iSucceeded { get; set; }
         //是否主动取消
-        public int iCancel { get; set; } = 1;
+        public int iCancel { get; set; } = 0;
         //是否主动暂停
-        public int iPause { get; set; } = 1;
+        public int iPause { get; set; } = 0;
         //下载失败的详细原因
         public string sError { get; set; } = "";
         /// <summary>
