@@ -190,13 +190,15 @@ namespace Zenterix.GameCenter.ExternalModule
                     ErrorMessage = errMsg
                 };
                 // 把所有等待的都接收下来
+                List<IpcReq> pending;
                 lock (_responseDictionary)
                 {
-                    foreach (var x in _responseDictionary)
-                    {
-                        x.Value.Callback?.Invoke(err_rsp);
-                    }
+                    pending = new List<IpcReq>(_responseDictionary.Values);
                     _responseDictionary.Clear();
+                }
+                foreach (var x in pending)
+                {
+                    x.Callback?.Invoke(err_rsp);
                 }
             }
         }
