@@ -89,9 +89,9 @@ namespace Zenterix.GameCenter.GamePage.GameUser.Converter
                         // progress bar, which is visible in exactly those two states.
                         if (appState == AppStateEnum.Downloading || appState == AppStateEnum.Paused)
                         {
-                            return 14;
+                            return 14d;
                         }
-                        return 16;
+                        return 16d;
                     }
                 }
             }
