@@ -132,7 +132,7 @@ namespace Zenterix.GameCenter
                     var gameBase = Instance.AddGame(gameModel);
                     if (gameBase == null)
                     {
-                        return;
+                        continue;
                     }
                     gameBase.AppState = AppStateEnum.Paused;
                     gameBase.TotalSize = game.TotalSize;
