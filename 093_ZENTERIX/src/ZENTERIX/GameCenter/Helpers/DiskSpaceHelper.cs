@@ -29,7 +29,7 @@ namespace Zenterix.GameCenter.Helpers
 				TryConvertStringToBytes(apkInfo.PackageSize, out var apkSize);
 				// When the size is unknown, or under 1 GB after truncation to 0, it counts as 1
 				// GB; for example "500mb" gives 1, so 3 GB is required.
-				int apkSizeInGB = apkSize > 0 ? (int)(apkSize / 1024 / 1024 / 1024) : 1;
+				int apkSizeInGB = apkSize > 0 ? Math.Max(1, (int)(apkSize / 1024 / 1024 / 1024)) : 1;
 				// 游戏安装时需要额外分配预估的游戏包大小
 				requiredSpace += apkSizeInGB * 3; // 游戏包下载后需要3倍的预留空间
 				return requiredSpace <= freeSpace;
