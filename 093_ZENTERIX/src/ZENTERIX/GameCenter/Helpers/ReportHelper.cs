@@ -271,7 +271,7 @@ namespace Zenterix.GameCenter.Helpers
         {
             List<Tuple<string, string>> filterArray = new List<Tuple<string, string>>();
             filterArray.Add(new Tuple<string, string>("type", type));
-            filterArray.Add(new Tuple<string, string>("button_name", "info"));
+            filterArray.Add(new Tuple<string, string>("button_name", btnName));
 
             BelvaTra.Report.WelriTo.ReportEventWithPropParam("click/gamecenter_abnormal_popup", "", filterArray, "游戏中心", "异常提示弹窗");
         }
