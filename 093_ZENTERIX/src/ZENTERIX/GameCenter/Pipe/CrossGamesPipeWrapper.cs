@@ -125,6 +125,7 @@ namespace Zenterix.GameCenter.Pipe
                 try { if (!sourceToken.IsCancellationRequested) sourceToken?.Cancel(); } catch { }
                 Trace.WriteLine("tcj~  handle client ***** " + m_name + " ~~~~~~~~~~~~~~~~~~~~");
                 LogErrorAction?.Invoke(string.Format("handle client finally b={0} ", pipeStream?.IsConnected));
+                WrapperClosed?.Invoke(this);
             }
         }
 
