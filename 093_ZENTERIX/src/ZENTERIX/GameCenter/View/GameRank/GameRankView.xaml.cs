@@ -72,11 +72,10 @@ namespace Zenterix.GameCenter.View.GameRank
                 }
                 else
                 {
-                    // NewGameRank matches no branch when the rank name is chosen for a click
-                    // report. Mini game items are built with RankType MiniGameRank, so clicks on
-                    // them are reported with an empty rank name.
+                    // The rank name for a click report is chosen by RankType. Mini game items are
+                    // built with RankType MiniGameRank.
                     var rankName = "";
-                    if (info.RankType == GameRankTypeEnum.NewGameRank)
+                    if (info.RankType == GameRankTypeEnum.MiniGameRank)
                     {
                         rankName = GameRankVm.Instance.MiniGameRankName;
                     }
