@@ -41,8 +41,8 @@ namespace Zenterix.GameCenter.View.GameRank.ViewModel
         public string Title
         {
             get => _title;
-            // The Set call raises its change under the name "CardWidth", not "Title".
-            set => Set("CardWidth", ref _title, value);
+            // The Set call raises its change under the name "Title".
+            set => Set("Title", ref _title, value);
         }
 
         /// <summary>
@@ -52,8 +52,8 @@ namespace Zenterix.GameCenter.View.GameRank.ViewModel
         public string SubTitle
         {
             get => _subTitle;
-            // The Set call raises its change under the name "CardWidth", not "SubTitle".
-            set => Set("CardWidth", ref _subTitle, value);
+            // The Set call raises its change under the name "SubTitle".
+            set => Set("SubTitle", ref _subTitle, value);
         }
 
         /// <summary>
