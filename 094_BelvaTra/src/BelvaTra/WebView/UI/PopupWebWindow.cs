@@ -1,6 +1,7 @@
 using BelvaTra.WebView.Core;
 using BelvaTra.WebView.Util;
 using System.IO;
+using System.Collections.Generic;
 namespace BelvaTra.WebView.UI
 {
     class PopupWebWindow
@@ -10,6 +11,11 @@ namespace BelvaTra.WebView.UI
         /// no free name was found in 1000 tries.
         /// </summary>
         static readonly string CookieJarPath = GetCookieJarFullPath();
+
+        /// <summary>
+        /// Keeps created popups reachable while native code still calls their delegates.
+        /// </summary>
+        static readonly List<PopupWebWindow> OpenPopups = new List<PopupWebWindow>();
 
         public nint _wkeView;
         /// <summary>
@@ -37,6 +43,7 @@ namespace BelvaTra.WebView.UI
             }
 
             SetEventHandlers();
+            SetFileSystemPath();
 
             MBApi.wkeSetNavigationToNewWindowEnable(_wkeView, true);
             MBApi.wkeSetCspCheckEnable(_wkeView, false);
@@ -73,22 +80,26 @@ namespace BelvaTra.WebView.UI
 
             _wkeCreateViewCallback = delegate (nint webView, nint param, wkeNavigationType navigationType, nint url, nint windowFeatures)
             {
+                nint targetView = webView;
                 try
                 {
                     PopupWebWindow w = new PopupWebWindow();
                     // A zero parent handle makes the popup a top-level window, and it gets the
                     // default size.
-                    w.Create(IntPtr.Zero, WindowDefaultAttributes.DefaultWindowWidth, WindowDefaultAttributes.DefaultWindowHeight);
+                    if (w.Create(IntPtr.Zero, WindowDefaultAttributes.DefaultWindowWidth, WindowDefaultAttributes.DefaultWindowHeight))
+                    {
+                        OpenPopups.Add(w);
+                        targetView = w._wkeView;
+                    }
                 }
                 catch (Exception ex)
                 {
                     Logging.Info(ex.ToString());
                 }
 
-                // Returning the source view's handle, rather than the new popup's view, hands the
-                // engine a view to load the requested page into; the new PopupWebWindow object is
-                // not kept anywhere.
-                return webView;
+                // Returning the new popup's view hands the engine a view to load the requested page
+                // into; the source view is returned only when the popup could not be created.
+                return targetView;
             };
             MBApi.wkeOnCreateView(_wkeView, _wkeCreateViewCallback, 0);
 
