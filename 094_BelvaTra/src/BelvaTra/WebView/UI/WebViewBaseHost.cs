@@ -91,10 +91,9 @@ namespace BelvaTra.WebView.UI
             _pipe.EventPipeClosed += OnHandlePipeClosed;
 
             _messenger.Pipe = _pipe;
-            _pipe.Connect();
 
-            // Message handlers are registered after Connect, so a message arriving in that gap has
-            // no handler yet.
+            // Message handlers are registered before Connect, so a message arriving right after
+            // the connect already has a handler.
             _messenger.Handler
                 .OnHandle<NavigateToUrlArgs>(MessageType.NavigateToUrl, OnHandleNavigate)
                 .OnHandle(MessageType.CloseWindow, OnHandleClose)
@@ -103,6 +102,8 @@ namespace BelvaTra.WebView.UI
                 .OnHandle(MessageType.ReloadUrl, OnHandleReloadUrl)
                 .OnHandle<FireResizeToMbArgs>(MessageType.FireResizeEventToMb, OnHandleFireResizeEventToMb)
                 ;
+
+            _pipe.Connect();
         }
         protected virtual void UninitMessenger()
         {
@@ -230,7 +231,7 @@ namespace BelvaTra.WebView.UI
 
             _messenger.SendEvent(MessageType.ScriptGetProperty, 
                 args, 
-                (GetJsObjectPropertyArgs output) => { result = output.PropertyInfo; }
+                (GetJsObjectPropertyArgs output) => { if (output != null) result = output.PropertyInfo; }
             );
 
             return result;
