@@ -152,9 +152,11 @@ public class MemoryMappedFileClient
     {
         if (capacity < newSize)
         {
+            bool owned = false;
             try
             {
                 mutex!.WaitOne();
+                owned = true;
                 if (mmfAccessor != null)
                     mmfAccessor.Dispose();
                 if (mmfstream != null)
@@ -172,12 +174,16 @@ public class MemoryMappedFileClient
                 mmfAccessor = mmf.CreateViewAccessor(0, capacity);
                 mmfstream = mmf.CreateViewStream(0, capacity);
                 mmfstreamWrite = new BinaryWriter(mmfstream);
-                mutex.ReleaseMutex();
             }
             catch (Exception ex)
             {
                 Trace.WriteLine("ResetSize exception : " + ex.Message);
                 Logging.Exception("ResetSize exception : " + ex.Message);
+            }
+            finally
+            {
+                if (owned)
+                    mutex!.ReleaseMutex();
             }
         }
     }
