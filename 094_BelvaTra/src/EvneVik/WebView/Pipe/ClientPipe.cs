@@ -67,6 +67,7 @@ public class ClientPipe : BasicPipe
 
     public void Close()
     {
+        _mIsConnected = false;
         _mPipeClient.close();
     }
 
