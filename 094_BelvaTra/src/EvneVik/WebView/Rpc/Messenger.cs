@@ -144,6 +144,7 @@ public class Messenger
             {
                 if (message.IsSyncMessage)
                 {
+                    result ??= new HandleResult { Message = message };
                     PostMessage(EventMessage.OfMessage(MessageType.RpcCallSyncRet, result));
                 }
             }
