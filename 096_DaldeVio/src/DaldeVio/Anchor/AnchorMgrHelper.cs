@@ -125,6 +125,7 @@ namespace DaldeVio.Anchor
                     if (m_thMsgJce == null)
                     {
                         m_thMsgJce = new System.Threading.Thread(OnCallMsgJce);
+                        m_thMsgJce.IsBackground = true;
                         m_thMsgJce.Start();
                     }
                     // Cleared on every launch. The broadcaster reports the real living state later
