@@ -139,10 +139,10 @@ namespace DaldeVio
             var action = Regex.Match(url, @"telmeto=([^&]*)").Groups[1].Value;
             if(string.IsNullOrEmpty(action))
             {
-                // A URL without telmeto is opened in the default browser only when it begins with
-                // "http". The shell call runs off the calling thread, and anything else is
-                // dropped.
-                if(url.Length > 0 && url.StartsWith("http"))
+                // A URL without telmeto is opened in the default browser only when it is an
+                // absolute http or https URL. The shell call runs off the calling thread, and
+                // anything else is dropped.
+                if(Uri.TryCreate(url, UriKind.Absolute, out var webUri) && (webUri.Scheme == Uri.UriSchemeHttp || webUri.Scheme == Uri.UriSchemeHttps))
                 {
                     Task.Run(()=> {
                         Process.Start(new ProcessStartInfo { FileName = url, UseShellExecute = true });
