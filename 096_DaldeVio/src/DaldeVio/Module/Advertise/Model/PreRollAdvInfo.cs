@@ -58,10 +58,10 @@ namespace DaldeVio.Module.Advertise.Model
         }
 
         /// <summary>
-        /// This method hides the base one rather than overriding it, so a call through a
-        /// BaseAdvInfo reference runs only the base version.
+        /// This method overrides the base one, so a call through a
+        /// BaseAdvInfo reference runs this version.
         /// </summary>
-        public void UpdateAdvInfo()
+        public override void UpdateAdvInfo()
         {
             try
             {
