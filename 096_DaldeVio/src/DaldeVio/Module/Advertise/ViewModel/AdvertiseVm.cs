@@ -1514,6 +1514,7 @@ namespace DaldeVio.Module.Advertise.ViewModel
                 if (rsp.adStatus.lastTime > 0)
                 {
                     QueryAd_Reward((long)obj.reqContext, rsp.config.pushSlotCnt, rsp.config.pushSlotCode);
+                    bIsPostMsg = true;
                     return;
                 }
                 else
