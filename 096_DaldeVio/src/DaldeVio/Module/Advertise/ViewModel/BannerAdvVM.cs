@@ -84,6 +84,11 @@ namespace DaldeVio.Module.Advertise.ViewModel
         /// <param name="rsp"></param>
         public void OnInvokeAdvertiseBusRecv(PriviZa.AdvReqBusData rsp)
         {
+            // Only top-banner requests are handled here; any other type returns at once, before
+            // the try block, so no ad item is pushed to the web page.
+            if (rsp.ReqAdvType != (int)EAdvertiseType.ChatTopBannerReq)
+                return;
+
             // Set once a banner response is being handled; the finally block reads it to log when
             // no interact info was loaded from the server config.
             bool bannerDataState = false;
@@ -91,11 +96,6 @@ namespace DaldeVio.Module.Advertise.ViewModel
 
             try
             {
-                // Only top-banner requests are handled here; any other type returns at once, but
-                // the finally block still runs and still pushes an ad item to the web page.
-                if (rsp.ReqAdvType != (int)EAdvertiseType.ChatTopBannerReq)
-                    return;
-
                 int vvv = 1;
                 var str = $"recv advertise info";
                 
@@ -220,8 +220,8 @@ namespace DaldeVio.Module.Advertise.ViewModel
                 }
 
 
-                // The ad list is sent to the web page in every case; when no banner was parsed, an
-                // empty AdItem is still added.
+                // The ad list is sent to the web page for every banner request; when no banner was
+                // parsed, an empty AdItem is still added.
                 try
                 {
                     var options = new JsonSerializerOptions
