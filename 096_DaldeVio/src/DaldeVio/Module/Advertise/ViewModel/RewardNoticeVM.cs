@@ -62,6 +62,10 @@ namespace DaldeVio.Module.Advertise.ViewModel
         {
             try
             {
+                lock (advRewardInfo)
+                {
+                    advRewardInfo.Clear();
+                }
                 List<RewardMsg>? vec = rsp.RewardMsgVec;
                 if (vec == null || vec.Count <= 0)
                 {
@@ -236,7 +240,7 @@ namespace DaldeVio.Module.Advertise.ViewModel
                 }
 
                 JsonValueRsp jsonValueRsp = new JsonValueRsp();
-                jsonValueRsp.iReqId = rsp.iReqId;
+                if (rsp != null) jsonValueRsp.iReqId = rsp.iReqId;
                 jsonValueRsp.sKey = "adreward";
                 jsonValueRsp.sValue = JsonSerializer.Serialize(ads, options);
                 Web2.Web2Helper.Instance.SendAdvertise(jsonValueRsp);
