@@ -230,11 +230,10 @@ public partial class HistoryPopup : Popup
                 return;
 
             // 计算可视项在ListBox中的索引范围
-            var startIndex = (int)(viewportOffset / (ItemHeight - 2));
-            // The end index divides by ItemHeight + 4 (48) while the start divides by ItemHeight -
-            // 2 (42); e.g. offset 84 and height 200 give start 2, end (284/48) = 5, then capped at
-            // itemCount - 1.
-            var endIndex = (int)((viewportOffset + viewportHeight) / (ItemHeight + 4));
+            var startIndex = (int)(viewportOffset / ItemHeight);
+            // Both the start and end indices divide by ItemHeight (44); e.g. offset 88 and height
+            // 200 give start 2, end (288/44) = 6, then capped at itemCount - 1.
+            var endIndex = (int)((viewportOffset + viewportHeight) / ItemHeight);
             endIndex = Math.Min(endIndex, itemCount - 1);
 
             // 包含直播间或视频id
