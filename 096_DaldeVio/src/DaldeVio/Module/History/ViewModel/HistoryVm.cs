@@ -551,8 +551,8 @@ namespace DaldeVio.Module.History.ViewModel
                 // 本地移除记录
                 if (vids.Count == 1 && vids.Contains(-1)) // -1 则清除全部
                 {
-                    // Clear keeps the same collection instance, so the setter side effects and nav
-                    // list refresh do not run here.
+                    // Clear keeps the same collection instance, so the setter side effects do not
+                    // run here.
                     vGroupedVideoHistory.Clear();
                 }
                 else
@@ -576,6 +576,9 @@ namespace DaldeVio.Module.History.ViewModel
                         vGroupedVideoHistory.Remove(emptyGroup);
                     }
                 }
+                // Called explicitly because removing items in place does not run the
+                // vGroupedVideoHistory setter.
+                RaiseHistoryVideoNaviList();
                 // Server removal is sent in batches of at most 100 ids. For example, 250 ids make
                 // 3 batches of 100, 100 and 50, sent 500 ms apart.
                 int totalBatches = (int)Math.Ceiling(vids.Count / 100.0);
