@@ -253,13 +253,14 @@ public partial class SearchCtrl
             var bAssociateItemSelected = false;
             if (_searchHisWnd != null)
             {
+                var selectedItem = _associateWnd.AssociateView.SelectedItem;
                 _searchHisWnd.IsOpen = false;
                 // A highlighted suggestion wins over the typed text.
-                if (_associateWnd.AssociateView.SelectedItem != null)
+                if (selectedItem != null)
                 {
                     // A selected item that is not a ColorTextModel aborts the search, with the
                     // popup already closed.
-                    if (_associateWnd.AssociateView.SelectedItem is not ColorTextModel model)
+                    if (selectedItem is not ColorTextModel model)
                         return;
                     str = model.text;
                     SearchCtrlVm.Instance.InsertRecord(model.text);
