@@ -678,10 +678,10 @@ namespace DaldeVio.Module.Search.ViewModel
                         iPresenterLiveSteate = 0;
                         _updateData(pageInfo);
                     }
-                    // Loading is cleared whenever a response packet arrives, even if it failed to
-                    // decode. This also lets ChangeTabSize start resizing-driven reloads again.
-                    bLoading = false;
                 }
+                // Loading is cleared once the keyword request completes, even if no packet arrived
+                // or it failed to decode. This also lets ChangeTabSize start resizing-driven reloads again.
+                bLoading = false;
 
                 GetMomentInfoSearchResultReq reqVideo = new GetMomentInfoSearchResultReq
                 {
@@ -711,6 +711,7 @@ namespace DaldeVio.Module.Search.ViewModel
             catch (Exception e)
             {
                 LogHelper.LogError(e.Message);
+                bLoading = false;
             }
         }
         public void DoSearch(string sKey)
