@@ -198,14 +198,14 @@ public partial class SubscribePage
         try
         {
             var actualWidth = e.NewSize.Width;
-            // Width below 1 would give zero cards per line and a divide by zero; negative widths
+            // Width below 1 is skipped; negative widths
             // throw.
             if (actualWidth < 1) //负数会抛异常
                 return;
 
             // Cards stretch to fill each row: width 800 gives 3 per line, each 266.67 wide and
             // 266.67/245*204 ≈ 222 high.
-            var perLine = Math.Floor(actualWidth / DefaultCardWidth);
+            var perLine = Math.Max(1, Math.Floor(actualWidth / DefaultCardWidth));
             SubscribeVm.Instance.SubscribeCardWidth = actualWidth / perLine;
             SubscribeVm.Instance.SubscribeCardHeight =
                 SubscribeVm.Instance.SubscribeCardWidth / DefaultCardWidth * DefaultCardHeight;
