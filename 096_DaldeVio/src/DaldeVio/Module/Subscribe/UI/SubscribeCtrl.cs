@@ -123,7 +123,7 @@ namespace DaldeVio.Module.Subscribe.UI
                         if (!string.IsNullOrWhiteSpace(_fileUrl))
                         {
                             // The download is awaited, so when the URI changes quickly an earlier
-                            // download that finishes late can overwrite the icon of a later value.
+                            // download that finishes late is dropped once the URI has moved on.
                             BitmapImage b = await BelvaTra.UI.ImageFunc.GetIconImageAsync(new BelvaTra.UI.ImageFunc.DownLoadImageInfo()
                             {
                                 Url = _fileUrl,
@@ -131,6 +131,11 @@ namespace DaldeVio.Module.Subscribe.UI
                                 SaveFile = true,
                                 ImageWidth = 40,
                             });
+
+                            if (Ctrl.sAvatarUri != _fileUrl)
+                            {
+                                return;
+                            }
 
                             // A successful download returns early so the fallback below is
                             // skipped.
