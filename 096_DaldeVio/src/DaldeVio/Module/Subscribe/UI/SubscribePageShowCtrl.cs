@@ -83,6 +83,9 @@ namespace DaldeVio.Module.Subscribe.UI
                                 ImageWidth = 40,
                             });
 
+                            if (Ctrl.AvatarUri != _fileUrl)
+                                return;
+
                             if (b != null)
                             {
                                 Ctrl.Icon = b;
@@ -180,6 +183,9 @@ namespace DaldeVio.Module.Subscribe.UI
                                 SaveFile = false,
                                 ImageWidth = 338,
                             });
+
+                            if (Ctrl.sCouverUrl != _fileUrl)
+                                return;
 
                             if (b != null)
                             {
