@@ -639,7 +639,13 @@ namespace DaldeVio.Module.Subscribe.ViewModel
 
                 var tafReqE = new TafReq();
                 tafReqE.reqPack = WupHelper.MakeupPacket(req, "huyauserui", "getSubscribeToUserList");
-                tafReqE.OnCallRsp += OnCallReqSubscribe;
+                tafReqE.OnCallRsp += rsp =>
+                {
+                    lock (this._reloadLock)
+                    {
+                        OnCallReqSubscribe(rsp);
+                    }
+                };
                 NetService.Instance.Req(tafReqE);
             }
             catch (Exception e)
@@ -658,11 +664,12 @@ namespace DaldeVio.Module.Subscribe.ViewModel
         private List<SubscribeItem> _vNoPlaybackTemp = new List<SubscribeItem>();
         private readonly List<SubscribeItem> _vPlaybackTemp = new List<SubscribeItem>();
         private readonly List<SubscribeItem> _vLivingTemp = new List<SubscribeItem>();
+        private readonly object _reloadLock = new object();
 
         /// <summary>
         /// The order of the reload pipeline matters. The three temp lists are cleared, then filled
-        /// here, then read and cleared in OnGetReplayVideo. Two reloads overlapping, from the timer
-        /// and a user action, would share these lists.
+        /// here, then read and cleared in OnGetReplayVideo. Both steps hold _reloadLock, and each
+        /// reload passes its own copy of the lists to its history callback.
         /// </summary>
         private void OnCallReqSubscribe(TafRsp tafRsp)
         {
@@ -747,7 +754,20 @@ namespace DaldeVio.Module.Subscribe.ViewModel
 
                 var tafRsp = new TafReq();
                 tafRsp.reqPack = WupHelper.MakeupPacket(req, "wupui", "getVideoHisUidList");
-                tafRsp.OnCallRsp = OnGetReplayVideo;
+                var living = this._vLivingTemp.ToList();
+                var playback = items.ToList();
+                var noPlayback = this._vNoPlaybackTemp.ToList();
+                tafRsp.OnCallRsp = rsp =>
+                {
+                    lock (this._reloadLock)
+                    {
+                        this.ClearTemp();
+                        this._vLivingTemp.AddRange(living);
+                        this._vPlaybackTemp.AddRange(playback);
+                        this._vNoPlaybackTemp.AddRange(noPlayback);
+                        this.OnGetReplayVideo(rsp);
+                    }
+                };
 
                 NetService.Instance.Req(tafRsp);
             }
