@@ -296,7 +296,7 @@ namespace DaldeVio.Module.Welfare.ViewModel
                 // only for hosts under the site's own domain.
                 if (!action.Contains("telmeto="))
                 {
-                    var webToken = uri.Host.Contains(".streamsite.example");
+                    var webToken = uri.Host.EndsWith(".streamsite.example", StringComparison.OrdinalIgnoreCase);
                     OpenUrlByExternal(uri.AbsoluteUri, webToken);
                     LogHelper.LogInfo($"Going to JumpUrl: {action}, webToken: {webToken}");
                     return;
