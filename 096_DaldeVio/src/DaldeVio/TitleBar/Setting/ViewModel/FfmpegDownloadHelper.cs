@@ -378,8 +378,8 @@ namespace DaldeVio.TitleBar.Setting.ViewModel
                     LogHelper.LogInfo($"handle server cfg, switch:{serverCfg.iSwitch}, version:{serverCfg.sVersion}, md5:{serverCfg.sMD5}, cfg is change:{bChange}, old switch:{localServerCfg.iSwitch}, old Version:{localServerCfg.sVersion}");
 
                     // Saves on first fetch or on any change. On a parse failure the config holds
-                    // an empty version list, and that list can be saved.
-                    if (string.IsNullOrEmpty(sLocalServerConfigMd5) || bChange)
+                    // no version list, and the stored file is kept.
+                    if (config != null && config.VersionInfo != null && (string.IsNullOrEmpty(sLocalServerConfigMd5) || bChange))
                     {
                         SaveServerConfig(config);
                     }
