@@ -744,8 +744,8 @@ using System.Runtime;
         }
 
         /// <summary>
-        /// async void: it is started without being awaited, and any exception from a handler ends
-        /// delivery for good because the catch swallows it and the loop is not restarted.
+        /// async void: it is started without being awaited; an exception from a handler is logged
+        /// and delivery continues with the next packet.
         /// </summary>
         private async void RunMsgLoop()
         {
@@ -753,7 +753,14 @@ using System.Runtime;
             {
                 await foreach (var packet in m_channelPackets.Reader.ReadAllAsync())
                 {
-                    ActionReceived?.Invoke(packet);
+                    try
+                    {
+                        ActionReceived?.Invoke(packet);
+                    }
+                    catch (Exception ex)
+                    {
+                        LogErrorAction?.Invoke("ActionReceived exception=" + ex.Message);
+                    }
                 }
             }
             catch
