@@ -357,11 +357,12 @@ namespace Zenterix.WatchFrame.InformationView
                 // decode it lazily after EndInit.
                 MemoryStream ms = new MemoryStream();
                 renderer.WriteToStream(qrCode.Matrix, ImageFormat.Png, ms);
+                ms.Position = 0;
 
                 //将流数据转成可用的图片数据
                 BitmapImage bmpimage = new BitmapImage();
                 bmpimage.BeginInit();
-                // WriteToStream leaves the position at the end; the PNG's size and content come
+                // The stream is rewound after WriteToStream; the PNG's size and content come
                 // from this stream.
                 bmpimage.StreamSource = ms;
                 bmpimage.EndInit();
