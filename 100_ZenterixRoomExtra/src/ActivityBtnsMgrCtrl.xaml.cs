@@ -610,6 +610,11 @@ namespace Zenterix.RoomExtra
             {
                 ShowTimeoutTimer.Stop();
 
+                foreach (ActivityElementData btnData in dictActivityModule.Values)
+                {
+                    btnData.bHasShowMode = true;
+                }
+
                 ShowAllActivityButtos();
             }
             catch (Exception)
