@@ -24,6 +24,10 @@ namespace Zenterix.RoomExtra.DIYActivity.Tool
                         {
                             EventSucceed?.Invoke(this, null);
                         }
+                        else
+                        {
+                            EventFailure?.Invoke(this, null);
+                        }
                     }
                     catch
                     {
@@ -55,21 +59,23 @@ namespace Zenterix.RoomExtra.DIYActivity.Tool
                 HttpWebResponse httpWebResponse = (HttpWebResponse)((HttpWebRequest)WebRequest.Create(VersionUrl)).GetResponse();
                 long length = httpWebResponse.ContentLength;
                 long TotoalDownloadSize = 0;
-                Stream stream = httpWebResponse.GetResponseStream();
+                using (Stream stream = httpWebResponse.GetResponseStream())
                 //读取文件
-                Stream stream2 = new FileStream(SavePath, FileMode.Create);
-                byte[] nbytes = new byte[1024 * 8];
-                int nReadSize = stream.Read(nbytes, 0, nbytes.Length);
-                while (nReadSize > 0)
+                using (Stream stream2 = new FileStream(SavePath, FileMode.Create))
                 {
-                    stream2.Write(nbytes, 0, nReadSize);
-                    TotoalDownloadSize += nReadSize;
-                    nReadSize = stream.Read(nbytes, 0, nbytes.Length);
+                    byte[] nbytes = new byte[1024 * 8];
+                    int nReadSize = stream.Read(nbytes, 0, nbytes.Length);
+                    while (nReadSize > 0)
+                    {
+                        stream2.Write(nbytes, 0, nReadSize);
+                        TotoalDownloadSize += nReadSize;
+                        nReadSize = stream.Read(nbytes, 0, nbytes.Length);
+                    }
+                    //关闭
+                    stream.Close();
+                    stream2.Close();
+                    return true;
                 }
-                //关闭
-                stream.Close();
-                stream2.Close();
-                return true;
             }
             catch (Exception error)
             {
