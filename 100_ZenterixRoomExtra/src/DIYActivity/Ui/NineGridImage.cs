@@ -55,9 +55,9 @@ namespace Zenterix.RoomExtra.DIYActivity.Ui
 					return;
 				}
 
-				// Source is reloaded from its string form on every render. Any exception here or
+				// Source is drawn as it is on every render. Any exception here or
 				// while drawing leaves the control blank.
-				BitmapSource bmp = new BitmapImage(new Uri(@Source.ToString()));
+				ImageSource bmp = Source;
 				DrawImageNineGrid(dc, bmp, new Rect(0, 0, this.ActualWidth, this.ActualHeight), NineGridMargins);
 			}
 			catch (Exception)
