@@ -10,7 +10,7 @@ namespace Zenterix.RoomExtra.DIYActivity.ViewModel
 
         public string sKey { get => _sKey; set => Set("sKey", ref _sKey, value); }
 
-        public bool bCallFromAnchor { get => _bCallFromAnchor; set => Set("bFromAnchor", ref _bCallFromAnchor, value); }
+        public bool bCallFromAnchor { get => _bCallFromAnchor; set => Set("bCallFromAnchor", ref _bCallFromAnchor, value); }
 
         private string _sKey = "";
         private bool _bCallFromAnchor = false;
