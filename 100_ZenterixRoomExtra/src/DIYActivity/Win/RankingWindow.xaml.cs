@@ -30,6 +30,10 @@ namespace Zenterix.RoomExtra.DIYActivity.Win
         {
             try
             {
+                if (_updateTick.Enabled)
+                {
+                    _updateTick.Stop();
+                }
                 this.Close();
             }
             catch (Exception ex)
