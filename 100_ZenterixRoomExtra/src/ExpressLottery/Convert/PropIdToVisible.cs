@@ -22,7 +22,7 @@ namespace Zenterix.RoomExtra.ExpressLottery.Convert
 
                 // With "-", the element appears only when there is no image, which fits a
                 // placeholder.
-                bool bSetNull = parameter.ToString() == "-";
+                bool bSetNull = parameter != null && parameter.ToString() == "-";
 
                 int iPId = System.Convert.ToInt32(value);
                 // Ids of zero or below count the same as a gift without an image.
@@ -36,7 +36,7 @@ namespace Zenterix.RoomExtra.ExpressLottery.Convert
             {
             }
 
-            // Null is returned on any failure, including a missing parameter, and the binding then
+            // Null is returned on any failure, and the binding then
             // leaves the visibility as it was.
             return null;
         }
