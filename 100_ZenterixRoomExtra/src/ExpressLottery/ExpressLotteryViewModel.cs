@@ -1845,7 +1845,9 @@ namespace Zenterix.RoomExtra.ExpressLottery
             {
                 // Source type 10 switches on the mode flag that is passed to every gift send.
                 bIsJiaoYouModel = (objLivingInfo.tNotice.iSourceType == 10);
+                bool bWatching = IsWatching;
                 CleanState();
+                IsWatching = bWatching;
                 getBoxPanelInfo(true);
             }
         }
