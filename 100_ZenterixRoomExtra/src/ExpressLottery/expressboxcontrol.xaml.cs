@@ -320,17 +320,29 @@ namespace Zenterix.RoomExtra.ExpressLottery
                 }
                 else if (_curState == 4)//高级的展示状态
                 {
-                    // At the end of the big-award state, the next queued group is looked at. If it
-                    // leads with another 99999 item, only that item is replayed. Otherwise the
+                    // At the end of the big-award state, queued items are shown first, then the
+                    // next queued group is looked at. If it leads with another 99999 item, that
+                    // item is replayed and the rest of the group waits behind it. Otherwise the
                     // whole group is loaded for shaking.
-                    if (_waitGiftGroupItem.Count > 0 && _waitGiftGroupItem.ElementAt(0).giftList.Count > 0)
+                    _curState = 0;
+
+                    if (_waitGiftItem.Count > 0)
+                    {
+                        _curState = 3;
+                    }
+                    else if (_waitGiftGroupItem.Count > 0 && _waitGiftGroupItem.ElementAt(0).giftList.Count > 0)
                     {
                         if (_waitGiftGroupItem.ElementAt(0).giftList.ElementAt(0).iItemType == 99999)
                         {
                             _curState = 0;
 
                             List<GiftInfoItem> temGiftList = _waitGiftGroupItem.ElementAt(0).giftList;
-                            AddGiftAnimation(temGiftList.ElementAt(0).iItemType, temGiftList.ElementAt(0).iItemCount);
+                            for (int i = 0; i < temGiftList.Count; i++)
+                            {
+                                AddGiftAnimation(temGiftList.ElementAt(i).iItemType, temGiftList.ElementAt(i).iItemCount);
+                            }
+
+                            vm.iLeftExpressBox -= _waitGiftGroupItem.ElementAt(0).iLeftBoxOpen;
                             _waitGiftGroupItem.RemoveAt(0);
                         }
                         else
@@ -351,8 +363,6 @@ namespace Zenterix.RoomExtra.ExpressLottery
                             _waitGiftGroupItem.RemoveAt(0);
                         }
                     }
-
-                    _curState = 0;
                 }
 
                 _indexFrame = 0;
