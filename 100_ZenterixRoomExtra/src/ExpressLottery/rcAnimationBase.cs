@@ -266,6 +266,7 @@ namespace Zenterix.RoomExtra.ExpressLottery
             this.endSize = t.endSize;
 
             this._isUseClipping = t._isUseClipping;
+            this._clipRect = t._clipRect;
 
             this._imgNormal = t._imgNormal;
             this._imgList = t._imgList;
@@ -804,9 +805,9 @@ namespace Zenterix.RoomExtra.ExpressLottery
                 return _begPoint;
             }
 
-            // The curve is applied to raw elapsed time from elapsed to _tickAmout, not to
-            // _curProcess, then divided by _tickAmout to give the path fraction.
-            double mProcess = (getCurFrame(_pathAnimationType, _curTick - _curDelayTick, _tickAmout) / _tickAmout);
+            // The curve is applied to _curProcess over 0 to _tickAmout, then divided by
+            // _tickAmout to give the path fraction.
+            double mProcess = (getCurFrame(_pathAnimationType, 0, _tickAmout) / _tickAmout);
             double m1_process = 1 - mProcess;
 
             int iX = 0, iY = 0;
@@ -862,7 +863,7 @@ namespace Zenterix.RoomExtra.ExpressLottery
             }
 
             // Sizes always use the linear curve, whatever _pathAnimationType is.
-            double mProcess = (getCurFrame(0, _curTick - _curDelayTick, _tickAmout) / _tickAmout);
+            double mProcess = (getCurFrame(0, 0, _tickAmout) / _tickAmout);
 
             double cx1 = _begSize.Width;
             double cx2 = _endSize.Width;
