@@ -402,7 +402,7 @@ namespace Zenterix.RoomExtra.GambleView.ViewModel
                             else
                             {
                                 IsWatching = false;
-                                DoStart(data.objLivingInfo, data.bEnter);
+                                DoStart(data.objLivingInfo, false);
                             }
                         }
                         else
@@ -1126,7 +1126,7 @@ namespace Zenterix.RoomExtra.GambleView.ViewModel
 						   try
 						   {
 							   ReportProxy.WelritoEvent("Click/Audience/LiveRoom/Quiz/Mine", "");
-							   string url = "http://user.portal.example/index.php?m=Guess";
+							   string url = "https://user.portal.example/index.php?m=Guess";
 							   // The history page is opened with the user's web token added by
 							   // GetWebtokenUri.
 							   string newUrl = CenterInfo.Instance.GetWebtokenUri(url);
