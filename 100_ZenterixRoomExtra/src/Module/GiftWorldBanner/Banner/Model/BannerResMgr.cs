@@ -549,9 +549,9 @@ namespace Zenterix.RoomExtra.Module.GiftWorldBanner.Banner.Model
                 HttpWebRequest webReq = (HttpWebRequest)WebRequest.Create(url);
                 webReq.Timeout = 3000;
                 HttpWebResponse webRsp = (HttpWebResponse)webReq.GetResponse();
-                // If the response reports no positive length, nothing is written and true is
-                // returned. Unpacking then finds no file.
-                if (webRsp.ContentLength > 0)
+                // If the response reports a zero length, nothing is written and false is
+                // returned. An unknown length (-1) is still read and checked.
+                if (webRsp.ContentLength != 0)
                 {
                     Stream input = webRsp.GetResponseStream();
                     Stream output = new FileStream(local, FileMode.Create);
@@ -572,7 +572,7 @@ namespace Zenterix.RoomExtra.Module.GiftWorldBanner.Banner.Model
                         return false;
                     }
                 }
-                return true;
+                return webRsp.ContentLength != 0;
             }
             catch(Exception e)
             {
