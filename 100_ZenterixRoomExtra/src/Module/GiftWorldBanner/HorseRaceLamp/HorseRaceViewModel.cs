@@ -341,14 +341,15 @@ namespace Zenterix.RoomExtra.Module.GiftWorldBanner.HorseRaceLamp
                     }
                     UserRidePetInfo pGetRidePetInfo = pNotice.tRidePetInfo;
                     // This is an OR. A pet id alone can enter this branch with a level missing
-                    // from the dictionary, and the indexer then throws; the outer catch drops the
-                    // notice. When the level is known but tRidePetInfo is null, the check of
-                    // lPetId throws in the same way.
+                    // from the dictionary; the style colours then keep their defaults.
                     if (NobleEnterDefDic.ContainsKey(iNobleLevel) || (pGetRidePetInfo != null && pGetRidePetInfo.lPetId > 0))
                     {
-                        model.UserNickFore = NobleEnterDefDic[iNobleLevel].UserNickFore;
-                        model.MountTextFore = NobleEnterDefDic[iNobleLevel].TagFore;
-                        if (pGetRidePetInfo.lPetId > 0)//有座驾，解析特殊动画
+                        if (NobleEnterDefDic.ContainsKey(iNobleLevel))
+                        {
+                            model.UserNickFore = NobleEnterDefDic[iNobleLevel].UserNickFore;
+                            model.MountTextFore = NobleEnterDefDic[iNobleLevel].TagFore;
+                        }
+                        if (pGetRidePetInfo != null && pGetRidePetInfo.lPetId > 0)//有座驾，解析特殊动画
                         {
                             model.MountText = string.Format("{0}{1}驾临直播间！", pGetRidePetInfo.sPetAction, pGetRidePetInfo.sPetName);
                             model.lDiyPetId = pGetRidePetInfo.lPetId;
