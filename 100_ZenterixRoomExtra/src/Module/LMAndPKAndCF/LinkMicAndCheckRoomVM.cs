@@ -153,6 +153,10 @@ namespace Zenterix.RoomExtra.Module.LMAndPKAndCF
                         });
                         return;
                     }
+                    DispatcherHelper.InvokeOnUI(() =>
+                    {
+                        vPKPresenterInfo.Clear();
+                    });
                     _reqCurCheckRoomInfo();
                     _reqGetLinkMicPresenterInfo();
                     _reqGetTeamPKInfo();
