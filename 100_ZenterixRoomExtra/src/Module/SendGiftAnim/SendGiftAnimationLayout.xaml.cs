@@ -208,20 +208,20 @@ namespace Zenterix.RoomExtra.Module.SendGiftAnim
         /// <returns></returns>
         private void GetThreePointInPath(double NoticeX,double NoticeY, out double stX, out double stY, out double midX, out double midY, out double endX, out double endY)
         {
-            // Notice coordinates are screen positions, made local by subtracting this control's
-            // screen origin. An X outside the control's span moves to 80% of its width: width 500
-            // at screen x 100 gives screen x 500, local 400.
-            Point point = base.PointToScreen(new Point(0, 0));
-            if (NoticeX < point.X || NoticeX > point.X+ base.ActualWidth)
+            // Notice coordinates are screen positions, made local by converting them from screen
+            // to this control's coordinates. An X outside the control's span moves to 80% of its
+            // width: width 500 gives local 400.
+            Point point = base.PointFromScreen(new Point(NoticeX, NoticeY));
+            if (point.X < 0 || point.X > base.ActualWidth)
             {
-                NoticeX = point.X + base.ActualWidth * 0.8;
+                point.X = base.ActualWidth * 0.8;
             }
-            stX = NoticeX - point.X;
-            stY = NoticeY - point.Y;//直尺量的距离要以画面为准
+            stX = point.X;
+            stY = point.Y;//直尺量的距离要以画面为准
             // The flight ends at the canvas's horizontal centre, at half the start's local height:
             // local y 300 ends at y 150.
             endX = PropFlyCvs.ActualWidth / 2;
-            endY = (NoticeY - point.Y) / 2;
+            endY = point.Y / 2;
             // height is the straight start-to-end distance and rad its angle to the horizontal.
             // The midpoint is offset from the end point, to the left when the start is left of the
             // end, else to the right. Example: start (100,300) and end (400,150) give a midpoint
