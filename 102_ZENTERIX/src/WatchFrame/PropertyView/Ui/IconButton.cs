@@ -78,7 +78,7 @@ namespace Zenterix.WatchFrame.PropertyView.Ui
             IconTextButton.HoverIconProperty = DependencyProperty.Register("HoverIcon", typeof(BitmapImage), typeof(IconTextButton), null);
             IconTextButton.PushIconProperty = DependencyProperty.Register("PushIcon", typeof(BitmapImage), typeof(IconTextButton), null);
 
-            IconTextButton.InnerIconProperty = DependencyProperty.Register("InnerIcon", typeof(BitmapImage), typeof(IconTextButton), null);
+            IconTextButton.InnerIconProperty = DependencyProperty.Register("InnerIcon", typeof(SolidColorBrush), typeof(IconTextButton), null);
             IconTextButton.HoverForegroundProperty = DependencyProperty.Register("HoverForeground", typeof(SolidColorBrush), typeof(IconTextButton), null);
 
             IconTextButton.ContentCountProperty = DependencyProperty.Register("ContentCount", typeof(string), typeof(IconTextButton), null);
