@@ -36,6 +36,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
         private const int FILE_MAP_READ = 4;
         private int iWM_COPYDATA = 0x4a;
         public static string sProcessId = null;
+        private static readonly object sSendLock = new object();
 
         public void DownloadResource(ZipPackageDownloadInfo downloadInfo)
         {
@@ -118,20 +119,27 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
 
         private void DoSendMessageToService(ZipPackageDownloadInfo downloadInfo, IntPtr hWnd)
         {
+            bool lockTaken = false;
             try
             {
+                Monitor.Enter(sSendLock, ref lockTaken);
                 if (sProcessId == null)
                 {
                     // Cached in a static so the process id is looked up only once per process.
                     sProcessId = Process.GetCurrentProcess().Id.ToString();
                 }
                 // File name is a 14-digit yyyyMMddHHmmss stamp, "_" and the process id. A second
-                // send within the same second finds the file already there and sends nothing.
+                // send within the same second finds the file already there and waits for a new stamp.
                 string path = DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + sProcessId;
                 string str2 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), @"zenterix_pc\Service");
                 if (!Directory.Exists(str2))
                 {
                     Directory.CreateDirectory(str2);
+                }
+                while (System.IO.File.Exists(System.IO.Path.Combine(str2, path)))
+                {
+                    Thread.Sleep(100);
+                    path = DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + sProcessId;
                 }
                 str2 = System.IO.Path.Combine(str2, path);
                 if (!System.IO.File.Exists(str2))
@@ -164,6 +172,13 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
             }
             catch (Exception)
             {
+            }
+            finally
+            {
+                if (lockTaken)
+                {
+                    Monitor.Exit(sSendLock);
+                }
             }
         }
 
