@@ -1488,7 +1488,7 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
                 // 当前显示道具开始索引
                 CurShowBeginIndex = 0;
                 // 当前显示道具结束索引
-                CurShowEndIndex = iNum - 1;
+                CurShowEndIndex = _showProps.Count - 1;
 
                 // 检查左右按钮是否点击
                 CheckLeftAndRightBtnCanClick();
