@@ -269,6 +269,11 @@ namespace Zenterix.UpdatePlugin
                     {
                         Directory.Delete(_downloaddir, true);
                     }
+                    else
+                    {
+                        onUpdateFailedEventHandler(ErrorType.FAILED_INSTALL_ERROR);
+                        return;
+                    }
                     
                     new Report.SingleInstance().NormalEvent(_sourceVersion + "_" + _updateInfo.sNewVersion);
                 }
