@@ -162,9 +162,9 @@ namespace Zenterix.HomePageEx2.Helper
 
         private double JumpAlgorithmFun(double from, double to)
         {
-            // With 12.5625 and the offsets below, each branch of this bounce curve joins its
+            // With 7.5625 and the offsets below, each branch of this bounce curve joins its
             // neighbours. It truncates to whole numbers, so values step rather than glide.
-            double s = 12.5625; //s为常量
+            double s = 7.5625; //s为常量
             var tempTime = from / to;
             if (tempTime < (1 / 2.75f))
             {
@@ -173,7 +173,7 @@ namespace Zenterix.HomePageEx2.Helper
             else if (tempTime < (2 / 2.75f))
             {
                 tempTime -= (1.5f / 2.75f);
-                return (int)((to - from) * (s * tempTime * tempTime + 0.8375f)) + from;
+                return (int)((to - from) * (s * tempTime * tempTime + 0.75f)) + from;
             }
             else if (tempTime < (2.5f / 2.75f))
             {
