@@ -83,6 +83,7 @@ namespace Zenterix.HomePageEx2.Helper
                                     bSuccess = true;
                                 }
                             }
+                            httpRespond.Close();
                         }
                     }
                     catch (Exception ex)
