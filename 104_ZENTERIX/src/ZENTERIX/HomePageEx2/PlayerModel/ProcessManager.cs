@@ -879,11 +879,11 @@ namespace Zenterix.HomePageEx2.PlayerModel
         {
             try
             {
-                // IsLiving is cleared only when the pipe is connected; otherwise it keeps its
-                // previous value.
+                // IsLiving is always cleared, and a pending start wait is cancelled.
+                IsLiving = false;
+                waitTimer?.Stop();
                 if (bPipeConnected)
                 {
-                    IsLiving = false;
                     StopNotice notice = new StopNotice();
                     notice.iRet = iRet;
                     _writePipe?.SendToCPlusProtocal(notice);
