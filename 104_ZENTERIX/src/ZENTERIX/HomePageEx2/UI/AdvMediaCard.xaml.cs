@@ -125,8 +125,8 @@ namespace Zenterix.HomePageEx2.UI
             try
             {
                 // Once Clear has run, a late open is ignored and the pending retry is dropped, so
-                // a card that was hidden or unloaded does not start playing. Nothing shown here
-                // sets bHasClear back to false.
+                // a card that was hidden or unloaded does not start playing. StartAdvertise sets
+                // bHasClear back to false for the next advert.
                 if (bHasClear)
                 {
                     LogHelper.AdvLogInfo(vm.advertiseType.ToString(), "HomePage Open视频成功, 但是已经不需要播放");
@@ -240,6 +240,7 @@ namespace Zenterix.HomePageEx2.UI
                 }
                 lDownloadTaskId = 0;
                 iPlayCount = 0;
+                bHasClear = false;
                 // Opacity and visibility are reset on the UI thread, so a fade left over from the
                 // previous advert does not hide the image.
                 BelvaTra.UI.Helper.InvokeOnUIAsync(() =>
@@ -628,11 +629,8 @@ namespace Zenterix.HomePageEx2.UI
                 {
                     if (vm.bVideoAdv)
                     {
-                        if (VideoElement.state == State.ManualPause)
-                        {
-                            vm.ReportTimer?.Start();
-                        }
                         VideoElement.Pause();
+                        vm.ReportTimer?.Stop();
                     }
                     if (BarrageCtrl != null)
                     {
@@ -654,6 +652,7 @@ namespace Zenterix.HomePageEx2.UI
                         // into view.
                         if (VideoElement.state == State.ManualPause || VideoElement.state == State.AirPlayPause)   //手动/投屏暂停
                         {
+                            vm.ReportTimer?.Start();
                             VideoElement.Play();                  //Modified, now paused, move into viewport Will play.
                         }
                     }
@@ -682,7 +681,7 @@ namespace Zenterix.HomePageEx2.UI
                     double realY = gtCtrl.Y;
                     if (infoVm.eListType == CardInfo.ListType.Static)   //默认列表
                     {
-                        minOffset = gtCtrl.Y;
+                        minOffset = gtCtrl.Y + sc.VerticalOffset;
                     }
                     else if (infoVm.eListType == CardInfo.ListType.Virtual)
                     {
