@@ -641,7 +641,10 @@ namespace Zenterix.HomePageEx2.View
 
               // Marked followed locally before the request is posted. The next refresh of this big
               // follow card then keeps the button hidden.
-              data.tFollowInteractData.iFollowType = 1;
+              if (data.tFollowInteractData != null)
+              {
+                data.tFollowInteractData.iFollowType = 1;
+              }
               this.normalBtn.Visibility = Visibility.Hidden;
               MsgService.PostMsg(req);
             }
