@@ -105,7 +105,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                         LogHelper.LogError(string.Format("click small card, but url scheme is not supported: {0}", tmpuri.Scheme));
                         return;
                     }
-                    if (tmpuri.Host.Contains(".zenterix.com"))
+                    if (tmpuri.Host.EndsWith(".zenterix.com", StringComparison.OrdinalIgnoreCase))
                     {
                         temp = LoginService.Instance.GetWebTokenUri(temp);
                         if (string.IsNullOrEmpty(temp))
@@ -798,7 +798,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                         });
 
                         cfg.Add("RefreshCardView", card);
-                        cfg.Add("RecommendCardView", _recommendMasterCardView);
+                        cfg["RecommendCardView"] = _recommendMasterCardView;
                         orderEntryPlugin.SetBusData(cfg);
                     }
 
