@@ -526,6 +526,10 @@ namespace Zenterix.HomePageEx2.ViewModel
                             }
                         });
                     }
+                    else
+                    {
+                        eDataMode = DataMode.DATA_ERROR;
+                    }
                     return;
                 }
 
