@@ -832,6 +832,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                 if (_needPlayCoverHideAnimation)
                 {
                     _needPlayCoverHideAnimation = false;
+                    StartCoverHideAnimation();
                 }
 
                 //当前播放秒数到10s 后即结束
