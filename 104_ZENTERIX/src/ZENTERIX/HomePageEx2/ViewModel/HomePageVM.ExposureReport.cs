@@ -737,7 +737,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                             }
                         });
                         cfg.Add("RefreshCardView", card);
-                        cfg.Add("ShortPlayCardView", _shortPlayMasterCardView);
+                        cfg["ShortPlayCardView"] = _shortPlayMasterCardView;
                         orderEntryPlugin.SetBusData(cfg);
                     }
                 });
@@ -766,8 +766,8 @@ namespace Zenterix.HomePageEx2.ViewModel
             RefreshCollectionModuleReq req = new RefreshCollectionModuleReq();
             var userId = FXService.Instance.UserId(false);
             req.tId = userId;
-            // The navigation item count is sent in the game id field.
-            req.iGameId = iNaviGameItemsNum;
+            // The selected navigation game id is sent in the game id field.
+            req.iGameId = iNaviSelectedGameId;
             req.vContext = vLivePageHeaderContext;
             TafReq tafReq = new TafReq();
             tafReq.reqPack = WupHelper.MakeupPacket<RefreshCollectionModuleReq>(req, "wupui", "refreshCollectionModule");
@@ -1051,9 +1051,8 @@ namespace Zenterix.HomePageEx2.ViewModel
 
                             //上报点击播放暂停按钮
                             List<Tuple<string, string>> reportPropertyList = GetLiveCardReportPropList(BigCardInfo, iBigCardRoomId, false, false);
-                            // The event name is chosen by page visibility, not by the new play
-                            // state.
-                            if (bPageVisible)
+                            // The event name is chosen by the new play state.
+                            if (bPlayBtnVisible)
                             {
                                 //上报点击暂停按钮
                                 WelriTo.ReportEventWithPropParam("click/pause", "点击暂停按钮", reportPropertyList, "首页", $"推荐/焦点直播卡片/{BigCardInfo.iIndexPos}");
