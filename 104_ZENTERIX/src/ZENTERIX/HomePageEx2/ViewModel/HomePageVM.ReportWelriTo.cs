@@ -60,17 +60,20 @@ namespace Zenterix.HomePageEx2.ViewModel
                 // System.Timers.Timer fires on a pool thread. It is stopped first so one restart
                 // gives exactly one report.
                 _delayReprotTimer.Stop();
-                // The recommend tab and the other tabs lay out different card lists, so each has
-                // its own visibility maths.
-                if (iNaviSelectedGameId == (int)HomeNaviGameId.kRecommend)
+                System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
-                    ReportHomePageCardShowEvent();
-                }
-                else
-                {
-                    ReportLivePageCardShowEvent();
-                }
-                ReportAccompanyShowEvent();
+                    // The recommend tab and the other tabs lay out different card lists, so each has
+                    // its own visibility maths.
+                    if (iNaviSelectedGameId == (int)HomeNaviGameId.kRecommend)
+                    {
+                        ReportHomePageCardShowEvent();
+                    }
+                    else
+                    {
+                        ReportLivePageCardShowEvent();
+                    }
+                    ReportAccompanyShowEvent();
+                }));
             }
             catch(System.Exception ee)
             {
