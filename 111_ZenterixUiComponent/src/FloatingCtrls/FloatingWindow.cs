@@ -14,6 +14,7 @@ namespace Zenterix.UiComponent.FloatingCtrls
             this.WindowStyle = WindowStyle.None;
             this.ResizeMode = ResizeMode.NoResize;
             this.ShowInTaskbar = false;
+            this.AllowsTransparency = true;
             this.Background = Brushes.Transparent;
         }
     }
