@@ -89,16 +89,28 @@ namespace Zenterix.UiComponent.H5SDK
                 isApiInvoked = true;
                 var apiMethodParamter = new ArrayList {newApiInvoke};
 
-                var methodParams = apiMethod.GetParameters();
-                if (methodParams.Length>1)
+                try
                 {
-                    // One-parameter methods never read the JSON. Two-parameter methods get it
-                    // deserialized into their declared type.
-                    var apiParameter = JsonConvert.DeserializeObject(functionParams, methodParams[1].ParameterType);
-                    apiMethodParamter.Add(apiParameter);
-                }
+                    var methodParams = apiMethod.GetParameters();
+                    if (methodParams.Length>1)
+                    {
+                        // One-parameter methods never read the JSON. Two-parameter methods get it
+                        // deserialized into their declared type.
+                        var apiParameter = JsonConvert.DeserializeObject(functionParams, methodParams[1].ParameterType);
+                        apiMethodParamter.Add(apiParameter);
+                    }
 
-                apiMethod.Invoke(h5Sdk, apiMethodParamter.ToArray());
+                    apiMethod.Invoke(h5Sdk, apiMethodParamter.ToArray());
+                }
+                catch (Exception ex)
+                {
+                    Logging.Impl.Error("Invoke Api Failed! api=>" + functionName + " error=>" + ex);
+                    if (!newApiInvoke.Handled)
+                    {
+                        newApiInvoke.Error(ErrorInvalidApiMethod, "Invoke Api Failed!", functionName);
+                    }
+                    break;
+                }
                 // A method that already replied has set Handled. Otherwise an empty ok reply is
                 // sent here, so the page callback still runs.
                 if (newApiInvoke.Handled)
