@@ -192,6 +192,7 @@ namespace SuperDownload
                 {
                     Logger.TryGet(LogLevel.Warn, Program.LogTag)
                         ?.Log("DeleteDownloadRecord url: " + req.Url + " not found");
+                    DownloadingRecord.RemoveDownloadRecord(req.Url);
                     return;
                 }
 
