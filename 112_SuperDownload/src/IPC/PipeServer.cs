@@ -116,7 +116,10 @@ class PipeServer
                         while(count < dataLength)
                         {
                             var offset = count;
-                            count = offset + await serverStream.ReadAsync(buffer.BufferSegment.Slice(count, dataLength - count), _cts.Token);
+                            var readLen = await serverStream.ReadAsync(buffer.BufferSegment.Slice(count, dataLength - count), _cts.Token);
+                            if (readLen == 0)
+                                throw new InvalidOperationException($"Pipe closed before body completed, {count}/{dataLength}");
+                            count = offset + readLen;
                         }
                         var bytes = buffer.BufferSegment.Slice(0, dataLength);
                         ResponseCommand respCmd = DispatchRequest(bytes);
