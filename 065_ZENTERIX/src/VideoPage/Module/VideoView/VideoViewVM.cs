@@ -673,7 +673,7 @@ namespace Zenterix.VideoPage.Module.VideoView
         {
             try
             {
-                StringBuilder returnString = new StringBuilder();
+                StringBuilder returnString = new StringBuilder(2048);
                 // Reads DebugOption/optionName from the INI file at that fixed path. The buffer
                 // capacity is 2048 characters, and an empty default is returned when the key is
                 // missing.
