@@ -63,9 +63,12 @@ namespace BelvaTra.FloatCtrl
                     _imageWin.Owner = parentWin;
                     _imageWin.SetFloatCtrl(this);
 
-                    var interopHelper = new System.Windows.Interop.WindowInteropHelper(parentWin);
-                    var test = interopHelper.Handle;
-                    dDpiShowScale = Win32.GetHwndDpi(test);
+                    if (parentWin != null)
+                    {
+                        var interopHelper = new System.Windows.Interop.WindowInteropHelper(parentWin);
+                        var test = interopHelper.Handle;
+                        dDpiShowScale = Win32.GetHwndDpi(test);
+                    }
 
                     dDpiScale = Win32.GetDpiScale();
 
