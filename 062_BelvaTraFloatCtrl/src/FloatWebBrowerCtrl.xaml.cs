@@ -57,10 +57,13 @@ namespace BelvaTra.FloatCtrl
                     _webViewWin.Owner = parentWin;
                     _webViewWin.SetFloatCtrl(this);
 
-                    var interopHelper = new System.Windows.Interop.WindowInteropHelper(parentWin);
-                    var test = interopHelper.Handle;
-                    // Raw DPI ratio at load; on failure this is 96 or the DpiScale fallback.
-                    dDpiShowScale = Win32.GetHwndDpi(test);
+                    if (parentWin != null)
+                    {
+                        var interopHelper = new System.Windows.Interop.WindowInteropHelper(parentWin);
+                        var test = interopHelper.Handle;
+                        // Raw DPI ratio at load; on failure this is 1.0 or the DpiScale fallback.
+                        dDpiShowScale = Win32.GetHwndDpi(test);
+                    }
 
                     dDpiScale = Win32.GetDpiScale();
 
