@@ -72,5 +72,14 @@ namespace Zenterix.Tests
 
             Assert.Equal((int)PlayMode.SOFTWARE, vm.GetPlayMode());
         }
+
+        // Off Windows the constructor's setup throws; the mode must still be one that plays without the LAV splitter.
+        [Fact]
+        public void FailedSetupFallsBackToTheSystemPlayerWithoutLav()
+        {
+            var vm = new MediaPlayViewModel();
+
+            Assert.Equal((int)PlayMode.SOFTWARE, vm.GetPlayMode());
+        }
     }
 }
