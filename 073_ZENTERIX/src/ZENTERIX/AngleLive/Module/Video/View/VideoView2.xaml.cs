@@ -135,7 +135,7 @@ namespace Zenterix.AngleLive.Module.Video.View
                     // Playing needs all of these: the streamer is live, retCode is not 905, there
                     // is at least one stream, and the source type is not 10. Anything else stops
                     // the player and shows the unplayable tip.
-                    if (rsp.bIsLiving != 0 && obj.retCode != 905 && rsp.tNotice.vStreamInfo.Count != 0 && rsp.tNotice.iSourceType != 10)
+                    if (rsp.bIsLiving != 0 && obj.retCode != 905 && rsp.tNotice != null && rsp.tNotice.vStreamInfo != null && rsp.tNotice.vStreamInfo.Count != 0 && rsp.tNotice.iSourceType != 10)
                     {
                         HandleNormalLiveStream(rsp);
                         playSuccess = true;
