@@ -85,6 +85,8 @@ namespace Zenterix.AngleLive.Module.AnchorPanel.Controls
                             // The await resumes on the UI context, so AvatarImg is then set on the
                             // thread that owns the control. 28 is the requested image width.
                             var img = await ImageFunc.GetIconImageAsync(new ImageFunc.DownLoadImageInfo() { Url = strImageUrl, BusinessName = "angleLive", ImageWidth = 28 });
+                            if (ctrl.AvatarUri != strImageUrl)
+                                return;
                             // A download that yields nothing shows the default rather than
                             // clearing the avatar.
                             ctrl.AvatarImg = (img == null) ? defaultAvatar_ : img;
