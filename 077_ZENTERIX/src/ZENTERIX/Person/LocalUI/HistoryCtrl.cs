@@ -75,8 +75,7 @@ namespace Zenterix.Person.LocalUI
             new PropertyMetadata(new PropertyChangedCallback(OnCallAvatar)));
         /// <summary>
         /// async void, so exceptions after the await are caught only by the try block here. If
-        /// sAvatar changes again before a download finishes, whichever download completes last sets
-        /// AvatarIcon.
+        /// sAvatar changes again before a download finishes, that download's image is dropped.
         /// </summary>
         private static async void OnCallAvatar(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -94,6 +93,10 @@ namespace Zenterix.Person.LocalUI
                         if (!string.IsNullOrWhiteSpace(picUrl) && Uri.IsWellFormedUriString(picUrl, UriKind.Absolute))
                         {
                             headIcon = await GetIconImageAsync(new DownLoadImageInfo { Url = picUrl, BusinessName = "person", SaveFile = true,ImageWidth = 40 });
+                            if (ctrl.sAvatar != picUrl)
+                            {
+                                return;
+                            }
                         }
 
                         // A failed download and a skipped download both end on the placeholder, so
