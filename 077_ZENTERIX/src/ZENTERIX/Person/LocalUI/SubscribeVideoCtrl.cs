@@ -46,6 +46,7 @@ namespace Zenterix.Person.LocalUI
                                 SaveFile = true,
                                 ImageWidth = 90
                             });
+                            if (ctrl.CoverUrl != strUri) return;
                             if (imgCover != null)
                             {
                                 ctrl.CoverImage = imgCover;
