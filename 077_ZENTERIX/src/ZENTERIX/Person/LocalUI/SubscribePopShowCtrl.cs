@@ -92,6 +92,10 @@ namespace Zenterix.Person.LocalUI
                         SaveFile = true,
                         ImageWidth = 50
                     });
+                    if (ctrl.AvatarUri != imgurl)
+                    {
+                        return;
+                    }
                     // A null result falls through to the default picture.
                     if (bmp != null)
                     {
