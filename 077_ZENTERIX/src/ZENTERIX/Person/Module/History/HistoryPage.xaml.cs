@@ -154,10 +154,10 @@ namespace Zenterix.Person.Module.History
             }
             // This fits as many whole default-width cards as the width allows, then stretches them
             // to fill the row. Example: a width of 1000 fits floor(1000/318)=3 cards, each 333.3
-            // wide. Widths below 1 are rejected above so that num is not zero.
+            // wide. A width below one card gives one column as wide as the control.
             new Action(() =>
             {
-                double num = Math.Floor(controlWidth / DefaultWatchCardWidth);
+                double num = Math.Max(1d, Math.Floor(controlWidth / DefaultWatchCardWidth));
                 PersonVM.Instance.WatchCardWidth = controlWidth / num;
             })();
         }
@@ -177,7 +177,7 @@ namespace Zenterix.Person.Module.History
             {
                 // Video cards keep the 269:217 ratio when stretched. Example: a width of 1000
                 // gives 3 cards of 333.3, and the height becomes 333.3/269*217≈268.9.
-                double num = Math.Floor(controlWidth / DefaultVideoCardWidth);
+                double num = Math.Max(1d, Math.Floor(controlWidth / DefaultVideoCardWidth));
                 PersonVM.Instance.VideoCardWidth = controlWidth / num;
                 PersonVM.Instance.VideoCardHeight = PersonVM.Instance.VideoCardWidth / DefaultVideoCardWidth * DefaultVideoCardHeight;
             })();
