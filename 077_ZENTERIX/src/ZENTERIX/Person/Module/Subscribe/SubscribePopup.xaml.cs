@@ -241,13 +241,17 @@ namespace Zenterix.Person.Module.Subscribe
                     }
                 }
 
-                // Builds a JSON-like array by hand. Every element is followed by a comma,
-                // including the last, for example [{...},{...},], and an empty list gives [].
+                // Builds a JSON array by hand. Elements are separated by commas, for example
+                // [{...},{...}], and an empty list gives [].
                 StringBuilder s_param = new StringBuilder();
                 s_param.Append("[");
                 foreach (string strElem in arySubsInfo)
                 {
-                    s_param.Append(strElem + ",");
+                    if (s_param.Length > 1)
+                    {
+                        s_param.Append(",");
+                    }
+                    s_param.Append(strElem);
                 }
                 s_param.Append("]");
                 List<Tuple<string, string>> param = new List<Tuple<string, string>>();
