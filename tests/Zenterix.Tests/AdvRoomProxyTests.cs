@@ -82,5 +82,41 @@ namespace Zenterix.Tests
                 MsgService.UnRegister(listener);
             }
         }
+
+        [Fact]
+        public async Task PipeClientGoesOnDeliveringAfterAHandlerThrows()
+        {
+            var name = "advroom-test-" + Guid.NewGuid().ToString("N");
+            using var cts = new CancellationTokenSource(TimeSpan.FromSeconds(20));
+            using var server = new NamedPipeServerStream(name, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
+            var accepted = server.WaitForConnectionAsync(cts.Token);
+            var client = new CrossPipe.CrossPipeClient();
+            var got = new TaskCompletionSource<int>();
+            client.ActionReceived = m =>
+            {
+                if (m.iUri == 1)
+                    throw new InvalidOperationException("handler failed");
+                got.TrySetResult(m.iUri);
+            };
+            client.Connect(name);
+            await accepted;
+            try
+            {
+                foreach (var uri in new[] { 1, 2 })
+                {
+                    var body = WupHelper.RespToBytes(new CrossMessage { iUri = uri, vData = new List<byte> { 1 } });
+                    var frame = new byte[body.Length + 4];
+                    BinaryPrimitives.WriteInt32BigEndian(frame, body.Length);
+                    body.CopyTo(frame, 4);
+                    await server.WriteAsync(frame, cts.Token);
+                }
+
+                Assert.Equal(2, await got.Task.WaitAsync(cts.Token));
+            }
+            finally
+            {
+                client.ClosePipe();
+            }
+        }
     }
 }
