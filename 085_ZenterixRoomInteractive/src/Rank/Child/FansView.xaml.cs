@@ -39,9 +39,9 @@ namespace Zenterix.RoomInteractive.Rank.Child
 
         public void ReqData(long pid)
         {
-            // Always uses RankVM.lRankPid. FansVM skips a repeat request for the same streamer
-            // within three seconds.
-            _vm?.ReqFans(RankVM.lRankPid);
+            // Uses the passed pid. FansVM skips a repeat request for the same streamer within
+            // three seconds.
+            _vm?.ReqFans(pid);
         }
         #region event handler
         private void OnLoaded(object sender, RoutedEventArgs e)
