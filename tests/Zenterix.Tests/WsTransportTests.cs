@@ -1,3 +1,5 @@
+extern alias wsagent;
+
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -208,6 +210,37 @@ namespace Zenterix.Tests
                     File.Delete(sFile);
                 else
                     File.WriteAllText(sFile, old);
+            }
+        }
+
+        /// <summary>
+        /// A Mars build downloaded in an earlier run (named in config.json, its flag file and exe
+        /// in place) is the one the next start uses.
+        /// </summary>
+        [Fact]
+        public void AnInstalledNewerMarsBuildIsUsedAtTheNextStart()
+        {
+            var mgr = BelvaTra.Component.ComponentUpdateSettingMgr.Instance;
+            string sDir = mgr.GetComponentFolderByVersion("MarsUpdate", "99.0.0.1");
+            string sConfig = Path.Combine(BelvaTra.FXService.Instance.AppDataPath, "MarsUpdate", "config.json");
+            string old = File.Exists(sConfig) ? File.ReadAllText(sConfig) : null;
+            Directory.CreateDirectory(sDir);
+            File.WriteAllText(Path.Combine(sDir, "cfg"), "");
+            File.WriteAllText(Path.Combine(sDir, "QuaviNia.exe"), "");
+            mgr.SaveConfig("MarsUpdate", new BelvaTra.Component.ComponentSettingInfo { LatestVersion = "99.0.0.1" });
+            try
+            {
+                var helper = new wsagent::BelvaTra.WSAgent.WsMarsUpdateHelper();
+                Assert.Equal("99.0.0.1", helper.sUseVersion);
+                Assert.Equal(Path.Combine(sDir, "QuaviNia.exe"), helper.sMarsPath);
+            }
+            finally
+            {
+                Directory.Delete(sDir, true);
+                if (old == null)
+                    File.Delete(sConfig);
+                else
+                    File.WriteAllText(sConfig, old);
             }
         }
     }
