@@ -92,6 +92,7 @@ namespace Zenterix.GameCenter.ExternalModule
                 if (pluginInfo == null)
                 {
                     LogHelper.LogError("No plugin need to download");
+                    IsDownloading = false;
                     return;
                 }
                 ParsePluginConfig(pluginInfo);
@@ -140,6 +141,7 @@ namespace Zenterix.GameCenter.ExternalModule
                         await PluginToLocal(pluginInfo);
                         return;
                     }
+                    IsDownloading = false;
                 }
                 catch (Exception e)
                 {
