@@ -78,14 +78,14 @@ namespace BelvaTra.WebView.UI
 
         protected override void InitMessenger()
         {
-            base.InitMessenger();
-
             // Key up and key down share one args type and are told apart only by MessageType.
             _messenger.Handler.OnHandle<FireMouseWheelEventToMbArgs>(MessageType.FireMouseWheelEventToMb, OnHandleFireMouseWheelEventToMb);
             _messenger.Handler.OnHandle<FireMouseEventToMbArgs>(MessageType.FireMouseEventToMb, OnHandleFireMouseEventToMb);
             _messenger.Handler.OnHandle<FireKeyEventToMbArgs>(MessageType.FireKeyUpEventToMb, OnHandleFireKeyUpEventToMb);
             _messenger.Handler.OnHandle<FireKeyEventToMbArgs>(MessageType.FireKeyDownEventToMb, OnHandleFireKeyDownEventToMb);
             _messenger.Handler.OnHandle<FireKeyPressEventToMbArgs>(MessageType.FireKeyPressEventToMb, OnHandleFireKeyPressEventToMb);
+
+            base.InitMessenger();
         }
 
         #endregion
