@@ -27,8 +27,6 @@ namespace BelvaTra.WebView.UI
 
         protected override void InitMessenger()
         {
-            base.InitMessenger();
-
             // ShowWindow carries a bare bool, not an args object, and it is passed straight
             // through as the event argument.
             _messenger.Handler.OnHandleSimple<bool>(MessageType.ShowWindow, OnHandleShowWindow);
@@ -37,6 +35,8 @@ namespace BelvaTra.WebView.UI
             _messenger.Handler.OnHandle<FireKeyEventToMbArgs>(MessageType.FireKeyUpEventToMb, OnHandleFireKeyUpEventToMb);
             _messenger.Handler.OnHandle<FireKeyEventToMbArgs>(MessageType.FireKeyDownEventToMb, OnHandleFireKeyDownEventToMb);
             _messenger.Handler.OnHandle<FireKeyPressEventToMbArgs>(MessageType.FireKeyPressEventToMb, OnHandleFireKeyPressEventToMb);
+
+            base.InitMessenger();
             
         }
 
