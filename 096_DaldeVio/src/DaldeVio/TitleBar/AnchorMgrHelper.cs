@@ -147,11 +147,12 @@ namespace DaldeVio.TitleBar
                         LogUtils.Log("Anchor", "主播壳进程已启动");
                     }
 
-                    // One sender thread for the life of the helper. It is not a background thread,
-                    // so it keeps running until the process ends.
+                    // One sender thread for the life of the helper. It is a background thread,
+                    // so it does not keep the process alive at exit.
                     if (null == m_thMsgJce)
                     {
                         m_thMsgJce = new Thread(OnCallMsgJce);
+                        m_thMsgJce.IsBackground = true;
                         m_thMsgJce.Start();
                     }
                 }
