@@ -54,7 +54,9 @@ namespace DaldeVio.Web2
                     }
                     catch (Exception e)
                     {
-
+                        m_bConnected = false;
+                        LogErrorAction?.Invoke($"server pipe error: {e.Message}");
+                        await Task.Delay(1000);
                     }
                 }
             });
