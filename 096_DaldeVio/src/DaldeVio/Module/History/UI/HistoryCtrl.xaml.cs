@@ -185,9 +185,11 @@ public class HistoryCtrl : Button
                             SaveFile = true,
                             ImageWidth = 40
                         };
-                        // If the URL changes while this await is pending, the downloads can finish
-                        // out of order, and the last one to finish wins.
+                        // If the URL changes while this await is pending, a download that finishes
+                        // late is dropped once the URL has moved on.
                         BitmapImage? iconImage = await ImageFunc.GetIconImageAsync(downLoadImageInfo);
+                        if (ctrl.sAvatarUri != sAvatarUri)
+                            return;
                         if (iconImage != null)
                         {
                             ctrl.AvatarIcon = iconImage;
