@@ -93,8 +93,8 @@ namespace DaldeVio.Module.NavLayout.UI
                         if (!string.IsNullOrWhiteSpace(curl) && Uri.IsWellFormedUriString(curl, UriKind.Absolute))
                         {
                             // Awaits the download, so the rest of the handler runs later. If the
-                            // address changes quickly, the last download to finish wins, not the
-                            // last address set.
+                            // address changes quickly, a download that finishes late is dropped
+                            // once the address has moved on.
                             bitmap = await ImageFunc.GetIconImageAsync(new ImageFunc.DownLoadImageInfo()
                             {
                                 Url = curl,
@@ -102,6 +102,8 @@ namespace DaldeVio.Module.NavLayout.UI
                                 ImageHeight = 72,
                                 SaveFile = true,
                             });
+                            if (ctrl.TabActIconUrl != curl)
+                                return;
                         }
                         // The icon and its visibility flag are set together, so a failed or
                         // skipped download hides the promotional icon.
