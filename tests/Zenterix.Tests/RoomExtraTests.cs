@@ -5,6 +5,7 @@ using System.IO.Compression;
 using System.Threading;
 using Xunit;
 using UnCompressImpl = roomextra::Zenterix.RoomExtra.DIYActivity.Tool.UnCompressImpl;
+using DownLoadImpl = roomextra::Zenterix.RoomExtra.DIYActivity.Tool.DownLoadImpl;
 
 namespace Zenterix.Tests
 {
@@ -57,6 +58,19 @@ namespace Zenterix.Tests
         public void UnCompress_MissingArchive_ReportsFailure()
         {
             Assert.False(Run(Path.Combine(_dir, "none.zip"), Path.Combine(_dir, "out")));
+        }
+
+        [Fact]
+        public void Download_BadAddress_ReportsFailure()
+        {
+            var impl = new DownLoadImpl();
+            var done = new ManualResetEventSlim();
+            bool ok = false;
+            impl.EventSucceed += (s, e) => { ok = true; done.Set(); };
+            impl.EventFailure += (s, e) => { done.Set(); };
+            impl.Download("config.zip", Path.Combine(_dir, "config.zip"));
+            Assert.True(done.Wait(TimeSpan.FromSeconds(10)));
+            Assert.False(ok);
         }
 
         private static bool Run(string zip, string target)
