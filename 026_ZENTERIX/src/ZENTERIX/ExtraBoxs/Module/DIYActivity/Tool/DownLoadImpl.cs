@@ -59,20 +59,19 @@ namespace Zenterix.ExtraBoxs.Module.DIYActivity.Tool
                 var ftp = (HttpWebRequest)WebRequest.Create(VersionUrl);
                 var response = (HttpWebResponse)ftp.GetResponse();
                 long cl = 0;
-                var stream = response.GetResponseStream();
+                using (var stream = response.GetResponseStream())
                 // FileMode.Create overwrites an existing file at SavePath.
-                Stream streamOut = new FileStream(SavePath, FileMode.Create);
-                var buffer = new byte[8192];
-                var read = stream.Read(buffer, 0, buffer.Length);
-                while (read > 0)
+                using (Stream streamOut = new FileStream(SavePath, FileMode.Create))
                 {
-                    streamOut.Write(buffer, 0, read);
-                    cl += read;
-                    read = stream.Read(buffer, 0, buffer.Length);
+                    var buffer = new byte[8192];
+                    var read = stream.Read(buffer, 0, buffer.Length);
+                    while (read > 0)
+                    {
+                        streamOut.Write(buffer, 0, read);
+                        cl += read;
+                        read = stream.Read(buffer, 0, buffer.Length);
+                    }
                 }
-
-                stream.Close();
-                streamOut.Close();
                 return true;
             }
             catch (Exception)
