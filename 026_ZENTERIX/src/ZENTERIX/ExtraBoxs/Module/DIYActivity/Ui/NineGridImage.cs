@@ -38,10 +38,8 @@ namespace Zenterix.ExtraBoxs.Module.DIYActivity.Ui
             try
             {
                 if (Source == null) return;
-                // A fresh BitmapImage is built from the Source URI on every render, so the pixel
-                // Width/Height used for slicing come from the file and not from the current Source
-                // object.
-                var Image = new BitmapImage(new Uri(Source.ToString()));
+                // The current Source object is drawn as it is on every render.
+                var Image = Source;
                 DrawImageNineGrid(dc, Image, new Rect(0, 0, ActualWidth, ActualHeight), NineGridMargins);
             }
             catch (Exception)
