@@ -40,7 +40,7 @@ namespace Zenterix.WatchFrame.RankingView.Ui
                 {
                     return;
                 }
-                BitmapSource bmp = new BitmapImage(new Uri(this.Source.ToString()));
+                ImageSource bmp = this.Source;
                 DrawImageNineGrid(dc, bmp, new Rect(0, 0, this.ActualWidth, this.ActualHeight), this.NineGridMargins, true);
 
             }
