@@ -221,6 +221,7 @@ namespace Zenterix.WatchFrame.ExpressLotteryView
             this.endSize = t.endSize;
 
             this._isUseClipping = t._isUseClipping;
+            this._clipRect = t._clipRect;
 
             this._imgNormal = t._imgNormal;
             this._imgList = t._imgList;
@@ -744,7 +745,7 @@ namespace Zenterix.WatchFrame.ExpressLotteryView
             }
 
 
-            double t = (getCurFrame(this._pathAnimationType, this._curTick - this._curDelayTick, this._tickAmout)) / this._tickAmout;
+            double t = (getCurFrame(this._pathAnimationType, 0, this._tickAmout)) / this._tickAmout;
             double t1 = 1 - t;
 
                 int newx = 0;
@@ -794,7 +795,7 @@ namespace Zenterix.WatchFrame.ExpressLotteryView
                 }
             }
 
-            double t = (getCurFrame((int)AimationAlgorithmType.LinerAlgorithm, this._curTick - this._curDelayTick, this._tickAmout)) / this._tickAmout;
+            double t = (getCurFrame((int)AimationAlgorithmType.LinerAlgorithm, 0, this._tickAmout)) / this._tickAmout;
 
             // w_end holds the begin width and w_begx the end width. The formula yields begSize at
             // t = 0 and endSize at t = 1; 100 to 200 at t = 0.25 gives 125.
