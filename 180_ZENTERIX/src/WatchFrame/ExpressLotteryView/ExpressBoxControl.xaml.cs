@@ -214,15 +214,19 @@ namespace Zenterix.WatchFrame.ExpressLotteryView
 				{
 					// A queued group led by a grand award goes back through AddGiftAnimation from
 					// idle: it replays state 4 on the premium tab and is dropped on the normal
-					// one. Only its first item is passed on. With nothing queued the box goes
-					// idle.
+					// one. All its items are passed on. With nothing queued the box shows the
+					// queued prizes, else goes idle.
 					if (_waitGiftGroupItem.Count > 0 && _waitGiftGroupItem.ElementAt(0).giftList.Count > 0)
 					{
 						if (_waitGiftGroupItem.ElementAt(0).giftList.ElementAt(0).iItemType == 99999)
 						{
 							_curState = 0;
 							var itemList = _waitGiftGroupItem.ElementAt(0).giftList;
-							AddGiftAnimation(itemList.ElementAt(0).iItemType, itemList.ElementAt(0).iItemCount);
+							for (int i = 0; i < itemList.Count; i++)
+							{
+								AddGiftAnimation(itemList.ElementAt(i).iItemType, itemList.ElementAt(i).iItemCount);
+							}
+							this.vm.iLeftExpressBox -= _waitGiftGroupItem.ElementAt(0).iLeftBoxOpen;
 							_waitGiftGroupItem.RemoveAt(0);
 						}
 						else
@@ -242,7 +246,7 @@ namespace Zenterix.WatchFrame.ExpressLotteryView
 					}
 					else
 					{
-						_curState = 0;
+						_curState = _waitGiftItem.Count > 0 ? 3 : 0;
 					}
 				}
 				_indexFrame = 0;
