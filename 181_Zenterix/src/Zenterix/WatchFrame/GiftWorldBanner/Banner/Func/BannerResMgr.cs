@@ -379,9 +379,9 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.Banner.Func
                 // reads from the body stream are governed by ReadWriteTimeout instead.
                 request.Timeout = 3000;
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                // When the server reports no length (-1) or zero, nothing is written and true is
-                // still returned; extraction then fails because the file does not exist.
-                if (response.ContentLength > 0)
+                // When the server reports a zero length, nothing is written and false is
+                // returned. An unknown length (-1) is still read and checked.
+                if (response.ContentLength != 0)
                 {
                    //开辟io
                     Stream netStream = response.GetResponseStream();
@@ -408,7 +408,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.Banner.Func
                     }
                 }
 
-                return true;
+                return response.ContentLength != 0;
             }
             catch (Exception ex)
             {
