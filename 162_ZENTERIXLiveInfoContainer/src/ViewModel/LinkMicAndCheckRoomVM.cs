@@ -83,6 +83,10 @@ namespace Zenterix.LiveInfoContainer.ViewModel
                         return;
                     }
 
+                    DispatcherHelper.CheckBeginInvokeOnUI(() =>
+                    {
+                        vPKPresenterInfo.Clear();
+                    });
                     _reqCurCheckRoomInfo();
                     _reqGetLinkMicPresenterInfo();
                     _reqGetTeamPKInfo();
