@@ -267,20 +267,20 @@ namespace Zenterix.PropModule
 
         private void GetThreePointInPath(double NoticeX, double NoticeY, out double stX, out double stY, out double midX, out double midY, out double endX, out double endY)
         {
-            Point p = this.PointToScreen(new Point(0, 0));
+            Point p = this.PointFromScreen(new Point(NoticeX, NoticeY));
 
-            // An x outside the control's screen span is replaced by a point at 80% of its width.
-            if (NoticeX < p.X || NoticeX > p.X + this.ActualWidth)
+            // An x outside the control's span is replaced by a point at 80% of its width.
+            if (p.X < 0 || p.X > this.ActualWidth)
             {
                 //很成特殊有些业务没有传递出来在窗口内的x,暂时使用控制器宽度
-                NoticeX = p.X + this.ActualWidth * 0.8;
+                p.X = this.ActualWidth * 0.8;
             }
-            stX = NoticeX - p.X;
-            stY = NoticeY - p.Y;
+            stX = p.X;
+            stY = p.Y;
             endX = PropFlyCvs.ActualWidth / 2;
             // The flight ends at half of the start's height relative to the control, not at its
             // vertical middle.
-            endY = (NoticeY - p.Y) / 2.0f;
+            endY = p.Y / 2.0f;
             #region 计算贝塞尔曲线三个点
             double len = Math.Sqrt((endY - stY) * (endY - stY) + (endX - stX) * (endX - stX));
             // If the start and end have the same x, this divides by zero and gives an angle of
