@@ -210,22 +210,21 @@ namespace Zenterix.LiveInfoContainer
         void GetThreePointInPath(double NoticeX, double NoticeY, out double stX, out double stY,
             out double midX, out double midY, out double endX, out double endY)
         {
-            // Screen position of this control's top-left corner, used to turn screen coordinates
-            // into local ones.
-            Point pt = this.PointToScreen(new Point(0, 0));
+            // The screen coordinates turned into local ones.
+            Point pt = this.PointFromScreen(new Point(NoticeX, NoticeY));
             // A start X outside the control's horizontal span is moved to 80% of its width, so the
             // flight always starts inside.
-            if (NoticeX < pt.X || NoticeX > pt.X + this.ActualWidth)
+            if (pt.X < 0 || pt.X > this.ActualWidth)
             {
-                NoticeX = pt.X + this.ActualWidth * 0.8;
+                pt.X = this.ActualWidth * 0.8;
             }
 
-            stX = NoticeX - pt.X;
-            stY = NoticeY - pt.Y;
+            stX = pt.X;
+            stY = pt.Y;
             endX = PropFlyCvs.ActualWidth / 2;
             // The end is the horizontal centre at half the start height; with a start Y of 400
             // local, the end Y is 200.
-            endY = (NoticeY - pt.Y) / 2;
+            endY = pt.Y / 2;
 
             double Line = Math.Sqrt((endY - stY) * (endY - stY) + (endX - stX) * (endX - stX));
             // When the start and end share an X, the divisor is zero and theta becomes pi/2.
