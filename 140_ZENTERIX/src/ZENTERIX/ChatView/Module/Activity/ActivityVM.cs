@@ -184,6 +184,9 @@ namespace Zenterix.ChatView.Module.Activity
         /// <returns></returns>
         private bool CheckLoadTestDll()
         {
+#if !DEBUG
+            return false;
+#endif
             try
             {
                 StringBuilder sbuilder = new StringBuilder();
