@@ -2577,6 +2577,16 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
                 if (stream2 != null)
                 {
                     stream2.Close();
+                    if (!operationSucc)
+                    {
+                        try
+                        {
+                            File.Delete(LocalImgPath);
+                        }
+                        catch (Exception)
+                        {
+                        }
+                    }
                 }
             }
         }
