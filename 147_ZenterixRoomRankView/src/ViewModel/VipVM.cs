@@ -501,6 +501,16 @@ namespace Zenterix.RoomRankView.ViewModel
                 if (null != fileStream)
                 {
                     fileStream.Close();
+                    if (!bsuccess)
+                    {
+                        try
+                        {
+                            File.Delete(LocalImgPath);
+                        }
+                        catch
+                        {
+                        }
+                    }
                 }
             }
         }
