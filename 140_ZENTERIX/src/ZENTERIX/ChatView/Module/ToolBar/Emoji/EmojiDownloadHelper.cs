@@ -272,12 +272,13 @@ namespace Zenterix.ChatView.Module.ToolBar.Emoji
                 {
                     try
                     {
-                        // Extraction errors are swallowed; if sTempPath was never created, the
-                        // move or copy below throws and the method returns false.
+                        // Extraction errors end the method with false, so a bad archive is not
+                        // moved into place.
                         ZipFile.ExtractToDirectory(PackageFrom, sTempPath);
                     }
                     catch
                     {
+                        return false;
                     }
                 }
                 if (!Directory.Exists(UncompressTo))
