@@ -993,11 +993,11 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
                     {
                         ForbidSpeakTimer.Stop();
                     }
-                    // SendMsgForbidTime has already been clamped to zero or more, so this test
-                    // passes for every guard. The guard role then lasts that many seconds: for
+                    // SendMsgForbidTime has already been clamped to zero or more; a zero would
+                    // make the Interval throw. The guard role then lasts that many seconds: for
                     // example, 45 gives an Interval of 45000 ms, after which
                     // ForbidSpeakTimer_Elapsed drops the role.
-                    if (UserRole == EAuditorUserType.EAUT_GUARD && SendMsgForbidTime >= 0)
+                    if (UserRole == EAuditorUserType.EAUT_GUARD && SendMsgForbidTime > 0)
                     {
                         ForbidSpeakTimer.Interval = SendMsgForbidTime * 1000;
                         ForbidSpeakTimer.Start();
@@ -1070,7 +1070,7 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
                     {
                         ShowRMsgList = false;
                     }
-                    if (UserRole == EAuditorUserType.EAUT_GUARD && SendMsgForbidTime >= 0)
+                    if (UserRole == EAuditorUserType.EAUT_GUARD && SendMsgForbidTime > 0)
                     {
                         ForbidSpeakTimer.Interval = SendMsgForbidTime * 1000;
                         ForbidSpeakTimer.Start();
