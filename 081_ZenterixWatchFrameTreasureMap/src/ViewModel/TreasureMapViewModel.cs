@@ -808,7 +808,7 @@ namespace Zenterix.WatchFrame.TreasureMap.ViewModel
         /// </summary>
         string GetWebSockUrl()
         {
-            string url = "http://i.portal.example/index.php?m=MyGift&do=listMyGift";
+            string url = "https://i.portal.example/index.php?m=MyGift&do=listMyGift";
 
             return global::MsgBus.CenterInfo.Instance().GetWebtokenUri(url);
         }
