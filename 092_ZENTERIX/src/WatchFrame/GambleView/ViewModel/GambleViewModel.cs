@@ -1160,7 +1160,7 @@ namespace Zenterix.WatchFrame.GambleView.ViewModel
                         });
 
                         WebTokenUrlReq WebReq = new WebTokenUrlReq();
-                        WebReq.BaseUrl = "http://i.example/index.php?m=Guess";
+                        WebReq.BaseUrl = "https://i.example/index.php?m=Guess";
                         // The URL is opened in the default handler only after a token URL comes
                         // back, and only if it is non-empty.
                         WebReq.act += (obj) =>
