@@ -263,7 +263,7 @@ namespace Zenterix.UserModel
                 // An empty result from GetWebTokenUri skips opening anything. On .NET Core,
                 // UseShellExecute must be true for Process.Start to hand a URL to the default
                 // browser.
-                string sUrl = BelvaTra.Login.LoginService.Instance.GetWebTokenUri("http://i.portal.example/");
+                string sUrl = BelvaTra.Login.LoginService.Instance.GetWebTokenUri("https://i.portal.example/");
                 if (!string.IsNullOrEmpty(sUrl))
                 {
                     System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo { FileName = sUrl, UseShellExecute = true });
@@ -284,7 +284,7 @@ namespace Zenterix.UserModel
             {
                 // Uses the same browser launch as the personal page. The pop-up stays shown after
                 // launching.
-                string sUrl = BelvaTra.Login.LoginService.Instance.GetWebTokenUri("http://i.portal.example/index.php?m=NobleSys");
+                string sUrl = BelvaTra.Login.LoginService.Instance.GetWebTokenUri("https://i.portal.example/index.php?m=NobleSys");
                 if (!string.IsNullOrEmpty(sUrl))
                 {
                     System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo { FileName = sUrl, UseShellExecute = true });
@@ -348,7 +348,7 @@ namespace Zenterix.UserModel
         {
             try
             {
-                string sUrl = BelvaTra.Login.LoginService.Instance.GetWebTokenUri("http://i.portal.example/?m=UserInfo");
+                string sUrl = BelvaTra.Login.LoginService.Instance.GetWebTokenUri("https://i.portal.example/?m=UserInfo");
                 if (!string.IsNullOrEmpty(sUrl))
                 {
                     System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo { FileName = sUrl, UseShellExecute = true });
@@ -368,7 +368,7 @@ namespace Zenterix.UserModel
             try
             {
                 // Opens the same page as EditSignButton_Click.
-                string sUrl = BelvaTra.Login.LoginService.Instance.GetWebTokenUri("http://i.portal.example/?m=UserInfo");
+                string sUrl = BelvaTra.Login.LoginService.Instance.GetWebTokenUri("https://i.portal.example/?m=UserInfo");
                 if (!string.IsNullOrEmpty(sUrl))
                 {
                     System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo { FileName = sUrl, UseShellExecute = true });
