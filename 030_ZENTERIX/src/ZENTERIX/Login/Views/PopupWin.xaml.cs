@@ -264,7 +264,7 @@ namespace Zenterix.Login.Views
             {
                 // Opens the profile page with a login token; an empty result means no token URL,
                 // and nothing is opened.
-                string tokenUrl = LoginServer.Instance().GetWebTokenUrl("http://profile.example/");
+                string tokenUrl = LoginServer.Instance().GetWebTokenUrl("https://profile.example/");
                 if (tokenUrl.Length > 0)
                 {
                     Process.Start(new ProcessStartInfo(tokenUrl));
@@ -279,7 +279,7 @@ namespace Zenterix.Login.Views
         {
             try
             {
-                string tokenUrl = LoginServer.Instance().GetWebTokenUrl("http://profile.example/index.php?m=NobleSys");
+                string tokenUrl = LoginServer.Instance().GetWebTokenUrl("https://profile.example/index.php?m=NobleSys");
                 if (tokenUrl.Length > 0)
                 {
                     Process.Start(new ProcessStartInfo(tokenUrl));
@@ -294,7 +294,7 @@ namespace Zenterix.Login.Views
         {
             try
             {
-                string tokenUrl = LoginServer.Instance().GetWebTokenUrl("http://profile.example/index.php?m=Msg&do=listMsg");
+                string tokenUrl = LoginServer.Instance().GetWebTokenUrl("https://profile.example/index.php?m=Msg&do=listMsg");
                 if (tokenUrl.Length > 0)
                 {
                     Process.Start(new ProcessStartInfo(tokenUrl));
@@ -316,7 +316,7 @@ namespace Zenterix.Login.Views
         {
             try
             {
-                string tokenUrl = LoginServer.Instance().GetWebTokenUrl("http://profile.example/?m=UserInfo");
+                string tokenUrl = LoginServer.Instance().GetWebTokenUrl("https://profile.example/?m=UserInfo");
                 if (tokenUrl.Length > 0)
                 {
                     Process.Start(new ProcessStartInfo(tokenUrl));
@@ -334,7 +334,7 @@ namespace Zenterix.Login.Views
         {
             try
             {
-                string tokenUrl = LoginServer.Instance().GetWebTokenUrl("http://profile.example/?m=UserInfo");
+                string tokenUrl = LoginServer.Instance().GetWebTokenUrl("https://profile.example/?m=UserInfo");
                 if (tokenUrl.Length > 0)
                 {
                     Process.Start(new ProcessStartInfo(tokenUrl));
