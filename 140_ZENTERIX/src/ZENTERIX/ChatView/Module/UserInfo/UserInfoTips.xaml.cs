@@ -1102,6 +1102,22 @@ namespace Zenterix.ChatView.Module.UserInfo
 			return null;
 		}
 
+		private static int CompareFrameFile(FileInfo a, FileInfo b)
+		{
+			string sA = Path.GetFileNameWithoutExtension(a.Name);
+			string sB = Path.GetFileNameWithoutExtension(b.Name);
+			int iA = sA.Length;
+			while (iA > 0 && char.IsDigit(sA[iA - 1])) --iA;
+			int iB = sB.Length;
+			while (iB > 0 && char.IsDigit(sB[iB - 1])) --iB;
+			int iPrefix = string.Compare(sA.Substring(0, iA), sB.Substring(0, iB), StringComparison.OrdinalIgnoreCase);
+			if (iPrefix != 0) return iPrefix;
+			long lA, lB;
+			if (long.TryParse(sA.Substring(iA), out lA) && long.TryParse(sB.Substring(iB), out lB) && lA != lB)
+				return lA.CompareTo(lB);
+			return string.Compare(a.Name, b.Name, StringComparison.OrdinalIgnoreCase);
+		}
+
 		/// <summary>
 		///     自定义宠物动态图
 		/// </summary>
@@ -1119,8 +1135,9 @@ namespace Zenterix.ChatView.Module.UserInfo
 					{
 						var dir = new DirectoryInfo(sDir);
 						var fileInfo = dir.GetFiles();
-						// Frames play in the order GetFiles returns them, and files with other
-						// extensions are skipped.
+						Array.Sort(fileInfo, CompareFrameFile);
+						// Frames play in the numeric order of the trailing number in their file
+						// names, and files with other extensions are skipped.
 						foreach (var info in fileInfo)
 						{
 							var sExName = info.Extension.ToLower();
@@ -1167,6 +1184,7 @@ namespace Zenterix.ChatView.Module.UserInfo
 
 				var dir0 = new DirectoryInfo(dirPath);
 				var fileInfo0 = dir0.GetFiles();
+				Array.Sort(fileInfo0, CompareFrameFile);
 				foreach (var info in fileInfo0)
 				{
 					var sExName = info.Extension.ToLower();
