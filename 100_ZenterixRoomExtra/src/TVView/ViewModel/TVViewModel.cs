@@ -2436,15 +2436,14 @@ namespace Zenterix.RoomExtra.TVView.ViewModel
         /// <param name="rsp"></param>
         void UpdateTVDataWhenGetNewData(OnTVPanel rsp)
         {
-            // Dereferences rsp.tInfo.tSettingInfo before any null check. A panel without them
-            // throws, and the catch republishes the current button visibility. The later tInfo
-            // null checks therefore never see null.
+            // A panel without tInfo or tSettingInfo has no award mode and goes on to the state
+            // checks below, which handle a null tInfo.
             try
             {
-                EOnTVAwardMode MODE = (EOnTVAwardMode)rsp.tInfo.tSettingInfo.iAwardMode;
+                EOnTVAwardMode? MODE = (EOnTVAwardMode?)rsp.tInfo?.tSettingInfo?.iAwardMode;
                 // Award modes outside the four listed hide the entry button, so an unknown mode
                 // never reaches the windows.
-                if (MODE != EOnTVAwardMode.ETV_AWARD_MODE_ACCOMPANY && MODE != EOnTVAwardMode.ETV_AWARD_MODE_AUTO && MODE != EOnTVAwardMode.ETV_AWARD_MODE_BULLETSCREEN && MODE != EOnTVAwardMode.ETV_AWARD_MODE_SENTITEM)
+                if (MODE != null && MODE != EOnTVAwardMode.ETV_AWARD_MODE_ACCOMPANY && MODE != EOnTVAwardMode.ETV_AWARD_MODE_AUTO && MODE != EOnTVAwardMode.ETV_AWARD_MODE_BULLETSCREEN && MODE != EOnTVAwardMode.ETV_AWARD_MODE_SENTITEM)
                 {
                     //未知电视抽奖模式
                     bTVCtrlVisible = false;
@@ -2969,7 +2968,7 @@ namespace Zenterix.RoomExtra.TVView.ViewModel
 
                 // Matches either the award id or the round id of the shown panel, so an end notice
                 // for another round leaves the view alone.
-                if (data.lOnTVId == CurTVPanelInfo.tAward.lOnTVId || data.lOnTVId == CurTVPanelInfo.tInfo.lOnTVId)
+                if (data.lOnTVId == CurTVPanelInfo.tAward?.lOnTVId || data.lOnTVId == CurTVPanelInfo.tInfo.lOnTVId)
                 {
                     ResetDataWhileLiveInfoNotice();
                     DispatcherHelper.InvokeOnUIAsync(() =>
