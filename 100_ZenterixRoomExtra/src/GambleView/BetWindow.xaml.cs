@@ -307,6 +307,8 @@ namespace Zenterix.RoomExtra.GambleView
 
                                 //修正赔率
                                 BetUnitOdds = rsp.iNestBestOdds;
+                                OddsLabel.Content = string.Format("倍数 {0}", BetUnitOdds / 10.0);
+                                SilverTBox_TextChanged(SilverTBox, null);
                                 BetBtn.Content = "接受并种豆";
                             }
                             //种豆数不为0则代表，赔率不足情况下的种豆成功 iNestBestOdds==0说明不存在降一级赔率
