@@ -309,6 +309,7 @@ namespace Zenterix.ExtraBoxs.Module.GambleView
                                 // From here on, any later stake uses the server's next odds rather
                                 // than the odds the window was opened with.
                                 BetUnitOdds = rsp.iNestBestOdds;
+                                this.SilverTBox_TextChanged(this.SilverTBox, null);
                                 // Change the bet button content
                                 this.BetBtn.Content = "接受并种豆";
                             }
