@@ -167,7 +167,7 @@ public class MainBusImpl : IMsgBus
     {
         if (url.Length <= 0)
             return;
-        if (!url.StartsWith("http")) return;
+        if (!Uri.TryCreate(url, UriKind.Absolute, out var webUri) || (webUri.Scheme != Uri.UriSchemeHttp && webUri.Scheme != Uri.UriSchemeHttps)) return;
 
         Task.Run(() =>
         {
