@@ -708,7 +708,7 @@ namespace ZENROLIX.ViewModel
                                     {
                                         var uri = new Uri(url);
                                         //应用内通过webwaptoken登录H5
-                                        if (uri.Host.Contains(".zenterix.com"))
+                                        if (uri.Host.EndsWith(".zenterix.com", StringComparison.OrdinalIgnoreCase))
                                         {
                                             IMService.Instance.Util.GetWebTokenUri(url, (loggedUrl) =>
                                             {
