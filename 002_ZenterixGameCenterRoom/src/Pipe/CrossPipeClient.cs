@@ -78,7 +78,14 @@ namespace Zenterix.GameCenterRoom.Pipe
                     if(item != null)
                     { 
                         // Callbacks run on a thread-pool thread, not on the WPF dispatcher.
-                        this.ActionReceived?.Invoke(item);
+                        try
+                        {
+                            this.ActionReceived?.Invoke(item);
+                        }
+                        catch (Exception ex)
+                        {
+                            this.LogErrorAction?.Invoke("ActionReceived exception=" + ex.Message);
+                        }
                     }
                 }
             }
