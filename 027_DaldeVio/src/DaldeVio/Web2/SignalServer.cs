@@ -64,7 +64,9 @@ namespace DaldeVio.Web2
                     }
                     catch (Exception e)
                     {
+                        m_bConnected = false;
                         LogUtils.Error("web2Pipe", e.Message);
+                        await Task.Delay(1000);
                     }
                 }
             }
