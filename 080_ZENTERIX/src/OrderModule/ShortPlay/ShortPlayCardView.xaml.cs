@@ -119,8 +119,8 @@ namespace Zenterix.OrderModule.ShortPlay
                 {
                     return;
                 }
-                // A width from 1 to 207 px gives 0 cards, so CardWidth becomes infinite.
-                var showCardCount = Math.Floor(actualWidth / DefaultCardWidth);
+                // A width from 1 to 207 px gives one full-width card.
+                var showCardCount = Math.Max(1, Math.Floor(actualWidth / DefaultCardWidth));
                 _cardViewVm.CardWidth = actualWidth / showCardCount;
                 _cardViewVm.CardHeight = (_cardViewVm.CardWidth / DefaultCardWidth) * DefaultCardHeight;
                 _showCardCount = (int)showCardCount;
