@@ -34,9 +34,9 @@ namespace Zenterix.RoomInteractive.Convert
                 if (null != value && value != System.Windows.DependencyProperty.UnsetValue)
                 {
                     int nColor = -1;
-                    // When the parse fails, TryParse sets nColor to 0 rather than keeping -1, so
-                    // non-numeric text maps to black, not the default brush.
-                    int.TryParse(value.ToString(), out nColor);
+                    // When the parse fails nColor is set back to -1, so non-numeric text maps to
+                    // the default brush.
+                    if (!int.TryParse(value.ToString(), out nColor)) nColor = -1;
                     if (dictBrush.ContainsKey(nColor))
                     {
                         return dictBrush[nColor];
