@@ -593,12 +593,11 @@ namespace Zenterix.WatchPageEx.ViewModel {
                 }
 
                 StreamItem selectStream = null;
-                // The same bitrate or display name is kept when changing line. This reads
-                // PlayNowStreamItem.MultiStreamInfo without a null check, so errors go to the
-                // catch.
+                // The same bitrate or display name is kept when changing line. With nothing
+                // playing yet, or no stream info, the last stream of the line is used.
                 foreach (var stm in line.vStreamItems) {
-                    if (PlayNowStreamItem.MultiStreamInfo.iBitRate == stm.MultiStreamInfo.iBitRate ||
-                        PlayNowStreamItem.sDisplayName == stm.sDisplayName) {
+                    if (PlayNowStreamItem != null && ((PlayNowStreamItem.MultiStreamInfo != null && stm.MultiStreamInfo != null && PlayNowStreamItem.MultiStreamInfo.iBitRate == stm.MultiStreamInfo.iBitRate) ||
+                        PlayNowStreamItem.sDisplayName == stm.sDisplayName)) {
                         selectStream = stm;
                         break;
                     }
