@@ -561,9 +561,9 @@ namespace DaldeVio.Module.Search.ViewModel
                 for (int i = 0; i < AssociateWordWithColor.Count; i++)
                 {
                     var item = AssociateWordWithColor[i];
-                    // Entries are built by string interpolation with no escaping, and each one is
-                    // followed by a comma, including the last. For example, two words give
-                    // [{"associate":"a","indexpos":"0"},{"associate":"b","indexpos":"1"},].
+                    // Entries are built by string interpolation with no escaping, and separated by
+                    // commas. For example, two words give
+                    // [{"associate":"a","indexpos":"0"},{"associate":"b","indexpos":"1"}].
                     var reportItem = $"{{\"associate\":\"{item.text}\",\"indexpos\":\"{i}\"}}";
                     reportItems.Add(reportItem);
                 }
@@ -571,7 +571,11 @@ namespace DaldeVio.Module.Search.ViewModel
                 sbReport.Append("[");
                 foreach (var item in reportItems)
                 {
-                    sbReport.Append(item + ",");
+                    if (sbReport.Length > 1)
+                    {
+                        sbReport.Append(",");
+                    }
+                    sbReport.Append(item);
                 }
 
                 sbReport.Append("]");
@@ -639,7 +643,11 @@ namespace DaldeVio.Module.Search.ViewModel
                 sbReport.Append("[");
                 foreach (var item in reportItems)
                 {
-                    sbReport.Append(item + ",");
+                    if (sbReport.Length > 1)
+                    {
+                        sbReport.Append(",");
+                    }
+                    sbReport.Append(item);
                 }
 
                 sbReport.Append("]");
