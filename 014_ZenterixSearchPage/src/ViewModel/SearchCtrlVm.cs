@@ -537,7 +537,11 @@ namespace Zenterix.SearchPage.ViewModel
                 sb.Append("[");
                 foreach (var reportItem in reportItems)
                 {
-                    sb.Append(reportItem + ",");
+                    if (sb.Length > 1)
+                    {
+                        sb.Append(",");
+                    }
+                    sb.Append(reportItem);
                 }
                 sb.Append("]");
 
@@ -678,7 +682,11 @@ namespace Zenterix.SearchPage.ViewModel
                 sb.Append("[");
                 foreach (var reportItem in reportItems)
                 {
-                    sb.Append(reportItem + ",");
+                    if (sb.Length > 1)
+                    {
+                        sb.Append(",");
+                    }
+                    sb.Append(reportItem);
                 }
                 sb.Append("]");
 
