@@ -101,7 +101,7 @@ namespace Zenterix.Advertise.ViewModel
         {
             try
             {
-                StringBuilder temp = new StringBuilder();
+                StringBuilder temp = new StringBuilder(2048);
                 // Reads one key from the DebugOption section of an INI style file through the
                 // Win32 profile API. The buffer is capped at 2048 characters, and a missing file
                 // or key returns the empty default rather than throwing.
