@@ -1098,7 +1098,7 @@ namespace Zenterix.WatchPage.Module.AInfo.OfflineAdv
         {
             try
             {
-                StringBuilder strBuilder = new StringBuilder();
+                StringBuilder strBuilder = new StringBuilder(2048);
                 // Values longer than the 2048-character buffer are truncated by the API.
                 GetPrivateProfileString("DebugOption", optionName, "", strBuilder, 2048, DebugConfigPath);
                 return strBuilder.ToString();
