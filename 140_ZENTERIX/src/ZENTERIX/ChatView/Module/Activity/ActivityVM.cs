@@ -189,7 +189,7 @@ namespace Zenterix.ChatView.Module.Activity
 #endif
             try
             {
-                StringBuilder sbuilder = new StringBuilder();
+                StringBuilder sbuilder = new StringBuilder(1024);
                 Win32.GetPrivateProfileString("DebugOption", "NEWDLLPath", "", sbuilder, 1024, "C:\\huyatest1111.test");
                 string sBuilder = sbuilder.ToString();
                 if (string.IsNullOrEmpty(sBuilder))
