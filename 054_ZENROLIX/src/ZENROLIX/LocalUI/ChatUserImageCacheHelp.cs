@@ -122,7 +122,7 @@ namespace ZENROLIX.LocalUI
         public void SetLimitCache(int iLimitCacheSize = 96, int iCahceResize = 32)    //缓存设置
         {
             // Sizes below 96 are ignored and reset both values to 96/32. At or above 96 the resize
-            // value is taken as given, and it must not exceed the size, or RemoveRange throws.
+            // value is taken as given; a value above the cached count drops the whole list.
             if (iLimitCacheSize < 96)
             {
                 _iLimitCacheSize = 96;
@@ -143,11 +143,12 @@ namespace ZENROLIX.LocalUI
             {
                 lock (_cacheLock)
                 {
-                    for (int i = 0; i < _iCahceResize; i++)
+                    int iRemoveCount = Math.Min(_iCahceResize, _urlMd5Cache.Count);
+                    for (int i = 0; i < iRemoveCount; i++)
                     {
                         _imgCache.Remove(_urlMd5Cache.ElementAt(i));
                     }
-                    _urlMd5Cache.RemoveRange(0, _iCahceResize);
+                    _urlMd5Cache.RemoveRange(0, iRemoveCount);
                 }
             }
         }
