@@ -132,11 +132,12 @@ namespace Zenterix.MatchPage.LocalUI
             {
                 lock (_cacheLock)
                 {
-                    for (int i = 0; i < _iCahceResize; i++)
+                    int iRemoveCount = Math.Min(_iCahceResize, _urlMd5Cache.Count);
+                    for (int i = 0; i < iRemoveCount; i++)
                     {
                         _imgCache.Remove(_urlMd5Cache.ElementAt(i));
                     }
-                    _urlMd5Cache.RemoveRange(0, _iCahceResize);
+                    _urlMd5Cache.RemoveRange(0, iRemoveCount);
                 }
             }
         }
