@@ -121,13 +121,14 @@ namespace Zenterix.MatchContainer.UI
             {
                 lock (_cacheLock)
                 {
-                    for (int i = 0; i < _iCahceResize; i++)
+                    int iRemoveCount = Math.Min(_iCahceResize, _urlMd5Cache.Count);
+                    for (int i = 0; i < iRemoveCount; i++)
                     {
                         _imgCache.Remove(_urlMd5Cache.ElementAt(i));
                     }
                     // The order list and the dictionary are trimmed together under _cacheLock so
                     // they keep the same set of keys.
-                    _urlMd5Cache.RemoveRange(0, _iCahceResize);
+                    _urlMd5Cache.RemoveRange(0, iRemoveCount);
                 }
             }
         }
