@@ -38,8 +38,7 @@ namespace Zenterix.MatchContainer.UI
         /// </summary>
         int _iLimitCacheSize = 96; //队列中的缓存数量
         /// <summary>
-        /// Must not exceed the cache limit, or RemoveRange in ReleaseImgCache runs past the end of
-        /// the order list.
+        /// A value above the cached count makes ReleaseImgCache drop the whole order list.
         /// </summary>
         int _iCahceResize = 32; //每次去掉多少缓存
 
@@ -151,11 +150,12 @@ namespace Zenterix.MatchContainer.UI
             {
                 lock (_cacheLock) //访问锁 释放不是很频繁消耗不大
                 {
-                    for (int i = 0; i < _iCahceResize; i++)
+                    int iRemoveCount = Math.Min(_iCahceResize, _urlMd5Cache.Count);
+                    for (int i = 0; i < iRemoveCount; i++)
                     {
                         _imgCache.Remove(_urlMd5Cache.ElementAt(i));
                     }
-                    _urlMd5Cache.RemoveRange(0, _iCahceResize);
+                    _urlMd5Cache.RemoveRange(0, iRemoveCount);
                 }
             }
         }
