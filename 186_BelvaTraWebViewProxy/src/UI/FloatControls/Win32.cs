@@ -38,7 +38,7 @@ namespace BelvaTra.WebViewProxy.UI.FloatControls
         /// </summary>
         public static double GetPointDpi(System.Windows.Point point)
         {
-            double iDpi = 96;
+            double iDpi = 1.0;
             try
             {
                 if (!bHasException)
@@ -76,7 +76,7 @@ namespace BelvaTra.WebViewProxy.UI.FloatControls
 
         public static double GetHwndDpi(IntPtr hwnd)
         {
-            double iDpi = 96;
+            double iDpi = 1.0;
             try
             {
                 if (!bHasException)
