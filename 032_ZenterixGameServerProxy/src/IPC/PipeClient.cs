@@ -135,14 +135,16 @@ namespace Zenterix.GameServerProxy.IPC
                 var msg = $"管道消息读取异常:{e.Message}";
                 LogHelper.LogError(msg);
                 var rsp = new ResponseCommand { CommandType = (int)ResponseCommandType.Error, ErrorMessage = msg };
-                // Each pending callback receives the same Error response, then the table is
-                // emptied so none can fire twice.
+                // Each pending callback receives the same Error response; the table is emptied
+                // first, so none can fire twice and a callback may send a new request.
+                List<IpcReq> pending;
                 lock (_responseDictionary)
                 {
-                    foreach (var rspReq in _responseDictionary)
-                        rspReq.Value.Callback?.Invoke(rsp);
+                    pending = new List<IpcReq>(_responseDictionary.Values);
                     _responseDictionary.Clear();
                 }
+                foreach (var rspReq in pending)
+                    rspReq.Callback?.Invoke(rsp);
             }
         }
 
