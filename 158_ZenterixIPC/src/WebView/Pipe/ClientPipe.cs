@@ -77,6 +77,7 @@ namespace Zenterix.IPC.WebView.Pipe
 
 		public override void ClosePipe()
 		{
+			_mIsConnected = false;
 			_mPipeClient.close();
 		}
 	}
