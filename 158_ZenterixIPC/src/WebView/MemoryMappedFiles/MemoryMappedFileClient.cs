@@ -170,9 +170,11 @@ namespace Zenterix.IPC.WebView.MemoryMappedFiles
         {
             if (capacity < newSize)
             {
+                bool owned = false;
                 try
                 {
                     mutex.WaitOne();
+                    owned = true;
                     if (mmfAccessor != null)
                     {
                         mmfAccessor.Dispose();
@@ -194,12 +196,16 @@ namespace Zenterix.IPC.WebView.MemoryMappedFiles
                     mmfAccessor = mmf.CreateViewAccessor(0, capacity);
                     mmfstream = mmf.CreateViewStream(0, capacity);
                     mmfstreamWrite = new BinaryWriter(mmfstream);
-                    mutex.ReleaseMutex();
                 }
                 catch (Exception e)
                 {
                     Trace.WriteLine("ResetSize exception : " + e.Message);
                     Logging.Impl.Exception("ResetSize exception : " + e.Message);
+                }
+                finally
+                {
+                    if (owned)
+                        mutex.ReleaseMutex();
                 }
             }
         }
