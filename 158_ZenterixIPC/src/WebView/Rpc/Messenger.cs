@@ -143,6 +143,7 @@ namespace Zenterix.IPC.WebView.Rpc
 				{
 					if (eventMessage.IsSyncMessage)
 					{
+						handleResult ??= new HandleResult { Message = eventMessage };
 						PostMessage(EventMessage.OfMessage(MessageType.RpcCallSyncRet, handleResult));
 					}
 
