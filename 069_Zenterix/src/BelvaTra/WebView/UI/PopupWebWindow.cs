@@ -43,6 +43,7 @@ namespace BelvaTra.WebView.UI
             }
 
             SetEventHandlers();
+            SetFileSystemPath();
             // New-window navigation is allowed, so window.open and target links come back through
             // the create-view callback.
             MBApi.wkeSetNavigationToNewWindowEnable(_wkeView, true);
