@@ -239,7 +239,7 @@ namespace BelvaTra.WebView
             Logging.Info($"App Shutdown with code={code}, message={errorMessage}");
             Logging.Info("==========================App Shutdown==========================");
             Shutdown((int)code);
-            Environment.Exit(0);
+            Environment.Exit((int)code);
         }
     }
 
