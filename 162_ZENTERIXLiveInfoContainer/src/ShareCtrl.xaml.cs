@@ -295,10 +295,10 @@ namespace Zenterix.LiveInfoContainer
                 GraphicsRenderer graphicsRenderer = new GraphicsRenderer(new FixedCodeSize(120, Gma.QrCodeNet.Encoding.Windows.Render.QuietZoneModules.Zero), Brushes.Black, Brushes.White);
                 System.IO.MemoryStream memoryStream = new System.IO.MemoryStream();
                 graphicsRenderer.WriteToStream(qrCode.Matrix, ImageFormat.Png, memoryStream);
+                memoryStream.Position = 0;
                 //赋值给界面
                 BitmapImage bitmap = new BitmapImage();
                 bitmap.BeginInit();
-                // The stream is not rewound before being handed to BitmapImage.
                 bitmap.StreamSource = memoryStream;
                 bitmap.EndInit();
 
