@@ -118,6 +118,7 @@ namespace Zenterix.WatchPage.Module.Tool
                 // StreamSource is set.
                 MemoryStream mStream = new MemoryStream();
                 render.WriteToStream(qrCode.Matrix, ImageFormat.Png, mStream);
+                mStream.Position = 0;
                 BitmapImage bitmap = new BitmapImage();
                 bitmap.BeginInit();
                 bitmap.StreamSource = mStream;
