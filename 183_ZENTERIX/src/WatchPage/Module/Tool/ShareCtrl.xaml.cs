@@ -256,6 +256,7 @@ namespace Zenterix.WatchPage.Module.Tool
                 // disposing it here would leave the image empty.
                 MemoryStream memoryStream = new MemoryStream();
                 render.WriteToStream(qrCode.Matrix, ImageFormat.Png, memoryStream);
+                memoryStream.Position = 0;
 
                 var bitmapImage = new BitmapImage();
                 bitmapImage.BeginInit();
