@@ -246,6 +246,7 @@ namespace Zenterix.WatchFrame
 				// the image may decode from it after EndInit.
 				MemoryStream ms = new MemoryStream(); 
 				render.WriteToStream(qrCode.Matrix, System.Drawing.Imaging.ImageFormat.Png, ms);
+				ms.Position = 0;
 				var bgImage = new System.Windows.Media.Imaging.BitmapImage();
 				bgImage.BeginInit();
 				bgImage.StreamSource = ms;
