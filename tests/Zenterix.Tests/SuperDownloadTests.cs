@@ -112,5 +112,58 @@ namespace Zenterix.Tests
             Assert.Equal(DownloadType.Success, info!.DownloadType);
             Assert.Equal(payload, File.ReadAllBytes(savePath));
         }
+
+        [Fact]
+        public async Task Deleting_the_record_of_a_paused_download_removes_it()
+        {
+            PointCallerAtBuiltServer();
+            var release = new TaskCompletionSource();
+            int port = FreePort();
+            using var listener = new HttpListener();
+            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+            listener.Start();
+            var serve = Task.Run(async () =>
+            {
+                try
+                {
+                    // Half the body is sent, then the answer stalls until the download is paused.
+                    var ctx = await listener.GetContextAsync();
+                    ctx.Response.ContentLength64 = 200_000;
+                    await ctx.Response.OutputStream.WriteAsync(new byte[100_000]);
+                    await ctx.Response.OutputStream.FlushAsync();
+                    await release.Task;
+                    ctx.Response.Abort();
+                }
+                catch (Exception)
+                {
+                }
+            });
+
+            string dir = Path.Combine(Path.GetTempPath(), "SuperDownloadTests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string url = $"http://127.0.0.1:{port}/file.bin?{Guid.NewGuid():N}";
+            using var main = new Main(true, Path.Combine(dir, "log"), new ZenterixUserId { Uid = 1 });
+
+            int taskId = await main.StartDownloadAsync(url, Path.Combine(dir, "file.bin"), 0, "{}", 60).AsTask().WaitAsync(TimeSpan.FromSeconds(30));
+            var watch = Stopwatch.StartNew();
+            while ((await main.GetDownloadInfoAsync(taskId).AsTask().WaitAsync(TimeSpan.FromSeconds(20))).CompleteLength == 0
+                   && watch.Elapsed < TimeSpan.FromSeconds(30))
+            {
+                await Task.Delay(100);
+            }
+            await main.PauseDownloadAsync(taskId).AsTask().WaitAsync(TimeSpan.FromSeconds(20));
+            while ((await main.GetDownloadingInfosAsync().AsTask().WaitAsync(TimeSpan.FromSeconds(20))).ContainsKey(url)
+                   && watch.Elapsed < TimeSpan.FromSeconds(30))
+            {
+                await Task.Delay(100);
+            }
+            release.SetResult();
+            listener.Stop();
+            Assert.True(await main.HaveDownloadRecordAsync(url).AsTask().WaitAsync(TimeSpan.FromSeconds(20)));
+
+            await main.DeleteDownloadRecordAsync(url).AsTask().WaitAsync(TimeSpan.FromSeconds(20));
+
+            Assert.False(await main.HaveDownloadRecordAsync(url).AsTask().WaitAsync(TimeSpan.FromSeconds(20)));
+        }
     }
 }
