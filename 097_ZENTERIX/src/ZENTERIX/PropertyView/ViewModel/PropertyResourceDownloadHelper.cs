@@ -81,10 +81,14 @@ namespace Zenterix.PropertyView.ViewModel
             return _instance;
         }
 
+        private static readonly object sSendLock = new object();
+
         private void DoSendMessageToService(Zenterix.WatchFrame.PropertyView.LocalProtocol.ZipPackageDownloadInfo downloadInfo, IntPtr hWnd)
         {
+            bool lockTaken = false;
             try
             {
+                System.Threading.Monitor.Enter(sSendLock, ref lockTaken);
                 if (sProcessId == null)
                 {
                     sProcessId = Process.GetCurrentProcess().Id.ToString();
@@ -101,11 +105,13 @@ namespace Zenterix.PropertyView.ViewModel
                 }
                 string tempPath = Path.Combine(directoryPath, sTimeStamp);
 
-                // If a file with this name already exists, the call returns without sending. This
-                // limits each process to one request per second.
-                if (File.Exists(tempPath))
+                // While a file with this name still exists, the call waits for a new stamp, so a
+                // second request within the same second is sent too.
+                while (File.Exists(tempPath))
                 {
-                    return;
+                    System.Threading.Thread.Sleep(100);
+                    sTimeStamp = DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + sProcessId;
+                    tempPath = Path.Combine(directoryPath, sTimeStamp);
                 }
 
                 Wup.Jce.JceOutputStream jceOutputStream = new Wup.Jce.JceOutputStream();
@@ -141,6 +147,13 @@ namespace Zenterix.PropertyView.ViewModel
                 Marshal.FreeHGlobal(ptrCopyData);
             }
             catch { }
+            finally
+            {
+                if (lockTaken)
+                {
+                    System.Threading.Monitor.Exit(sSendLock);
+                }
+            }
         }
 
         /// <summary>
