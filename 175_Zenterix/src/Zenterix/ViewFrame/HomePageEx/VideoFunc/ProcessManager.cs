@@ -217,10 +217,11 @@ namespace Zenterix.ViewFrame.HomePageEx.VideoFunc
         {
             try
             {
+                // Always cleared, and a pending start wait is cancelled.
+                IsLiving = false;
+                waitTimer?.Stop();
                 if (bPipeConnected)
                 {
-                    // Cleared only while connected; without a pipe there is no player to stop.
-                    IsLiving = false;
                     StopNotice stopNotice = new StopNotice();
                     stopNotice.iRet = iRet;
                     _writePipe?.SendToCPlusProtocal(stopNotice);
