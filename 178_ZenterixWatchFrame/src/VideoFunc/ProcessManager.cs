@@ -1169,9 +1169,10 @@ namespace Zenterix.WatchFrame.VideoFunc
         {
             try
             {
+                this.IsLiving = false;
+                waitTimer?.Stop();
                 if (bPipeConnected)
                 {
-                    this.IsLiving = false;
                     StopNotice msg = new StopNotice();
                     msg.iRet = iRet;
                     _writePipe?.SendToCPlusProtocal(msg);
