@@ -272,11 +272,12 @@ namespace Zenterix.HomePage.VideoFunc
         {
             try
             {
+                // IsLiving is always cleared and a pending start wait is cancelled. The heartbeat
+                // timer is stopped in every case.
+                IsLiving = false;
+                waitTimer?.Stop();
                 if (this.bPipeConnected)
                 {
-                    // IsLiving is cleared only when a stop could be sent. The heartbeat timer is
-                    // stopped in every case.
-                    IsLiving = false;
                     var clsStopNotice = new QuaneRex.StopNotice { iRet = iRet };
                     _writePipe?.SendToCPlusProtocal(clsStopNotice);
                 }
