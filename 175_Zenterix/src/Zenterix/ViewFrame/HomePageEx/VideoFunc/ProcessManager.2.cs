@@ -164,9 +164,9 @@ namespace Zenterix.ViewFrame.HomePageEx.VideoFunc
         {
             try
             {
+                IsLiving = false;
                 if (bPipeConnected)
                 {
-                    IsLiving = false;
                     StopNotice obj = new StopNotice();
                     obj.iRet = iRet;
                     _writePipe?.SendToCPlusProtocal(obj);
