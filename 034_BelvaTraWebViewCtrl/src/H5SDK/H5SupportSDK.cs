@@ -66,21 +66,33 @@ namespace BelvaTra.WebViewCtrl.H5SDK
                 {
                     bHandled = true;
                     ArrayList implParams = new ArrayList() { newApiInvoke };
-                    ParameterInfo[] infos = method.GetParameters();
-                    // The first parameter is always the H5SdkApi. A second parameter is
-                    // deserialized from the JSON text into its declared type, and any further
-                    // parameters are not filled.
-                    if (infos.Length > 1)
+                    try
                     {
-                        // Find Parameters (will case exception .)
-                        object implParam = JsonConvert.DeserializeObject(functionParams, infos[1].ParameterType);
-                        implParams.Add(implParam);
-                    }
+                        ParameterInfo[] infos = method.GetParameters();
+                        // The first parameter is always the H5SdkApi. A second parameter is
+                        // deserialized from the JSON text into its declared type, and any further
+                        // parameters are not filled.
+                        if (infos.Length > 1)
+                        {
+                            // Find Parameters (will case exception .)
+                            object implParam = JsonConvert.DeserializeObject(functionParams, infos[1].ParameterType);
+                            implParams.Add(implParam);
+                        }
 
-                    // If the method returns without replying, an empty success reply is sent
-                    // automatically. Asynchronous replies therefore cannot be sent after this
-                    // point.
-                    method.Invoke(v, implParams.ToArray());
+                        // If the method returns without replying, an empty success reply is sent
+                        // automatically. Asynchronous replies therefore cannot be sent after this
+                        // point.
+                        method.Invoke(v, implParams.ToArray());
+                    }
+                    catch (System.Exception ex)
+                    {
+                        Logging.Impl.Error($"Invoke Api Failed! api=>{functionName} error=>{ex}");
+                        if (!newApiInvoke.Handled)
+                        {
+                            newApiInvoke.Error(2, "Invoke Api Failed!", functionName);
+                        }
+                        break;
+                    }
                     if (newApiInvoke.Handled)
                     {
                         break;
