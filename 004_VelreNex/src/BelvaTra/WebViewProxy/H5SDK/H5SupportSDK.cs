@@ -85,17 +85,29 @@ namespace BelvaTra.WebViewProxy.H5SDK
                 {
                     invokeSuccess = true;
                     ArrayList invokeParams = new ArrayList() { newApiInvoke };
-                    ParameterInfo[] prms = method.GetParameters();
-                    // A second parameter receives the JSON text deserialized into its declared
-                    // type; one-parameter methods ignore the JSON.
-                    if (prms.Length > 1)
+                    try
                     {
-                        // Malformed JSON throws JsonException here, before the handler runs, and
-                        // no answer is sent to the page.
-                        var parameter = System.Text.Json.JsonSerializer.Deserialize(functionParams, prms[1].ParameterType); 
-                        invokeParams.Add(parameter);
+                        ParameterInfo[] prms = method.GetParameters();
+                        // A second parameter receives the JSON text deserialized into its declared
+                        // type; one-parameter methods ignore the JSON.
+                        if (prms.Length > 1)
+                        {
+                            // Malformed JSON throws JsonException here, before the handler runs,
+                            // and an error answer is sent to the page.
+                            var parameter = System.Text.Json.JsonSerializer.Deserialize(functionParams, prms[1].ParameterType); 
+                            invokeParams.Add(parameter);
+                        }
+                        method.Invoke(h5SdkObject, invokeParams.ToArray());
                     }
-                    method.Invoke(h5SdkObject, invokeParams.ToArray());
+                    catch (Exception ex)
+                    {
+                        Logging.Error($"Invoke Api Failed! api=>{functionName} error=>{ex}", 3);
+                        if (!newApiInvoke.Handled)
+                        {
+                            newApiInvoke.Error(2, "Invoke Api Failed!", functionName);
+                        }
+                        break;
+                    }
                     // A handler that marked the call handled owns the answer, for example to reply
                     // later or with its own data.
                     if (newApiInvoke.Handled)
