@@ -279,6 +279,7 @@ namespace Zenterix.PropModule.LocalUI
 			WindowStyle = System.Windows.WindowStyle.None;
 			ResizeMode = System.Windows.ResizeMode.NoResize;
 			ShowInTaskbar = false;
+			AllowsTransparency = true;
 			Background = Brushes.Transparent;
 		}
 
