@@ -14,6 +14,7 @@ namespace Zenterix.Recharge.Module.Ui
             WindowStyle = WindowStyle.None;
             ResizeMode = ResizeMode.NoResize;
             ShowInTaskbar = false;
+            AllowsTransparency = true;
             Background = Brushes.Transparent;
         }
     }
