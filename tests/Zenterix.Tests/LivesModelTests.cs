@@ -56,9 +56,17 @@ namespace Zenterix.Tests
                     // The page keeps the request id NetImpl.Req returns and drops answers of other ids:
                     // an answer faster than that return would be dropped, as no network answers.
                     await Task.Delay(100);
+                    var next = queue.Count > 0 ? queue.Dequeue() : new ZENTERIX.PcUserRecListRsp();
+                    // A null answer stands for a gateway that fails the request.
+                    if (next == null)
+                    {
+                        ctx.Response.StatusCode = 500;
+                        ctx.Response.Close();
+                        continue;
+                    }
                     var answer = new UniPacket { ServantName = pack.ServantName, FuncName = pack.FuncName, RequestId = pack.RequestId };
                     answer.Put("", 0);
-                    answer.Put("tRsp", queue.Count > 0 ? queue.Dequeue() : new ZENTERIX.PcUserRecListRsp());
+                    answer.Put("tRsp", next);
                     ctx.Response.Close(answer.Encode(), false);
                 }
             });
@@ -136,6 +144,19 @@ namespace Zenterix.Tests
                 vm.ReqLivingItem(8, 1, "", true);
                 Assert.Equal((int)ViewIndicator.IND_NETFAILED, await Until(() => vm.iViewIndicator, v => v == (int)ViewIndicator.IND_NETFAILED));
             }, new ZENTERIX.PcUserRecListRsp { tSubRsp = new ZENTERIX.UserRecListRsp() }, new ZENTERIX.PcUserRecListRsp { tSubRsp = null });
+        }
+
+        [Fact]
+        public async Task LivesPage_ShowsFailedWhenTheFirstAskGetsNoAnswer()
+        {
+            await Against(async asked =>
+            {
+                var vm = LivesVM.VM;
+                vm.ResetAllItems();
+                vm.ReqLivingItem(9, 0, "", true);
+                Assert.True(asked.TryTake(out _, TimeSpan.FromSeconds(10)));
+                Assert.Equal((int)ViewIndicator.IND_NETFAILED, await Until(() => vm.iViewIndicator, v => v == (int)ViewIndicator.IND_NETFAILED));
+            }, new ZENTERIX.PcUserRecListRsp[] { null });
         }
     }
 }
