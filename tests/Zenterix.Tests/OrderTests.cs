@@ -138,6 +138,19 @@ namespace Zenterix.Tests
         }
 
         [Fact]
+        public void ADiscountedSkillShowsItsOriginalPriceInTheSkillsUnit()
+        {
+            var skill = new GuruSkillInfo(new AccompanyMasterSkillDetail
+            {
+                tBase = new AccompanySkillProfile { iId = 3, sName = "skill", sUnit = "小时" },
+                tStat = new AccompanyMasterSkillProfile { iPrice = 5000, tDiscountsInfo = new ACDiscountsPriceInfo { iType = 1, iSrcPrice = 5000, iDiscountPrice = 4000, iDiscount = 80 } }
+            });
+
+            Assert.Equal("40币/小时", skill.sSkillPriceText);
+            Assert.Equal("50币/小时", skill.SrcPriceText);
+        }
+
+        [Fact]
         public void AnOrderAwaitingPaymentShowsEachSideItsButtonsAndTheCountdown()
         {
             var fx = FXService.Instance;
