@@ -152,10 +152,13 @@ namespace Zenterix.LivesPage
                 else
                 {
                     //一直提取最后个"="后的数值，即为Pid
-                    var lindex = item.sUrl.LastIndexOf("=") + 1;
-                    // With no "=" in the URL, LastIndexOf gives -1, so lindex is 0 and the whole
-                    // URL becomes the segment.
-                    var strlen = item.sUrl.Length;
+                    // The liveuid value up to the next '&' is taken when there is one. With no
+                    // "=" in the URL, LastIndexOf gives -1, so lindex is 0 and the whole URL
+                    // becomes the segment.
+                    var keyIndex = item.sUrl.IndexOf("&liveuid=");
+                    var lindex = keyIndex >= 0 ? keyIndex + "&liveuid=".Length : item.sUrl.LastIndexOf("=") + 1;
+                    var strlen = item.sUrl.IndexOf('&', lindex);
+                    if (strlen < 0) strlen = item.sUrl.Length;
                     var strSeg = item.sUrl.Substring(lindex, strlen - lindex);
                     if (!string.IsNullOrWhiteSpace(strSeg))
                     {
