@@ -1910,9 +1910,9 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
                             HasOwner = (wnd == null) ? true : false,
                             pWnd = wnd
                         });
+                        return;
                     }
-                    // These run on any reply that arrived, including one with a non-zero
-                    // tRet.iRet; only a transport failure skips them. Both role renders set
+                    // These run on a successful reply only. Both role renders set
                     // bAcceptBtnEnable to true first, so the next render re-enables the button.
                     ShowMessageToast("您已发起立即服务, 等待用户同意");
                     bAcceptBtnEnable = false;
