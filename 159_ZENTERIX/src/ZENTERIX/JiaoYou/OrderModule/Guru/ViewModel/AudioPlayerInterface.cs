@@ -115,6 +115,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
             { 
                 // Serialises starts so only one helper player process exists at a time; a new clip
                 // kills the previous one.
+                System.Diagnostics.Process proc = null;
                 lock (objlock)
                 {
                     
@@ -131,6 +132,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
                         args.sUrl = url;
                         string arg = ConvertToBase64(args);
                         _process = System.Diagnostics.Process.Start(_sFilePath, arg);
+                        proc = _process;
                     }
 
                     catch(Exception e)
@@ -138,12 +140,12 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
                         Console.WriteLine(e);
                     }
                 }
-                if (_process != null && !_process.HasExited)
+                if (proc != null && !proc.HasExited)
                 {
                     setPlayerState(context, false);
                     // A zero end time waits (int)0xFFFFFFF = 268435455 ms, about 74.6 hours, which
                     // is effectively until the player exits.
-                    _process.WaitForExit(lEndTime == 0 ? (int)0xFFFFFFF : lEndTime);
+                    proc.WaitForExit(lEndTime == 0 ? (int)0xFFFFFFF : lEndTime);
                 }
                 // Also fires when the player failed to start, so listeners always get a stop for
                 // every play call.
