@@ -99,6 +99,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
             {
                 // Kill-then-start happens under the lock, so only one player process runs at a
                 // time.
+                Process proc = null;
                 lock (objlock)
                 {
                     try
@@ -113,6 +114,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
                         String sArg2 = ConvertToBase64<QuaviLix.StartArgs>(new QuaviLix.StartArgs { iHyAudioClientType = 0, iVolume = 100, sUrl = url });
                         
                         _process = Process.Start(_sFilePath, sArg2);
+                        proc = _process;
                     }
                     catch (Exception e)
                     {
@@ -122,12 +124,12 @@ namespace Zenterix.JiaoYouOrder.ViewModel
 
                 // If the start failed or the process exited at once, no start event is sent, only
                 // the stop event below.
-                if (_process != null && !_process.HasExited)
+                if (proc != null && !proc.HasExited)
                 {
                     setPlayerState(context, false);
                     // If lEndTime is 0, the wait is 268435455 ms (about 74 hours), which means
                     // "until the player exits".
-                    _process.WaitForExit(lEndTime == 0 ? 268435455 : lEndTime);
+                    proc.WaitForExit(lEndTime == 0 ? 268435455 : lEndTime);
                 }
                 setPlayerState(context, true);
             });
