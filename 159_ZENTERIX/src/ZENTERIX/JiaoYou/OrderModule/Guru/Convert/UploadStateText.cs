@@ -49,7 +49,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.Convert
             catch
             {
             }
-            return new Thickness(0, 0, 0, 80);
+            return "";
         }
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
