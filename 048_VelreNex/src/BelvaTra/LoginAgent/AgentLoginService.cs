@@ -575,7 +575,7 @@ namespace BelvaTra.LoginAgent
                 {
                     LoginVM loginVM = LoginVM.Instance;
                     loginNotice.lUid = m_lUid;
-                    loginNotice.sPassport = loginVM.sAccountPassword;
+                    loginNotice.sPassport = loginVM.sAccount;
                     loginNotice.sLoginType = m_sLoginType;
                     //设置记录事件
                     if (m_bLogined)
