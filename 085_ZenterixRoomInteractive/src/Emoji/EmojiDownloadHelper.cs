@@ -137,9 +137,9 @@ namespace Zenterix.RoomInteractive.Emoji
                             long contentLength = response.ContentLength;
                             int responseCode = (int)response.StatusCode;
 
-                            // A missing length (-1) or a zero length is treated as failure even
-                            // when the status is 2xx.
-                            if (contentLength > 0 && responseCode / 100 == 2)
+                            // A zero length is treated as failure even when the status is 2xx; a
+                            // missing length (-1) is read to the end.
+                            if (contentLength != 0 && responseCode / 100 == 2)
                             {
                                 responseStream = response.GetResponseStream();
                                 if (responseStream != null)
