@@ -39,7 +39,7 @@ namespace SuperDownload.Limit
                 // larger than the cap still passes after that one wait.
                 if (_transmitThisSecond + dataLength >= _maxSpeed)
                 {
-                    var diff = TimeSpan.FromTicks(_stopwatch.ElapsedTicks);
+                    var diff = _stopwatch.Elapsed;
 
                     if (diff < _oneSecond)
                     {
