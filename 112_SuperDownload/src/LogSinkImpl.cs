@@ -126,13 +126,20 @@ namespace SuperDownload
 
                         // The file is opened per line, so the size cleanup can delete it between
                         // writes; FileShare.ReadWrite lets other readers tail it.
-                        using var fileStream = new FileStream(filePath, FileMode.Append, FileAccess.Write,
-                            FileShare.ReadWrite, 4096);
-                        int byteCount = utf8Encoder.GetByteCount(item.Log.AsSpan());
-                        using var p = new PooledBytes(byteCount + _newLineSegment.Count);
-                        utf8Encoder.GetBytes(item.Log.AsSpan(), p.BufferSegment.Slice(0, byteCount));
-                        _newLineSegment.CopyTo(p.BufferSegment.Slice(byteCount, _newLineSegment.Count));
-                        fileStream.Write(p.BufferSegment);
+                        try
+                        {
+                            using var fileStream = new FileStream(filePath, FileMode.Append, FileAccess.Write,
+                                FileShare.ReadWrite, 4096);
+                            int byteCount = utf8Encoder.GetByteCount(item.Log.AsSpan());
+                            using var p = new PooledBytes(byteCount + _newLineSegment.Count);
+                            utf8Encoder.GetBytes(item.Log.AsSpan(), p.BufferSegment.Slice(0, byteCount));
+                            _newLineSegment.CopyTo(p.BufferSegment.Slice(byteCount, _newLineSegment.Count));
+                            fileStream.Write(p.BufferSegment);
+                        }
+                        catch (IOException e)
+                        {
+                            Trace.WriteLine(e.Message);
+                        }
                     }
                 }
                 catch (Exception e)
