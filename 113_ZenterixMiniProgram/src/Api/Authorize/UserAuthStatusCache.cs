@@ -171,9 +171,9 @@ namespace Zenterix.MiniProgram.Api.Authorize
 
                 _mAuthUi.UnAuthorize(extUuid, (unAuthorized) =>
                 {
-                    // A failed revoke caches Authorized, which assumes the server state did not
-                    // change.
-                    UpdateAuthStatus(extUuid, unAuthorized ? AuthStatus.Unauthorized : AuthStatus.Authorized);
+                    // A failed revoke caches the status queried before it, which assumes the server
+                    // state did not change.
+                    UpdateAuthStatus(extUuid, unAuthorized ? AuthStatus.Unauthorized : authStatus);
                     act?.Invoke(unAuthorized);
                 });
             });
