@@ -129,7 +129,7 @@ namespace Zenterix.MiniProgram.Layout
                 _listenSizeChangeDict[id] = info;
 
                 // Sends the current size right away so the script need not wait for a resize; this
-                // first call passes the object, not a JSON string.
+                // first call passes the same JSON string as later calls.
                 BelvaTra.Dispatcher.DispatcherHelper.InvokeOnUIAsync(() =>
                 {
                     try
@@ -142,7 +142,7 @@ namespace Zenterix.MiniProgram.Layout
                         // work runs.
                         if (_listenSizeChangeDict.ContainsKey(id))
                         {
-                            _listenSizeChangeDict[id].CallbackApiProperty?.JsInvoker?.InvokeScript(_listenSizeChangeDict[id].CallbackFunctionName, new object[] { changeInfo });
+                            _listenSizeChangeDict[id].CallbackApiProperty?.JsInvoker?.InvokeScript(_listenSizeChangeDict[id].CallbackFunctionName, new object[] { JsonConvert.SerializeObject(changeInfo, Newtonsoft.Json.Formatting.None, MiniProgramJson.Settings) });
                         }
                     }
                     catch (Exception ex)
