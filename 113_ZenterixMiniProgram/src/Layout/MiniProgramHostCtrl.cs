@@ -47,8 +47,7 @@ namespace Zenterix.MiniProgram.Layout
         }
 
         /// <summary>
-        /// Runs the put-off start once; _onLoad stays true when no start was pending, so a later
-        /// DoStart runs at once.
+        /// Runs the put-off start once; _onLoad stays true, so a later DoStart runs at once.
         /// </summary>
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
@@ -56,7 +55,7 @@ namespace Zenterix.MiniProgram.Layout
             if (_willStart)
             {
                 DoStart();
-                _onLoad = false;
+                _willStart = false;
             }
         }
 
