@@ -91,12 +91,18 @@ namespace Zenterix.MiniProgram.Util
                 }
 
                 // Only the latest window is kept; the timeout closes this one.
+                if (_popupWindow != null && _popupWindow != popupWindow)
+                {
+                    _popupWindow.Closed -= OnHandlePopupClosed;
+                    _popupWindow.Close();
+                }
                 _popupWindow = popupWindow;
                 _popupWindow.Closed += OnHandlePopupClosed;
                 _popupWindow.ErrorHandle = errorHandler;
 
                 _popupWindow.Show();
 
+                _popupWindowTimeoutTimer.Stop();
                 _popupWindowTimeoutTimer.Start();
 
                 if (errorHandler != null)
