@@ -137,9 +137,17 @@ namespace Zenterix.HistoryRecord.ViewModel
                 // 登录状态变更的响应事件。
                 CenterInfo.Instance().ActLoginState += (uid, b) =>
                 {
-                    if (null == HistoryRecord)
+                    lock (LockRecord)
                     {
-                        HistoryRecord = new Record();
+                        if (null == HistoryRecord)
+                        {
+                            XmlFunc.InitRecord(ref _historyRecord);
+                        }
+
+                        if (null == HistoryRecord)
+                        {
+                            HistoryRecord = new Record();
+                        }
                     }
 
                     if (null == HistoryRecord.vUserRecords)
@@ -166,7 +174,7 @@ namespace Zenterix.HistoryRecord.ViewModel
                                 {
                                     curUserAllRecord = new UserRecord() { lUid = lUidTmp, vDayRecords = new ObservableCollection<DayRecord>() };
                                     CurUserRecord = new UserRecord() { lUid = lUidTmp, vDayRecords = new ObservableCollection<DayRecord>() };
-                                    HistoryRecord.vUserRecords.Add(lUidTmp, CurUserRecord);
+                                    HistoryRecord.vUserRecords.Add(lUidTmp, curUserAllRecord);
                                 }
 
                                 _updateRecentRecord();
@@ -187,9 +195,12 @@ namespace Zenterix.HistoryRecord.ViewModel
                 // 切换到子线程加载记录，减少UI线程的卡顿
                 System.Threading.ThreadPool.QueueUserWorkItem(st =>
                 {
-                    if (null == _historyRecord)
+                    lock (LockRecord)
                     {
-                        XmlFunc.InitRecord(ref _historyRecord);
+                        if (null == _historyRecord)
+                        {
+                            XmlFunc.InitRecord(ref _historyRecord);
+                        }
                     }
 
                     if (null == _historyRecord)
@@ -300,7 +311,7 @@ namespace Zenterix.HistoryRecord.ViewModel
 
                             NavItem navItem = new NavItem();
                             navItem.lPid = item.lPid;
-                            navItem.lTid = item.lPid;
+                            navItem.lTid = item.lTid;
                             navItem.lSid = item.lSid;
                             navItem.iGameId = item.iGameId;
                             navItem.sGameName = item.sGameName;
@@ -349,7 +360,7 @@ namespace Zenterix.HistoryRecord.ViewModel
 
                             RecordItem temp = new RecordItem();
                             temp.lPid = item.lPid;
-                            temp.lTid = item.lPid;
+                            temp.lTid = item.lTid;
                             temp.lSid = item.lSid;
                             temp.iGameId = item.iGameId;
                             temp.sGameName = item.sGameName;
@@ -910,6 +921,7 @@ namespace Zenterix.HistoryRecord.ViewModel
 
         private static HistoryViewModel _instance = null;
         private static object LockInstance = new object();
+        private static readonly object LockRecord = new object();
 
         /// <summary>
         /// 导航栏上的历史记录项
