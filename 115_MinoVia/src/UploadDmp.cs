@@ -43,7 +43,7 @@ namespace MinoVia
                 String sFbDetals = string.Format("虎牙独立版崩溃上报[uid = {0},{1}]", uid, sDetails);
 
                 // All data travels in the query string; the POST body is empty.
-                string sReturn = HttpClientManager.HttpPost(string.Format("http://feedback.example/addFeedBack?fbType=虎牙独立版&fbDetails={0}&uid={1}&appVersion={2}&deviceType=9&fileType=dump", sFbDetals, uid, version ), "");
+                string sReturn = HttpClientManager.HttpPost(string.Format("http://feedback.example/addFeedBack?fbType=虎牙独立版&fbDetails={0}&uid={1}&appVersion={2}&deviceType=9&fileType=dump", Uri.EscapeDataString(sFbDetals), Uri.EscapeDataString(uid), Uri.EscapeDataString(version ?? "") ), "");
                 System.Diagnostics.Debugger.Log(3, null, string.Format("[MinoVia] fbid: {0}", sReturn));
 
                 return GetArribute(sReturn, "fbId");
