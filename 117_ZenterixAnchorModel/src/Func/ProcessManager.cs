@@ -222,6 +222,7 @@ namespace Zenterix.AnchorModel.Func
                             }
                         }
                     });
+                    _pipethread.IsBackground = true;
                     _pipethread.Start();
                 }
 
@@ -905,13 +906,6 @@ namespace Zenterix.AnchorModel.Func
                     var param = Wup.WupHelper.ByteToResp<PresenterIDInfo>(actionRsp.param.ToArray());
                     CenterInfo.Instance.iRoomSourceType = 10;
                     this._answerEnableJiaoyouLive();
-                    // This is written after _doLiveState ran, because that call sets lRoomTid and
-                    // lRoomSid from this manager's own ids. These lines then override them with
-                    // the ids from the packet.
-                    CenterInfo.Instance.lRoomId = param.lRoomId;
-                    CenterInfo.Instance.lRoomSid = param.lSid;
-                    CenterInfo.Instance.lRoomTid = param.lTid;
-                    CenterInfo.Instance.iRoomGameID = (int)param.lGameId;
 
                     LiveState state = new LiveState();
                     state.iSourceType = 10;
@@ -924,6 +918,14 @@ namespace Zenterix.AnchorModel.Func
                     rsp.vData = WupHelper.RespToBytes<LiveState>(state).ToList();
 
                     this._doLiveState(rsp);
+
+                    // This is written after _doLiveState ran, because that call sets lRoomTid and
+                    // lRoomSid from this manager's own ids. These lines then override them with
+                    // the ids from the packet.
+                    CenterInfo.Instance.lRoomId = param.lRoomId;
+                    CenterInfo.Instance.lRoomSid = param.lSid;
+                    CenterInfo.Instance.lRoomTid = param.lTid;
+                    CenterInfo.Instance.iRoomGameID = (int)param.lGameId;
 
                     EntryAnchorJiaoYou request = new EntryAnchorJiaoYou();
                     request.bEnter = true;
