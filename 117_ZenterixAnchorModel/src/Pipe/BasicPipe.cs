@@ -130,7 +130,11 @@ namespace Zenterix.AnchorModel.Pipe
                             // Keeps reading until the payload is complete, because a single Read
                             // can return fewer bytes than requested.
                             while (nOffset < pkgTotalLen-4) {
-                                nOffset += _pipeStream.Read(_recvBuf, 4 + nOffset, pkgTotalLen - nOffset - 4);
+                                int nRead = _pipeStream.Read(_recvBuf, 4 + nOffset, pkgTotalLen - nOffset - 4);
+                                if (nRead <= 0) {
+                                    throw new System.IO.EndOfStreamException();
+                                }
+                                nOffset += nRead;
                             }
 
                             // 分发到工作线程处理
@@ -139,6 +143,7 @@ namespace Zenterix.AnchorModel.Pipe
                             // reused for the next frame while this one is processed.
                             Task.Factory.StartNew(() => { ProcessReadData(param); }, CancellationToken.None, TaskCreationOptions.None, WorkFxTask);
                         } catch (Exception ex) {
+                            break;
                         }
                     }
                 } catch {
