@@ -55,11 +55,11 @@ namespace Zenterix.CloudGame.Module.Game
             _ws.ConnectFailedEvent += _onWSConnectFailedEvent;
 
             // A single background thread drains the queue so sends go out one at a time in the
-            // order they were queued. The thread is never stopped and is not a background thread,
-            // so it can keep the process alive.
+            // order they were queued. The thread is a background thread, so it does not keep the
+            // process alive, and it ends once Disconnect completes the queue.
             var cmdThread = new Thread(() =>
             {
-                while (true)
+                while (!_cmd_queue.IsCompleted)
                 {
                     try
                     {
@@ -82,6 +82,7 @@ namespace Zenterix.CloudGame.Module.Game
                     }
                 }
             });
+            cmdThread.IsBackground = true;
             cmdThread.Start();
         }
 
@@ -339,6 +340,7 @@ namespace Zenterix.CloudGame.Module.Game
         internal void Disconnect()
         {
             _ws.Close();
+            _cmd_queue.CompleteAdding();
         }
     }
 }
