@@ -45,19 +45,26 @@ namespace Zenterix.CloudGame.Module.Game.Control
             {
                 while (!bquit)
                 {
-                    // Scans only for Gamepad and FirstPerson devices that are not already tracked,
-                    // so each device is opened once.
-                    var joys = new List<DeviceInstance>(di.GetDevices().Where(it => { return (!GamePads.TryGetValue(it.InstanceGuid, out _) && (it.Type == DeviceType.FirstPerson || it.Type == DeviceType.Gamepad)); }));
-
-                    if (joys.Any())
+                    try
                     {
-                        foreach (var guid in joys)
+                        // Scans only for Gamepad and FirstPerson devices that are not already tracked,
+                        // so each device is opened once.
+                        var joys = new List<DeviceInstance>(di.GetDevices().Where(it => { return (!GamePads.TryGetValue(it.InstanceGuid, out _) && (it.Type == DeviceType.FirstPerson || it.Type == DeviceType.Gamepad)); }));
+
+                        if (joys.Any())
                         {
-                            LogHelper.LogDebug($"device instance guid==>{guid.InstanceGuid}");
-                            var gp = new GamePad(di, guid);
-                            GamePads.TryAdd(guid.InstanceGuid, gp);
-                            OnGamePadConnected?.Invoke(this, gp);
+                            foreach (var guid in joys)
+                            {
+                                LogHelper.LogDebug($"device instance guid==>{guid.InstanceGuid}");
+                                var gp = new GamePad(di, guid);
+                                GamePads.TryAdd(guid.InstanceGuid, gp);
+                                OnGamePadConnected?.Invoke(this, gp);
+                            }
                         }
+                    }
+                    catch (Exception e)
+                    {
+                        LogHelper.LogError(e.Message);
                     }
 
                     var infinity = 0;
