@@ -579,8 +579,8 @@ namespace Zenterix.CloudGame.Module.GamePlayer
             if (bShowSummary)
             {
                 // The summary reads _liveInfo and _msgCount, so it must be requested before
-                // _clearLiveCache resets the count on another thread. The count may still be reset
-                // before the async request completes.
+                // _clearLiveCache resets the count on another thread. The count is captured before
+                // the async request starts.
                 _showSummaryInfo();
             }
 
@@ -1128,9 +1128,6 @@ namespace Zenterix.CloudGame.Module.GamePlayer
             catch (Exception ex)
             {
                 LogHelper.LogError(ex.Message);
-                // This rethrows after logging. Because the call was dispatched onto the UI thread,
-                // the exception surfaces there.
-                throw;
             }
         }
 
@@ -2035,6 +2032,11 @@ namespace Zenterix.CloudGame.Module.GamePlayer
 
         private async void _getLiveSummaryREQ()
         {
+            long msgCount;
+            lock (_msgLock)
+            {
+                msgCount = _msgCount;
+            }
             FuncResult<GetLiveSummaryRsp> result = await commui.getLiveSummaryAsync(new GetLiveSummaryReq
             {
                 tId = UserService.Instance.UserId(),
@@ -2043,7 +2045,7 @@ namespace Zenterix.CloudGame.Module.GamePlayer
             if (result.iSuccess == 0)
             {
                 sSummaryAttendee = _getNumberShowString(result.rsp.iPeakViewer);
-                sSummaryMsgCnt = _getNumberShowString(_msgCount);
+                sSummaryMsgCnt = _getNumberShowString(msgCount);
                 _showSummaryWnd();
             }
             else
