@@ -505,8 +505,11 @@ namespace Zenterix.CloudGame.Module.GamePlayer
                 encoder.Frames.Add(BitmapFrame.Create(source));
                 encoder.Save(ms);
                 // System.Drawing.Bitmap requires its stream to stay open for the bitmap's
-                // lifetime, but this stream is disposed as the method returns.
-                return new System.Drawing.Bitmap(ms);
+                // lifetime, so a copy that does not depend on this stream is returned.
+                using (var streamBitmap = new System.Drawing.Bitmap(ms))
+                {
+                    return new System.Drawing.Bitmap(streamBitmap);
+                }
             }
         }
 
