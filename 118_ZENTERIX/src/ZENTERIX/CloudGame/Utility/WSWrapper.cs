@@ -58,14 +58,20 @@ namespace Zenterix.CloudGame.Utility
         }
 
         /// <summary>
-        /// The timer is one-shot in effect: it is stopped on every tick, and the next attempt
-        /// restarts it through _reTry.
+        /// The timer is one-shot in effect: it is stopped on every tick, and is restarted while the
+        /// socket is still connecting or by the next attempt through _reTry.
         /// </summary>
         private void _onRetryTimerElapsed(object sender, ElapsedEventArgs e)
         {
             _retryTimer.Stop();
             if (String.IsNullOrEmpty(_retryUrl))
             {
+                return;
+            }
+            WebSocketEx pending = this._ws;
+            if (pending != null && pending.State == WebSocketState.Connecting)
+            {
+                _retryTimer.Start();
                 return;
             }
             _retryCount++;
@@ -92,15 +98,15 @@ namespace Zenterix.CloudGame.Utility
                 LogHelper.LogError(string.Format("newWebSocket sUri={0}; Error=>{1}; Message=>{2}", sUrl, args, args.Exception.Message));
             };
             this._ws.Open();
-            // The retry timer starts right after Open; a successful Opened event stops it before
-            // it fires.
+            // The retry timer starts right after Open; it waits while the socket is still
+            // connecting, and a successful Opened event stops it.
             _reTry();
         }
 
         private void _reTry()
         {
-            // The count is never reset here, so after six retries any later Connect raises
-            // ConnectFailedEvent at once without scheduling another attempt.
+            // The count is never reset here, so after six retries without a successful open any
+            // later Connect raises ConnectFailedEvent at once without scheduling another attempt.
             if (_retryCount > 5)
             {
                 ConnectFailedEvent?.Invoke();
@@ -117,6 +123,7 @@ namespace Zenterix.CloudGame.Utility
                 return;
             }
             _retryTimer.Stop();
+            _retryCount = 0;
 
             LogHelper.LogInfo("Connected WS=>" + ws.Url);
             this._bConnected = true;
