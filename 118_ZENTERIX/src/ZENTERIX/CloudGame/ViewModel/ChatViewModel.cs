@@ -454,7 +454,7 @@ namespace Zenterix.CloudGame.ViewModel
                 // 单条内容的分组数据，进行显示处理
                 lock ( propGroupCacheTable )
                 {
-                    foreach ( var cell in propGroupCacheTable )
+                    foreach ( var cell in new List<KeyValuePair<long, Dictionary<int, PropSentItem>>>( propGroupCacheTable ) )
                     {
                         // The loop stops only once both the tick budget and the per-source budget
                         // are used up.
