@@ -378,6 +378,11 @@ namespace Zenterix.CloudGame.ViewModel
                         // update or room exit in between changes what it sees.
                         Helper.InvokeOnUIAsync(delegate ()
                         {
+                            if (_gameRunInfo == null || _gameShowInfo == null)
+                            {
+                                LogHelper.LogError("game info is null.");
+                                return;
+                            }
                             proxy.DetachView();
                             proxy.ClosePlayer();
                             proxy.AttachView(_host);
