@@ -37,6 +37,7 @@ namespace Zenterix.CloudGame.ViewModel
             set => this.Set(nameof(vGameItems), ref _vGameItems, value);
         }
         private ObservableCollection<GameShowInfo> _vGameItems = new ObservableCollection<GameShowInfo>();
+        private volatile int _loadGeneration = 0;
         private readonly GameListView _host = null;//masterview
         private readonly FnQueryInterface _pFnQueryInterface = null;
         internal GameListViewModel(GameListView host, FnQueryInterface fn)
@@ -73,6 +74,7 @@ namespace Zenterix.CloudGame.ViewModel
         /// </summary>
         private async void ReqGameList(int iPage)
         {
+            var gen = iPage == 0 ? ++_loadGeneration : _loadGeneration;
             try
             {
                 var rsp = await NetHelper.ReqAsync(
@@ -82,6 +84,10 @@ namespace Zenterix.CloudGame.ViewModel
                             tId = UserService.Instance.UserId(),
                             iPage = iPage
                         }, "cloudgameui", "getCloudGameInfo"), (ReqMode)3);
+                if (gen != _loadGeneration)
+                {
+                    return;
+                }
                 // A failed request or one thrown exception ends the chain, and the pages already
                 // loaded are kept.
                 if (rsp.iSuccess == 0)
@@ -121,6 +127,10 @@ namespace Zenterix.CloudGame.ViewModel
                     {
                         Helper.InvokeOnUIAsync(delegate ()
                         {
+                            if (gen != _loadGeneration)
+                            {
+                                return;
+                            }
                             foreach (var item in vTemp)
                             {
                                 this.vGameItems.Add(item);
@@ -128,7 +138,7 @@ namespace Zenterix.CloudGame.ViewModel
                         });
                     }
 
-                    if (info.iHasMore == 1)
+                    if (info.iHasMore == 1 && gen == _loadGeneration)
                     {
                         this.ReqGameList(iPage + 1);
                     }
