@@ -261,6 +261,7 @@ namespace Zenterix.CloudGame.ViewModel
             this._stopCloudHeartTimer();
             this._stopBroadcastRoomInfo();
             this._proxyHeartTimer.Stop();
+            this._retryHelloTimer.Stop();
             this._closeChannel();
 
             // Passing true broadcasts StopGameNotice after the server call, which sends listeners
@@ -884,6 +885,11 @@ namespace Zenterix.CloudGame.ViewModel
             // Each tick re-sends hello, and _sendHelloMessage restarts this same timer, so retries
             // continue every 200 ms until a reply sets _bRecvHello or the count passes 50, which
             // is roughly ten seconds.
+            if (this._bRecvHello)
+            {
+                this._retryHelloTimer.Stop();
+                return;
+            }
             this._retryHelloCount += 1;
             //retry hello request
             this._sendHelloMessage();
