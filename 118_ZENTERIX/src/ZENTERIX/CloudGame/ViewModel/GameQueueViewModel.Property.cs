@@ -139,9 +139,17 @@ namespace Zenterix.CloudGame.ViewModel
                 sQueueSessionId      = QueueingSession
             };
             
-            var funcRc = await cloudgameui.onCloudGameQueueHeartBeatAsync(request);
-            if (funcRc.iSuccess == 0)
+            try
             {
+                var funcRc = await cloudgameui.onCloudGameQueueHeartBeatAsync(request);
+                if (funcRc.iSuccess == 0)
+                {
+                    return;
+                }
+            }
+            catch (Exception e)
+            {
+                LogHelper.LogError(e.Message);
                 return;
             }
             
