@@ -109,7 +109,7 @@ namespace Zenterix.CloudGame.ViewModel
                     {
                         // Since "launched" already excludes the queueing states, the queue view is
                         // shown unless some other launched state is current.
-                        if (!_isGameQueueing() || !_isGameHasLaunched())
+                        if (_isGameQueueing() || !_isGameHasLaunched())
                             _getModeSwitcher().SwitchMode(GameMode.Mode_Queue);
                     }
 
