@@ -10,39 +10,46 @@ namespace Zenterix.CloudGame.ViewModel.Model
     {
         /// <summary>
         /// All fields are strings, the timestamp included, and they keep their snake_case report
-        /// key names. Because the members are internal, System.Text.Json skips them by default when
-        /// serializing.
+        /// key names. Because the members are internal, they are marked JsonInclude so that
+        /// System.Text.Json serializes them.
         /// </summary>
+        [JsonInclude]
         internal string uid { get; set; }
 
         /// <summary>
         /// 游戏id
         /// </summary>
+        [JsonInclude]
         internal string game_id { get; set; }
 
         /// <summary>
         /// 游戏名
         /// </summary>
+        [JsonInclude]
         internal string game_name { get; set; }
 
         /// <summary>
         /// 游戏平台
         /// </summary>
+        [JsonInclude]
         internal string game_platform { get; set; }
 
         /// <summary>
         /// 游戏平台
         /// </summary>
+        [JsonInclude]
         internal string platform { get; set; }
 
         /// <summary>
         /// 直播间id
         /// </summary>
+        [JsonInclude]
         internal string room_id { get; set; }
 
         /// <summary>
         /// 时间戳
         /// </summary>
+        [JsonInclude]
         internal string timestamp { get; set; }
     }
 
