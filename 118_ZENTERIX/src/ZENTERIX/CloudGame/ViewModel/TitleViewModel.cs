@@ -366,9 +366,8 @@ namespace Zenterix.CloudGame.ViewModel
         }
 
         /// <summary>
-        /// Appends to the existing list in place without raising a change notice. Bindings see new
-        /// names only if the list is re-read, and each call on entering a room adds the names
-        /// again, so repeats pile up.
+        /// Replaces the list with a new one built from the response and raises a change notice,
+        /// so bindings see the new names and each call on entering a room leaves no repeats.
         /// </summary>
         private async void RequestGameList()
         {
@@ -392,10 +391,12 @@ namespace Zenterix.CloudGame.ViewModel
                 }
 
                 GetCreateHYAudioChatRoomInfoRsp getRsp = Wup.WupHelper.PacketToResp<GetCreateHYAudioChatRoomInfoRsp>(rsp.rspPack);
+                var names = new List<string>();
                 foreach (HYAudioChatRoomGameList game in getRsp.vGameList)
                 {
-                    gameList.Add(game.sName);
+                    names.Add(game.sName);
                 }
+                gameList = names;
             }
             catch (Exception e)
             {
