@@ -756,7 +756,7 @@ namespace Zenterix.CloudGame.ViewModel
 
                     if (isMic)
                     {
-                        cb?.Invoke(uid, nick, avatar, recycleId);
+                        Helper.InvokeOnUIAsync(() => { cb?.Invoke(uid, nick, avatar, recycleId); });
                         return;
                     }
 
@@ -767,7 +767,7 @@ namespace Zenterix.CloudGame.ViewModel
                           if (!(o is bool res1)) return;
                           if (res1)
                           {
-                              cb?.Invoke(uid, nick, avatar,recycleId);
+                              Helper.InvokeOnUIAsync(() => { cb?.Invoke(uid, nick, avatar,recycleId); });
                               return;
                           }
 
