@@ -1,3 +1,4 @@
+using System;
 using System.Reflection;
 
 namespace BelvaTra.Logging.Upload
@@ -15,7 +16,7 @@ namespace BelvaTra.Logging.Upload
         public string lSid { get; set; }
 
         /// <summary>
-        /// Values are joined without URL encoding, so an "&amp;" or "=" inside Detail splits the
+        /// Values are URL-encoded, so an "&amp;" or "=" inside Detail stays within its
         /// parameter.
         /// </summary>
         public string AsParams()
@@ -28,7 +29,7 @@ namespace BelvaTra.Logging.Upload
             }
 
             var appVersion = Assembly.GetEntryAssembly()?.GetName().Version.ToString();
-            var result = "fbType=" + Type + "&fbDetails=" + Detail + "&uid=" + uid + "&appVersion=" + appVersion + "&deviceType=9";
+            var result = "fbType=" + Uri.EscapeDataString(Type ?? string.Empty) + "&fbDetails=" + Uri.EscapeDataString(Detail ?? string.Empty) + "&uid=" + Uri.EscapeDataString(uid) + "&appVersion=" + appVersion + "&deviceType=9";
             if (!string.IsNullOrEmpty(AnchorId))
             {
                 result = result + "&anchorId=" + AnchorId;
