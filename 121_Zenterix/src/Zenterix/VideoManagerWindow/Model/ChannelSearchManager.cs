@@ -54,7 +54,13 @@ namespace Zenterix.VideoManagerWindow.Model
                     return false;
                 if (vIndexList.Count <= 0)
                     return true;
-                return vIndexList.ContainsKey(pos);
+                while (pos >= 0)
+                {
+                    if (vIndexList.ContainsKey(pos))
+                        return true;
+                    pos = sSearchKey.IndexOf(keyword, pos + 1);
+                }
+                return false;
             }
         }
 
