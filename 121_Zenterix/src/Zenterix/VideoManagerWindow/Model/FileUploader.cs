@@ -312,8 +312,7 @@ namespace Zenterix.VideoManagerWindow.Model
                         vHeaderList.Add("APPID", kAppId);
                         vHeaderList.Add("TOKEN", _sToken);
                         vHeaderList.Add("VERSION", kApiVersion);
-                        // Form values are joined without URL encoding, so a file name containing &
-                        // or = changes the request body.
+                        // Form keys and values are URL encoded when the request body is built.
                         if (!_PostRequest(sUrl, vParamList, vHeaderList, out sPostResponse))
                         {
                             LogHelper.LogError("PostRequest failed");
@@ -1039,7 +1038,7 @@ namespace Zenterix.VideoManagerWindow.Model
             {
                 if (i > 0)
                     builder.Append("&");
-                builder.AppendFormat("{0}={1}", item.Key, item.Value);
+                builder.AppendFormat("{0}={1}", WebUtility.UrlEncode(item.Key), WebUtility.UrlEncode(item.Value));
                 i++;
             }
             byte[] data = Encoding.UTF8.GetBytes(builder.ToString());
