@@ -549,7 +549,7 @@ namespace Zenterix.VideoManagerWindow.VodPlayer.ViewModel
                 {
                     url = "https://test-www.videoportal.example/video/play/" + sVid + ".html";
                 }
-                LoginService.Instance.GetWebTokenUri(url);
+                url = LoginService.Instance.GetWebTokenUri(url);
                 // UseShellExecute is needed on .NET Core for a url to open in the default browser.
                 Process.Start(new ProcessStartInfo { FileName = url, UseShellExecute = true });
             }
