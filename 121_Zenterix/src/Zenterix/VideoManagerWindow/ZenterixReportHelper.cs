@@ -14,7 +14,7 @@ namespace Zenterix.VideoManagerWindow
     public class ZenterixReportHelper
     {
         [DllImport("Winmm.dll")]
-        private static extern long timeGetTime();
+        private static extern uint timeGetTime();
 
         static object lck = new object();
         /// <summary>
@@ -94,7 +94,7 @@ namespace Zenterix.VideoManagerWindow
                 // one lock.
                 lock (lck)
                 {
-                    var verLongTimeGetTime = timeGetTime();
+                    long verLongTimeGetTime = timeGetTime();
                     if (string.IsNullOrEmpty(sContext))
                     {
                         // A fresh GUID key makes the Add below unable to hit a duplicate.
