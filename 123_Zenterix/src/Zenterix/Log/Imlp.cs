@@ -410,6 +410,7 @@ namespace Zenterix.Log
             {
                 DoWriteLog();
             });
+            th.IsBackground = true;
             th.Start();
         }
 
