@@ -223,7 +223,7 @@ namespace Zenterix.SearchModel.ViewModel
                 req.iLiveFirstPageNum = 1;
                 req.iTerminalType = 4;
                 req.sKeyWord = sKey;
-                req.iPresentFirstPageNum = 500;
+                req.iPresentPageSize = 500;
                 req.iLivePageSize = 500;
                 // The key is stored here because SearchPresenterList sends it as the cache id.
                 // Pages of the full streamer list therefore always belong to the most recent
@@ -490,9 +490,14 @@ namespace Zenterix.SearchModel.ViewModel
             try
             {
                 // An iMaxPageNum of 0 means one page, and -1 means no results. In both cases the
-                // lists are left as they are.
+                // lists are emptied.
                 if (iMaxPageNum <= 0)
+                {
+                    vLeftPageList = new ObservableCollection<PageNumberItem>();
+                    vMiddlePageList = new ObservableCollection<PageNumberItem>();
+                    vRightPageList = new ObservableCollection<PageNumberItem>();
                     return;
+                }
                 if (iCurrentPage > iMaxPageNum)
                     iCurrentPage = iMaxPageNum;
                 ObservableCollection<PageNumberItem> vLeftPageListTemp = new ObservableCollection<PageNumberItem>();
