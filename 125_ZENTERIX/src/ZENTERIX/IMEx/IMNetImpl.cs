@@ -58,6 +58,11 @@ namespace Zenterix.IMEx
                 req.eReqMode = (ReqMode)reqMode;
                 req.OnCallRsp += (BelvaTra.Net.TafRsp rsp) =>
                 {
+                    if (rsp == null)
+                    {
+                        onResult?.Invoke(0, -1, null, null);
+                        return;
+                    }
                     onResult?.Invoke(rsp.iSuccess, rsp.retCode, rsp.reqContext, rsp.rspPack);
                 };
                 BelvaTra.Net.NetService.Instance.Req(req);
