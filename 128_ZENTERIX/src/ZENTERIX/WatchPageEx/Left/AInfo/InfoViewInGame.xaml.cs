@@ -22,6 +22,8 @@ namespace Zenterix.WatchPageEx.Left.AInfo
 	{
 		VisualBrush _mainBackVisualBrush;
 
+		private bool _rankViewCreated;
+
 		// 短链域名通用
 		private readonly string _anchorHomePageUrl = BelvaTra.FXService.Instance.bDevEnv ?
 			"https://test-www.streamsite.example/video/" : "https://www.streamsite.example/video/";
@@ -65,14 +67,19 @@ namespace Zenterix.WatchPageEx.Left.AInfo
 							{
 								try
 								{
+									if (_rankViewCreated)
+									{
+										return;
+									}
 									Dictionary<string, object> args = new Dictionary<string, object>();
 									// The key alone tells the plugin which element to create; its
 									// value is not used here. 140 creates only "NChatView": no
 									// first-commit file holds a rank view for this key.
 									args.Add("LoadInfoRankView", null);
-									// This runs on every Loaded event, so the rank view may be
-									// added to the grid again each time the control reloads.
+									// This runs on every Loaded event, but the rank view is
+									// added to the grid only once.
 									plugin.CreateElement(InfoRankViewGrid.Children, args);
+									_rankViewCreated = true;
 								}
 								catch (Exception ex)
 								{
