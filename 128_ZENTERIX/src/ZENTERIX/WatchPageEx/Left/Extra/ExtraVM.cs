@@ -199,6 +199,10 @@ namespace Zenterix.WatchPageEx.Left.Extra
                         {
                             try
                             {
+                                if (_boxsEntry != null)
+                                {
+                                    return;
+                                }
                                 _boxsEntry = _boxsPlugin.CreateElement(ExtraView.Instance.EntraGridContainer.Children, new Dictionary<string, object> { { "LoadExtraBoxsEntry", null } });
                                 if (_boxsEntry != null)
                                 {
