@@ -385,7 +385,7 @@ namespace Zenterix.WatchPageEx.ViewModel
         private void RunPipeLogic()
         {
             // This is a background thread, so it does not keep the application alive at exit. An
-            // exception ends the loop, and later messages are no longer handled.
+            // exception from one message is logged, and later messages are still handled.
             Thread mediaPlayer = new Thread(() =>
             {
                 try  
@@ -400,7 +400,14 @@ namespace Zenterix.WatchPageEx.ViewModel
                         {
                             if(primary.iUrl == (int)PrimaryPackType.kSecPackTypeAdvertiseVideo)
                             {
-                                DoTypeAdVideo(ref primary);                                
+                                try
+                                {
+                                    DoTypeAdVideo(ref primary);
+                                }
+                                catch (Exception ex)
+                                {
+                                    LogUtils.Error("Advertise", "SeldaNo代理：" + ex.Message, 2);
+                                }
                             }                            
                         }                        
                     }
