@@ -424,7 +424,7 @@ namespace Zenterix.WatchPageEx.ViewModel
             if (null != PlayNowLineItem)
                 rsp.iLine = PlayNowStreamItem.LineIndex;
             rsp.iReqId = req.iReqId;
-            MsgService.PostMsg(rsp, MsgBusCrossMode.MBCM_APP2PC);
+            MsgService.PostMsg(rsp, MsgBusCrossMode.MBCM_PC2APP);
         }
 
         /// <summary>
