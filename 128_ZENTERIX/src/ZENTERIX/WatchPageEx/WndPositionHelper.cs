@@ -417,10 +417,10 @@ namespace Zenterix.WatchPageEx
                     WinApi.SetForegroundWindowEx(m_mainWnd);
                 }
 
-                // The stored tool handle is cleared on every mode switch, including a switch that
-                // ends in an exception before this line is reached. GetToolWndHandle returns
-                // IntPtr.Zero until SetToolWnd runs again.
-                m_toolWindowHandle = IntPtr.Zero;
+                // The stored tool handle is refreshed from the tool window on every mode switch
+                // that reaches this line, so GetToolWndHandle keeps returning the live handle.
+                if (m_toolWindow != null)
+                    m_toolWindowHandle = new System.Windows.Interop.WindowInteropHelper(m_toolWindow).Handle;
             }
             catch (Exception ex)
             {
