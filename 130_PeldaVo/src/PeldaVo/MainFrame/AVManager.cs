@@ -110,7 +110,9 @@ namespace PeldaVo.MainFrame
             {
                 if (m_sPipeName == pipeName && m_bInRoom)
                 {
-                    m_playerProcess.Kill();
+                    var process = m_playerProcess;
+                    if (process != null && !process.HasExited)
+                        process.Kill();
                     m_playerProcess = null;
                     CreatePlayerExe();
                 }
