@@ -241,6 +241,8 @@ namespace PeldaVo.MainFrame
                     {
                         return;
                     }
+                    var prevUid = UserService.Instance.UserId().lUid;
+                    var prevToken = UserService.Instance.UserId().sToken;
                     UserService.Instance.UpdateUid(obj.Object);
                     FXService.Instance.bLogined = true;
                     FXService.Instance.UserId().lUid = obj.Object.lUid;
@@ -250,7 +252,7 @@ namespace PeldaVo.MainFrame
                     FXService.Instance.lUid = obj.Object.lUid;
                     BelvaTra.Report.WelriTo.SetUid(Base.User.UserService.Instance.UserId().lUid);
 
-                    if (bLoginVerifyTokened && bSignalVerifyTokened)
+                    if (bLoginVerifyTokened && bSignalVerifyTokened && prevUid == obj.Object.lUid && prevToken == obj.Object.sToken)
                     {
                         return;
                     }
