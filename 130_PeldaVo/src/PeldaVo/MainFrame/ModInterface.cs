@@ -284,6 +284,7 @@ namespace PeldaVo.MainFrame
                 else if (comPipe.sSecPck == SecPackType.kSecPackTypeLogOut.ToString())
                 {
                     UserService.Instance.HandleLogout();
+                    bLoginVerifyTokened = false;
                 }
                 //下载礼物图片及Svga
                 else if (comPipe.sSecPck == SecPackType.kSecDownloadRsp.ToString())
