@@ -316,12 +316,14 @@ namespace PeldaVo.MainFrame.Module.DataInfo
                 tafReq.reqPack = WupHelper.MakeupPacket(req, "wupui", function: "leaveChatRoom");
 
                 LeaveChatRoomRsp rsp = null;
-                // The callback stays attached for the retry. Each failed reply sends the request
-                // again with no retry limit.
+                var retried = false;
+                // The callback stays attached for the retry. The first failed reply sends the
+                // request again once.
                 tafReq.OnCallRsp = (tafRsp) =>
                 {
-                    if (tafRsp == null || tafRsp.iSuccess != 0)
+                    if (!retried && (tafRsp == null || tafRsp.iSuccess != 0))
                     {
+                        retried = true;
                         tafReq.reqPack = WupHelper.MakeupPacket(req, "wupui", function: "leaveChatRoom");
                         NetService.Instance.Req(tafReq);
                     }
@@ -329,9 +331,10 @@ namespace PeldaVo.MainFrame.Module.DataInfo
                     if (tafRsp == null)
                     {
                         LogUtils.Error("MainFrame", $"ReqApis:ExitRoom failed, tafRsp == null");
+                        return;
                     }
 
-                    // Exceptions here, such as a null tafRsp, are thrown inside the callback and
+                    // Exceptions here, such as a null rsp, are thrown inside the callback and
                     // are not caught by the surrounding try.
                     rsp = WupHelper.PacketToResp<LeaveChatRoomRsp>(tafRsp.rspPack);
                     var errMsg = "";
