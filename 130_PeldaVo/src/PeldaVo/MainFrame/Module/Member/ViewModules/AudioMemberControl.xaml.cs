@@ -2845,6 +2845,7 @@ namespace PeldaVo.MainFrame.Module.Member.ViewModules
 
                     //更新音频流信息, 广播当前麦克风对应的流
                     UpdateAudioStream();
+                    UpdateMixStream();
 
                 }
             }
