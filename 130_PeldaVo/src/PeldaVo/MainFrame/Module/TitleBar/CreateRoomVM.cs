@@ -146,6 +146,7 @@ namespace PeldaVo.MainFrame.Module.TitleBar
                 foreach (var game in rsp.vGameList) {
                     keiheiRoomGameList.Add(game.sName);
                 }
+                keiheiRoomGameList = new List<string>(keiheiRoomGameList);
                 // Picks the first game by default, so that sGameName is set even if the user never
                 // opens the picker.
                 if (keiheiRoomGameList.Count > 0) {
