@@ -145,8 +145,9 @@ namespace BelvaTra.VocoAgent
             {
                 var voco_path = VocoUpdateHelper.Instance.sVocoPath;
                 // Throttle window: 600 seconds, which is 6,000,000,000 ticks.
-                if (DateTime.Now.Ticks - lLastReqTime < TimeSpan.FromSeconds(600).Ticks)
+                if (!retry && DateTime.Now.Ticks - lLastReqTime < TimeSpan.FromSeconds(600).Ticks)
                     return;
+                lLastReqTime = DateTime.Now.Ticks;
 
                 GetConfigReq req = new GetConfigReq();
                 req.tId = FXService.Instance.UserId(true);
