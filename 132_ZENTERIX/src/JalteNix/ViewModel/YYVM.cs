@@ -936,7 +936,7 @@ namespace Zenterix.JalteNix.ViewModel
                     if (resp != null)
                     {
                         iTryReqGetChannelInfoCount = 0;
-                        var id = int.Parse(obj.ToString());
+                        var id = long.Parse(obj.ToString());
                         lOldTid = id;
                         vChannelInfo = new List<ChannelTag>();
                         foreach (var item in resp.vInfos)
