@@ -100,6 +100,7 @@ namespace Zenterix.WatchFrame.RankingView.FloatCtrl
 			    if ( null != _floatPanleWin )
 			    {
 				    _floatPanleWin.LocationChanged -= FloatPositionChanged;
+				    _floatPanleWin.RemovePannel();
 				    _floatPanleWin.Close();
 				    _floatPanleWin = null;
 			    }
