@@ -78,12 +78,20 @@ namespace Zenterix.WatchFrame.RankingView.ViewModel
 
                 // The game id comes from the network registration, and the room id is passed as 0
                 // on this path. Only the anchor-initiated request supplies a real room id.
-                int nGameId = NetImpl.Impl.tafRegister.iGameId;
-                TafLog log = new TafLog(string.Format("activitydiy: Enter timer before RequestActivityDIY lPid={0},lTid={1},lSid={2},iGameId={3}", currentAnchorInfo.lPid, currentAnchorInfo.lTid, currentAnchorInfo.lSid, nGameId));
-                CommImpl.Impl.PostMessage(log);
+                DispatcherHelper.CheckBeginInvokeOnUI(() =>
+                {
+                    try
+                    {
+                        int nGameId = NetImpl.Impl.tafRegister.iGameId;
+                        TafLog log = new TafLog(string.Format("activitydiy: Enter timer before RequestActivityDIY lPid={0},lTid={1},lSid={2},iGameId={3}", currentAnchorInfo.lPid, currentAnchorInfo.lTid, currentAnchorInfo.lSid, nGameId));
+                        CommImpl.Impl.PostMessage(log);
 
-                // 活动配置中的pid,tid,sid将不再使用，而是使用当前直播中的值
-                RequestActivityDIY(currentAnchorInfo.lPid, currentAnchorInfo.lTid, currentAnchorInfo.lSid, 0, nGameId,false);
+                        // 活动配置中的pid,tid,sid将不再使用，而是使用当前直播中的值
+                        RequestActivityDIY(currentAnchorInfo.lPid, currentAnchorInfo.lTid, currentAnchorInfo.lSid, 0, nGameId,false);
+                    }
+                    catch (Exception)
+                    { }
+                });
             }
             catch (Exception)
             { }
