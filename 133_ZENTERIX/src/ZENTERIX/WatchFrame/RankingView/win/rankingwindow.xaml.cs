@@ -48,6 +48,7 @@ namespace Zenterix.WatchFrame.RankingView.win
         {
             try
             {
+                _updateTick.Stop();
                 Close();
             }
             catch (Exception ex)
