@@ -462,7 +462,7 @@ namespace NORVETOR.WatchWithChattingComponent.Module.Chat
 
                 lock (propGroupCacheTable)
                 {
-                    foreach (var kvPair in propGroupCacheTable)
+                    foreach (var kvPair in new List<KeyValuePair<long, Dictionary<int, PropSentItem>>>(propGroupCacheTable))
                     {
                         if (iAllMaxCount <= 0 && addMaxCount <= 0)
                         {
