@@ -287,6 +287,10 @@ namespace Zenterix.AnchorPage
                     obj?.iSuccess, obj?.retCode, obj?.eReqMode.ToString()));
                     if (obj?.reqContext?.ToString() == "retry")
                     {
+                        if (this.bFirstUse)
+                        {
+                            AnchorPageVM.Instance.DoOnAnchorDownloadFinish(false);
+                        }
                         this.UploadLogFile(BrasaVia.UpdateResultStatu.kGetInfoFail.ToString());
                         if (!FXService.Instance.bDevEnv)
                         {
@@ -520,6 +524,10 @@ namespace Zenterix.AnchorPage
                     LogHelper.LogInfo(String.Format("rsp.iSucceed={0},rsp.iErrorCode={1}", rsp.iSucceed, rsp.iErrorCode));
                     // 上传 log
                     UploadLogFile(iStatus.ToString());
+                    if (this.bFirstUse)
+                    {
+                        AnchorPageVM.Instance.DoOnAnchorDownloadFinish(false);
+                    }
                     return;// 最开始没做更新，异常就不做升级处理了
                 }
                 if (this.bFirstUse)
