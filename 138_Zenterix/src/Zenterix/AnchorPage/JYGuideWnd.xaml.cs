@@ -84,11 +84,13 @@ namespace Zenterix.AnchorPage
         }
 
         /// <summary>
-        /// Unlike the download button, this handler has no try/catch, so a failed Process.Start
-        /// escapes to the caller and the window stays open.
+        /// Like the download button, a failed Process.Start is caught here and the window
+        /// stays open.
         /// </summary>
         private void Button_Open_Clicked(object sender, RoutedEventArgs e)
         {
+            try
+            {
             var sPath = AnchorPageVM.Instance.getModulePath();
             if (0 == sPath.Length)
             {
@@ -111,6 +113,11 @@ namespace Zenterix.AnchorPage
             }
             
             this.Close();
+            }
+            catch
+            {
+
+            }
         }
     }
 }
