@@ -48,10 +48,10 @@ namespace Zenterix.AnchorPage
         const int WS_CLIPCHILDREN = 0x02000000;
         const int WS_CLIPSIBLINGS = 0x04000000;
         /// <summary>
-        /// Keeps the delegate reachable while the native window exists; if it were collected, the
-        /// function pointer handed to Win32 would dangle.
+        /// Keeps the delegate reachable while the window class is registered; if it were collected,
+        /// the function pointer handed to Win32 would dangle.
         /// </summary>
-        private WndProc _wndProcDelegate;
+        private static WndProc _wndProcDelegate;
 
         /// <summary>
         /// Handle WndProc delegate
@@ -296,9 +296,12 @@ namespace Zenterix.AnchorPage
         /// </summary>
         private IntPtr CreateNativeWindow(IntPtr hWndParent)
         {
-            // This replaces the delegate on every build, while the class registered first keeps
-            // the first pointer; later hosts rely on the static CustomWndProc staying valid.
-            _wndProcDelegate = new WndProc(NativeWndHost.CustomWndProc);
+            // The delegate is created once and kept in a static field, so the pointer held by the
+            // registered class stays valid for every host.
+            if (_wndProcDelegate == null)
+            {
+                _wndProcDelegate = new WndProc(NativeWndHost.CustomWndProc);
+            }
 
             // ToWin32 produces a COLORREF (0x00BBGGRR), the layout CreateSolidBrush expects; for
             // example, RGB(31,33,38) becomes 0x0026211F.
@@ -309,7 +312,7 @@ namespace Zenterix.AnchorPage
             var wndClass = new WndClass()
             {
                 lpszClassName = NativeWndHost.WindowClassName,
-                fnWndProc = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(this._wndProcDelegate),
+                fnWndProc = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(NativeWndHost._wndProcDelegate),
                 hbrBackground = CreateSolidBrush((UInt32)BgColor)
             };
             ushort atom = RegisterClassW(ref wndClass);
