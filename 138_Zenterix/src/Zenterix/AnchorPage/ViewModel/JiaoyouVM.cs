@@ -513,10 +513,11 @@ namespace Zenterix.AnchorPage.ViewModel
                 tafReq.reqPack = Wup.WupHelper.MakeupPacket(req, "liveui", "setPresenterLiveAnnouncement");
                 tafReq.OnCallRsp = obj =>
                 {
-                    // The SDK is synced only on success. sLiveAnnouncement itself is refreshed
-                    // only by FetchLiveAnnouncement, which the edit dialog calls when it opens.
+                    // The SDK is synced only on success. sLiveAnnouncement takes the saved text on
+                    // success and is also refreshed by FetchLiveAnnouncement.
                     if (obj.iSuccess == 0)
                     {
+                        sLiveAnnouncement = text;
                         // 修改直播公告后同步给JY
                         ProcessMgr.Instance.ToJYSDKLiveRoomParam();
                     }
