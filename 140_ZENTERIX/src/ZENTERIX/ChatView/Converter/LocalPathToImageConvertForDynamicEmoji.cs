@@ -174,9 +174,9 @@ namespace Zenterix.ChatView.Converter
             //以帧索引为规则进行查找
             foreach (var fileInfo in AllFileInfo)
             {
-                // The match is a substring test, so index "1" also matches names holding "10" or
+                // The index must not touch other digits, so index "1" does not match "10" or
                 // "11". The first match in GetFiles order wins.
-                if (fileInfo.Name.Contains(sIndex))
+                if (ContainsIndex(fileInfo.Name, sIndex))
                 {
                     filename = fileInfo.Name;
                     found = true;
@@ -223,6 +223,27 @@ namespace Zenterix.ChatView.Converter
                 return folderPath;
             }
             return null;
+        }
+
+        private static bool ContainsIndex(string name, string sIndex)
+        {
+            if (sIndex.Length == 0)
+            {
+                return true;
+            }
+            int pos = name.IndexOf(sIndex, StringComparison.Ordinal);
+            while (pos >= 0)
+            {
+                int end = pos + sIndex.Length;
+                bool digitBefore = pos > 0 && char.IsDigit(name[pos - 1]);
+                bool digitAfter = end < name.Length && char.IsDigit(name[end]);
+                if (!digitBefore && !digitAfter)
+                {
+                    return true;
+                }
+                pos = name.IndexOf(sIndex, pos + 1, StringComparison.Ordinal);
+            }
+            return false;
         }
 
         /// <summary>
