@@ -1756,7 +1756,7 @@ public class FansBadgeVMEx : ViewModelBase
             // uses the quota alone.
             tmpModel.iTotalQuota = badgeInfo.iQuota + badgeInfo.iDayScore;
 
-            if (tmpModel.iScore <= 0)
+            if (tmpModel.iScore <= 0 || tmpModel.iNextScore <= 0)
                 tmpModel.iCurBadgeScorePercentage = 0;
             else
             {
