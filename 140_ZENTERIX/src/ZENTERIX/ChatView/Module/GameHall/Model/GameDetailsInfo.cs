@@ -190,10 +190,13 @@ namespace Zenterix.ChatView.Module.GameHall.Model
 		/// </summary>
 		public bool IsInitDetails { get; private set; } = false;
 
+		private int _screenShotVersion;
+
 		private async void DownLoadScreenShots(List<string> urls, bool isHs)
 		{
 			try
 			{
+				int version = ++_screenShotVersion;
 				if (urls == null)
 				{
 					return;
@@ -225,6 +228,11 @@ namespace Zenterix.ChatView.Module.GameHall.Model
 							ImageWidth = w,
 							ImageHeight = h
 						});
+					}
+
+					if (version != _screenShotVersion)
+					{
+						return;
 					}
 
 					// Display size is set per loaded image: 310x173 horizontal, 228x320 vertical;
