@@ -316,7 +316,7 @@ namespace Zenterix.ChatView.Module.GameWebSite
             {
                 LogHelper.LogInfo($"{this._load}");
                 // Without a live browser the video cannot be switched now, so the current address
-                // is reopened instead.
+                // is reopened and the video is requested once loading ends.
                 if (this._load && !_destroy)
                 {
                     string strParam = "{";
@@ -327,6 +327,7 @@ namespace Zenterix.ChatView.Module.GameWebSite
                 }
                 else
                 {
+                    _willOpenVid = lvid;
                     ReOpenUrl();
                 }
 
@@ -646,6 +647,14 @@ namespace Zenterix.ChatView.Module.GameWebSite
                         }
 
                         RefreshVisible();
+                        if (_willOpenVid != 0 && !_destroy)
+                        {
+                            string strVidParam = "{";
+                            strVidParam += $"\"lvid\":{_willOpenVid}, \"status\" : \"ok\", \"err_code\" : 0";
+                            strVidParam += "}";
+                            _cefElement?.CallH5Sdk("playvideo", strVidParam);
+                            _willOpenVid = 0;
+                        }
        
                     }
                 });
