@@ -273,6 +273,8 @@ namespace Zenterix.IM.ViewModel
         this._sOfficialSyncKey = "";
         this._sSystemSyncKey = "";
         this._lMsgId = 1L;
+        this._iPageContacts = 0;
+        this._iPageBlacklist = 0;
         this.bBlacklistChecked = false;
         this.bMax = false;
         this.bNotDisturb = false;
@@ -2640,6 +2642,7 @@ namespace Zenterix.IM.ViewModel
               this.eSearchResult = IMVM.SearchResult.SR_Found;
             else
               this.eSearchResult = IMVM.SearchResult.SR_Empty;
+            List<ContactsItem> lsPage = new List<ContactsItem>();
             foreach (AdminUserNickInfo adminUserNickInfo in adminUserNickSearchRsp.vUserNickInfo)
             {
               ContactsItem contactsItem = new ContactsItem();
@@ -2648,11 +2651,12 @@ namespace Zenterix.IM.ViewModel
               contactsItem.sAvatar = Uri.IsWellFormedUriString(adminUserNickInfo.sAvatarUrl, UriKind.Absolute) ? adminUserNickInfo.sAvatarUrl : "/Zenterix.IM;Component/Resources/defaultAvatar.png";
               contactsItem.sNick = adminUserNickInfo.sNick;
               this.lsSearchUser.Add(contactsItem);
+              lsPage.Add(contactsItem);
             }
             DispatcherHelper.CheckBeginInvokeOnUI((Action) (() =>
             {
-              // The whole of lsSearchUser is appended each time, not just the new page.
-              foreach (ContactsItem contactsItem in this.lsSearchUser)
+              // Only the rows of this page are appended.
+              foreach (ContactsItem contactsItem in lsPage)
                 this.vSearchUserItem.Add(contactsItem);
             }));
           });
