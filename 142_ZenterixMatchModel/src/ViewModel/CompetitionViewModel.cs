@@ -232,7 +232,10 @@ namespace Zenterix.MatchModel.ViewModel
                 _iScheduleListMaxCount = 0;
                 _iScheduleListShowCount = 0;
                 vALLScheduleList.Clear();
-                _vWaitForInsertLiveList.Clear();
+                lock (_vWaitForInsertLiveList)
+                {
+                    _vWaitForInsertLiveList.Clear();
+                }
                 _sCurrentTagId = "";
                 _iCurrentPage = 1;
 
@@ -411,7 +414,11 @@ namespace Zenterix.MatchModel.ViewModel
             {
                 // Moves at most kMaxInsertCountOneTime queued items per call. For example, 45
                 // queued gives batches of 20, 20 and 5.
-                int iCount = _vWaitForInsertLiveList.Count;
+                int iCount;
+                lock (_vWaitForInsertLiveList)
+                {
+                    iCount = _vWaitForInsertLiveList.Count;
+                }
                 if (iCount > kMaxInsertCountOneTime)
                 {
                     iCount = kMaxInsertCountOneTime;
@@ -428,8 +435,11 @@ namespace Zenterix.MatchModel.ViewModel
                             for (int i = 0; i < iCount; i++)
                             {
                                 LiveGameInfo redeemInfo = null;
-                                redeemInfo = _vWaitForInsertLiveList[0];
-                                _vWaitForInsertLiveList.Remove(redeemInfo);
+                                lock (_vWaitForInsertLiveList)
+                                {
+                                    redeemInfo = _vWaitForInsertLiveList[0];
+                                    _vWaitForInsertLiveList.Remove(redeemInfo);
+                                }
                                 if (redeemInfo != null)
                                 {
                                     vLiveGameList.Add(redeemInfo);
@@ -543,7 +553,13 @@ namespace Zenterix.MatchModel.ViewModel
                                             // IncreaseLiveAsync to drain them in batches.
                                             if (vTempList.Count >= kMaxInsertCountOneTime)
                                             {
-                                                _vWaitForInsertLiveList.Add(gameInfo);
+                                                lock (_vWaitForInsertLiveList)
+                                                {
+                                                    if (tagId == _sCurrentTagId)
+                                                    {
+                                                        _vWaitForInsertLiveList.Add(gameInfo);
+                                                    }
+                                                }
                                             }
                                             else
                                             {
@@ -769,7 +785,10 @@ namespace Zenterix.MatchModel.ViewModel
                                             ObservableCollection<LiveGameInfo> vTempList = new ObservableCollection<LiveGameInfo>();
                                             // The old tag's pending items are dropped, so they are
                                             // never appended to the new list.
-                                            _vWaitForInsertLiveList.Clear();
+                                            lock (_vWaitForInsertLiveList)
+                                            {
+                                                _vWaitForInsertLiveList.Clear();
+                                            }
                                             JArray jsonTempArray = JArray.Parse(sTempString);
 
                                             for (int i = 0; i < jsonTempArray.Count; i++)
@@ -804,7 +823,11 @@ namespace Zenterix.MatchModel.ViewModel
                                                 // The current tag and page are only updated after a
                                                 // successful load, so paging keeps following the
                                                 // last tag that actually loaded.
-                                                _sCurrentTagId = sTagId.ToString();
+                                                lock (_vWaitForInsertLiveList)
+                                                {
+                                                    _vWaitForInsertLiveList.Clear();
+                                                    _sCurrentTagId = sTagId.ToString();
+                                                }
                                             }
 
                                             // Re-runs the item sizing with the last known panel
