@@ -483,6 +483,16 @@ namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
             iHour = tTarget.Hour;
             iMinute = tTarget.Minute;
         }
+
+        private DateTime _getPickedTime()
+        {
+            DateTime tPicked = new DateTime(DateTime.Now.Year, iMonth, iDay, iHour, iMinute, 0);
+            if (iMonth < DateTime.Now.Month)
+            {
+                tPicked = tPicked.AddYears(1);
+            }
+            return tPicked;
+        }
         #endregion
 
 
@@ -681,7 +691,7 @@ namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
                             }
 
                             //时间不能早过现在
-                            if (DateTime.Compare(new DateTime(DateTime.Now.Year, iMonth, iDay, iHour, iMinute, 0), DateTime.Now) < 0)
+                            if (DateTime.Compare(_getPickedTime(), DateTime.Now) < 0)
                             {
                                 MessageBoxReq msgBoxReq = new MessageBoxReq();
                                 msgBoxReq.MsgText = "不合法的时间";
@@ -986,7 +996,7 @@ namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
                 tReq.sSrcExt = CurrentSkill.lPid.ToString();
             }
             //服务器时间=北京时间-8小时
-            DateTime tBeiJingTime = new DateTime(DateTime.Now.Year, iMonth, iDay, iHour, iMinute, 0);
+            DateTime tBeiJingTime = _getPickedTime();
             // The picked time has no time zone, so ToUniversalTime reads it as local machine time
             // before the epoch offset is taken. On a machine at UTC+8, 3月5日14时30分 becomes 06:30
             // UTC, and that UTC moment is what iServiceTime counts in seconds.
