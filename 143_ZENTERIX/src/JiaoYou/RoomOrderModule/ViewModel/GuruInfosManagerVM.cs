@@ -156,9 +156,9 @@ namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
 
                             GetUserProfileRsp Rsp = WupHelper.PacketToResp<GetUserProfileRsp>(packet);
 
-                            // Only a profile that has tRecentLive goes on to build the order.
-                            // Without it the command is dropped silently, and nothing is logged.
-                            if ((null!=Rsp)&&(null!=Rsp.tUserProfile)&&(null!=Rsp.tUserProfile.tRecentLive))
+                            // A response without a profile or its base user info is logged and
+                            // dropped below.
+                            if (null!=Rsp)
                             {
                                 //组装数据
                                 if ((null == Rsp.tUserProfile) || (null == Rsp.tUserProfile.tUserBase))
