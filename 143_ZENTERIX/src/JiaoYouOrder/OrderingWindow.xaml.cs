@@ -171,6 +171,13 @@ namespace Zenterix.JiaoYouOrder
             this.Hide();
         }
 
+        protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
+        {
+            base.OnClosing(e);
+            e.Cancel = true;
+            this.Hide();
+        }
+
         /// <summary>
         /// The stop is reported before hiding; hiding does not stop the order by itself, as the
         /// close button shows.
