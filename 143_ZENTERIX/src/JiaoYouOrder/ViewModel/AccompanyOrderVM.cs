@@ -654,8 +654,10 @@ namespace Zenterix.JiaoYouOrder.ViewModel
                             if (SkillInfos.Count > 0)
                             {
                                 // _iLastSkillIndex brings back the skill picked last time when the
-                                // list is reloaded; if the new list is shorter, the index throws
-                                // and the outer catch swallows it.
+                                // list is reloaded; if it is outside the new list, the first skill
+                                // is picked instead.
+                                if (_iLastSkillIndex < 0 || _iLastSkillIndex >= SkillInfos.Count)
+                                    _iLastSkillIndex = 0;
                                 _selectSkill(SkillInfos[_iLastSkillIndex]);
                             }
                         });
@@ -705,7 +707,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
                     if (item == null)
                         return;
                     // IndexOf gives -1 when the item is not in the current list; the next reload
-                    // would then throw on that index.
+                    // then falls back to the first skill.
                     _iLastSkillIndex = SkillInfos.IndexOf(item);
                     _selectSkill(item);
                 }
