@@ -580,8 +580,22 @@ namespace Zenterix.JiaoYouOrder.ViewModel
                 }
                 int sorterType = (int)(_iSorterSelect == MAX_ITEM_INDEX ? 0 : 1);
                 int acs = (_iSorterSelect & 1) == 1 ? 1 : 0;
-                int sSkillId = getSelectSkill();              
-                getGuruListData(false, bNextPage, sorterType,acs,sSkillId,getSelectSkillLevel(),getSelectGender(),getSelectPrice());
+                int sSkillId = 0;
+                List<string> vLevel = null;
+                int iGender = 2;
+                List<int> vPrice = null;
+                Action readSelect = () =>
+                {
+                    sSkillId = getSelectSkill();
+                    vLevel = getSelectSkillLevel();
+                    iGender = getSelectGender();
+                    vPrice = getSelectPrice();
+                };
+                if (DispatcherHelper.UIDispatcher != null)
+                    DispatcherHelper.UIDispatcher.Invoke(readSelect);
+                else
+                    readSelect();
+                getGuruListData(false, bNextPage, sorterType,acs,sSkillId,vLevel,iGender,vPrice);
                 // The timestamp is taken after the request is issued, not when the response
                 // arrives. The throttle therefore measures the spacing between sends.
                 _lastGet = DateTime.Now.Ticks;
@@ -665,9 +679,9 @@ namespace Zenterix.JiaoYouOrder.ViewModel
                             }
                             else
                             {
-                                // This indexes vSkill[0] when the count is 1 or less. An empty
-                                // skill list throws here, and the outer catch only logs it.
-                                iCurrentSkillId = rsp.vSkill[0].iId;
+                                // This takes vSkill[0] when the count is 1, and 0 when the skill
+                                // list is empty.
+                                iCurrentSkillId = rsp.vSkill.Count > 0 ? rsp.vSkill[0].iId : 0;
                                 bSkillNameVisible = false;
                             }
                             vSkill.Clear();
@@ -804,28 +818,27 @@ namespace Zenterix.JiaoYouOrder.ViewModel
                     // masked out to remove, and a list refresh is queued either way.
                     if (lTagIndex != MAX_ITEM_INDEX)
                     {
-                        // Adding a bit keeps any "all" bit already present. For example, 2^24 | 1
-                        // still counts as unfiltered in the getSelect* checks that compare against
-                        // MAX_ITEM_INDEX exactly.
-                        iGenderItemSelect = bAdd ? (iGenderItemSelect | lTagIndex) : (iGenderItemSelect & (~lTagIndex));
+                        // Adding a bit clears any "all" bit already present, so the selection
+                        // holds only the chosen option bits.
+                        iGenderItemSelect = bAdd ? ((iGenderItemSelect & ~MAX_ITEM_INDEX) | lTagIndex) : (iGenderItemSelect & (~lTagIndex));
                     }
                     break;
                 case SmallCheckItemType.PriceType:
                     if (lTagIndex != MAX_ITEM_INDEX)
                     {
-                        iPriceSelect = bAdd ? (iPriceSelect | lTagIndex) : (iPriceSelect & (~lTagIndex));
+                        iPriceSelect = bAdd ? ((iPriceSelect & ~MAX_ITEM_INDEX) | lTagIndex) : (iPriceSelect & (~lTagIndex));
                     }
                     break;
                 case SmallCheckItemType.SkillLevelType:
                     if (lTagIndex != MAX_ITEM_INDEX)
                     {
-                        iSkillLevelSelect = bAdd ? (iSkillLevelSelect | lTagIndex) : (iSkillLevelSelect & (~lTagIndex));
+                        iSkillLevelSelect = bAdd ? ((iSkillLevelSelect & ~MAX_ITEM_INDEX) | lTagIndex) : (iSkillLevelSelect & (~lTagIndex));
                     }
                     break;
                 case SmallCheckItemType.SkillType:
                     if (lTagIndex != MAX_ITEM_INDEX)
                     {
-                        iSkillSelect = bAdd ? (iSkillSelect | lTagIndex) : (iSkillSelect & (~lTagIndex));
+                        iSkillSelect = bAdd ? ((iSkillSelect & ~MAX_ITEM_INDEX) | lTagIndex) : (iSkillSelect & (~lTagIndex));
                     }
                     break;
             }
@@ -883,7 +896,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
         {
             // Playback stops only for its owner, or when started or stopped with the catch-all
             // context 0xFFFFFFFF. Another card's stop request is ignored.
-            if (_lTimerContext == lContext || _lTimerContext == 0xFFFFFFFF)
+            if (_lTimerContext == lContext || _lTimerContext == 0xFFFFFFFF || lContext == 0xFFFFFFFF)
             {
                 DispatcherHelper.CheckBeginInvokeOnUI(() =>
                 {
