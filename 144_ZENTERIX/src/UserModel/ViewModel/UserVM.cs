@@ -220,6 +220,7 @@ namespace Zenterix.UserModel.ViewModel
                 }
                 catch
                 {
+                    this.safeVerifyWindow = null;
                 }
             });
         }
@@ -353,9 +354,9 @@ namespace Zenterix.UserModel.ViewModel
                 {
                     return;
                 }
-                // Replies for a uid other than the one requested are dropped, so a stale reply
-                // from an earlier login cannot overwrite the current user.
-                if (rsp?.tUserProfile?.tUserBase == null || rsp.tUserProfile.tUserBase.lUid != param.Uid)
+                // Replies for a uid other than the one requested or the current user are dropped,
+                // so a stale reply from an earlier login cannot overwrite the current user.
+                if (rsp?.tUserProfile?.tUserBase == null || rsp.tUserProfile.tUserBase.lUid != param.Uid || param.Uid != CenterInfo.Instance.UserInfo.lCurUid)
                 {
                     return;
                 }
