@@ -333,6 +333,7 @@ namespace Zenterix.RoomRankView.ViewModel
                 // The time is stamped before the send, so a request that fails still blocks
                 // retries for the rest of the window.
                 lLastReqTime = DateTime.Now.Ticks;
+                lLastReqPid = pid;
 
                 ZENTERIX.VipListReq req = new ZENTERIX.VipListReq();
                 req.tUserId = global::MsgBus.CenterInfo.Instance().UserId();
