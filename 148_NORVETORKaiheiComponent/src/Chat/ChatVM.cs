@@ -450,7 +450,7 @@ namespace NORVETOR.KaiheiComponent.Chat
                 {
                     // Combos are emitted before plain gifts, so expired combos use up the budget
                     // first.
-                    foreach (var item in propGroupCacheTable)
+                    foreach (var item in propGroupCacheTable.ToList())
                     {
                         // 如果当前已经没有道具发送到前端（超过前端最大数量）且没有连击道具达到输出阀值，就可以不用继续了
                         if (iAllMaxCount <= 0 && iAddNum <= 0)
