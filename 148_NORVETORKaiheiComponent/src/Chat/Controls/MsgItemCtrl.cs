@@ -69,9 +69,13 @@ namespace NORVETOR.KaiheiComponent.Chat.Controls
                     string sUri = e.NewValue.ToString();
                     if (sUri != "" && System.Uri.IsWellFormedUriString(sUri, System.UriKind.RelativeOrAbsolute))
                     {
-                        // If the URI changes again while this fetch is pending, an older fetch
-                        // finishing later can overwrite the newer picture.
+                        // If the URI changes again while this fetch is pending, the older result
+                        // is dropped so it cannot overwrite the newer picture.
                         BitmapImage bitmapImage = await ImageFunc.GetImageAsync(sUri, 42, true, false, 6000);
+                        if (ctrl.AvatarUri != sUri)
+                        {
+                            return;
+                        }
                         // A null result from the fetch falls back to the default picture.
                         ctrl.AvatarImg = bitmapImage == null ? defaultAvatar_ : bitmapImage;
                     }
