@@ -112,6 +112,8 @@ namespace NORVETOR.TeamPlayComponent.Module.Video.View
                 // play requests are therefore set off the UI thread.
                 Thread t = new Thread(() =>
                 {
+                    try
+                    {
                     GetLivingInfoRsp rsp = WupHelper.PacketToResp<GetLivingInfoRsp>(obj.rspPack);
                     if (rsp == null)
                     {
@@ -135,6 +137,11 @@ namespace NORVETOR.TeamPlayComponent.Module.Video.View
                     }
 
                     return;
+                    }
+                    catch (Exception e)
+                    {
+                        LogUtils.Error("TeamPlayCom", e.Message);
+                    }
                 });
 
                 t.Start();
