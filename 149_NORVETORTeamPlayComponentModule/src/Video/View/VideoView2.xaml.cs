@@ -123,6 +123,8 @@ namespace NORVETOR.TeamPlayComponent.Module.Video.View
                 // 处理回包里的结果
                 System.Threading.Thread t = new System.Threading.Thread(() =>
                 {
+                  try
+                  {
                     ZENTERIX.GetLivingInfoRsp rsp = Wup.WupHelper.PacketToResp<ZENTERIX.GetLivingInfoRsp>(obj.rspPack);
 
                     if (rsp == null)
@@ -149,6 +151,10 @@ namespace NORVETOR.TeamPlayComponent.Module.Video.View
                         StopPlay();
                         videoVM_.bShowDisableTips2 = true;
                     }
+                  }
+                  catch
+                  {
+                  }
                 });
                 t.Start();
             }
