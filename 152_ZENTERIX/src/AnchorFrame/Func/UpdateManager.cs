@@ -837,7 +837,7 @@ namespace Zenterix.AnchorFrame.Func
                 s7zip1.Arguments = String.Format(@"x -y ""{0}"" -o""{1}""", zipFile, SavePath);
                 Process extractrar1 = Process.Start(s7zip1);
                 extractrar1.WaitForExit();
-                return 0;
+                return extractrar1.ExitCode;
             }
             catch (Exception ex)
             {
