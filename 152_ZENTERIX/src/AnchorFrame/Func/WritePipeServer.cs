@@ -363,9 +363,25 @@ namespace Zenterix.AnchorFrame.Func
                         // interleaving on the stream.
                         lock (_pipe)
                         {
-                            // Any write failure, including a disconnected peer, is swallowed.
-                            // bCanWrite stays true, so later sends keep failing silently.
-                            _pipe.Write(buff, 0, buff.Length);
+                            // On a write failure, including a disconnected peer, writing is
+                            // turned off and the pipe waits for a new client.
+                            try
+                            {
+                                _pipe.Write(buff, 0, buff.Length);
+                            }
+                            catch (Exception)
+                            {
+                                if (bCanWrite)
+                                {
+                                    bCanWrite = false;
+                                    try
+                                    {
+                                        _pipe.Disconnect();
+                                    }
+                                    catch (Exception) { }
+                                    StartPipeListon();
+                                }
+                            }
                         }
                     }
                 }
