@@ -66,15 +66,24 @@ namespace Zenterix.AnchorFrame.Func
                 {
                     XmlElement root = doc.DocumentElement;//获得该Xml文件的根节点
                     // sElement is an XPath relative to the root, so a path such as a/b finds
-                    // nested nodes. But CreateElement on that same string fails for a path, and
-                    // the exception makes the method return false.
+                    // nested nodes. Missing nodes along the path are created one level at a time.
                     XmlElement addE = (XmlElement)root.SelectSingleNode(sElement);
                     if (addE == null)
                     {
-                        addE = doc.CreateElement(sElement);
+                        XmlElement parent = root;
+                        foreach (string sName in sElement.Split('/'))
+                        {
+                            XmlElement child = (XmlElement)parent.SelectSingleNode(sName);
+                            if (child == null)
+                            {
+                                child = doc.CreateElement(sName);
+                                parent.AppendChild(child);
+                            }
+                            parent = child;
+                        }
+                        addE = parent;
                         XmlText nodeText = doc.CreateTextNode(sValue);//增加Element的值
                         addE.AppendChild(nodeText);
-                        root.AppendChild(addE);
                     }
                     else
                     {
