@@ -1044,12 +1044,18 @@ namespace Zenterix.AnchorFrame.ViewModel
                             int nCount = 0;
                             // Waits for the engine to report that it is ready. There are at most
                             // 60 rounds of one second each, so about a minute in all. The loop
-                            // stops early when the event is signalled or when iAnchorInitState
-                            // becomes 0. When the time runs out, the code still goes on to Mode_OK
-                            // below.
+                            // stops early only when iAnchorInitState becomes 0; a not-active pulse
+                            // does not end it. When the time runs out, the code still goes on to
+                            // Mode_OK below, unless the engine's pipe broke meanwhile.
                             while (!bRet && nCount++ < 60 && iAnchorInitState != 0)
                             {
-                                bRet = AnchorEventHandle.WaitOne(1000);
+                                bRet = AnchorEventHandle.WaitOne(1000) && iAnchorInitState == 0;
+                            }
+                            // The engine died during start-up; the pipe error handler has already
+                            // set the page state.
+                            if (iAnchorInitState != 0 && !processMgr.bPipeConnected)
+                            {
+                                return;
                             }
 
                             eStartLiveState = StartLiveState.Mode_OK;
