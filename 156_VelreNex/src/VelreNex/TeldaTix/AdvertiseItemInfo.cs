@@ -157,7 +157,7 @@ namespace VelreNex.TeldaTix
         public override void ReadFrom(JceInputStream ins)
         {
             this.MapAllAdvertiseInfo = (Dictionary<int, AdvertiseInfo>)ins.Read(this.MapAllAdvertiseInfo, 0, false);
-            this.AdvertiseConfig = (AdvertiseConfig)ins.Read(this.AdvertiseConfig, 1, false);
+            this.AdvertiseConfig = (AdvertiseConfig)ins.Read(this.AdvertiseConfig ?? new AdvertiseConfig(), 1, false);
             this.AdReqType = ins.Read(this.AdReqType, 2, false);
         }
 
@@ -229,7 +229,7 @@ namespace VelreNex.TeldaTix
             LandingUrl = ins.Read(LandingUrl, 2, false);
             Se = ins.Read(Se, 3, false);
             Id = ins.Read(Id, 4, false);
-            AdPlayInfo = (PlayInfo)ins.Read(AdPlayInfo, 5, false);
+            AdPlayInfo = (PlayInfo)ins.Read(AdPlayInfo ?? new PlayInfo(), 5, false);
             CloseNeedEnv = ins.Read(CloseNeedEnv, 6, false);
         }
 
