@@ -23,7 +23,7 @@ namespace Zenterix.HomePage.Convert
             }
             catch
             { }
-            return false;
+            return Visibility.Hidden;
         }
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture)
