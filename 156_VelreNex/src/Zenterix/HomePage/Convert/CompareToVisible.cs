@@ -26,7 +26,7 @@ namespace Zenterix.HomePage.Convert
                 }
             }
             catch { }
-            return false;
+            return Visibility.Collapsed;
         }
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
