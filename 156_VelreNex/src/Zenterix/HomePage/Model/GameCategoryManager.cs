@@ -119,7 +119,7 @@ namespace Zenterix.HomePage.Model
                 }
 
                 //装入GameFixInfo字典
-                dicAllGameFixInfo = vData.tAllGameMd5Info.tMapGameFixInfo.mGameFixInfo;
+                dicAllGameFixInfo = vData.tAllGameMd5Info?.tMapGameFixInfo?.mGameFixInfo ?? new Dictionary<int, GameFixInfo>();
 
                 //装入分类列表
                 _vAllCategoryList.Clear();
@@ -179,7 +179,7 @@ namespace Zenterix.HomePage.Model
                                 // categories, entertainment included. Ids already in the
                                 // entertainment list are filtered out below, so 20 game
                                 // recommendations can still be found.
-                                if (vRecommendGameGId.Count < 60)
+                                if (vRecommendGameGId.Count < 60 && !vRecommendGameGId.Contains(itemGame.iGameId))
                                 {
                                     vRecommendGameGId.Add(itemGame.iGameId);
                                 }
