@@ -335,7 +335,7 @@ namespace Zenterix.HomePage.Model
                             break;
                         }
 
-                        if (!dicRecommendEntertainmentClassList.ContainsKey(item))
+                        if (!dicRecommendEntertainmentClassList.ContainsKey(item) && !_vRecommendGameClassList.Exists(g => g.iGameId == item))
                         {
                             _vRecommendGameClassList.Add(rsp.tAllGameMd5Info.tMapGameFixInfo.mGameFixInfo[item]);
                         }
