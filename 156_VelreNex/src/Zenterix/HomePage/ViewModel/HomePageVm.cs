@@ -1228,7 +1228,7 @@ namespace Zenterix.HomePage.ViewModel
                         {
                             return;
                         }
-                        tempList = HandleGamePageLiveList(rsp);
+                        tempList = HandleGamePageLiveList(rsp) ?? tempList;
                     }
                     catch (Exception e)
                     {
@@ -1250,7 +1250,7 @@ namespace Zenterix.HomePage.ViewModel
         }
         /// <summary>
         /// Keeps only items with content type 1, and at most 40 of them. It returns null on an
-        /// exception, which the caller's finally block then passes on.
+        /// exception; the caller then keeps its empty list.
         /// </summary>
         private List<GameInfoItem> HandleGamePageLiveList(PcUserRecListRsp rsp)
         {
@@ -2330,6 +2330,12 @@ namespace Zenterix.HomePage.ViewModel
                         }
 
                         ZENTERIX.GetLivingInfoRsp rsp = WupHelper.PacketToResp<ZENTERIX.GetLivingInfoRsp>(tafRsp.rspPack);
+                        if (rsp == null)
+                        {
+                            EntryRoomQuality.HomepageViewVideoQuality(EntryRoomQuality.EntryRoomToViewVideoStep.GetLivingFail, pid, sContext, "req living info param invalid", 0L, "pc.hypcexe.kiwi.entryroom.qs2");
+                            HandleNoneLiving();
+                            return;
+                        }
                         iGameId = rsp.tNotice.iGameId;
                         iRoomId = rsp.tNotice.iRoomId;
                         iLiveId = rsp.tNotice.lLiveId;
