@@ -110,9 +110,10 @@ namespace Zenterix.HomePage2.View
 
         void AdvMediaCard_OnLoaded(object sender, RoutedEventArgs e)
         {
-            // Plain assignment replaces any callback another card registered, so only the last
-            // loaded card receives download notifications.
-            HomePageVM.Instance.downloadCallback = DownloadFinish;
+            // Each loaded card adds its own callback, so every card receives download
+            // notifications.
+            HomePageVM.Instance.downloadCallback -= DownloadFinish;
+            HomePageVM.Instance.downloadCallback += DownloadFinish;
         }
 
         void AdvMediaCard_Unloaded(object sender, RoutedEventArgs e)
