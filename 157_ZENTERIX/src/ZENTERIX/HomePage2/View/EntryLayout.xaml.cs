@@ -102,7 +102,7 @@ namespace Zenterix.HomePage2.View
                 // This counts how many default-width cards fit with their horizontal margins, and
                 // the cards then stretch to fill the row. For example, a width of 1000 with
                 // margins of 5 and 5 gives floor(1000 / 243) = 4 columns of 250 each.
-                double rows = Math.Floor(iFixWid / (DefaultCardWidth + leftRight));
+                double rows = Math.Max(1.0, Math.Floor(iFixWid / (DefaultCardWidth + leftRight)));
                 vm.CardWidth = iFixWid / rows;
                 // The cover keeps 16:9 on the card width minus margins, plus the vertical margins
                 // and the text strip. For example, 250 wide with 10 of vertical margin gives 240 *
