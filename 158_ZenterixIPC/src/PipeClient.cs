@@ -55,6 +55,7 @@ namespace Zenterix.IPC
                 // PipeServer writes on sName and reads on sName + "_1", so the roles here are
                 // swapped on purpose.
                 this.sWriteName = sReadName + "_1";
+                this.bClose = false;
 
                 this.readPipe = new NamedPipeClientStream(".", sReadName, PipeDirection.InOut);
                 this.writePipe = new NamedPipeClientStream(".", sWriteName, PipeDirection.InOut);
@@ -189,6 +190,8 @@ namespace Zenterix.IPC
                 // 读管道
                 ThreadPool.QueueUserWorkItem((state) =>
                 {
+                  try
+                  {
                     Trace.WriteLine(string.Format("dev: 开始连 ..."));
                     readPipe.Connect();
                     Trace.WriteLine(string.Format("dev: 连接管道Connect OK..... "));
@@ -271,6 +274,15 @@ namespace Zenterix.IPC
                             }
                         }, ra);
                     }
+                  }
+                  catch (Exception ex)
+                  {
+                      try
+                      {
+                          Trace.WriteLine("dev: 开始连 error...{0}", ex.Message);
+                      }
+                      catch { }
+                  }
                 });
 
                 // 写管道
@@ -305,8 +317,8 @@ namespace Zenterix.IPC
                                 }
                             };
 
-                            heartbeatTimer.Start();
                         }
+                        heartbeatTimer.Start();
                     }
                     catch { }
                 });
@@ -333,6 +345,9 @@ namespace Zenterix.IPC
 
             if (this.timeoutTimer != null && this.timeoutTimer.Enabled == true)
                 this.timeoutTimer.Stop();
+
+            if (this.heartbeatTimer != null)
+                this.heartbeatTimer.Stop();
         }
     }
 }
