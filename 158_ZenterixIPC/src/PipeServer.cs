@@ -45,6 +45,7 @@ namespace Zenterix.IPC
 
         Timer timeoutTimer;
         Timer heartbeatTimer;
+        private readonly object writeLock = new object();
         
 
         #region 外部接口供网页调用
@@ -377,7 +378,10 @@ namespace Zenterix.IPC
                     Array.Copy(dataLen, 0, dataN, 0, dataLen.Length);
                     Array.Copy(data, 0, dataN, sizeof(int), data.Length);
 
-                    this.pipeWriteServer?.Write(dataN, 0, dataN.Length);
+                    lock (writeLock)
+                    {
+                        this.pipeWriteServer?.Write(dataN, 0, dataN.Length);
+                    }
 
                 }
                     catch (Exception ex)
