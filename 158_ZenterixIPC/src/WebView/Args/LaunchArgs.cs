@@ -43,8 +43,8 @@ namespace Zenterix.IPC.WebView.Args
 
         public override void ReadFrom(JceInputStream inputStream)
         {
-            PipeName = inputStream.Read(PipeName, 0, true);
-            Url = inputStream.Read(Url, 1, true);
+            PipeName = inputStream.Read(PipeName, 0, false);
+            Url = inputStream.Read(Url, 1, false);
             // Jce reads by the type of the default value passed in, so an int placeholder is used
             // for the IntPtr field.
             var p = 0;
