@@ -77,7 +77,7 @@ namespace Zenterix.IPC.WebView.Js
 					var stringValue = (string)arg;
 					return $"'{EscapeString(stringValue)}'";
 				default:
-					return $"{arg}";
+					return System.Convert.ToString(arg, System.Globalization.CultureInfo.InvariantCulture);
 			}
 		}
 
