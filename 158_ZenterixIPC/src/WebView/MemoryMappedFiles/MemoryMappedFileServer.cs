@@ -263,6 +263,7 @@ namespace Zenterix.IPC.WebView.MemoryMappedFiles
                 mutex.ReleaseMutex();//因为在读数据过程中，如果服务端断开了连接，则需要关闭写入的锁
                 Logging.Impl.Exception("MMFServer readThread exception : " + e.Message);
                 Trace.WriteLine("[Kmz] Error:文件映射内存读取数据异常：" + e.Message);
+                Uninit();
             }
         }
 
