@@ -53,6 +53,7 @@ namespace Zenterix.IPC.WebView.Rpc
 			Trace.WriteLine(string.Format("[Kox][wb]  enter sssssssss  Thread={0} READY id = {1} !!", Thread.CurrentThread.ManagedThreadId, eventId));
 
 			byte[] bytes = null;
+			bool isReady = false;
 			var handler = new EventSyncHandler
 			{
 				EventId = eventId,
@@ -66,6 +67,7 @@ namespace Zenterix.IPC.WebView.Rpc
 					var readyResult = _readySyncHandlers[eventId];
 					_readySyncHandlers.Remove(eventId);
 					bytes = readyResult;
+					isReady = true;
 				}
 				else
 				{
@@ -81,7 +83,7 @@ namespace Zenterix.IPC.WebView.Rpc
 				
 			}
 
-			if (bytes == null)
+			if (!isReady)
 			{
 				handler.StartSync();
 
