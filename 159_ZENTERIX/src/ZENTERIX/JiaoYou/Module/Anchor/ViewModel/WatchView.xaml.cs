@@ -797,6 +797,7 @@ namespace Zenterix.JiaoYou.Module.Anchor.ViewModel
         public void tvReset()
         {
             onTVGameCoolDonwTimer.Stop();
+            bTimerStart = false;
             iOnTvGameState = 0;
             iOniCoolTime = 0;
             iUserCount = 0;
