@@ -43,7 +43,7 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
                                 bool bTryAgainAfterQueryLeong=false;
                                 if (Params.Length == 1)
                                 {
-                                        req = param as ZENTERIX.GetLivingInfoReq;
+                                        req = Params[0] as ZENTERIX.GetLivingInfoReq;
                                 }
                                 else if (Params.Length == 2)
                                 {
