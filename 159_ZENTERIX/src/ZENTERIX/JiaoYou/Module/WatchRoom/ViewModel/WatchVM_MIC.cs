@@ -968,12 +968,14 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
                     string streamUrl = "";
                     int paramIndex = 0;
                     int paramDefaultIndex = 0;
-                    // This dereferences _beginLiveNotice before the null check below, so a null
-                    // notice throws into the catch.
-                    StreamFunc.getFlvStreamAndParam(_beginLiveNotice, _beginLiveNotice.iPCDefaultBitRate, ref streamUrl, ref paramIndex, ref paramDefaultIndex, sStreamAntiCode);
+                    // The stream parameters are only read once the begin-live notice has arrived.
+                    if (_beginLiveNotice != null)
+                    {
+                        StreamFunc.getFlvStreamAndParam(_beginLiveNotice, _beginLiveNotice.iPCDefaultBitRate, ref streamUrl, ref paramIndex, ref paramDefaultIndex, sStreamAntiCode);
+                    }
                     // An empty stream list means the live info isn't available yet. The info is
                     // requested and the video is marked absent until it arrives.
-                    if(_beginLiveNotice != null && _beginLiveNotice.vStreamInfo != null && _beginLiveNotice.vStreamInfo.Count == 0)
+                    if(_beginLiveNotice == null || (_beginLiveNotice.vStreamInfo != null && _beginLiveNotice.vStreamInfo.Count == 0))
                     {
                         _tryReqLivingInfo();
                         bHasVideo = false;
