@@ -182,7 +182,7 @@ namespace Zenterix.JiaoYou
                 req.iLiveFirstPageNum = 1;
                 req.iTerminalType = 4;
                 req.sKeyWord = lRoomId.ToString();
-                req.iPresentFirstPageNum = 500;
+                req.iPresentPageSize = 500;
                 req.iLivePageSize = 500;
 
                 var reqdata = new TafReq();
