@@ -558,6 +558,10 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
                                 {
                                     // The skill the user picked last is reselected after a
                                     // refresh, by its index in the new list.
+                                    if (_iLastSkillIndex < 0 || _iLastSkillIndex >= SkillInfos.Count)
+                                    {
+                                        _iLastSkillIndex = 0;
+                                    }
                                     _selectSkill(SkillInfos[_iLastSkillIndex]);
                                 }
 
