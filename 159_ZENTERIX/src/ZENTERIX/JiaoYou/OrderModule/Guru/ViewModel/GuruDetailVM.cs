@@ -293,7 +293,11 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
         public int iOrderCountInPay
         {
             get => _iOrderCountInPay;
-            set => Set(ref _iOrderCountInPay, value);
+            set
+            {
+                Set(ref _iOrderCountInPay, value);
+                RaisePropertyChanged("sOrderCountInPayText");
+            }
         }
         public string sOrderCountInPayText
         {
@@ -304,7 +308,11 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
         public int iOrderPriceInPay
         {
             get => _iOrderPriceInPay;
-            set => Set(ref _iOrderPriceInPay, value);
+            set
+            {
+                Set(ref _iOrderPriceInPay, value);
+                RaisePropertyChanged("sOrderPriceInPayText");
+            }
         }
         public string sOrderPriceInPayText
         {
