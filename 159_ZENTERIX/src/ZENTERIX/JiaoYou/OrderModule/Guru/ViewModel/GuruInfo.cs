@@ -901,9 +901,8 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
                                     acCreateOrderReq.tId.lUid, CurrentSkill.lMTUid, iOrderCountInPay, CurrentSkill.iSkillId, acCreateOrderReq.iPayType, CurrentSkill.iSkillPrice, acCreateOrderReq.iSrcType, acCreateOrderReq.sSrcExt, iMonth, iDay, iHour, iMinute, acCreateOrderReq.iServiceTime, CurrentSkill.lPid,
                                     acCreateOrderRsp.tRet.iRet, acCreateOrderRsp.tRet.sDes, acCreateOrderRsp.sOrderId, acCreateOrderRsp.tRet.iRet)); 
 
-                    // A business error from the server shows its description, but the code does
-                    // not return. The window still closes and the chat still opens, with whatever
-                    // sOrderId the reply carries.
+                    // A business error from the server shows its description and then returns.
+                    // The window stays open and no chat is opened.
                     if(acCreateOrderRsp.tRet.iRet != 0)
                     {
                         MsgBox.Impl.ShowAsync(
@@ -913,6 +912,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
                                 CancelVisible = false,
                             }
                             );
+                        return;
                     }
 
                     // The network callback is not assumed to be on the UI thread, so window and
