@@ -304,7 +304,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
                 try
                 {
                        iRsp = WupHelper.PacketToResp<ZENTERIX.MasterProfileInRoomRsp>(obj);
-                       if (obj != null)
+                       if (obj != null && iRsp != null)
                        {
                            // The bound collection is rebuilt on the UI thread.
                            DispatcherHelper.InvokeOnUIAsync(new Action(() =>
