@@ -625,7 +625,7 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
                         }
                         else
                         {
-                            _iCurrentSkillId = rsp.vSkill[0].iId;
+                            _iCurrentSkillId = rsp.vSkill.Count > 0 ? rsp.vSkill[0].iId : 0;
                             bSkillNameVisible = false;
                         }
                         _dictSkill.Clear();
