@@ -163,12 +163,14 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
                     crlfStream.Write(System.Text.Encoding.UTF8.GetBytes(headTest), 0, System.Text.Encoding.UTF8.GetByteCount(headTest));
 
                     System.IO.FileInfo fileInfo = new System.IO.FileInfo(sFilePath);
-                    System.IO.FileStream fs = new System.IO.FileStream(sFilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                     Byte[] buffer0 = new byte[fileInfo.Length];
-                    System.IO.BinaryReader br = new System.IO.BinaryReader(fs);
-                    // The whole file is read into memory. Files are small screenshots, and the
-                    // cast to int limits this to under 2 GB.
-                    br.Read(buffer0, 0, (int)fileInfo.Length);
+                    using (System.IO.FileStream fs = new System.IO.FileStream(sFilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                    using (System.IO.BinaryReader br = new System.IO.BinaryReader(fs))
+                    {
+                        // The whole file is read into memory. Files are small screenshots, and the
+                        // cast to int limits this to under 2 GB.
+                        br.Read(buffer0, 0, (int)fileInfo.Length);
+                    }
                     crlfStream.Write(buffer0, 0, buffer0.Length);//写入文件流  
 
                     //上传文件写入流尾  
