@@ -416,7 +416,7 @@ namespace Zenterix.JiaoYou.ViewModel
                         ModuleInterface.BeginLiveRsp rsp = WupHelper.ByteToResp<ModuleInterface.BeginLiveRsp>(result.param.ToArray());
                         this.BeginLiveRsp(rsp);
                         LiveState vLiveState = new LiveState();
-                        vLiveState.bLiving = true;
+                        vLiveState.bLiving = bLivingState;
                         CommImpl.Impl.PostMessage(vLiveState);
                         break;
                     case ActionType.LIVE_END://关闭直播
@@ -501,7 +501,7 @@ namespace Zenterix.JiaoYou.ViewModel
                         }
                         break;
                     case ActionType.VIDEO_WIDGET:
-                        ModuleInterface.VideoWidget widget = WupHelper.ByteToResp<ModuleInterface.VideoWidget>(serviceRsp.vData.ToArray());
+                        ModuleInterface.VideoWidget widget = WupHelper.ByteToResp<ModuleInterface.VideoWidget>(result.param.ToArray());
                         _updateVideoWidget(widget);
                         break;
                     case ActionType.GO_TO_ANCHOR_PAGE:
@@ -1135,8 +1135,8 @@ namespace Zenterix.JiaoYou.ViewModel
                             vPresenterInfo.IsLiving = true;
                             vPresenterInfo.lLiveId = takeOverRsp.tBeginLiveRsp.lLiveId;
                             vPresenterInfo.lPid = takeOverRsp.tBeginLiveReq.tId.lUid;
-                            vPresenterInfo.lSid = takeOverRsp.tBeginLiveReq.lTopSid;
-                            vPresenterInfo.lTid = takeOverRsp.tBeginLiveReq.lSubSid;
+                            vPresenterInfo.lSid = takeOverRsp.tBeginLiveReq.lSubSid;
+                            vPresenterInfo.lTid = takeOverRsp.tBeginLiveReq.lTopSid;
                             CommImpl.Impl.PostMessage(vPresenterInfo);
 
                             CommImpl.Impl.PostMessage(new TafLog(string.Format("ChangeRoom：Viwer to presenter,and to channel.pId={0},lTid={1},lSid={2}",
@@ -1193,6 +1193,7 @@ namespace Zenterix.JiaoYou.ViewModel
                     return;
                 }
             };
+            NetImpl.Impl.NetRequest(trsp);
         }
 
         /// <summary>
