@@ -164,7 +164,7 @@ namespace Zenterix.JiaoYou.ViewModel
         public Thickness MeetingSeatItemPKRightMargin2 = new Thickness(10, 0, 20, 0);
 
         /// <summary>
-        /// ResetData sets this to 0, not -1.
+        /// ResetData sets this back to -1.
         /// </summary>
         private int _iLastSyncNoticeVersion = -1;
 
@@ -474,7 +474,7 @@ namespace Zenterix.JiaoYou.ViewModel
                 WSRegHelper.Instance().RegisterHomePageSignal(lPid, lTid, lSid, false);
 
 				bIsSecretRoom = false;
-                _iLastSyncNoticeVersion = 0;
+                _iLastSyncNoticeVersion = -1;
                 lPid = 0;
                 lTid = 0;
                 lSid = 0;
