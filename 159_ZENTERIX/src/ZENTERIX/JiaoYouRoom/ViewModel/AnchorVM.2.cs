@@ -1057,8 +1057,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                             sIPresenterChangeChannel.IsLiving = true;
                             sIPresenterChangeChannel.lLiveId = msg.tBeginLiveRsp.lLiveId;
                             sIPresenterChangeChannel.lPid = msg.tBeginLiveReq.tId.lUid;
-                            sIPresenterChangeChannel.lSid = msg.tBeginLiveReq.lTopSid;
-                            sIPresenterChangeChannel.lTid = msg.tBeginLiveReq.lSubSid;
+                            sIPresenterChangeChannel.lSid = msg.tBeginLiveReq.lSubSid;
+                            sIPresenterChangeChannel.lTid = msg.tBeginLiveReq.lTopSid;
                             CommImpl.Impl.PostMessage(sIPresenterChangeChannel);
 
                             CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format("ChangeRoom：Viwer to presenter,and to channel.pId={0},lTid={1},lSid={2}", msg.tBeginLiveReq.tId.lUid, msg.tBeginLiveReq.lTopSid,
@@ -1115,6 +1115,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                     return;
                 }
             };
+
+            MessageBus.NetImpl.Impl.NetRequest(netReq);
         }
 
         /// <summary>
