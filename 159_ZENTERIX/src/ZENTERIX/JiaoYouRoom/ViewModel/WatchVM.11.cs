@@ -50,13 +50,13 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 				// A notice whose transfer object is the very same instance as the last one handled
 				// is a duplicate and is dropped; the check is by reference, so an equal but newly
 				// built object is handled again.
-				bool flag2 = this.transState != null && ReferenceEquals(this.transState, pack.tStat.tTransferRoom);
+				bool flag2 = this.transState != null && pack != null && pack.tStat != null && ReferenceEquals(this.transState, pack.tStat.tTransferRoom);
 				if (flag2)
 				{
 					return;
 				}
 			}
-			this.transState = pack.tStat.tTransferRoom;
+			this.transState = (pack != null && pack.tStat != null) ? pack.tStat.tTransferRoom : null;
 			object obj2 = this;
 			lock (obj2)
 			{
