@@ -243,12 +243,13 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 // The guard state is cleared on every assignment, changed uid or not, before the
                 // new seat is stored. A fresh query starts only when the uid changed and the new
                 // seat has a user.
+                bool bQueryGuardState = false;
                 if (value.lUid != _receptionSeat.lUid)
                 {
                     this.iGuardStateInRadio = EGuardStateType.E_NO_PRIVILEGE;
                     if (value.bHasUser == true)
                     {
-                        this.getGuardStateInRadioRoom();
+                        bQueryGuardState = true;
                     }
                 }
                 else
@@ -257,6 +258,10 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 }
 
                 Set(() => this.ReceptionSeat, ref _receptionSeat, value);
+                if (bQueryGuardState)
+                {
+                    this.getGuardStateInRadioRoom();
+                }
             }
         }
 
