@@ -251,11 +251,11 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
                     try
                     {
-                        // Clamp the wait. Negative (the interval has already passed) becomes the
-                        // maximum, and the maximum becomes 0. Example: -5 becomes 10, then 0, so
-                        // there is no sleep. 7 stays 7 and sleeps 7 s.
-                        lTime = lTime >= 0 ? lTime : maxTimeToReqLiving;
-                        lTime = lTime >= maxTimeToReqLiving ? 0 : lTime;
+                        // Clamp the wait to between 0 and the maximum. Negative (the interval has
+                        // already passed) becomes 0. Example: -5 becomes 0, so there is no sleep.
+                        // 7 stays 7 and sleeps 7 s.
+                        lTime = lTime >= 0 ? lTime : 0;
+                        lTime = lTime > maxTimeToReqLiving ? maxTimeToReqLiving : lTime;
                         if (lTime > 0)
                         {
                             CommImpl.Impl.PostMessage(new TafLog(string.Format("请求开播信息，等待时间{0}", lTime), false));
