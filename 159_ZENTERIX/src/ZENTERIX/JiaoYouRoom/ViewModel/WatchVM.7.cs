@@ -99,8 +99,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                     )
                 {
                     TafLog tempLog = new TafLog(string.Format("Wanning.!!!  data notice is old or invalids. lPid={0}!=lPresenterUid={1},_iLastSyncNoticeVersion={2} >= iVersion={3},_iLastNoticeSession={4}==lSessionId{5}",
-                            lPid, syncNotice.tStat.lPresenterUid, _iLastSyncNoticeVersion,
-                            syncNotice.iVersion, _iLastNoticeSession, syncNotice.tStat.lSessionId), false);
+                            lPid, syncNotice.tStat == null ? 0 : syncNotice.tStat.lPresenterUid, _iLastSyncNoticeVersion,
+                            syncNotice.iVersion, _iLastNoticeSession, syncNotice.tStat == null ? 0 : syncNotice.tStat.lSessionId), false);
                     CommImpl.Impl.PostMessage(tempLog);
                     return false;
                 }
