@@ -99,6 +99,7 @@ namespace Zenterix.Jiaoyou.MediaModule
                     bIsTestEvr = evt.bIsTestEvr,
                 };
                 setLogFilePath(logPath);
+                _audioState.iSoundVolume = evt.iSoundVolume;
                 // Must be set before the queued sends: _Client2SDK, _videoDataToSDK and
                 // _AudioDataToSDK drop everything while it is false.
                 _bHasInit = true;
@@ -346,8 +347,11 @@ namespace Zenterix.Jiaoyou.MediaModule
         {
             try
             {
+                if (isActive())
+                {
+                    _videoDataToSDK(ModulePlayerInterface.PlayStatusEventItem.EXIT);
+                }
                 _bHasInit = false;
-                _videoDataToSDK(ModulePlayerInterface.PlayStatusEventItem.EXIT);
                 if (_prcMgr != null)
                 {
                     _prcMgr.detachProcess();
@@ -728,19 +732,18 @@ namespace Zenterix.Jiaoyou.MediaModule
             try
             {
                 // Only one thread may launch at a time. A caller that cannot get the lock within
-                // 100 ms gets false and launches nothing. The restart timer is stopped so a
-                // pending tick does not start a second launch.
+                // 100 ms gets false and launches nothing. The restart timer is stopped once the
+                // process is alive or launched, so a pending tick does not start a second launch.
                 if (Monitor.TryEnter(objLock, 100))
                 {
-                    if (_tm.Enabled)
-                    {
-                        _tm.Stop();
-                    }
-
                     try
                     {
                         if (_prcMgr != null && _prcMgr.isActive())
                         {
+                            if (_tm.Enabled)
+                            {
+                                _tm.Stop();
+                            }
                             CommImpl.Impl.PostMessage(new TafLog(String.Format("启动进程,进程是存活，不需要重启 ModuleType={0}", _iModuleType), false));
                             // This return inside try/finally still releases objLock.
                             return true;
@@ -796,6 +799,7 @@ namespace Zenterix.Jiaoyou.MediaModule
                                     // The launch time is recorded only on success, so a failed
                                     // launch can be retried at once, subject to the count limit.
                                     _lastStartTc = DateTime.Now.Ticks;
+                                    _tm.Stop();
                                     bRet = true;
                                 }
                                 return bRet;
