@@ -64,9 +64,8 @@ namespace Zenterix.Jiaoyou.MediaModule
             {
                 try
                 {
-                    // This is inside the try block, so if it times out the finally still calls
-                    // ReleaseWriterLock without holding the lock, and that failure is not caught
-                    // here.
+                    // This is inside the try block, so if it times out the finally only releases
+                    // the lock when this thread holds it.
                     _rwlock.AcquireWriterLock(1000);
                     MediaModule l_module = null;
                     if (obj is InitMediaModuleEvent)
@@ -94,7 +93,8 @@ namespace Zenterix.Jiaoyou.MediaModule
                 }
                 finally
                 {
-                    _rwlock.ReleaseWriterLock();
+                    if (_rwlock.IsWriterLockHeld)
+                        _rwlock.ReleaseWriterLock();
                 }
 
             });
