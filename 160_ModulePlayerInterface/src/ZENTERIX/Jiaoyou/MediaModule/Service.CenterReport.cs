@@ -131,7 +131,10 @@ namespace Zenterix.Jiaoyou.MediaModule
                     if (_filed.ContainsKey(TickTimeType.Begin))
                     {
                         // send pre to timeout 
-                        addItem(sFildName,_lTimeOut, sDimensionsValue, sDimensions, sServiceName, TickTimeType.End);
+                        var act = ReportAct;
+                        ReportAct = null;
+                        addItem(sFildName,_lTimeOut, sDimensionsValue, sDimensions, sServiceName, TickTimeType.End, sExternMatch);
+                        ReportAct = act;
                     }
                     _filed.Clear();
 
@@ -231,7 +234,9 @@ namespace Zenterix.Jiaoyou.MediaModule
                 {
                     // Without an End, the sequence closed by timeout and reports the stored
                     // timeout value under the last mark's name.
-                    value.Add(new ReportItemValue() { lValue = (long)TimeSpan.FromTicks(_lTimeOut).TotalMilliseconds , sFildName = sFildName});
+                    var timeoutItem = new ReportItemValue() { lValue = (long)TimeSpan.FromSeconds(_lTimeOut).TotalMilliseconds , sFildName = sFildName};
+                    value.Add(timeoutItem);
+                    _sendQualityReportData(new List<ReportItemValue>() { timeoutItem });
                 }
                 else
                 {
