@@ -291,7 +291,7 @@ namespace Zenterix.LiveInfoContainer.ViewModel
 
                         CommImpl.Impl.PostMessage(new TafLog(" getPcRecListByGame req back"));
 
-                        vLivingInfoTemp = new List<LivingItem>();
+                        var vLivingInfoTemp = new List<LivingItem>();
 
                         int iMaxCount = 40;
                         foreach (var v in rspAll.tSubRsp.vItems)
@@ -321,8 +321,7 @@ namespace Zenterix.LiveInfoContainer.ViewModel
 
                         // The list is filled on the network callback thread, but the bound
                         // collection is replaced on the UI thread. vLivingInfoTemp is cleared and
-                        // set to null only after the copy. A second response that lands before
-                        // this runs replaces the temp list first.
+                        // set to null only after the copy. Each response fills its own temp list.
                         DispatcherHelper.CheckBeginInvokeOnUI(() =>
                         {
                             this.vLivingInfo = new ObservableCollection<LivingItem>(vLivingInfoTemp);
