@@ -61,6 +61,7 @@ namespace Zenterix.LivesPage.Views
         private AdvertiseModel vm;
         private bool bReqingAdv = false;        //是否正在请求广告
         private bool bCanPlayVideo = false;     //是否可以播放视频
+        private bool bReportTimerPaused = false;
         private int iFailTime = 0;              //广告播放失败的次数
 
         public Boolean _isUseSoftwareRender = false;
@@ -105,10 +106,12 @@ namespace Zenterix.LivesPage.Views
         }
         void AdvMediaCard_OnLoaded(object sender, RoutedEventArgs e)
         {
-            // These are single-slot callbacks on the shared LivesVM. Loading a card assigns them,
-            // replacing any other card's handlers.
-            LivesVM.Instance.scCallback = OnEntryViewScrollOffsetChange;
-            LivesVM.Instance.downloadCallback = DownloadFinish;
+            // These are shared callbacks on the shared LivesVM. Loading a card adds its handlers
+            // alongside any other card's handlers.
+            LivesVM.Instance.scCallback -= OnEntryViewScrollOffsetChange;
+            LivesVM.Instance.scCallback += OnEntryViewScrollOffsetChange;
+            LivesVM.Instance.downloadCallback -= DownloadFinish;
+            LivesVM.Instance.downloadCallback += DownloadFinish;
             //设置卡片的数据信息对象
             UpdateDataContext(this.DataContext as LivingItem);
 
@@ -151,6 +154,7 @@ namespace Zenterix.LivesPage.Views
                 {
                     VideoElement.Pause();
                 }
+                bReportTimerPaused = _reportTimer != null && _reportTimer.Enabled;
                 _reportTimer?.Stop();
                 bCanPlayVideo = false;
             }
@@ -160,6 +164,11 @@ namespace Zenterix.LivesPage.Views
                 if (vm.bVideoAdv && (VideoElement.state == State.Paused || VideoElement.state == State.Complete))
                 {
                     VideoElement.Play();
+                }
+                if (bReportTimerPaused)
+                {
+                    _reportTimer?.Start();
+                    bReportTimerPaused = false;
                 }
                 bCanPlayVideo = true;
             }
