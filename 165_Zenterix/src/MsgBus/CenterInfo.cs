@@ -203,14 +203,19 @@ namespace MsgBus
                 {
                     // On logout the handler runs first, so it still sees the old uid and token;
                     // they are cleared only afterwards.
-                    ActLoginState?.Invoke(uid, bLogin);
+                    try
+                    {
+                        ActLoginState?.Invoke(uid, bLogin);
+                    }
+                    finally
+                    {
+                        userId.sToken = "";
+                        userId.iTokenType = 0;
+                        userId.lUid = 0;
+                        bLogined = bLogin;
 
-                    userId.sToken = "";
-                    userId.iTokenType = 0;
-                    userId.lUid = 0;
-                    bLogined = bLogin;
-
-                    lCurrentUid = 0;
+                        lCurrentUid = 0;
+                    }
                 }
             }
             catch
