@@ -14,10 +14,27 @@ namespace MsgBus
     {
         private static LocalCommImpl _instance;
         private ReaderWriterLockSlim _msgLock = new ReaderWriterLockSlim();
+        private readonly object _regOrderLock = new object();
+        private Thread _lastRegThread;
         private Dictionary<LocalCommDefine, List<Action<LocalCommDefine, object>>> DictRegAction = new Dictionary<LocalCommDefine, List<Action<LocalCommDefine, object>>>();
 
         private LocalCommImpl()
         {
+        }
+
+        private void StartInOrder(ThreadStart work)
+        {
+            lock (_regOrderLock)
+            {
+                var prevThread = _lastRegThread;
+                var thread = new Thread(() =>
+                {
+                    prevThread?.Join();
+                    work();
+                });
+                _lastRegThread = thread;
+                thread.Start();
+            }
         }
 
         public static LocalCommImpl Instance()
@@ -68,7 +85,7 @@ namespace MsgBus
         /// </summary>
         public void Register(LocalCommDefine eCommType, Action<LocalCommDefine, object> actCall)
         {
-            var RegThread = new Thread(() =>
+            StartInOrder(() =>
             {
                 _msgLock.EnterWriteLock();
                 try
@@ -88,12 +105,11 @@ namespace MsgBus
                     _msgLock.ExitWriteLock();
                 }
             });
-            RegThread.Start();
         }
 
         public void UnRegister(LocalCommDefine eCommType, Action<LocalCommDefine, object> actCall)
         {
-            var UnRegThread = new Thread(() =>
+            StartInOrder(() =>
             {
                 _msgLock.EnterWriteLock();
                 try
@@ -117,8 +133,6 @@ namespace MsgBus
                     _msgLock.ExitWriteLock();
                 }
             });
-
-            UnRegThread.Start();
         }
 
         
@@ -143,6 +157,9 @@ namespace MsgBus
 
                         }
                     }
+                    catch
+                    {
+                    }
                     finally
                     {
                         _msgLock.ExitReadLock();
@@ -165,9 +182,23 @@ namespace MsgBus
         {
             try
             {
-                if (DictRegAction.ContainsKey(eUri))
+                List<Action<LocalCommDefine, object>> acts = null;
+                bool held = _msgLock.IsReadLockHeld;
+                if (!held) _msgLock.EnterReadLock();
+                try
                 {
-                    foreach (var act in DictRegAction[eUri])
+                    if (DictRegAction.ContainsKey(eUri))
+                    {
+                        acts = DictRegAction[eUri].ToList();
+                    }
+                }
+                finally
+                {
+                    if (!held) _msgLock.ExitReadLock();
+                }
+                if (acts != null)
+                {
+                    foreach (var act in acts)
                     {
                         act?.Invoke(eUri, obj);
                     }
@@ -193,9 +224,22 @@ namespace MsgBus
                     {
                         foreach (var pack in vPack)
                         {
-                            if (DictRegAction.ContainsKey(pack.Key))
+                            List<Action<LocalCommDefine, object>> acts = null;
+                            _msgLock.EnterReadLock();
+                            try
                             {
-                                foreach (var act in DictRegAction[pack.Key])
+                                if (DictRegAction.ContainsKey(pack.Key))
+                                {
+                                    acts = DictRegAction[pack.Key].ToList();
+                                }
+                            }
+                            finally
+                            {
+                                _msgLock.ExitReadLock();
+                            }
+                            if (acts != null)
+                            {
+                                foreach (var act in acts)
                                 {
                                     act(pack.Key, pack.Value);
                                 }
