@@ -251,9 +251,10 @@ namespace MsgBus.Utility
                 // The event type 0x0002 is part of the signed string, so changing it here also
                 // changes the signature.
                 req.iEventType = 0x0002;
+                req.lRoomId = model.lRoomId;
 
                 // The field order in the signature must match the server exactly; lRoomId is read
-                // from req and is never set from the model.
+                // from req, which is set from the model above.
                 string signData = "";
                 if (NetImpl.Impl.IsTestEnviroment())
                 {
