@@ -139,18 +139,20 @@ namespace Zenterix.MessageBus
                     }
                     catch { }
                 });
-                // Each consumer runs on its own foreground thread with an endless loop, so these
-                // threads keep the process alive until it exits.
+                // Each consumer runs on its own background thread with an endless loop, so these
+                // threads do not keep the process alive when it exits.
                 System.Threading.Thread pthread = new System.Threading.Thread(() =>
                 {
                     MainThreadDataPush();
                 });
+                pthread.IsBackground = true;
                 pthread.Start();
                 // home page data push 
                 System.Threading.Thread th = new System.Threading.Thread(() => 
                 {
                     DoHandleHomePageDataPush();
                 });
+                th.IsBackground = true;
                 th.Start();
 
 
@@ -158,6 +160,7 @@ namespace Zenterix.MessageBus
                 {
                     AnchorThreadDataPush();
                 });
+                pthread2.IsBackground = true;
                 pthread2.Start();
             }
             catch
