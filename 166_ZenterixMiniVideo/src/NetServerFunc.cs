@@ -154,7 +154,13 @@ namespace Zenterix.MiniVideo
                                 // Handlers run while the read lock is held. A handler that calls
                                 // RegisterByUri or UnRegisterByUri from here cannot get the write
                                 // lock and gives up after 1 s.
-                                onePushAct?.Invoke(e.lUri, e.vData);
+                                try
+                                {
+                                    onePushAct?.Invoke(e.lUri, e.vData);
+                                }
+                                catch
+                                {
+                                }
                             }
                         }
                     }
