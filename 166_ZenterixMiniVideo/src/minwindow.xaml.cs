@@ -19,8 +19,8 @@ namespace Zenterix.MiniVideo
             InitializeComponent();
             _vm = MinVM.Instance();
             DataContext = _vm;
-            // The view model is a singleton and these subscriptions are never removed, so every
-            // MinWindow ever created stays attached to it.
+            // The view model is a singleton, so these subscriptions are removed again when the
+            // window closes.
             _vm.ActChangeMiniWinLocation += MiniWinLocationChanged;
             _vm.ActChangeMiniWinSize += MiniWinSizeChanged;
             Loaded += OnLoaded;
@@ -56,6 +56,8 @@ namespace Zenterix.MiniVideo
             // Drops the cached window so that MiniImpl.Wnd() builds a new one, because a closed
             // WPF window cannot be shown again.
             MiniImpl.Instance().ClearWnd();
+            _vm.ActChangeMiniWinLocation -= MiniWinLocationChanged;
+            _vm.ActChangeMiniWinSize -= MiniWinSizeChanged;
             _vm.MinModeCloseCmd?.Execute(null);
         }
 
