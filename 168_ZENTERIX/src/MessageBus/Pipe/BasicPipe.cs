@@ -131,7 +131,10 @@ namespace MessageBus.Pipe
 							// until the whole payload is in.
 							while (dataLen < pkgLen - HeadLen)
 							{
-								dataLen += _pipeStream.Read(_recvBuf, HeadLen + dataLen, pkgLen - dataLen - HeadLen);
+								int n = _pipeStream.Read(_recvBuf, HeadLen + dataLen, pkgLen - dataLen - HeadLen);
+								if (n <= 0)
+									throw new System.IO.EndOfStreamException(string.Format("数据包读取不完整:len={0}", dataLen));
+								dataLen += n;
 							}
 
 
@@ -141,8 +144,15 @@ namespace MessageBus.Pipe
 							// handler does not block reading.
 							Task.Factory.StartNew(() => ProcessReadData(param1), CancellationToken.None, TaskCreationOptions.None, WorkFxTask);
 						}
-						catch (Exception)
+						catch (Exception ex)
 						{
+							PipeErrorEventArgs param = new PipeErrorEventArgs();
+							param.PipeName = _pipeName;
+							param.ErrCode = (int)PipeErrorCode.PIPE_ERRORCODE_LEN;
+							param.ErrDesc = ex.Message;
+							if (PipeReadErrorEvent != null)
+								PipeReadErrorEvent(this, param);
+							break;
 						}
 					}
 				}
