@@ -190,7 +190,7 @@ namespace Zenterix.PlayerModel
                 }
 
                 // Fallback: the selected line's first quality, or the first listed line's when
-                // none was selected.
+                // none was selected; failing that, the first listed line that has qualities.
                 if (!bStreamOut && vLines.Count > 0)
                 {
                     if (selectLine == "")
@@ -202,6 +202,19 @@ namespace Zenterix.PlayerModel
                     foreach (var tLineItem in vLines)
                     {
                         if (tLineItem.sCdnType == selectLine)
+                        {
+                            if (tLineItem.vStreamItems.Count > 0)
+                            {
+                                playingStreamOut = tLineItem.vStreamItems[0];
+                                bStreamOut = true;
+                                break;
+                            }
+                        }
+                    }
+
+                    if (!bStreamOut)
+                    {
+                        foreach (var tLineItem in vLines)
                         {
                             if (tLineItem.vStreamItems.Count > 0)
                             {
