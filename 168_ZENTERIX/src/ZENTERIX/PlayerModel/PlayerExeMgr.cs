@@ -144,6 +144,7 @@ namespace Zenterix.PlayerModel
                     catch { }
                 }
             });
+            _pipethread.IsBackground = true;
             _pipethread.Start();
             #endregion
         }
