@@ -87,7 +87,7 @@ namespace Zenterix.PlayerModel
                 // selected line, or of the first line if no line was selected.
                 if (!bMatch && vLines.Count > 0)
                 {
-                    if(sSelectedCND == "")
+                    if(sSelectedCND == "" || !vLines.Any(l => l.sCdnType == sSelectedCND))
                     {
                         sSelectedCND = vLines[0].sCdnType;
                     }
