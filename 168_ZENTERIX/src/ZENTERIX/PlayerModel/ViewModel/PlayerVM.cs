@@ -100,7 +100,7 @@ namespace Zenterix.PlayerModel.ViewModel
             get => _bCanReplay;
             set
             {
-                Set("bShowReplayLayout", ref _bCanReplay, value);
+                Set("bCanReplay", ref _bCanReplay, value);
             }
         }
 
