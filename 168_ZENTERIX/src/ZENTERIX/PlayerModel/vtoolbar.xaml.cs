@@ -70,11 +70,16 @@ namespace Zenterix.PlayerModel
 		{
 			// Cleared again on unload.
 			CenterInfo.Instance.toolWindow = Window.GetWindow(this);
+			PlayerVM vm = PlayerVM.Vm;
+			vm.PopupLineStream = (Action)Delegate.Remove(vm.PopupLineStream, new Action(_onPopupLineStream));
+			vm.PopupLineStream = (Action)Delegate.Combine(vm.PopupLineStream, new Action(_onPopupLineStream));
 		}
 
 		private void VToolBar_UnLoaded(object sender, RoutedEventArgs e)
 		{
 			CenterInfo.Instance.toolWindow = null;
+			PlayerVM vm = PlayerVM.Vm;
+			vm.PopupLineStream = (Action)Delegate.Remove(vm.PopupLineStream, new Action(_onPopupLineStream));
         }
 
         public override void OnApplyTemplate()
