@@ -28,9 +28,8 @@ namespace VelreNex.Applet
         public override void ReadFrom(global::Wup.Jce.JceInputStream _is)
         {
             sGuid = _is.Read(sGuid, 0, false);
-            // The long is narrowed to int before widening back, so values beyond the int range do
-            // not survive a read.
-            lInternalId = (long)(int)_is.Read(lInternalId, 1, false);
+            // The long is read back at full width, so values beyond the int range survive a read.
+            lInternalId = (long)_is.Read(lInternalId, 1, false);
             iMsgType = _is.Read(iMsgType, 2, false);
             // vData is passed as the template for the list read, so the stream needs a non-null
             // instance or an element type to decode into.
@@ -40,8 +39,8 @@ namespace VelreNex.Applet
         public override void WriteTo(global::Wup.Jce.JceOutputStream _os)
         {
             _os.Write(sGuid, 0, false);
-            // lInternalId is written as a long but read back through an int cast, so writer and
-            // reader do not keep the same range.
+            // lInternalId is written and read back as a long, so writer and reader keep the same
+            // range.
             _os.Write(lInternalId, 1);
             _os.Write(iMsgType, 2);
             _os.Write(vData, 3);
