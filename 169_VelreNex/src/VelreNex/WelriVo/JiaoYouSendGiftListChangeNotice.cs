@@ -11,7 +11,7 @@ namespace VelreNex.WelriVo
 		{
 			// Tag 0 must match the tag WriteTo uses; false means an absent field leaves vUserList
 			// unchanged.
-			vUserList = _is.Read(vUserList, 0, false);
+			vUserList = (List<JiaoYouSendGiftUserInfo>)_is.Read(vUserList, 0, false);
 		}
 
 		public override void WriteTo(JceOutputStream _os)
