@@ -591,8 +591,8 @@ namespace VelreNex.WelriVo
         public override void ReadFrom(Wup.Jce.JceInputStream _is)
         {
             bRegster = _is.Read(bRegster, 0, false);
-            // The value read is cast to int before being stored into the long property.
-            lPid = (int)_is.Read(lPid, 1, false);
+            // The value read is stored as a long into the long property.
+            lPid = _is.Read(lPid, 1, false);
         }
 
         public override void WriteTo(Wup.Jce.JceOutputStream _os)
