@@ -23,7 +23,7 @@ namespace MinoVia
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(Url);
                 request.Method = "POST";
                 request.ContentType = "application/x-www-form-urlencoded";
-                request.ContentLength = Encoding.UTF8.GetByteCount(postDataStr);
+                request.ContentLength = Encoding.GetEncoding("gb2312").GetByteCount(postDataStr);
                 StreamWriter writer = new StreamWriter(request.GetRequestStream(), Encoding.GetEncoding("gb2312"));
                 writer.Write(postDataStr);
                 writer.Close();
