@@ -20,9 +20,8 @@ namespace BelvaTra.Logging.Upload
                 HttpWebRequest request = (HttpWebRequest) WebRequest.Create(url);
                 request.Method = "POST";
                 request.ContentType = "application/x-www-form-urlencoded";
-                // ContentLength is counted in UTF-8 while the body is written in gb2312; the two
-                // agree only for ASCII data.
-                request.ContentLength = Encoding.UTF8.GetByteCount(postDataStr);
+                // ContentLength is counted in gb2312, the same encoding the body is written in.
+                request.ContentLength = Encoding.GetEncoding("gb2312").GetByteCount(postDataStr);
                 Stream myRequestStream = request.GetRequestStream();
                 // On .NET Core, gb2312 needs the code pages encoding provider to be registered, or
                 // this throws and the post returns "".
