@@ -165,5 +165,25 @@ namespace Zenterix.Tests
 
             Assert.False(await main.HaveDownloadRecordAsync(url).AsTask().WaitAsync(TimeSpan.FromSeconds(20)));
         }
+
+        /// <summary>
+        /// The speed cap of 112 (internal, so reached by reflection): with 900 of a 1000-byte second
+        /// sent, a 200-byte chunk waits out the rest of that second.
+        /// </summary>
+        [Fact]
+        public async Task A_chunk_over_the_speed_cap_waits_for_the_next_second()
+        {
+            var asm = System.Reflection.Assembly.LoadFrom(Path.Combine(RepoRoot(), "out", "client", "SuperDownload.dll"));
+            var type = asm.GetType("SuperDownload.Limit.SpeedLimitRule")!;
+            object rule = Activator.CreateInstance(type, 1000)!;
+            var flow = type.GetMethod("FlowControl")!;
+            await (ValueTask)flow.Invoke(rule, new object[] { 900, CancellationToken.None })!;
+            await Task.Delay(50);
+
+            var watch = Stopwatch.StartNew();
+            await (ValueTask)flow.Invoke(rule, new object[] { 200, CancellationToken.None })!;
+
+            Assert.True(watch.ElapsedMilliseconds >= 500, watch.ElapsedMilliseconds + " ms");
+        }
     }
 }
