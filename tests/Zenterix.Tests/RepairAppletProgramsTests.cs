@@ -2,6 +2,10 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using MinoVia;
 using Xunit;
 
@@ -76,6 +80,36 @@ namespace Zenterix.Tests
             File.WriteAllBytes(dump, new byte[0]);
 
             Assert.False(UploadDmp.uploadFile(dump, "42"));
+        }
+
+        /// <summary>
+        /// A post with Chinese text goes out whole: its length counts the gb2312 bytes written.
+        /// </summary>
+        [Fact]
+        public async Task ChinesePostDataIsSentWhole()
+        {
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+            var socket = new TcpListener(IPAddress.Loopback, 0);
+            socket.Start();
+            int port = ((IPEndPoint)socket.LocalEndpoint).Port;
+            socket.Stop();
+            using var http = new HttpListener();
+            http.Prefixes.Add($"http://localhost:{port}/");
+            http.Start();
+            _ = Task.Run(async () =>
+            {
+                var ctx = await http.GetContextAsync();
+                var body = new MemoryStream();
+                await ctx.Request.InputStream.CopyToAsync(body);
+                byte[] answer = Encoding.UTF8.GetBytes(body.Length.ToString());
+                await ctx.Response.OutputStream.WriteAsync(answer, 0, answer.Length);
+                ctx.Response.Close();
+            });
+
+            string sent = await Task.Run(() => HttpClientManager.HttpPost($"http://localhost:{port}/", "fbDetails=崩溃"))
+                .WaitAsync(TimeSpan.FromSeconds(20));
+
+            Assert.Equal("14", sent);
         }
     }
 }
