@@ -378,6 +378,7 @@ namespace Zenterix.CloudGame.ViewModel
                         this._stopCloudHeartTimer();
                         this._stopBroadcastRoomInfo();
                         this._proxyHeartTimer.Stop();
+                        this._retryHelloTimer.Stop();
                         this._closeChannel();
                         this._stopGameRequest(true);
                         this._getStateMachine().SwitchState(GameState.Stopped);
@@ -468,6 +469,7 @@ namespace Zenterix.CloudGame.ViewModel
                     this._stopDelayStaticsTimer();
                     this._stopBroadcastRoomInfo();
                     this._proxyHeartTimer.Stop();
+                    this._retryHelloTimer.Stop();
                     this._closeChannel();
                     this._stopGameRequest();
                     this._getStateMachine().SwitchState(GameState.Stopped);
