@@ -62,36 +62,43 @@ namespace Zenterix.CloudGame.ViewModel.Model
         /// This class has the same field set as TSStartGameRsp but is kept as a separate type for
         /// the stream-pulled report.
         /// </summary>
+        [JsonInclude]
         internal string uid { get; set; }
 
         /// <summary>
         /// 游戏id
         /// </summary>
+        [JsonInclude]
         internal string game_id { get; set; }
 
         /// <summary>
         /// 游戏名
         /// </summary>
+        [JsonInclude]
         internal string game_name { get; set; }
 
         /// <summary>
         /// 游戏平台
         /// </summary>
+        [JsonInclude]
         internal string game_platform { get; set; }
 
         /// <summary>
         /// 游戏平台
         /// </summary>
+        [JsonInclude]
         internal string platform { get; set; }
 
         /// <summary>
         /// 直播间id
         /// </summary>
+        [JsonInclude]
         internal string room_id { get; set; }
 
         /// <summary>
         /// 时间戳
         /// </summary>
+        [JsonInclude]
         internal string timestamp { get; set; }
     }
 
