@@ -254,5 +254,34 @@ namespace Zenterix.Tests
             Assert.Equal(5, queue.QueueRank);
             Assert.Equal(GameMode.Mode_Queue, game.CurrentMode());
         }
+
+        [Fact]
+        public void QueuePushLeavesARunningGameOnScreen()
+        {
+            var models = new CGModelInstance();
+            var game = new GameViewModel(models.QueryInterface);
+            var machine = new StateMachine();
+            var queue = new GameQueueViewModel(models.QueryInterface);
+            models.Register(game);
+            models.Register(machine);
+            models.Register(queue);
+            foreach (var state in new[] { GameState.Ready, GameState.Queueing, GameState.Starting, GameState.Started,
+                         GameState.Connecting, GameState.Connected, GameState.Running })
+                Assert.True(machine.SwitchState(state));
+            game.SwitchMode(GameMode.Mode_Play);
+            typeof(GameQueueViewModel).GetProperty("NeedQueuePush", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(queue, true);
+
+            BelvaTra.Net.NetService.Instance.DoAddPush(1032002, new CloudGameQueueNotice
+            {
+                tCloudGameQueuePushInfo = new ZENTERIX.CloudGameQueuePushInfo
+                {
+                    iStatus = 1, iRank = 3, sZenteRixUA = teamplay::PeldaVo.Base.User.UserService.Instance.UserId().sZenteRixUA
+                }
+            }.RespToBytes().ToList());
+            Assert.Equal(3, queue.QueueRank);
+            Assert.Equal(GameMode.Mode_Play, game.CurrentMode());
+        }
+
     }
 }
