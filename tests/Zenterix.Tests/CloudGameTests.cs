@@ -28,6 +28,7 @@ using RoomBaseNotice = teamplay::Zenterix.CloudGame.CustomTaf.AudioRoomBaseNotic
 using RoomClientNotice = teamplay::ZENTERIX.ObroNiaClientCommNotice;
 using StateMachine = cloudgame::Zenterix.CloudGame.Component.StateMachine;
 using StopCloudGame = cloudgame::Zenterix.CloudGame.CustomTaf.StopCloudGame;
+using WSWrapper = cloudgame::Zenterix.CloudGame.Utility.WSWrapper;
 
 namespace Zenterix.Tests
 {
@@ -281,6 +282,49 @@ namespace Zenterix.Tests
             }.RespToBytes().ToList());
             Assert.Equal(3, queue.QueueRank);
             Assert.Equal(GameMode.Mode_Play, game.CurrentMode());
+        }
+
+        [Fact]
+        public void SlowHandshakeStillOpensTheGameLink()
+        {
+            // The server answers the upgrade after 600 ms, past WSWrapper's 200 ms retry timer.
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            _ = Task.Run(async () =>
+            {
+                while (true)
+                {
+                    var stream = (await listener.AcceptTcpClientAsync()).GetStream();
+                    _ = Task.Run(async () =>
+                    {
+                        var buf = new byte[4096];
+                        string head = System.Text.Encoding.ASCII.GetString(buf, 0, await stream.ReadAsync(buf, 0, buf.Length));
+                        string key = System.Text.RegularExpressions.Regex.Match(head, "Sec-WebSocket-Key: *(\\S+)").Groups[1].Value;
+                        await Task.Delay(600);
+                        string accept = Convert.ToBase64String(System.Security.Cryptography.SHA1.HashData(
+                            System.Text.Encoding.ASCII.GetBytes(key + "258EAFA5-E914-47DA-95CA-C5AB0DC85B11")));
+                        byte[] reply = System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 101 Switching Protocols\r\nUpgrade: websocket\r\n" +
+                            "Connection: Upgrade\r\nSec-WebSocket-Accept: " + accept + "\r\n\r\n");
+                        await stream.WriteAsync(reply, 0, reply.Length);
+                    });
+                }
+            });
+            var ws = new WSWrapper();
+            var opened = new ManualResetEventSlim();
+            bool failed = false;
+            ws.ConnectedEvent += opened.Set;
+            ws.ConnectFailedEvent += () => failed = true;
+            try
+            {
+                ws.Connect($"ws://127.0.0.1:{((System.Net.IPEndPoint)listener.LocalEndpoint).Port}/");
+                Assert.True(opened.Wait(10000));
+                Assert.False(failed);
+            }
+            finally
+            {
+                ws.Close();
+                listener.Stop();
+            }
         }
 
     }
