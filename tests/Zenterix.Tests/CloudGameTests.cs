@@ -28,6 +28,8 @@ using RoomBaseNotice = teamplay::Zenterix.CloudGame.CustomTaf.AudioRoomBaseNotic
 using RoomClientNotice = teamplay::ZENTERIX.ObroNiaClientCommNotice;
 using StateMachine = cloudgame::Zenterix.CloudGame.Component.StateMachine;
 using StopCloudGame = cloudgame::Zenterix.CloudGame.CustomTaf.StopCloudGame;
+using TSStartGameRsp = cloudgame::Zenterix.CloudGame.ViewModel.Model.TSStartGameRsp;
+using TSStreamPulled = cloudgame::Zenterix.CloudGame.ViewModel.Model.TSStreamPulled;
 using WSWrapper = cloudgame::Zenterix.CloudGame.Utility.WSWrapper;
 
 namespace Zenterix.Tests
@@ -327,5 +329,12 @@ namespace Zenterix.Tests
             }
         }
 
+        [Fact]
+        public void ReportsCarryTheirFields()
+        {
+            // WelritoReport.SendWithParams writes each report with JsonConvert.C2J.
+            Assert.Contains("\"game_id\":\"g1\"", CP.MsgMgr.Utility.JsonConvert.C2J(new TSStartGameRsp { game_id = "g1" }));
+            Assert.Contains("\"room_id\":\"r1\"", CP.MsgMgr.Utility.JsonConvert.C2J(new TSStreamPulled { room_id = "r1" }));
+        }
     }
 }
