@@ -172,6 +172,7 @@ namespace PeldaVo.MainFrame.Module.TitleBar
                 foreach (var game in rsp.vGameList) {
                     cloudGameRoomGameList.Add(game.sName);
                 }
+                cloudGameRoomGameList = new List<string>(cloudGameRoomGameList);
                 if (cloudGameRoomGameList.Count > 0) {
                     cloudGameRoomGameListGameSelected = cloudGameRoomGameList[0];
                 }
