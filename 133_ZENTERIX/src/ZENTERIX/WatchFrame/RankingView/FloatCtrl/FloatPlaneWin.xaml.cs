@@ -59,6 +59,7 @@ namespace Zenterix.WatchFrame.RankingView.FloatCtrl
                 if ((null != _panle) && (null != parentCtrl))
                 {
                     this.ParentFloatPlaneWin.Children.Remove(_panle);
+                    _panle = null;
                 }
             }
             catch
