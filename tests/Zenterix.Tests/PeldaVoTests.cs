@@ -222,6 +222,30 @@ namespace Zenterix.Tests
             }
         }
 
+        [Fact]
+        public void UnansweredLeaveIsSentAgainOnlyOnce()
+        {
+            var agent = new Agent();
+            NetService.Instance.CrossInit(agent);
+            NetService.Instance.SetNetReqTimeOutSeconds(1);
+            Room.Value.ShowLayout = null;
+            try
+            {
+                RoomService.Instance.sRoomId = "r7";
+                teamplay::PeldaVo.Base.Communicate.InterfaceService.Instance.InvokeInterface("Room", "ExitRoom", null, (code, ret) => { });
+
+                // Each send times out after a second; the first failure alone sends the leave again.
+                System.Threading.Thread.Sleep(3500);
+                lock (agent.Sent)
+                    Assert.Equal(2, agent.Sent.Count(x => x.FuncName == "leaveChatRoom"));
+            }
+            finally
+            {
+                NetService.Instance.SetNetReqTimeOutSeconds(10);
+                NetService.Instance.CrossInit(null);
+            }
+        }
+
         private static UniPacket WaitFor(Agent agent, string func)
         {
             for (int i = 0; i < 100; i++)
