@@ -151,5 +151,30 @@ namespace Zenterix.Tests
                 MsgService.UnRegister(bus);
             }
         }
+
+        [Fact]
+        public void AdHelperMessageThatFailsLeavesLaterOnesHandled()
+        {
+            var proxy = (SeldaNoProxyService)typeof(SeldaNoProxyService).GetProperty("Instance", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            proxy.InitProxy();
+            var bus = new NextVideoBus();
+            MsgService.Register(bus);
+            try
+            {
+                foreach (var vData in new[] { new List<byte> { 0x0E }, WupHelper.RespToBytes(new GetNextVedioReq { lUId = 78 }).ToList() })
+                {
+                    var frame = WupHelper.RespToBytes(new PrimaryProtocol { iUrl = (int)PrimaryPackType.kSecPackTypeAdvertiseVideo, sSecPck = typeof(GetNextVedioReq).ToString(), vData = vData });
+                    typeof(SeldaNoProxyService).GetMethod("AdvPipeServer_ServerMessage", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(proxy, new object[] { null, new FXPipeWrapper.IO.DataArgs(ref frame, frame.Length) });
+                }
+
+                Assert.True(bus.Got.TryTake(out var data, 10000), "nothing handed on after a broken message");
+                Assert.Equal(78, WupHelper.ByteToResp<GetNextVedioReq>(data.ToArray()).lUId);
+            }
+            finally
+            {
+                MsgService.UnRegister(bus);
+            }
+        }
     }
 }
