@@ -129,7 +129,10 @@ namespace Zenterix.JiaoYouOrder.ViewModel
                     setPlayerState(context, false);
                     // If lEndTime is 0, the wait is 268435455 ms (about 74 hours), which means
                     // "until the player exits".
-                    proc.WaitForExit(lEndTime == 0 ? 268435455 : lEndTime);
+                    if (!proc.WaitForExit(lEndTime == 0 ? 268435455 : lEndTime) && lEndTime != 0 && !proc.HasExited)
+                    {
+                        proc.Kill();
+                    }
                 }
                 setPlayerState(context, true);
             });
