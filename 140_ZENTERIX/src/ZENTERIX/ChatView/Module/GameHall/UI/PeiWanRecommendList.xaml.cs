@@ -68,7 +68,7 @@ namespace Zenterix.ChatView.Module.GameHall.UI
                         {
                             vm.peiwanSelectService = item;
 
-                            vm.iCurSelectPeiWanServicePrice = item.iDiscountPrice;
+                            vm.iCurSelectPeiWanServicePrice = item.bHasDiscount ? item.iDiscountPrice : item.iOriginalPrice;
                         }
                     }
                 }
