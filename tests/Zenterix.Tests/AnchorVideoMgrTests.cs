@@ -17,6 +17,7 @@ using JiaoyouVM = anchor::Zenterix.AnchorPage.ViewModel.JiaoyouVM;
 using ProcessMgr = anchor::Zenterix.AnchorPage.ViewModel.ProcessMgr;
 using LivingStateInfo = anchor::Zenterix.AnchorPage.ViewModel.LivingStateInfo;
 using LiveState = anchor::AnchorLocalTaf.LiveState;
+using LiveRoomParam = anchor::AnchorLocalTaf.LiveRoomParam;
 using VolumeValue = anchor::AnchorLocalTaf.VolumeValue;
 using SDKService = anchor::AnchorLocalTaf.SDKService;
 using ProcessToCPlus = anchor::AnchorLocalTaf.ProcessToCPlus;
@@ -102,6 +103,49 @@ namespace Zenterix.Tests
             var shown = await FetchAnnouncementAgainst(new AnnouncementRsp { sMessage = "", sAnnouncement = "" }, null);
 
             Assert.Equal("主播暂未填写房间介绍哦", shown);
+        }
+
+        [Fact]
+        public async Task ASavedLiveAnnouncementIsTheOneTheModuleIsSent()
+        {
+            int port = FreePort();
+            using var http = new HttpListener();
+            http.Prefixes.Add($"http://localhost:{port}/");
+            http.Start();
+            _ = Task.Run(async () =>
+            {
+                while (http.IsListening)
+                {
+                    var ctx = await http.GetContextAsync();
+                    var body = new MemoryStream();
+                    await ctx.Request.InputStream.CopyToAsync(body);
+                    var pack = WupHelper.MakeupPacket(body.ToArray());
+                    var answer = new UniPacket { ServantName = pack.ServantName, FuncName = pack.FuncName, RequestId = pack.RequestId };
+                    answer.Put("", 0);
+                    ctx.Response.Close(answer.Encode(), false);
+                }
+            });
+
+            var oldUrl = NetService.Instance.WupUrl;
+            NetService.Instance.WupUrl = $"http://localhost:{port}/";
+            var sent = new TaskCompletionSource<byte[]>();
+            ProcessMgr.Instance.SendAction = bytes => sent.TrySetResult(bytes);
+            try
+            {
+                JiaoyouVM.Instance.ReqModifyLiveAnnouncement("tonight at eight");
+                var ins = new JceInputStream(await sent.Task.WaitAsync(TimeSpan.FromSeconds(20)));
+                ins.Read(0, 0, false);
+                var msg = WupHelper.ByteToResp<ProcessToCPlus>(ins.Read(new List<byte>(), 1, false));
+                var req = WupHelper.ByteToResp<SDKService>(msg.vData);
+                Assert.Equal((long)ActionType.LIVE_ROOM_PARAM, req.iUri);
+                Assert.Equal("tonight at eight", WupHelper.ByteToResp<LiveRoomParam>(req.vData).liveAnnoucement);
+            }
+            finally
+            {
+                ProcessMgr.Instance.SendAction = null;
+                NetService.Instance.WupUrl = oldUrl;
+                http.Stop();
+            }
         }
 
         private static byte[] Frame(int iPipeUri, int iUri, JceStruct body)
