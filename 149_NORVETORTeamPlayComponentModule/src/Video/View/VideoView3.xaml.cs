@@ -146,6 +146,8 @@ namespace NORVETOR.TeamPlayComponent.Module.Video.View
                 // including the view-model flag, is set off the UI thread.
                 Thread changeT = new Thread(new ThreadStart(() => 
                 {
+                    try
+                    {
                     GetLivingInfoRsp rsp = WupHelper.PacketToResp<GetLivingInfoRsp>(obj.rspPack);
                     if (rsp == null)
                     {
@@ -167,6 +169,11 @@ namespace NORVETOR.TeamPlayComponent.Module.Video.View
                     {
                         StopPlay();
                         videoVM_.bShowDisableTips3 = true;
+                    }
+                    }
+                    catch (Exception e)
+                    {
+                        LogUtils.Error("TeamPlayCom", e.Message);
                     }
                 }));
                 changeT.Start();
