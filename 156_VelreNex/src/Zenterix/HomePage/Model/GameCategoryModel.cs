@@ -258,12 +258,11 @@ namespace Zenterix.HomePage.Model
                 }
 
                 //游戏信息
-                dicAllGameFixInfo = rsp.tAllGameMd5Info.tMapGameFixInfo.mGameFixInfo;
+                dicAllGameFixInfo = rsp.tAllGameMd5Info?.tMapGameFixInfo?.mGameFixInfo ?? new Dictionary<int, GameFixInfo>();
 
 
-                // The game map was taken from the response just above. A null anywhere in that
-                // chain throws before this point, so the previous lists and bFetched stay as they
-                // were.
+                // The game map was taken from the response just above; a response without one
+                // gives an empty map, so the categories are still listed.
                 _vAllCategoryList.Clear();
                 _vRecommendEntertainmentClassList.Clear();
                 _vRecommendGameClassList.Clear();
