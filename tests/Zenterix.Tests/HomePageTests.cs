@@ -71,5 +71,14 @@ namespace Zenterix.Tests
             Assert.Equal(2, manager.GetAllGameCategoryList().Count);
             Assert.Single(manager.GetRecommendGameClassList());
         }
+
+        [Fact]
+        public void AllCategories_WithoutGameMapAreStillListed()
+        {
+            var manager = AllCategories(null, "MOBA");
+
+            Assert.True(manager.HasFetched());
+            Assert.Single(manager.GetAllGameCategoryList());
+        }
     }
 }
