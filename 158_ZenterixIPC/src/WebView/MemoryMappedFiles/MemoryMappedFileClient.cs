@@ -191,11 +191,11 @@ namespace Zenterix.IPC.WebView.MemoryMappedFiles
                     {
                         mmfstreamWrite.Close();
                     }
-                    capacity = newSize;
                     mmf = MemoryMappedFile.OpenExisting(name, System.IO.MemoryMappedFiles.MemoryMappedFileRights.FullControl);
-                    mmfAccessor = mmf.CreateViewAccessor(0, capacity);
-                    mmfstream = mmf.CreateViewStream(0, capacity);
+                    mmfAccessor = mmf.CreateViewAccessor(0, newSize);
+                    mmfstream = mmf.CreateViewStream(0, newSize);
                     mmfstreamWrite = new BinaryWriter(mmfstream);
+                    capacity = newSize;
                 }
                 catch (Exception e)
                 {
@@ -286,13 +286,6 @@ namespace Zenterix.IPC.WebView.MemoryMappedFiles
             int length = task.Width * task.Height * 4;
             try
             {
-                // The extra 1000 bytes leave room for the header and trailer fields written around
-                // the pixels: an 8-byte index and seven 4-byte ints, 36 bytes in total.
-                if (length + 1000 > capacity)
-                {
-                    ResetSize(length + 1000);
-                }
-
                 // On first use, or when the frame size changes, the task's buffer is taken as a
                 // full frame.
                 if (_osrImageData == null || _osrImageData.Length != length)
@@ -400,11 +393,22 @@ namespace Zenterix.IPC.WebView.MemoryMappedFiles
                             SuspendWriteThread();
                         }
 
+                        if (!writeThreadRunning)
+                        {
+                            mutex.ReleaseMutex();
+                            break;
+                        }
+
                         //如果有心跳信号的话，则变为没有信号状态，这么做是为了让服务器在使用过程中不会误判为没有信号。
                         readPaintEvent.Reset();
 
                         if (task != null)
                         {
+                            // The view grows here, under the mutex this thread already holds: Send
+                            // cannot take it while this thread waits for a task. The extra 1000
+                            // bytes leave room for the header and trailer fields written around
+                            // the pixels: an 8-byte index and seven 4-byte ints, 36 bytes in total.
+                            ResetSize(task.Width * task.Height * 4 + 1000);
                             //将要发送的数据写入映射内存区
                             mmfstreamWrite.Write(++_writeIndex);
                             mmfstreamWrite.Write(task.Width);
@@ -449,7 +453,12 @@ namespace Zenterix.IPC.WebView.MemoryMappedFiles
 
                 if (mutex != null)
                 {
-                    mutex.ReleaseMutex();//因为在读数据过程中，如果服务端断开了连接，则需要关闭写入的锁
+                    try
+                    {
+                        mutex.ReleaseMutex();//因为在读数据过程中，如果服务端断开了连接，则需要关闭写入的锁
+                    }
+                    catch (ApplicationException) { }
+                    catch (ObjectDisposedException) { }
                 }
 
                 //如果读服务端返回数据失败，则应该关掉等待服务端的串口
@@ -492,9 +501,9 @@ namespace Zenterix.IPC.WebView.MemoryMappedFiles
                 Logging.Impl.Info("Enter");
             }
 
-            // The event is set only when the thread is blocked. If the thread is busy, it checks
-            // the queue again before it waits.
-            if (writeThread.ThreadState == System.Threading.ThreadState.WaitSleepJoin || writeThread.ThreadState == System.Threading.ThreadState.Suspended)
+            // The event is AutoReset and stays set until the next wait, so a wakeup sent while the
+            // thread is busy is not lost.
+            if (writeThread.IsAlive)
             {
                 if (_outputLog)
                 {
