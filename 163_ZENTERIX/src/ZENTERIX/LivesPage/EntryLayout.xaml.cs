@@ -485,9 +485,8 @@ namespace Zenterix.LivesPage
 
             double dDefaultRatio = dWidth / DefaultCardWidth;
             // Cards stretch to fill the row. For example, width 1000 gives 4 columns of 250, and
-            // the height scales to 250/245*204 ≈ 208.2. A width under 245 gives 0 columns and an
-            // infinite CardWidth.
-            double dColCount = Math.Floor(dDefaultRatio);
+            // the height scales to 250/245*204 ≈ 208.2. A width under 245 still gives 1 column.
+            double dColCount = Math.Max(1.0, Math.Floor(dDefaultRatio));
             LivesVM.Instance.CardWidth = dWidth / dColCount;
 
             LivesVM.Instance.CardHeight = LivesVM.Instance.CardWidth / DefaultCardWidth * DefaultCardHeight;
