@@ -86,6 +86,19 @@ namespace Zenterix.Tests
             Assert.Equal(600, launchArgs.Height);
         }
 
+        // The argument as written with its page left unset (LaunchArgs.IsValid checks only the parent window).
+        [Fact]
+        public void ZenterixWebViewDecodesALaunchArgumentWithoutUrl()
+        {
+            string arg = JceSerializer.ToString(new IpcLaunchArgs { PipeName = "wv-pipe", ParentWindow = new IntPtr(0x1a2b), Width = 10, Height = 10 });
+
+            var launchArgs = JceSerializer.FromString<IpcLaunchArgs>(arg);
+
+            Assert.True(launchArgs.IsValid);
+            Assert.Equal("wv-pipe", launchArgs.PipeName);
+            Assert.Null(launchArgs.Url);
+        }
+
         // 034's windowed proxy (169's recharge and noble windows, 096's safe-verify window) starts Zenterix.WebView.exe,
         // whose start reads the proxy's argument (pipe "<guid>_pipe").
         [Fact]
