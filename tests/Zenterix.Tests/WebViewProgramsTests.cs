@@ -99,6 +99,22 @@ namespace Zenterix.Tests
             Assert.Null(launchArgs.Url);
         }
 
+        // The script a by-name RpcCall runs, on a machine whose culture writes a decimal comma.
+        [Fact]
+        public void RpcCallScriptKeepsTheDecimalPointOfANumber()
+        {
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal("return setVolume(0.5,'a')", new RpcCall { Name = "setVolume", Args = new object[] { 0.5, "a" } }.GetFunctionCode());
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+        }
+
         // 034's windowed proxy (169's recharge and noble windows, 096's safe-verify window) starts Zenterix.WebView.exe,
         // whose start reads the proxy's argument (pipe "<guid>_pipe").
         [Fact]
