@@ -133,6 +133,26 @@ namespace Zenterix.Tests
             Assert.Equal("LINE_4", PlayVideoFun.checkPlayLineType(Notice(cdn, me + 1, me)).ToString());
         }
 
+        // The media module's timed marks (QuotaValueReport.TickTimeReport, as start_process sends them): a Begin
+        // that no End follows reports its timeout, in milliseconds, once the timeout has passed.
+        [Fact]
+        public void ATimedMarkWithoutEndReportsItsTimeoutInMilliseconds()
+        {
+            using var net = new ProgramNet();
+            new mediamodule::Zenterix.Jiaoyou.MediaModule.ReportItem("mark_without_end", 1, iType: mediamodule::Zenterix.Jiaoyou.MediaModule.TickTimeType.Begin);
+
+            ZENTERIX.Field field = null;
+            for (int i = 0; i < 100 && field == null; i++)
+            {
+                Thread.Sleep(50);
+                lock (net.Packs)
+                    field = net.Packs.Where(p => p.FuncName == "reportDetailV2")
+                        .SelectMany(p => WupHelper.PacketToReq<ZENTERIX.MetricDetailSet>(p).vMetricDetail[0].vFiled)
+                        .FirstOrDefault(f => f.sName == "mark_without_end");
+            }
+            Assert.Equal(1000, field?.fValue);
+        }
+
         [Fact]
         public void TheModuleGenerationsVolumeReachesTheMediaModuleAsABusCommand()
         {
