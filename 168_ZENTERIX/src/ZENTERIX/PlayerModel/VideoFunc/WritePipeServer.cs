@@ -389,6 +389,7 @@ namespace Zenterix.PlayerModel.VideoFunc
                     Impl.PostMessage(new TafLog(log, true));
                 }
             });
+            _thread.IsBackground = true;
             _thread.Start();
         }
     }
