@@ -35,6 +35,25 @@ namespace Zenterix.Tests
         }
 
         [Fact]
+        public void LogoutClearsTheUserEvenWhenALoginHandlerThrows()
+        {
+            var bus = global::MsgBus.CenterInfo.Instance();
+            Action<long, bool> failing = (uid, login) => { if (!login) throw new InvalidOperationException(); };
+            bus.OnCallLoginState(1234L, true);
+            bus.ActLoginState += failing;
+            try
+            {
+                bus.OnCallLoginState(1234L, false);
+            }
+            finally
+            {
+                bus.ActLoginState -= failing;
+            }
+            Assert.False(bus.bLogined);
+            Assert.Equal(0L, bus.UserId(false).lUid);
+        }
+
+        [Fact]
         public async Task ModelRequestGetsItsAnswerWithIdReturnCodeAndTempObj()
         {
             var socket = new TcpListener(IPAddress.Loopback, 0);
