@@ -9,6 +9,8 @@ using Zenterix.IPC;
 using Zenterix.MessageBus;
 using Zenterix.MessageBus.CmdJiaoYou;
 using Zenterix.MessageBus.CmdLogin;
+using LocalCommDefine = MsgBus.LocalCommDefine;
+using LocalCommImpl = MsgBus.LocalCommImpl;
 
 namespace Zenterix.Tests
 {
@@ -80,6 +82,24 @@ namespace Zenterix.Tests
                 writer.Dispose();
 
                 Assert.Null(ReadArgs.GenerateReadArgsFromStream(reader));
+            }
+        }
+
+        [Fact]
+        public void AHandlerThatThrowsOnAPostLeavesTheProcessRunning()
+        {
+            var ran = new ManualResetEventSlim();
+            Action<LocalCommDefine, object> failing = (uri, obj) => { ran.Set(); throw new InvalidOperationException(); };
+            LocalCommImpl.Instance().RegisterSpecial(LocalCommDefine.ShowPayBindPhone, failing);
+            try
+            {
+                LocalCommImpl.Instance().PostMessage(LocalCommDefine.ShowPayBindPhone, null);
+                Assert.True(ran.Wait(5000));
+                Thread.Sleep(200);
+            }
+            finally
+            {
+                LocalCommImpl.Instance().UnRegister(LocalCommDefine.ShowPayBindPhone, failing);
             }
         }
     }
