@@ -95,5 +95,26 @@ namespace Zenterix.Tests
                 center.bLogined = wasLogined;
             }
         }
+
+        [Fact]
+        public void AJiaoYouGiftIsConsumedInTheRoomItWasSentIn()
+        {
+            using var net = new ProgramNet();
+            var center = global::MsgBus.CenterInfo.Instance();
+            bool wasLogined = center.bLogined;
+            center.bLogined = true;
+            try
+            {
+                global::MsgBus.Utility.SendGiftHelper.ReqestSendGift(5, 4, 10, 100, "pic", true, 8, 9);
+                net.Answer(net.Packs.Single(r => r.FuncName == "getSequence"), Answer(new GetSequenceRsp { iRetCode = 0, sSeq = "ab12" }));
+
+                var req = WupHelper.PacketToReq<ConsumeGiftSafeReq>(net.Packs.Single(r => r.FuncName == "consumeGiftSafe"));
+                Assert.Equal((8L, 5L, 9L), (req.lPresenterUid, req.lHomeOwnerUid, req.lRoomId));
+            }
+            finally
+            {
+                center.bLogined = wasLogined;
+            }
+        }
     }
 }
