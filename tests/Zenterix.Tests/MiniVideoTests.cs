@@ -1,9 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using Wup.Jce;
 using Xunit;
 using Zenterix.MiniVideo.LocalProtocol;
 using Zenterix.MiniVideo.xml;
+using NetImpl = Zenterix.MessageBus.NetImpl;
+using NetServerFunc = Zenterix.MiniVideo.NetServerFunc;
 
 namespace Zenterix.Tests
 {
@@ -53,6 +57,27 @@ namespace Zenterix.Tests
             Assert.False(func.SaveMiniSizeToXmlFile(""));
             Assert.True(func.InitializeMinWinSizeSetting());
             Assert.Equal(800, func.minWndSize.defaultWidth);
+        }
+
+        [Fact]
+        public void APushStillReachesALaterHandlerWhenAnEarlierOneThrows()
+        {
+            var heard = new ManualResetEventSlim();
+            var failing = new Dictionary<long, Action<long, List<byte>>> { { 987654, (uri, data) => throw new InvalidOperationException() } };
+            var listening = new Dictionary<long, Action<long, List<byte>>> { { 987654, (uri, data) => heard.Set() } };
+            NetServerFunc.Instance().InitPush();
+            NetServerFunc.Instance().RegisterByUri(failing);
+            NetServerFunc.Instance().RegisterByUri(listening);
+            try
+            {
+                NetImpl.Impl.DoDataPush2(987654, new List<byte> { 1 }, 0);
+                Assert.True(heard.Wait(5000));
+            }
+            finally
+            {
+                NetServerFunc.Instance().UnRegisterByUri(failing);
+                NetServerFunc.Instance().UnRegisterByUri(listening);
+            }
         }
     }
 }
