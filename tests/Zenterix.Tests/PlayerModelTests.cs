@@ -18,6 +18,7 @@ using ProcessManager = playermodel::Zenterix.PlayerModel.VideoFunc.ProcessManage
 using ReadPipeServer = playermodel::Zenterix.PlayerModel.VideoFunc.ReadPipeServer;
 using WritePipeServer = playermodel::Zenterix.PlayerModel.VideoFunc.WritePipeServer;
 using WndSeekVodNotice = playermodel::Zenterix.PlayerModel.WndSeekVodNotice;
+using ClientPipe = playermodel::MessageBus.Pipe.ClientPipe;
 
 namespace Zenterix.Tests
 {
@@ -82,6 +83,25 @@ namespace Zenterix.Tests
             }
             Assert.Equal(new byte[] { 1, 2, 3 }, received);
             Assert.Equal(1, errorType);
+        }
+
+        [Fact]
+        public void FrameCutShortOnTheClientPipeIsReportedAsAnError()
+        {
+            string name = PipeName();
+            var failed = new ManualResetEventSlim();
+            using (var server = new NamedPipeServerStream(name, PipeDirection.InOut))
+            {
+                var client = new ClientPipe(".", name);
+                client.PipeReadErrorEvent += (s, e) => failed.Set();
+                var accepted = server.WaitForConnectionAsync();
+                client.Connect();
+                Assert.True(accepted.Wait(5000));
+                // The length promises 20 body bytes but only 3 come before the peer goes.
+                server.Write(BitConverter.GetBytes(24), 0, 4);
+                server.Write(new byte[] { 1, 2, 3 }, 0, 3);
+            }
+            Assert.True(failed.Wait(5000));
         }
 
         [Fact]
