@@ -3,6 +3,7 @@ extern alias teldavio;
 
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.IO.Pipes;
 using System.Linq;
 using System.Text;
@@ -19,6 +20,12 @@ using ReadPipeServer = playermodel::Zenterix.PlayerModel.VideoFunc.ReadPipeServe
 using WritePipeServer = playermodel::Zenterix.PlayerModel.VideoFunc.WritePipeServer;
 using WndSeekVodNotice = playermodel::Zenterix.PlayerModel.WndSeekVodNotice;
 using ClientPipe = playermodel::MessageBus.Pipe.ClientPipe;
+using FuncUnity = playermodel::Zenterix.PlayerModel.FuncUnity;
+using PlayerLine = playermodel::Zenterix.PlayerModel.Model.LineItem;
+using PlayerStream = playermodel::Zenterix.PlayerModel.Model.StreamItem;
+using BeginLiveNotice = ZENTERIX.BeginLiveNotice;
+using MultiStreamInfo = ZENTERIX.MultiStreamInfo;
+using StreamInfo = ZENTERIX.StreamInfo;
 
 namespace Zenterix.Tests
 {
@@ -102,6 +109,27 @@ namespace Zenterix.Tests
                 server.Write(new byte[] { 1, 2, 3 }, 0, 3);
             }
             Assert.True(failed.Wait(5000));
+        }
+
+        // The weighted pick lands on OLD_YY, a line the builders leave out.
+        private static BeginLiveNotice OldYyPicked() => new BeginLiveNotice
+        {
+            vCdnList = new List<string>(),
+            vStreamInfo = new List<StreamInfo>
+            {
+                new StreamInfo { sCdnType = "OLD_YY", iLineIndex = 1, iPCPriorityRate = 10 },
+                new StreamInfo { sCdnType = "AL", iLineIndex = 2, iPCPriorityRate = 0 },
+            },
+            vMultiStreamInfo = new List<MultiStreamInfo> { new MultiStreamInfo { sDisplayName = "hd", iBitRate = 2000 } },
+        };
+
+        [Fact]
+        public void PlayerTakesAListedLineWhenThePickedOneIsLeftOut()
+        {
+            PlayerStream playing = null;
+            var lines = new ObservableCollection<PlayerLine>();
+            FuncUnity.GetStreamLine(OldYyPicked(), ref playing, ref lines, 4000, false);
+            Assert.Equal("AL_2000", playing?.sCheckTag);
         }
 
         [Fact]
