@@ -21,8 +21,11 @@ using WritePipeServer = playermodel::Zenterix.PlayerModel.VideoFunc.WritePipeSer
 using WndSeekVodNotice = playermodel::Zenterix.PlayerModel.WndSeekVodNotice;
 using ClientPipe = playermodel::MessageBus.Pipe.ClientPipe;
 using FuncUnity = playermodel::Zenterix.PlayerModel.FuncUnity;
+using StreamFunc = playermodel::Zenterix.PlayerModel.StreamFunc;
 using PlayerLine = playermodel::Zenterix.PlayerModel.Model.LineItem;
 using PlayerStream = playermodel::Zenterix.PlayerModel.Model.StreamItem;
+using VideoLine = playermodel::Zenterix.PlayerModel.VideoStream.LineItem;
+using VideoStream = playermodel::Zenterix.PlayerModel.VideoStream.StreamItem;
 using BeginLiveNotice = ZENTERIX.BeginLiveNotice;
 using MultiStreamInfo = ZENTERIX.MultiStreamInfo;
 using StreamInfo = ZENTERIX.StreamInfo;
@@ -129,6 +132,15 @@ namespace Zenterix.Tests
             PlayerStream playing = null;
             var lines = new ObservableCollection<PlayerLine>();
             FuncUnity.GetStreamLine(OldYyPicked(), ref playing, ref lines, 4000, false);
+            Assert.Equal("AL_2000", playing?.sCheckTag);
+        }
+
+        [Fact]
+        public void VideoTakesAListedLineWhenThePickedOneIsLeftOut()
+        {
+            VideoStream playing = null;
+            var lines = new ObservableCollection<VideoLine>();
+            StreamFunc.GetStreamLine(OldYyPicked(), ref playing, ref lines, 4000);
             Assert.Equal("AL_2000", playing?.sCheckTag);
         }
 
