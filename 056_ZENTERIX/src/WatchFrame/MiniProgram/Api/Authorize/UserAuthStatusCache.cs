@@ -121,8 +121,8 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.Authorize
                 }
                 _mAuthUi.UnAuthorize(extUuid, unAuthorized =>
                 {
-                    // A failed revoke leaves the entry marked Authorized.
-                    UpdateAuthStatus(extUuid, unAuthorized ? AuthStatus.Unauthorized : AuthStatus.Authorized);
+                    // A failed revoke keeps the status queried before it.
+                    UpdateAuthStatus(extUuid, unAuthorized ? AuthStatus.Unauthorized : authStatus);
                     act?.Invoke(unAuthorized);
                 });
             });
