@@ -94,8 +94,12 @@ namespace Zenterix.WatchFrame.MiniProgram.Util
                     return;
                 }
 
-                // Replaces any earlier popup reference. The earlier window keeps its own Closed
-                // subscription.
+                // Closes any earlier popup and drops its Closed subscription.
+                if (_popupWindow != null && _popupWindow != popupWindow)
+                {
+                    _popupWindow.Closed -= OnHandlePopupClosed;
+                    _popupWindow.Close();
+                }
                 _popupWindow              =  popupWindow;
                 _popupWindow.Closed       += OnHandlePopupClosed;
                 _popupWindow.ErrorHandle  =  errorHandler;
@@ -104,6 +108,7 @@ namespace Zenterix.WatchFrame.MiniProgram.Util
 
                 // The timer starts after Show, so the interval counts from when the window is
                 // displayed.
+                _popupWindowTimeoutTimer.Stop();
                 _popupWindowTimeoutTimer.Start();
 
                 errorHandler?.OnSuccess();
