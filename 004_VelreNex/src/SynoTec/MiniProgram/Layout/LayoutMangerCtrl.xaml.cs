@@ -181,7 +181,7 @@ namespace SynoTec.MiniProgram.Layout
                         {
                             // The new listener gets the current size at once, without waiting for
                             // a resize.
-                            _listenSizeChangeDict[id].CallbackApiProperty?.JsInvoker?.InvokeScript(_listenSizeChangeDict[id].CallbackFunctionName , ss);
+                            _listenSizeChangeDict[id].CallbackApiProperty?.JsInvoker?.InvokeScript(_listenSizeChangeDict[id].CallbackFunctionName , JsonConvert.SerializeObject(ss, Formatting.None, MiniProgramJson.Settings));
                         }
                     }
                     catch (Exception ex)
