@@ -18,7 +18,7 @@ namespace Zenterix.VideoPlayer
 		/// readings are meaningful.
 		/// </summary>
 		[DllImport("Winmm.dll", EntryPoint = "timeGetTime")]
-		static extern long timeGetTime();	//获取系统时间 
+		static extern uint timeGetTime();	//获取系统时间 
 		#endregion
 		/// <summary>
 		/// 获取主播房间信息成功率质量监控
