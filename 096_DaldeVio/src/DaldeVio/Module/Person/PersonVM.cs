@@ -559,6 +559,7 @@ public class PersonVM : ViewModelBase
             }
             catch (Exception ex)
             {
+                safeVerifyWindow = null;
                 PersonLog.Error (ex.Message);
             }
         });
