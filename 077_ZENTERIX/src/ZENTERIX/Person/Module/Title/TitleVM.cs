@@ -596,6 +596,7 @@ namespace Zenterix.Person.Module.Title
                 }
                 catch (System.Exception ex)
                 {
+                    safeVerifyWindow = null;
                     LogHelper.LogError(ex.Message);
                 }
             });
