@@ -678,6 +678,7 @@ namespace DaldeVio.Module.Person
                 }
                 catch (Exception e)
                 {
+                    safeVerifyWindow = null;
                     PersonLog.Error(e.Message);
                 }
             });
