@@ -419,9 +419,9 @@ namespace Zenterix.Login.ViewModel
                 {
                     return;
                 }
-                // A reply for a different uid is dropped, which stops a late reply from an earlier
-                // session overwriting the current user.
-                if ((rsp == null) || (rsp.tUserProfile == null) || (rsp.tUserProfile.tUserBase == null) || (rsp.tUserProfile.tUserBase.lUid != param.Uid))
+                // A reply for a uid other than the one requested or the current user is dropped,
+                // which stops a late reply from an earlier session overwriting the current user.
+                if ((rsp == null) || (rsp.tUserProfile == null) || (rsp.tUserProfile.tUserBase == null) || (rsp.tUserProfile.tUserBase.lUid != param.Uid) || (param.Uid != (long)LoginServer.Instance().lUid))
                 {
                     return;
                 }
