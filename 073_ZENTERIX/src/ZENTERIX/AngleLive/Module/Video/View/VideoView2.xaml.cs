@@ -124,6 +124,8 @@ namespace Zenterix.AngleLive.Module.Video.View
                 }
                 // Unpacking and the play decision run on a new thread, not on the caller's thread.
                 Thread th = new Thread(new ThreadStart(delegate {
+                    try
+                    {
                     ZENTERIX.GetLivingInfoRsp rsp = Wup.WupHelper.PacketToResp<ZENTERIX.GetLivingInfoRsp>(obj.rspPack);
                     if (rsp == null)
                     {
@@ -148,6 +150,11 @@ namespace Zenterix.AngleLive.Module.Video.View
                         StopPlay();
                         this.videoVM_.sDisableTipsText2 = "该视频无法播放";
                         this.videoVM_.bShowDisableTips2 = true;
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        BelvaTra.Log.LogUtils.Error("Zenterix.MultiView", ex.Message, 2);
                     }
                 }))
                 {
