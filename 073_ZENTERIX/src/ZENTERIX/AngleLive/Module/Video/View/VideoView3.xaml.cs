@@ -128,6 +128,8 @@ namespace Zenterix.AngleLive.Module.Video.View
                 // The response is decoded and handled on a new thread, so StopPlay and the
                 // view-model updates below run off the UI thread.
                 Thread th = new Thread(() => {
+                    try
+                    {
                     GetLivingInfoRsp livingInfo = WupHelper.PacketToResp<GetLivingInfoRsp>(obj.rspPack);
                     if (livingInfo == null)
                     {
@@ -152,6 +154,11 @@ namespace Zenterix.AngleLive.Module.Video.View
 
                         videoVM_.sDisableTipsText3 = "该视频无法播放";
                         videoVM_.bShowDisableTips3 = true;
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        LogUtils.Error("Zenterix.MultiView", ex.Message);
                     }
                 });
                 th.Start();
