@@ -184,9 +184,14 @@ namespace Zenterix.AnchorFrame
                                 {
                                     // Handlers run on the pushing thread inside the read lock. A
                                     // handler that registers or unregisters here would need the
-                                    // write lock and fail to get it. An exception in one handler
-                                    // stops the rest from running.
-                                    item(e.lUri, e.vData);
+                                    // write lock and fail to get it.
+                                    try
+                                    {
+                                        item(e.lUri, e.vData);
+                                    }
+                                    catch
+                                    {
+                                    }
                                 }
                             }
                         }
