@@ -160,7 +160,13 @@ namespace Zenterix.JiaoYouRoom
                             {
                                 if (a != null)
                                 {
-                                    a(e.lUri, e.vData);
+                                    try
+                                    {
+                                        a(e.lUri, e.vData);
+                                    }
+                                    catch
+                                    {
+                                    }
                                 }
                             }
                         }
