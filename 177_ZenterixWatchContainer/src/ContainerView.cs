@@ -421,7 +421,14 @@ namespace Zenterix.WatchContainer
                                 {
                                     if (actSel != null)
                                     {
-                                        actSel(e.lUri, e.vData);
+                                        try
+                                        {
+                                            actSel(e.lUri, e.vData);
+                                        }
+                                        catch (Exception ex)
+                                        {
+                                            sLog = sLog + " exception:" + ex.Message;
+                                        }
                                     }
                                 }
                             }
