@@ -171,13 +171,19 @@ namespace Zenterix.Jiaoyou.Order
                     {
                         if (vTafPushDict.ContainsKey(e.lUri) && vTafPushDict[e.lUri] != null)
                         {
-                            // Every handler receives the same data list instance. If one handler
-                            // throws, the handlers after it are skipped, because the catch is
-                            // outside the loop.
+                            // Every handler receives the same data list instance.
                             foreach (var act in vTafPushDict[e.lUri])
                             {
                                 if (act != null)
-                                    act(e.lUri, e.vData);
+                                {
+                                    try
+                                    {
+                                        act(e.lUri, e.vData);
+                                    }
+                                    catch
+                                    {
+                                    }
+                                }
                             }
                         }
                     }
