@@ -231,7 +231,7 @@ namespace Zenterix.WatchFrame.VideoStream
                 }
                 if (!ok && vLines.Count > 0)
                 {
-                    if (sCdnType == "")
+                    if (sCdnType == "" || !vLines.Any(l => l.sCdnType == sCdnType))
                     {
                         sCdnType = vLines[0].sCdnType;
                     }
