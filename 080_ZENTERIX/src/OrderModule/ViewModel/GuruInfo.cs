@@ -274,9 +274,8 @@ namespace Zenterix.OrderModule.ViewModel
 
         private int GetServiceTime()
         {
-            // The year is always the current one. A month and day earlier in the year than today
-            // therefore fall in the past and are turned down by the order check.
-            DateTime dateTime = new DateTime(DateTime.Now.Year, iMonth, iDay, iHour, iMinute, 0);
+            // A month earlier than the current one falls in the next year.
+            DateTime dateTime = new DateTime(DateTime.Now.Year, iMonth, iDay, iHour, iMinute, 0).AddYears(iMonth < DateTime.Now.Month ? 1 : 0);
             // The picked fields are local time. They are converted to UTC before the seconds since
             // 1970 are counted, which gives a Unix timestamp.
             dateTime = dateTime.ToUniversalTime();
@@ -723,9 +722,9 @@ namespace Zenterix.OrderModule.ViewModel
                             return;
                         }
 
-                        DateTime serviceTime = new DateTime(DateTime.Now.Year, iMonth, iDay, iHour, iMinute, 0);
-                        // Times already in the past are turned down. The check uses local time in
-                        // the current year, the same way GetServiceTime builds the time.
+                        DateTime serviceTime = new DateTime(DateTime.Now.Year, iMonth, iDay, iHour, iMinute, 0).AddYears(iMonth < DateTime.Now.Month ? 1 : 0);
+                        // Times already in the past are turned down. The check builds the time the
+                        // same way GetServiceTime does.
                         if (DateTime.Compare(serviceTime, DateTime.Now) < 0)
                         {
                             BelvaTra.MsgBox.MsgBoxService.ShowCrossAsync(new MsgBoxOption()
