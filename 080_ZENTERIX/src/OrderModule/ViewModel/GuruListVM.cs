@@ -492,8 +492,7 @@ namespace Zenterix.OrderModule.ViewModel
 
                     if (bIsFirstGet)
                     {
-                        // An empty vSkill throws at vSkill[0]. The catch below logs it, and the
-                        // card list is not updated.
+                        // An empty vSkill gives skill id 0.
                         if (rsp.vSkill.Count > 1)
                         {
                             bSkillNameVisible = true;
@@ -501,7 +500,7 @@ namespace Zenterix.OrderModule.ViewModel
                         }
                         else
                         {
-                            _iCurrentSkillId = rsp.vSkill[0].iId;
+                            _iCurrentSkillId = rsp.vSkill.Count > 0 ? rsp.vSkill[0].iId : 0;
                             bSkillNameVisible = false;
                         }
 
