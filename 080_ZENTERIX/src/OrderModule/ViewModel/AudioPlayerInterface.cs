@@ -207,10 +207,12 @@ namespace Zenterix.OrderModule.ViewModel
                     setPlayerState(context, false);
                     // lEndTime is in milliseconds; 0 means wait for up to 268435455 ms (about 74
                     // hours).
-                    proc.WaitForExit(lEndTime == 0 ? 268435455 : lEndTime);
+                    if (!proc.WaitForExit(lEndTime == 0 ? 268435455 : lEndTime) && lEndTime != 0 && !proc.HasExited)
+                    {
+                        proc.Kill();
+                    }
                 }
-                // Reported as stopped even if the process failed to start or the wait timed out
-                // while it was still running.
+                // Reported as stopped even if the process failed to start.
                 setPlayerState(context, true);
             });
         }
