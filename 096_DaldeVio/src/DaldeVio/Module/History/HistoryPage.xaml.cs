@@ -71,7 +71,7 @@ namespace DaldeVio.Module.History
 
             // Cards stretch to fill the row with no gap at the end. For example, a width of 1000
             // gives floor(1000 / 318) = 3 columns, so each card is 1000 / 3 ≈ 333.3 wide.
-            double curColumnNum = Math.Floor(curItemsControlWidth / DefaultWatchCardWidth);
+            double curColumnNum = Math.Max(1.0, Math.Floor(curItemsControlWidth / DefaultWatchCardWidth));
             HistoryVm.Instance.WatchCardWidth = curItemsControlWidth / curColumnNum;
         }
 
@@ -84,7 +84,7 @@ namespace DaldeVio.Module.History
                 return;
             }
 
-            double curColumnNum = Math.Floor(curItemsControlWidth / DefaultVideoCardWidth);
+            double curColumnNum = Math.Max(1.0, Math.Floor(curItemsControlWidth / DefaultVideoCardWidth));
             HistoryVm.Instance.VideoCardWidth = curItemsControlWidth / curColumnNum;
             // Height scales with width to keep the 269:217 design ratio. For example, a width of
             // 1000 gives 3 columns of ≈333.3, so the height is 333.3 / 269 * 217 ≈ 268.9.
