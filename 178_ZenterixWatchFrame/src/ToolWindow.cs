@@ -683,19 +683,20 @@ namespace Zenterix.WatchFrame
         /// <param name="endY"></param>
         private void GetThreePointInPath(double NoticeX, double NoticeY, out double stX, out double stY, out double midX, out double midY, out double endX, out double endY)
         {
-            Point p = PointToScreen(new Point(0, 0));
-            // A sender X outside this window's horizontal screen span is replaced with a point 80%
+            // The screen coordinates turned into local ones.
+            Point p = PointFromScreen(new Point(NoticeX, NoticeY));
+            // A sender X outside this window's horizontal span is replaced with a point 80%
             // across the window. Y is never clamped.
-            if (NoticeX < p.X || NoticeX > (p.X + this.ActualWidth))
+            if (p.X < 0 || p.X > this.ActualWidth)
             {
-                NoticeX = p.X + this.ActualWidth * 0.8;
+                p.X = this.ActualWidth * 0.8;
             }
-            stX = NoticeX - p.X;
-            stY = NoticeY - p.Y;
+            stX = p.X;
+            stY = p.Y;
             // The gift ends at the canvas's horizontal centre and halfway between the window top
             // and the start Y.
             endX = PropFlyCvs.ActualWidth / 2;
-            endY = (NoticeY - p.Y) / 2;
+            endY = p.Y / 2;
 
             double distance = Math.Sqrt((endY - stY) * (endY - stY) + (endX - stX) * (endX - stX));
             // If the start X equals endX, the slope is infinite and the angle is π/2. If start and
