@@ -166,14 +166,13 @@ public class MemoryMappedFileClient
                 if (mmfstreamWrite != null)
                     mmfstreamWrite.Close();
 
-                capacity = newSize;
-
                 // Reopening does not enlarge the mapping; newSize must fit in what the other
                 // process created, or CreateViewAccessor throws.
                 mmf = MemoryMappedFile.OpenExisting(name, MemoryMappedFileRights.FullControl);
-                mmfAccessor = mmf.CreateViewAccessor(0, capacity);
-                mmfstream = mmf.CreateViewStream(0, capacity);
+                mmfAccessor = mmf.CreateViewAccessor(0, newSize);
+                mmfstream = mmf.CreateViewStream(0, newSize);
                 mmfstreamWrite = new BinaryWriter(mmfstream);
+                capacity = newSize;
             }
             catch (Exception ex)
             {
@@ -384,7 +383,14 @@ public class MemoryMappedFileClient
         {
             // Release and signal so the reader is not left blocked after a failure.
             if (mutex != null)
-                mutex.ReleaseMutex();
+            {
+                try
+                {
+                    mutex.ReleaseMutex();
+                }
+                catch (ApplicationException) { }
+                catch (ObjectDisposedException) { }
+            }
             if (readPaintEvent != null)
                 readPaintEvent.Set();
             Logging.Exception("MMFClient writeThread exception : " + ex.Message);
@@ -409,10 +415,9 @@ public class MemoryMappedFileClient
             return;
         }
 
-        // Only signals when the worker is blocked. Because workThreadEvent auto-resets, a signal
-        // sent while the worker is running can be skipped, and that frame then waits for the next
-        // Send.
-        if (writeThread.ThreadState == System.Threading.ThreadState.WaitSleepJoin || writeThread.ThreadState == System.Threading.ThreadState.Suspended)
+        // The event is AutoReset and stays set until the next wait, so a wakeup sent while the
+        // worker is busy is not lost.
+        if (writeThread.IsAlive)
         {
             if (_outputLog) Logging.Info("MMFClient set workThreadEvent");
             workThreadEvent?.Set();
