@@ -525,14 +525,21 @@ namespace Zenterix.WatchPage.ViewModel
                     while (true)
                     {
                         PrimaryProtocol tmp;
-                        // A timeout of -1 blocks until an item arrives. The loop ends only if an
-                        // exception escapes, and the reader thread then stops for good.
+                        // A timeout of -1 blocks until an item arrives. An exception from one
+                        // message is logged, and later messages are still handled.
                         if (m_primaryProtocols.TryTake(out tmp, -1))
                         {
                             // Messages with any other iUrl are discarded.
                             if (tmp.iUrl == 1014)//广告
                             {
-                                DoTypeAdVideo(ref tmp);
+                                try
+                                {
+                                    DoTypeAdVideo(ref tmp);
+                                }
+                                catch (Exception ex)
+                                {
+                                    LogUtils.Error("Advertise", "SeldaNo代理：" + ex.Message);
+                                }
                             }
                         }
                     }
