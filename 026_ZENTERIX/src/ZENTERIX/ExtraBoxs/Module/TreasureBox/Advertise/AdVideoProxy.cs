@@ -369,14 +369,21 @@ namespace Zenterix.ExtraBoxs.Module.TreasureBox.Advertise
                 {
                     while (true)
                     {
-                        // A timeout of -1 blocks until an item arrives; any exception ends the
-                        // loop for good.
+                        // A timeout of -1 blocks until an item arrives; an exception from one
+                        // message is logged, and later messages are still handled.
                         if (m_primaryProtocols.TryTake(out PrimaryProtocol primary, -1))
                         {
                             // Only ad-video envelopes are handled; other pack types are discarded.
                             if (primary.iUrl == (int)PrimaryPackType.kSecPackTypeAdvertiseVideo)
                             {
-                                DoTypeAdVideo(ref primary);
+                                try
+                                {
+                                    DoTypeAdVideo(ref primary);
+                                }
+                                catch (Exception ex)
+                                {
+                                    LogUtils.Error("SeldaNo", ex.Message);
+                                }
                             }
                         }
                     }
