@@ -57,10 +57,10 @@ namespace Zenterix.Recharge.FloatCtrl
 
         public void RemovePannel()
         {
-            // _panle keeps its value after removal, so later SetPannel calls still do nothing.
             if (_panle != null && parentCtrl != null)
             {
                 this.ParentGrid.Children.Remove(_panle);
+                _panle = null;
             }
         }
 
