@@ -103,6 +103,7 @@ namespace BelvaTra.FloatCtrl
                 if (_floatPanleWin != null)
                 {
                     _floatPanleWin.LocationChanged -= FloatPositionChanged;
+                    _floatPanleWin.RemovePannel();
                     _floatPanleWin.Close();
                     _floatPanleWin = null;
                 }
