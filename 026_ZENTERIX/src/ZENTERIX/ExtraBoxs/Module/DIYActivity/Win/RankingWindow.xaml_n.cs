@@ -45,6 +45,7 @@ namespace Zenterix.ExtraBoxs.Module.DIYActivity.Win
         {
             try
             {
+                _updateTick.Stop();
                 this.Close();
 
             }
