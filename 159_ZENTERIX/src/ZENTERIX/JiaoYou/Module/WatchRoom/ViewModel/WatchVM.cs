@@ -769,12 +769,11 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
                         // and a last request 3 seconds ago the wait is 7; with a last time of 0
                         // the elapsed time is huge, the result is negative and the wait becomes 0.
                         double iSubSecond = TimeSpan.FromSeconds(maxTimeToReqLiving).TotalSeconds - (DateTimeOffset.Now.ToUnixTimeSeconds() - _lReqLivingLastTm);
-                        // A negative remainder means the interval has already passed; it is set to
-                        // the interval here only so the next line turns it into zero.
-                        iSubSecond = iSubSecond >= 0 ? iSubSecond : maxTimeToReqLiving;
-                        // A remainder equal to or above the interval (the clock went backwards, or
-                        // the last time lies in the future) is treated as no wait at all.
-                        iSubSecond = iSubSecond >= maxTimeToReqLiving ? 0 : iSubSecond;
+                        // A negative remainder means the interval has already passed: no wait.
+                        iSubSecond = iSubSecond >= 0 ? iSubSecond : 0;
+                        // A remainder above the interval (the clock went backwards, or the last
+                        // time lies in the future) waits the interval at most.
+                        iSubSecond = iSubSecond > maxTimeToReqLiving ? maxTimeToReqLiving : iSubSecond;
                         if (iSubSecond > 0)
                             Thread.Sleep((int)iSubSecond * 1000);
                         // The timestamp is taken after the sleep, so the next wait is counted from
