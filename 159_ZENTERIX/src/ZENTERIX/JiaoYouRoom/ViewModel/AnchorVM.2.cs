@@ -535,7 +535,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
                     case ModuleInterface.ActionType.VIDEO_WIDGET:
                         //设置界面摄像头窗口
-                        ModuleInterface.VideoWidget resp = WupHelper.ByteToResp<ModuleInterface.VideoWidget>(serviceRsp.vData.ToArray());
+                        ModuleInterface.VideoWidget resp = WupHelper.ByteToResp<ModuleInterface.VideoWidget>(tashRsp.param.ToArray());
                         this._updateVideoWidget(resp);
                         break;
                     case ModuleInterface.ActionType.GO_TO_ANCHOR_PAGE:
