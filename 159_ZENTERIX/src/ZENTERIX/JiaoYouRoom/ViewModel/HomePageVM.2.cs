@@ -342,9 +342,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             {
                 // A notice is applied only while a room is active and not paused, only for the
                 // current presenter, and only when its version is strictly above the last applied
-                // one. The initial -1 lets a first notice with version 0 through, but after
-                // ResetData the recorded version is 0, so a notice must then carry version 1 or
-                // more.
+                // one. The initial -1, which ResetData sets again, lets a first notice with
+                // version 0 through.
                 if (!(lPid > 0 && syncNotice.tStat != null && lPid == syncNotice.tStat.lPresenterUid && !bIsPause && syncNotice.iVersion > _iLastSyncNoticeVersion))
                 {
                     return;

@@ -534,8 +534,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 }
 
                 _livingInfoRsp = null;
-                // Set to 0, so after a reset only notices with version 1 or higher are accepted.
-                _iLastSyncNoticeVersion = 0;
+                // Set back to -1, so after a reset the first notice passes even with version 0.
+                _iLastSyncNoticeVersion = -1;
                 bIsSecretRoom = false;
 
                 lPid = 0;
