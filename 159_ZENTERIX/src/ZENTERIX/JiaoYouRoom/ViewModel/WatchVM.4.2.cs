@@ -340,7 +340,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 bool bRetry = false;
                 if (arr.Length == 1)
                 {
-                    tReq = param as ZENTERIX.GetLivingInfoReq;
+                    tReq = arr[0] as ZENTERIX.GetLivingInfoReq;
                 }
                 else if (arr.Length == 2)
                 {
