@@ -182,5 +182,23 @@ namespace Zenterix.Tests
                 Zenterix.MessageBus.CommImpl.Impl.Unregister(typeof(CmdAudio.Client2ModuleSDK), onCommand);
             }
         }
+
+        [Fact]
+        public void ThePresentersEndMeetingIsSentToTheServer()
+        {
+            var bus = Zenterix.MessageBus.NetImpl.Impl;
+            var old = bus.TafReqAction;
+            var sent = new List<string>();
+            bus.TafReqAction = req => sent.Add(req.Pack.FuncName);
+            try
+            {
+                jiaoyou::Zenterix.JiaoYou.ViewModel.AnchorVM.Instance().EndMeeting();
+            }
+            finally
+            {
+                bus.TafReqAction = old;
+            }
+            Assert.Contains("endMeeting", sent);
+        }
     }
 }
