@@ -193,12 +193,13 @@ namespace Zenterix.Tests
             try
             {
                 jiaoyou::Zenterix.JiaoYou.ViewModel.AnchorVM.Instance().EndMeeting();
+                jiaoyou::Zenterix.JiaoYouRoom.ViewModel.AnchorVM.Instance().EndMeeting();
             }
             finally
             {
                 bus.TafReqAction = old;
             }
-            Assert.Contains("endMeeting", sent);
+            Assert.Equal(2, sent.Count(f => f == "endMeeting"));
         }
     }
 }
