@@ -786,8 +786,19 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
 
                 int iSorterType = (_iSorterSelect == MAX_ITEM_INDEX) ? 0 : 1;
                 int iSorterAcs = (_iSorterSelect & 0x1) == 1 ? 1 : 0;
-                int iSkillId = getSelectSkill();
-                getGuruListData(false, bNextPage, iSorterType, iSorterAcs, iSkillId, getSelectSkillLevel(), getSelectGender(), getSelectPrice());
+                int iSkillId = 0;
+                List<string> vLevel = null;
+                int iGender = 2;
+                List<int> vPrice = null;
+                // The selection belongs to the UI thread; it is read there.
+                DispatcherHelper.InvokeOnUI(() =>
+                {
+                    iSkillId = getSelectSkill();
+                    vLevel = getSelectSkillLevel();
+                    iGender = getSelectGender();
+                    vPrice = getSelectPrice();
+                });
+                getGuruListData(false, bNextPage, iSorterType, iSorterAcs, iSkillId, vLevel, iGender, vPrice);
                 _lastGetTick = (ulong)DateTime.Now.Ticks;
                 _bWait = false;
             });
@@ -890,13 +901,13 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
         }
 
         /// <summary>
-        /// Stops only when the caller's context matches the one passed at start. A call with the
-        /// default context stops only a timer started with the default context. The frame index
-        /// goes back to 0 so the animation rests on its first frame.
+        /// Stops when the caller's context matches the one passed at start, or when either is the
+        /// default context. The frame index goes back to 0 so the animation rests on its first
+        /// frame.
         /// </summary>
         public void stopTimer(long lContext = 0xffffffff)
         {
-            if (_lTimerContext == lContext || _lTimerContext == 0xffffffff)
+            if (_lTimerContext == lContext || _lTimerContext == 0xffffffff || lContext == 0xffffffff)
             {
                 if (_audioPlayerTimer != null)
                 {
