@@ -150,9 +150,9 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
                            }
 
                            var stuMTInfo = WupHelper.PacketToResp<ZENTERIX.GetUserProfileRsp>(packet);
-                           // The pay window opens only when the profile includes recent-live data.
-                           // Otherwise the order is dropped without a log.
-                           if (stuMTInfo != null && stuMTInfo.tUserProfile != null && stuMTInfo.tUserProfile.tRecentLive != null)
+                           // A reply without a profile or its base user info is logged and
+                           // dropped below.
+                           if (stuMTInfo != null)
                            {
                                if (stuMTInfo.tUserProfile == null || stuMTInfo.tUserProfile.tUserBase == null)
                                {
