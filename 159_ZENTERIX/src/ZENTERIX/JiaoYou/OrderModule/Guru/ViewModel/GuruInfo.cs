@@ -594,11 +594,10 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
                             return;
                         }
 
-                        // The year is always the current one, so a time that has already passed
-                        // this year is rejected as invalid rather than moved to next year.
+                        // A month earlier than the current one falls in the next year.
                         // DateTime also throws here if no month or day has been chosen yet, since
                         // both start at 0. The catch below then only logs it.
-                        DateTime targetTime = new DateTime(DateTime.Now.Year, iMonth, iDay, iHour, iMinute, 0);
+                        DateTime targetTime = new DateTime(DateTime.Now.Year, iMonth, iDay, iHour, iMinute, 0).AddYears(iMonth < DateTime.Now.Month ? 1 : 0);
                         if (DateTime.Compare(targetTime, DateTime.Now) < 0)
                         {
                             MsgBox.Impl.ShowAsync(new MessageBoxOption
@@ -867,11 +866,12 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
                 }
                 acCreateOrderReq.sSrcExt = CurrentSkill.lPid.ToString();
             }
-            // The picked month, day, hour and minute are read as local time in the current year,
-            // then converted to UTC. The difference from 1970-01-01 00:00 gives Unix seconds, so
+            // The picked month, day, hour and minute are read as local time in the current year
+            // (the next one for an earlier month), then converted to UTC. The difference from
+            // 1970-01-01 00:00 gives Unix seconds, so
             // 1970-01-02 00:00 UTC becomes 86400. The epoch has no DateTimeKind, and subtracting
             // DateTime values ignores Kind, so the UTC conversion must happen first.
-            DateTime yourDate = (new DateTime(DateTime.Now.Year, iMonth, iDay, iHour, iMinute, 0)).ToUniversalTime();
+            DateTime yourDate = (new DateTime(DateTime.Now.Year, iMonth, iDay, iHour, iMinute, 0).AddYears(iMonth < DateTime.Now.Month ? 1 : 0)).ToUniversalTime();
             DateTime epochDate = new DateTime(1970, 1, 1, 0, 0, 0);
             acCreateOrderReq.iServiceTime = (long)(yourDate - epochDate).TotalSeconds;
             Logging.Impl.Info(String.Format("用户陪玩下单 lUid={0},lMTUid={1},iNum={2},iSkillId={3},iPayType={4},iPrice={5},iSrcType={6},sSrcExt={7},iServiceTime={8}/{9} {10}:{11}=>{12},lPid={13}",
