@@ -169,6 +169,13 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.View
 			this.Hide();
 		}
 
+		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
+		{
+			base.OnClosing(e);
+			e.Cancel = true;
+			this.Hide();
+		}
+
 		//等待确认按钮
 		private void StopOrderButton_OnClick(object sender, RoutedEventArgs e)
 		{
