@@ -145,7 +145,10 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
                     setPlayerState(context, false);
                     // A zero end time waits (int)0xFFFFFFF = 268435455 ms, about 74.6 hours, which
                     // is effectively until the player exits.
-                    proc.WaitForExit(lEndTime == 0 ? (int)0xFFFFFFF : lEndTime);
+                    if (!proc.WaitForExit(lEndTime == 0 ? (int)0xFFFFFFF : lEndTime) && lEndTime != 0 && !proc.HasExited)
+                    {
+                        proc.Kill();
+                    }
                 }
                 // Also fires when the player failed to start, so listeners always get a stop for
                 // every play call.
