@@ -808,7 +808,7 @@ namespace ZENROLIX.ViewModel
                 req.iLiveFirstPageNum = 1;
                 req.iTerminalType = 4;
                 req.sKeyWord = lRoomId.ToString();
-                req.iPresentFirstPageNum = 500;
+                req.iPresentPageSize = 500;
                 req.iLivePageSize = 500;
                 byte[] reqPackage = WupHelper.MakeupPacket(req, "liveui", "getResultByKeyWord").Encode();
                
