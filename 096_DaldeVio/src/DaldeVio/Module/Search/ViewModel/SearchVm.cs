@@ -640,7 +640,7 @@ namespace DaldeVio.Module.Search.ViewModel
                 };
                 // Asks for up to 500 presenters and 500 live channels in one response. The summary
                 // sections show only the first few of these.
-                req.iPresentFirstPageNum = 500;
+                req.iPresentPageSize = 500;
                 sSearchKey = sKey;
                 Helper.InvokeOnUI(() =>
                 {
