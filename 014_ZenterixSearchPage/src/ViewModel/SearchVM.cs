@@ -1084,7 +1084,7 @@ namespace Zenterix.SearchPage.ViewModel
                 // This asks for up to 500 presenters and 500 live rooms in one response, so the
                 // combined lists are not cut at a small first page while the total counts are
                 // larger.
-                req.iPresentFirstPageNum = 500;             //修复：综合搜索主播一共37个  但是只返回24个和总数37
+                req.iPresentPageSize = 500;                 //修复：综合搜索主播一共37个  但是只返回24个和总数37
                 req.iLivePageSize = 500;                    //修复：搜索直播同上
 
                 sSearchKey = sKey;
