@@ -327,9 +327,7 @@ namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
                         try
                         {
                             rsp = WupHelper.PacketToResp<MasterProfileInRoomRsp>(obj);
-                            // This tests the packet, not rsp. If rsp is null, the else branch or
-                            // the lambda throws on rsp.vMaster.
-                            if (obj != null)
+                            if (obj != null && rsp != null)
                             {
                                 //数据进行组装
                                 DispatcherHelper.CheckBeginInvokeOnUI(() =>
