@@ -503,7 +503,11 @@ namespace Zenterix.OrderModule.ViewModel
         public int iOrderCountInPay
         {
             get => _iOrderCountInPay;
-            set => Set("iOrderCountInPay", ref _iOrderCountInPay, value);
+            set
+            {
+                Set("iOrderCountInPay", ref _iOrderCountInPay, value);
+                RaisePropertyChanged("sOrderCountInPayText");
+            }
         }
 
         /// <summary>
@@ -523,7 +527,11 @@ namespace Zenterix.OrderModule.ViewModel
         public int iOrderPriceInPay
         {
             get => _iOrderPriceInPay;
-            set => Set("iOrderPriceInPay", ref _iOrderPriceInPay, value);
+            set
+            {
+                Set("iOrderPriceInPay", ref _iOrderPriceInPay, value);
+                RaisePropertyChanged("sOrderPriceInPayText");
+            }
         }
 
         /// <summary>
