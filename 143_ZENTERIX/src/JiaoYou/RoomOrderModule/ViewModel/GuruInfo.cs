@@ -1039,10 +1039,9 @@ namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
                         msgBoxReq.MsgText = rsp.tRet.sDes;
                         msgBoxReq.CancelVisible = false;
                         Zenterix.MessageBus.CommImpl.Impl.PostMessage(msgBoxReq);
+                        return;
                     }
 
-                    // This block still runs after the failure message box above. It closes the pay
-                    // window and opens the chat with whatever order id the reply holds.
                     DispatcherHelper.CheckBeginInvokeOnUI(() =>
                     {
                         // The pay window is closed with false only for orders from the letter
