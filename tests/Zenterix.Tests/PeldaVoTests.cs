@@ -210,7 +210,7 @@ namespace Zenterix.Tests
                 Assert.Equal(true, left);
                 var sent = agent.Sent.Single(x => x.FuncName == "leaveChatRoom");
                 Assert.Equal("r6", WupHelper.PacketToReq<peldavo::CYLANIA.LeaveChatRoomReq>(sent).sRoomId);
-                // Answered, as ReqApis.ExitRoom sends a failed leave again with no limit.
+                // Answered, as ReqApis.ExitRoom sends a failed leave again once.
                 Answer(sent, new peldavo::CYLANIA.LeaveChatRoomRsp());
                 Assert.IsType<peldavo::PeldaVo.Base.Protocal.Business.ExitRoomNotice>(Assert.Single(listener.Received));
                 Assert.Equal("", RoomService.Instance.sRoomId);
@@ -333,7 +333,7 @@ namespace Zenterix.Tests
                 Assert.Equal("r8", WupHelper.PacketToReq<peldavo::CYLANIA.ChatRoomHeartbeatReq>(beat).sRoomId);
 
                 teamplay::PeldaVo.Base.Communicate.InterfaceService.Instance.InvokeInterface("Room", "ExitRoom", null, (code, ret) => { });
-                // Answered: an unanswered leave is sent again without end.
+                // Answered: an unanswered leave is sent again once.
                 Answer(WaitFor(agent, "leaveChatRoom"), new peldavo::CYLANIA.LeaveChatRoomRsp());
                 var timer = (System.Timers.Timer)typeof(RoomDetailLayoutVM).GetField("heartBeatTimer_", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Room.Value);
                 Assert.False(timer.Enabled);
