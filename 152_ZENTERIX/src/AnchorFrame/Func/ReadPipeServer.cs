@@ -97,8 +97,8 @@ namespace Zenterix.AnchorFrame.Func
                             _pipe.WaitForConnection();
                             this.EventConnected?.Invoke(this, null);
 
-                            // Each pass reads one frame; the loop exits only on a bad prefix, a
-                            // bad length or an exception.
+                            // Each pass reads one frame; the loop exits on a bad prefix, a bad
+                            // length, a closed pipe or an exception.
                             while (true)
                             {
                                 //Clear the content of the data recovery buffer area
