@@ -25,7 +25,7 @@ namespace Zenterix.Recharge.FloatCtrl
 
         ~FloatPlaneWin()
         {
-            if(_panle != null && this.ParentGrid != null)
+            if(this.CheckAccess() && _panle != null && this.ParentGrid != null)
             {
                 this.ParentGrid.Children.Remove(_panle);
             }
