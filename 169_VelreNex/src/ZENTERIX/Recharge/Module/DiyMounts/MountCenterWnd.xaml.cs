@@ -62,7 +62,7 @@ namespace Zenterix.ReCharge.Module.DiyMounts
                 if (sUriToken.Length > 0)
                 {
                     _floatNobleWebview.Navigate(sUriToken);
-                    LogHelper.LogInfo("mount center url :" + sUriToken);
+                    LogHelper.LogInfo("mount center url :" + url);
                 }
                 else
                 {
