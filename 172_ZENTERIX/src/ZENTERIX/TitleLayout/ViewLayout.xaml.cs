@@ -113,8 +113,8 @@ namespace Zenterix.TitleLayout
             try
             {
                 if (this._loginView != null) return;
-                // The path uses the process working directory, not the executable's folder.
-                string path = Environment.CurrentDirectory + "\\Zenterix.Login.dll";
+                // The path uses the application's base folder, not the process working directory.
+                string path = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Zenterix.Login.dll");
                 Assembly assembly = Assembly.LoadFile(path);
                 Type[] types = assembly.GetTypes();
                 foreach (Type type in types)
