@@ -34,7 +34,7 @@ namespace Zenterix.TitleLayout.ViewModel
                 // The lookup is cached once found.
                 if (showAssociationMethod == null)
                 {
-                    string path = Environment.CurrentDirectory + "\\Zenterix.Association.dll";
+                    string path = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Zenterix.Association.dll");
                     Assembly assembly = Assembly.LoadFile(path);
                     Type[] types = assembly.GetTypes();
 
