@@ -887,10 +887,9 @@ namespace Zenterix.TitleLayout.ViewModel
             {
                 if (showVideoMethod == null)
                 {
-                    // The path is built from the current working directory, not the executable's
-                    // folder, so a changed working directory makes the load fail and nothing
-                    // opens.
-                    System.Reflection.Assembly asm = System.Reflection.Assembly.LoadFile(Environment.CurrentDirectory + "\\Zenterix.VideoManagerWindow.dll");
+                    // The path is built from the application's base folder, not the current
+                    // working directory.
+                    System.Reflection.Assembly asm = System.Reflection.Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Zenterix.VideoManagerWindow.dll"));
                     foreach (var t in asm.GetTypes())
                     {
                         // The type is matched by simple name only; the first match in any
