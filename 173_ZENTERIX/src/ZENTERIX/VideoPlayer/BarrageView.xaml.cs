@@ -102,8 +102,11 @@ namespace Zenterix.VideoPlayer
                 System.Threading.Thread.Sleep(1000);
                 Helper.InvokeOnUI(() =>
                 {
-                    _syncPopupCtrl.HitFilterOption = 1;//穿透选项
-                    _syncPopupCtrl.NoActivateOption = 1;//无激活选项
+                    if (_syncPopupCtrl != null)
+                    {
+                        _syncPopupCtrl.HitFilterOption = 1;//穿透选项
+                        _syncPopupCtrl.NoActivateOption = 1;//无激活选项
+                    }
 
                     // Visibility is re-read from the view model here instead of being captured
                     // earlier, since it may have changed during the delay.
@@ -217,10 +220,11 @@ namespace Zenterix.VideoPlayer
         private void OnUnloaded(object sender, RoutedEventArgs e)
         {
             _bLoaded = false;
-            _syncPopupCtrl.WindowInitialized -= OnSyncWindowInitialized;
 
             if (_syncPopupCtrl != null)
             {
+                _syncPopupCtrl.WindowInitialized -= OnSyncWindowInitialized;
+                Base.Children.Remove(_syncPopupCtrl);
                 _syncPopupCtrl = null;
             }
         }
@@ -269,7 +273,7 @@ namespace Zenterix.VideoPlayer
                             await Task.Delay(500);
                             Helper.InvokeOnUIAsync(() =>
                             {
-                                _syncPopupCtrl.SetHwndInsertAfter(toolHwnd);
+                                _syncPopupCtrl?.SetHwndInsertAfter(toolHwnd);
                                 var flags = 0x0053; // SWP_NOSIZE | SWP_NOMOVE | SWP_NOACTIVATE | SWP_SHOWWINDOW
                                 User32.SetWindowPos(toolHwnd, new IntPtr(0), 0, 0, 0, 0, flags);
                                 if (_syncPopupCtrl != null)
