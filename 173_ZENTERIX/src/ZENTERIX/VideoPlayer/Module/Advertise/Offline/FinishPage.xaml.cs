@@ -26,10 +26,16 @@ namespace Zenterix.VideoPlayer.Module.Advertise.Offline
         {
             InitializeComponent();
             DataContext = _vm;
-            // Subscribed once per instance in the constructor, not on Loaded, so the handler is
-            // attached whether or not the page is in the tree.
+            // Subscribed in the constructor so the handler is attached before the page is in the
+            // tree; detached on Unloaded and attached again on Loaded.
             _vm.VideoFinishEvent += FinishPageAnimationEvent;
             Loaded += FinishPage_Loaded;
+            Unloaded += FinishPage_Unloaded;
+        }
+
+        private void FinishPage_Unloaded(object sender, RoutedEventArgs e)
+        {
+            _vm.VideoFinishEvent -= FinishPageAnimationEvent;
         }
 
         /// <summary>
@@ -40,6 +46,8 @@ namespace Zenterix.VideoPlayer.Module.Advertise.Offline
         {
             BaseBorder.RenderTransform = new ScaleTransform();
             QRBaseBorder.RenderTransform = new ScaleTransform();
+            _vm.VideoFinishEvent -= FinishPageAnimationEvent;
+            _vm.VideoFinishEvent += FinishPageAnimationEvent;
         }
 
         /// <summary>
