@@ -254,6 +254,11 @@ namespace Zenterix.ViewFrame.HomePageEx.VideoFunc
                 bPipeConnected = false;
                 // The flag is cleared before launch, and the read pipe's connect event sets it
                 // again.
+                if (_process != null)
+                {
+                    try { if (!_process.HasExited) _process.Kill(); } catch { }
+                    _process.Dispose();
+                }
                 _process = Process.Start(sExePath, arg);
             }
             catch (Exception e)
