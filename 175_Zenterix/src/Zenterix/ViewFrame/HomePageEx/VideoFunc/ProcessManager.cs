@@ -399,6 +399,7 @@ namespace Zenterix.ViewFrame.HomePageEx.VideoFunc
                                 var obj = state as Process;
                                 if (obj != null && !obj.HasExited)
                                 {
+                                    obj.Kill();
                                     obj.Close();
                                     TafLog log = new TafLog("force kill process, current player index :" + iPlayingIndex, true);
                                     MessageBus.CommImpl.Impl.PostMessage(log);
