@@ -3,6 +3,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.IO.Pipes;
+using System.Collections.Concurrent;
 using System.Threading;
 
 using QuaneRex;
@@ -16,6 +17,8 @@ namespace Zenterix.ViewFrame.HomePageEx.VideoFunc
     class WritePipeServer
     {
         NamedPipeServerStream _pipe = null;
+
+        readonly ConcurrentQueue<PipeProtocol> _sendQueue = new ConcurrentQueue<PipeProtocol>();
 
         /// <summary>
         /// CreatePipe overwrites this name. The pipe it opens is named this value with "2"
@@ -180,8 +183,8 @@ namespace Zenterix.ViewFrame.HomePageEx.VideoFunc
         }
 
         /// <summary>
-        /// Queues the write on a pool thread. Each message gets its own work item, so arrival order
-        /// across calls is not guaranteed.
+        /// Queues the write on a pool thread. Each message gets its own work item, and queued
+        /// messages are written in the order Send received them.
         /// </summary>
         private void Send(PipeProtocol Obj)
         {
@@ -192,6 +195,7 @@ namespace Zenterix.ViewFrame.HomePageEx.VideoFunc
                     return;
                 }
 
+                _sendQueue.Enqueue(Obj);
                 System.Threading.ThreadPool.QueueUserWorkItem(state =>
                 {
                     try
@@ -200,27 +204,26 @@ namespace Zenterix.ViewFrame.HomePageEx.VideoFunc
                         {
                             return;
                         }
-                        QuaneRex.PipeProtocol o = state as QuaneRex.PipeProtocol;
-                        if (o == null)
-                        {
-                            return;
-                        }
-                        byte[] buf = WupHelper.RespToBytes(o);
-                        // The frame is a 4-byte length that counts itself, followed by the body. A
-                        // 20-byte body is sent as 24 bytes with prefix 24. BitConverter writes in
-                        // machine byte order.
-                        byte[] sendBuf = new byte[buf.Length + 4];
-                        byte[] length = BitConverter.GetBytes(buf.Length + 4);
-                        Array.Copy(length, 0, sendBuf, 0, length.Length);
-                        Array.Copy(buf, 0, sendBuf, 4, buf.Length);
-
                         // Serialises concurrent pool-thread writes so that frames never interleave
-                        // on the pipe.
+                        // on the pipe, and drains the queue in the order Send filled it.
                         lock (_pipe)
                         {
-                            // A failed write, for example after the client has gone, is swallowed
-                            // and that message is lost.
-                            _pipe.Write(sendBuf, 0, sendBuf.Length);
+                            QuaneRex.PipeProtocol o;
+                            while (_sendQueue.TryDequeue(out o))
+                            {
+                                byte[] buf = WupHelper.RespToBytes(o);
+                                // The frame is a 4-byte length that counts itself, followed by the body. A
+                                // 20-byte body is sent as 24 bytes with prefix 24. BitConverter writes in
+                                // machine byte order.
+                                byte[] sendBuf = new byte[buf.Length + 4];
+                                byte[] length = BitConverter.GetBytes(buf.Length + 4);
+                                Array.Copy(length, 0, sendBuf, 0, length.Length);
+                                Array.Copy(buf, 0, sendBuf, 4, buf.Length);
+
+                                // A failed write, for example after the client has gone, is swallowed
+                                // and that message is lost.
+                                _pipe.Write(sendBuf, 0, sendBuf.Length);
+                            }
                         }
 
                     }
