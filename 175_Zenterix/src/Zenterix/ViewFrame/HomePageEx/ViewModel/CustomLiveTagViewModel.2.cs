@@ -273,9 +273,9 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel
 
                 vCurShowSelectedList = vTempSelList;
 
-                // The page count includes the selected games as well: 25 games plus 3 selected is
-                // 28, giving 3 pages of 10, although the last page of games may be empty.
-                int iListGameCount = this._vALLGameTagList.Count + _vALLSelectedTagItemList.Count;
+                // The page count covers the game list only, since selected games are already in
+                // it: 25 games give 3 pages of 10.
+                int iListGameCount = this._vALLGameTagList.Count;
 
                 if (iListGameCount > _iMaxTagCount)
                 {
