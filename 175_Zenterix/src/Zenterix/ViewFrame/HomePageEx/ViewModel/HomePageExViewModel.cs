@@ -3501,7 +3501,7 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel
                     bool bChange = sNewPercentage != sOldPercentage;
 
                     Int32 iPercentage = 100;
-                    Int32 iNewUseP2PValue = 1;
+                    Int32 iNewUseP2PValue = 0;
                     // TryParse sets 0 when the text does not parse, which turns the P2P player
                     // off.
                     int.TryParse(sNewPercentage, out iPercentage);
