@@ -125,7 +125,7 @@ namespace Zenterix.ViewFrame.LivesPage
                         _vDictDownloadFinshCallBack.Add(sImageUrl, new List<Action<bool, Object, string>>());
                     }
                     if (CallBackAction != null) {
-                        _vDictDownloadFinshCallBack[sImageUrl].Add(CallBackAction);
+                        _vDictDownloadFinshCallBack[sImageUrl].Add((b, o, s) => CallBackAction(b, o, callbackObj));
                     }
 
                 }
@@ -146,13 +146,14 @@ namespace Zenterix.ViewFrame.LivesPage
                 MemoryStream ms = new MemoryStream();
                 byte[] imgBytes = null;
                 Stream streamResponse = null;
+                HttpWebResponse httpResp = null;
                 try
                 {
                     HttpWebRequest httpReq = (HttpWebRequest)WebRequest.Create(sImageUrl);
                     // This bounds GetResponse only. Reading the body is governed by
                     // ReadWriteTimeout, not this value.
                     httpReq.Timeout = 3000;//可以控制get response的时间3秒
-                    HttpWebResponse httpResp = (HttpWebResponse)httpReq.GetResponse();
+                    httpResp = (HttpWebResponse)httpReq.GetResponse();
                     if (httpResp != null)
                     {
                         long iContentLength = httpResp.ContentLength;
@@ -189,6 +190,13 @@ namespace Zenterix.ViewFrame.LivesPage
                     {
                         if (streamResponse != null) {
                             streamResponse.Close();
+                        }
+                        if (httpResp != null) {
+                            httpResp.Close();
+                        }
+                        WebException wex = ex as WebException;
+                        if (wex != null && wex.Response != null) {
+                            wex.Response.Close();
                         }
                     }
                     catch
@@ -280,7 +288,9 @@ namespace Zenterix.ViewFrame.LivesPage
                 
                 String sCachePath = System.IO.Path.Combine(GetTempPath(), this.GetMD5(sUrl));
                 String sTmpPath = sCachePath + "_tmp";
-                if (_vDictDownloadBitmaps.ContainsKey(sUrl) && File.Exists(sCachePath)) {
+                bool bCached;
+                lock (_lockObj) { bCached = _vDictDownloadBitmaps.ContainsKey(sUrl); }
+                if (bCached && File.Exists(sCachePath)) {
                     return;
                 }
                 // Clears a leftover temp file from an interrupted earlier write.
@@ -288,7 +298,8 @@ namespace Zenterix.ViewFrame.LivesPage
                     File.Delete(sTmpPath);
                 }
 
-                ImageInfo _data = _vDictDownloadBitmaps[sUrl];
+                ImageInfo _data;
+                lock (_lockObj) { _data = _vDictDownloadBitmaps[sUrl]; }
                 FileStream stream = null;
                 try
                 {
@@ -321,6 +332,7 @@ namespace Zenterix.ViewFrame.LivesPage
                     return;
                 }
                 List<Action<bool, Object, String>> actions = null;
+                ImageInfo cachedInfo = null;
                 lock (_lockObj)
                 {
                     try
@@ -360,6 +372,7 @@ namespace Zenterix.ViewFrame.LivesPage
                             // download.
                             actions = _vDictDownloadFinshCallBack[sImageUrl];
                             _vDictDownloadFinshCallBack.Remove(sImageUrl);
+                            _vDictDownloadBitmaps.TryGetValue(sImageUrl, out cachedInfo);
                         }
 
                     }catch { 
@@ -376,7 +389,7 @@ namespace Zenterix.ViewFrame.LivesPage
                         foreach (Action<bool, Object, String> tAction in actions)
                         {
                             if (bSuccess) {
-                                tAction(true, _vDictDownloadBitmaps[sImageUrl], callbackObj);
+                                tAction(true, cachedInfo, callbackObj);
                             }else {
                                 tAction(false, null, callbackObj);
                             }
