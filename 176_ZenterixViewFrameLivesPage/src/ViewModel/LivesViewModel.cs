@@ -162,6 +162,8 @@ namespace Zenterix.ViewFrame.LivesPage.ViewModel
 
         private List<byte> ReqContext = new List<byte>();
 
+        private int ListGeneration;
+
         public Action ScrollToHomeAction { get; internal set; }
 
         /// <summary>
@@ -1029,7 +1031,15 @@ namespace Zenterix.ViewFrame.LivesPage.ViewModel
 
                 TafReq tafReq = new TafReq();
                 tafReq.Pack = WupHelper.MakeupPacket<UserRecListReq>(recReq, "mobileui", "getRecListByGame");
-                tafReq.act += OnIncreaseLiveAction;
+                int reqGeneration = ListGeneration;
+                tafReq.act += (p) => GalaSoft.MvvmLight.Threading.DispatcherHelper.CheckBeginInvokeOnUI((Action)(() =>
+                {
+                    // A reply for a list that has been cleared since the request was sent is dropped.
+                    if (reqGeneration == ListGeneration)
+                    {
+                        OnIncreaseLiveAction(p);
+                    }
+                }));
                 NetImpl.Impl.NetRequest(tafReq);
             }
             catch
@@ -1229,7 +1239,12 @@ namespace Zenterix.ViewFrame.LivesPage.ViewModel
                         // Timeout is in milliseconds, so the request gives up after 3 seconds and
                         // the catch below logs the exception.
                         request.Timeout = 3000;
-                        string replyData = new StreamReader(request.GetResponse().GetResponseStream(), System.Text.Encoding.UTF8).ReadToEnd();
+                        string replyData;
+                        using (WebResponse response = request.GetResponse())
+                        using (StreamReader reader = new StreamReader(response.GetResponseStream(), System.Text.Encoding.UTF8))
+                        {
+                            replyData = reader.ReadToEnd();
+                        }
                         if (string.IsNullOrEmpty(replyData))
                         {
                             TafLog LOGNULL = new TafLog("result is null or emprt", true);
@@ -1483,6 +1498,7 @@ namespace Zenterix.ViewFrame.LivesPage.ViewModel
                 vFirstTags?.Clear();
                 vSecondTags?.Clear();
                 ReqContext = new List<byte>();
+                ListGeneration++;
                 CurAdIndex = 0;
                 vLiveAdInfos?.Clear();
                 // A fresh empty model leaves AdCmd without a url, so a click before new news
