@@ -327,12 +327,12 @@ namespace Zenterix.WatchContainer.ViewModel
                     {
                         try
                         {
-                            // iRandomRange is in seconds. For example, 3 gives a wait of 3000 ms;
+                            // iRandomRange is in seconds. For example, 3 gives a random wait of up to 3000 ms;
                             // zero or a negative value switches at once.
                             int nRandomSeconds = rsp.iRandomRange*1000;
                             if (nRandomSeconds > 0)
                             {
-                                Thread.Sleep(nRandomSeconds);
+                                Thread.Sleep(new Random().Next(nRandomSeconds + 1));
                             }
                             // If the user left this presenter's room during the wait, no switch
                             // happens.
