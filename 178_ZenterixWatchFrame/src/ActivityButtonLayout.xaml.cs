@@ -310,7 +310,7 @@ namespace Zenterix.WatchFrame
             try
             {
                 int index = FindActivityButtonExist(btnData);
-                if (bShow && index == -1)
+                if (bShow && index == -1 && btnData.viewElement != null)
                 {
                     vm.vActivityButtonList.Add(btnData);
 
@@ -684,6 +684,11 @@ namespace Zenterix.WatchFrame
             {
                 //得到按钮屏幕坐标
                 Point pt = btnMore.PointToScreen(new Point(0, 0));
+                var source = PresentationSource.FromVisual(btnMore);
+                if (source != null && source.CompositionTarget != null)
+                {
+                    pt = source.CompositionTarget.TransformFromDevice.Transform(pt);
+                }
 
                 // Centres the popup horizontally over the more button with its bottom edge on the
                 // button's top. For example, a button at screen x 500 and 40 wide with a popup 200
