@@ -1349,6 +1349,7 @@ namespace Zenterix.WatchFrame.VideoFunc
                             Process process = state as Process;
                             if (process != null && !process.HasExited)
                             {
+                                process.Kill();
                                 process.Close();
                                 TafLog logg = new TafLog("force kill process, current player index :" + this.iPlayingIndex.ToString(), true);
                                 CommImpl.Impl.PostMessage(logg);
