@@ -41,9 +41,9 @@ namespace Zenterix.WatchFrame.VideoStream
                         continue;
                     if (tStream.iPCPriorityRate >= 0)
                     {
-                        // Once a stream wins, later streams with a rate at least the remaining
-                        // roll also match and overwrite sCdnType, so the last such stream is kept.
-                        if (tStream.iPCPriorityRate >= rr)
+                        // Once a stream wins, later streams no longer take part in the roll, so
+                        // the first such stream is kept.
+                        if (sCdnType == "" && tStream.iPCPriorityRate >= rr)
                             sCdnType = tStream.sCdnType;
                         else
                             rr -= tStream.iPCPriorityRate;
