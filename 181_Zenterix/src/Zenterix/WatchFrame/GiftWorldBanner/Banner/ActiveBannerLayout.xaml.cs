@@ -217,12 +217,12 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.Banner
                 // Each mParam entry replaces "@key" with its value by plain text substitution
                 // before the XML is parsed. A key that is a prefix of another key (for example
                 // "@nick" and "@nickname") will also rewrite part of the longer placeholder.
-                // Values are inserted without escaping, so a value containing '<' or '&' makes
-                // Parse throw, and the banner is rejected.
+                // Values are XML-escaped before insertion, so '<', '&' and quotes in a value stay
+                // plain text.
                 foreach (var param in model.mParam)
                 {
                     string key = string.Format("@{0}", param.Key);
-                    layout = layout.Replace(key, param.Value);
+                    layout = layout.Replace(key, System.Security.SecurityElement.Escape(param.Value));
                 }
                 System.Xml.Linq.XDocument doc = System.Xml.Linq.XDocument.Parse(layout);
                 // An optional "margin" on the root offsets the whole row of items. It uses the
