@@ -72,6 +72,10 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.Effect
                     content.Visibility = System.Windows.Visibility.Visible;
                     item.BeginAnimation();
                 }
+                else
+                {
+                    ItemAnimaFinished();
+                }
             }
             catch
             {
