@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Zenterix.WatchFrame.GiftWorldBanner.ViewModel;
 using GalaSoft.MvvmLight.Threading;
 using Zenterix.WatchFrame.GiftWorldBanner.HorseRaceLamp;
+using Zenterix.WatchFrame.GiftWorldBanner.Effect;
 using Zenterix.Utility.DebugInfo;
 using System.Windows.Controls;
 using Zenterix.MessageBus.CmdLog;
@@ -159,6 +160,10 @@ namespace Zenterix.WatchFrame.GiftWorldBanner
                 else if (kUriItemConsumTopNotice == lUri)
                 {
                     GiftWorldBannerViewModel.Instance().OnCallItemConsumTopNotify(lUri, vData);
+                }
+                else if (kUriWorldBannerNotice == lUri)
+                {
+                    EffectViewModel.Instance().OnCallItemConsumSubNotify(lUri, vData);
                 }
                 else if (kUriItemBannerNotice == lUri)
                 {
