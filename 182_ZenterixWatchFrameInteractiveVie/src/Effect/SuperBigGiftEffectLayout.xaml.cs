@@ -490,6 +490,7 @@ namespace Zenterix.WatchFrame.InteractiveView.Effect
             {
                 _timer.Stop();
                 _currentPlayItem = null;
+                vPlayFrameList = null;
                 this.InvalidateVisual();
             }
             catch
@@ -505,6 +506,7 @@ namespace Zenterix.WatchFrame.InteractiveView.Effect
             try
             {
                 _currentPlayItem = item;
+                vPlayFrameList = null;
             }
             catch
             {
