@@ -1034,6 +1034,7 @@ namespace Zenterix.WatchFrame.InteractiveView.ViewModel
 					DownLoadIngImage.Remove(url);
 				if (str != null) str.Close();
 				if (stream != null) stream.Close();
+				if (stream != null && !bOk) File.Delete(LocalImgPath);
 			}
 		}
 	}
