@@ -56,6 +56,7 @@ namespace Zenterix.WatchPage.Module.AInfo.OfflineAdv
             parent.SizeChanged -= new SizeChangedEventHandler(Parent_SizeChanged);
             _vm.ShowFirstPageAnimationEvent -= this.ShowFirstPageAnimation;
             _vm.LeaveRoomEvent -= this.LeaveRoom;
+            _vm.VideoFinishEvent -= VideoFinish;
         }
 
         private void BackGrid_Loaded(object sender, RoutedEventArgs e)
@@ -80,10 +81,10 @@ namespace Zenterix.WatchPage.Module.AInfo.OfflineAdv
                 {
                     return;
                 }
-                if (parent != null)
-                {
-                    parent.SizeChanged += new SizeChangedEventHandler(Parent_SizeChanged);
-                }
+            }
+            if (parent != null)
+            {
+                parent.SizeChanged += new SizeChangedEventHandler(Parent_SizeChanged);
             }
             this._vm.ShowFirstPageAnimationEvent += this.ShowFirstPageAnimation;
             this._vm.LeaveRoomEvent += this.LeaveRoom;
