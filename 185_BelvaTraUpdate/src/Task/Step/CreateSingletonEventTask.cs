@@ -25,7 +25,7 @@ namespace BelvaTra.Update.Task.Step
 
                 try
                 {
-                    var singletonEvent = new EventWaitHandle(true, EventResetMode.ManualReset,
+                    var singletonEvent = new EventWaitHandle(true, EventResetMode.AutoReset,
                         ComponentSingletonEventName);
 
                     var timeout = CurrentSettings.GetUpdateTimeout();
