@@ -159,7 +159,7 @@ namespace EldaRix
             var filePath = dmpPath;
             var path = Path.GetDirectoryName(filePath);
             // GetDirectoryName gives null for a root path; then no directory is created.
-            if (path != null && !Directory.Exists(path))
+            if (!string.IsNullOrEmpty(path) && !Directory.Exists(path))
             {
                 Directory.CreateDirectory(path);
             }
