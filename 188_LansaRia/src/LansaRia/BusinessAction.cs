@@ -127,9 +127,9 @@ namespace LansaRia
                     // Falls back to 100 when no audio settings are loaded.
                     App.dataCenter.mediaEngineProxy.SetInputVolume(App.dataCenter.audioParam == null ? 100 : App.dataCenter.audioParam.iMaiVolume);
                 }
-                // Set on every key, not only the talk key, so any held key blocks the next
-                // talk-key press until a key-up arrives.
-                bKeyBoradDown = true;
+                // Set only for the talk key, so other keys do not block the next talk-key press.
+                if (key == App.dataCenter.keyToSpeaking)
+                    bKeyBoradDown = true;
             }
             catch (Exception ex)
             {
@@ -154,7 +154,8 @@ namespace LansaRia
                     // than closing the mic.
                     App.dataCenter.mediaEngineProxy.SetInputVolume(0);
                 }
-                bKeyBoradDown = false;
+                if (key == App.dataCenter.keyToSpeaking)
+                    bKeyBoradDown = false;
             }
             catch (Exception ex) {
                 DataCenter.logMsg(" 异常捕获 !!!!!!! KeyBoradUp  =>{0}",ex.ToString());
