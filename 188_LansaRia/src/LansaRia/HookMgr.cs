@@ -121,7 +121,7 @@ namespace LansaRia
                                 DataCenter.logMsg(" HOOK进程{0} S超时没有发心跳过来." , t.Seconds);
                             }
                         }
-                        // If hkProcess was cleared just above, this throws and the empty catch
+                        // If hkProcess was cleared just above, this throws and the catch
                         // swallows it; the next pass then starts a new helper.
                         if (!App.dataCenter.bPressKeyToSpeakingState)
                         {
@@ -129,9 +129,10 @@ namespace LansaRia
                             hkProcess = null;
                         }
                     }
-                    catch
+                    catch (Exception ex)
                     {
-                        
+                        DataCenter.logMsg(" HOOK进程异常。{0}", ex.Message);
+                        Thread.Sleep(1000);
                     }
                 }
             });
