@@ -503,7 +503,7 @@ namespace LansaRia
                                         }
                                     }
                                 }
-                                else if (userInfo == null) {
+                                else {
                                     App.dataCenter.userMgr.updateMemberStreamInfo(App.dataCenter.EvrParam.lUid, App.dataCenter.pushStreamName, 0);
                                     App.dataCenter.userMgr.pushStream();
                                 }
@@ -578,11 +578,11 @@ namespace LansaRia
             DataCenter.logMsg(" 参数设置：iVolume={0},iMaiVolume={1},iMicEnhance={2},bAEC={3},bDenoise={4}", AudioOp.iVolume, AudioOp.iMaiVolume, AudioOp.iMicEnhance, AudioOp.iAEC, AudioOp.iDenoise);
             try
             {
-                // Kept so that leaving push-to-talk mode can restore the microphone volume.
-                App.dataCenter.audioParam = AudioOp;
                 // 麦克风音量
                 if (AudioOp.iMaiVolume != -1)
                 {
+                    // Kept so that leaving push-to-talk mode can restore the microphone volume.
+                    App.dataCenter.audioParam = AudioOp;
                     App.dataCenter.mediaEngineProxy.SetInputVolume(AudioOp.iMaiVolume);
                 }
                 if (AudioOp.iVolume != -1)
