@@ -512,12 +512,12 @@ namespace Zenterix.Setting.ViewModel
                                         if (File.Exists(startupExeLink))
                                             return;
 
-                                        string ZenterixFilePath = System.Environment.CurrentDirectory;
+                                        string ZenterixFilePath = System.IO.Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
                                         string ZenterixExePath = Process.GetCurrentProcess().MainModule.FileName;
 
                                         // Taken before the paths below are switched to the parent
-                                        // folder, so the icon always comes from the current
-                                        // directory even though the shortcut targets the parent's
+                                        // folder, so the icon always comes from the program's
+                                        // own folder even though the shortcut targets the parent's
                                         // executable.
                                         string oldIconPath = ZenterixFilePath;
 
