@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.IO.Pipes;
+using System.Collections.Concurrent;
 using QuaneRex;
 using Wup;
 using Zenterix.MessageBus;
@@ -21,6 +22,8 @@ namespace Zenterix.ViewFrame.HomePageEx.VideoFunc
 
 
         private NamedPipeServerStream _pipe = null;
+
+        private ConcurrentQueue<PipeProtocol> _sendQueue = new ConcurrentQueue<PipeProtocol>();
 
 
         internal void CreatePipe(string sName)
@@ -187,8 +190,9 @@ namespace Zenterix.ViewFrame.HomePageEx.VideoFunc
                     return;
                 }
 
-                // Each frame is written on a pool thread, so order across calls is not guaranteed.
-                // The lock keeps a single frame's bytes together.
+                // Frames are queued in call order and written on a pool thread. Whichever thread
+                // holds the lock writes every queued frame, so the player gets them in that order.
+                _sendQueue.Enqueue(Obj);
                 ThreadPool.QueueUserWorkItem((state) =>
                 {
                     try
@@ -198,30 +202,28 @@ namespace Zenterix.ViewFrame.HomePageEx.VideoFunc
                             return;
                         }
 
-                        var rsp = state as PipeProtocol;
-                        if (rsp == null)
-                        {
-                            return;
-                        }
-
-                        var rspBuf = WupHelper.RespToBytes(rsp);
-                        var newByte = new byte[rspBuf.Length + 4];
-                        // The length includes the 4 header bytes, matching ReadPipeServer. A
-                        // 100-byte body gets header 104.
-                        var head = BitConverter.GetBytes(rspBuf.Length + 4);
-
-                        Array.Copy(head, 0, newByte, 0, head.Length);
-                        Array.Copy(rspBuf, 0, newByte, 4, rspBuf.Length);
-
                         lock (_pipe)
                         {
-                            _pipe.Write(newByte, 0, newByte.Length);
+                            PipeProtocol rsp;
+                            while (_sendQueue.TryDequeue(out rsp))
+                            {
+                                var rspBuf = WupHelper.RespToBytes(rsp);
+                                var newByte = new byte[rspBuf.Length + 4];
+                                // The length includes the 4 header bytes, matching ReadPipeServer. A
+                                // 100-byte body gets header 104.
+                                var head = BitConverter.GetBytes(rspBuf.Length + 4);
+
+                                Array.Copy(head, 0, newByte, 0, head.Length);
+                                Array.Copy(rspBuf, 0, newByte, 4, rspBuf.Length);
+
+                                _pipe.Write(newByte, 0, newByte.Length);
+                            }
                         }
                     }
                     catch (Exception e)
                     {
                     }
-                }, Obj);
+                });
             }
             catch (Exception e)
             {
