@@ -1,13 +1,23 @@
 extern alias homepage;
 extern alias homepageex;
+extern alias playermodel;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
+using System.IO.Pipes;
+using System.Linq;
+using System.Text;
+using System.Threading.Tasks;
+using Wup;
 using Xunit;
 using ZENTERIX;
 using HomePageSetting = homepageex::Zenterix.ViewFrame.HomePageEx.HomePageSetting;
 using StreamFunc = homepageex::Zenterix.ViewFrame.HomePageEx.Model.StreamFunc;
+using WritePipeServer = homepageex::Zenterix.ViewFrame.HomePageEx.VideoFunc.WritePipeServer;
+using PipeProtocol = playermodel::QuaneRex.PipeProtocol;
+using ProcessToClient = playermodel::QuaneRex.ProcessToClient;
+using VolumeNotice = playermodel::QuaneRex.VolumeNotice;
 using VideoLineItem = homepage::Zenterix.HomePage.Model.VideoLineItem;
 using VideoStreamItem = homepage::Zenterix.HomePage.Model.VideoStreamItem;
 
@@ -85,6 +95,47 @@ namespace Zenterix.Tests
             vLines = new ObservableCollection<VideoLineItem>();
             StreamFunc.StreamLineHandle(Notice(8000), ref playing, ref vLines, 0, false);
             Assert.Equal(2000, playing.MultiStreamInfo.iBitRate);
+        }
+
+        private static int ReadVolume(NamedPipeClientStream client)
+        {
+            var pipe = WupHelper.ByteToResp<PipeProtocol>(PlayerModelTests.ReadFrame(client));
+            var toClient = WupHelper.ByteToResp<ProcessToClient>(Convert.FromBase64String(Encoding.ASCII.GetString(pipe.vData.ToArray())));
+            return WupHelper.ByteToResp<VolumeNotice>(toClient.vData.ToArray()).iValue;
+        }
+
+        [Fact]
+        public void PlayerPipe_NoticesArriveInTheOrderSent()
+        {
+            string name = "h175test_" + Guid.NewGuid().ToString("N");
+            var server = new WritePipeServer();
+            server.CreatePipe(name);
+            using (var client = new NamedPipeClientStream(".", name + "2", PipeDirection.InOut))
+            {
+                client.Connect(5000);
+                // Sends are dropped until the server has seen the connection, so a zero volume is
+                // sent until one arrives.
+                var first = Task.Run(() => ReadVolume(client));
+                for (int n = 0; n < 250 && !first.Wait(20); n++)
+                {
+                    server.SendToCPlusProtocal(new VolumeNotice { iValue = 0 });
+                }
+                for (int i = 1; i <= 100; i++)
+                {
+                    server.SendToCPlusProtocal(new VolumeNotice { iValue = i });
+                }
+
+                var vGot = new List<int>();
+                while (vGot.Count < 100)
+                {
+                    int iValue = ReadVolume(client);
+                    if (iValue != 0)
+                    {
+                        vGot.Add(iValue);
+                    }
+                }
+                Assert.Equal(Enumerable.Range(1, 100), vGot);
+            }
         }
 
         [Fact]
