@@ -603,7 +603,14 @@ namespace Zenterix.ViewFrame.LivesPage.ViewModel
 
                     TafReq tafReq = new TafReq();
                     tafReq.Pack = WupHelper.MakeupPacket<UserRecListReq>(recReq, "mobileui", "getRecListByGame");
-                    tafReq.act += OnSpecificGetRecListAction;
+                    int reqGeneration = ListGeneration;
+                    tafReq.act += (p) => GalaSoft.MvvmLight.Threading.DispatcherHelper.CheckBeginInvokeOnUI((Action)(() =>
+                    {
+                        if (reqGeneration == ListGeneration)
+                        {
+                            OnSpecificGetRecListAction(p);
+                        }
+                    }));
                     NetImpl.Impl.NetRequest(tafReq);
                 }
             }
