@@ -1,11 +1,16 @@
 extern alias watchframe;
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.IO;
 using Wup.Jce;
 using Xunit;
+using ZENTERIX;
 using BulletScreenFilterKeywords = watchframe::Zenterix.WatchFrame.VideoFunc.BulletScreenFilterKeywords;
+using LineItem = watchframe::Zenterix.WatchFrame.VideoStream.LineItem;
 using LocalBarrageSettingInfo = watchframe::Zenterix.WatchFrame.LocalProtocol.LocalBarrageSettingInfo;
+using StreamFunc = watchframe::Zenterix.WatchFrame.VideoStream.StreamFunc;
+using StreamItem = watchframe::Zenterix.WatchFrame.VideoStream.StreamItem;
 using XmlFunc = watchframe::Zenterix.WatchFrame.xml.XmlFunc;
 
 namespace Zenterix.Tests
@@ -82,6 +87,30 @@ namespace Zenterix.Tests
 
             filter.SetBulletScreenFilterKeywords(null);
             Assert.False(filter.IsContainKeyword("buy SPAM here"));
+        }
+
+        [Fact]
+        public void TheFirstStreamThatWinsTheCdnRollIsPlayed()
+        {
+            // A rate of 100 covers every roll, so the first line wins it and the second must not take it over.
+            var notice = new BeginLiveNotice
+            {
+                vCdnList = new List<string>(),
+                iPCDefaultBitRate = 2000,
+                vStreamInfo = new List<StreamInfo>
+                {
+                    new StreamInfo { sCdnType = "AL", iLineIndex = 1, iPCPriorityRate = 100 },
+                    new StreamInfo { sCdnType = "TX", iLineIndex = 2, iPCPriorityRate = 100 },
+                },
+                vMultiStreamInfo = new List<MultiStreamInfo> { new MultiStreamInfo { sDisplayName = "hd", iBitRate = 2000 } },
+            };
+            StreamItem playing = null;
+            var lines = new ObservableCollection<LineItem>();
+
+            StreamFunc.StreamLineHandle(notice, ref playing, ref lines, 4000, false, false);
+
+            Assert.Equal(2, lines.Count);
+            Assert.Equal("AL", playing.StreamInfo.sCdnType);
         }
     }
 }
