@@ -37,7 +37,10 @@ namespace Zenterix.WatchFrame.ExpressLotteryView
 				_dispatcherTimer = null;
 				ReSetting();
 			}
-			vm._expressBoxCtrl = null;
+			if (vm != null)
+			{
+				vm._expressBoxCtrl = null;
+			}
 		}
 
 		private void ExpressBoxControl_Loaded(object sender, RoutedEventArgs e)
