@@ -114,7 +114,7 @@ namespace Zenterix.WatchPage.Module.Tool
                 // 100 pixels with no quiet zone, matching the 100x100 Image in the popup.
                 var render = new GraphicsRenderer(new FixedCodeSize(100, QuietZoneModules.Zero), System.Drawing.Brushes.Black, System.Drawing.Brushes.White);
                 // The PNG bytes are left in the stream; BitmapImage reads from its current
-                // position, so the stream is not rewound here and must not be advanced before
+                // position, so the stream is rewound here and must not be advanced before
                 // StreamSource is set.
                 MemoryStream mStream = new MemoryStream();
                 render.WriteToStream(qrCode.Matrix, ImageFormat.Png, mStream);
