@@ -50,7 +50,7 @@ namespace BelvaTra.WebViewProxy.UI.FloatControls
                     var pHwnd = Win32.MonitorFromPoint(RawPoint, 2);
 
                     uint dpiX = 96, dpiY = 96;
-                    var hr = GetDpiForMonitor(pHwnd, DpiType.RAW, out dpiX, out dpiY);
+                    var hr = GetDpiForMonitor(pHwnd, DpiType.EFFECTIVE, out dpiX, out dpiY);
 
                     if (hr.ToInt32() == 0)
                     {
@@ -85,7 +85,7 @@ namespace BelvaTra.WebViewProxy.UI.FloatControls
                     var pHwnd = Win32.MonitorFromWindow(hwnd, 2);
 
                     uint dpiX = 96, dpiY = 96;
-                    var hr = GetDpiForMonitor(pHwnd, DpiType.RAW, out dpiX, out dpiY);
+                    var hr = GetDpiForMonitor(pHwnd, DpiType.EFFECTIVE, out dpiX, out dpiY);
 
                     if (hr.ToInt32() == 0)
                     {
