@@ -131,7 +131,7 @@ namespace LansaRia
             var dir = Path.GetDirectoryName(tmpPath);
 
             // dir is null when dmpPath is a root path. In that case nothing is created.
-            if (dir != null && !Directory.Exists(dir)) {
+            if (!string.IsNullOrEmpty(dir) && !Directory.Exists(dir)) {
               Directory.CreateDirectory(dir);
             }
 
