@@ -308,8 +308,8 @@ namespace Zenterix.ExtraBoxs.Module.NewTreasureBox.Advertise
         }
 
         /// <summary>
-        /// Endless consumer loop; TryTake with -1 blocks until an item arrives. Any exception ends
-        /// the thread for good and logs it; later messages are then queued but never handled.
+        /// Endless consumer loop; TryTake with -1 blocks until an item arrives. An exception from
+        /// one message is logged, and later messages are still handled.
         /// </summary>
         void RunPipeLogic()
         {
@@ -321,7 +321,12 @@ namespace Zenterix.ExtraBoxs.Module.NewTreasureBox.Advertise
                             // Only advertise-video packets are handled; other iUrl values are
                             // taken from the queue and discarded.
                             if ((PrimaryPackType)msgType.iUrl == PrimaryPackType.kSecPackTypeAdvertiseVideo) {
-                                DoTypeAdVideo(ref msgType);
+                                try {
+                                    DoTypeAdVideo(ref msgType);
+                                }
+                                catch (Exception ex) {
+                                    LogUtils.Error("SeldaNo", ex.Message);
+                                }
                             }
                         }
                     }
