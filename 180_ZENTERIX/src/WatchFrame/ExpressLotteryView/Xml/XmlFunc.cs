@@ -74,7 +74,7 @@ namespace Zenterix.WatchFrame.ExpressLotteryView.Xml
                 bool isPayShowMsg = false;
                 if (!ExpressLotteryShowPayMsgBox.TryGetValue(uid, out isPayShowMsg))
                 {
-                    StringBuilder msg = new StringBuilder(255);                   
+                    StringBuilder msg = new StringBuilder(1024);                   
                     string key = string.Format("{0}", uid);
                     if (Win32.GetPrivateProfileString("ExpressLotteryView", key, "", msg, 1024, ExpressLotteryXmlPath) != 0)
                     {
