@@ -47,7 +47,7 @@ namespace Zenterix.WatchFrame.ChargeStationView.Xml {
                 bool isShowPayMsgBox = false;
                 if(!ExpressLotteryShowPayMsgBox.TryGetValue(uid, out isShowPayMsgBox)) {
                     string key = string.Format("{0}", uid);
-                    StringBuilder strValue = new StringBuilder(255);
+                    StringBuilder strValue = new StringBuilder(1024);
                     if(Win32.GetPrivateProfileString("ChargeStationView", key, "", strValue, 1024, ChargeStationViewXmlPath) != 0) {
                         isShowPayMsgBox = System.Convert.ToInt32(strValue.ToString()) == 1;
                         ExpressLotteryShowPayMsgBox[uid] = isShowPayMsgBox;
