@@ -3999,7 +3999,7 @@ public class FansBadgeVMEx : ViewModelBase
                 { UseShellExecute = true });
             }
 
-            LogHelper.LogInfo($"url={url}");
+            LogHelper.LogInfo($"url={baseUrl}");
         }
         catch (Exception ex)
         {
