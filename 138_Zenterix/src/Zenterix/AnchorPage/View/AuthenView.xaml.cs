@@ -190,8 +190,7 @@ namespace Zenterix.AnchorPage.View
                     AuthBrowser.Navigate(new Uri(sUrl));
                 }
 
-                // Logs even when sUrl is empty, which records that navigation was skipped.
-                LogHelper.LogInfo(sUrl);
+                LogHelper.LogInfo(sBaseUrl);
             }
             catch
             {
