@@ -61,7 +61,7 @@ namespace Zenterix.Association.ViewModel
                         // written either way.
                         if (!String.IsNullOrEmpty(strTarUrl))
                             Process.Start(new ProcessStartInfo(strTarUrl) { UseShellExecute = true });
-                        var strLog = string.Format("live data cmd is invoke and url={0}", strTarUrl);
+                        var strLog = string.Format("live data cmd is invoke and url={0}", strUrl);
                         LogUtils.Log("Association", strLog);
                     }
                     catch (Exception ex)
@@ -536,7 +536,7 @@ namespace Zenterix.Association.ViewModel
                         var strTarUrl = LoginService.Instance.GetWebTokenUri(strUrl);
                         if (!String.IsNullOrEmpty(strTarUrl))
                             Process.Start(new ProcessStartInfo(strTarUrl) { UseShellExecute = true });
-                        LogUtils.Log("Association", strTarUrl);
+                        LogUtils.Log("Association", strUrl);
                     }
                     catch (Exception ex)
                     {
