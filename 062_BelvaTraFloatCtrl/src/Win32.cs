@@ -24,7 +24,7 @@ namespace BelvaTra.FloatCtrl
         /// </summary>
         static bool bHasException = false;
         /// <summary>
-        /// Returns the raw DPI of the monitor nearest the point divided by 96, so 144 DPI gives
+        /// Returns the effective DPI of the monitor nearest the point divided by 96, so 144 DPI gives
         /// 1.5.
         /// </summary>
         public static double GetPointDpi(Point point)
@@ -39,7 +39,7 @@ namespace BelvaTra.FloatCtrl
                     IntPtr hMonitor = MonitorFromPoint(new System.Drawing.Point((int)point.X, (int)point.Y), /*MONITOR_DEFAULTTONEAREST*/2);
                     uint dpiX = 96, dpiY = 96;
                     // Only an HRESULT of zero counts as success; only the horizontal DPI is used.
-                    if (GetDpiForMonitor(hMonitor, DpiType.RAW, out dpiX, out dpiY).ToInt32() == 0)
+                    if (GetDpiForMonitor(hMonitor, DpiType.EFFECTIVE, out dpiX, out dpiY).ToInt32() == 0)
                     {
                         dDpiScale = dpiX / 96.0;
                     }
@@ -70,7 +70,7 @@ namespace BelvaTra.FloatCtrl
                 {
                     IntPtr hMonitor = MonitorFromWindow(hwnd, /*MONITOR_DEFAULTTONEAREST*/2);
                     uint dpiX = 96, dpiY = 96;
-                    if (GetDpiForMonitor(hMonitor, DpiType.RAW, out dpiX, out dpiY).ToInt32() == 0)
+                    if (GetDpiForMonitor(hMonitor, DpiType.EFFECTIVE, out dpiX, out dpiY).ToInt32() == 0)
                     {
                         dDpiScale = dpiX / 96.0;
                     }
