@@ -148,9 +148,7 @@ namespace Zenterix.RootFrame
         {
             if (_viewFrame == null)
             {
-                // Environment.CurrentDirectory can differ from the executable's folder, which
-                // changes which file Assembly.LoadFile opens.
-                foreach (var i in Assembly.LoadFile(Environment.CurrentDirectory + "\\Local\\Zenterix.ViewFrame.dll").GetTypes())
+                foreach (var i in Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Local", "Zenterix.ViewFrame.dll")).GetTypes())
                 {
                     if (i.Name == "FrameImpl")
                     {
@@ -171,7 +169,7 @@ namespace Zenterix.RootFrame
         {
             if (_watchFrame == null)
             {
-                foreach (var i in Assembly.LoadFile(Environment.CurrentDirectory + "\\Local\\Zenterix.WatchFrame.dll").GetTypes())
+                foreach (var i in Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Local", "Zenterix.WatchFrame.dll")).GetTypes())
                 {
                     if (i.Name == "FrameImpl")
                     {
@@ -193,7 +191,7 @@ namespace Zenterix.RootFrame
         {
             if (_anchorFrame == null)
             {
-                foreach (var i in Assembly.LoadFile(Environment.CurrentDirectory + "\\Local\\Zenterix.AnchorFrame.dll").GetTypes())
+                foreach (var i in Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Local", "Zenterix.AnchorFrame.dll")).GetTypes())
                 {
                     // The anchor frame's page is a UserControl; a Page holds it.
                     if (i.Name == "AnchorPage")
@@ -213,7 +211,7 @@ namespace Zenterix.RootFrame
             if (_associationFrame == null)
             {
                 // The guild plug-in sits in the client folder, where PluginService loads it too.
-                foreach (var i in Assembly.LoadFile(Environment.CurrentDirectory + "\\Zenterix.Association.dll").GetTypes())
+                foreach (var i in Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Zenterix.Association.dll")).GetTypes())
                 {
                     if (i.Name == "AssociationPage")
                     {
