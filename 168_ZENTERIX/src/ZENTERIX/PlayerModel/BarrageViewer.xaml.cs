@@ -46,10 +46,7 @@ namespace Zenterix.PlayerModel
         {
             try
             {
-                // The DLL path comes from the process working directory, not the application
-                // folder, so a different start directory makes loading fail and the panel stays
-                // empty.
-                var _barrageViewAssembly = Assembly.LoadFile(Environment.CurrentDirectory + "\\Local\\Zenterix.ViewFrame.BarrageView.dll");
+                var _barrageViewAssembly = Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Local", "Zenterix.ViewFrame.BarrageView.dll"));
 
                 if (_barrageView == null)
                 {
