@@ -188,7 +188,7 @@ namespace Zenterix.ViewFrame
                     // The path depends on the process working directory, not the executable
                     // location, so a different start directory makes loading fail and null is
                     // returned.
-                    System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFile(Environment.CurrentDirectory + @"\Local\Zenterix.ViewFrame.HomePageEx.dll");
+                    System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Local", "Zenterix.ViewFrame.HomePageEx.dll"));
                     foreach (System.Type t1 in assembly.GetTypes())
                     {
                         // Matches on the simple type name only, so the first type named PageImpl
@@ -216,7 +216,7 @@ namespace Zenterix.ViewFrame
             {
                 if (_competitionPage == null)
                 {
-                    System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFile(Environment.CurrentDirectory + @"\Local\Zenterix.ViewFrame.CompetitionPage.dll");
+                    System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Local", "Zenterix.ViewFrame.CompetitionPage.dll"));
                     foreach (System.Type t1 in assembly.GetTypes())
                     {
                         if (t1.Name == "PageImpl")
@@ -239,7 +239,7 @@ namespace Zenterix.ViewFrame
             {
                 if (_dorvaLia == null)
                 {
-                    System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFile(Environment.CurrentDirectory + @"\Local\Zenterix.ViewFrame.DorvaLia.dll");
+                    System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Local", "Zenterix.ViewFrame.DorvaLia.dll"));
                     foreach (System.Type t1 in assembly.GetTypes())
                     {
                         if (t1.Name == "PageImpl")
@@ -262,7 +262,7 @@ namespace Zenterix.ViewFrame
             {
                 if (_classPage == null)
                 {
-                    System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFile(Environment.CurrentDirectory + @"\Local\Zenterix.ViewFrame.ClassPage.dll");
+                    System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Local", "Zenterix.ViewFrame.ClassPage.dll"));
                     foreach (System.Type t1 in assembly.GetTypes())
                     {
                         if (t1.Name == "PageImpl")
@@ -284,7 +284,7 @@ namespace Zenterix.ViewFrame
             {
                 if (_subscribePage == null)
                 {
-                    System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFile(Environment.CurrentDirectory + @"\Local\Zenterix.Subscribe.dll");
+                    System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Local", "Zenterix.Subscribe.dll"));
                     foreach (System.Type t1 in assembly.GetTypes())
                     {
                         // Subscribe and history libraries use a different entry convention: type
@@ -308,7 +308,7 @@ namespace Zenterix.ViewFrame
             {
                 if (_historyPage == null)
                 {
-                    System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFile(Environment.CurrentDirectory + @"\Local\Zenterix.HistoryRecord.dll");
+                    System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Local", "Zenterix.HistoryRecord.dll"));
                     foreach (System.Type t1 in assembly.GetTypes())
                     {
                         if (t1.Name == "Impl")
@@ -330,7 +330,7 @@ namespace Zenterix.ViewFrame
             {
                 if (_livesPage == null)
                 {
-                    System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFile(Environment.CurrentDirectory + @"\Local\Zenterix.ViewFrame.LivesPage.dll");
+                    System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Local", "Zenterix.ViewFrame.LivesPage.dll"));
                     foreach (System.Type t1 in assembly.GetTypes())
                     {
                         if (t1.Name == "PageImpl")
@@ -360,7 +360,7 @@ namespace Zenterix.ViewFrame
             {
                 if (_searchPage == null)
                 {
-                    System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFile(Environment.CurrentDirectory + @"\Local\Zenterix.ViewFrame.SearchPage.dll");
+                    System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Local", "Zenterix.ViewFrame.SearchPage.dll"));
                     foreach (System.Type t1 in assembly.GetTypes())
                     {
                         if (t1.Name == "PageImpl")
