@@ -140,7 +140,7 @@ namespace Zenterix.ViewFrame.ViewModel
                             GalaSoft.MvvmLight.Threading.DispatcherHelper.CheckBeginInvokeOnUI(new Action(() =>
                             {
                                 try {
-                                    System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFile(Environment.CurrentDirectory + @"\Zenterix.VideoManagerWindow.dll");
+                                    System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Zenterix.VideoManagerWindow.dll"));
                                     foreach (System.Type t1 in assembly.GetTypes())
                                     {
                                         if (t1.Name == "VideoManagerWndImpl")
