@@ -25,11 +25,7 @@ namespace Zenterix.JiaoYouRoom
         /// </summary>
         private static object obj = new object();
         private static JiaoYouImpl _impl = new JiaoYouImpl();
-        /// <summary>
-        /// Resolved against the process working directory, not the executable's folder. If the
-        /// working directory differs, the load fails and is only logged.
-        /// </summary>
-        private string _sAudioModulePath = System.Environment.CurrentDirectory + "/Zenterix.Jiaoyou.MediaModule.dll";
+        private string _sAudioModulePath = System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Zenterix.Jiaoyou.MediaModule.dll");
         private static JiaoYouRootLayout _jiaoYouViwer = null;
         private static AccompanyOrderCtrl _orderCtrlViwer = null;
         private static ReceptionResultCtr _receptionResultCtrlViwer = null;
