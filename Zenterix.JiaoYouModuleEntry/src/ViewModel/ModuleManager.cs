@@ -53,7 +53,7 @@ namespace Zenterix.JiaoYouModuleEntry.ViewModel
                 {
                     try
                     {
-                        var path = Path.Combine(Environment.CurrentDirectory, module.Key);
+                        var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, module.Key);
                         entry = Assembly.LoadFile(path).GetType(module.Value);
                     }
                     catch (Exception e)
