@@ -819,9 +819,9 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
                 // per attempt.
                 httpWebRequest.Timeout = 3000;
                 HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
-                // A response without a known positive length writes no file but still reports
-                // success. This avoids a retry.
-                if (httpWebResponse.ContentLength > 0)
+                // An unknown length (-1) is read to the end; a zero length writes no file but
+                // still reports success. This avoids a retry.
+                if (httpWebResponse.ContentLength != 0)
                 {
                     System.IO.Stream netStream = httpWebResponse.GetResponseStream();
                     System.IO.Stream fileStream = new FileStream(sLocalFile, FileMode.Create);
