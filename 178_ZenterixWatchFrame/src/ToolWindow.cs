@@ -173,11 +173,7 @@ namespace Zenterix.WatchFrame
                 {
                     return;
                 }
-                // The path is relative to the process working directory and not the executable's
-                // folder, so a different start directory makes the load fail.
-                var ass = Assembly.LoadFile(Environment.CurrentDirectory +
-                                            @"\Local\" +
-                                            "Zenterix.WatchFrame.GiftWorldBanner.dll");
+                var ass = Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Local", "Zenterix.WatchFrame.GiftWorldBanner.dll"));
                 foreach (var type in ass.GetTypes())
                 {
                     if (type.Name == "GiftWorldBannerImpl")
