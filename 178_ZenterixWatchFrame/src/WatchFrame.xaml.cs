@@ -500,7 +500,7 @@ namespace Zenterix.WatchFrame
                 // The plug-in path is built from the current working directory, not the
                 // executable's folder. If that directory differs, the load throws, the error is
                 // swallowed, and _infoView stays null.
-                objAssembly = Assembly.LoadFile(Environment.CurrentDirectory + "\\Local\\Zenterix.WatchFrame.InformationView.dll");
+                objAssembly = Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Local", "Zenterix.WatchFrame.InformationView.dll"));
                 typeAssemblyObjects = objAssembly.GetTypes();
 
                 foreach (var item in typeAssemblyObjects)
@@ -543,7 +543,7 @@ namespace Zenterix.WatchFrame
                 Type[] typeAssemblyObjects;
 
                 // This uses the same loading contract as the information plug-in.
-                objAssembly = Assembly.LoadFile(Environment.CurrentDirectory + "\\Local\\Zenterix.WatchFrame.PropertyView.dll");
+                objAssembly = Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Local", "Zenterix.WatchFrame.PropertyView.dll"));
                 typeAssemblyObjects = objAssembly.GetTypes();
 
                 foreach (var item in typeAssemblyObjects)
@@ -576,7 +576,7 @@ namespace Zenterix.WatchFrame
 
                 // This uses the same loading contract, but failures are logged rather than
                 // silently dropped.
-                objAssembly = Assembly.LoadFile(Environment.CurrentDirectory + "\\Local\\Zenterix.WatchFrame.Recharge.dll");
+                objAssembly = Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Local", "Zenterix.WatchFrame.Recharge.dll"));
                 typeAssemblyObjects = objAssembly.GetTypes();
 
                 foreach (var item in typeAssemblyObjects)
@@ -609,7 +609,7 @@ namespace Zenterix.WatchFrame
                     Assembly objAssembly; ;
                     Type[] typeAssemblyObjects;
 
-                    objAssembly = Assembly.LoadFile(Environment.CurrentDirectory + "\\Local\\Zenterix.ViewFrame.BarrageView.dll");
+                    objAssembly = Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Local", "Zenterix.ViewFrame.BarrageView.dll"));
                     typeAssemblyObjects = objAssembly.GetTypes();
 
                     foreach (var item in typeAssemblyObjects)
@@ -656,7 +656,7 @@ namespace Zenterix.WatchFrame
                         Assembly objAssembly;
                         Type[] typeAssemblyObjects;
 
-                        objAssembly = Assembly.LoadFile(Environment.CurrentDirectory + "\\Local\\Zenterix.JiaoYou.dll");
+                        objAssembly = Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Local", "Zenterix.JiaoYou.dll"));
                         typeAssemblyObjects = objAssembly.GetTypes();
 
                         foreach (var item in typeAssemblyObjects)
