@@ -381,7 +381,7 @@ namespace Zenterix.WatchFrame
 
                 // The first type named Impl, in any namespace, is used, and its public static
                 // CreateView is invoked with no arguments.
-                Assembly assembly = Assembly.LoadFile(Environment.CurrentDirectory + @"\Local\Zenterix.WatchFrame.TreasureBox.dll");
+                Assembly assembly = Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Local", "Zenterix.WatchFrame.TreasureBox.dll"));
 
                 foreach (Type type in assembly.GetTypes())
                 {
@@ -407,7 +407,7 @@ namespace Zenterix.WatchFrame
                     return;
                 }
 
-                Assembly assembly = Assembly.LoadFile(Environment.CurrentDirectory + @"\Local\Zenterix.WatchFrame.GambleView.dll");
+                Assembly assembly = Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Local", "Zenterix.WatchFrame.GambleView.dll"));
                 foreach (Type type in assembly.GetTypes())
                 {
                     if (type.Name == @"Impl")
@@ -432,7 +432,7 @@ namespace Zenterix.WatchFrame
                     return;
                 }
 
-                Assembly assembly = Assembly.LoadFile(Environment.CurrentDirectory + @"\Local\Zenterix.WatchFrame.TVView.dll");
+                Assembly assembly = Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Local", "Zenterix.WatchFrame.TVView.dll"));
 
                 foreach (Type type in assembly.GetTypes())
                 {
@@ -457,7 +457,7 @@ namespace Zenterix.WatchFrame
                 {
                     return;
                 }
-                Assembly assembly = Assembly.LoadFile(Environment.CurrentDirectory + @"\Local\Zenterix.WatchFrame.BoatLottoView.dll");
+                Assembly assembly = Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Local", "Zenterix.WatchFrame.BoatLottoView.dll"));
 
                 foreach (Type type in assembly.GetTypes())
                 {
@@ -479,7 +479,7 @@ namespace Zenterix.WatchFrame
                     return;
                 }
 
-                Assembly assembly = Assembly.LoadFile(Environment.CurrentDirectory + @"\Local\Zenterix.WatchFrame.ExpressLotteryView.dll");
+                Assembly assembly = Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Local", "Zenterix.WatchFrame.ExpressLotteryView.dll"));
 
                 foreach (Type type in assembly.GetTypes()) {
                     if (type.Name == @"Impl") {
@@ -497,7 +497,7 @@ namespace Zenterix.WatchFrame
         {
             try
             {
-                Assembly assembly = Assembly.LoadFile(Environment.CurrentDirectory + @"\Local\Zenterix.WatchFrame.RankingView.dll");
+                Assembly assembly = Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Local", "Zenterix.WatchFrame.RankingView.dll"));
 
                 foreach (Type type in assembly.GetTypes())
                 {
