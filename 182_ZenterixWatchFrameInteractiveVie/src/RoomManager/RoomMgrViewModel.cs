@@ -330,7 +330,7 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
 
                     // Guards and demo auditors may not speak. With the popup switch on, the
                     // server's tip text is used; otherwise the default one is.
-                    if (UserRole == EAuditorUserType.EAUT_GUARD || UserRole == EAuditorUserType.EAUT_DEMO_AUDITOR)
+                    else if (UserRole == EAuditorUserType.EAUT_GUARD || UserRole == EAuditorUserType.EAUT_DEMO_AUDITOR)
                     {
                         rsp.sForbidTipText = SendMsgSwitch ? SendMsgTip : "你已被禁止发言！";
                         rsp.bCanSpeak = false;
@@ -817,6 +817,10 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
                 // The role reply uses the same structure as the enter-live notice and goes through
                 // the same handler on the UI thread.
                 var Notice = WupHelper.PacketToResp<AuditorEnterLiveNotice>(packet);
+                if (Notice == null)
+                {
+                    return;
+                }
                 GalaSoft.MvvmLight.Threading.DispatcherHelper.CheckBeginInvokeOnUI(new Action(() =>
                 {
                     CommImpl.Impl.PostMessage(new TafLog(string.Format("请求用户身份:lUid={0}，lSubcid={1} 返回,UserType={2}", Notice.lUid, Notice.lSubcid, Notice.iUserType)));
