@@ -68,8 +68,10 @@ namespace Zenterix.Tests
         {
             var vm = RoomMgrViewModel.Instance();
             var room = Zenterix.MsgBus.CenterInfo.Instance.WatchRoomInfo.UserRoomRole;
+            bool logined = global::MsgBus.CenterInfo.Instance().bLogined;
             try
             {
+                global::MsgBus.CenterInfo.Instance().bLogined = true;
                 // The role answer reaches HandleAuditorEnterLiveNotice through the WPF dispatcher, so it is handed in here.
                 foreach (var (iUserType, bCanSpeak) in new[] { (3, false), (4, true) })
                 {
@@ -80,6 +82,28 @@ namespace Zenterix.Tests
             }
             finally
             {
+                global::MsgBus.CenterInfo.Instance().bLogined = logined;
+                Zenterix.MessageBus.CommImpl.Impl.UnregisterFunc(typeof(Zenterix.MessageBus.CmdRoomMgr.IsUserCanSpeakReq));
+            }
+        }
+
+        [Fact]
+        public void ALoggedOutViewerMayNotSpeak()
+        {
+            // The room manager answers the can-speak question from the moment it is made, so a fresh one is made here.
+            var old = RoomMgrViewModel._instance;
+            RoomMgrViewModel._instance = null;
+            RoomMgrViewModel.Instance();
+            bool logined = global::MsgBus.CenterInfo.Instance().bLogined;
+            try
+            {
+                global::MsgBus.CenterInfo.Instance().bLogined = false;
+                Assert.False(Zenterix.MsgBus.CenterInfo.Instance.WatchRoomInfo.UserRoomRole.IsUserCanSpeak());
+            }
+            finally
+            {
+                global::MsgBus.CenterInfo.Instance().bLogined = logined;
+                RoomMgrViewModel._instance = old;
                 Zenterix.MessageBus.CommImpl.Impl.UnregisterFunc(typeof(Zenterix.MessageBus.CmdRoomMgr.IsUserCanSpeakReq));
             }
         }
