@@ -81,11 +81,11 @@ namespace Zenterix.VideoPlayer.Module.OfflineAdv
                 {
                     return;
                 }
+            }
 
-                if (null != parent)
-                {
-                    this.parent.SizeChanged += Parent_SizeChanged;
-                }
+            if (null != parent)
+            {
+                this.parent.SizeChanged += Parent_SizeChanged;
             }
 
             _vm.ShowFirstPageAnimationEvent += ShowFirstPageAnimation;
