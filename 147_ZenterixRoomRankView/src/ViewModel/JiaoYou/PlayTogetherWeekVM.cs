@@ -438,8 +438,7 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
                 {
                     remoteStream = res.GetResponseStream();
                     remoteStream.ReadTimeout = 1500;
-                    // FileMode.Create truncates any existing file; a read that fails midway leaves
-                    // a partial file that later calls treat as cached.
+                    // FileMode.Create truncates any existing file.
                     file = new FileStream(LocalImgPath, FileMode.Create);
                     byte[] buffer = new byte[8192];
                     int length = remoteStream.Read(buffer, 0, buffer.Length);
@@ -458,6 +457,16 @@ namespace Zenterix.RoomRankView.ViewModel.JiaoYou
             {
                 if (remoteStream != null) remoteStream.Close();
                 if (file != null) file.Close();
+                if (file != null && !isSuccess)
+                {
+                    try
+                    {
+                        File.Delete(LocalImgPath);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
             }
             return isSuccess;
         }
