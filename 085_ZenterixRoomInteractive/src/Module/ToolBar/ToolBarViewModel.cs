@@ -1453,7 +1453,7 @@ namespace Zenterix.RoomInteractive.Module.ToolBar
                 UpdateUserRoomRoleInfo();
                 IsRoomMgr = CenterInfo.Instance.WatchRoomInfo.UserRoomRole.bIsRoomManager;
 
-                if (UserRoleType == ZENTERIX.EAuditorUserType.EAU_Ban && SendMsgForbidTime >= 0)
+                if (UserRoleType == ZENTERIX.EAuditorUserType.EAU_Ban && SendMsgForbidTime > 0)
                 {
                     // For example, a SendMsgForbidTime of 600 gives 600000 ms.
                     ForbidSpeakTimer.Interval = SendMsgForbidTime * 1000;
