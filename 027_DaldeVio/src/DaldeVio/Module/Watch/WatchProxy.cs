@@ -130,16 +130,16 @@ namespace DaldeVio.Module.Watch
 			{
 				// The state sent is 0 for visible, 2 for hidden and 1 for minimized. Minimized is
 				// checked last, so a hidden and minimized window reports 1.
-				int num = 0;
+				int wndState = 0;
 				if (!_mainWnd.IsVisible)
 				{
-					num = 2;
+					wndState = 2;
 				}
 				if (_mainWnd.WindowState == WindowState.Minimized)
 				{
-					num = 1;
+					wndState = 1;
 				}
-				UpdateDaldeVioWndState(num);
+				UpdateDaldeVioWndState(wndState);
 			}
 			catch
 			{
@@ -450,13 +450,13 @@ namespace DaldeVio.Module.Watch
 					{
 						return;
 					}
-					string text = "remove welrito key :";
+					string logText = "remove welrito key :";
 					foreach (KeyValuePair<string, string> item in dictCacheWelritoKey)
 					{
 						WelriTo.SetHeartKey(item.Key, item.Value, bInsert: false);
-						text = text + item.Key + "=" + item.Value + ",";
+						logText = logText + item.Key + "=" + item.Value + ",";
 					}
-					LogHelper.CrossInfo(text);
+					LogHelper.CrossInfo(logText);
 				}
 			}
 			catch (Exception ex)
@@ -777,7 +777,7 @@ namespace DaldeVio.Module.Watch
 			try
 			{
 				RegGroupType iType = (RegGroupType)req.iType;
-				string text = $"recv cross reg group, bReg:{req.bReg}, type:{iType}, reqId:{req.iReqId}";
+				string logText = $"recv cross reg group, bReg:{req.bReg}, type:{iType}, reqId:{req.iReqId}";
 				// crossGroupInfo records what the viewer registered so UnregistAllCrossGroup can
 				// undo it when the pipe closes. Both methods lock it.
 				lock (crossGroupInfo)
@@ -789,16 +789,16 @@ namespace DaldeVio.Module.Watch
 						{
 							try
 							{
-								CrossRegGroupRsp jceStruct2 = new CrossRegGroupRsp
+								CrossRegGroupRsp chatGroupRsp = new CrossRegGroupRsp
 								{
 									iReqId = req.iReqId
 								};
 								if (obj != null)
 								{
-									jceStruct2.iSuccess = obj.iSuccess;
+									chatGroupRsp.iSuccess = obj.iSuccess;
 									if (obj.retCmd != null)
 									{
-										jceStruct2.vData = obj.retCmd.vData;
+										chatGroupRsp.vData = obj.retCmd.vData;
 									}
 								}
 								else
@@ -806,17 +806,17 @@ namespace DaldeVio.Module.Watch
 									// A null result from the chat-group call is reported to the
 									// viewer as iSuccess 1. Global and P2P registrations instead
 									// answer at once with 0, without waiting for a server result.
-									jceStruct2.iSuccess = 1;
+									chatGroupRsp.iSuccess = 1;
 								}
-								List<byte> data2 = WupHelper.RespToBytes(jceStruct2).ToList();
-								SendCrossMessage(5, data2);
+								List<byte> chatGroupRspData = WupHelper.RespToBytes(chatGroupRsp).ToList();
+								SendCrossMessage(5, chatGroupRspData);
 							}
 							catch (Exception ex)
 							{
 								LogHelper.LogError(ex.Message);
 							}
 						});
-						text += $" pid:{req.lPid}";
+						logText += $" pid:{req.lPid}";
 						// Only one chat group is tracked, so registering a new pid replaces the
 						// previous one. Unregistering clears it whatever pid is passed.
 						if (req.bReg)
@@ -832,19 +832,19 @@ namespace DaldeVio.Module.Watch
 						{
 							// Only the first entry of vGroups is used. An empty array throws, and
 							// the catch below logs it without sending any response.
-							string text2 = req.vGroups[0];
-							NetService.Instance.RegGlobalGroup(text2, req.bReg);
-							text = text + " global group:" + text2;
+							string globalGroup = req.vGroups[0];
+							NetService.Instance.RegGlobalGroup(globalGroup, req.bReg);
+							logText = logText + " global group:" + globalGroup;
 							if (req.bReg)
 							{
-								if (!crossGroupInfo.mapGlobalGroup.Contains(text2))
+								if (!crossGroupInfo.mapGlobalGroup.Contains(globalGroup))
 								{
-									crossGroupInfo.mapGlobalGroup.Add(text2);
+									crossGroupInfo.mapGlobalGroup.Add(globalGroup);
 								}
 							}
-							else if (crossGroupInfo.mapGlobalGroup.Contains(text2))
+							else if (crossGroupInfo.mapGlobalGroup.Contains(globalGroup))
 							{
-								crossGroupInfo.mapGlobalGroup.Remove(text2);
+								crossGroupInfo.mapGlobalGroup.Remove(globalGroup);
 							}
 							List<byte> data = WupHelper.RespToBytes(new CrossRegGroupRsp
 							{
@@ -857,26 +857,26 @@ namespace DaldeVio.Module.Watch
 					case RegGroupType.kP2P:
 						{
 							NetService.Instance.WsRegP2PGroup(req.bReg, req.vGroups);
-							string text3 = "";
+							string p2pGroups = "";
 							string[] vGroups = req.vGroups.ToArray();
 							// All groups are registered in one call, then tracked one by one.
 							// Duplicates are not stored twice.
-							foreach (string text4 in vGroups)
+							foreach (string p2pGroup in vGroups)
 							{
 								if (req.bReg)
 								{
-									if (!crossGroupInfo.mapP2PGroup.Contains(text4))
+									if (!crossGroupInfo.mapP2PGroup.Contains(p2pGroup))
 									{
-										crossGroupInfo.mapP2PGroup.Add(text4);
+										crossGroupInfo.mapP2PGroup.Add(p2pGroup);
 									}
 								}
-								else if (crossGroupInfo.mapP2PGroup.Contains(text4))
+								else if (crossGroupInfo.mapP2PGroup.Contains(p2pGroup))
 								{
-									crossGroupInfo.mapP2PGroup.Remove(text4);
+									crossGroupInfo.mapP2PGroup.Remove(p2pGroup);
 								}
-								text3 = text3 + text4 + " ";
+								p2pGroups = p2pGroups + p2pGroup + " ";
 							}
-							text = text + " p2p group:" + text3;
+							logText = logText + " p2p group:" + p2pGroups;
 							List<byte> data = WupHelper.RespToBytes(new CrossRegGroupRsp
 							{
 								iReqId = req.iReqId,
@@ -887,7 +887,7 @@ namespace DaldeVio.Module.Watch
 						}
 					}
 				}
-				LogHelper.CrossInfo(text);
+				LogHelper.CrossInfo(logText);
 			}
 			catch (Exception ex)
 			{
@@ -899,7 +899,7 @@ namespace DaldeVio.Module.Watch
 		{
 			try
 			{
-				string text = "";
+				string logText = "";
 				lock (crossGroupInfo)
 				{
 					// Each kind is unregistered only if something is tracked, and each tracked
@@ -907,36 +907,36 @@ namespace DaldeVio.Module.Watch
 					if (crossGroupInfo.lPid > 0)
 					{
 						NetService.Instance.RegChatGroup(crossGroupInfo.lPid, bReg: false);
-						text = text + "\r\n" + $"pid:{crossGroupInfo.lPid}, ";
+						logText = logText + "\r\n" + $"pid:{crossGroupInfo.lPid}, ";
 						crossGroupInfo.lPid = 0L;
 					}
 					if (crossGroupInfo.mapGlobalGroup.Count > 0)
 					{
-						text += "\r\nglobal group: ";
-						foreach (string item in crossGroupInfo.mapGlobalGroup)
+						logText += "\r\nglobal group: ";
+						foreach (string globalGroup in crossGroupInfo.mapGlobalGroup)
 						{
-							NetService.Instance.RegGlobalGroup(item, bReg: false);
-							text = text + item + ", ";
+							NetService.Instance.RegGlobalGroup(globalGroup, bReg: false);
+							logText = logText + globalGroup + ", ";
 						}
 						crossGroupInfo.mapGlobalGroup.Clear();
 					}
 					if (crossGroupInfo.mapP2PGroup.Count > 0)
 					{
-						text += "\r\nP2P group: ";
+						logText += "\r\nP2P group: ";
 						// The set is copied so all P2P groups are unregistered in a single call.
-						List<string> list = new List<string>();
-						foreach (string item2 in crossGroupInfo.mapP2PGroup)
+						List<string> p2pGroupList = new List<string>();
+						foreach (string p2pGroup in crossGroupInfo.mapP2PGroup)
 						{
-							list.Add(item2);
-							text = text + item2 + ", ";
+							p2pGroupList.Add(p2pGroup);
+							logText = logText + p2pGroup + ", ";
 						}
-						NetService.Instance.WsRegP2PGroup(bReg: false, list);
+						NetService.Instance.WsRegP2PGroup(bReg: false, p2pGroupList);
 						crossGroupInfo.mapP2PGroup.Clear();
 					}
 				}
-				if (!string.IsNullOrEmpty(text))
+				if (!string.IsNullOrEmpty(logText))
 				{
-					LogHelper.CrossInfo("UnregistAllCrossGroup " + text);
+					LogHelper.CrossInfo("UnregistAllCrossGroup " + logText);
 				}
 			}
 			catch (Exception ex)
