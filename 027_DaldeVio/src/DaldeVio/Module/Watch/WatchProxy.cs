@@ -741,7 +741,7 @@ namespace DaldeVio.Module.Watch
 				{
 					crossLoginToken.sOnceToken = LoginService.Instance.GetOnceLoginToken();
 				}
-				SendCrossMessage(1002, (JceStruct)crossLoginToken);
+				SendCrossMessage(1002, crossLoginToken);
 				LogHelper.CrossInfo($"send login info to live process. uid:{FXService.Instance.lUid}");
 			}
 			catch (Exception ex)
