@@ -11,7 +11,7 @@ namespace Zenterix.GameCenterRoom.Helpers
         /// </summary>
         public static int GetBtnTextState(AppStateEnum state)
         {
-            int num = -1;
+            int btnTextState = -1;
             switch (state)
             {
                 // None and both error states share code 0, so a failed download or install shows
@@ -20,43 +20,43 @@ namespace Zenterix.GameCenterRoom.Helpers
                 case AppStateEnum.DownloadError:
               
                 case AppStateEnum.InstallError:
-                    num = 0;
+                    btnTextState = 0;
                     break;
                 case AppStateEnum.Downloading:
-                    num = 1;
+                    btnTextState = 1;
                     break;
                 case AppStateEnum.Downloaded:
-                    num = 2;
+                    btnTextState = 2;
                     break;
                 case AppStateEnum.Paused:
-                    num = 3;
+                    btnTextState = 3;
                     break;
                 case AppStateEnum.Installing:
-                    num = 4;
+                    btnTextState = 4;
                     break;
                 // Installed and Running both give 5.
                 case AppStateEnum.Installed:
                
                 case AppStateEnum.Running:
-                    num = 5;
+                    btnTextState = 5;
                     break;
                 case AppStateEnum.Launching:
-                    num = 6;
+                    btnTextState = 6;
                     break;
                 case AppStateEnum.Uninstalling:
-                    num = 7;
+                    btnTextState = 7;
                     break;
                 case AppStateEnum.NeedUpdate:
-                    num = 8;
+                    btnTextState = 8;
                     break;
                 case AppStateEnum.Reserve:
-                    num = 9;
+                    btnTextState = 9;
                     break;
                 case AppStateEnum.Reserved:
-                    num = 10;
+                    btnTextState = 10;
                     break;
             }
-            return num;
+            return btnTextState;
         }
     }
 }
