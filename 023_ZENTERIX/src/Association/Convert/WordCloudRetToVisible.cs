@@ -15,21 +15,21 @@ namespace Zenterix.Association.Convert
             try
             {
                 if (value == null)
-                    return (object)Visibility.Collapsed;
+                    return Visibility.Collapsed;
                 int num = int.Parse(value.ToString());
                 if (parameter == null)
-                    return (int) num == 0 ? (object) Visibility.Visible : (object) Visibility.Collapsed;
-                return (int) num == 0 ? (object) Visibility.Collapsed : (object) Visibility.Visible;
+                    return num == 0 ? Visibility.Visible : Visibility.Collapsed;
+                return num == 0 ? Visibility.Collapsed : Visibility.Visible;
             }
             catch
             {
-                return (object)Visibility.Collapsed;
+                return Visibility.Collapsed;
             }
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            return (object)null;
+            return null;
         }
     }
 }
