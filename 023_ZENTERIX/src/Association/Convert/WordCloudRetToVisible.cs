@@ -16,10 +16,10 @@ namespace Zenterix.Association.Convert
             {
                 if (value == null)
                     return Visibility.Collapsed;
-                int num = int.Parse(value.ToString());
+                int retCode = int.Parse(value.ToString());
                 if (parameter == null)
-                    return num == 0 ? Visibility.Visible : Visibility.Collapsed;
-                return num == 0 ? Visibility.Collapsed : Visibility.Visible;
+                    return retCode == 0 ? Visibility.Visible : Visibility.Collapsed;
+                return retCode == 0 ? Visibility.Collapsed : Visibility.Visible;
             }
             catch
             {
