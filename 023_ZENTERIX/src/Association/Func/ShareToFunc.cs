@@ -14,10 +14,10 @@ namespace Zenterix.Association.Func
         {
             try
             {
-                string str1 = "";
+                string appKey = "";
                 // The app key stays empty and the language is fixed to simplified Chinese.
-                string str2 = "http://service.weibo.com/share/share.php?" + "url=" + HttpUtility.UrlEncode(link) + "&title=" + HttpUtility.UrlEncode(title) + "&pic=" + imageUrl + "&ralateUid=&appkey=" + str1 + "&language=zh_cn";
-                Process.Start(new ProcessStartInfo(str2));
+                string shareUrl = "http://service.weibo.com/share/share.php?" + "url=" + HttpUtility.UrlEncode(link) + "&title=" + HttpUtility.UrlEncode(title) + "&pic=" + imageUrl + "&ralateUid=&appkey=" + appKey + "&language=zh_cn";
+                Process.Start(new ProcessStartInfo(shareUrl));
             }
             catch (Exception ex)
             {
@@ -28,9 +28,9 @@ namespace Zenterix.Association.Func
         {
             try
             {
-                string str = "http://connect.qq.com/widget/shareqq/index.html?" + "url=" + HttpUtility.UrlEncode(link) + "&desc=" + HttpUtility.UrlEncode(text) + "&title=" + HttpUtility.UrlEncode(title) + "&pic=" + imageUrl;
+                string shareUrl = "http://connect.qq.com/widget/shareqq/index.html?" + "url=" + HttpUtility.UrlEncode(link) + "&desc=" + HttpUtility.UrlEncode(text) + "&title=" + HttpUtility.UrlEncode(title) + "&pic=" + imageUrl;
                 // Opens the share page in the default browser; failures to launch are swallowed.
-                Process.Start(new ProcessStartInfo(str));
+                Process.Start(new ProcessStartInfo(shareUrl));
             }
             catch (Exception ex)
             {
@@ -42,8 +42,8 @@ namespace Zenterix.Association.Func
             try
             {
                 // The title goes in as summary, not title, for this site.
-                string str = "http://sns.qzone.qq.com/cgi-bin/qzshare/cgi_qzshare_onekey?" + "url=" + HttpUtility.UrlEncode(link) + "&desc=" + HttpUtility.UrlEncode(text) + "&summary=" + HttpUtility.UrlEncode(title) + "&pic=" + imageUrl;
-                Process.Start(new ProcessStartInfo(str));
+                string shareUrl = "http://sns.qzone.qq.com/cgi-bin/qzshare/cgi_qzshare_onekey?" + "url=" + HttpUtility.UrlEncode(link) + "&desc=" + HttpUtility.UrlEncode(text) + "&summary=" + HttpUtility.UrlEncode(title) + "&pic=" + imageUrl;
+                Process.Start(new ProcessStartInfo(shareUrl));
             }
             catch (Exception ex)
             {
@@ -56,8 +56,8 @@ namespace Zenterix.Association.Func
             {
                 // The title is sent as both title and summary, and desc appears twice, the second
                 // time empty.
-                string str = "http://tieba.baidu.com/f/commit/share/openShareApi?" + "url=" + HttpUtility.UrlEncode(link) + "&title=" + HttpUtility.UrlEncode(title) + "&desc=" + HttpUtility.UrlEncode(text) + "&summary=" + HttpUtility.UrlEncode(title) + "&pic=" + imageUrl + "&key=&sign=on&desc=" + "&to=tieba&type=text";
-                Process.Start(new ProcessStartInfo(str));
+                string shareUrl = "http://tieba.baidu.com/f/commit/share/openShareApi?" + "url=" + HttpUtility.UrlEncode(link) + "&title=" + HttpUtility.UrlEncode(title) + "&desc=" + HttpUtility.UrlEncode(text) + "&summary=" + HttpUtility.UrlEncode(title) + "&pic=" + imageUrl + "&key=&sign=on&desc=" + "&to=tieba&type=text";
+                Process.Start(new ProcessStartInfo(shareUrl));
             }
             catch (Exception ex)
             {
