@@ -45,12 +45,12 @@ namespace FXPipeWrapper
             {
                 IntPtr securityDescriptor = IntPtr.Zero;
 
-                bool flag =
+                bool converted =
                     ConvertStringSecurityDescriptorToSecurityDescriptorW
                     (sddlString, (uint)1, out securityDescriptor, out var securityDescriptorSize);
 
-                if (flag == false)
-                    return flag;
+                if (converted == false)
+                    return converted;
                 // nLength must be the struct's own size so the Win32 call reading it accepts the
                 // struct.
                 nLength = Marshal.SizeOf(this);
@@ -58,7 +58,7 @@ namespace FXPipeWrapper
                 // The descriptor is allocated by the system and has to be released with LocalFree
                 // once the pipe no longer needs it.
                 lpSecurityDescriptor = securityDescriptor;
-                return flag;
+                return converted;
             }
         }
     }
