@@ -486,11 +486,11 @@ namespace Zenterix.MatchPage.LocalUI
                         if (responseStream != null)
                         {
                             byte[] arr = new byte[8192];
-                            int num = responseStream.Read(arr, 0, arr.Length);
-                            while (num > 0)
+                            int bytesRead = responseStream.Read(arr, 0, arr.Length);
+                            while (bytesRead > 0)
                             {
-                                tmpMS.Write(arr, 0, num);
-                                num = responseStream.Read(arr, 0, arr.Length);
+                                tmpMS.Write(arr, 0, bytesRead);
+                                bytesRead = responseStream.Read(arr, 0, arr.Length);
                             }
                             responseStream.Close();
                             bytes = tmpMS.ToArray();
