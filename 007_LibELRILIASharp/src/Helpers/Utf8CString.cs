@@ -15,14 +15,14 @@ public class Utf8CString : IDisposable
    public Utf8CString(string value)
    {
       if (value == null) throw new ArgumentNullException(nameof(value));
-      var num = Encoding.UTF8.GetByteCount(value);
-      StrLen = num;
+      var byteCount = Encoding.UTF8.GetByteCount(value);
+      StrLen = byteCount;
       // The pool may return a larger array, so BufferLength can exceed StrLen + 1. Clearing it
       // keeps the unused tail zeroed.
-      _buffer = ArrayPool<byte>.Shared.Rent(num + 1);
+      _buffer = ArrayPool<byte>.Shared.Rent(byteCount + 1);
       Array.Clear(_buffer, 0, _buffer.Length);
-      Encoding.UTF8.GetBytes(value.AsSpan(), _buffer.AsSpan(0, num));
-      _buffer.AsSpan()[num] = 0;
+      Encoding.UTF8.GetBytes(value.AsSpan(), _buffer.AsSpan(0, byteCount));
+      _buffer.AsSpan()[byteCount] = 0;
       // The buffer is pinned so the address from the IntPtr conversion stays fixed until Dispose.
       _gcHandle = GCHandle.Alloc(_buffer, GCHandleType.Pinned);
    }
