@@ -35,7 +35,7 @@ namespace Zenterix.GameAcceleratorProxy.Models
             RegistryHive value,
             JsonSerializerOptions options)
         {
-            string text = value switch
+            string hiveName = value switch
             {
                 RegistryHive.ClassesRoot => "HKEY_CLASSES_ROOT",
                 RegistryHive.CurrentUser => "HKEY_CURRENT_USER",
@@ -47,7 +47,7 @@ namespace Zenterix.GameAcceleratorProxy.Models
                 _ => throw new JsonException($"不支持的 RegistryHive：{value}")
             };
 
-            writer.WriteStringValue(text);
+            writer.WriteStringValue(hiveName);
         }
     }
 }
