@@ -74,10 +74,10 @@ namespace Zenterix.JiaoyouPage.LocalUI.SeatUserInfo
         {
             if (e.NewValue != null)
             {
-                var obj = sender as SeatUserInfoCtrl;
-                if (obj != null)
+                var ctrl = sender as SeatUserInfoCtrl;
+                if (ctrl != null)
                 {
-                    obj.IconLevelText = e.NewValue.ToString();
+                    ctrl.IconLevelText = e.NewValue.ToString();
                 }
             }
         }
@@ -147,14 +147,14 @@ namespace Zenterix.JiaoyouPage.LocalUI.SeatUserInfo
                             imgSource = await ImageFunc.GetIconImageAsync(param);
                         }
 
-                        var flag = imgSource != null;
+                        var hasNamePlate = imgSource != null;
                         // If the download returns null, the nameplate is hidden and its image is
                         // cleared.
-                        ctrl.ShowNamePlate = flag;
+                        ctrl.ShowNamePlate = hasNamePlate;
                         ctrl.NamePlateImage = imgSource;
 
                         // 停止动画
-                        if (!flag)
+                        if (!hasNamePlate)
                         {
                             // Cancel any pending delayed start so it cannot begin the slide after
                             // the nameplate has gone.
