@@ -54,7 +54,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
                 enterUserInfo.sNickName = rsp.sNickName;
                 enterUserInfo.sLogoURL = rsp.sLogoURL;
 
-                string str = string.Format("rsp.lUid = {0}, rsp.sNickName={1}, rsp.sLogoURL={2}", rsp.lUid, rsp.sNickName, rsp.sLogoURL);
+                string logText = string.Format("rsp.lUid = {0}, rsp.sNickName={1}, rsp.sLogoURL={2}", rsp.lUid, rsp.sNickName, rsp.sLogoURL);
                 if (rsp.vCommEnterBanner != null)
                 {
                     foreach (CommEnterBanner it in rsp.vCommEnterBanner)
@@ -81,7 +81,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
                                         vEnterEffectUserInfo.Add(rsp.lUid, enterUserInfo);
                                     }
                                 }
-                                str += string.Format(", interactInfo.vForEffect1.Count={0}, interactInfo.vForEffect2.Count={1}", interactInfo.vForEffect1.Count, interactInfo.vForEffect2.Count);
+                                logText += string.Format(", interactInfo.vForEffect1.Count={0}, interactInfo.vForEffect2.Count={1}", interactInfo.vForEffect1.Count, interactInfo.vForEffect2.Count);
                             }
                         }
                     }
@@ -117,7 +117,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
                 {
                     EnterEffectAnimationHandle();
                 }
-                LogHelper.LogInfo(str);
+                LogHelper.LogInfo(logText);
             }
             catch (Exception e)
             {
@@ -150,7 +150,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
 
                 DecorationInfoRsp tDecorationInfo = rsp.tDecorationInfo;
 
-                string str = string.Format("rsp.lUid = {0}", rsp.lUid);
+                string logText = string.Format("rsp.lUid = {0}", rsp.lUid);
                 if (tDecorationInfo != null)
                 {
                     SenderInfo tUserInfo = tDecorationInfo.tUserInfo;
@@ -158,7 +158,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
                     {
                         enterUserInfo.sNickName = tUserInfo.sNickName;
                         enterUserInfo.sLogoURL = tUserInfo.sAvatarUrl;
-                        str += ", tUserInfo.sNickName=" + tUserInfo.sNickName + ", tUserInfo.sAvatarUrl=" + tUserInfo.sAvatarUrl;
+                        logText += ", tUserInfo.sNickName=" + tUserInfo.sNickName + ", tUserInfo.sAvatarUrl=" + tUserInfo.sAvatarUrl;
                     }
                 }
 
@@ -182,7 +182,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
                                         vEnterEffectUserInfo.Add(rsp.lUid, enterUserInfo);
                                     }
                                 }
-                                str += string.Format(", interactInfo.vForEffect1.Count={0}, interactInfo.vForEffect2.Count={1}", interactInfo.vForEffect1.Count, interactInfo.vForEffect2.Count);
+                                logText += string.Format(", interactInfo.vForEffect1.Count={0}, interactInfo.vForEffect2.Count={1}", interactInfo.vForEffect1.Count, interactInfo.vForEffect2.Count);
                             }
                         }
                     }
@@ -213,7 +213,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
                 {
                     EnterEffectAnimationHandle();
                 }
-                LogHelper.LogInfo(str);
+                LogHelper.LogInfo(logText);
             }
             catch (Exception e)
             {
@@ -774,13 +774,13 @@ namespace Zenterix.JiaoyouPage.ViewModel
                 if (obj.retCode == 0)
                 {
                     HandleAccompanyRoomDispatchOrderNotice(rsp.tNotice);
-                    string str = "";
+                    string invitationId = "";
                     if (rsp.tNotice.tInvitation != null)
-                        str = rsp.tNotice.tInvitation.sInvitationId;
+                        invitationId = rsp.tNotice.tInvitation.sInvitationId;
                     LogHelper.LogInfo(string.Format("GetAccompanyDispatchOrderStat finsh, iStop:{0}, iversion:{1}, id:{2}",
                         rsp.tNotice.iStop,
                         rsp.tNotice.iVersion,
-                        str));
+                        invitationId));
                 }
                 else
                 {
