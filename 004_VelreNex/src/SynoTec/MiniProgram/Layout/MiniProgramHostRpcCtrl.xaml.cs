@@ -715,13 +715,12 @@ namespace SynoTec.MiniProgram.Layout
                     var sendParamters = new ArrayList();
                     for (var i = 0; i < args.Length; i++)
                     {
-                        var obj = args[i];
                         var value = args[i];
                         if (value == null)
                         {
                             sendParamters.Add(null);
                         }
-                        else if (obj.GetType() == typeof(String))
+                        else if (value.GetType() == typeof(String))
                         {
                             sendParamters.Add(value.ToString());
                         }
