@@ -734,9 +734,9 @@ namespace Zenterix.Advertise.ViewModel
                     
                 // The same in-memory object is serialized. It is written in the format
                 // ReadAdvConfig expects: Jce bytes encoded as base64.
-                var obj = _advConfig;
+                var advConfig = _advConfig;
                 JceOutputStream output = new JceOutputStream();
-                obj.WriteTo(output);
+                advConfig.WriteTo(output);
                 string data = Convert.ToBase64String(output.toByteArray());
                 // CreateText truncates the old file, so a failure partway through the write can
                 // leave it incomplete.
