@@ -27,12 +27,12 @@ namespace Zenterix.Association.Convert
         {
             try
             {
-                var obj = value as TooltipData;
-                if (obj == null || obj.Points == null || obj.Points.Count == 0)
+                var tooltip = value as TooltipData;
+                if (tooltip == null || tooltip.Points == null || tooltip.Points.Count == 0)
                 {
                     return "";
                 }
-                var cp = obj.Points[0].ChartPoint;
+                var cp = tooltip.Points[0].ChartPoint;
                 // A negative X has no label. Fractional X values are truncated by the int cast
                 // below.
                 if (cp == null || cp.X < 0)
