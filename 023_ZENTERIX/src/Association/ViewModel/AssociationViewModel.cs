@@ -324,17 +324,17 @@ namespace Zenterix.Association.ViewModel
                 // The id is compared with lChannelId.
                 if (selChanId > 0)
                 {
-                    var item = FindGuildInfoByGuildId(TempOwList, selChanId);
-                    if (item != null)
+                    var ownedGuild = FindGuildInfoByGuildId(TempOwList, selChanId);
+                    if (ownedGuild != null)
                     {
-                        SelInfo = item;
+                        SelInfo = ownedGuild;
                     }
                     else
                     {
-                        var item2 = FindGuildInfoByGuildId(TempVpList, selChanId);
-                        if (item2 != null)
+                        var managedGuild = FindGuildInfoByGuildId(TempVpList, selChanId);
+                        if (managedGuild != null)
                         {
-                            SelInfo = item2;
+                            SelInfo = managedGuild;
                         }
                     }
                 }
