@@ -88,8 +88,7 @@ namespace Zenterix.AppletLiveProxy.MiniProgram.Ext
             try
             {
                 // This is plain concatenation. A null endpoint yields the domain alone.
-                var url = ExtMain.extFrontDomain + ExtEndpoint?.extViewerPath;
-                return url;
+                return ExtMain.extFrontDomain + ExtEndpoint?.extViewerPath;
             }
             catch
             {
@@ -106,8 +105,7 @@ namespace Zenterix.AppletLiveProxy.MiniProgram.Ext
             try
             {
                 Uri uri = new Uri(new Uri(ExtMain.extVersionDetail.extTestUri), ExtEndpoint?.extViewerPath);
-                var url = uri.AbsoluteUri;
-                return url;
+                return uri.AbsoluteUri;
             }
             catch
             {
