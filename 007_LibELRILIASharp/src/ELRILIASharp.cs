@@ -430,8 +430,7 @@ namespace LibELRILIASharp
 
         public ulong GetLocalAnonymousUid()
         {
-            var res = _functions.GetLocalAnonymousUid(_handle);
-            return res;
+            return _functions.GetLocalAnonymousUid(_handle);
         }
 
         public string GetH5InfoEx(ulong uid)
