@@ -313,8 +313,7 @@ namespace Zenterix.Advertise.PatFace.ViewModel
             // SetPatFaceInfo updates it in place.
             if (_patFaceInfoMap.ContainsKey(key))
             {
-                PatFaceInfo patFaceInfo = _patFaceInfoMap[key];
-                return patFaceInfo;
+                return _patFaceInfoMap[key];
             }
 
             PatFaceInfo ret = new PatFaceInfo();

@@ -387,8 +387,7 @@ namespace Zenterix.Advertise.WeChatGame.WMPF
                     return null;
                 }
                 string setting = File.ReadAllText(settingPath);
-                Setting cfg = JsonSerializer.Deserialize<Setting>(setting);
-                return cfg;
+                return JsonSerializer.Deserialize<Setting>(setting);
             }
             finally
             {
