@@ -881,8 +881,7 @@ namespace Zenterix.JiaoyouPage.ViewModel
             {
                 // The value is read from a fixed local INI file, and -9999 is the default when the
                 // key or the file is absent.
-                var uVal = Win32.GetPrivateProfileInt("DebugOption", optionName, -9999, "C:\\huyatest1111.test");
-                return uVal;
+                return Win32.GetPrivateProfileInt("DebugOption", optionName, -9999, "C:\\huyatest1111.test");
             }
             catch (Exception e)
             {
