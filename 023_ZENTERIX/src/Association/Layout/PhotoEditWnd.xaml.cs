@@ -467,8 +467,7 @@ namespace Zenterix.Association.Layout
         {
             try
             {
-                string suffix = System.IO.Path.GetExtension(fileName);
-                return suffix;
+                return System.IO.Path.GetExtension(fileName);
             }
             catch (Exception ex)
             {
