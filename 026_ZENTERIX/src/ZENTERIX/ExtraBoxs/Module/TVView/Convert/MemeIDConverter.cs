@@ -36,8 +36,7 @@ namespace Zenterix.ExtraBoxs.Module.TVView.Convert
                 string localpath = MemePathConverter.GetMemeLocalPath(memeId);
                 // Lookup and loading are left to MemePathConverter, so both converters share one
                 // image cache.
-                var imageC = MemePathConverter.Instance.Convert(localpath, null, null, null);
-                return imageC;
+                return MemePathConverter.Instance.Convert(localpath, null, null, null);
             }
             catch (Exception exception)
             {

@@ -71,8 +71,7 @@ namespace Zenterix.ExtraBoxs.Module.Welfare.Helper
                     json = sr.ReadToEnd();
                 }
 
-                var packageInfo = JsonSerializer.Deserialize<PackageInfo>(json);
-                return packageInfo;
+                return JsonSerializer.Deserialize<PackageInfo>(json);
             }
             catch (Exception e)
             {
