@@ -99,12 +99,12 @@ namespace Zenterix.GameCenterRoom.GameButton.ViewModel
 
                         break;
                     case (int)GameTypeEnum.MiniGame:
-                        string str = StringTools.NewGetStringMD5(appGameInfo.GameId);
-                        packageName = $"Zenterix_{gameType}_{str}";
+                        string gameIdMd5 = StringTools.NewGetStringMD5(appGameInfo.GameId);
+                        packageName = $"Zenterix_{gameType}_{gameIdMd5}";
                         break;
                     default:
-                        string str2 = StringTools.NewGetStringMD5(appGameInfo.GameName);
-                        packageName = $"Zenterix_{gameType}_{str2}";
+                        string gameNameMd5 = StringTools.NewGetStringMD5(appGameInfo.GameName);
+                        packageName = $"Zenterix_{gameType}_{gameNameMd5}";
                         break;
                 }
             }
