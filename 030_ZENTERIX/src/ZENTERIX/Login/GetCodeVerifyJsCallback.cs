@@ -64,45 +64,45 @@ namespace Zenterix.Login
                 {
                     // The cast throws when the text is not a JSON object. Any throw inside this
                     // block skips the callback, even if pageType was already read.
-                    JObject obj = (JObject)JsonConvert.DeserializeObject(Jsdata);
-                    if(obj != null)
+                    JObject eventJson = (JObject)JsonConvert.DeserializeObject(Jsdata);
+                    if(eventJson != null)
                     {
-                        JToken jt = obj.GetValue("eventType");
-                        if (jt != null)
+                        JToken eventTypeToken = eventJson.GetValue("eventType");
+                        if (eventTypeToken != null)
                         {
-                            strEventType=jt.ToString();
+                            strEventType=eventTypeToken.ToString();
                         }
-                        JToken jt2 = obj.GetValue("pageType");
-                        if (jt2 != null)
+                        JToken pageTypeToken = eventJson.GetValue("pageType");
+                        if (pageTypeToken != null)
                         {
-                            strPageType = jt2.ToString();
+                            strPageType = pageTypeToken.ToString();
 
                         }
-                        JToken jt3 = obj.GetValue("param");
-                        if (jt3 != null)
+                        JToken paramToken = eventJson.GetValue("param");
+                        if (paramToken != null)
                         {
                             // ToString gives the raw text of a string token and the JSON text of
                             // an object. param and data therefore parse whether sent as encoded
                             // strings or nested objects.
-                            strParam = jt3.ToString();
+                            strParam = paramToken.ToString();
                             if (strParam.Length>0)
                             {
-                                JObject obj2 = (JObject)JsonConvert.DeserializeObject(strParam);
-                                if (obj2 != null)
+                                JObject paramJson = (JObject)JsonConvert.DeserializeObject(strParam);
+                                if (paramJson != null)
                                 {
-                                    JToken jt4 = obj2.GetValue("data");
-                                    if (jt4 != null)
+                                    JToken dataToken = paramJson.GetValue("data");
+                                    if (dataToken != null)
                                     {
-                                        strData = jt4.ToString();
+                                        strData = dataToken.ToString();
                                         if (strData.Length>0)
                                         {
-                                             JObject obj3 = (JObject)JsonConvert.DeserializeObject(strData);
-                                            if (obj3 != null)
+                                             JObject dataJson = (JObject)JsonConvert.DeserializeObject(strData);
+                                            if (dataJson != null)
                                             {
-                                                JToken jt5 = obj3.GetValue("authId");
-                                                if (jt5 != null)
+                                                JToken authIdToken = dataJson.GetValue("authId");
+                                                if (authIdToken != null)
                                                 {
-                                                    strAuthId = jt5.ToString();
+                                                    strAuthId = authIdToken.ToString();
                                                 
                                                 }
                                             }
