@@ -48,8 +48,8 @@ namespace DaldeVio.Helpers
                     // after this method returns.
                     Task.Factory.StartNew(() =>
                     {
-                        Dictionary<string, object> obj = new Dictionary<string, object>() { { "InitAdvertiseModule", null } };
-                        _advertisePlugin?.SetBusData(obj);
+                        Dictionary<string, object> busData = new Dictionary<string, object>() { { "InitAdvertiseModule", null } };
+                        _advertisePlugin?.SetBusData(busData);
                     }, CancellationToken.None, TaskCreationOptions.None, TaskService.Current);
                 }
             }
