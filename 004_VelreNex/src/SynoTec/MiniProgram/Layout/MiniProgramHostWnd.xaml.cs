@@ -308,7 +308,7 @@ namespace SynoTec.MiniProgram.Layout
                     // The page sits at z-order 0, so the ad control (100) and the prompt popup
                     // (101) render above it.
                     BrowerGrid.Children.Add(_cefSharpCtrl);
-                    _cefSharpCtrl.SetValue(Canvas.ZIndexProperty, (int)0);
+                    _cefSharpCtrl.SetValue(Canvas.ZIndexProperty, 0);
 
                     _cefSharpCtrl.DocumentReady += OnDocumentReady;
                     _cefSharpCtrl.ConsoleError += OnConsoleError;
@@ -999,7 +999,7 @@ namespace SynoTec.MiniProgram.Layout
 
                 BrowerGrid.Children.Add(_adCtrl);
                 // The ad covers the page (0), and the prompt popup (101) stays above the ad.
-                _adCtrl.SetValue(Panel.ZIndexProperty, (int)100);
+                _adCtrl.SetValue(Panel.ZIndexProperty, 100);
                 // The ad page calls back through the script object registered as "external".
                 _adCtrl.RegisterJavascriptObject("external", _adJsCall);
                 _adCtrl.DocumentReady += OnAdDocumentReady;
@@ -1015,7 +1015,7 @@ namespace SynoTec.MiniProgram.Layout
                     _syncPopupCtrl.Height = 36;
                     _syncPopupCtrl.Width = 150;
                     BrowerGrid.Children.Add(_syncPopupCtrl);
-                    _syncPopupCtrl.SetValue(Panel.ZIndexProperty, (int)101);
+                    _syncPopupCtrl.SetValue(Panel.ZIndexProperty, 101);
                     _syncPopupCtrl.Visibility = this.Visibility;
 
                     _prompCtrl = new PromptCtrl();
