@@ -415,7 +415,7 @@ namespace SeldaNo.Advertisement.Module
                         "1", "0", "11", "3");
 
                     vm.sPlayAmsJson = JsonSerializer.Serialize(playAmsJson);
-                    vm.iCurrentProgress = (int)100 * 2;
+                    vm.iCurrentProgress = 100 * 2;
                     vm.ReportTrack(ETrackType.Play, true);
                     UpadatePlayProgress();
                     vm.sPlayAmsJson = "";
@@ -538,7 +538,7 @@ namespace SeldaNo.Advertisement.Module
                 isSecondBussiness = false;
             }
 
-            vm.iCurrentProgress = (int)100 * 2;
+            vm.iCurrentProgress = 100 * 2;
 
             strAdStyle = "";
             if (!vm.bMeidaFinish)
@@ -648,7 +648,7 @@ namespace SeldaNo.Advertisement.Module
                 vm.iBf = 0;
                 vm.iBt = vm.iPlayProgress;
                 vm.sPlayAmsJson = JsonSerializer.Serialize(playAmsJson);
-                vm.iCurrentProgress = (int)100 * 2;
+                vm.iCurrentProgress = 100 * 2;
                 vm.ReportTrack(ETrackType.Play, true);
             }
         }
