@@ -227,12 +227,12 @@ namespace SynoTec.MiniProgram.Layout
                     // The new path always copies and sends the whole frame, passing the dirty rect
                     // only as a hint for the reader.
                     int bufferSize = e.Width * e.Height * bytesPerPixel;
-                    byte[] array =new byte[bufferSize];
-                    Marshal.Copy(e.BufferHandle, array, 0, bufferSize);
+                    byte[] pixels =new byte[bufferSize];
+                    Marshal.Copy(e.BufferHandle, pixels, 0, bufferSize);
 
                     var dirtRect = e.DirtyRect;
 
-                    _mmfNewClient.SendBitmap(array,e.Width,e.Height,new System.Windows.Rect(dirtRect.X,dirtRect.Y,dirtRect.Width,dirtRect.Height));
+                    _mmfNewClient.SendBitmap(pixels,e.Width,e.Height,new System.Windows.Rect(dirtRect.X,dirtRect.Y,dirtRect.Width,dirtRect.Height));
 
                 }
                 else
@@ -249,7 +249,7 @@ namespace SynoTec.MiniProgram.Layout
 
                     // width * height 就已经是整个图片的分辨率的像素点的数量了，再乘以每一个像素占的字节数(4)，就是整个图片缓存的大小。
                     int bufferSize = e.Width * e.Height * bytesPerPixel;
-                    byte[] array = null;
+                    byte[] pixels = null;
                     // A dirty rect covering the whole frame is copied in one block instead of
                     // pixel by pixel.
                     if (rect.Width == width && rect.Height == height)
@@ -258,12 +258,12 @@ namespace SynoTec.MiniProgram.Layout
                         byte[] buffer = new byte[bufferSize];
                         Marshal.Copy(e.BufferHandle, buffer, 0, bufferSize);
 
-                        array = buffer;
+                        pixels = buffer;
                     }
                     else
                     {
                         // 创建脏区域大小的托管缓存来保存非托管的位图缓存
-                        array = new byte[rect.Width * rect.Height * bytesPerPixel];
+                        pixels = new byte[rect.Width * rect.Height * bytesPerPixel];
 
                         // 脏区域的左上角点与整个图片左上角点（0,0）的偏移量（以像素为单位），这正好表示了脏区域位图在源数据中的起始位置
                         int loopbackFromScreenPixel = rect.Y * width + rect.X;
@@ -281,16 +281,16 @@ namespace SynoTec.MiniProgram.Layout
                                 for (int k = 0; k < bytesPerPixel; k++)
                                 {
                                     IntPtr point = IntPtr.Add(e.BufferHandle, arrayCopyIndex + k);
-                                    array[section++] = Marshal.ReadByte(point);
+                                    pixels[section++] = Marshal.ReadByte(point);
                                 }
 
                             }
                         }
                     }
 
-                    if (array != null)
+                    if (pixels != null)
                     {
-                        OnPaintBitUpdated(array, width, height, new System.Windows.Rect(rect.X, rect.Y, rect.Width, rect.Height));
+                        OnPaintBitUpdated(pixels, width, height, new System.Windows.Rect(rect.X, rect.Y, rect.Width, rect.Height));
                     }
                 }
 
