@@ -752,8 +752,8 @@ namespace Zenterix.WatchFrame.TreasureBox.ViewModel
 						// compare with AwardTime. For a 600000 ms box, after 120 ticks ShowTime is
 						// 600000 - 120000 = 480000, and on the 600th tick the box finishes. A box
 						// with AwardTime 0 finishes on the first tick.
-						uint num = this._timeKeeping * 1000u;
-						if (num >= treasureBoxItemInfoById.AwardTime)
+						uint elapsedMs = this._timeKeeping * 1000u;
+						if (elapsedMs >= treasureBoxItemInfoById.AwardTime)
 						{
 							this._timeKeeping = 0u;
 							this.ShowTime = 0u;
@@ -767,7 +767,7 @@ namespace Zenterix.WatchFrame.TreasureBox.ViewModel
 						}
 						else
 						{
-							this.ShowTime = treasureBoxItemInfoById.AwardTime - num;
+							this.ShowTime = treasureBoxItemInfoById.AwardTime - elapsedMs;
 							treasureBoxItemInfoById.CountTime = this.ShowTime;
 						}
 					}
@@ -851,7 +851,7 @@ namespace Zenterix.WatchFrame.TreasureBox.ViewModel
 						// separators. The text comes from default ToString formatting, so sTime
 						// and fVersion follow the current culture. Reordering or reformatting any
 						// field changes sMd5.
-						string text = string.Format("{0}{1}{2}{3}{4}{5}{6}{7}", new object[]
+						string md5Source = string.Format("{0}{1}{2}{3}{4}{5}{6}{7}", new object[]
 						{
 							tafReq.tId.lUid,
 							tafReq.lSid,
@@ -862,7 +862,7 @@ namespace Zenterix.WatchFrame.TreasureBox.ViewModel
 							tafReq.fVersion,
 							tafReq.sTime
 						});
-						tafReq.sMd5 = this.GetMD5String(text);
+						tafReq.sMd5 = this.GetMD5String(md5Source);
 						Zenterix.MessageBus.CmdNet.TafReq tafReq2 = new Zenterix.MessageBus.CmdNet.TafReq();
 						tafReq2.Pack = WupHelper.MakeupPacket<AwardBoxPrizeReq>(tafReq, "huyauserui", "awardBoxPrize");
 						tafReq2.act3 = (Action<UniPacket, object, int>)Delegate.Combine(tafReq2.act3, new Action<UniPacket, object, int>(this.OnReqAwardBoxPrizeDataAction));
@@ -983,7 +983,7 @@ namespace Zenterix.WatchFrame.TreasureBox.ViewModel
 					tafReq.fVersion = 1f;
 					tafReq.sTime = DateTime.Now.ToString();
 					// Same field order and formatting rule as the award request's hash.
-					string text = string.Format("{0}{1}{2}{3}{4}{5}{6}{7}", new object[]
+					string md5Source = string.Format("{0}{1}{2}{3}{4}{5}{6}{7}", new object[]
 					{
 						tafReq.tId.lUid,
 						tafReq.lSid,
@@ -994,7 +994,7 @@ namespace Zenterix.WatchFrame.TreasureBox.ViewModel
 						tafReq.fVersion,
 						tafReq.sTime
 					});
-					tafReq.sMd5 = this.GetMD5String(text);
+					tafReq.sMd5 = this.GetMD5String(md5Source);
 					Zenterix.MessageBus.CmdNet.TafReq tafReq2 = new Zenterix.MessageBus.CmdNet.TafReq();
 					tafReq2.Pack = WupHelper.MakeupPacket<FinishTaskNoticeReq>(tafReq, "huyauserui", "finishTaskNotice");
 					tafReq2.act = (Action<UniPacket>)Delegate.Combine(tafReq2.act, new Action<UniPacket>(this.OnReqFinishBoxTaskDataAction));
@@ -1068,15 +1068,15 @@ namespace Zenterix.WatchFrame.TreasureBox.ViewModel
 		{
 			try
 			{
-				uint num = 0u;
+				uint canAwardCount = 0u;
 				foreach (TreasureBoxItemInfo current in this.ItemsInfo)
 				{
 					if (current.TaskState == TreasureBoxItemInfo.TreasureTaskState.TASK_STATE_COMPLETE_UNAWARD)
 					{
-						num += 1u;
+						canAwardCount += 1u;
 					}
 				}
-				return num;
+				return canAwardCount;
 			}
 			catch (Exception)
 			{
@@ -1268,19 +1268,19 @@ namespace Zenterix.WatchFrame.TreasureBox.ViewModel
 				boxTaskInfo2.iItemType = 0;
 				boxTaskInfo2.iItemCount = 0;
 				ObservableCollection<TreasureBoxItemInfo> vTemp = new ObservableCollection<TreasureBoxItemInfo>();
-				for (uint num = 1u; num <= 6u; num += 1u)
+				for (uint taskId = 1u; taskId <= 6u; taskId += 1u)
 				{
 					// For a guest, box 1 starts as finished-but-unopened, so opening it triggers
 					// login. A logged-in user starts with all six waiting until the server list
 					// arrives. IsLogin is read at call time, so the result depends on when this
 					// runs.
-					if (num == 1u && !this.IsLogin)
+					if (taskId == 1u && !this.IsLogin)
 					{
-						vTemp.Add(this.CreateTreasureBoxItemInfo(num, boxTaskInfo2));
+						vTemp.Add(this.CreateTreasureBoxItemInfo(taskId, boxTaskInfo2));
 					}
 					else
 					{
-						vTemp.Add(this.CreateTreasureBoxItemInfo(num, boxTaskInfo));
+						vTemp.Add(this.CreateTreasureBoxItemInfo(taskId, boxTaskInfo));
 					}
 				}
 				this.ItemsInfo = vTemp;
@@ -1297,13 +1297,13 @@ namespace Zenterix.WatchFrame.TreasureBox.ViewModel
 			try
 			{
 				MD5CryptoServiceProvider mD5CryptoServiceProvider = new MD5CryptoServiceProvider();
-				byte[] array = mD5CryptoServiceProvider.ComputeHash(Encoding.UTF8.GetBytes(text));
+				byte[] hash = mD5CryptoServiceProvider.ComputeHash(Encoding.UTF8.GetBytes(text));
 				StringBuilder stringBuilder = new StringBuilder();
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < hash.Length; i++)
 				{
 					// Lowercase hex, 32 characters for the 16-byte hash. On failure the result is
 					// an empty string.
-					stringBuilder.Append(array[i].ToString("x2"));
+					stringBuilder.Append(hash[i].ToString("x2"));
 				}
 				return stringBuilder.ToString();
 			}
