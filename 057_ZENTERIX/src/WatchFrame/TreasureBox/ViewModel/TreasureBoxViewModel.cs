@@ -484,8 +484,7 @@ namespace Zenterix.WatchFrame.TreasureBox.ViewModel
 				tafReq2.Pack = WupHelper.MakeupPacket<GetUserBoxInfoReq>(tafReq, "huyauserui", "getUserBoxInfo");
 				tafReq2.act = (Action<UniPacket>)Delegate.Combine(tafReq2.act, new Action<UniPacket>(this.OnReqTreasureBoxInfoDataAction));
 				tafReq2.eReqMode = TafReq.ReqModeTag.eReq_ForceCluster;
-				Zenterix.MessageBus.CmdNet.TafReq tafReq3 = tafReq2;
-				NetImpl.NetRequest(tafReq3);
+				NetImpl.NetRequest(tafReq2);
 				TafLog o = new TafLog("Req Is Sended", false);
 				CommImpl.PostMessage(o);
 			}
@@ -867,8 +866,7 @@ namespace Zenterix.WatchFrame.TreasureBox.ViewModel
 						tafReq2.Pack = WupHelper.MakeupPacket<AwardBoxPrizeReq>(tafReq, "huyauserui", "awardBoxPrize");
 						tafReq2.act3 = (Action<UniPacket, object, int>)Delegate.Combine(tafReq2.act3, new Action<UniPacket, object, int>(this.OnReqAwardBoxPrizeDataAction));
 						tafReq2.eReqMode = TafReq.ReqModeTag.eReq_ForceCluster;
-						Zenterix.MessageBus.CmdNet.TafReq tafReq3 = tafReq2;
-						NetImpl.NetRequest(tafReq3);
+						NetImpl.NetRequest(tafReq2);
 						if (taskId == 1u)
 						{
 							this.ReportClickEvent("Click/Audience/Liveroom/TreasureChest/Get", "点击/观众端/直播间/宝箱/领取");
@@ -999,8 +997,7 @@ namespace Zenterix.WatchFrame.TreasureBox.ViewModel
 					tafReq2.Pack = WupHelper.MakeupPacket<FinishTaskNoticeReq>(tafReq, "huyauserui", "finishTaskNotice");
 					tafReq2.act = (Action<UniPacket>)Delegate.Combine(tafReq2.act, new Action<UniPacket>(this.OnReqFinishBoxTaskDataAction));
 					tafReq2.eReqMode = TafReq.ReqModeTag.eReq_ForceCluster;
-					Zenterix.MessageBus.CmdNet.TafReq tafReq3 = tafReq2;
-					NetImpl.NetRequest(tafReq3);
+					NetImpl.NetRequest(tafReq2);
 					TafLog o = new TafLog(string.Format("Req Is Sended task id:{0}", taskId), false);
 					CommImpl.PostMessage(o);
 				}
