@@ -480,11 +480,11 @@ namespace Zenterix.WatchFrame.TreasureBox.ViewModel
 				{
 					tId = CenterInfo.Instance().UserId(false)
 				};
-				Zenterix.MessageBus.CmdNet.TafReq tafReq2 = new Zenterix.MessageBus.CmdNet.TafReq();
-				tafReq2.Pack = WupHelper.MakeupPacket<GetUserBoxInfoReq>(tafReq, "huyauserui", "getUserBoxInfo");
-				tafReq2.act = (Action<UniPacket>)Delegate.Combine(tafReq2.act, new Action<UniPacket>(this.OnReqTreasureBoxInfoDataAction));
-				tafReq2.eReqMode = TafReq.ReqModeTag.eReq_ForceCluster;
-				NetImpl.NetRequest(tafReq2);
+				Zenterix.MessageBus.CmdNet.TafReq netReq = new Zenterix.MessageBus.CmdNet.TafReq();
+				netReq.Pack = WupHelper.MakeupPacket<GetUserBoxInfoReq>(tafReq, "huyauserui", "getUserBoxInfo");
+				netReq.act = (Action<UniPacket>)Delegate.Combine(netReq.act, new Action<UniPacket>(this.OnReqTreasureBoxInfoDataAction));
+				netReq.eReqMode = TafReq.ReqModeTag.eReq_ForceCluster;
+				NetImpl.NetRequest(netReq);
 				TafLog o = new TafLog("Req Is Sended", false);
 				CommImpl.PostMessage(o);
 			}
@@ -862,11 +862,11 @@ namespace Zenterix.WatchFrame.TreasureBox.ViewModel
 							tafReq.sTime
 						});
 						tafReq.sMd5 = this.GetMD5String(md5Source);
-						Zenterix.MessageBus.CmdNet.TafReq tafReq2 = new Zenterix.MessageBus.CmdNet.TafReq();
-						tafReq2.Pack = WupHelper.MakeupPacket<AwardBoxPrizeReq>(tafReq, "huyauserui", "awardBoxPrize");
-						tafReq2.act3 = (Action<UniPacket, object, int>)Delegate.Combine(tafReq2.act3, new Action<UniPacket, object, int>(this.OnReqAwardBoxPrizeDataAction));
-						tafReq2.eReqMode = TafReq.ReqModeTag.eReq_ForceCluster;
-						NetImpl.NetRequest(tafReq2);
+						Zenterix.MessageBus.CmdNet.TafReq netReq = new Zenterix.MessageBus.CmdNet.TafReq();
+						netReq.Pack = WupHelper.MakeupPacket<AwardBoxPrizeReq>(tafReq, "huyauserui", "awardBoxPrize");
+						netReq.act3 = (Action<UniPacket, object, int>)Delegate.Combine(netReq.act3, new Action<UniPacket, object, int>(this.OnReqAwardBoxPrizeDataAction));
+						netReq.eReqMode = TafReq.ReqModeTag.eReq_ForceCluster;
+						NetImpl.NetRequest(netReq);
 						if (taskId == 1u)
 						{
 							this.ReportClickEvent("Click/Audience/Liveroom/TreasureChest/Get", "点击/观众端/直播间/宝箱/领取");
@@ -993,11 +993,11 @@ namespace Zenterix.WatchFrame.TreasureBox.ViewModel
 						tafReq.sTime
 					});
 					tafReq.sMd5 = this.GetMD5String(md5Source);
-					Zenterix.MessageBus.CmdNet.TafReq tafReq2 = new Zenterix.MessageBus.CmdNet.TafReq();
-					tafReq2.Pack = WupHelper.MakeupPacket<FinishTaskNoticeReq>(tafReq, "huyauserui", "finishTaskNotice");
-					tafReq2.act = (Action<UniPacket>)Delegate.Combine(tafReq2.act, new Action<UniPacket>(this.OnReqFinishBoxTaskDataAction));
-					tafReq2.eReqMode = TafReq.ReqModeTag.eReq_ForceCluster;
-					NetImpl.NetRequest(tafReq2);
+					Zenterix.MessageBus.CmdNet.TafReq netReq = new Zenterix.MessageBus.CmdNet.TafReq();
+					netReq.Pack = WupHelper.MakeupPacket<FinishTaskNoticeReq>(tafReq, "huyauserui", "finishTaskNotice");
+					netReq.act = (Action<UniPacket>)Delegate.Combine(netReq.act, new Action<UniPacket>(this.OnReqFinishBoxTaskDataAction));
+					netReq.eReqMode = TafReq.ReqModeTag.eReq_ForceCluster;
+					NetImpl.NetRequest(netReq);
 					TafLog o = new TafLog(string.Format("Req Is Sended task id:{0}", taskId), false);
 					CommImpl.PostMessage(o);
 				}
