@@ -379,9 +379,9 @@ namespace BelvaTra.WebViewCtrl
             bool bResult = false;
             // The browser is told to delete the object only when the local invoker held one under
             // that name; otherwise false is returned.
-            bool flag = _scriptingObjectInvoker.DeleteScriptObject(objectName);
+            bool bDeleted = _scriptingObjectInvoker.DeleteScriptObject(objectName);
 
-            if (flag)
+            if (bDeleted)
             {
                 bResult = _browserProxy.DeleteScriptObject(objectName);
             }
