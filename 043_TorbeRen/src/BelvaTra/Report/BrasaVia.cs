@@ -141,8 +141,8 @@ namespace BelvaTra.Report
             try
             {
                 List<System.Tuple<string, string>> listTags = new List<System.Tuple<string, string>> { new System.Tuple<string, string>("cost_time", cost_time) };
-                string text2 = cost_time.Replace(",", "");
-                text2 = text2.Replace(" ", "");
+                string sCostTime = cost_time.Replace(",", "");
+                sCostTime = sCostTime.Replace(" ", "");
                 listTags.Add(new System.Tuple<string, string>("function", ReportItemFunction.kGiftSendTime.ToString()));
                 listTags.Add(new System.Tuple<string, string>("type", NetService.Instance.getNetType()));
                 Metric.Report(listTags, null, sMetricName, false);
@@ -179,9 +179,9 @@ namespace BelvaTra.Report
                 listTags.Add(new System.Tuple<string, string>("function", ReportItemFunction.kGetLivingInfoTime.ToString()));
                 // Commas and spaces are stripped from the value, so "1, 234" is reported as
                 // "1234".
-                string text2 = cost_time.Replace(",", "");
-                text2 = text2.Replace(" ", "");
-                listTags.Add(new System.Tuple<string, string>("cost_time", text2));
+                string sCostTime = cost_time.Replace(",", "");
+                sCostTime = sCostTime.Replace(" ", "");
+                listTags.Add(new System.Tuple<string, string>("cost_time", sCostTime));
                 listTags.Add(new System.Tuple<string, string>("type", NetService.Instance.getNetType()));
                 Metric.Report(listTags, null, sMetricName, false);
             }
