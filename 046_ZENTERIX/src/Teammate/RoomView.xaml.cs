@@ -342,10 +342,10 @@ namespace Zenterix.Teammate
 				this.vlcPlay.MediaPlayer.VlcLibDirectoryNeeded += delegate(object s, VlcLibDirectoryNeededEventArgs e)
 				{
 					Assembly entryAssembly = Assembly.GetEntryAssembly();
-					int num = entryAssembly.Location.LastIndexOf('\\');
-					if (num > 0)
+					int lastSlashIndex = entryAssembly.Location.LastIndexOf('\\');
+					if (lastSlashIndex > 0)
 					{
-						string path = Path.Combine(entryAssembly.Location.Substring(0, num - 5), "x86");
+						string path = Path.Combine(entryAssembly.Location.Substring(0, lastSlashIndex - 5), "x86");
 						e.VlcLibDirectory = new DirectoryInfo(path);
 					}
 				};
