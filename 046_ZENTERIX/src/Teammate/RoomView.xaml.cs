@@ -324,8 +324,8 @@ namespace Zenterix.Teammate
 				// The MediaPlayer surface is sized in device pixels, so WPF units are scaled by
 				// the DPI factor. For example, at a scale of 1.5 a 800x440 layout minus the
 				// 40-unit control bar gives 1200x600.
-				this.vlcPlay.MediaPlayer.Width = (int)((double)this.vlclayout.ActualWidth * TeammateWindow.dDpiScale);
-				this.vlcPlay.MediaPlayer.Height = (int)(((double)this.vlclayout.ActualHeight - this.GridVideoControl.Height) * TeammateWindow.dDpiScale);
+				this.vlcPlay.MediaPlayer.Width = (int)(this.vlclayout.ActualWidth * TeammateWindow.dDpiScale);
+				this.vlcPlay.MediaPlayer.Height = (int)((this.vlclayout.ActualHeight - this.GridVideoControl.Height) * TeammateWindow.dDpiScale);
 			}
 			catch
 			{
