@@ -93,16 +93,16 @@ namespace Zenterix.WebView.Js {
         public static object ToObject(byte[] objBytes) {
             try {
                 var jceInputStream = new JceInputStream(objBytes);
-                var num = 0;
-                num = jceInputStream.Read(num, 0, true);
+                var retType = 0;
+                retType = jceInputStream.Read(retType, 0, true);
                 
-                switch ((JsExecuteRetType) num) {
+                switch ((JsExecuteRetType) retType) {
                     case JsExecuteRetType.Number:
-                        var num1 = 0;
-                        return jceInputStream.Read(num1, 1, true);
+                        var defaultNumber = 0;
+                        return jceInputStream.Read(defaultNumber, 1, true);
                     case JsExecuteRetType.Boolean:
-                        var flag = false;
-                        return jceInputStream.Read(flag, 1, true);
+                        var defaultBool = false;
+                        return jceInputStream.Read(defaultBool, 1, true);
                     case JsExecuteRetType.String:
                         var empty = "";
                         return jceInputStream.Read(empty, 1, true);
