@@ -91,15 +91,15 @@ namespace Zenterix.OrderModule.ViewModel
             {
                 Set("sOrderCountInPay", ref _sOrderCountInPay, value);
 
-                int num = 0;
-                _bOrderCountTextValid = int.TryParse(_sOrderCountInPay, out num);
+                int orderCount = 0;
+                _bOrderCountTextValid = int.TryParse(_sOrderCountInPay, out orderCount);
                 // Quantities from 1 to 999 are accepted. Text that is not a number, or is out of
                 // range, keeps the last valid quantity and leaves the flag false. The order
                 // command then refuses to place the order while the flag is false.
-                _bOrderCountTextValid = _bOrderCountTextValid && (num >= 1 && num <= 999);
+                _bOrderCountTextValid = _bOrderCountTextValid && (orderCount >= 1 && orderCount <= 999);
                 // The assignment goes through the property, so typing a valid number also asks the
                 // server for a new price.
-                if (_bOrderCountTextValid) iOrderCountInPay = num;
+                if (_bOrderCountTextValid) iOrderCountInPay = orderCount;
             }
         }
         public long iOrderPriceInPay
