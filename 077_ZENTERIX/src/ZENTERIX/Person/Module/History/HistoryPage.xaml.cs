@@ -157,8 +157,8 @@ namespace Zenterix.Person.Module.History
             // wide. A width below one card gives one column as wide as the control.
             new Action(() =>
             {
-                double num = Math.Max(1d, Math.Floor(controlWidth / DefaultWatchCardWidth));
-                PersonVM.Instance.WatchCardWidth = controlWidth / num;
+                double columnCount = Math.Max(1d, Math.Floor(controlWidth / DefaultWatchCardWidth));
+                PersonVM.Instance.WatchCardWidth = controlWidth / columnCount;
             })();
         }
 
@@ -177,8 +177,8 @@ namespace Zenterix.Person.Module.History
             {
                 // Video cards keep the 269:217 ratio when stretched. Example: a width of 1000
                 // gives 3 cards of 333.3, and the height becomes 333.3/269*217≈268.9.
-                double num = Math.Max(1d, Math.Floor(controlWidth / DefaultVideoCardWidth));
-                PersonVM.Instance.VideoCardWidth = controlWidth / num;
+                double columnCount = Math.Max(1d, Math.Floor(controlWidth / DefaultVideoCardWidth));
+                PersonVM.Instance.VideoCardWidth = controlWidth / columnCount;
                 PersonVM.Instance.VideoCardHeight = PersonVM.Instance.VideoCardWidth / DefaultVideoCardWidth * DefaultVideoCardHeight;
             })();
         }
