@@ -345,7 +345,7 @@ namespace ZENROLIX.ViewModel
                             curContacts.iFansNum += 1;
                         }
                         // Bit 0 of iRelation marks a subscription. OR keeps any other bits.
-                        int flag = 1; // subscribe
+                        int flag = (int)MessageRelation.MR_FRIEND; // subscribe
                         if (dictMsgSession.ContainsKey(updateSubscribeState.lPid))
                         {
                             dictMsgSession[updateSubscribeState.lPid].iRelation |= flag;
@@ -389,11 +389,11 @@ namespace ZENROLIX.ViewModel
                         {
                             // XOR flips bit 0 rather than clearing it. This removes the
                             // subscription only when the bit was set before.
-                            ms.iRelation ^= 1; // unsubscribe
+                            ms.iRelation ^= (int)MessageRelation.MR_FRIEND; // unsubscribe
                             // The session moves to the stranger list only if it is not there
                             // already and iMsgSent is not 1. A session in both lists would be
                             // counted twice.
-                            if (!dictStrangerMsgSession.ContainsKey(updateSubscribeState.lPid) && ms.iMsgSent != 1) // move session to stranger list
+                            if (!dictStrangerMsgSession.ContainsKey(updateSubscribeState.lPid) && ms.iMsgSent != (int)MsgSentStatus.CAN_REPLY) // move session to stranger list
                             {
                                 vFriendMsgSession.Remove(ms);
                                 vStrangerMsgSession.Insert(0, ms);
@@ -862,10 +862,10 @@ namespace ZENROLIX.ViewModel
                 // An item with iDataType -1 is kept at index 0 as a header entry. It is inserted
                 // only when missing, so repeated paging never stacks more than one.
                 MsgItem schemaMsgItem = new MsgItem();
-                schemaMsgItem.iDataType = -1;
+                schemaMsgItem.iDataType = (int)MsgItemType.MIT_INVALID;
                 // When the list is empty, vItem[0] cannot be read, so the empty case is handled
                 // separately.
-                if (vItem.Count > 0 && vItem[0].iDataType != -1)
+                if (vItem.Count > 0 && vItem[0].iDataType != (int)MsgItemType.MIT_INVALID)
                 {
                     vItem.Insert(0, schemaMsgItem);
                 }
