@@ -520,7 +520,7 @@ namespace Zenterix.ViewFrame.BarrageView
 
                         // Only the vertical position and the size are scaled by _ratio. The left
                         // edge is used unscaled.
-                        Rect showRect = new Rect(bn.Left, (double)bn.Top * GetBarrageCtrl()._ratio, (int)_bulletOwnDrawInfoList.ElementAt(i).TextBitmap[j].Width * GetBarrageCtrl()._ratio, (int)_bulletOwnDrawInfoList.ElementAt(i).TextBitmap[j].Height * GetBarrageCtrl()._ratio);
+                        Rect showRect = new Rect(bn.Left, bn.Top * GetBarrageCtrl()._ratio, (int)_bulletOwnDrawInfoList.ElementAt(i).TextBitmap[j].Width * GetBarrageCtrl()._ratio, (int)_bulletOwnDrawInfoList.ElementAt(i).TextBitmap[j].Height * GetBarrageCtrl()._ratio);
                         dc.DrawImage(_bulletOwnDrawInfoList.ElementAt(i).TextBitmap[j], showRect);
                     }
                 }
