@@ -22,7 +22,7 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.ClientApi
         }
         else
         {
-          this.OnExecuteFinish(apiProperty, (object) new Zenterix.WatchFrame.MiniProgram.Api.Model.UserInfo()
+          this.OnExecuteFinish(apiProperty, new Zenterix.WatchFrame.MiniProgram.Api.Model.UserInfo()
           {
             userNick = userInfoRsp.UserNick,
             userAvatarUrl = userInfoRsp.HeaderUrl,
@@ -30,7 +30,7 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.ClientApi
           });
         }
       }));
-      Zenterix.MessageBus.CommImpl.Impl.PostMessage((object) userInfoReq);
+      Zenterix.MessageBus.CommImpl.Impl.PostMessage(userInfoReq);
     }
 
     public void getTid(ApiProperty apiProperty)
@@ -57,7 +57,7 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.ClientApi
               iTokenType = userId.iTokenType
             }
           };
-          this.OnExecuteFinish(apiProperty, (object) data);
+          this.OnExecuteFinish(apiProperty, data);
           return;
         }
       }
@@ -115,7 +115,7 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.ClientApi
               }
             }
           };
-          this.OnExecuteFinish(apiProperty, (object) currentUserInfo);
+          this.OnExecuteFinish(apiProperty, currentUserInfo);
         }
       }
       catch
@@ -135,7 +135,7 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.ClientApi
       {
         jwt = global::MsgBus.CenterInfo.Instance().FuncGetWebtoken?.Invoke()
       };
-      this.OnExecuteFinish(apiProperty, (object) data);
+      this.OnExecuteFinish(apiProperty, data);
     }
   }
 }
