@@ -45,7 +45,7 @@ namespace ZENTERIX
 		{
 			// Every field is read as optional, so a missing tag keeps the current value, such as
 			// the empty URL or zero sync time set below.
-			tGameInfo = (ZENTERIX.GameLiveInfo)_is.Read<ZENTERIX.GameLiveInfo>(tGameInfo, 0, false);
+			tGameInfo = _is.Read<ZENTERIX.GameLiveInfo>(tGameInfo, 0, false);
 			sHlsUrl = _is.Read(sHlsUrl, 1, false);
 			iVideoSyncTime = _is.Read(iVideoSyncTime, 2, false);
 		}

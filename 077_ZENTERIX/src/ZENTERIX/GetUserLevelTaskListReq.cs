@@ -47,10 +47,10 @@ namespace ZENTERIX
 		{
 			// Every read passes false, so a missing tag leaves the current value in place: empty
 			// string, zero, or whatever the property held.
-			this.tId = (ZENTERIX.UserId) _is.Read(tId, 0, false);
-			this.iSource = (int) _is.Read(iSource, 1, false);
-			this.lPid = (long) _is.Read(lPid, 2, false);
-			this.sAdSdkInfo = (string) _is.Read(sAdSdkInfo, 3, false);
+			this.tId = _is.Read(tId, 0, false);
+			this.iSource = _is.Read(iSource, 1, false);
+			this.lPid = _is.Read(lPid, 2, false);
+			this.sAdSdkInfo = _is.Read(sAdSdkInfo, 3, false);
 		}
 		#endregion
 

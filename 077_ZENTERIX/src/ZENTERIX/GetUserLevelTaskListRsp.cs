@@ -35,9 +35,9 @@ namespace ZENTERIX
 		{
 			// A list is null until assigned or read; if tag 0 is absent, vTaskInfo stays null
 			// rather than empty.
-			this.vTaskInfo = (List<ZENTERIX.UserLevelTaskInfo>) _is.Read(vTaskInfo, 0, false);
-			this.sMessage = (string) _is.Read(sMessage, 1, false);
-			this.vTabTask = (List<ZENTERIX.UserLevelTabTaskInfo>) _is.Read(vTabTask, 2, false);
+			this.vTaskInfo = _is.Read(vTaskInfo, 0, false);
+			this.sMessage = _is.Read(sMessage, 1, false);
+			this.vTabTask = _is.Read(vTabTask, 2, false);
 		}
 		#endregion
 

@@ -22,7 +22,7 @@ namespace ZENTERIX
 		}
 		public override void ReadFrom(Wup.Jce.JceInputStream _is)
 		{
-			this.tId = (ZENTERIX.UserId) _is.Read(tId, 0, false);
+			this.tId = _is.Read(tId, 0, false);
 		}
 		#endregion
 

@@ -49,10 +49,10 @@ namespace ZENTERIX
 		{
 			// An absent iRetCode reads as zero, so a missing code and an explicit zero look the
 			// same to the caller.
-			this.iRetCode = (int) _is.Read(iRetCode, 0, false);
-			this.lPointCount = (long) _is.Read(lPointCount, 1, false);
-			this.lRecentExpireCount = (long) _is.Read(lRecentExpireCount, 2, false);
-			this.lRecentExpireTime = (long) _is.Read(lRecentExpireTime, 3, false);
+			this.iRetCode = _is.Read(iRetCode, 0, false);
+			this.lPointCount = _is.Read(lPointCount, 1, false);
+			this.lRecentExpireCount = _is.Read(lRecentExpireCount, 2, false);
+			this.lRecentExpireTime = _is.Read(lRecentExpireTime, 3, false);
 		}
 		#endregion
 

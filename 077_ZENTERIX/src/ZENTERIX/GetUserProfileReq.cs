@@ -28,8 +28,8 @@ namespace ZENTERIX
 		}
 		public override void ReadFrom(Wup.Jce.JceInputStream _is)
 		{
-			this.tId = (ZENTERIX.UserId) _is.Read(tId, 0, false);
-			this.lUid = (long) _is.Read(lUid, 1, false);
+			this.tId = _is.Read(tId, 0, false);
+			this.lUid = _is.Read(lUid, 1, false);
 		}
 		#endregion
 

@@ -21,7 +21,7 @@ namespace ZENTERIX
 		}
 		public override void ReadFrom(Wup.Jce.JceInputStream _is)
 		{
-			this.tUserProfile = (ZENTERIX.UserProfile) _is.Read(tUserProfile, 0, false);
+			this.tUserProfile = _is.Read(tUserProfile, 0, false);
 		}
 		#endregion
 

@@ -23,7 +23,7 @@ namespace ZENTERIX
 		}
 		public override void ReadFrom(Wup.Jce.JceInputStream _is)
 		{
-			this.vPid = (List<long>) _is.Read(vPid, 0, false);
+			this.vPid = _is.Read(vPid, 0, false);
 		}
 		#endregion
 

@@ -61,7 +61,7 @@ namespace ZENTERIX
 
             // Reading leaves tId unchanged when tag 0 is absent, because the required flag is
             // false.
-            this.tId = (UserId)_is.Read<UserId>(this.tId, 0, false);
+            this.tId = _is.Read<UserId>(this.tId, 0, false);
 
             this.sContext = _is.Read(this.sContext, 2, false);
 
@@ -185,7 +185,7 @@ namespace ZENTERIX
 
             // vRecord starts null, so the element type comes from the generic argument; it stays
             // null if tag 1 is missing.
-            this.vRecord = (List<UserViewLiveRecord>)_is.Read<List<UserViewLiveRecord>>(this.vRecord, 1, false);
+            this.vRecord = _is.Read<List<UserViewLiveRecord>>(this.vRecord, 1, false);
 
             this.iHasMore = _is.Read(this.iHasMore, 2, false);
 

@@ -36,11 +36,11 @@ namespace ZENTERIX
 		}
 		public override void ReadFrom(Wup.Jce.JceInputStream _is)
 		{
-			this.tId = (ZENTERIX.UserId) _is.Read(tId, 0, false);
-			this.lUid = (long) _is.Read(lUid, 1, false);
+			this.tId = _is.Read(tId, 0, false);
+			this.lUid = _is.Read(lUid, 1, false);
 			// When tag 2 is missing, sContext keeps its earlier value, so a reused instance can
 			// carry over an old context.
-			this.sContext = (string) _is.Read(sContext, 2, false);
+			this.sContext = _is.Read(sContext, 2, false);
 		}
 		#endregion
 

@@ -44,13 +44,13 @@ namespace ZENTERIX
 		}
 		public override void ReadFrom(Wup.Jce.JceInputStream _is)
 		{
-			this.sMessage = (string) _is.Read(sMessage, 0, false);
+			this.sMessage = _is.Read(sMessage, 0, false);
 			// vDetail stays null if tag 1 is absent, even when iHasMore and sContext are present.
-			this.vDetail = (List<ZENTERIX.UserViewLiveRecordDetail>) _is.Read(vDetail, 1, false);
+			this.vDetail = _is.Read(vDetail, 1, false);
 			// iHasMore defaults to zero when tag 2 is absent, which reads the same as a server
 			// that sent zero.
-			this.iHasMore = (int) _is.Read(iHasMore, 2, false);
-			this.sContext = (string) _is.Read(sContext, 3, false);
+			this.iHasMore = _is.Read(iHasMore, 2, false);
+			this.sContext = _is.Read(sContext, 3, false);
 		}
 		#endregion
 

@@ -45,10 +45,10 @@ namespace ZENTERIX
 		}
 		public override void ReadFrom(Wup.Jce.JceInputStream _is)
 		{
-			this.tId = (ZENTERIX.UserId) _is.Read(tId, 0, false);
-			this.lUid = (long) _is.Read(lUid, 1, false);
-			this.iNeedInfo = (int) _is.Read(iNeedInfo, 2, false);
-			this.sContext = (string) _is.Read(sContext, 3, false);
+			this.tId = _is.Read(tId, 0, false);
+			this.lUid = _is.Read(lUid, 1, false);
+			this.iNeedInfo = _is.Read(iNeedInfo, 2, false);
+			this.sContext = _is.Read(sContext, 3, false);
 		}
 		#endregion
 

@@ -44,11 +44,11 @@ namespace ZENTERIX
 		}
 		public override void ReadFrom(Wup.Jce.JceInputStream _is)
 		{
-			this.sMessage = (string) _is.Read(sMessage, 0, false);
+			this.sMessage = _is.Read(sMessage, 0, false);
 			// vRecord stays null when tag 1 is absent.
-			this.vRecord = (List<ZENTERIX.UserViewVideoRecord>) _is.Read(vRecord, 1, false);
-			this.sContext = (string) _is.Read(sContext, 2, false);
-			this.iHasMore = (int) _is.Read(iHasMore, 3, false);
+			this.vRecord = _is.Read(vRecord, 1, false);
+			this.sContext = _is.Read(sContext, 2, false);
+			this.iHasMore = _is.Read(iHasMore, 3, false);
 		}
 		#endregion
 

@@ -26,9 +26,9 @@ namespace ZENTERIX
 		}
 		public override void ReadFrom(Wup.Jce.JceInputStream _is)
 		{
-			this.tId = (ZENTERIX.UserId) _is.Read(tId, 0, false);
+			this.tId = _is.Read(tId, 0, false);
 			// vUid has no initializer; with tag 1 absent it remains null.
-			this.vUid = (List<long>) _is.Read(vUid, 1, false);
+			this.vUid = _is.Read(vUid, 1, false);
 		}
 		#endregion
 

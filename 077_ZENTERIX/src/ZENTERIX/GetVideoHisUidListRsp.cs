@@ -25,8 +25,8 @@ namespace ZENTERIX
 		}
 		public override void ReadFrom(Wup.Jce.JceInputStream _is)
 		{
-			this.tId = (ZENTERIX.UserId) _is.Read(tId, 0, false);
-			this.vUid = (List<long>) _is.Read(vUid, 1, false);
+			this.tId = _is.Read(tId, 0, false);
+			this.vUid = _is.Read(vUid, 1, false);
 		}
 		#endregion
 

@@ -64,12 +64,12 @@ namespace ZENTERIX
 		{
 			// Strings absent from the input keep their empty-string start value, not null, unless
 			// set to null before.
-			this.iId = (int) _is.Read(iId, 0, false);
-			this.sTitle = (string) _is.Read(sTitle, 1, false);
-			this.sContent = (string) _is.Read(sContent, 2, false);
-			this.sConfirmButton = (string) _is.Read(sConfirmButton, 3, false);
-			this.sCancelButton = (string) _is.Read(sCancelButton, 4, false);
-			this.sActionUrl = (string) _is.Read(sActionUrl, 5, false);
+			this.iId = _is.Read(iId, 0, false);
+			this.sTitle = _is.Read(sTitle, 1, false);
+			this.sContent = _is.Read(sContent, 2, false);
+			this.sConfirmButton = _is.Read(sConfirmButton, 3, false);
+			this.sCancelButton = _is.Read(sCancelButton, 4, false);
+			this.sActionUrl = _is.Read(sActionUrl, 5, false);
 		}
 		#endregion
 
@@ -153,12 +153,12 @@ namespace ZENTERIX
 		public override void ReadFrom(Wup.Jce.JceInputStream _is)
 		{
 			// iCount and the other numbers fall back to zero when their tag is missing.
-			this.iType = (int) _is.Read(iType, 0, false);
-			this.iCount = (int) _is.Read(iCount, 1, false);
-			this.sName = (string) _is.Read(sName, 2, false);
-			this.sIcon = (string) _is.Read(sIcon, 3, false);
-			this.iSourceType = (int) _is.Read(iSourceType, 4, false);
-			this.iSourceId = (int) _is.Read(iSourceId, 5, false);
+			this.iType = _is.Read(iType, 0, false);
+			this.iCount = _is.Read(iCount, 1, false);
+			this.sName = _is.Read(sName, 2, false);
+			this.sIcon = _is.Read(sIcon, 3, false);
+			this.iSourceType = _is.Read(iSourceType, 4, false);
+			this.iSourceId = _is.Read(iSourceId, 5, false);
 		}
 		#endregion
 
@@ -257,20 +257,20 @@ namespace ZENTERIX
 		}
 		public override void ReadFrom(Wup.Jce.JceInputStream _is)
 		{
-			this.iId = (int) _is.Read(iId, 0, false);
-			this.iResourceType = (int) _is.Read(iResourceType, 1, false);
-			this.iOptType = (int) _is.Read(iOptType, 2, false);
-			this.iBizType = (int) _is.Read(iBizType, 3, false);
-			this.iStatus = (int) _is.Read(iStatus, 4, false);
-			this.iTimeWait = (int) _is.Read(iTimeWait, 5, false);
-			this.sActionUrl = (string) _is.Read(sActionUrl, 6, false);
+			this.iId = _is.Read(iId, 0, false);
+			this.iResourceType = _is.Read(iResourceType, 1, false);
+			this.iOptType = _is.Read(iOptType, 2, false);
+			this.iBizType = _is.Read(iBizType, 3, false);
+			this.iStatus = _is.Read(iStatus, 4, false);
+			this.iTimeWait = _is.Read(iTimeWait, 5, false);
+			this.sActionUrl = _is.Read(sActionUrl, 6, false);
 			// tTemplate, vAward and mpExtend stay null when tags 7, 8 and 9 are absent, so use
 			// sites must handle null for each.
-			this.tTemplate = (ZENTERIX.LiveBoxTemplate) _is.Read(tTemplate, 7, false);
-			this.vAward = (List<ZENTERIX.LiveBoxAward>) _is.Read(vAward, 8, false);
+			this.tTemplate = _is.Read(tTemplate, 7, false);
+			this.vAward = _is.Read(vAward, 8, false);
 			// Keys and values of mpExtend are both strings; a duplicate key cannot survive in the
 			// Dictionary.
-			this.mpExtend = (Dictionary<string,string>) _is.Read(mpExtend, 9, false);
+			this.mpExtend = _is.Read(mpExtend, 9, false);
 		}
 		#endregion
 
@@ -330,9 +330,9 @@ namespace ZENTERIX
 		}
 		public override void ReadFrom(Wup.Jce.JceInputStream _is)
 		{
-			this.iType = (int) _is.Read(iType, 0, false);
+			this.iType = _is.Read(iType, 0, false);
 			// vData stays null when tag 1 is absent.
-			this.vData = (List<byte>) _is.Read(vData, 1, false);
+			this.vData = _is.Read(vData, 1, false);
 		}
 		#endregion
 
@@ -413,14 +413,14 @@ namespace ZENTERIX
 		}
 		public override void ReadFrom(Wup.Jce.JceInputStream _is)
 		{
-			this.iId = (int) _is.Read(iId, 0, false);
-			this.sTitle = (string) _is.Read(sTitle, 1, false);
-			this.sSubTitle = (string) _is.Read(sSubTitle, 2, false);
-			this.sBackImage = (string) _is.Read(sBackImage, 3, false);
-			this.sActionUrl = (string) _is.Read(sActionUrl, 4, false);
+			this.iId = _is.Read(iId, 0, false);
+			this.sTitle = _is.Read(sTitle, 1, false);
+			this.sSubTitle = _is.Read(sSubTitle, 2, false);
+			this.sBackImage = _is.Read(sBackImage, 3, false);
+			this.sActionUrl = _is.Read(sActionUrl, 4, false);
 			// Zero when tag 5 is missing.
-			this.iIsOneClickAward = (int) _is.Read(iIsOneClickAward, 5, false);
-			this.sRuleUrl = (string) _is.Read(sRuleUrl, 6, false);
+			this.iIsOneClickAward = _is.Read(iIsOneClickAward, 5, false);
+			this.sRuleUrl = _is.Read(sRuleUrl, 6, false);
 		}
 		#endregion
 
@@ -469,10 +469,10 @@ namespace ZENTERIX
 		}
 		public override void ReadFrom(Wup.Jce.JceInputStream _is)
 		{
-			this.tPannel = (ZENTERIX.LiveBoxPannel) _is.Read(tPannel, 0, false);
+			this.tPannel = _is.Read(tPannel, 0, false);
 			// Each LiveBoxInfo in vBox is decoded with its own tags 0 to 9, nested inside tag 1 of
 			// this module.
-			this.vBox = (List<ZENTERIX.LiveBoxInfo>) _is.Read(vBox, 1, false);
+			this.vBox = _is.Read(vBox, 1, false);
 		}
 		#endregion
 
