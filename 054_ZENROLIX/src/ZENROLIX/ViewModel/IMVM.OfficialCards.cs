@@ -43,9 +43,9 @@ namespace ZENROLIX.ViewModel
 							return;
 						}
 						ModRelationRsp rsp = new ModRelationRsp();
-						UniPacket packet2 = new UniPacket();
-						packet2.Decode(rspPack, 0);
-						int ret = WupHelper.PacketToResp<ModRelationRsp>(packet2, out rsp);
+						UniPacket rspPacket = new UniPacket();
+						rspPacket.Decode(rspPack, 0);
+						int ret = WupHelper.PacketToResp<ModRelationRsp>(rspPacket, out rsp);
 						if (ret == 0)
 						{
 							// An empty sMessage means the removal succeeded. Any other message
@@ -208,9 +208,9 @@ namespace ZENROLIX.ViewModel
 						}
 						else
 						{
-							UniPacket packet2 = new UniPacket();
-							packet2.Decode(rspPack, 0);
-							QueryBanInfoRsp rsp = WupHelper.PacketToResp<QueryBanInfoRsp>(packet2);
+							UniPacket rspPacket = new UniPacket();
+							rspPacket.Decode(rspPack, 0);
+							QueryBanInfoRsp rsp = WupHelper.PacketToResp<QueryBanInfoRsp>(rspPacket);
 							bool bIsBanned = false;
 							// A failed header, a missing response or any status other than 1 all
 							// count as not banned. rsp.header or rsp.userBanInfo being null throws
@@ -860,9 +860,9 @@ namespace ZENROLIX.ViewModel
 							}
 							else
 							{
-								UniPacket packet2 = new UniPacket();
-								packet2.Decode(rspPack, 0);
-								ACGetOrderInfoBatchRsp rsp = WupHelper.PacketToResp<ACGetOrderInfoBatchRsp>(packet2);
+								UniPacket rspPacket = new UniPacket();
+								rspPacket.Decode(rspPack, 0);
+								ACGetOrderInfoBatchRsp rsp = WupHelper.PacketToResp<ACGetOrderInfoBatchRsp>(rspPacket);
 								if (rsp == null)
 								{
 									LogHelper.LogInfo("\u6279\u91cf\u83b7\u53d6\u8ba2\u5355\u4fe1\u606f\u5931\u8d25, rsp \u4e3a\u7a7a");
