@@ -42,7 +42,7 @@ namespace ZENROLIX.ViewModel
                 }
 
                 // 主播正在直播且悬浮了助手 toast 提示
-                if (rsp.iSessionType == 32 && CheckAndShowMsgBoxIfAnchorLiving())
+                if (rsp.iSessionType == (int)SessionType.ST_KeFuGroup && CheckAndShowMsgBoxIfAnchorLiving())
                 {
                     return;
                 }

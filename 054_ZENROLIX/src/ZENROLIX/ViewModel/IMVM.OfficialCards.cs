@@ -371,7 +371,7 @@ namespace ZENROLIX.ViewModel
 			}
 			// Only session type 32 opens the customer-service group window. Other types are
 			// ignored here.
-			if (ms.iSessionType != 32)
+			if (ms.iSessionType != (int)SessionType.ST_KeFuGroup)
 			{
 				return;
 			}
