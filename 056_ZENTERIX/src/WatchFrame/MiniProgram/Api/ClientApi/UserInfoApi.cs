@@ -8,7 +8,7 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.ClientApi
   {
     public void getUserInfo(ApiProperty apiProperty)
     {
-      this.OnGrantedUserAuthorization(apiProperty, (Action) (() => this.ReqUserInfo(apiProperty)));
+      this.OnGrantedUserAuthorization(apiProperty, () => this.ReqUserInfo(apiProperty));
     }
 
     private void ReqUserInfo(ApiProperty apiProperty)
@@ -35,7 +35,7 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.ClientApi
 
     public void getTid(ApiProperty apiProperty)
     {
-      this.OnGrantedUserAuthorization(apiProperty, (Action) (() => this.ReqTid(apiProperty)));
+      this.OnGrantedUserAuthorization(apiProperty, () => this.ReqTid(apiProperty));
     }
 
     private void ReqTid(ApiProperty apiProperty)
@@ -69,7 +69,7 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.ClientApi
 
     public void getCurrentUserInfo(ApiProperty apiProperty)
     {
-      this.OnGrantedUserAuthorization(apiProperty, (Action) (() => this.ReqCurrentUserInfo(apiProperty)));
+      this.OnGrantedUserAuthorization(apiProperty, () => this.ReqCurrentUserInfo(apiProperty));
     }
 
     private void ReqCurrentUserInfo(ApiProperty apiProperty)
@@ -126,7 +126,7 @@ namespace Zenterix.WatchFrame.MiniProgram.Api.ClientApi
 
     public void getJWT(ApiProperty apiProperty)
     {
-      this.OnGrantedUserAuthorization(apiProperty, (Action) (() => this.ReqJWT(apiProperty)));
+      this.OnGrantedUserAuthorization(apiProperty, () => this.ReqJWT(apiProperty));
     }
 
     private void ReqJWT(ApiProperty apiProperty)
