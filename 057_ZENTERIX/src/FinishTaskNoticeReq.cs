@@ -144,7 +144,7 @@ namespace ZENTERIX
 		/// </summary>
 		public override void ReadFrom(Wup.Jce.JceInputStream _is) 
 		{
-			tId = (UserId)_is.Read(tId, 0, false);
+			tId = _is.Read(tId, 0, false);
 			lSid = _is.Read(lSid, 1, false);
 			lSubSid = _is.Read(lSubSid, 2, false);
 			iTaskId = _is.Read(iTaskId, 3, false);

@@ -21,7 +21,7 @@ namespace ZENTERIX
 		
 		public override void ReadFrom(Wup.Jce.JceInputStream _is) 
 		{
-			tId = (UserId)_is.Read(tId, 0, false);
+			tId = _is.Read(tId, 0, false);
 		}
 		
 		public override void Display(StringBuilder _os, int _level) 

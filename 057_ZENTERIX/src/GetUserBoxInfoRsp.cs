@@ -87,12 +87,12 @@ namespace ZENTERIX
 		public override void ReadFrom(Wup.Jce.JceInputStream _is) 
 		{
 			lUid = _is.Read(lUid, 0, false);
-			tTask1 = (BoxTaskInfo)_is.Read(tTask1, 1, false);
-			tTask2 = (BoxTaskInfo)_is.Read(tTask2, 2, false);
-			tTask3 = (BoxTaskInfo)_is.Read(tTask3, 3, false);
-			tTask4 = (BoxTaskInfo)_is.Read(tTask4, 4, false);
-			tTask5 = (BoxTaskInfo)_is.Read(tTask5, 5, false);
-			tTask6 = (BoxTaskInfo)_is.Read(tTask6, 7, false);
+			tTask1 = _is.Read(tTask1, 1, false);
+			tTask2 = _is.Read(tTask2, 2, false);
+			tTask3 = _is.Read(tTask3, 3, false);
+			tTask4 = _is.Read(tTask4, 4, false);
+			tTask5 = _is.Read(tTask5, 5, false);
+			tTask6 = _is.Read(tTask6, 7, false);
 			iBoxLevel = _is.Read(iBoxLevel, 8, false);
 		}
 		
