@@ -37,7 +37,7 @@ namespace Zenterix.Person.LocalProtocal
         {
             // Tag 1, read as optional; the current list is passed as the type sample and, when the
             // tag is absent, it is what comes back.
-            GuestHistory = (List<OldHistory.DayRecord>)_is.Read(GuestHistory, 1, false);
+            GuestHistory = _is.Read(GuestHistory, 1, false);
         }
 
         /// <summary>

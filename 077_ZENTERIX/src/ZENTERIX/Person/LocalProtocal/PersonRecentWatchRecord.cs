@@ -43,7 +43,7 @@ namespace Zenterix.Person.LocalProtocal.OldHistory
 
             // Reading replaces the initial empty collection with the decoded one, or keeps it when
             // tag 1 is missing.
-            this.vRecords = (ObservableCollection<HistoryItem>)_is.Read<ObservableCollection<HistoryItem>>(this.vRecords, 1, false);
+            this.vRecords = _is.Read<ObservableCollection<HistoryItem>>(this.vRecords, 1, false);
 
         }
 
@@ -201,7 +201,7 @@ namespace Zenterix.Person.LocalProtocal.OldHistory
 
             // Read without a generic type argument, so the stream decides the element types and
             // the cast must match them.
-            this.vHistory = (Dictionary<long, ObservableCollection<HistoryItem>>)_is.Read(this.vHistory, 0, false);
+            this.vHistory = _is.Read(this.vHistory, 0, false);
 
         }
 
@@ -336,7 +336,7 @@ namespace Zenterix.Person.LocalProtocal.OldHistory
 
         {
 
-            this.vRecent = (Dictionary<long, ObservableCollection<RecentWatchItem>>)_is.Read(this.vRecent, 0, false);
+            this.vRecent = _is.Read(this.vRecent, 0, false);
 
         }
 
@@ -419,7 +419,7 @@ namespace Zenterix.Person.LocalProtocal.OldHistory
 
             // Day records are kept in list order at tag 1; changing the tag breaks files saved
             // before.
-            this.vDayRecords = (ObservableCollection<DayRecord>)_is.Read(this.vDayRecords, 1, false);
+            this.vDayRecords = _is.Read(this.vDayRecords, 1, false);
 
         }
 
