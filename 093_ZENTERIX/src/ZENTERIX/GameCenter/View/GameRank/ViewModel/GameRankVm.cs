@@ -323,11 +323,11 @@ namespace Zenterix.GameCenter.View.GameRank.ViewModel
         {
             try
             {
-                var num = 1;
+                var rank = 1;
                 foreach (var item in lists)
                 {
                     // Only the first five entries are shown.
-                    if (num > 5)
+                    if (rank > 5)
                     {
                         break;
                     }
@@ -337,12 +337,12 @@ namespace Zenterix.GameCenter.View.GameRank.ViewModel
                         GameId = item.gameId,
                         GameName = item.gameName,
                         GameDesc = item.gameIntro,
-                        RankNum = num
+                        RankNum = rank
                     };
 
                     var sMd5 = ImageDownLoadHelper.GetUrlMd5(item.logo, 150, 0);
                     // The rank is copied into a local so that each callback sees its own rank.
-                    var tempIndex1 = num;
+                    var itemRank = rank;
                     ImageDownLoadHelper.GetFileCacheImageOrDownLoad(sMd5, item.logo, 150, 0, (key, image) =>
                     {
                         // The callback may run later and fire for another key, so it acts only on
@@ -351,7 +351,7 @@ namespace Zenterix.GameCenter.View.GameRank.ViewModel
                         {
                             info.GameIcon = image;
                             // The rank-1 icon becomes the chart's header icon.
-                            if (tempIndex1 == 1)
+                            if (itemRank == 1)
                             {
                                 switch (rankType)
                                 {
@@ -385,7 +385,7 @@ namespace Zenterix.GameCenter.View.GameRank.ViewModel
                     info.AppGameInfo = GamesManager.Instance.AddGame(model);
                     tempLists.Add(info);
 
-                    num++;
+                    rank++;
                 }
             }
             catch (Exception ex)
@@ -402,10 +402,10 @@ namespace Zenterix.GameCenter.View.GameRank.ViewModel
         {
             try
             {
-                var num = 1;
+                var rank = 1;
                 foreach (var item in lists)
                 {
-                    if (num > 5)
+                    if (rank > 5)
                     {
                         break;
                     }
@@ -414,17 +414,17 @@ namespace Zenterix.GameCenter.View.GameRank.ViewModel
                         RankType = GameRankTypeEnum.MiniGameRank,
                         GameName = item.sName,
                         GameDesc = item.sDesc,
-                        RankNum = num
+                        RankNum = rank
                     };
 
                     var sMd5 = ImageDownLoadHelper.GetUrlMd5(item.sIcon, 150, 0);
-                    var tempIndex1 = num;
+                    var itemRank = rank;
                     ImageDownLoadHelper.GetFileCacheImageOrDownLoad(sMd5, item.sIcon, 150, 0, (key, image) =>
                     {
                         if (key == sMd5)
                         {
                             info.GameIcon = image;
-                            if (tempIndex1 == 1)
+                            if (itemRank == 1)
                             {
                                 MiniGameRankIcon = image;
                             }
@@ -435,7 +435,7 @@ namespace Zenterix.GameCenter.View.GameRank.ViewModel
                     var gameId = "";
                     var mgAdInfo = new MiniGameInfo();
                     mgAdInfo.IsAd = isAd;
-                    mgAdInfo.Index = num.ToString();
+                    mgAdInfo.Index = rank.ToString();
                     // Without tRetMiniProgram the game keeps an empty id and blank ad fields, but
                     // it is still listed.
                     if (item.tRetMiniProgram == null)
@@ -479,7 +479,7 @@ namespace Zenterix.GameCenter.View.GameRank.ViewModel
 
                     tempLists.Add(info);
 
-                    num++;
+                    rank++;
                     LogHelper.LogInfo($"mini game handle finish, v.iIsAd:{item.iIsAd}, v.sName:{item.sName}, v.sId:{item.sId}");
                 }
             }
