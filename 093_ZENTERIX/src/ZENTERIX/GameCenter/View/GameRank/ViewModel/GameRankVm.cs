@@ -462,7 +462,7 @@ namespace Zenterix.GameCenter.View.GameRank.ViewModel
                     // game type.
                     var model = new GameManageModel
                     {
-                        GameType = 5,
+                        GameType = (int)GameTypeEnum.MiniGame,
                         GameId = gameId,
                         GameName = item.sName,
                         GameIcon = item.sIcon,
