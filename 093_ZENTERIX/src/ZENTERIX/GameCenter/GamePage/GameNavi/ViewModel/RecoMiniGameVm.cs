@@ -81,7 +81,7 @@ namespace Zenterix.GameCenter.GamePage.GameNavi.ViewModel
         internal static List<MyGameInfo> ToGameList(List<MiniGameRankItem> items)
         {
             var list = new List<MyGameInfo>();
-            var num = 1;
+            var index = 1;
             foreach (var item in items)
             {
                 if (item.tRetMiniProgram == null)
@@ -98,7 +98,7 @@ namespace Zenterix.GameCenter.GamePage.GameNavi.ViewModel
                     TemplateId = program.templateId,
                     ElementId = program.element?.elementId ?? 0,
                     IsAd = item.iIsAd == 1,
-                    Index = num.ToString()
+                    Index = index.ToString()
                 };
                 var info = new MyGameInfo
                 {
@@ -120,7 +120,7 @@ namespace Zenterix.GameCenter.GamePage.GameNavi.ViewModel
                         info.GameIcon = image;
                 });
                 list.Add(info);
-                num++;
+                index++;
             }
             return list;
         }
