@@ -412,7 +412,7 @@ namespace Zenterix.GameCenter.GamePage.ViewModel
                 if (rsp.configInfo != null)
                 {
                     _gameHallActId = rsp.configInfo.taskComponentId;
-                    _dailySignTaskId = (long)rsp.configInfo.dailySignTaskId;
+                    _dailySignTaskId = rsp.configInfo.dailySignTaskId;
 
                     string sImageMd5 = ImageDownLoadHelper.GetUrlMd5(rsp.configInfo.actBgImg, 0, 0);
                     ImageDownLoadHelper.GetFileCacheImageOrDownLoad(sImageMd5, rsp.configInfo.actBgImg, 0, 0,
