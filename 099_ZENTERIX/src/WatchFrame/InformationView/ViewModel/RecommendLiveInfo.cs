@@ -138,30 +138,30 @@ namespace Zenterix.WatchFrame.InformationView.ViewModel
                 {
                     // A value that already contains 万 is taken as preformatted and stored
                     // unchanged.
-                    string str2 = value;
+                    string popularity = value;
                     if (!value.Contains("万"))
                     {
                         // A non-numeric string, or null, throws here, and the catch stores the raw
                         // value.
-                        long num = long.Parse(value.ToString());
-                        str2 = num.ToString();
+                        long count = long.Parse(value.ToString());
+                        popularity = count.ToString();
                         // Counts of 100000000 and above show in units of 亿 with one truncated
                         // decimal, e.g. 123456789 becomes 1.2亿 (digits past the first decimal are
                         // dropped, not rounded).
-                        if (num > 0x5f5e0ffL)
+                        if (count > 0x5f5e0ffL)
                         {
-                            long num2 = num / 0x5f5e100L;
-                            long num3 = (num % 0x5f5e100L) / 0x989680L;
-                            str2 = string.Format("{0}.{1}亿", num2, num3);
+                            long hundredMillions = count / 0x5f5e100L;
+                            long tenMillions = (count % 0x5f5e100L) / 0x989680L;
+                            popularity = string.Format("{0}.{1}亿", hundredMillions, tenMillions);
                         }
-                        else if (num > 0x270fL)
+                        else if (count > 0x270fL)
                         {
-                            long num4 = num / 0x2710L;
-                            long num5 = (num % 0x2710L) / 0x3e8L;
-                            str2 = string.Format("{0}.{1}万", num4, num5);
+                            long tenThousands = count / 0x2710L;
+                            long thousands = (count % 0x2710L) / 0x3e8L;
+                            popularity = string.Format("{0}.{1}万", tenThousands, thousands);
                         }
                     }
-                    base.Set<string>("sPopularity", ref this._sPopularity, str2, false);
+                    base.Set<string>("sPopularity", ref this._sPopularity, popularity, false);
                 }
                 catch
                 {
