@@ -49,12 +49,12 @@ namespace DaldeVio.Module.Person.Converter
 
                 // ToString followed by ToInt32 accepts both numbers and numeric strings.
                 // Non-numeric input throws and ends up as null.
-                int num = System.Convert.ToInt32(value.ToString());
-                if (num == 1)
+                int gender = System.Convert.ToInt32(value.ToString());
+                if (gender == 1)
                 {
                     return _maleImge;
                 }
-                else if (num == 0)
+                else if (gender == 0)
                 {
                     return _femaleImge;
                 }

@@ -29,20 +29,20 @@ namespace DaldeVio.Module.Person.Converter
                     return "";
                 }
                     
-                int num = System.Convert.ToInt32(value);
+                int level = System.Convert.ToInt32(value);
                 if (parameter != null)
                 {
                     // Increment happens before the cap, so level 60 with a parameter still shows
                     // LV-60.
-                    num++;
+                    level++;
                 }
 
-                if (num > 60)
+                if (level > 60)
                 {
-                    num = 60;
+                    level = 60;
                 }
 
-                return $"LV-{num}";
+                return $"LV-{level}";
             }
             catch (Exception ex)
             {
