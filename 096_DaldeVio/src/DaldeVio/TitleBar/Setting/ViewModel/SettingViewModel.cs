@@ -1497,7 +1497,7 @@ public class SettingViewModel : ViewModelBase
 
             if (!FfmpegDownloadHelper.Instance.bZipSuccess)
             {
-                downloadWnd1.toastText.Text = string.Format(@"正在下载...{0:F1}%", (object)dFfmpegProgress);
+                downloadWnd1.toastText.Text = string.Format(@"正在下载...{0:F1}%", dFfmpegProgress);
                 downloadWnd1.Owner = FXService.Instance.MainWnd;
                 downloadWnd1.Show();
             }
@@ -1648,7 +1648,7 @@ public class SettingViewModel : ViewModelBase
 
             if (!bCefZipSuccess)
             {
-                downloadWnd1.toastText.Text = string.Format(@"正在修复...{0:F1}%", (object)dCefProgress);
+                downloadWnd1.toastText.Text = string.Format(@"正在修复...{0:F1}%", dCefProgress);
                 downloadWnd1.Owner = FXService.Instance.MainWnd;
                 downloadWnd1.Show();
             }
