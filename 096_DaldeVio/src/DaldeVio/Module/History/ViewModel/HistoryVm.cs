@@ -1177,10 +1177,10 @@ namespace DaldeVio.Module.History.ViewModel
                 {
                     return;
                 }
-                string str = Path.Combine(FXService.Instance.AppConfigPath, @"Watch\History\");
-                if (!Directory.Exists(str))
+                string historyDir = Path.Combine(FXService.Instance.AppConfigPath, @"Watch\History\");
+                if (!Directory.Exists(historyDir))
                 {
-                    Directory.CreateDirectory(str);
+                    Directory.CreateDirectory(historyDir);
                 }
                 if (FXService.Instance.bDevEnv)
                     _historyWatchConfig = Path.Combine(FXService.Instance.AppConfigPath, @"Watch\History\HistoryWatchDev.config");
@@ -1189,10 +1189,10 @@ namespace DaldeVio.Module.History.ViewModel
                 setting.GuestHistory = _localHistoryInfos;
                 Wup.Jce.JceOutputStream op = new Wup.Jce.JceOutputStream();
                 setting.WriteTo(op);
-                string str2 = System.Convert.ToBase64String(op.toByteArray());
+                string encodedSetting = System.Convert.ToBase64String(op.toByteArray());
                 using (StreamWriter writer = File.CreateText(_historyWatchConfig))
                 {
-                    writer.Write(str2);
+                    writer.Write(encodedSetting);
                     writer.Flush();
                 }
                 LogHelper.LogInfo("HistoryWatch.config Save Success: " + DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture));
