@@ -369,11 +369,11 @@ namespace Zenterix.ClassPage.ViewModel
                 if (item.sCategoryName != "全部")
                     continue;
 
-                int flag = 0;
+                int position = 0;
                 int index = 0;
-                while (flag < item.vCategoryGameList.Count)
+                while (position < item.vCategoryGameList.Count)
                 {
-                    GameChangeInfoV2 gameItem = item.vCategoryGameList[flag];
+                    GameChangeInfoV2 gameItem = item.vCategoryGameList[position];
                     Dictionary<int, GameFixInfo> mpFixedGameInfo = this.categoryGameRsp.tAllInfo.mpFixedGameInfo;
                     if (mpFixedGameInfo.ContainsKey(gameItem.iGameId))
                     {
@@ -387,10 +387,10 @@ namespace Zenterix.ClassPage.ViewModel
                         // index in vResult only when every entry passes the fixed-info check,
                         // which ReqClassAsync has already enforced. A game id that appears twice
                         // throws here.
-                        GameCategoryPairs.Add(gameItem.iGameId, flag);
+                        GameCategoryPairs.Add(gameItem.iGameId, position);
                         _vCatagoryIndex.Add(index++);
                     }
-                    flag++;
+                    position++;
                 }
                 vAllLivingItem = vResult;
                 // The list is rebuilt on the UI thread because vGameItems is bound. The tagging
@@ -410,9 +410,9 @@ namespace Zenterix.ClassPage.ViewModel
 
             foreach (CategoryInfoV2 cateItem in categoryGameRsp.vCategory)
             {                
-                for (int flag = 0; flag < cateItem.vCategoryGameList.Count; flag++)
+                for (int position = 0; position < cateItem.vCategoryGameList.Count; position++)
                 {
-                    GameChangeInfoV2 gameItem = cateItem.vCategoryGameList[flag];
+                    GameChangeInfoV2 gameItem = cateItem.vCategoryGameList[position];
                     Dictionary<int, GameFixInfo> mpFixedGameInfo = this.categoryGameRsp.tAllInfo.mpFixedGameInfo;
                     if (mpFixedGameInfo.ContainsKey(gameItem.iGameId))
                     {
