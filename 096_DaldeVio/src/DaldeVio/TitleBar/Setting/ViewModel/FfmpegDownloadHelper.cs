@@ -556,12 +556,12 @@ namespace DaldeVio.TitleBar.Setting.ViewModel
                     if (success)
                     {
                         bSuccess = true;
-                        string flag = Path.Combine(compDir, kFlagFileName);
+                        string flagFile = Path.Combine(compDir, kFlagFileName);
                         try
                         {
-                            if (!File.Exists(flag))
+                            if (!File.Exists(flagFile))
                             {
-                                var f = File.Create(flag);
+                                var f = File.Create(flagFile);
                                 if (f != null)
                                 {
                                     f.Close();
