@@ -989,8 +989,8 @@ namespace Zenterix.RoomInteractive.Module.ToolBar
                     eReqMode = ReqMode.OnlyRequest
                 };
                 NetImpl.Req(tafReq);
-                string str1 = $"ReqMuteRoomUserAsync Send handlerUid={req.tId.lUid.ToString()},userId={req.lUid.ToString()},pid={req.lPresenterUid.ToString()}";
-                Logging.Impl.Info(str1);
+                string logText = $"ReqMuteRoomUserAsync Send handlerUid={req.tId.lUid.ToString()},userId={req.lUid.ToString()},pid={req.lPresenterUid.ToString()}";
+                Logging.Impl.Info(logText);
             }
             catch
             {
@@ -1046,8 +1046,8 @@ namespace Zenterix.RoomInteractive.Module.ToolBar
                         UpdateRMessageListState(ForbidUid);
                     }
                 });
-                string str1 = $"OnReqMuteRoomUserAction get iRetCode={rsp.iRetCode.ToString()},userId={ForbidUid.ToString()},msg={rsp.sMsg}";
-                Logging.Impl.Info(str1);
+                string logText = $"OnReqMuteRoomUserAction get iRetCode={rsp.iRetCode.ToString()},userId={ForbidUid.ToString()},msg={rsp.sMsg}";
+                Logging.Impl.Info(logText);
             }
             catch
             {
@@ -1077,8 +1077,8 @@ namespace Zenterix.RoomInteractive.Module.ToolBar
                 };
 
                 NetImpl.Req(tafReq);
-                string str1 = $"ReqAlterAuditorAsync Send handlerUid={req.tId.lUid.ToString()},lAuditorUid={req.lAuditorUid.ToString()},pid={req.lPresenterUid.ToString()},action={req.iAction.ToString()}";
-                Logging.Impl.Info(str1);
+                string logText = $"ReqAlterAuditorAsync Send handlerUid={req.tId.lUid.ToString()},lAuditorUid={req.lAuditorUid.ToString()},pid={req.lPresenterUid.ToString()},action={req.iAction.ToString()}";
+                Logging.Impl.Info(logText);
             }
             catch (Exception ex)
             {
@@ -1122,8 +1122,8 @@ namespace Zenterix.RoomInteractive.Module.ToolBar
                     }
                     _showMessage(rsp.sMsg, rsp.iRetCode == 0 ? BoxIconType.Right : BoxIconType.Error);
                 });
-                string str1 = $"OnReqAlterAuditorAction get iRetCode={rsp.iRetCode.ToString()},smsg={rsp.sMsg}";
-                Logging.Impl.Info(str1);
+                string logText = $"OnReqAlterAuditorAction get iRetCode={rsp.iRetCode.ToString()},smsg={rsp.sMsg}";
+                Logging.Impl.Info(logText);
             }
             catch
             {
@@ -1239,8 +1239,8 @@ namespace Zenterix.RoomInteractive.Module.ToolBar
                     ActOnCall = OnReqGetRMeesageListAction
                 };
                 NetImpl.Req(tafReq);
-                string str1 = $"liveId={req.tScene.lLiveId}, PUid={req.tScene.lPid}, TId={req.tScene.lTid}, Sid={req.tScene.lSid}";
-                Logging.Impl.Info(str1);
+                string logText = $"liveId={req.tScene.lLiveId}, PUid={req.tScene.lPid}, TId={req.tScene.lTid}, Sid={req.tScene.lSid}";
+                Logging.Impl.Info(logText);
             }
             catch
             {
@@ -1291,8 +1291,8 @@ namespace Zenterix.RoomInteractive.Module.ToolBar
                 // set on the previous list are therefore not carried over.
                 vRMessageList = newList;
 
-                string str1 = string.Format("{0}", newList.Count);
-                Logging.Impl.Info(str1);
+                string logText = string.Format("{0}", newList.Count);
+                Logging.Impl.Info(logText);
             }
             catch
             {
@@ -1334,8 +1334,8 @@ namespace Zenterix.RoomInteractive.Module.ToolBar
                     eReqMode = ReqMode.OnlyRequest
                 };
                 NetImpl.Req(tafReq);
-                string str1 = $"ReqAgainst Send handlerUid={req.tId.lUid.ToString()},userId={req.tMessage.lSenderUid.ToString()},pid={req.tScene.lPid.ToString()},sContent={req.tMessage.sContent}";
-                Logging.Impl.Info(str1);
+                string logText = $"ReqAgainst Send handlerUid={req.tId.lUid.ToString()},userId={req.tMessage.lSenderUid.ToString()},pid={req.tScene.lPid.ToString()},sContent={req.tMessage.sContent}";
+                Logging.Impl.Info(logText);
             }
             catch
             {
@@ -1369,8 +1369,8 @@ namespace Zenterix.RoomInteractive.Module.ToolBar
                     }
                     _showMessage("举报成功！房管会尽快处理。", BoxIconType.Right);
                 });
-                string str1 = $"OnReqAgainstAction get result={rsp.iResult}";
-                Logging.Impl.Info(str1);
+                string logText = $"OnReqAgainstAction get result={rsp.iResult}";
+                Logging.Impl.Info(logText);
             }
             catch
             {
