@@ -264,8 +264,8 @@ namespace Zenterix.RoomInteractive.UserInfo
                             // Only the subscribe bit of the relation mask matters here; other bits
                             // in iRelation are ignored, so a relation carrying extra flags still
                             // counts as followed.
-                            int flag = resp.tItem.iRelation & (int)SubscribeValue.KSubscribe;
-                            this.bHasSubscribed = flag == (int)SubscribeValue.KSubscribe;
+                            int subscribeBit = resp.tItem.iRelation & (int)SubscribeValue.KSubscribe;
+                            this.bHasSubscribed = subscribeBit == (int)SubscribeValue.KSubscribe;
                         }
                         catch
                         {
