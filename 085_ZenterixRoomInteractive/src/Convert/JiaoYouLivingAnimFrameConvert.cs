@@ -42,8 +42,7 @@ namespace Zenterix.RoomInteractive.Convert
                     // return null, so no frame is shown.
                     if (nVal >= 0 && nVal < _livingAnimImgs.Count)
                     {
-                        var bm = _livingAnimImgs[nVal];
-                        return bm;
+                        return _livingAnimImgs[nVal];
                     }
                 }
             }
