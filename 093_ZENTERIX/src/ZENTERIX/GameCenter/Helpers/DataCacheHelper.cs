@@ -52,8 +52,7 @@ namespace Zenterix.GameCenter.Helpers
 					var dic = _gameListRspMap[tagId];
 					if (dic.ContainsKey(pageNum))
 					{
-						var data = dic[pageNum];
-						return data;
+						return dic[pageNum];
 
 					}
 				}
