@@ -457,14 +457,12 @@ namespace Zenterix.PropertyView.WeekStar
 
         private string GetPropName(int propId)
         {
-            var name = Zenterix.Converter.Interface.PropertyImpl.GetPropName(propId);
-            return name;
+            return Zenterix.Converter.Interface.PropertyImpl.GetPropName(propId);
         }
 
         private BitmapImage GetPropImage(int propId)
         {
-            var image = Zenterix.Converter.Interface.PropertyImpl.GetPropertyImageById(propId);
-            return image;
+            return Zenterix.Converter.Interface.PropertyImpl.GetPropertyImageById(propId);
         }
 
    
