@@ -85,14 +85,14 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
             IntPtr file = IntPtr.Zero;
             try
             {
-                // The name must match the mapping the service creates. Access 4 is FILE_MAP_READ.
+                // The name must match the mapping the service creates.
                 // A zero handle means the service has not published one.
-                file = OpenFileMapping(4, false, "tormerio_{DC88BE8E-89DC-4D23-B0F2-12F46BAE9F27}");
+                file = OpenFileMapping(FILE_MAP_READ, false, sMemoryFileName);
                 if (file == IntPtr.Zero)
                 {
                     return hwnd;
                 }
-                IntPtr ptr3 = MapViewOfFile(file, 4, 0, 0, 0);
+                IntPtr ptr3 = MapViewOfFile(file, FILE_MAP_READ, 0, 0, 0);
                 if (ptr3 == IntPtr.Zero)
                 {
                     return hwnd;
@@ -163,9 +163,8 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
                     IntPtr ptr = Marshal.AllocHGlobal(Marshal.SizeOf(cpData));
                     Marshal.StructureToPtr(cpData, ptr, true);
                     // SendMessage returns only after the service window has handled the message,
-                    // so both unmanaged buffers can be freed right after. wParam 1 equals
-                    // CpoyDataType.WM_DownloadZip.
-                    SendMessage(hWnd, this.iWM_COPYDATA, 1, ptr);
+                    // so both unmanaged buffers can be freed right after.
+                    SendMessage(hWnd, this.iWM_COPYDATA, (int)CpoyDataType.WM_DownloadZip, ptr);
                     Marshal.FreeHGlobal(cpData.lpData);
                     Marshal.FreeHGlobal(ptr);
                 }
