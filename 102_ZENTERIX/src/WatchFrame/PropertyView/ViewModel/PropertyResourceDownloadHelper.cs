@@ -61,10 +61,10 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
                             try
                             {
                                 Thread.Sleep(0x7d0);
-                                IntPtr intPtr = this.GetServiceWindowHandle();
-                                if (intPtr != IntPtr.Zero)
+                                IntPtr retryHandle = this.GetServiceWindowHandle();
+                                if (retryHandle != IntPtr.Zero)
                                 {
-                                    this.DoSendMessageToService(downloadInfo, intPtr);
+                                    this.DoSendMessageToService(downloadInfo, retryHandle);
                                 }
                             }
                             catch (Exception)
@@ -92,14 +92,14 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
                 {
                     return hwnd;
                 }
-                IntPtr ptr3 = MapViewOfFile(file, FILE_MAP_READ, 0, 0, 0);
-                if (ptr3 == IntPtr.Zero)
+                IntPtr view = MapViewOfFile(file, FILE_MAP_READ, 0, 0, 0);
+                if (view == IntPtr.Zero)
                 {
                     return hwnd;
                 }
                 // The first 4 bytes of the view hold the service window handle as a 32-bit value.
-                hwnd = (IntPtr)Marshal.ReadInt32(ptr3);
-                UnmapViewOfFile(ptr3);
+                hwnd = (IntPtr)Marshal.ReadInt32(view);
+                UnmapViewOfFile(view);
             }
             catch (Exception)
             {
@@ -197,9 +197,9 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
                 // The service executable is expected beside the entry assembly. A launch failure
                 // is swallowed, and the caller's retry then finds no handle.
                 string location = Assembly.GetEntryAssembly().Location;
-                int num = location.LastIndexOf(@"\");
-                string str2 = location.Substring(0, num);
-                Process.Start(System.IO.Path.Combine(str2, "TormeRio.exe"));
+                int lastSlash = location.LastIndexOf(@"\");
+                string exeDir = location.Substring(0, lastSlash);
+                Process.Start(System.IO.Path.Combine(exeDir, "TormeRio.exe"));
             }
             catch (Exception)
             {
