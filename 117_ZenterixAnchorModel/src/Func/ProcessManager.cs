@@ -979,21 +979,21 @@ namespace Zenterix.AnchorModel.Func
 
         private void _answerEnableJiaoyouLive()
         {
-            EnableFunction obj1 = new EnableFunction();
-            obj1.bEnale = true;
-            ActionReq obj2 = new ActionReq();
-            obj2.iAction = 16;
-            obj2.actionContext = "";
-            obj2.param = WupHelper.RespToBytes<EnableFunction>(obj1).ToList();
-            SDKService obj3 = new SDKService();
+            EnableFunction enableFunction = new EnableFunction();
+            enableFunction.bEnale = true;
+            ActionReq actionReq = new ActionReq();
+            actionReq.iAction = 16;
+            actionReq.actionContext = "";
+            actionReq.param = WupHelper.RespToBytes<EnableFunction>(enableFunction).ToList();
+            SDKService sdkService = new SDKService();
             // In this nested envelope, SDKService uri 2 is inside ProcessToCPlus uri 12, and the
             // ActionReq inside that uses action 16.
-            obj3.iUri = 2;
-            obj3.iReqId = 0;
-            obj3.vData = WupHelper.RespToBytes<ActionReq>(obj2).ToList();
+            sdkService.iUri = 2;
+            sdkService.iReqId = 0;
+            sdkService.vData = WupHelper.RespToBytes<ActionReq>(actionReq).ToList();
             ProcessToCPlus rsp = new ProcessToCPlus();
             rsp.iUri = 12;
-            rsp.vData = WupHelper.RespToBytes<SDKService>(obj3).ToList();
+            rsp.vData = WupHelper.RespToBytes<SDKService>(sdkService).ToList();
 
             // This goes straight to the queue and skips SendToCPlusProtocal, which has no case for
             // the SDKService uri.
