@@ -992,7 +992,7 @@ namespace Zenterix.AnchorModel.Func
             sdkService.iReqId = 0;
             sdkService.vData = WupHelper.RespToBytes<ActionReq>(actionReq).ToList();
             ProcessToCPlus rsp = new ProcessToCPlus();
-            rsp.iUri = 12;
+            rsp.iUri = (int)TafLocal.ProcessToCPlusTag.SDK_SERVICE_REQ;
             rsp.vData = WupHelper.RespToBytes<SDKService>(sdkService).ToList();
 
             // This goes straight to the queue and skips SendToCPlusProtocal, which has no case for
@@ -1148,7 +1148,7 @@ namespace Zenterix.AnchorModel.Func
                         return;
                     }
 
-                    rsp.iUri = 4;
+                    rsp.iUri = (int)TafLocal.ProcessToCPlusTag.WINDOW_MESSAGE;
                     rsp.vData = WupHelper.RespToBytes<NoticeWindow>(objCast).ToList();
                 }
                 else if (objType == typeof(TokenRsp))
@@ -1159,7 +1159,7 @@ namespace Zenterix.AnchorModel.Func
                         return;
                     }
 
-                    rsp.iUri = 2;
+                    rsp.iUri = (int)TafLocal.ProcessToCPlusTag.LOGIN_TOKEN;
                     rsp.vData = WupHelper.RespToBytes<TokenRsp>(objCast).ToList();
                 }
                 else if (objType == typeof(WebTokenRsp))
@@ -1170,7 +1170,7 @@ namespace Zenterix.AnchorModel.Func
                         return;
                     }
 
-                    rsp.iUri = 8;
+                    rsp.iUri = (int)TafLocal.ProcessToCPlusTag.TOKEN;
                     rsp.vData = WupHelper.RespToBytes<WebTokenRsp>(objCast).ToList();
                 }
                 else if (objType == typeof(PresenterInfo))
@@ -1181,7 +1181,7 @@ namespace Zenterix.AnchorModel.Func
                         return;
                     }
 
-                    rsp.iUri = 3;
+                    rsp.iUri = (int)TafLocal.ProcessToCPlusTag.USER_INFO;
                     rsp.vData = WupHelper.RespToBytes<PresenterInfo>(objCast).ToList();
                     bPrint = true;
                 }
@@ -1193,7 +1193,7 @@ namespace Zenterix.AnchorModel.Func
                         return;
                     }
 
-                    rsp.iUri = 5;
+                    rsp.iUri = (int)TafLocal.ProcessToCPlusTag.LOGIN_STATE;
                     rsp.vData = WupHelper.RespToBytes<LoginState>(objCast).ToList();
                     bPrint = true;
                 }
@@ -1205,7 +1205,7 @@ namespace Zenterix.AnchorModel.Func
                         return;
                     }
 
-                    rsp.iUri = 7;
+                    rsp.iUri = (int)TafLocal.ProcessToCPlusTag.STOP_LIVE;
                     rsp.vData = WupHelper.RespToBytes<StopLive>(objCast).ToList();
                     bPrint = true;
                 }
@@ -1217,7 +1217,7 @@ namespace Zenterix.AnchorModel.Func
                         return;
                     }
 
-                    rsp.iUri = 10;
+                    rsp.iUri = (int)TafLocal.ProcessToCPlusTag.CHANGE_CHANNEL;
                     rsp.vData = WupHelper.RespToBytes<ChangeChannelNotice>(objCast).ToList();
                     bPrint = true;
                 }
@@ -1229,7 +1229,7 @@ namespace Zenterix.AnchorModel.Func
                         return;
                     }
 
-                    rsp.iUri = 11;
+                    rsp.iUri = (int)TafLocal.ProcessToCPlusTag.ACTIVITY_DIY_RANKID_INFO;
                     rsp.vData = WupHelper.RespToBytes<ActivityDIYRankId>(objCast).ToList();
                     bPrint = true;
                 }
@@ -1240,7 +1240,7 @@ namespace Zenterix.AnchorModel.Func
                     {
                         return;
                     }
-                    rsp.iUri = 14;
+                    rsp.iUri = (int)TafLocal.ProcessToCPlusTag.BUSINESS_CONFIG;
                     rsp.vData = WupHelper.RespToBytes<BusinesConfigs>(objCast).ToList();
                     bPrint = true;
                 }
