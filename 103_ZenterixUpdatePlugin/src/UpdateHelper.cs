@@ -43,8 +43,8 @@ namespace Zenterix.UpdatePlugin
             try
             {
                 UpdateArgs updateInfo = new UpdateArgs();
-                Byte[] array = System.Convert.FromBase64String(base64Info);
-                JceInputStream his = new JceInputStream(array);
+                Byte[] infoBytes = System.Convert.FromBase64String(base64Info);
+                JceInputStream his = new JceInputStream(infoBytes);
 
                 updateInfo.ReadFrom(his);
 
