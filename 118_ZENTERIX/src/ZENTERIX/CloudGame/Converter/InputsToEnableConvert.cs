@@ -42,14 +42,14 @@ namespace Zenterix.CloudGame.Converter
                 return false;
             }
 
-            if (!int.TryParse(condition, out int num))
+            if (!int.TryParse(condition, out int minLength))
             {
                 return false;
             }
 
 
             // Length is counted in chars, so whitespace counts toward the minimum.
-            return valueStr.Length >= num;
+            return valueStr.Length >= minLength;
         }
 
         private string[] ParseConditions(object parameter)
