@@ -79,7 +79,7 @@ namespace ZENTERIX
 			iShowMoudle = _is.Read(iShowMoudle, 1, false);
 			// Lists have no initializer, unlike the string and int fields, so if tag 2 is absent
 			// the current list is kept, which may be null.
-			vCollectionList = (List< PcCollectionSlotAdPlaylet>)(object)_is.Read(vCollectionList, 2, false);
+			vCollectionList = _is.Read(vCollectionList, 2, false);
 		}
 
 		public override void Display(StringBuilder _os, int _level)
@@ -125,7 +125,7 @@ namespace ZENTERIX
 			slotCode = _is.Read(slotCode, 0, false);
 			iAdFlag = _is.Read(iAdFlag, 1, false);
 			iOperType = _is.Read(iOperType, 2, false);
-			vData = (List< byte>)(object)_is.Read(vData, 3, false);
+			vData = _is.Read(vData, 3, false);
 		}
 
 		public override void Display(StringBuilder _os, int _level)
@@ -227,7 +227,7 @@ namespace ZENTERIX
 			sApkJson = _is.Read(sApkJson, 2, false);
 			sLandingUrl = _is.Read(sLandingUrl, 3, false);
 			iPcGameId = _is.Read(iPcGameId, 4, false);
-			vPcGameDetail = (List< GameRecommend.GameDetailPc>)(object)_is.Read(vPcGameDetail, 5, false);
+			vPcGameDetail = _is.Read(vPcGameDetail, 5, false);
 		}
 
 		public override void Display(StringBuilder _os, int _level)
@@ -266,8 +266,8 @@ namespace ZENTERIX
 		public override void ReadFrom(JceInputStream _is)
 		{
 			iDataType = _is.Read(iDataType, 0, false);
-			vPlayMall = (List< PCHomePagePlayMallBigCard>)(object)_is.Read(vPlayMall, 1, false);
-			vGame = (List< PCHomePageGameBigCard>)(object)_is.Read(vGame, 2, false);
+			vPlayMall = _is.Read(vPlayMall, 1, false);
+			vGame = _is.Read(vGame, 2, false);
 		}
 
 		public override void Display(StringBuilder _os, int _level)
@@ -340,9 +340,9 @@ namespace ZENTERIX
 
 		public override void ReadFrom(JceInputStream _is)
 		{
-			hotlist = (List< GameRecommend.PcHomePageHotGameInfo>)(object)_is.Read(hotlist, 0, false);
+			hotlist = _is.Read(hotlist, 0, false);
 			total = _is.Read(total, 1, false);
-			mpPos2Ad = (Dictionary<int, SlotAd>)(object)_is.Read(mpPos2Ad, 2, false);
+			mpPos2Ad = _is.Read(mpPos2Ad, 2, false);
 		}
 
 		public override void Display(StringBuilder _os, int _level)
@@ -471,7 +471,7 @@ namespace ZENTERIX
 		{
 			// The only field sits at tag 0; if it is absent, vModuleList keeps its current value,
 			// null for a new instance.
-			vModuleList = (List<PlayMallNewHome.PcSellModule>)(object)_is.Read(vModuleList, 0, false);
+			vModuleList = _is.Read(vModuleList, 0, false);
 		}
 
 		public override void Display(StringBuilder _os, int _level)
@@ -570,10 +570,10 @@ namespace ZENTERIX
 		{
 			// tItem has no initializer, so when tag 0 is absent it stays as it was, null for a new
 			// instance.
-			tItem = (UserRecItem)(object)_is.Read(tItem, 0, false);
+			tItem = _is.Read(tItem, 0, false);
 			iInteractType = _is.Read(iInteractType, 1, false);
-			vInteractData = (List< byte>)(object)_is.Read(vInteractData, 2, false);
-			mpContext = (Dictionary< string, string>)(object)_is.Read(mpContext, 3, false);
+			vInteractData = _is.Read(vInteractData, 2, false);
+			mpContext = _is.Read(mpContext, 3, false);
 		}
 
 		public override void Display(StringBuilder _os, int _level)
@@ -704,7 +704,7 @@ namespace ZENTERIX
 
 		public override void ReadFrom(JceInputStream _is)
 		{
-			tSubReq = (UserRecListReq)(object)_is.Read(tSubReq, 0, false);
+			tSubReq = _is.Read(tSubReq, 0, false);
 			iPage = _is.Read(iPage, 1, false);
 		}
 
