@@ -59,9 +59,9 @@ namespace ZENTERIX
 			// maps, that fallback is null on a fresh instance.
 			this.id = _is.Read(this.id, 0, false);
 			this.name = _is.Read(this.name, 1, false);
-			this.uids = (Dictionary<long, short>)(object)_is.Read<Dictionary<long, short>>(this.uids, 2, false);
+			this.uids = _is.Read<Dictionary<long, short>>(this.uids, 2, false);
 			this.tips = _is.Read(this.tips, 3, false);
-			this.gameids = (Dictionary<long, short>)(object)_is.Read<Dictionary<long, short>>(this.gameids, 4, false);
+			this.gameids = _is.Read<Dictionary<long, short>>(this.gameids, 4, false);
 			this.sPropsBannerText = _is.Read(this.sPropsBannerText, 5, false);
 		}
 		public override void Display(StringBuilder _os, int _level)
