@@ -401,7 +401,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                     }
                 }
 
-                //【P0】【iOS、Android、Windows客户端、微信小程序】如主播方设置只支持1080P，客户端会找不到清晰度，造成无法播放。
+                //如主播方设置只支持1080P，客户端会找不到清晰度，造成无法播放。
                 return curSelectLine.vStreamItems[curSelectLine.vStreamItems.Count - 1];
             }
             catch (Exception ex)
