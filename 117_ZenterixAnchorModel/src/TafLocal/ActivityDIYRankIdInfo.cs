@@ -67,12 +67,12 @@ namespace Zenterix.AnchorModel.TafLocal
 
         public override void ReadFrom(JceInputStream _is)
         {
-            this.iRankId = (int)_is.Read(this.iRankId, 0, false);
-            this.sEnterIcon = (string)_is.Read(this.sEnterIcon, 1, false);
-            this.sEnterName = (string)_is.Read(this.sEnterName, 2, false);
-            this.iWeight = (int)_is.Read(this.iWeight, 3, false);
-            this.iIconPage = (int)_is.Read(this.iIconPage, 4, false);
-            this.sJumpUrl = (string)_is.Read(this.sJumpUrl, 5, false);
+            this.iRankId = _is.Read(this.iRankId, 0, false);
+            this.sEnterIcon = _is.Read(this.sEnterIcon, 1, false);
+            this.sEnterName = _is.Read(this.sEnterName, 2, false);
+            this.iWeight = _is.Read(this.iWeight, 3, false);
+            this.iIconPage = _is.Read(this.iIconPage, 4, false);
+            this.sJumpUrl = _is.Read(this.sJumpUrl, 5, false);
         }
 
         public override void Display(StringBuilder _os, int _level)

@@ -59,11 +59,11 @@ namespace Zenterix.AnchorModel.TafLocal
 
         public override void ReadFrom(JceInputStream _is)
         {
-            this.lPid = (long)_is.Read(this.lPid, 1, false);
-            this.lTid = (long)_is.Read(this.lTid, 2, false);
-            this.lSid = (long)_is.Read(this.lSid, 3, false);
-            this.lRoomId = (long)_is.Read(this.lRoomId, 4, false);
-            this.iGameId = (int)_is.Read(this.iGameId, 5, false);
+            this.lPid = _is.Read(this.lPid, 1, false);
+            this.lTid = _is.Read(this.lTid, 2, false);
+            this.lSid = _is.Read(this.lSid, 3, false);
+            this.lRoomId = _is.Read(this.lRoomId, 4, false);
+            this.iGameId = _is.Read(this.iGameId, 5, false);
         }
 
         public override void Display(StringBuilder _os, int _level)

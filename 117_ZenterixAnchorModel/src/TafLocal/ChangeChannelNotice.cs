@@ -22,12 +22,12 @@ namespace Zenterix.AnchorModel.TafLocal
 
         public override void WriteTo(JceOutputStream _os)
         {
-            _os.Write((string)this.sContext, 0);
+            _os.Write(this.sContext, 0);
         }
 
         public override void ReadFrom(JceInputStream _is)
         {
-            this.sContext = (string)_is.Read((string)this.sContext, 0, false);
+            this.sContext = _is.Read(this.sContext, 0, false);
         }
 
         public override void Display(StringBuilder _os, int _level)

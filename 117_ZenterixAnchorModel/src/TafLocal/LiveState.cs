@@ -51,10 +51,10 @@ namespace Zenterix.AnchorModel.TafLocal
 
         public override void ReadFrom(JceInputStream _is)
         {
-            this.state = (int)_is.Read(this.state, 0, false);
-            this.liveId = (long)_is.Read(this.liveId, 1, false);
-            this.iSourceType = (long)_is.Read(this.iSourceType, 2, false);
-            this.iGameId = (long)_is.Read(this.iGameId, 4, false);
+            this.state = _is.Read(this.state, 0, false);
+            this.liveId = _is.Read(this.liveId, 1, false);
+            this.iSourceType = _is.Read(this.iSourceType, 2, false);
+            this.iGameId = _is.Read(this.iGameId, 4, false);
         }
 
         public override void Display(StringBuilder _os, int _level)

@@ -29,7 +29,7 @@ namespace Zenterix.AnchorModel.TafLocal
 
         public override void ReadFrom(JceInputStream _is)
         {
-            this.iRankId = (int)_is.Read(this.iRankId, 0, false);
+            this.iRankId = _is.Read(this.iRankId, 0, false);
         }
 
         public override void Display(StringBuilder _os, int _level)
