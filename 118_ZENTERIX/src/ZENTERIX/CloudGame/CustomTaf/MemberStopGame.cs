@@ -24,7 +24,7 @@ namespace Zenterix.CloudGame.CustomTaf
         public override void ReadFrom(JceInputStream _is)
         {
             this.lUid = _is.Read(this.lUid, 0, true);
-            this.Dummy = (int) _is.Read(this.Dummy, 1, false);
+            this.Dummy = _is.Read(this.Dummy, 1, false);
         }
     }
 }
