@@ -43,8 +43,7 @@ namespace Zenterix.RoomExtra.ExpressLottery.Convert
                 }
 
                 // May return null for an unknown id, which shows no image.
-                BitmapImage bImg =  Zenterix.Converter.Interface.PropertyImpl.GetPropertyImageById(iPid);
-                return bImg;
+                return Zenterix.Converter.Interface.PropertyImpl.GetPropertyImageById(iPid);
             }
             catch
             {

@@ -39,8 +39,7 @@ namespace Zenterix.RoomExtra.ExpressLottery.Convert
 
                         // Text that does not parse throws and falls through to the default; a
                         // parsed non-solid brush comes back as null.
-                        SolidColorBrush scb = bc.ConvertFromString(sconvert) as SolidColorBrush;
-                        return scb;
+                        return bc.ConvertFromString(sconvert) as SolidColorBrush;
                     }
                 }
             }
