@@ -359,8 +359,7 @@ namespace Zenterix.HomePageEx2.ViewModel
             {
                 byte[] buffer = new byte[255];
                 int count = WinApi.GetPrivateProfileString("DebugOption", optionName, defaultVal, buffer, buffer.Length, @"C:\huyatest1111.test");
-                string result = Encoding.UTF8.GetString(buffer, 0, count);
-                return result;
+                return Encoding.UTF8.GetString(buffer, 0, count);
             }
             catch (Exception ex)
             {
@@ -403,8 +402,7 @@ namespace Zenterix.HomePageEx2.ViewModel
 
                 byte[] buffer = new byte[255];
                 int count = WinApi.GetPrivateProfileString("Config", optionName, defaultVal, buffer, buffer.Length, configPath);
-                string result = Encoding.UTF8.GetString(buffer, 0, count);
-                return result;
+                return Encoding.UTF8.GetString(buffer, 0, count);
             }
             catch (Exception ex)
             {

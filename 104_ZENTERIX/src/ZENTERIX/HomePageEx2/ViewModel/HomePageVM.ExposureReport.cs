@@ -149,8 +149,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                 if (File.Exists(path))
                 {
                     var jsonString = File.ReadAllText(path);
-                    var userExposureIds = JsonSerializer.Deserialize<UserExposureIds>(jsonString);
-                    return userExposureIds;
+                    return JsonSerializer.Deserialize<UserExposureIds>(jsonString);
                 }
                 return null;
             }
