@@ -246,8 +246,7 @@ namespace Zenterix.Utility.SystemInfo
                     sb.Append(newBytes[i].ToString("X2"));
                 }
 
-                var result = sb.ToString().ToUpper();
-                return result;
+                return sb.ToString().ToUpper();
             }
             catch (Exception e)
             {
