@@ -71,8 +71,7 @@ namespace Zenterix.CloudGame.Shared.IPC
             {
                 JceOutputStream jceOutputStream = new JceOutputStream();
                 jceStruct.WriteTo(jceOutputStream);
-                var data = jceOutputStream.toByteArray();
-                return data;
+                return jceOutputStream.toByteArray();
             }
             return new byte[0];
         }
