@@ -30,8 +30,7 @@ namespace BelvaTra.Logging.Utils
                 if (pos < 0)
                     return "";
 
-                var result = json.Substring(0, pos);
-                return result;
+                return json.Substring(0, pos);
             }
             catch
             {
