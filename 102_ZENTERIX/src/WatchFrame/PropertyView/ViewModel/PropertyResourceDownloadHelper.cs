@@ -131,27 +131,27 @@ namespace Zenterix.WatchFrame.PropertyView.ViewModel
                 // File name is a 14-digit yyyyMMddHHmmss stamp, "_" and the process id. A second
                 // send within the same second finds the file already there and waits for a new stamp.
                 string path = DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + sProcessId;
-                string str2 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), @"zenterix_pc\Service");
-                if (!Directory.Exists(str2))
+                string servicePath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), @"zenterix_pc\Service");
+                if (!Directory.Exists(servicePath))
                 {
-                    Directory.CreateDirectory(str2);
+                    Directory.CreateDirectory(servicePath);
                 }
-                while (System.IO.File.Exists(System.IO.Path.Combine(str2, path)))
+                while (System.IO.File.Exists(System.IO.Path.Combine(servicePath, path)))
                 {
                     Thread.Sleep(100);
                     path = DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + sProcessId;
                 }
-                str2 = System.IO.Path.Combine(str2, path);
-                if (!System.IO.File.Exists(str2))
+                servicePath = System.IO.Path.Combine(servicePath, path);
+                if (!System.IO.File.Exists(servicePath))
                 {
                     Wup.Jce.JceOutputStream stream = new Wup.Jce.JceOutputStream();
                     downloadInfo.WriteTo(stream);
                     // Jce-serialized info is base64-encoded, so the file holds ASCII only.
                     string s = Convert.ToBase64String(stream.toByteArray());
-                    FileStream stream2 = new FileStream(str2, FileMode.Create);
+                    FileStream fileStream = new FileStream(servicePath, FileMode.Create);
                     byte[] bytes = Encoding.ASCII.GetBytes(s);
-                    stream2.Write(bytes, 0, bytes.Count<byte>());
-                    stream2.Close();
+                    fileStream.Write(bytes, 0, bytes.Count<byte>());
+                    fileStream.Close();
                     // Only the bare file name is sent, not the folder path.
                     byte[] buffer = Encoding.ASCII.GetBytes(path);
                     COPYDATASTRUCT cpData = new COPYDATASTRUCT {
