@@ -149,7 +149,7 @@ namespace Zenterix.UpdatePlugin
                     //更新界面
                     this.UpdateProgress.Maximum = totalBytes;
                     this.UpdateProgress.Value = curBytes;
-                    double done = (double)curBytes / (double)totalBytes * (double)100;
+                    double done = (double)curBytes / totalBytes * 100;
                     UpdateTips.Content = $"正在下载最新版本 {done:F0}%";
                 }
                 catch (Exception)
