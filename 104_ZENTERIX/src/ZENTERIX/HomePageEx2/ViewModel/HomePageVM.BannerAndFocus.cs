@@ -194,7 +194,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                         if (_gamePageBanner == null)
                         {
                             //主要用于页面切换
-                            const int iBannerType = 1; //Banner下挂1级标签(游戏banner)
+                            const int iBannerType = (int)EBannerType.GameBanner; //Banner下挂1级标签(游戏banner)
                             _gamePageBanner = new GamePageBanner();
                             Binding bindingVisibility = GetPageDynamicBinding(iBannerType);
                             // Visibility follows BannerType through EqualToVisibility. Setting
@@ -207,7 +207,7 @@ namespace Zenterix.HomePageEx2.ViewModel
 
                 _gamePageBanner?.AddBannerItemData(vBanners);
 
-                BannerType = 1;
+                BannerType = (int)EBannerType.GameBanner;
             }
             catch (Exception ex)
             {
@@ -226,7 +226,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                         if (_gameModuleView == null)
                         {
                             //主要用于页面切换
-                            const int iBannerType = 2; //Banner下挂2级标签(游戏模块)
+                            const int iBannerType = (int)EBannerType.GameModule; //Banner下挂2级标签(游戏模块)
                             _gameModuleView = new GameModuleView();
                             Binding bindingVisibility = GetPageDynamicBinding(iBannerType);
                             _gameModuleView.SetBinding(UIElement.VisibilityProperty, bindingVisibility);
@@ -237,7 +237,7 @@ namespace Zenterix.HomePageEx2.ViewModel
 
                 HandlePcBannerItem(vPcBanner, vKingKongEntrance, vGameLauncher);
 
-                BannerType = 2;
+                BannerType = (int)EBannerType.GameModule;
             }
             catch (Exception ex)
             {

@@ -813,7 +813,7 @@ namespace Zenterix.HomePageEx2.ViewModel
                 // Bound card objects are blanked with an empty CardInfo instead of being removed,
                 // so the views keep the same item instances.
                 CardInfo card = new CardInfo();
-                BannerType = 0;
+                BannerType = (int)EBannerType.None;
                 bReqFaceAdv = false;
                 for (int i = 0; i < vRecommendCardList.Count; i++)
                 {
