@@ -173,14 +173,14 @@ namespace Zenterix.WatchPageEx.ToolWnd.Module.Share.ViewModel
 				_lShareInfoLastReqTime = DateTime.Now.Ticks;
 				_lShareInfoLastReqPid = reqPid;
 				// For roomId 1234 the page link ends in /1234 and the player link in /iframe/1234.
-				string text = roomId.ToString();
-				LiveUrl = "https://www.live-site.example/" + text;
-				PlayerUrl = "https://liveshare.live-site.example/iframe/" + text;
-				PlayerCodeUrl = "<iframe width=\"100%\" height=\"100%\"  frameborder=\"0\" scrolling=\"no\" src=\"https://liveshare.live-site.example/iframe/" + text + "\" ></iframe>";
+				string roomIdText = roomId.ToString();
+				LiveUrl = "https://www.live-site.example/" + roomIdText;
+				PlayerUrl = "https://liveshare.live-site.example/iframe/" + roomIdText;
+				PlayerCodeUrl = "<iframe width=\"100%\" height=\"100%\"  frameborder=\"0\" scrolling=\"no\" src=\"https://liveshare.live-site.example/iframe/" + roomIdText + "\" ></iframe>";
 				// The scannable code carries the mobile page with the presenter uid as a query
 				// value; the 210 passed with it goes to GetBitmapCode.
-				string text2 = $"https://m.live-site.example/{roomId}?source=zenterix_main_room&presenteruid={reqPid}";
-				QrImage = Zenterix.WatchPageEx.ViewModel.WatchUnityHelper.GetBitmapCode(text2, 210);
+				string mobileRoomUrl = $"https://m.live-site.example/{roomId}?source=zenterix_main_room&presenteruid={reqPid}";
+				QrImage = Zenterix.WatchPageEx.ViewModel.WatchUnityHelper.GetBitmapCode(mobileRoomUrl, 210);
 				GetLiveShareInfoBatchReq getLiveShareInfoBatchReq = new GetLiveShareInfoBatchReq();
 				getLiveShareInfoBatchReq.tId = FXService.Instance.UserId();
 				getLiveShareInfoBatchReq.lPresenterUid = reqPid;
@@ -236,16 +236,16 @@ namespace Zenterix.WatchPageEx.ToolWnd.Module.Share.ViewModel
 					// links keep their previous values.
 					if (obj.retCode != 0)
 					{
-						string text = getLiveShareInfoBatchRsp.sMessage;
-						if (string.IsNullOrEmpty(text) && obj.retCode == 905)
+						string message = getLiveShareInfoBatchRsp.sMessage;
+						if (string.IsNullOrEmpty(message) && obj.retCode == 905)
 						{
-							text = "不支持分享该直播间~";
+							message = "不支持分享该直播间~";
 						}
-						if (!string.IsNullOrEmpty(text))
+						if (!string.IsNullOrEmpty(message))
 						{
 							BelvaTra.MsgBox.MsgBoxService.ShowAsync(new BelvaTra.MsgBox.MsgBoxOption
 							{
-								MsgText = text,
+								MsgText = message,
 								OkContent = "好的",
 								CancelVisible = false
 							});
@@ -265,7 +265,7 @@ namespace Zenterix.WatchPageEx.ToolWnd.Module.Share.ViewModel
 							string sContent = vInfo.sContent;
 							string sImageUrl = vInfo.sImageUrl;
 							string sAction = vInfo.sAction;
-							string text2 = HttpUtility.UrlEncode(sTitle);
+							string encodedTitle = HttpUtility.UrlEncode(sTitle);
 							switch (vInfo.iPlatform)
 							{
 							case 4:
@@ -273,45 +273,41 @@ namespace Zenterix.WatchPageEx.ToolWnd.Module.Share.ViewModel
 								// Title and content are URL-encoded but sAction and sImageUrl are
 								// appended as given, so they must already be valid within a query
 								// string.
-								string text10 = HttpUtility.UrlEncode(sContent);
-								string text11 = "http://connect.qq.com/widget/shareqq/index.html?url=" + sAction + "&desc=" + text10 + "&title=" + text2 + "&pics=" + sImageUrl + "&summary=" + text10;
-								_qqShareUrl = text11;
+								string encodedContent = HttpUtility.UrlEncode(sContent);
+								_qqShareUrl = "http://connect.qq.com/widget/shareqq/index.html?url=" + sAction + "&desc=" + encodedContent + "&title=" + encodedTitle + "&pics=" + sImageUrl + "&summary=" + encodedContent;
 								break;
 							}
 							case 5:
 							{
-								string text5 = HttpUtility.UrlEncode(sContent);
-								string text6 = sContent + " 畅享蓝光直播尽在星河PC客户端：https://www.live-site.example/download/#pc";
-								text6 = HttpUtility.UrlEncode(text6);
-								string text7 = "http://sns.qzone.qq.com/cgi-bin/qzshare/cgi_qzshare_onekey?url=" + sAction + "&title=" + text2 + "&pics=" + sImageUrl + "&summary=" + text5 + "&desc=" + text6;
-								_qZoneShareUrl = text7;
+								string encodedContent = HttpUtility.UrlEncode(sContent);
+								string description = sContent + " 畅享蓝光直播尽在星河PC客户端：https://www.live-site.example/download/#pc";
+								description = HttpUtility.UrlEncode(description);
+								_qZoneShareUrl = "http://sns.qzone.qq.com/cgi-bin/qzshare/cgi_qzshare_onekey?url=" + sAction + "&title=" + encodedTitle + "&pics=" + sImageUrl + "&summary=" + encodedContent + "&desc=" + description;
 								break;
 							}
 							case 6:
 							{
 								// Straight and curly double quotes in the title and content become
 								// # before encoding.
-								string text8 = sTitle.Replace("“", "#");
-								text8 = text8.Replace("”", "#");
-								text8 = text8.Replace("\"", "#");
-								text8 = HttpUtility.UrlEncode(text8);
-								string text9 = sContent;
-								text9 = text9.Replace("“", "#");
-								text9 = text9.Replace("”", "#");
-								text9 = text9.Replace("\"", "#");
-								text9 = HttpUtility.UrlEncode(text9);
-								string text10 = "http://tieba.baidu.com/f/commit/share/openShareApi?title=" + text8 + "&url=" + sAction + "&to=tieba&type=text&relateUid=&pic=" + sImageUrl + "&key=&sign=on&desc=&comment=" + text9;
-								_tieBaShareUrl = text10;
+								string tiebaTitle = sTitle.Replace("“", "#");
+								tiebaTitle = tiebaTitle.Replace("”", "#");
+								tiebaTitle = tiebaTitle.Replace("\"", "#");
+								tiebaTitle = HttpUtility.UrlEncode(tiebaTitle);
+								string tiebaComment = sContent;
+								tiebaComment = tiebaComment.Replace("“", "#");
+								tiebaComment = tiebaComment.Replace("”", "#");
+								tiebaComment = tiebaComment.Replace("\"", "#");
+								tiebaComment = HttpUtility.UrlEncode(tiebaComment);
+								_tieBaShareUrl = "http://tieba.baidu.com/f/commit/share/openShareApi?title=" + tiebaTitle + "&url=" + sAction + "&to=tieba&type=text&relateUid=&pic=" + sImageUrl + "&key=&sign=on&desc=&comment=" + tiebaComment;
 								break;
 							}
 							case 3:
 							{
 								// The title ends with a label line so the page link Weibo attaches
 								// from the url parameter reads as its continuation.
-								string text3 = sTitle + "\r\n畅享蓝光直播尽在星河PC客户端：https://www.live-site.example/download/#pc\r\n本次分享地址：";
-								text3 = HttpUtility.UrlEncode(text3);
-								string text4 = "http://service.weibo.com/share/share.php?url=" + sAction + "&title=" + text3 + "&pic=" + sImageUrl + "&language=zh_cn";
-								_weiBoShareUrl = text4;
+								string weiboTitle = sTitle + "\r\n畅享蓝光直播尽在星河PC客户端：https://www.live-site.example/download/#pc\r\n本次分享地址：";
+								weiboTitle = HttpUtility.UrlEncode(weiboTitle);
+								_weiBoShareUrl = "http://service.weibo.com/share/share.php?url=" + sAction + "&title=" + weiboTitle + "&pic=" + sImageUrl + "&language=zh_cn";
 								break;
 							}
 							}
