@@ -297,11 +297,11 @@ namespace Zenterix.WatchPageEx.ViewModel
                     // comes from the jiaoyou source; popups and playback start either way.
                     if (beginLiving.iLiving > 0)//只有开播的时候才请求广告
                     {
-                        bool nvn = m_GetLivingInfoRsp?.tNotice?.vStreamInfo?.Count > 0;
-                        bool hou = m_GetLivingInfoRsp?.tNotice?.iSourceType == (int)ZENTERIX.EStreamSourceType.ESST_JIAOYOU;
-                        if (!nvn && !hou)
+                        bool hasStream = m_GetLivingInfoRsp?.tNotice?.vStreamInfo?.Count > 0;
+                        bool isJiaoyou = m_GetLivingInfoRsp?.tNotice?.iSourceType == (int)ZENTERIX.EStreamSourceType.ESST_JIAOYOU;
+                        if (!hasStream && !isJiaoyou)
                         {
-                            LogHelper.LogError($"没有任何的流信息, 不会请求广告, hasStream? {nvn}, isJiaoyou? {hou}");
+                            LogHelper.LogError($"没有任何的流信息, 不会请求广告, hasStream? {hasStream}, isJiaoyou? {isJiaoyou}");
                         }
                         else
                         {
