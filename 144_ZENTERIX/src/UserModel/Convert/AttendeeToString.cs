@@ -12,29 +12,29 @@ namespace Zenterix.UserModel.Convert
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            string text = "";
+            string shown = "";
             try
             {
-                long num = long.Parse(value.ToString());
-                text = num.ToString();
+                long count = long.Parse(value.ToString());
+                shown = count.ToString();
                 // Values up to 99999999 stay in 万 form, and up to 9999 are shown in full.
-                if (num > 99999999)
+                if (count > 99999999)
                 {
-                    long num2 = num / 100000000;
-                    long num3 = (num % 100000000) / 10000000;
-                    text = $"{num2}.{num3}亿";
+                    long wholePart = count / 100000000;
+                    long tenthDigit = (count % 100000000) / 10000000;
+                    shown = $"{wholePart}.{tenthDigit}亿";
                 }
-                else if (num > 9999)
+                else if (count > 9999)
                 {
-                    long num2 = num / 10000;
-                    long num3 = (num % 10000) / 1000;
-                    text = $"{num2}.{num3}万";
+                    long wholePart = count / 10000;
+                    long tenthDigit = (count % 10000) / 1000;
+                    shown = $"{wholePart}.{tenthDigit}万";
                 }
             }
             catch
             {
             }
-            return text;
+            return shown;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

@@ -18,22 +18,22 @@ namespace Zenterix.WatchPageEx.Convert
             try
             {
                 // Null or non-numeric input fails to parse, so it shows as an empty string.
-                var num = long.Parse(value + "");
-                ret = num.ToString();
+                var count = long.Parse(value + "");
+                ret = count.ToString();
 
                 // Digits are truncated, not rounded: 123456789 gives "1.2亿" and 19999 gives
                 // "1.9万". 9999 and negative counts stay as plain numbers.
-                if (num > 99999999)
+                if (count > 99999999)
                 {
-                    var int1 = num / 100000000;
-                    var int2 = num % 100000000 / 10000000;
-                    ret = $"{int1}.{int2}亿";
+                    var wholePart = count / 100000000;
+                    var tenthDigit = count % 100000000 / 10000000;
+                    ret = $"{wholePart}.{tenthDigit}亿";
                 }
-                else if (num > 9999)
+                else if (count > 9999)
                 {
-                    var int1 = num / 10000;
-                    var int2 = num % 10000 / 1000;
-                    ret = $"{int1}.{int2}万";
+                    var wholePart = count / 10000;
+                    var tenthDigit = count % 10000 / 1000;
+                    ret = $"{wholePart}.{tenthDigit}万";
                 }
             }
             catch
