@@ -18,9 +18,9 @@ namespace Zenterix.UserModel.Convert
             }
             try
             {
-                int num = System.Convert.ToInt32(values[0]);
-                int num2 = System.Convert.ToInt32(values[1]);
-                return $"{num}/{num2}";
+                int current = System.Convert.ToInt32(values[0]);
+                int total = System.Convert.ToInt32(values[1]);
+                return $"{current}/{total}";
             }
             catch (Exception)
             {

@@ -18,16 +18,16 @@ namespace Zenterix.UserModel.Convert
                 {
                     return "";
                 }
-                int num = System.Convert.ToInt32(value);
+                int level = System.Convert.ToInt32(value);
                 if (parameter != null)
                 {
-                    num++;
+                    level++;
                 }
-                if (num > 40)
+                if (level > 40)
                 {
-                    num = 40;
+                    level = 40;
                 }
-                return $"LV{num}";
+                return $"LV{level}";
             }
             catch
             {
