@@ -306,8 +306,7 @@ namespace Zenterix.UserModel.ViewModel
                     ActOnCall = OnGetUserProfileAction
                 };
                 NetImpl.Req(tafReq);
-                string text = string.Format("Req Is Sended: Uid={0}, TokenType={1}", req.lUid, req.tId.iTokenType);
-                Logging.Impl.Info(text, null);
+                Logging.Impl.Info(string.Format("Req Is Sended: Uid={0}, TokenType={1}", req.lUid, req.tId.iTokenType), null);
             }
             catch (Exception ex)
             {
@@ -379,8 +378,7 @@ namespace Zenterix.UserModel.ViewModel
                 // Started only after the profile is applied, so the notice it posts carries the
                 // new nickname, presenter name and avatar.
                 GetNobleInfoAsync();
-                string text = string.Format("UserName={0}, UserGender={1}, UserIcon={2}", this.sUserName, this.UserGender, sUserIcon);
-                Logging.Impl.Info(text, null);
+                Logging.Impl.Info(string.Format("UserName={0}, UserGender={1}, UserIcon={2}", this.sUserName, this.UserGender, sUserIcon), null);
             }
             catch (Exception ex)
             {
@@ -418,8 +416,7 @@ namespace Zenterix.UserModel.ViewModel
                     ActOnCall = OnGetUserLevelInfoAction
                 };
                 NetImpl.Req(tafReq);
-                string text = string.Format("Req Is Sended: Uid={0}, TokenType={1}", req.tId.lUid, req.tId.iTokenType);
-                Logging.Impl.Info(text, null);
+                Logging.Impl.Info(string.Format("Req Is Sended: Uid={0}, TokenType={1}", req.tId.lUid, req.tId.iTokenType), null);
             }
             catch (Exception ex)
             {
@@ -478,8 +475,7 @@ namespace Zenterix.UserModel.ViewModel
                     ActOnCall = OnGetNobleInfoAction
                 };
                 NetImpl.Req(tafReq);
-                string text = string.Format("Req Is Sended: Uid={0}, TokenType={1}", req.lUid, req.tUserId.iTokenType);
-                Logging.Impl.Info(text, null);
+                Logging.Impl.Info(string.Format("Req Is Sended: Uid={0}, TokenType={1}", req.lUid, req.tUserId.iTokenType), null);
             }
             catch (Exception ex)
             {
@@ -560,8 +556,7 @@ namespace Zenterix.UserModel.ViewModel
                     ActOnCall = OnGetCardPackageAction
                 };
                 NetImpl.Req(tafReq);
-                string text = string.Format("Req Is Sended: Uid={0}, TokenType={1}", req.tId.lUid, req.tId.iTokenType);
-                Logging.Impl.Info(text, null);
+                Logging.Impl.Info(string.Format("Req Is Sended: Uid={0}, TokenType={1}", req.tId.lUid, req.tId.iTokenType), null);
             }
             catch (Exception ex)
             {
@@ -589,25 +584,25 @@ namespace Zenterix.UserModel.ViewModel
                 // type repeats, its last entry wins.
                 foreach (var product in rsp.vUserCardItemCountLists)
                 {
-                    string text = "";
+                    string logLine = "";
                     if (product.iItemType == 9)
                     {
                         this.GoldBeanCount = product.iItemCount;
-                        text = string.Format("GoldBeanCount={0}", this.GoldBeanCount);
+                        logLine = string.Format("GoldBeanCount={0}", this.GoldBeanCount);
                     }
                     else if (product.iItemType == 32)
                     {
                         this.GoldTicketCount = product.iItemCount;
-                        text = string.Format("GoldTicketCount={0}", this.GoldTicketCount);
+                        logLine = string.Format("GoldTicketCount={0}", this.GoldTicketCount);
                     }
                     else if (product.iItemType == 8)
                     {
                         this.SilverBeanCount = product.iItemCount;
-                        text = string.Format("SilverBeanCount={0}", this.SilverBeanCount);
+                        logLine = string.Format("SilverBeanCount={0}", this.SilverBeanCount);
                     }
-                    if (text != "")
+                    if (logLine != "")
                     {
-                        Logging.Impl.Info(text, null);
+                        Logging.Impl.Info(logLine, null);
                     }
                 }
             }
