@@ -954,9 +954,9 @@ namespace Zenterix.IM.ViewModel
                 tafReq.act = (Action<UniPacket>)(pk =>
                 {
                     PersonalPageDataRsp personalPageDataRsp = new PersonalPageDataRsp();
-                    int num = WupHelper.PacketToResp<PersonalPageDataRsp>(pk, out personalPageDataRsp);
+                    int retCode = WupHelper.PacketToResp<PersonalPageDataRsp>(pk, out personalPageDataRsp);
                     ContactsItem contacts = new ContactsItem();
-                    if (num == 0)
+                    if (retCode == 0)
                     {
                         contacts.lUid = personalPageDataRsp.tUserProfile.tUserBase.lUid;
                         // The streamer name is used when present. Otherwise the user nickname is
@@ -970,10 +970,10 @@ namespace Zenterix.IM.ViewModel
                         contacts.bSubscribe = personalPageDataRsp.bSubscribedTo;
                     }
                     else
-                        this.Log("[IM] get personal page data error:" + num.ToString());
+                        this.Log("[IM] get personal page data error:" + retCode.ToString());
                     DispatcherHelper.CheckBeginInvokeOnUI((Action)(() =>
                     {
-                        this.curContacts = num == 0 ? contacts : ciTmp;
+                        this.curContacts = retCode == 0 ? contacts : ciTmp;
                         this.eMsgMode = IMVM.MsgMode.MM_PersonalInfo;
                         this.sCurNick = "";
                     }));
@@ -1845,9 +1845,9 @@ namespace Zenterix.IM.ViewModel
                       {
                         msgSession1.visiNewMsg = Visibility.Visible;
                       }
-                      // num holds the previous message time. It starts at 0, so the first message
+                      // lastMsgTime holds the previous message time. It starts at 0, so the first message
                       // always gets a time label. Later ones get one only after a 10-minute gap.
-                      long num = 0;
+                      long lastMsgTime = 0;
                       foreach (ZENTERIX.MsgItem msgItem in msgSession.vMsgItem)
                       {
                         Zenterix.IM.ViewModel.MsgItem msgItem1 = new Zenterix.IM.ViewModel.MsgItem();
@@ -1856,9 +1856,9 @@ namespace Zenterix.IM.ViewModel
                         msgItem1.lSndrUid = msgItem.lSndrUid;
                         msgItem1.iDataType = msgItem.iDataType;
                         msgItem1.lTime = msgItem.lTime;
-                        if (msgItem1.lTime - num >= 600000L)
+                        if (msgItem1.lTime - lastMsgTime >= 600000L)
                           msgItem1.bShowTime = true;
-                        num = msgItem1.lTime;
+                        lastMsgTime = msgItem1.lTime;
                         // lRecentMsgTime and lLatestMsgId keep the largest values seen. The
                         // server's order is not relied on for them.
                         msgSession1.lRecentMsgTime = (msgSession1.lRecentMsgTime > msgItem.lTime ? msgSession1.lRecentMsgTime : msgItem.lTime);
@@ -1986,16 +1986,16 @@ namespace Zenterix.IM.ViewModel
                       // by ReqSendMsg. Without this check they would show twice.
                       foreach (ZENTERIX.MsgItem msgItem1 in msgSession1.vMsgItem)
                       {
-                        bool flag = false;
+                        bool alreadyShown = false;
                         foreach (Zenterix.IM.ViewModel.MsgItem msgItem2 in (Collection<Zenterix.IM.ViewModel.MsgItem>) this.curMsgSession.vMsgItem)
                         {
                           if (msgItem2.lMsgId == msgItem1.lMsgId)
                           {
-                            flag = true;
+                            alreadyShown = true;
                             break;
                           }
                         }
-                        if (!flag && msgItem1.lSndrUid != request.tUserId.lUid)
+                        if (!alreadyShown && msgItem1.lSndrUid != request.tUserId.lUid)
                         {
                           Zenterix.IM.ViewModel.MsgItem msgItem3 = new Zenterix.IM.ViewModel.MsgItem();
                           msgItem3.lMsgId = msgItem1.lMsgId;
@@ -2036,9 +2036,9 @@ namespace Zenterix.IM.ViewModel
                             // The summary preview holds a "name: " prefix. The text up to the
                             // first space is cut off before the count and preview are updated. The
                             // prefix is put back on the UI thread below.
-                            int num = msStrangerTmp.sRecentMsg.IndexOf(" ");
-                            if (num != -1)
-                              msStrangerTmp.sRecentMsg = msStrangerTmp.sRecentMsg.Substring(num + 1);
+                            int spaceIndex = msStrangerTmp.sRecentMsg.IndexOf(" ");
+                            if (spaceIndex != -1)
+                              msStrangerTmp.sRecentMsg = msStrangerTmp.sRecentMsg.Substring(spaceIndex + 1);
                             msStrangerTmp.iNewMsgCount += msgSession2.iNewMsgCount;
                             msStrangerTmp.lRecentMsgTime = msgSession2.lRecentMsgTime;
                             msStrangerTmp.sRecentMsg = msgSession2.sRecentMsg;
@@ -2712,9 +2712,9 @@ namespace Zenterix.IM.ViewModel
           tafReq.act = (Action<UniPacket>) (pk =>
           {
             ModRelationRsp rsp = new ModRelationRsp();
-            int num = WupHelper.PacketToResp<ModRelationRsp>(pk, out rsp);
+            int retCode = WupHelper.PacketToResp<ModRelationRsp>(pk, out rsp);
             this.Log(string.Format("[IM]subscribe, error:{0}", (object) rsp.sMessage));
-            if (num == 0)
+            if (retCode == 0)
             {
               this._tipsTimer.Start();
               DispatcherHelper.CheckBeginInvokeOnUI((Action) (() =>
@@ -2750,19 +2750,19 @@ namespace Zenterix.IM.ViewModel
             }
             else
             {
-              if (903 == num)
+              if (903 == retCode)
               {
                 this.MessageBox("去整理", "知道了", rsp.sMessage, "http://i.zenterix.example/index.php?m=Subscribe");
               }
-              else if (905 == num)
+              else if (905 == retCode)
               {
                 this.MessageBox("去看看", "知道了", rsp.sMessage, "http://i.zenterix.example/index.php?m=UserLevel");
               }
-              else if (907 == num)
+              else if (907 == retCode)
               {
                 this.MessageBox("去看看", "知道了", rsp.sMessage, "http://i.zenterix.example/index.php?m=UserLevel");
               }
-              else if (914 == num)
+              else if (914 == retCode)
               {
                 this.MessageBox("立即绑定", "以后再说", rsp.sMessage, "http://i.zenterix.example/index.php?m=Subscribe");
               }
@@ -2801,8 +2801,8 @@ namespace Zenterix.IM.ViewModel
           tafReq.act = (Action<UniPacket>) (pk =>
           {
             ModRelationRsp rsp = new ModRelationRsp();
-            int num = WupHelper.PacketToResp<ModRelationRsp>(pk, out rsp);
-            if (num == 0)
+            int retCode = WupHelper.PacketToResp<ModRelationRsp>(pk, out rsp);
+            if (retCode == 0)
             {
               this._tipsTimer.Start();
               DispatcherHelper.CheckBeginInvokeOnUI((Action) (() =>
@@ -3015,13 +3015,13 @@ namespace Zenterix.IM.ViewModel
         // only when it is at least 600000 ms (10 minutes) after the last row that got one.
         // Example: rows at 0, 300000 and 700000 ms label the first and third. The second is within
         // ten minutes of the first.
-        long num = 0;
+        long lastLabelTime = 0;
         foreach (Zenterix.IM.ViewModel.MsgItem msgItem in (Collection<Zenterix.IM.ViewModel.MsgItem>) vItem)
         {
-          if (msgItem.lTime - num >= 600000L)
+          if (msgItem.lTime - lastLabelTime >= 600000L)
           {
             msgItem.bShowTime = true;
-            num = msgItem.lTime;
+            lastLabelTime = msgItem.lTime;
           }
           else
             msgItem.bShowTime = false;
