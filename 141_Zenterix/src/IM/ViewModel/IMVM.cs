@@ -619,7 +619,7 @@ namespace Zenterix.IM.ViewModel
               // int.Parse throws on text that is not a number. The catch around it then leaves the
               // mode as it was.
               int iIndex = int.Parse(settingFetchRsp.vItems[0].sValue);
-              this.Log(string.Format("[IM]GetReceiveConfig return, value:{0}", (object) iIndex));
+              this.Log(string.Format("[IM]GetReceiveConfig return, value:{0}", iIndex));
               DispatcherHelper.CheckBeginInvokeOnUI((Action) (() =>
               {
                 try
@@ -1830,7 +1830,7 @@ namespace Zenterix.IM.ViewModel
                       MsgSession msgSession1 = new MsgSession();
                       msgSession1.lId = msgSession.lId;
                       msgSession1.sTitle = msgSession.sTitle;
-                      this.Log(string.Format("[IM]avatar: {0}", (object)msgSession.sIcon));
+                      this.Log(string.Format("[IM]avatar: {0}", msgSession.sIcon));
                       // An avatar that is not an absolute URI falls back to the bundled default
                       // image. The same rule is used for every avatar in this class.
                       msgSession1.sIcon = Uri.IsWellFormedUriString(msgSession.sIcon, UriKind.Absolute) ? msgSession.sIcon : "/Zenterix.IM;Component/Resources/defaultAvatar.png";
@@ -2276,7 +2276,7 @@ namespace Zenterix.IM.ViewModel
                   }
                   else
                   {
-                    this.Log(string.Format("[IM] send msg rsp.lClientMsgId:{0}, _lMsgId:{1}", (object)rsp.lClientMsgId, (object)this._lMsgId));
+                    this.Log(string.Format("[IM] send msg rsp.lClientMsgId:{0}, _lMsgId:{1}", rsp.lClientMsgId, this._lMsgId));
                     return;
                   }
                 }
@@ -2391,7 +2391,7 @@ namespace Zenterix.IM.ViewModel
                     this.dictContacts.Add(vItem.lUid, contactsItem);
                   }
                   else
-                    this.Log(string.Format("[IM]getRelation relation list UserProfile doesn't contain {0}", (object) contactsItem.lUid));
+                    this.Log(string.Format("[IM]getRelation relation list UserProfile doesn't contain {0}", contactsItem.lUid));
                 }
               }
               // The page number goes up only while iHasMore is 1. After that bMoreContacts stops
@@ -2468,7 +2468,7 @@ namespace Zenterix.IM.ViewModel
                     this.dictBlacklist[blacklistItem.lUid] = blacklistItem;
                   }
                   else
-                    this.Log(string.Format("[IM] ReqBlacklist relation list UserProfile doesn't contain {0}", (object) blacklistItem.lUid));
+                    this.Log(string.Format("[IM] ReqBlacklist relation list UserProfile doesn't contain {0}", blacklistItem.lUid));
                 }
               }
               if (1 == relationListExRsp.iHasMore)
@@ -2713,7 +2713,7 @@ namespace Zenterix.IM.ViewModel
           {
             ModRelationRsp rsp = new ModRelationRsp();
             int retCode = WupHelper.PacketToResp<ModRelationRsp>(pk, out rsp);
-            this.Log(string.Format("[IM]subscribe, error:{0}", (object) rsp.sMessage));
+            this.Log(string.Format("[IM]subscribe, error:{0}", rsp.sMessage));
             if (retCode == 0)
             {
               this._tipsTimer.Start();
@@ -2744,7 +2744,7 @@ namespace Zenterix.IM.ViewModel
                 else
                 {
                   this.curContacts.bSubscribe = false;
-                  this.Log(string.Format("[IM]subscribe error:{0}", (object) rsp.sMessage));
+                  this.Log(string.Format("[IM]subscribe error:{0}", rsp.sMessage));
                 }
               }));
             }
@@ -2836,13 +2836,13 @@ namespace Zenterix.IM.ViewModel
                 else
                 {
                   this.curContacts.bSubscribe = true;
-                  this.Log(string.Format("[IM]unsubscribe err:{0}", (object) rsp.sMessage));
+                  this.Log(string.Format("[IM]unsubscribe err:{0}", rsp.sMessage));
                 }
               }));
             }
             else
             {
-              this.Log(string.Format("[IM]unsubscribe err:{0}", (object) rsp.sMessage));
+              this.Log(string.Format("[IM]unsubscribe err:{0}", rsp.sMessage));
               this.MessageBox("确定", "", rsp.sMessage, "");
             }
           });
