@@ -94,11 +94,11 @@ namespace Zenterix.WatchFrame.RankingView.Ui
         }
         private static Thickness Clamp(Thickness margin, Size firstMax, Size secondMax)
         {
-            double num = Clamp(margin.Left, firstMax.Width, secondMax.Width);
-            double num2 = Clamp(margin.Top, firstMax.Height, secondMax.Height);
-            double num3 = Clamp(margin.Right, firstMax.Width - num, secondMax.Width - num);
-            double num4 = Clamp(margin.Bottom, firstMax.Height - num2, secondMax.Height - num2);
-            return new Thickness(num, num2, num3, num4);
+            double left = Clamp(margin.Left, firstMax.Width, secondMax.Width);
+            double top = Clamp(margin.Top, firstMax.Height, secondMax.Height);
+            double right = Clamp(margin.Right, firstMax.Width - left, secondMax.Width - left);
+            double bottom = Clamp(margin.Bottom, firstMax.Height - top, secondMax.Height - top);
+            return new Thickness(left, top, right, bottom);
         }
 
         private static double Clamp(double value, double firstMax, double secondMax)
