@@ -63,32 +63,32 @@ namespace TormeRio.LocalProtocol
                     return (isVersion1NullOrEmpty ? -1 : 1) - (isVersion2NullOrEmpty ? -1 : 1);
                 }
 
-                string[] array = version1.Split(new char[]
+                string[] parts1 = version1.Split(new char[]
                 {
                     '.'
                 });
-                string[] array2 = version2.Split(new char[]
+                string[] parts2 = version2.Split(new char[]
                 {
                     '.'
                 });
 
-                int len = Math.Min(array.Length, array2.Length);
+                int len = Math.Min(parts1.Length, parts2.Length);
 
                 for (int i = 0; i < len; i++)
                 {
-                    int num;
+                    int segment1;
                     // A segment that does not parse counts as 0, so "1.x" and "1.0" compare equal.
-                    int.TryParse(array[i], out num);
-                    int num2;
-                    int.TryParse(array2[i], out num2);
+                    int.TryParse(parts1[i], out segment1);
+                    int segment2;
+                    int.TryParse(parts2[i], out segment2);
 
-                    if (num != num2)
+                    if (segment1 != segment2)
                     {
-                        return (num <= num2) ? -1 : 1;
+                        return (segment1 <= segment2) ? -1 : 1;
                     }
                 }
 
-                return array.Length - array2.Length;
+                return parts1.Length - parts2.Length;
             }
             catch
             {
