@@ -287,13 +287,13 @@ namespace Zenterix.ChatView.Module.GameWebSite
         {
             if (e.Key == Key.Down || e.Key == Key.Up)
             {
-                uint flag = 0;
+                uint keyFlags = 0;
                 if (e.IsRepeat)
                 {
                     // Marks the key event as a repeat when the key is held down.
-                    flag |= 0x00004000;
+                    keyFlags |= 0x00004000;
                 }
-                this._cefElement?.SendKeyDownEvent(KeyInterop.VirtualKeyFromKey(e.Key), flag, false);
+                this._cefElement?.SendKeyDownEvent(KeyInterop.VirtualKeyFromKey(e.Key), keyFlags, false);
             }
         }
 
@@ -301,12 +301,12 @@ namespace Zenterix.ChatView.Module.GameWebSite
         {
             if (e.Key == Key.Down || e.Key == Key.Up)
             {
-                uint flag = 0;
+                uint keyFlags = 0;
                 if (e.IsRepeat)
                 {
-                    flag |= 0x00004000;
+                    keyFlags |= 0x00004000;
                 }
-                this._cefElement?.SendKeyUpEvent(KeyInterop.VirtualKeyFromKey(e.Key), flag, false);
+                this._cefElement?.SendKeyUpEvent(KeyInterop.VirtualKeyFromKey(e.Key), keyFlags, false);
             }
         }
 
