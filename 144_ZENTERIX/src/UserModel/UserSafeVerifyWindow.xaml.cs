@@ -47,8 +47,8 @@ namespace Zenterix.UserModel
                 }
                 // The page URL is wrapped by GetWebtokenUri before navigation, so the page opens
                 // with the user's web token.
-                string text = CenterInfo.Instance.GetWebtokenUri(uri);
-                this.webCtrl.Navigate(new Uri(text));
+                string tokenUri = CenterInfo.Instance.GetWebtokenUri(uri);
+                this.webCtrl.Navigate(new Uri(tokenUri));
             }
             catch
             {
