@@ -970,13 +970,13 @@ namespace Zenterix.JalteNix.ViewModel
                             foreach (var item in vTemp)
                             {
                                 bool isSame = false;
-                                foreach (var item1 in vChannelList)
+                                foreach (var shownTag in vChannelList)
                                 {
-                                    if (item.lTid == item1.lTid &&
-                                        item.lPid == item1.lPid &&
-                                        item.lSid == item1.lSid &&
-                                        item.bIsLive == item1.bIsLive &&
-                                        item.sNick == item1.sNick)
+                                    if (item.lTid == shownTag.lTid &&
+                                        item.lPid == shownTag.lPid &&
+                                        item.lSid == shownTag.lSid &&
+                                        item.bIsLive == shownTag.bIsLive &&
+                                        item.sNick == shownTag.sNick)
                                     {
                                         isSame = true;
                                     }
@@ -1281,13 +1281,12 @@ namespace Zenterix.JalteNix.ViewModel
                                         bool IsLiving = false;
                                         PresenterLiveStateReq cmd = new PresenterLiveStateReq();
 
-                                        cmd.act += (obj1) =>
+                                        cmd.act += (liveState) =>
                                         {
-                                            var cmd1 = obj1;
                                             //正在直播
-                                            if (cmd1 != null)
+                                            if (liveState != null)
                                             {
-                                                IsLiving = cmd1.IsLiving;
+                                                IsLiving = liveState.IsLiving;
                                             }
                                         };
                                         CommImpl.Request(cmd);
