@@ -309,9 +309,8 @@ namespace Zenterix.JiaoYouOrder
 			// when read below unless the reply arrives before this handler continues.
 			bool IsLiving = false;
 			var presRequest = new PresenterLiveStateReq();
-			presRequest.act += (PresenterLiveStateRsp obj1) =>
+			presRequest.act += (PresenterLiveStateRsp rsp) =>
 			{
-				var rsp = obj1;
 				if (rsp != null)
 				{
 					IsLiving = rsp.IsLiving;
