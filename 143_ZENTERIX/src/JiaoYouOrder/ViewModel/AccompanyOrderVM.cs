@@ -451,12 +451,12 @@ namespace Zenterix.JiaoYouOrder.ViewModel
                 CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format("请求用户身份:lPresenterUid={0}，lTid={1},lSubcid={2},lUid={3}", CenterInfo.Instance().lRoomPid, CenterInfo.Instance().lRoomTid, CenterInfo.Instance().lRoomSid,CenterInfo.Instance().UserId(false).lUid), false));
                 CmdNet.TafReq taf = new CmdNet.TafReq();
                 taf.Pack = Wup.WupHelper.MakeupPacket(req, "liveui", "getAuditorRole");
-                taf.act3 = delegate (Wup.UniPacket obj2, object objCallBack, int iRetCode)
+                taf.act3 = delegate (Wup.UniPacket packet, object objCallBack, int iRetCode)
                 {
                     try
                     {
                         {
-                            var rsp = Wup.WupHelper.PacketToResp<AuditorEnterLiveNotice>(obj2);
+                            var rsp = Wup.WupHelper.PacketToResp<AuditorEnterLiveNotice>(packet);
                             if (rsp == null)
                             {
                                 CommImpl.Impl.PostMessage(new CmdLog.TafLog(string.Format("获取房管派单权限失败:iCode={0}", iRetCode), true));
