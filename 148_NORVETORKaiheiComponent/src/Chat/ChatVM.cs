@@ -459,13 +459,13 @@ namespace NORVETOR.KaiheiComponent.Chat
                         }
 
                         PropSentItem tempItem = null;
-                        foreach (var item2 in item.Value)
+                        foreach (var combo in item.Value)
                         {
                             // 超时3秒
-                            if (DateTime.Now.Ticks - item2.Value.lTicks > 30000000L)
+                            if (DateTime.Now.Ticks - combo.Value.lTicks > 30000000L)
                             {
-                                tempItem = item2.Value;
-                                item.Value.Remove(item2.Key);
+                                tempItem = combo.Value;
+                                item.Value.Remove(combo.Key);
                             }
 
                             // 一次只输出一个
