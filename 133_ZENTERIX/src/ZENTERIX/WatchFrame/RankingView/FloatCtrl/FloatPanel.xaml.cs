@@ -208,8 +208,8 @@ namespace Zenterix.WatchFrame.RankingView.FloatCtrl
                 {
 				    Point pos = this.PointToScreen(new Point());
 				
-				    _floatPanleWin.Left   = (double)pos.X / dDpiScale;
-				    _floatPanleWin.Top    = (double)pos.Y / dDpiScale;
+				    _floatPanleWin.Left   = pos.X / dDpiScale;
+				    _floatPanleWin.Top    = pos.Y / dDpiScale;
 				    _floatPanleWin.Width  = this.ActualWidth;
 				    _floatPanleWin.Height = this.ActualHeight;
 				
@@ -242,8 +242,8 @@ namespace Zenterix.WatchFrame.RankingView.FloatCtrl
                     //儿子 偏移量
                     Point pos3 = this.PointToScreen(new Point());
 
-                    parentWin.Left = (double)pos2.X / dDpiScale + ((posParent2.X / dDpiScale) - (pos3.X / dDpiScale));
-                    parentWin.Top = (double)pos2.Y / dDpiScale + ((posParent2.Y / dDpiScale) - (pos3.Y / dDpiScale));
+                    parentWin.Left = pos2.X / dDpiScale + ((posParent2.X / dDpiScale) - (pos3.X / dDpiScale));
+                    parentWin.Top = pos2.Y / dDpiScale + ((posParent2.Y / dDpiScale) - (pos3.Y / dDpiScale));
 
                 }
             }

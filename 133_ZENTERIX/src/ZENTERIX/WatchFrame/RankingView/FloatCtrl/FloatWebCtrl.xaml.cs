@@ -164,8 +164,8 @@ namespace Zenterix.WatchFrame.RankingView.FloatCtrl
                 {
                     Point pos = this.PointToScreen(new Point());
 
-                   _webWin.Left = (double)pos.X / dDpiScale;
-                   _webWin.Top = (double)pos.Y / dDpiScale;
+                   _webWin.Left = pos.X / dDpiScale;
+                   _webWin.Top = pos.Y / dDpiScale;
                    _webWin.Width = this.ActualWidth;
                    _webWin.Height = this.ActualHeight;
 
