@@ -338,8 +338,8 @@ namespace Zenterix.HomePage
                 double pageHeight = MainGrid.ActualHeight - 60;
                 double pageWidth = MainGrid.ActualWidth - 160;
 
-                double proporHeight = pageHeight * (double)16 / 9;
-                double proporWidth = pageWidth * (double)9 / 16;
+                double proporHeight = pageHeight * 16 / 9;
+                double proporWidth = pageWidth * 9 / 16;
                 double w;
                 double h;
                 // If the full-height 16:9 width would not fit, the width is kept and the height is
