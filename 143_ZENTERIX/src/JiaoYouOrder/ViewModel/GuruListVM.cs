@@ -521,7 +521,7 @@ namespace Zenterix.JiaoYouOrder.ViewModel
 
         int getSelectSkill()
         {
-            int qk = 0;
+            int skillId = 0;
             if (_iSkillSelect != MAX_ITEM_INDEX)
             {
                 foreach (var v in vOrderSkillOptionItems)
@@ -530,28 +530,28 @@ namespace Zenterix.JiaoYouOrder.ViewModel
                     // skill bits matches none of them and sends 0, meaning all.
                     if (v.lTagIndex == _iSkillSelect)
                     {
-                        qk = v.iId;
+                        skillId = v.iId;
                         break;
                     }
                 }
             }
-            return qk;
+            return skillId;
         }
 
         int getSelectGender()
         {
-            int qk = 2;
+            int gender = 2;
             foreach (var v in vGenderItems)
             {
                 // Gender also uses exact matching. If no item matches, it defaults to 2, the same
                 // value the "all" item carries.
                 if (v.lTagIndex == _iGenderItemSelect)
                 {
-                    qk = v.iValue;
+                    gender = v.iValue;
                     break;
                 }
             }
-            return qk;
+            return gender;
         }
         
         public void updateGuruList(bool bNextPage = false)
