@@ -167,7 +167,7 @@ namespace Zenterix.IM.ViewModel
         }
       });
       // Fetches the user's own avatar once. UserInfoNotice below keeps it current after that.
-      Impl.PostMessage((object) userInfoReq);
+      Impl.PostMessage(userInfoReq);
       Impl.Register(typeof (UserInfoNotice), (Action<object>) (obj =>
       {
         try
@@ -474,7 +474,7 @@ namespace Zenterix.IM.ViewModel
                   }
               }
               else
-                  Impl.PostMessage((object) new ReqLoginWnd());
+                  Impl.PostMessage(new ReqLoginWnd());
           }
           catch
           {
@@ -562,7 +562,7 @@ namespace Zenterix.IM.ViewModel
       {
         SettingSetupReq request = new SettingSetupReq();
         request.tId = new UserId();
-        Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId((object) request.tId);
+        Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId(request.tId);
         request.vItems = new List<UserSettingItem>();
         request.vItems.Add(new UserSettingItem()
         {
@@ -602,7 +602,7 @@ namespace Zenterix.IM.ViewModel
       {
         SettingFetchReq request = new SettingFetchReq();
         request.tId = new UserId();
-        Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId((object) request.tId);
+        Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId(request.tId);
         request.vKeys = new List<string>();
         request.vKeys.Add("msgcenter_recvmsg_set");
         TafReq tafReq = new TafReq();
@@ -882,7 +882,7 @@ namespace Zenterix.IM.ViewModel
                 return;
               this.ReqSendMsg(obj.ToString());
             });
-            Impl.PostMessage((object) messageBoxReq);
+            Impl.PostMessage(messageBoxReq);
           }
           catch
           {
@@ -947,7 +947,7 @@ namespace Zenterix.IM.ViewModel
                     return;
                 PersonalPageDataReq p = new PersonalPageDataReq();
                 p.tId = new UserId();
-                Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId((object)p.tId);
+                Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId(p.tId);
                 p.lUid = ciTmp.lUid;
                 TafReq tafReq = new TafReq();
                 tafReq.Pack = WupHelper.MakeupPacket<PersonalPageDataReq>(p, "huyauserui", "getPersonalPageData");
@@ -1446,7 +1446,7 @@ namespace Zenterix.IM.ViewModel
                 else
                   this.bBlacklistChecked = false;
               });
-              Impl.PostMessage((object) messageBoxReq);
+              Impl.PostMessage(messageBoxReq);
             }
             else
             {
@@ -1595,7 +1595,7 @@ namespace Zenterix.IM.ViewModel
         {
           MsgSessionReq request = new MsgSessionReq();
           request.tUserId = new UserId();
-          Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId((object) request.tUserId);
+          Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId(request.tUserId);
           request.lId = lOfficialUid;
           request.sSyncKey = this._sOfficialSyncKey;
           TafReq tafReq = new TafReq();
@@ -1697,7 +1697,7 @@ namespace Zenterix.IM.ViewModel
         {
           MsgSessionReq request = new MsgSessionReq();
           request.tUserId = new UserId();
-          Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId((object) request.tUserId);
+          Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId(request.tUserId);
           request.lId = lSysUid;
           request.sSyncKey = this._sSystemSyncKey;
           TafReq tafReq = new TafReq();
@@ -1794,7 +1794,7 @@ namespace Zenterix.IM.ViewModel
           MsgHistoryReq request = new MsgHistoryReq();
           request.sSyncKey = this._sSyncKey;
           request.tUserId = new UserId();
-          Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId((object) request.tUserId);
+          Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId(request.tUserId);
           TafReq tafReq = new TafReq();
           tafReq.Pack = WupHelper.MakeupPacket<MsgHistoryReq>(request, "huyauserui", "getIMMsgHistory");
           // NetOnly is set on every IM request here, so replies come from the network and not from
@@ -1920,7 +1920,7 @@ namespace Zenterix.IM.ViewModel
                     {
                       Zenterix.IM.ViewModel.MsgItem msgItem = msgSession.vMsgItem[count - 1];
                       UserId id = new UserId();
-                      Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId((object) id);
+                      Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId(id);
                       msStrangerTmp.lRecentMsgTime = msgSession.lRecentMsgTime;
                       if (msgItem.lSndrUid == id.lUid)
                         msStrangerTmp.sRecentMsg = "我: " + msgSession.sRecentMsg;
@@ -2215,7 +2215,7 @@ namespace Zenterix.IM.ViewModel
             this.ReportClickEvent("mymassage/sendwords", "点击/我的消息/发送消息");
             MsgSendReq request = new MsgSendReq();
             request.tUserId = new UserId();
-            Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId((object) request.tUserId);
+            Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId(request.tUserId);
             request.lRcvrUid = this.curMsgSession.lId;
             request.iDataType = 0;
             MsgCommType msg = new MsgCommType();
@@ -2354,7 +2354,7 @@ namespace Zenterix.IM.ViewModel
         {
           RelationListExReq request = new RelationListExReq();
           request.tId = new UserId();
-          Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId((object) request.tId);
+          Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId(request.tId);
           request.lUid = request.tId.lUid;
           request.iRelation = iRelation;
           request.iPage = this._iPageContacts;
@@ -2438,7 +2438,7 @@ namespace Zenterix.IM.ViewModel
         {
           RelationListExReq request = new RelationListExReq();
           request.tId = new UserId();
-          Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId((object) request.tId);
+          Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId(request.tId);
           request.lUid = request.tId.lUid;
           request.iRelation = 4;
           request.iPage = this._iPageBlacklist;
@@ -2542,7 +2542,7 @@ namespace Zenterix.IM.ViewModel
             return;
           GetResultByKeyWordReq request = new GetResultByKeyWordReq();
           request.tId = new UserId();
-          Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId((object) request.tId);
+          Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId(request.tId);
           request.sKeyWord = strKeyword;
           request.iTerminalType = 1;
           request.iForLoLBox = 0;
@@ -2624,7 +2624,7 @@ namespace Zenterix.IM.ViewModel
             return;
           AdminUserNickSearchReq request = new AdminUserNickSearchReq();
           request.tId = new UserId();
-          Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId((object) request.tId);
+          Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId(request.tId);
           request.lUid = 0L;
           request.sNick = this._strUserKeyword;
           request.iPageNum = this._iUserSearchPageNum;
@@ -2676,7 +2676,7 @@ namespace Zenterix.IM.ViewModel
         {
           MarkReadReq request = new MarkReadReq();
           request.tUserId = new UserId();
-          Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId((object) request.tUserId);
+          Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId(request.tUserId);
           request.lId = lChatId;
           request.lLatestMsgId = lMsgId;
           TafReq tafReq = new TafReq();
@@ -2703,7 +2703,7 @@ namespace Zenterix.IM.ViewModel
         {
           ModRelationReq request = new ModRelationReq();
           request.tId = new UserId();
-          Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId((object) request.tId);
+          Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId(request.tId);
           request.lUid = lUid;
           request.iOp = 1;
           TafReq tafReq = new TafReq();
@@ -2792,7 +2792,7 @@ namespace Zenterix.IM.ViewModel
         {
           ModRelationReq request = new ModRelationReq();
           request.tId = new UserId();
-          Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId((object) request.tId);
+          Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId(request.tId);
           request.lUid = lUid;
           request.iOp = 2;
           TafReq tafReq = new TafReq();
@@ -2866,7 +2866,7 @@ namespace Zenterix.IM.ViewModel
         {
           ModRelationReq request = new ModRelationReq();
           request.tId = new UserId();
-          Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId((object) request.tId);
+          Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId(request.tId);
           request.lUid = lUid;
           request.iOp = 4;
           TafReq tafReq = new TafReq();
@@ -2937,7 +2937,7 @@ namespace Zenterix.IM.ViewModel
         {
           ModRelationReq request = new ModRelationReq();
           request.tId = new UserId();
-          Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId((object) request.tId);
+          Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId(request.tId);
           request.lUid = lUid;
           request.iOp = 8;
           TafReq tafReq = new TafReq();
@@ -3071,7 +3071,7 @@ namespace Zenterix.IM.ViewModel
         {
           SwitchMsgNotifyReq request = new SwitchMsgNotifyReq();
           request.tUserId = new UserId();
-          Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId((object) request.tUserId);
+          Zenterix.MessageBus.NetImpl.Impl.loginProxy.FillUserId(request.tUserId);
           request.lId = lUid;
           request.iSwitch = bNotify ? (byte) 1 : (byte) 0;
           TafReq tafReq = new TafReq();
@@ -3122,7 +3122,7 @@ namespace Zenterix.IM.ViewModel
 
     private void Log(string strLog)
     {
-      Impl.PostMessage((object) new Zenterix.MessageBus.CmdLog.TafLog(strLog, false));
+      Impl.PostMessage(new Zenterix.MessageBus.CmdLog.TafLog(strLog, false));
     }
 
     /// <summary>
@@ -3143,7 +3143,7 @@ namespace Zenterix.IM.ViewModel
           return;
         strUrl = webTokenUrlRsp.WebTokenUrl;
       });
-      Impl.SendMessage((object) webTokenUrlReq);
+      Impl.SendMessage(webTokenUrlReq);
       MessageBoxReq messageBoxReq = new MessageBoxReq();
       messageBoxReq.MsgText = strText;
       messageBoxReq.OkContent = strOk;
@@ -3158,7 +3158,7 @@ namespace Zenterix.IM.ViewModel
           return;
         Process.Start(strUrl);
       });
-      Impl.PostMessage((object) messageBoxReq);
+      Impl.PostMessage(messageBoxReq);
     }
 
     /// <summary>
@@ -3166,7 +3166,7 @@ namespace Zenterix.IM.ViewModel
     /// </summary>
     private void ReportClickEvent(string strEId, string strDec)
     {
-      Impl.PostMessage((object) new ClickEvent {
+      Impl.PostMessage(new ClickEvent {
           sEventKey=strEId,
           sEventDes=strDec
       });
