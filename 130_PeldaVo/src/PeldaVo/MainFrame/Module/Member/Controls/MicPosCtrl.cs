@@ -126,7 +126,7 @@ namespace PeldaVo.MainFrame.Module.Member.Controls
                 // Setting AvatarUri to null changes nothing, and the previous picture stays shown.
                 if (e.NewValue !=null && ctrl!= null)
                 {
-                    var val = ((object)e.NewValue).ToString();
+                    var val = e.NewValue.ToString();
                     // An empty or malformed string falls back to the default. Relative strings
                     // also count as well formed.
                     if (val != "" && Uri.IsWellFormedUriString(val, UriKind.RelativeOrAbsolute))

@@ -114,7 +114,7 @@ namespace PeldaVo.MainFrame.Module.Member.Controls
                 // A null AvatarUri leaves the existing picture in place.
                 if (e.NewValue != null && ctrl != null)
                 {
-                    var val = ((object)e.NewValue).ToString();
+                    var val = e.NewValue.ToString();
                     // "" or a badly formed string shows the default. Relative strings pass this
                     // check too.
                     if (val != "" && Uri.IsWellFormedUriString(val, UriKind.RelativeOrAbsolute))
