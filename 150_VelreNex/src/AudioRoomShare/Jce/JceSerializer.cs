@@ -21,8 +21,7 @@ namespace AudioRoomShare.Jce
                 JceOutputStream jos = new JceOutputStream();
                 obj.WriteTo(jos);
                 var bytes = jos.toByteArray();
-                var str = Convert.ToBase64String(bytes);
-                return str;
+                return Convert.ToBase64String(bytes);
             }
             catch (Exception ex)
             {
@@ -98,8 +97,7 @@ namespace AudioRoomShare.Jce
             {
                 JceOutputStream jos = new JceOutputStream();
                 obj.WriteTo(jos);
-                var bytes = jos.toByteArray();
-                return bytes;
+                return jos.toByteArray();
             }
             catch (Exception ex)
             {
