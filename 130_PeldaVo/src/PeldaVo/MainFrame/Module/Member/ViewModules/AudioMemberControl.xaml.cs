@@ -843,8 +843,7 @@ namespace PeldaVo.MainFrame.Module.Member.ViewModules
                 }
             }
 
-            var json = JsonSerializer.Serialize(mixTask);
-            return json;
+            return JsonSerializer.Serialize(mixTask);
         }
 
         private string _getConfigJson()
