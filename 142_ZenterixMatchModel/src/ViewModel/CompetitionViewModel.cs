@@ -1730,8 +1730,7 @@ namespace Zenterix.MatchModel.ViewModel
                 int iHour = timeShowDateTime.Hour;
                 int iMinute = timeShowDateTime.Minute;
 
-                string sShow = String.Format("{0}:{1:D2}", iHour, iMinute);
-                return sShow;
+                return String.Format("{0}:{1:D2}", iHour, iMinute);
             }
             catch
             {
