@@ -784,8 +784,7 @@ namespace Zenterix.AnchorFrame.Func
                 {
                     if (drv.Name == sName)
                     {
-                        long Capacity = drv.TotalFreeSpace / (1024 * 1024);
-                        return Capacity;
+                        return drv.TotalFreeSpace / (1024 * 1024);
                     }
                 }
             }
@@ -933,8 +932,7 @@ namespace Zenterix.AnchorFrame.Func
                     return "";
                 }
                 double fMBytes = bytes / (1024.0 * 1024.0);
-                string MBStr = String.Format("{0:N1}MB", fMBytes);
-                return MBStr;
+                return String.Format("{0:N1}MB", fMBytes);
             }
             catch (Exception ex)
             {
