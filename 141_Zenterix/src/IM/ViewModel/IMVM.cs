@@ -1644,7 +1644,7 @@ namespace Zenterix.IM.ViewModel
                 // The new items go in front of a copy of the stored ones, each with Insert(0), so
                 // their order flips again.
                 ObservableCollection<Zenterix.IM.ViewModel.MsgItem> observableCollection = new ObservableCollection<Zenterix.IM.ViewModel.MsgItem>((IEnumerable<Zenterix.IM.ViewModel.MsgItem>) this.dictMsgSession[tempOfficial.lId].vMsgItem);
-                foreach (Zenterix.IM.ViewModel.MsgItem msgItem in (Collection<Zenterix.IM.ViewModel.MsgItem>) tempOfficial.vMsgItem)
+                foreach (Zenterix.IM.ViewModel.MsgItem msgItem in tempOfficial.vMsgItem)
                   observableCollection.Insert(0, msgItem);
                 tempOfficial.vMsgItem = observableCollection;
                 this.dictMsgSession[tempOfficial.lId] = tempOfficial;
@@ -1740,7 +1740,7 @@ namespace Zenterix.IM.ViewModel
               if (msgSessionRsp.tMsgSession.vMsgItem.Count > 0)
               {
                 ObservableCollection<Zenterix.IM.ViewModel.MsgItem> observableCollection = new ObservableCollection<Zenterix.IM.ViewModel.MsgItem>((IEnumerable<Zenterix.IM.ViewModel.MsgItem>) this.dictMsgSession[tempSystem.lId].vMsgItem);
-                foreach (Zenterix.IM.ViewModel.MsgItem msgItem in (Collection<Zenterix.IM.ViewModel.MsgItem>) tempSystem.vMsgItem)
+                foreach (Zenterix.IM.ViewModel.MsgItem msgItem in tempSystem.vMsgItem)
                   observableCollection.Insert(0, msgItem);
                 tempSystem.vMsgItem = observableCollection;
                 this.dictMsgSession[tempSystem.lId] = tempSystem;
@@ -1987,7 +1987,7 @@ namespace Zenterix.IM.ViewModel
                       foreach (ZENTERIX.MsgItem msgItem1 in msgSession1.vMsgItem)
                       {
                         bool alreadyShown = false;
-                        foreach (Zenterix.IM.ViewModel.MsgItem msgItem2 in (Collection<Zenterix.IM.ViewModel.MsgItem>) this.curMsgSession.vMsgItem)
+                        foreach (Zenterix.IM.ViewModel.MsgItem msgItem2 in this.curMsgSession.vMsgItem)
                         {
                           if (msgItem2.lMsgId == msgItem1.lMsgId)
                           {
@@ -2052,7 +2052,7 @@ namespace Zenterix.IM.ViewModel
                         if (this.dictMsgSession.ContainsKey(msgSession1.lId))
                         {
                           ObservableCollection<Zenterix.IM.ViewModel.MsgItem> observableCollection = new ObservableCollection<Zenterix.IM.ViewModel.MsgItem>((IEnumerable<Zenterix.IM.ViewModel.MsgItem>) this.dictMsgSession[msgSession1.lId].vMsgItem);
-                          foreach (Zenterix.IM.ViewModel.MsgItem msgItem in (Collection<Zenterix.IM.ViewModel.MsgItem>) msgSession2.vMsgItem)
+                          foreach (Zenterix.IM.ViewModel.MsgItem msgItem in msgSession2.vMsgItem)
                             observableCollection.Add(msgItem);
                           msgSession2.vMsgItem = observableCollection;
                           msgSession2.iNewMsgCount += this.dictMsgSession[msgSession1.lId].iNewMsgCount;
@@ -2404,7 +2404,7 @@ namespace Zenterix.IM.ViewModel
               {
                 try
                 {
-                  foreach (ContactsItem contactsItem in (Collection<ContactsItem>) collecContacts)
+                  foreach (ContactsItem contactsItem in collecContacts)
                     this.vContactsItem.Add(contactsItem);
                 }
                 catch
@@ -2479,7 +2479,7 @@ namespace Zenterix.IM.ViewModel
               {
                 try
                 {
-                  foreach (BlacklistItem blacklistItem in (Collection<BlacklistItem>) blacklist)
+                  foreach (BlacklistItem blacklistItem in blacklist)
                     this.vBlacklistItem.Add(blacklistItem);
                 }
                 catch
@@ -3016,7 +3016,7 @@ namespace Zenterix.IM.ViewModel
         // Example: rows at 0, 300000 and 700000 ms label the first and third. The second is within
         // ten minutes of the first.
         long lastLabelTime = 0;
-        foreach (Zenterix.IM.ViewModel.MsgItem msgItem in (Collection<Zenterix.IM.ViewModel.MsgItem>) vItem)
+        foreach (Zenterix.IM.ViewModel.MsgItem msgItem in vItem)
         {
           if (msgItem.lTime - lastLabelTime >= 600000L)
           {
