@@ -153,7 +153,7 @@ namespace Zenterix.IM.ViewModel
         this._tipsTimer.Elapsed += new ElapsedEventHandler(this.TipsTimer_Tick);
       }
       UserInfoReq userInfoReq = new UserInfoReq();
-      userInfoReq.act += (Action<object>) (obj =>
+      userInfoReq.act += obj =>
       {
         try
         {
@@ -165,10 +165,10 @@ namespace Zenterix.IM.ViewModel
         catch
         {
         }
-      });
+      };
       // Fetches the user's own avatar once. UserInfoNotice below keeps it current after that.
       Impl.PostMessage(userInfoReq);
-      Impl.Register(typeof (UserInfoNotice), (Action<object>) (obj =>
+      Impl.Register(typeof (UserInfoNotice), obj =>
       {
         try
         {
@@ -180,8 +180,8 @@ namespace Zenterix.IM.ViewModel
         catch
         {
         }
-      }));
-      Zenterix.MessageBus.NetImpl.Impl.EventArgsPush += (EventHandler<Zenterix.MessageBus.CmdNet.PushArgs>) ((s, e) =>
+      });
+      Zenterix.MessageBus.NetImpl.Impl.EventArgsPush += (s, e) =>
       {
         try
         {
@@ -194,8 +194,8 @@ namespace Zenterix.IM.ViewModel
         catch
         {
         }
-      });
-      Zenterix.MessageBus.NetImpl.Impl.loginProxy.EventLogin += (EventHandler<LoginEventArgs>) ((s, e) =>
+      };
+      Zenterix.MessageBus.NetImpl.Impl.loginProxy.EventLogin += (s, e) =>
       {
         try
         {
@@ -204,7 +204,7 @@ namespace Zenterix.IM.ViewModel
           // then starts with a first pull.
           if (!e.bLogin)
           {
-            DispatcherHelper.CheckBeginInvokeOnUI((Action) (() =>
+            DispatcherHelper.CheckBeginInvokeOnUI(() =>
             {
               try
               {
@@ -214,7 +214,7 @@ namespace Zenterix.IM.ViewModel
               catch
               {
               }
-            }));
+            });
           }
           else
           {
@@ -228,7 +228,7 @@ namespace Zenterix.IM.ViewModel
                 this._pullMsgTimer = new System.Timers.Timer();
                 this._pullMsgTimer.Interval = 1200.0;
                 this._pullMsgTimer.Start();
-                this._pullMsgTimer.Elapsed += (ElapsedEventHandler) ((s1, e1) =>
+                this._pullMsgTimer.Elapsed += (s1, e1) =>
                 {
                   try
                   {
@@ -241,7 +241,7 @@ namespace Zenterix.IM.ViewModel
                   catch
                   {
                   }
-                });
+                };
               }
             }
             catch
@@ -252,7 +252,7 @@ namespace Zenterix.IM.ViewModel
         catch
         {
         }
-      });
+      };
     }
 
     /// <summary>
@@ -287,7 +287,7 @@ namespace Zenterix.IM.ViewModel
         this.dictMsgSession = new Dictionary<long, MsgSession>();
         this.dictStrangerMsgSession = new Dictionary<long, MsgSession>();
         this._pullMsgTimer = null;
-        DispatcherHelper.CheckBeginInvokeOnUI((Action) (() =>
+        DispatcherHelper.CheckBeginInvokeOnUI(() =>
         {
           this.eTabMode = IMVM.TabMode.TM_Msg;
           this.eMsgMode = IMVM.MsgMode.MM_Unselected;
@@ -305,7 +305,7 @@ namespace Zenterix.IM.ViewModel
           this.vSearchUserItem = new ObservableCollection<ContactsItem>();
           this.vStrangerMsgSession = new ObservableCollection<MsgSession>();
           this.lsSearchUser = new List<ContactsItem>();
-        }));
+        });
       }
       catch
       {
@@ -445,7 +445,7 @@ namespace Zenterix.IM.ViewModel
       {
         // Opens or brings up the IM window. The first open loads all data. After that the window
         // is only shown again. If the user is not logged in, a login prompt is asked for instead.
-        return this._openImWindow ?? (this._openImWindow = new RelayCommand((Action) (() =>
+        return this._openImWindow ?? (this._openImWindow = new RelayCommand(() =>
         {
           try
           {
@@ -479,7 +479,7 @@ namespace Zenterix.IM.ViewModel
           catch
           {
           }
-        })));
+        }));
       }
     }
 
@@ -511,23 +511,23 @@ namespace Zenterix.IM.ViewModel
     {
       get
       {
-        return this._showRecvSettingCmd ?? (this._showRecvSettingCmd = new RelayCommand((Action) (() =>
+        return this._showRecvSettingCmd ?? (this._showRecvSettingCmd = new RelayCommand(() =>
         {
           try
           {
             this.ReportClickEvent("mymassage/set/receive", "点击/我的消息/设置/接收设置");
-            DispatcherHelper.CheckBeginInvokeOnUI((Action) (() =>
+            DispatcherHelper.CheckBeginInvokeOnUI(() =>
             {
               RecvSettingWnd recvSettingWnd = new RecvSettingWnd();
               if (recvSettingWnd == null)
                 return;
               recvSettingWnd.ShowSettingWnd();
-            }));
+            });
           }
           catch
           {
           }
-        })));
+        }));
       }
     }
 
@@ -535,7 +535,7 @@ namespace Zenterix.IM.ViewModel
     {
       get
       {
-        return this._updateReceivingCmd ?? (this._updateReceivingCmd = new RelayCommand<object>((Action<object>) (obj =>
+        return this._updateReceivingCmd ?? (this._updateReceivingCmd = new RelayCommand<object>(obj =>
         {
           try
           {
@@ -548,7 +548,7 @@ namespace Zenterix.IM.ViewModel
           catch
           {
           }
-        })));
+        }));
       }
     }
 
@@ -575,7 +575,7 @@ namespace Zenterix.IM.ViewModel
           this.sReceSetting = "我订阅的人";
         TafReq tafReq = new TafReq();
         tafReq.Pack = WupHelper.MakeupPacket<SettingSetupReq>(request, "liveui", "setUserSetting");
-        tafReq.act = (Action<UniPacket>) (pk =>
+        tafReq.act = pk =>
         {
           try
           {
@@ -584,7 +584,7 @@ namespace Zenterix.IM.ViewModel
           catch
           {
           }
-        });
+        };
         Zenterix.MessageBus.NetImpl.Impl.NetRequest(tafReq);
       }
       catch
@@ -607,7 +607,7 @@ namespace Zenterix.IM.ViewModel
         request.vKeys.Add("msgcenter_recvmsg_set");
         TafReq tafReq = new TafReq();
         tafReq.Pack = WupHelper.MakeupPacket<SettingFetchReq>(request, "liveui", "getUserSetting");
-        tafReq.act = (Action<UniPacket>) (pk =>
+        tafReq.act = pk =>
         {
           try
           {
@@ -620,7 +620,7 @@ namespace Zenterix.IM.ViewModel
               // mode as it was.
               int iIndex = int.Parse(settingFetchRsp.vItems[0].sValue);
               this.Log(string.Format("[IM]GetReceiveConfig return, value:{0}", iIndex));
-              DispatcherHelper.CheckBeginInvokeOnUI((Action) (() =>
+              DispatcherHelper.CheckBeginInvokeOnUI(() =>
               {
                 try
                 {
@@ -640,7 +640,7 @@ namespace Zenterix.IM.ViewModel
                 catch
                 {
                 }
-              }));
+              });
             }
             else
             {
@@ -652,7 +652,7 @@ namespace Zenterix.IM.ViewModel
           catch
           {
           }
-        });
+        };
         Zenterix.MessageBus.NetImpl.Impl.NetRequest(tafReq);
       }
       catch
@@ -667,16 +667,16 @@ namespace Zenterix.IM.ViewModel
         // The first page of the blacklist is requested before the window opens. The rows arrive
         // later and are appended on the UI thread. Later calls do nothing once bMoreBlacklist is
         // false.
-        return this._showBlacklistCmd ?? (this._showBlacklistCmd = new RelayCommand((Action) (() => ThreadPool.QueueUserWorkItem((WaitCallback) (state =>
+        return this._showBlacklistCmd ?? (this._showBlacklistCmd = new RelayCommand(() => ThreadPool.QueueUserWorkItem(state =>
         {
             this.ReportClickEvent("mymassage/set/blacklist", "点击/我的消息/设置/黑名单设置");
             this.ReqBlacklist();
-            DispatcherHelper.CheckBeginInvokeOnUI((Action)(() =>
+            DispatcherHelper.CheckBeginInvokeOnUI(() =>
             {
                 BlacklistWnd blacklistWnd = new BlacklistWnd();
                 blacklistWnd.ShowBlacklistWnd();
-            }));
-        })))));
+            });
+        })));
       }
     }
 
@@ -708,7 +708,7 @@ namespace Zenterix.IM.ViewModel
     {
       get
       {
-        return this._switchTabCmd ?? (this._switchTabCmd = new RelayCommand<object>((Action<object>) (obj =>
+        return this._switchTabCmd ?? (this._switchTabCmd = new RelayCommand<object>(obj =>
         {
           try
           {
@@ -724,7 +724,7 @@ namespace Zenterix.IM.ViewModel
           catch
           {
           }
-        })));
+        }));
       }
     }
 
@@ -734,11 +734,11 @@ namespace Zenterix.IM.ViewModel
       {
         // Opens the official or system session. Reading and paging run on a pool thread, and the
         // UI state is set on the UI thread. Both kinds use the official layout.
-        return this._systemSessionCmd ?? (this._systemSessionCmd = new RelayCommand<object>((Action<object>) (obj =>
+        return this._systemSessionCmd ?? (this._systemSessionCmd = new RelayCommand<object>(obj =>
         {
           try
           {
-            ThreadPool.QueueUserWorkItem((WaitCallback) (state =>
+            ThreadPool.QueueUserWorkItem(state =>
             {
               MsgSession ms = (MsgSession) null;
               // The parameter is matched to SystemType by name. Any other value leaves ms null,
@@ -756,7 +756,7 @@ namespace Zenterix.IM.ViewModel
               this.ReqReadMsg(ms.lId, ms.lLatestMsgId);
               ObservableCollection<MsgItem> vItem = new ObservableCollection<MsgItem>();
               this.DumpFixedMsg(ms, vItem);
-              DispatcherHelper.CheckBeginInvokeOnUI((Action) (() =>
+              DispatcherHelper.CheckBeginInvokeOnUI(() =>
               {
                 this.curMsgSession = ms;
                 this.sCurNick = ms.sTitle;
@@ -772,13 +772,13 @@ namespace Zenterix.IM.ViewModel
                 if (this.OfficialMsgScroll != null)
                   this.OfficialMsgScroll();
                 this.bBlacklistTips = false;
-              }));
-            }));
+              });
+            });
           }
           catch
           {
           }
-        })));
+        }));
       }
     }
 
@@ -788,11 +788,11 @@ namespace Zenterix.IM.ViewModel
       {
         // Opens a chat session. The read mark uses the newest id held, and the first page is built
         // away from the UI thread.
-        return this._sessionCmd ?? (this._sessionCmd = new RelayCommand<object>((Action<object>) (obj =>
+        return this._sessionCmd ?? (this._sessionCmd = new RelayCommand<object>(obj =>
         {
           try
           {
-            ThreadPool.QueueUserWorkItem((WaitCallback) (state =>
+            ThreadPool.QueueUserWorkItem(state =>
             {
               MsgSession rsp = obj as MsgSession;
               if (rsp == null)
@@ -800,7 +800,7 @@ namespace Zenterix.IM.ViewModel
               this.ReqReadMsg(rsp.lId, rsp.lLatestMsgId);
               ObservableCollection<MsgItem> vItem = new ObservableCollection<MsgItem>();
               this.DumpFixedMsg(rsp, vItem);
-              DispatcherHelper.CheckBeginInvokeOnUI((Action) (() =>
+              DispatcherHelper.CheckBeginInvokeOnUI(() =>
               {
                 this.curMsgSession = rsp;
                 this.sCurNick = rsp.sTitle;
@@ -833,13 +833,13 @@ namespace Zenterix.IM.ViewModel
                     this.NormalMsgScroll();
                 }
                 this.bBlacklistTips = false;
-              }));
-            }));
+              });
+            });
           }
           catch
           {
           }
-        })));
+        }));
       }
     }
 
@@ -847,7 +847,7 @@ namespace Zenterix.IM.ViewModel
     {
       get
       {
-        return this._sendMsgCmd ?? (this._sendMsgCmd = new RelayCommand((Action) (() =>
+        return this._sendMsgCmd ?? (this._sendMsgCmd = new RelayCommand(() =>
         {
           try
           {
@@ -856,7 +856,7 @@ namespace Zenterix.IM.ViewModel
           catch
           {
           }
-        })));
+        }));
       }
     }
 
@@ -864,7 +864,7 @@ namespace Zenterix.IM.ViewModel
     {
       get
       {
-        return this._resendMsgCmd ?? (this._resendMsgCmd = new RelayCommand<object>((Action<object>) (obj =>
+        return this._resendMsgCmd ?? (this._resendMsgCmd = new RelayCommand<object>(obj =>
         {
           try
           {
@@ -876,18 +876,18 @@ namespace Zenterix.IM.ViewModel
             MessageBoxReq messageBoxReq = new MessageBoxReq();
             messageBoxReq.MsgText = "确认重新发送？";
             messageBoxReq.IconType = 2;
-            messageBoxReq.act += (Action<object>) (para =>
+            messageBoxReq.act += para =>
             {
               if (para == null || !System.Convert.ToBoolean(para.ToString()))
                 return;
               this.ReqSendMsg(obj.ToString());
-            });
+            };
             Impl.PostMessage(messageBoxReq);
           }
           catch
           {
           }
-        })));
+        }));
       }
     }
 
@@ -895,7 +895,7 @@ namespace Zenterix.IM.ViewModel
     {
       get
       {
-        return this._switchContactsCmd ?? (this._switchContactsCmd = new RelayCommand<object>((Action<object>) (obj =>
+        return this._switchContactsCmd ?? (this._switchContactsCmd = new RelayCommand<object>(obj =>
         {
           ContactsItem contactsItem = obj as ContactsItem;
           if (contactsItem == null)
@@ -904,7 +904,7 @@ namespace Zenterix.IM.ViewModel
           this.eMsgMode = IMVM.MsgMode.MM_PersonalInfo;
           this.sCurNick = "";
           this.ReportClickEvent("mymassage/contact", "点击/我的消息/联系人");
-        })));
+        }));
       }
     }
 
@@ -916,7 +916,7 @@ namespace Zenterix.IM.ViewModel
     {
       get
       {
-        return this._viewPersonalInfo ?? (this._viewPersonalInfo = new RelayCommand((Action) (() =>
+        return this._viewPersonalInfo ?? (this._viewPersonalInfo = new RelayCommand(() =>
         {
             if (curMsgSession.lId != 0)
             {
@@ -926,7 +926,7 @@ namespace Zenterix.IM.ViewModel
                 ciTmp.sAvatar = curMsgSession.sIcon;
                 switchSearchResultItem?.Execute((object)ciTmp);
             }
-        })));
+        }));
       }
     }
 
@@ -936,11 +936,11 @@ namespace Zenterix.IM.ViewModel
       {
         // Loads a user's profile page. If the request fails, the partial item passed in is shown
         // instead.
-        return this._switchSearchResultItem ?? (this._switchSearchResultItem = new RelayCommand<object>((Action<object>) (obj =>
+        return this._switchSearchResultItem ?? (this._switchSearchResultItem = new RelayCommand<object>(obj =>
         {
           try
           {
-            ThreadPool.QueueUserWorkItem((WaitCallback) (state =>
+            ThreadPool.QueueUserWorkItem(state =>
             {
                 ContactsItem ciTmp = obj as ContactsItem;
                 if (ciTmp == null)
@@ -951,7 +951,7 @@ namespace Zenterix.IM.ViewModel
                 p.lUid = ciTmp.lUid;
                 TafReq tafReq = new TafReq();
                 tafReq.Pack = WupHelper.MakeupPacket<PersonalPageDataReq>(p, "huyauserui", "getPersonalPageData");
-                tafReq.act = (Action<UniPacket>)(pk =>
+                tafReq.act = pk =>
                 {
                     PersonalPageDataRsp personalPageDataRsp = new PersonalPageDataRsp();
                     int retCode = WupHelper.PacketToResp<PersonalPageDataRsp>(pk, out personalPageDataRsp);
@@ -971,20 +971,20 @@ namespace Zenterix.IM.ViewModel
                     }
                     else
                         this.Log("[IM] get personal page data error:" + retCode.ToString());
-                    DispatcherHelper.CheckBeginInvokeOnUI((Action)(() =>
+                    DispatcherHelper.CheckBeginInvokeOnUI(() =>
                     {
                         this.curContacts = retCode == 0 ? contacts : ciTmp;
                         this.eMsgMode = IMVM.MsgMode.MM_PersonalInfo;
                         this.sCurNick = "";
-                    }));
-                });
+                    });
+                };
                 Zenterix.MessageBus.NetImpl.Impl.NetRequest(tafReq);
-            }));
+            });
           }
           catch
           {
           }
-        })));
+        }));
       }
     }
 
@@ -1016,11 +1016,11 @@ namespace Zenterix.IM.ViewModel
     {
       get
       {
-        return this._settingCmd ?? (this._settingCmd = new RelayCommand((Action) (() =>
+        return this._settingCmd ?? (this._settingCmd = new RelayCommand(() =>
         {
           this.bExpand = !this.bExpand;
           this.ReportClickEvent("mymassage/set", "点击/我的消息/设置");
-        })));
+        }));
       }
     }
 
@@ -1028,11 +1028,11 @@ namespace Zenterix.IM.ViewModel
     {
       get
       {
-        return this._viewMoreMsg ?? (this._viewMoreMsg = new RelayCommand((Action) (() =>
+        return this._viewMoreMsg ?? (this._viewMoreMsg = new RelayCommand(() =>
         {
           try
           {
-            ThreadPool.QueueUserWorkItem((WaitCallback) (state =>
+            ThreadPool.QueueUserWorkItem(state =>
             {
               // Works on a copy so the bound list is swapped in one step. The -1 header is taken
               // out first, so DumpFixedMsg counts only real rows and then puts the header back.
@@ -1040,13 +1040,13 @@ namespace Zenterix.IM.ViewModel
               if (vItem.Count > 0 && -1 == vItem[0].iDataType)
                 vItem.RemoveAt(0);
               this.DumpFixedMsg(this.curMsgSession, vItem);
-              DispatcherHelper.CheckBeginInvokeOnUI((Action) (() => this.vMsgItemToShow = vItem));
-            }));
+              DispatcherHelper.CheckBeginInvokeOnUI(() => this.vMsgItemToShow = vItem);
+            });
           }
           catch
           {
           }
-        })));
+        }));
       }
     }
 
@@ -1198,7 +1198,7 @@ namespace Zenterix.IM.ViewModel
     {
       get
       {
-        return this._switchSearchTab ?? (this._switchSearchTab = new RelayCommand<object>((Action<object>) (obj =>
+        return this._switchSearchTab ?? (this._switchSearchTab = new RelayCommand<object>(obj =>
         {
           // Switching tabs clears that tab's stored keyword. A non-empty search box then counts as
           // a new search and starts from the first page.
@@ -1220,7 +1220,7 @@ namespace Zenterix.IM.ViewModel
               return;
             this.ReqSearchUser(this.sSearchInput, false);
           }
-        })));
+        }));
       }
     }
 
@@ -1267,11 +1267,11 @@ namespace Zenterix.IM.ViewModel
         // Starts a chat with the current contact. An existing session is moved to the top and
         // opened. Otherwise a new local session is made, with no history, and added to the right
         // list and the dictionaries.
-        return this._chatCmd ?? (this._chatCmd = new RelayCommand((Action) (() =>
+        return this._chatCmd ?? (this._chatCmd = new RelayCommand(() =>
         {
           try
           {
-            ThreadPool.QueueUserWorkItem((WaitCallback) (state =>
+            ThreadPool.QueueUserWorkItem(state =>
             {
               MsgSession session = new MsgSession();
               session.bChecked = true;
@@ -1288,7 +1288,7 @@ namespace Zenterix.IM.ViewModel
               session.lRecentMsgTime = (DateTime.Now.Ticks - dateTime.Ticks) / 10000L;
               session.bHasMore = false;
               this.ReportClickEvent("mymassage/contact/sendwords", "点击/我的消息/联系人/发消息");
-              DispatcherHelper.CheckBeginInvokeOnUI((Action) (() =>
+              DispatcherHelper.CheckBeginInvokeOnUI(() =>
               {
                 try
                 {
@@ -1353,13 +1353,13 @@ namespace Zenterix.IM.ViewModel
                 catch
                 {
                 }
-              }));
-            }));
+              });
+            });
           }
           catch
           {
           }
-        })));
+        }));
       }
     }
 
@@ -1367,7 +1367,7 @@ namespace Zenterix.IM.ViewModel
     {
       get
       {
-        return this._modSubscribeCmd ?? (this._modSubscribeCmd = new RelayCommand<object>((Action<object>) (obj =>
+        return this._modSubscribeCmd ?? (this._modSubscribeCmd = new RelayCommand<object>(obj =>
         {
           try
           {
@@ -1386,7 +1386,7 @@ namespace Zenterix.IM.ViewModel
           catch
           {
           }
-        })));
+        }));
       }
     }
 
@@ -1406,7 +1406,7 @@ namespace Zenterix.IM.ViewModel
     {
       get
       {
-        return this._notDisturbCmd ?? (this._notDisturbCmd = new RelayCommand<object>((Action<object>) (obj =>
+        return this._notDisturbCmd ?? (this._notDisturbCmd = new RelayCommand<object>(obj =>
         {
           try
           {
@@ -1417,7 +1417,7 @@ namespace Zenterix.IM.ViewModel
           catch
           {
           }
-        })));
+        }));
       }
     }
 
@@ -1425,7 +1425,7 @@ namespace Zenterix.IM.ViewModel
     {
       get
       {
-        return this._blacklistCmd ?? (this._blacklistCmd = new RelayCommand<object>((Action<object>) (obj =>
+        return this._blacklistCmd ?? (this._blacklistCmd = new RelayCommand<object>(obj =>
         {
           try
           {
@@ -1437,7 +1437,7 @@ namespace Zenterix.IM.ViewModel
               MessageBoxReq messageBoxReq = new MessageBoxReq();
               messageBoxReq.MsgText = "加入黑名单后，你将不再收到对方的私信";
               messageBoxReq.IconType = 2;
-              messageBoxReq.act += (Action<object>) (para =>
+              messageBoxReq.act += para =>
               {
                 if (para == null)
                   return;
@@ -1445,7 +1445,7 @@ namespace Zenterix.IM.ViewModel
                   this.ReqBlacklistOther(this.curMsgSession.lId);
                 else
                   this.bBlacklistChecked = false;
-              });
+              };
               Impl.PostMessage(messageBoxReq);
             }
             else
@@ -1457,7 +1457,7 @@ namespace Zenterix.IM.ViewModel
           catch
           {
           }
-        })));
+        }));
       }
     }
 
@@ -1489,7 +1489,7 @@ namespace Zenterix.IM.ViewModel
     {
       get
       {
-        return this._hyperLinkDetails ?? (this._hyperLinkDetails = new RelayCommand<object>((Action<object>) (obj =>
+        return this._hyperLinkDetails ?? (this._hyperLinkDetails = new RelayCommand<object>(obj =>
         {
           try
           {
@@ -1502,7 +1502,7 @@ namespace Zenterix.IM.ViewModel
           catch
           {
           }
-        })));
+        }));
       }
     }
 
@@ -1510,7 +1510,7 @@ namespace Zenterix.IM.ViewModel
     {
       get
       {
-        return this._removeFromBlacklist ?? (this._removeFromBlacklist = new RelayCommand<object>((Action<object>) (obj =>
+        return this._removeFromBlacklist ?? (this._removeFromBlacklist = new RelayCommand<object>(obj =>
         {
           try
           {
@@ -1525,7 +1525,7 @@ namespace Zenterix.IM.ViewModel
           catch
           {
           }
-        })));
+        }));
       }
     }
 
@@ -1533,7 +1533,7 @@ namespace Zenterix.IM.ViewModel
     {
       get
       {
-        return this._showStangerView ?? (this._showStangerView = new RelayCommand<object>((Action<object>) (obj =>
+        return this._showStangerView ?? (this._showStangerView = new RelayCommand<object>(obj =>
         {
           try
           {
@@ -1543,7 +1543,7 @@ namespace Zenterix.IM.ViewModel
           catch
           {
           }
-        })));
+        }));
       }
     }
 
@@ -1591,7 +1591,7 @@ namespace Zenterix.IM.ViewModel
     {
       try
       {
-        ThreadPool.QueueUserWorkItem((WaitCallback) (state =>
+        ThreadPool.QueueUserWorkItem(state =>
         {
           MsgSessionReq request = new MsgSessionReq();
           request.tUserId = new UserId();
@@ -1600,7 +1600,7 @@ namespace Zenterix.IM.ViewModel
           request.sSyncKey = this._sOfficialSyncKey;
           TafReq tafReq = new TafReq();
           tafReq.Pack = WupHelper.MakeupPacket<MsgSessionReq>(request, "huyauserui", "getIMMsgSession");
-          tafReq.act = (Action<UniPacket>) (pk =>
+          tafReq.act = pk =>
           {
             MsgSessionRsp msgSessionRsp = WupHelper.PacketToResp<MsgSessionRsp>(pk);
             if (msgSessionRsp == null)
@@ -1654,7 +1654,7 @@ namespace Zenterix.IM.ViewModel
             }
             else
               this.dictMsgSession.Add(tempOfficial.lId, tempOfficial);
-            DispatcherHelper.CheckBeginInvokeOnUI((Action) (() =>
+            DispatcherHelper.CheckBeginInvokeOnUI(() =>
             {
               try
               {
@@ -1673,13 +1673,13 @@ namespace Zenterix.IM.ViewModel
               catch
               {
               }
-            }));
+            });
             this._sOfficialSyncKey = msgSessionRsp.sSyncKey;
             if (!msgSessionRsp.bOver)
               this.ReqOfficialMsg(1749441550L);
-          });
+          };
           Zenterix.MessageBus.NetImpl.Impl.NetRequest(tafReq);
-        }));
+        });
       }
       catch
       {
@@ -1693,7 +1693,7 @@ namespace Zenterix.IM.ViewModel
     {
       try
       {
-        ThreadPool.QueueUserWorkItem((WaitCallback) (state =>
+        ThreadPool.QueueUserWorkItem(state =>
         {
           MsgSessionReq request = new MsgSessionReq();
           request.tUserId = new UserId();
@@ -1702,7 +1702,7 @@ namespace Zenterix.IM.ViewModel
           request.sSyncKey = this._sSystemSyncKey;
           TafReq tafReq = new TafReq();
           tafReq.Pack = WupHelper.MakeupPacket<MsgSessionReq>(request, "huyauserui", "getIMMsgSession");
-          tafReq.act = (Action<UniPacket>) (pk =>
+          tafReq.act = pk =>
           {
             MsgSessionRsp msgSessionRsp = WupHelper.PacketToResp<MsgSessionRsp>(pk);
             if (msgSessionRsp == null)
@@ -1750,7 +1750,7 @@ namespace Zenterix.IM.ViewModel
             }
             else
               this.dictMsgSession.Add(tempSystem.lId, tempSystem);
-            DispatcherHelper.CheckBeginInvokeOnUI((Action) (() =>
+            DispatcherHelper.CheckBeginInvokeOnUI(() =>
             {
               try
               {
@@ -1767,13 +1767,13 @@ namespace Zenterix.IM.ViewModel
               catch
               {
               }
-            }));
+            });
             this._sSystemSyncKey = msgSessionRsp.sSyncKey;
             if (!msgSessionRsp.bOver)
               this.ReqSystemMsg(1749462776L);
-          });
+          };
           Zenterix.MessageBus.NetImpl.Impl.NetRequest(tafReq);
-        }));
+        });
       }
       catch
       {
@@ -1789,7 +1789,7 @@ namespace Zenterix.IM.ViewModel
     {
       try
       {
-        ThreadPool.QueueUserWorkItem((WaitCallback) (state =>
+        ThreadPool.QueueUserWorkItem(state =>
         {
           MsgHistoryReq request = new MsgHistoryReq();
           request.sSyncKey = this._sSyncKey;
@@ -1800,7 +1800,7 @@ namespace Zenterix.IM.ViewModel
           // NetOnly is set on every IM request here, so replies come from the network and not from
           // any local copy.
           tafReq.eReqMode = TafReq.ReqModeTag.NetOnly;
-          tafReq.act = (Action<UniPacket>) (pk =>
+          tafReq.act = pk =>
           {
             try
             {
@@ -1931,7 +1931,7 @@ namespace Zenterix.IM.ViewModel
                   // The flag is cleared before the UI update is queued. A follow-up page (bOver
                   // false) then takes the merge branch, not this one.
                   this._bFirstPullMsg = false;
-                  DispatcherHelper.CheckBeginInvokeOnUI((Action) (() =>
+                  DispatcherHelper.CheckBeginInvokeOnUI(() =>
                   {
                     try
                     {
@@ -1942,7 +1942,7 @@ namespace Zenterix.IM.ViewModel
                     catch
                     {
                     }
-                  }));
+                  });
                 }
                 else
                 {
@@ -2063,7 +2063,7 @@ namespace Zenterix.IM.ViewModel
                       }
                     }
                   }
-                  DispatcherHelper.CheckBeginInvokeOnUI((Action) (() =>
+                  DispatcherHelper.CheckBeginInvokeOnUI(() =>
                   {
                     try
                     {
@@ -2170,7 +2170,7 @@ namespace Zenterix.IM.ViewModel
                     catch
                     {
                     }
-                  }));
+                  });
                 }
               }
               // The sync key moves on even when the reply had no sessions. The next pull then asks
@@ -2182,9 +2182,9 @@ namespace Zenterix.IM.ViewModel
             catch
             {
             }
-          });
+          };
           Zenterix.MessageBus.NetImpl.Impl.NetRequest(tafReq);
-        }));
+        });
       }
       catch
       {
@@ -2203,14 +2203,14 @@ namespace Zenterix.IM.ViewModel
         if (strMsg == "")
         {
           this._tipsTimer.Start();
-          DispatcherHelper.CheckBeginInvokeOnUI((Action) (() =>
+          DispatcherHelper.CheckBeginInvokeOnUI(() =>
           {
             this.sTips = "输入内容不可为空";
             this.bShowBlankTips = true;
-          }));
+          });
         }
         else
-          ThreadPool.QueueUserWorkItem((WaitCallback) (state =>
+          ThreadPool.QueueUserWorkItem(state =>
           {
             this.ReportClickEvent("mymassage/sendwords", "点击/我的消息/发送消息");
             MsgSendReq request = new MsgSendReq();
@@ -2243,7 +2243,7 @@ namespace Zenterix.IM.ViewModel
             TafReq tafReq = new TafReq();
             tafReq.Pack = WupHelper.MakeupPacket<MsgSendReq>(request, "huyauserui", "sendIMMsg");
             tafReq.eReqMode = TafReq.ReqModeTag.NetOnly;
-            tafReq.act = (Action<UniPacket>) (pk =>
+            tafReq.act = pk =>
             {
               try
               {
@@ -2292,7 +2292,7 @@ namespace Zenterix.IM.ViewModel
 
                   this.Log("[IM] error msg:" + rsp.sErrMsg);
                 }
-                DispatcherHelper.CheckBeginInvokeOnUI((Action) (() =>
+                DispatcherHelper.CheckBeginInvokeOnUI(() =>
                 {
                   try
                   {
@@ -2323,7 +2323,7 @@ namespace Zenterix.IM.ViewModel
                   catch
                   {
                   }
-                }));
+                });
                 // The counter goes up after the UI work is queued and before it runs. A send that
                 // starts in between uses the next id.
                 this._lMsgId = this._lMsgId + 1L;
@@ -2331,9 +2331,9 @@ namespace Zenterix.IM.ViewModel
               catch
               {
               }
-            });
+            };
             Zenterix.MessageBus.NetImpl.Impl.NetRequest(tafReq);
-          }));
+          });
       }
       catch
       {
@@ -2350,7 +2350,7 @@ namespace Zenterix.IM.ViewModel
       {
         if (!this.bMoreContacts)
           return;
-        ThreadPool.QueueUserWorkItem((WaitCallback) (state =>
+        ThreadPool.QueueUserWorkItem(state =>
         {
           RelationListExReq request = new RelationListExReq();
           request.tId = new UserId();
@@ -2362,7 +2362,7 @@ namespace Zenterix.IM.ViewModel
           TafReq tafReq = new TafReq();
           tafReq.Pack = WupHelper.MakeupPacket<RelationListExReq>(request, "huyauserui", "getRelationListEx");
           tafReq.eReqMode = TafReq.ReqModeTag.NetOnly;
-          tafReq.act = (Action<UniPacket>) (pk =>
+          tafReq.act = pk =>
           {
             try
             {
@@ -2400,7 +2400,7 @@ namespace Zenterix.IM.ViewModel
                 ++this._iPageContacts;
               else
                 this.bMoreContacts = false;
-              DispatcherHelper.CheckBeginInvokeOnUI((Action) (() =>
+              DispatcherHelper.CheckBeginInvokeOnUI(() =>
               {
                 try
                 {
@@ -2410,14 +2410,14 @@ namespace Zenterix.IM.ViewModel
                 catch
                 {
                 }
-              }));
+              });
             }
             catch
             {
             }
-          });
+          };
           Zenterix.MessageBus.NetImpl.Impl.NetRequest(tafReq);
-        }));
+        });
       }
       catch
       {
@@ -2434,7 +2434,7 @@ namespace Zenterix.IM.ViewModel
       {
         if (!this.bMoreBlacklist)
           return;
-        ThreadPool.QueueUserWorkItem((WaitCallback) (state =>
+        ThreadPool.QueueUserWorkItem(state =>
         {
           RelationListExReq request = new RelationListExReq();
           request.tId = new UserId();
@@ -2446,7 +2446,7 @@ namespace Zenterix.IM.ViewModel
           TafReq tafReq = new TafReq();
           tafReq.Pack = WupHelper.MakeupPacket<RelationListExReq>(request, "huyauserui", "getRelationListEx");
           tafReq.eReqMode = TafReq.ReqModeTag.NetOnly;
-          tafReq.act = (Action<UniPacket>) (pk =>
+          tafReq.act = pk =>
           {
             try
             {
@@ -2475,7 +2475,7 @@ namespace Zenterix.IM.ViewModel
                 ++this._iPageBlacklist;
               else
                 this.bMoreBlacklist = false;
-              DispatcherHelper.CheckBeginInvokeOnUI((Action) (() =>
+              DispatcherHelper.CheckBeginInvokeOnUI(() =>
               {
                 try
                 {
@@ -2485,14 +2485,14 @@ namespace Zenterix.IM.ViewModel
                 catch
                 {
                 }
-              }));
+              });
             }
             catch
             {
             }
-          });
+          };
           Zenterix.MessageBus.NetImpl.Impl.NetRequest(tafReq);
-        }));
+        });
       }
       catch
       {
@@ -2522,7 +2522,7 @@ namespace Zenterix.IM.ViewModel
     {
       try
       {
-        ThreadPool.QueueUserWorkItem((WaitCallback) (state =>
+        ThreadPool.QueueUserWorkItem(state =>
         {
           if (this._strAnchorKeyword != strKeyword)
           {
@@ -2556,7 +2556,7 @@ namespace Zenterix.IM.ViewModel
           TafReq tafReq = new TafReq();
           tafReq.Pack = WupHelper.MakeupPacket<GetResultByKeyWordReq>(request, "liveui", "getResultByKeyWord");
           tafReq.eReqMode = TafReq.ReqModeTag.NetOnly;
-          tafReq.act = (Action<UniPacket>) (pk =>
+          tafReq.act = pk =>
           {
             try
             {
@@ -2582,14 +2582,14 @@ namespace Zenterix.IM.ViewModel
                 }
               }
               // Each reply replaces the whole result list, so scrolling shows one page at a time.
-              DispatcherHelper.CheckBeginInvokeOnUI((Action) (() => this.vSearchAnchorItem = collecSearchResult));
+              DispatcherHelper.CheckBeginInvokeOnUI(() => this.vSearchAnchorItem = collecSearchResult);
             }
             catch
             {
             }
-          });
+          };
           Zenterix.MessageBus.NetImpl.Impl.NetRequest(tafReq);
-        }));
+        });
       }
       catch
       {
@@ -2604,14 +2604,14 @@ namespace Zenterix.IM.ViewModel
     {
       try
       {
-        ThreadPool.QueueUserWorkItem((WaitCallback) (state =>
+        ThreadPool.QueueUserWorkItem(state =>
         {
           if (this._strUserKeyword != strKeyword)
           {
             this._strUserKeyword = strKeyword;
             this._iUserSearchPageNum = 0;
             this.lsSearchUser.Clear();
-            DispatcherHelper.CheckBeginInvokeOnUI((Action) (() => this.vSearchUserItem.Clear()));
+            DispatcherHelper.CheckBeginInvokeOnUI(() => this.vSearchUserItem.Clear());
           }
           else if (bScroll)
           {
@@ -2632,7 +2632,7 @@ namespace Zenterix.IM.ViewModel
           TafReq tafReq = new TafReq();
           tafReq.Pack = WupHelper.MakeupPacket<AdminUserNickSearchReq>(request, "commui", "adminUserNickSearch");
           tafReq.eReqMode = TafReq.ReqModeTag.NetOnly;
-          tafReq.act = (Action<UniPacket>) (pk =>
+          tafReq.act = pk =>
           {
             AdminUserNickSearchRsp adminUserNickSearchRsp = WupHelper.PacketToResp<AdminUserNickSearchRsp>(pk);
             if (adminUserNickSearchRsp == null)
@@ -2653,15 +2653,15 @@ namespace Zenterix.IM.ViewModel
               this.lsSearchUser.Add(contactsItem);
               lsPage.Add(contactsItem);
             }
-            DispatcherHelper.CheckBeginInvokeOnUI((Action) (() =>
+            DispatcherHelper.CheckBeginInvokeOnUI(() =>
             {
               // Only the rows of this page are appended.
               foreach (ContactsItem contactsItem in lsPage)
                 this.vSearchUserItem.Add(contactsItem);
-            }));
-          });
+            });
+          };
           Zenterix.MessageBus.NetImpl.Impl.NetRequest(tafReq);
-        }));
+        });
       }
       catch
       {
@@ -2672,7 +2672,7 @@ namespace Zenterix.IM.ViewModel
     {
       try
       {
-        ThreadPool.QueueUserWorkItem((WaitCallback) (state =>
+        ThreadPool.QueueUserWorkItem(state =>
         {
           MarkReadReq request = new MarkReadReq();
           request.tUserId = new UserId();
@@ -2682,9 +2682,9 @@ namespace Zenterix.IM.ViewModel
           TafReq tafReq = new TafReq();
           tafReq.Pack = WupHelper.MakeupPacket<MarkReadReq>(request, "huyauserui", "markReadIMMsg");
           tafReq.eReqMode = TafReq.ReqModeTag.NetOnly;
-          tafReq.act = (Action<UniPacket>) (pk => { });
+          tafReq.act = pk => { };
           Zenterix.MessageBus.NetImpl.Impl.NetRequest(tafReq);
-        }));
+        });
       }
       catch
       {
@@ -2699,7 +2699,7 @@ namespace Zenterix.IM.ViewModel
     {
       try
       {
-        ThreadPool.QueueUserWorkItem((WaitCallback) (state =>
+        ThreadPool.QueueUserWorkItem(state =>
         {
           ModRelationReq request = new ModRelationReq();
           request.tId = new UserId();
@@ -2709,7 +2709,7 @@ namespace Zenterix.IM.ViewModel
           TafReq tafReq = new TafReq();
           tafReq.Pack = WupHelper.MakeupPacket<ModRelationReq>(request, "huyauserui", "addSubscribe");
           tafReq.eReqMode = TafReq.ReqModeTag.NetOnly;
-          tafReq.act = (Action<UniPacket>) (pk =>
+          tafReq.act = pk =>
           {
             ModRelationRsp rsp = new ModRelationRsp();
             int retCode = WupHelper.PacketToResp<ModRelationRsp>(pk, out rsp);
@@ -2717,7 +2717,7 @@ namespace Zenterix.IM.ViewModel
             if (retCode == 0)
             {
               this._tipsTimer.Start();
-              DispatcherHelper.CheckBeginInvokeOnUI((Action) (() =>
+              DispatcherHelper.CheckBeginInvokeOnUI(() =>
               {
                 // A return of 0 with a non-empty message still counts as failure, and the toggle
                 // is put back.
@@ -2746,7 +2746,7 @@ namespace Zenterix.IM.ViewModel
                   this.curContacts.bSubscribe = false;
                   this.Log(string.Format("[IM]subscribe error:{0}", rsp.sMessage));
                 }
-              }));
+              });
             }
             else
             {
@@ -2771,9 +2771,9 @@ namespace Zenterix.IM.ViewModel
                 this.MessageBox("确定", "", rsp.sMessage, "");
               }
             }
-          });
+          };
           Zenterix.MessageBus.NetImpl.Impl.NetRequest(tafReq);
-        }));
+        });
       }
       catch
       {
@@ -2788,7 +2788,7 @@ namespace Zenterix.IM.ViewModel
     {
       try
       {
-        ThreadPool.QueueUserWorkItem((WaitCallback) (state =>
+        ThreadPool.QueueUserWorkItem(state =>
         {
           ModRelationReq request = new ModRelationReq();
           request.tId = new UserId();
@@ -2798,14 +2798,14 @@ namespace Zenterix.IM.ViewModel
           TafReq tafReq = new TafReq();
           tafReq.Pack = WupHelper.MakeupPacket<ModRelationReq>(request, "huyauserui", "delSubscribe");
           tafReq.eReqMode = TafReq.ReqModeTag.NetOnly;
-          tafReq.act = (Action<UniPacket>) (pk =>
+          tafReq.act = pk =>
           {
             ModRelationRsp rsp = new ModRelationRsp();
             int retCode = WupHelper.PacketToResp<ModRelationRsp>(pk, out rsp);
             if (retCode == 0)
             {
               this._tipsTimer.Start();
-              DispatcherHelper.CheckBeginInvokeOnUI((Action) (() =>
+              DispatcherHelper.CheckBeginInvokeOnUI(() =>
               {
                 if (rsp.sMessage == "")
                 {
@@ -2838,16 +2838,16 @@ namespace Zenterix.IM.ViewModel
                   this.curContacts.bSubscribe = true;
                   this.Log(string.Format("[IM]unsubscribe err:{0}", rsp.sMessage));
                 }
-              }));
+              });
             }
             else
             {
               this.Log(string.Format("[IM]unsubscribe err:{0}", rsp.sMessage));
               this.MessageBox("确定", "", rsp.sMessage, "");
             }
-          });
+          };
           Zenterix.MessageBus.NetImpl.Impl.NetRequest(tafReq);
-        }));
+        });
       }
       catch
       {
@@ -2862,7 +2862,7 @@ namespace Zenterix.IM.ViewModel
     {
       try
       {
-        ThreadPool.QueueUserWorkItem((WaitCallback) (state =>
+        ThreadPool.QueueUserWorkItem(state =>
         {
           ModRelationReq request = new ModRelationReq();
           request.tId = new UserId();
@@ -2872,7 +2872,7 @@ namespace Zenterix.IM.ViewModel
           TafReq tafReq = new TafReq();
           tafReq.Pack = WupHelper.MakeupPacket<ModRelationReq>(request, "huyauserui", "addBlack");
           tafReq.eReqMode = TafReq.ReqModeTag.NetOnly;
-          tafReq.act = (Action<UniPacket>) (pk =>
+          tafReq.act = pk =>
           {
             ModRelationRsp rsp = new ModRelationRsp();
             if (WupHelper.PacketToResp<ModRelationRsp>(pk, out rsp) != 0)
@@ -2889,7 +2889,7 @@ namespace Zenterix.IM.ViewModel
               if (this.dictBlacklist.ContainsKey(bi.lUid))
                 return;
               this.dictBlacklist[bi.lUid] = bi;
-              DispatcherHelper.CheckBeginInvokeOnUI((Action) (() =>
+              DispatcherHelper.CheckBeginInvokeOnUI(() =>
               {
                 this.eMsgMode = IMVM.MsgMode.MM_Unselected;
                 this.sCurNick = "";
@@ -2912,13 +2912,13 @@ namespace Zenterix.IM.ViewModel
                   return;
                 this.vContactsItem.Remove(this.dictContacts[bi.lUid]);
                 this.dictContacts.Remove(bi.lUid);
-              }));
+              });
             }
             else
               this.bBlacklistChecked = false;
-          });
+          };
           Zenterix.MessageBus.NetImpl.Impl.NetRequest(tafReq);
-        }));
+        });
       }
       catch
       {
@@ -2933,7 +2933,7 @@ namespace Zenterix.IM.ViewModel
     {
       try
       {
-        ThreadPool.QueueUserWorkItem((WaitCallback) (state =>
+        ThreadPool.QueueUserWorkItem(state =>
         {
           ModRelationReq request = new ModRelationReq();
           request.tId = new UserId();
@@ -2943,7 +2943,7 @@ namespace Zenterix.IM.ViewModel
           TafReq tafReq = new TafReq();
           tafReq.Pack = WupHelper.MakeupPacket<ModRelationReq>(request, "huyauserui", "delBlack");
           tafReq.eReqMode = TafReq.ReqModeTag.NetOnly;
-          tafReq.act = (Action<UniPacket>) (pk =>
+          tafReq.act = pk =>
           {
             ModRelationRsp rsp = new ModRelationRsp();
             if (WupHelper.PacketToResp<ModRelationRsp>(pk, out rsp) != 0)
@@ -2955,7 +2955,7 @@ namespace Zenterix.IM.ViewModel
               mi.sessionNotify.sBody = "已移出黑名单，你可以收到对方的私信";
               if (this.dictMsgSession.ContainsKey(lUid))
                 this.dictMsgSession[lUid].iRelation = rsp.iNewRelation;
-              DispatcherHelper.CheckBeginInvokeOnUI((Action) (() =>
+              DispatcherHelper.CheckBeginInvokeOnUI(() =>
               {
                 if (this.dictBlacklist.ContainsKey(lUid))
                 {
@@ -2967,13 +2967,13 @@ namespace Zenterix.IM.ViewModel
                 this.vMsgItemToShow.Add(mi);
                 this.bBlacklistTips = false;
                 this.bBlacklistChecked = false;
-              }));
+              });
             }
             else
               this.bBlacklistChecked = true;
-          });
+          };
           Zenterix.MessageBus.NetImpl.Impl.NetRequest(tafReq);
-        }));
+        });
       }
       catch
       {
@@ -3067,7 +3067,7 @@ namespace Zenterix.IM.ViewModel
     {
       try
       {
-        ThreadPool.QueueUserWorkItem((WaitCallback) (state =>
+        ThreadPool.QueueUserWorkItem(state =>
         {
           SwitchMsgNotifyReq request = new SwitchMsgNotifyReq();
           request.tUserId = new UserId();
@@ -3077,8 +3077,8 @@ namespace Zenterix.IM.ViewModel
           TafReq tafReq = new TafReq();
           tafReq.eReqMode = TafReq.ReqModeTag.NetOnly;
           tafReq.Pack = WupHelper.MakeupPacket<SwitchMsgNotifyReq>(request, "huyauserui", "switchIMMsgNotify");
-          tafReq.act = (Action<UniPacket>) (pk => 
-              DispatcherHelper.CheckBeginInvokeOnUI((Action)(() =>
+          tafReq.act = pk => 
+              DispatcherHelper.CheckBeginInvokeOnUI(() =>
               {
                 if (this.curMsgSession.iNotifySwitch == (byte)0)
                 {
@@ -3111,9 +3111,9 @@ namespace Zenterix.IM.ViewModel
                     this.dictMsgSession[lUid].iNotifySwitch = this.curMsgSession.iNotifySwitch;
                     this.dictMsgSession[lUid].visiNewMsg = this.curMsgSession.visiNewMsg;
                 }
-            })));
+            });
           Zenterix.MessageBus.NetImpl.Impl.NetRequest(tafReq);
-        }));
+        });
       }
       catch
       {
@@ -3134,7 +3134,7 @@ namespace Zenterix.IM.ViewModel
     {
       WebTokenUrlReq webTokenUrlReq = new WebTokenUrlReq();
       webTokenUrlReq.BaseUrl = strUrl;
-      webTokenUrlReq.act += (Action<object>) (obj =>
+      webTokenUrlReq.act += obj =>
       {
         if (obj == null)
           return;
@@ -3142,7 +3142,7 @@ namespace Zenterix.IM.ViewModel
         if (webTokenUrlRsp == null)
           return;
         strUrl = webTokenUrlRsp.WebTokenUrl;
-      });
+      };
       Impl.SendMessage(webTokenUrlReq);
       MessageBoxReq messageBoxReq = new MessageBoxReq();
       messageBoxReq.MsgText = strText;
@@ -3152,12 +3152,12 @@ namespace Zenterix.IM.ViewModel
       else
         messageBoxReq.CancelVisible = false;
       messageBoxReq.IconType = 2;
-      messageBoxReq.act += (Action<object>) (para =>
+      messageBoxReq.act += para =>
       {
         if (para == null || !System.Convert.ToBoolean(para.ToString()) || !(strUrl != ""))
           return;
         Process.Start(strUrl);
-      });
+      };
       Impl.PostMessage(messageBoxReq);
     }
 
