@@ -12,7 +12,7 @@ namespace ZENTERIX
 
     /// <summary>
     /// Push uris of the room: the QQ VIP list as 139's QQ_VIP_17; the boss order state and the customer's purchase
-    /// as WatchVM.3's ReceptionActServerPushEvent reads them (012's kSecPackAccompanyRoomDispatchOrderNotice and
+    /// as WatchVM.QQVipAndReception's ReceptionActServerPushEvent reads them (012's kSecPackAccompanyRoomDispatchOrderNotice and
     /// kSecPackAccompanyCustomerPurchaseInfoNotice).
     /// </summary>
     public enum EUriType

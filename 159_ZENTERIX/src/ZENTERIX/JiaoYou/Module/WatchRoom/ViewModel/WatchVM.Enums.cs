@@ -19,7 +19,7 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
     }
 
     /// <summary>
-    /// Play_Together_Room is 1: WatchVM.2 casts the order-room answer (iRet 0) to 1.
+    /// Play_Together_Room is 1: WatchVM.OrderReception casts the order-room answer (iRet 0) to 1.
     /// </summary>
     public enum JIAOYOU_ROOM_TYPE
     {
