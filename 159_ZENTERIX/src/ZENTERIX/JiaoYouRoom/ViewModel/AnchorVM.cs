@@ -237,9 +237,9 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 Pack = WupHelper.MakeupPacket(req, "mfui", "modifyMeetingRoomMode")
             };
             CommImpl.Impl.PostMessage(new TafLog($"设置陪玩模式：iMode={iMode}.lSessionId={lSessionId},lUid={req.tId.lUid}"));
-            obj.act3 = (obj1, objCallBack, iRetCode) =>
+            obj.act3 = (packet, objCallBack, iRetCode) =>
             {
-                ZENTERIX.ModifyMeetingRoomModeRsp rsp = WupHelper.PacketToResp<ZENTERIX.ModifyMeetingRoomModeRsp>(obj1);
+                ZENTERIX.ModifyMeetingRoomModeRsp rsp = WupHelper.PacketToResp<ZENTERIX.ModifyMeetingRoomModeRsp>(packet);
                 if (rsp == null)
                 {
                     CommImpl.Impl.PostMessage(new TafLog($"设置陪玩模式,结果为NULL：iMode={iMode}.lSessionId={lSessionId},lUid={req.tId.lUid}.iRetCode={iRetCode}"));
@@ -361,9 +361,9 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 {
                     Pack = WupHelper.MakeupPacket(r, "liveui", "changeLiveInfo")
                 };
-                obj.act = obj2 =>
+                obj.act = packet =>
                 {
-                    var rsp = WupHelper.PacketToResp<ZENTERIX.ChangeLiveInfoRsp>(obj2);
+                    var rsp = WupHelper.PacketToResp<ZENTERIX.ChangeLiveInfoRsp>(packet);
                     if (rsp == null)
                     {
                         return; ;
@@ -412,9 +412,9 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 {
                     Pack = WupHelper.MakeupPacket(r, "liveui", "getLivingInfo")
                 };
-                obj.act = obj2 =>
+                obj.act = packet =>
                 {
-                    var rsp = WupHelper.PacketToResp<ZENTERIX.GetLivingInfoRsp>(obj2);
+                    var rsp = WupHelper.PacketToResp<ZENTERIX.GetLivingInfoRsp>(packet);
                     if (rsp == null)
                     {//先把游戏游戏Id读取出来
                         return; ;
@@ -447,9 +447,9 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 {
                     Pack = WupHelper.MakeupPacket(r, "liveui", "setPresenterLiveAnnouncement")
                 };
-                obj.act = obj2 =>
+                obj.act = packet =>
                 {
-                    var rsp = WupHelper.PacketToResp<ZENTERIX.LiveAnnouncementSettingRsp>(obj2);
+                    var rsp = WupHelper.PacketToResp<ZENTERIX.LiveAnnouncementSettingRsp>(packet);
                     if (rsp == null)
                     {
                         return; ;

@@ -56,11 +56,11 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             // Only iHasMasterSeat == 1 enables test voice. An undecodable response only logs and
             // leaves bIsSupportTestVoice as it was.
             hasMasterTafReq.TempObj = lPid;
-            hasMasterTafReq.act3 = (UniPacket obj2, object param, int code) =>
+            hasMasterTafReq.act3 = (UniPacket packet, object param, int code) =>
             {
 
 
-                HasMasterSeatInRoomRsp vod = WupHelper.PacketToResp<HasMasterSeatInRoomRsp>(obj2);
+                HasMasterSeatInRoomRsp vod = WupHelper.PacketToResp<HasMasterSeatInRoomRsp>(packet);
 
                 if (vod == null)
                 {

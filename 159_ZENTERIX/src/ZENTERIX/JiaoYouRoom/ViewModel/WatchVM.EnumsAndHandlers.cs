@@ -358,11 +358,11 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                     req.lUid = this.lPid;
                     var net = new Zenterix.MessageBus.CmdNet.TafReq();
                     net.Pack = WupHelper.MakeupPacket(req, "huyauserui", "getUserProfile");
-                    net.act = (obj2) =>
+                    net.act = (packet) =>
                     {
                         // Runs when the reply arrives. A reply that can't be unpacked leaves every
                         // field as it was.
-                        ZENTERIX.GetUserProfileRsp resp = WupHelper.PacketToResp<ZENTERIX.GetUserProfileRsp>(obj2);
+                        ZENTERIX.GetUserProfileRsp resp = WupHelper.PacketToResp<ZENTERIX.GetUserProfileRsp>(packet);
                         if (resp == null)
                         {
                             return;

@@ -215,9 +215,9 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 TafReq Req = new TafReq();
                 Req.Pack = WupHelper.MakeupPacket(req, "wupui", "getQQList");
                 Req.TempObj = lPid;
-                Req.act3 = (obj2, param, code) =>
+                Req.act3 = (packet, param, code) =>
                     {
-                        var rsp = obj2.PacketToResp<ZENTERIX.QQListRsp>();
+                        var rsp = packet.PacketToResp<ZENTERIX.QQListRsp>();
                         // On a failed or empty reply the error is logged and the displayed list is
                         // kept.
                         if (rsp == null)
@@ -673,11 +673,11 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 }
                 TafReq Req = new TafReq();
                 Req.Pack = WupHelper.MakeupPacket(req, "accompanyui", "acCheckPrivilege");
-                Req.act3 = (obj2, objCallBack, iRetCode) =>
+                Req.act3 = (packet, objCallBack, iRetCode) =>
                 {
                     try
                     {
-                        ZENTERIX.ACCheckPrivilegeRsp rsp = obj2.PacketToResp<ZENTERIX.ACCheckPrivilegeRsp>();
+                        ZENTERIX.ACCheckPrivilegeRsp rsp = packet.PacketToResp<ZENTERIX.ACCheckPrivilegeRsp>();
                         if (rsp == null)
                         {
                             CommImpl.Impl.PostMessage(new TafLog(string.Format("获取主播派单权限失败:iCode={0}", iRetCode), true));
@@ -773,11 +773,11 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
                 TafReq Req = new TafReq();
                 Req.Pack = WupHelper.MakeupPacket(req, "liveui", "getAuditorRole");
-                Req.act3 = (obj2, objCallBack, iRetCode) =>
+                Req.act3 = (packet, objCallBack, iRetCode) =>
                 {
                     try
                     {
-                        ZENTERIX.AuditorEnterLiveNotice rsp = obj2.PacketToResp<ZENTERIX.AuditorEnterLiveNotice>();
+                        ZENTERIX.AuditorEnterLiveNotice rsp = packet.PacketToResp<ZENTERIX.AuditorEnterLiveNotice>();
                         // On a null reply the previous bHasMgrAction is kept.
                         if (rsp == null)
                         {

@@ -163,9 +163,9 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                             userProfileReq.lUid = lPid;
                             var tafReq = new Zenterix.MessageBus.CmdNet.TafReq();
                             tafReq.Pack = Wup.WupHelper.MakeupPacket(userProfileReq, appName: "huyauserui", funcName: "getUserProfile");
-                            tafReq.act = (obj2) =>
+                            tafReq.act = (packet) =>
                             {
-                                var resp = Wup.WupHelper.PacketToResp<ZENTERIX.GetUserProfileRsp>(obj2);
+                                var resp = Wup.WupHelper.PacketToResp<ZENTERIX.GetUserProfileRsp>(packet);
                                 if (resp == null)
                                     return;
                                 this.sPresenterNick = resp.tUserProfile.tUserBase.sNickName;

@@ -78,11 +78,11 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
                 TafReq tafReq = new TafReq();
                 tafReq.Pack = WupHelper.MakeupPacket<GetGuardStateInRadioRoomReq>(req, "mfui", "getGuardStateInRadioRoom");
-                tafReq.act3 = (obj2, objCallBack, iRetCode) =>
+                tafReq.act3 = (packet, objCallBack, iRetCode) =>
                 {
                     try
                     {
-                        var rsp = WupHelper.PacketToResp<GetGuardStateInRadioRoomRsp>(obj2);
+                        var rsp = WupHelper.PacketToResp<GetGuardStateInRadioRoomRsp>(packet);
                         if (rsp == null)
                         {
                             Zenterix.MessageBus.CommImpl.Impl.PostMessage(new TafLog($"请求用户守护状态失败:iCode={iRetCode}", true));
@@ -150,11 +150,11 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 
                 TafReq tafReq = new TafReq();
                 tafReq.Pack = WupHelper.MakeupPacket<GetApplySeatPrivilegeReq>(req, "mfui", "getApplySeatPrivilege");
-                tafReq.act3 = (obj2, objCallBack, iRetCode) =>
+                tafReq.act3 = (packet, objCallBack, iRetCode) =>
                 {
                     try
                     {
-                        var rsp = WupHelper.PacketToResp<GetApplySeatPrivilegeRsp>(obj2);
+                        var rsp = WupHelper.PacketToResp<GetApplySeatPrivilegeRsp>(packet);
                         
                         if (rsp == null)
                         {

@@ -265,10 +265,10 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 					tafReq.Pack = Wup.WupHelper.MakeupPacket(userProfileReq, "huyauserui", "getUserProfile");
 					// The profile's room id overwrites the one from the request, and counters are
 					// refreshed only after the profile arrives.
-					tafReq.act = (obj2) =>
+					tafReq.act = (packet) =>
 					{
 						//解包
-						var resp = Wup.WupHelper.PacketToResp<ZENTERIX.GetUserProfileRsp>(obj2);
+						var resp = Wup.WupHelper.PacketToResp<ZENTERIX.GetUserProfileRsp>(packet);
 						// A failed or empty response leaves the room id and counters unchanged.
 						if (resp == null)
 							return;
