@@ -421,9 +421,9 @@ namespace Zenterix.JiaoYou.ViewModel
                                 req,
                                 "huyauserui",
                                 "getUserProfile");
-                            TafReq.act = (UniPacket obj2) =>
+                            TafReq.act = (UniPacket packet) =>
                             {
-                                GetUserProfileRsp objRsp = WupHelper.PacketToResp<GetUserProfileRsp>(obj2);
+                                GetUserProfileRsp objRsp = WupHelper.PacketToResp<GetUserProfileRsp>(packet);
                                 if (objRsp == null)
                                 {
                                     return;
@@ -493,9 +493,9 @@ namespace Zenterix.JiaoYou.ViewModel
 
             TafReq roleTafReq = new TafReq();
             roleTafReq.Pack = WupHelper.MakeupPacket(roleReq, "liveui", "getAuditorRole");
-            roleTafReq.act3 = (UniPacket obj2, object objCallBack, int iRetCode) =>
+            roleTafReq.act3 = (UniPacket packet, object objCallBack, int iRetCode) =>
             {
-                AuditorEnterLiveNotice objRsp = WupHelper.PacketToResp<AuditorEnterLiveNotice>(obj2);
+                AuditorEnterLiveNotice objRsp = WupHelper.PacketToResp<AuditorEnterLiveNotice>(packet);
                 if (objRsp == null)
                 {
                     CommImpl.Impl.PostMessage(new TafLog(string.Format("获取房管派单权限失败:iCode={0}", iRetCode), true));
@@ -534,9 +534,9 @@ namespace Zenterix.JiaoYou.ViewModel
 
             TafReq CheckReq = new TafReq();
             CheckReq.Pack = WupHelper.MakeupPacket(checkPrivilageReq, "accompanyui", "acCheckPrivilege");
-            CheckReq.act3 = (UniPacket obj2, object objCallBack, int iRetCode) =>
+            CheckReq.act3 = (UniPacket packet, object objCallBack, int iRetCode) =>
             {
-                ACCheckPrivilegeRsp rspData = WupHelper.PacketToResp<ACCheckPrivilegeRsp>(obj2);
+                ACCheckPrivilegeRsp rspData = WupHelper.PacketToResp<ACCheckPrivilegeRsp>(packet);
                 if (rspData == null)
                 {
                     CommImpl.Impl.PostMessage(new TafLog(string.Format("获取主播派单权限失败:iCode={0}", iRetCode), true));

@@ -145,9 +145,9 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
             {
                 Pack = WupHelper.MakeupPacket<ZENTERIX.HasMasterSeatInRoomReq>(req, "accompanyui", "hasMasterSeatInRoom"),
                 TempObj = lPid,
-                ActOnCall = (UniPacket obj2, int id, int code, object param) =>
+                ActOnCall = (UniPacket packet, int id, int code, object param) =>
                 {
-                    ZENTERIX.HasMasterSeatInRoomRsp rsp = WupHelper.PacketToResp<ZENTERIX.HasMasterSeatInRoomRsp>(obj2);
+                    ZENTERIX.HasMasterSeatInRoomRsp rsp = WupHelper.PacketToResp<ZENTERIX.HasMasterSeatInRoomRsp>(packet);
 
                     if (null == rsp)
                     {
