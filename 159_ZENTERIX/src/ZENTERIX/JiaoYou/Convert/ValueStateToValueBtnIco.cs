@@ -69,17 +69,17 @@ namespace Zenterix.JiaoYou.Convert
             // For example "2,1" gives the accompaniment hover image when the value is 0 or more,
             // and its 2-2 image otherwise. Both numbers must be 0-2, or indexing throws.
             string[] item = parameter.ToString().Split(',');
-            int flag = int.Parse(item[0]);
+            int row = int.Parse(item[0]);
             int istate = int.Parse(item[1]);
 
             if (vst)
             {
-                return defaulbitmap[flag, istate];
+                return defaulbitmap[row, istate];
             }
             else
             {
                 // The offset of 3 moves to the second half of the same row.
-                return defaulbitmap[flag, istate + 3];
+                return defaulbitmap[row, istate + 3];
             }
         }
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
