@@ -186,13 +186,13 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
                                 if (!speakingAnimTimer.Enabled)
                                     speakingAnimTimer.Start();
 
-                                var obj1 = info.objData as Zenterix.MsgBus.JiaoyouMedia.UserVoiceVolume;
+                                var userVolume = info.objData as Zenterix.MsgBus.JiaoyouMedia.UserVoiceVolume;
                                 // Seats use a volume threshold of 10, while the presenter below
                                 // uses 5.
-                                bool bShou = obj1.iVolume > 10;
+                                bool bShou = userVolume.iVolume > 10;
                                 foreach (MeetingSeatInfo p in vMeetSeats)
                                 {
-                                    if (p.lUid == obj1.lUid)
+                                    if (p.lUid == userVolume.lUid)
                                     {
                                         // A silenced seat or one with the mic closed never shows
                                         // as speaking, whatever volume is reported.
@@ -204,9 +204,9 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
                                 }
 
                                 //处理主播讲话页面
-                                if (obj1.lUid == lPid)
+                                if (userVolume.lUid == lPid)
                                 {
-                                    bPresentSpeaking = bPresenterOpenMike ? (obj1.iVolume > 5) : false;
+                                    bPresentSpeaking = bPresenterOpenMike ? (userVolume.iVolume > 5) : false;
                                 }
                             }
                             break;
