@@ -752,8 +752,8 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.ViewModel
             foreach (var item in tReq.tFilter.vPrice)
                 strPrice += item + ",";
 
-            string str2 = $"RecMasterListReq tId.lUid={tReq.tId.lUid}, vSkillLevel=[{strtemp}],iSkillId={tReq.tFilter.iSkillId},iGameId={tReq.tFilter.iGameId},sListTagId={tReq.tFilter.sListTagId},iGender={tReq.tFilter.iGender},vPrice=[{strPrice}],iPage={tReq.iPage},iSorter={tReq.tSorter.iSorter},iAsc={tReq.tSorter.iAsc}";
-            Logging.Impl.Info(str2);
+            string strLog = $"RecMasterListReq tId.lUid={tReq.tId.lUid}, vSkillLevel=[{strtemp}],iSkillId={tReq.tFilter.iSkillId},iGameId={tReq.tFilter.iGameId},sListTagId={tReq.tFilter.sListTagId},iGender={tReq.tFilter.iGender},vPrice=[{strPrice}],iPage={tReq.iPage},iSorter={tReq.tSorter.iSorter},iAsc={tReq.tSorter.iAsc}";
+            Logging.Impl.Info(strLog);
             NetImpl.Req(req);
         }
 
