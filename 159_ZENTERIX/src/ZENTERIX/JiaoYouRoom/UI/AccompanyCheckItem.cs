@@ -23,7 +23,7 @@ namespace Zenterix.JiaoYouRoom.UI
             BorderCornerRadiusProperty = DependencyProperty.Register("BorderCornerRadius", typeof(CornerRadius), typeof(AccompanyCheckItem));
             // WPF looks up a style keyed by AccompanyCheckItem instead of the CheckBox one, so a
             // matching style must exist.
-            FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(AccompanyCheckItem), (PropertyMetadata)new FrameworkPropertyMetadata((object)typeof(AccompanyCheckItem)));
+            FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(AccompanyCheckItem), new FrameworkPropertyMetadata(typeof(AccompanyCheckItem)));
         }
 
         public string Text
@@ -34,7 +34,7 @@ namespace Zenterix.JiaoYouRoom.UI
             }
             set
             {
-                SetValue(TextProperty, (object)value);
+                SetValue(TextProperty, value);
             }
         }
 
@@ -46,7 +46,7 @@ namespace Zenterix.JiaoYouRoom.UI
             }
             set
             {
-                SetValue(HoverForegroundProperty, (object)value);
+                SetValue(HoverForegroundProperty, value);
             }
         }
 
@@ -58,7 +58,7 @@ namespace Zenterix.JiaoYouRoom.UI
             }
             set
             {
-                SetValue(BorderCornerRadiusProperty, (object)value);
+                SetValue(BorderCornerRadiusProperty, value);
             }
         }
     }

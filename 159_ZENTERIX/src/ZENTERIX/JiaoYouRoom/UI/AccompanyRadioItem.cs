@@ -23,7 +23,7 @@ namespace Zenterix.JiaoYouRoom.UI
             BorderCornerRadiusProperty = DependencyProperty.Register("BorderCornerRadius", typeof(CornerRadius), typeof(AccompanyRadioItem));
             // WPF looks up a style keyed by AccompanyRadioItem instead of the RadioButton one, so
             // a matching style must exist.
-            FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(AccompanyRadioItem), (PropertyMetadata)new FrameworkPropertyMetadata((object)typeof(AccompanyRadioItem)));
+            FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(AccompanyRadioItem), new FrameworkPropertyMetadata(typeof(AccompanyRadioItem)));
         }
 
         public string Text
@@ -34,7 +34,7 @@ namespace Zenterix.JiaoYouRoom.UI
             }
             set
             {
-                SetValue(TextProperty, (object)value);
+                SetValue(TextProperty, value);
             }
         }
 
@@ -46,7 +46,7 @@ namespace Zenterix.JiaoYouRoom.UI
             }
             set
             {
-                SetValue(HoverForegroundProperty, (object)value);
+                SetValue(HoverForegroundProperty, value);
             }
         }
 
@@ -58,7 +58,7 @@ namespace Zenterix.JiaoYouRoom.UI
             }
             set
             {
-                SetValue(BorderCornerRadiusProperty, (object)value);
+                SetValue(BorderCornerRadiusProperty, value);
             }
         }
     }
