@@ -78,7 +78,7 @@ namespace Zenterix.JiaoYou.OrderModule.UI
             BorderCornerRadiusProperty = System.Windows.DependencyProperty.Register("BorderCornerRadius", typeof(CornerRadius), typeof(GuruSearchOptionRadioItem), new PropertyMetadata());
             // Without this, the control keeps the RadioButton look. With it, WPF looks for a style
             // keyed by this type.
-            FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(GuruSearchOptionRadioItem), new FrameworkPropertyMetadata((object)typeof(GuruSearchOptionRadioItem)));
+            FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(GuruSearchOptionRadioItem), new FrameworkPropertyMetadata(typeof(GuruSearchOptionRadioItem)));
         }
     }
 }

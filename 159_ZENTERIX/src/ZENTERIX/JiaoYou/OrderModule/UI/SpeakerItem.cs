@@ -59,7 +59,7 @@ namespace Zenterix.JiaoYou.OrderModule.UI
             sSecValueProperty = System.Windows.DependencyProperty.Register("sSecValue", typeof(string), typeof(SpeakerItem), new PropertyMetadata());
             indexProperty = System.Windows.DependencyProperty.Register("index", typeof(int), typeof(SpeakerItem), new PropertyMetadata());
             // Makes WPF look for a style keyed by this type instead of the Button style.
-            FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(SpeakerItem), new FrameworkPropertyMetadata((object)typeof(SpeakerItem)));
+            FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(SpeakerItem), new FrameworkPropertyMetadata(typeof(SpeakerItem)));
 
         }
 
