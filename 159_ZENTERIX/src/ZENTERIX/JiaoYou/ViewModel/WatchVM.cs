@@ -450,7 +450,7 @@ namespace Zenterix.JiaoYou.ViewModel
         private int videoWidgetH = 0;
         private const int WM_MOVE = 3;
         private const int WM_SIZE = 5;
-        public void updateWnd(int x = 0, int y = 0, int w = 0, int h = 0, bool bSend = true, int msg = (int)WM_MOVE)
+        public void updateWnd(int x = 0, int y = 0, int w = 0, int h = 0, bool bSend = true, int msg = WM_MOVE)
         {
             // Without a host window handle nothing is cached or sent. Sizes passed before the
             // handle exists are lost.

@@ -378,7 +378,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
 
         //更新视频播放控件 position and size 
-        public void updateWnd(int x = 0, int y = 0, int w = 0, int h = 0, bool bSend = true, int msg = 3)
+        public void updateWnd(int x = 0, int y = 0, int w = 0, int h = 0, bool bSend = true, int msg = WM_MOVE)
         {
             try
             {

@@ -104,7 +104,7 @@ namespace Zenterix.JiaoYouRoom.Viwer
                                 {
                                     position = AnchorLayer.PointToScreen(new Point(0, 0));
                                 }
-                                WatchVM.Instance().updateWnd((int)position.X, (int)position.Y, (int)AnchorLayer.ActualWidth, (int)AnchorLayer.ActualHeight, true, (int)WM_MOVE);
+                                WatchVM.Instance().updateWnd((int)position.X, (int)position.Y, (int)AnchorLayer.ActualWidth, (int)AnchorLayer.ActualHeight, true, WM_MOVE);
                             }
                             catch { }
                         });
@@ -123,7 +123,7 @@ namespace Zenterix.JiaoYouRoom.Viwer
                                 {
                                     position = AnchorLayer.PointToScreen(new Point(0, 0));
                                 }
-                                WatchVM.Instance().updateWnd((int)position.X, (int)position.Y, (int)AnchorLayer.ActualWidth, (int)AnchorLayer.ActualHeight, true, (int)WM_MOVE);
+                                WatchVM.Instance().updateWnd((int)position.X, (int)position.Y, (int)AnchorLayer.ActualWidth, (int)AnchorLayer.ActualHeight, true, WM_MOVE);
                             });
                         }
                         catch (Exception e1)

@@ -87,7 +87,7 @@ namespace Zenterix.JiaoYouRoom.Viwer
                         {
                             point = this.AnchorLayer.PointToScreen(new Point(0.0, 0.0));
                         }
-                        WatchVM.Instance().updateWnd((int) point.X, (int) point.Y, (int) this.AnchorLayer.ActualWidth, (int) this.AnchorLayer.ActualHeight, true, 5);
+                        WatchVM.Instance().updateWnd((int) point.X, (int) point.Y, (int) this.AnchorLayer.ActualWidth, (int) this.AnchorLayer.ActualHeight, true, WM_SIZE);
                     }
                     catch
                     {
