@@ -595,10 +595,10 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             {
 
                 WatchVM.Instance().bHasVideo = widget.bHasVideo;
-                WatchVM.Instance().updateWnd((int)0,
-                                     (int)0,
-                                     (int)0,
-                                     (int)0,
+                WatchVM.Instance().updateWnd(0,
+                                     0,
+                                     0,
+                                     0,
                                true, (int)ViwerWndEvents.JIAOYOU_ANCHOR_UPDATE_POS);
 
 
@@ -668,10 +668,10 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 
                 WatchVM.Instance().bCurrentUserIsPresenterUid = true;
 
-                WatchVM.Instance().updateWnd((int)0,
-                               (int)0,
-                               (int)0,
-                               (int)0,
+                WatchVM.Instance().updateWnd(0,
+                               0,
+                               0,
+                               0,
                          true, (int)ViwerWndEvents.JIAOYOU_ANCHOR_UPDATE_POS);
 
                 CommImpl.Impl.PostMessage(new LocalComm.CommActiveNevViwerState() { iState = bLiving ? 0 : 1 });
