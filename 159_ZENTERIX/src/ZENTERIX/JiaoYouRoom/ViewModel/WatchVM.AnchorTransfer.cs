@@ -50,8 +50,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 				// A notice whose transfer object is the very same instance as the last one handled
 				// is a duplicate and is dropped; the check is by reference, so an equal but newly
 				// built object is handled again.
-				bool flag2 = this.transState != null && pack != null && pack.tStat != null && ReferenceEquals(this.transState, pack.tStat.tTransferRoom);
-				if (flag2)
+				bool bSameTransfer = this.transState != null && pack != null && pack.tStat != null && ReferenceEquals(this.transState, pack.tStat.tTransferRoom);
+				if (bSameTransfer)
 				{
 					return;
 				}
@@ -62,8 +62,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 			{
 				try
 				{
-					bool flag3 = pack == null || pack.tStat == null || pack.tStat.tTransferRoom == null;
-					if (flag3)
+					bool bNoTransfer = pack == null || pack.tStat == null || pack.tStat.tTransferRoom == null;
+					if (bNoTransfer)
 					{
 						this.iTranRoomAcceptState = 0;
 					}
@@ -73,24 +73,24 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 						this.iTranRoomAcceptState = pack.tStat.tTransferRoom.iState;
 						// State 1 is an open invitation. Any other state closes the pending one
 						// recorded in lNeedAcceptTransMeetingUid.
-						bool flag4 = pack.tStat.tTransferRoom.iState != 1;
-						if (flag4)
+						bool bInvitationClosed = pack.tStat.tTransferRoom.iState != 1;
+						if (bInvitationClosed)
 						{
-							bool flag5 = this.lNeedAcceptTransMeetingUid != 0L;
-							if (flag5)
+							bool bHasPendingInvite = this.lNeedAcceptTransMeetingUid != 0L;
+							if (bHasPendingInvite)
 							{
 								// Copied before the field is cleared below, so the reports and the
 								// invitee check still use the uid of the invitation being closed.
 								long lNeedAcceptTransMeetingUid = this.lNeedAcceptTransMeetingUid;
-								bool flag6 = this.lNeedAcceptTransMeetingUid != 0L;
-								if (flag6)
+								bool bLogPendingInvite = this.lNeedAcceptTransMeetingUid != 0L;
+								if (bLogPendingInvite)
 								{
 									CommImpl.Impl.PostMessage(new TafLog(string.Format("Channge room：To=>uid[{0}], myuid=[{1}],is to self [{2}].接档完成状态", pack.tStat.tTransferRoom.lTargetUid, CenterInfo.Instance().UserId(false).lUid, CenterInfo.Instance().UserId(false).lUid == pack.tStat.tTransferRoom.lTargetUid), false));
 								}
 								this.lNeedAcceptTransMeetingUid = 0L;
 								CommImpl.Impl.PostMessage(new TafLog(string.Format("Channge room：To=>uid[{0}], myuid=[{1}],is to self [{2}].接档完成状态 2", pack.tStat.tTransferRoom.lTargetUid, CenterInfo.Instance().UserId(false).lUid, CenterInfo.Instance().UserId(false).lUid == pack.tStat.tTransferRoom.lTargetUid), false));
-								bool flag7 = this.lPid == CenterInfo.Instance().UserId(false).lUid;
-								if (flag7)
+								bool bIsHost = this.lPid == CenterInfo.Instance().UserId(false).lUid;
+								if (bIsHost)
 								{
 									// A uid of 0 tells listeners that no user is pending any more.
 									TransRoomUser item = new TransRoomUser
@@ -101,8 +101,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 									// State 2 carries the final result. iResult 1 is accepted, 2
 									// not accepted, 3 refused and 4 cancelled. Accepted sends no
 									// report.
-									bool flag8 = pack.tStat.tTransferRoom.iState == 2;
-									if (flag8)
+									bool bHasFinalResult = pack.tStat.tTransferRoom.iState == 2;
+									if (bHasFinalResult)
 									{
 										// Undoes the start made in ToTransferLiveMeetingRoomReq
 										// once a final result arrives.
@@ -111,31 +111,31 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 										MessageBoxReqTimeOut messageBoxReqTimeOut = new MessageBoxReqTimeOut();
 										messageBoxReqTimeOut.iTimeOut = 5000;
 										messageBoxReqTimeOut.bShowNewWnd = true;
-										bool flag9 = pack.tStat.tTransferRoom.iResult == 1;
-										if (flag9)
+										bool bAccepted = pack.tStat.tTransferRoom.iResult == 1;
+										if (bAccepted)
 										{
 											messageBoxReqTimeOut.MsgText = string.Format("{0} 接受了你的房间转让邀请。请稍后。", this.sNeedAcceptTransMeetingNick);
 										}
 										else
 										{
-											bool flag10 = pack.tStat.tTransferRoom.iResult == 2;
-											if (flag10)
+											bool bNotAccepted = pack.tStat.tTransferRoom.iResult == 2;
+											if (bNotAccepted)
 											{
 												ReportVM.TransRoomtRepor(1, this.lPid, lNeedAcceptTransMeetingUid, 0);
 												messageBoxReqTimeOut.MsgText = string.Format("{0} 未接受你的房间转让邀请，请重新选择。", this.sNeedAcceptTransMeetingNick);
 											}
 											else
 											{
-												bool flag11 = pack.tStat.tTransferRoom.iResult == 3;
-												if (flag11)
+												bool bRefused = pack.tStat.tTransferRoom.iResult == 3;
+												if (bRefused)
 												{
 													ReportVM.TransRoomtRepor(3, this.lPid, lNeedAcceptTransMeetingUid, 0);
 													messageBoxReqTimeOut.MsgText = string.Format("{0} 拒绝了你的转让邀请。", this.sNeedAcceptTransMeetingNick);
 												}
 												else
 												{
-													bool flag12 = pack.tStat.tTransferRoom.iResult == 4;
-													if (flag12)
+													bool bCancelled = pack.tStat.tTransferRoom.iResult == 4;
+													if (bCancelled)
 													{
 														ReportVM.TransRoomtRepor(4, this.lPid, lNeedAcceptTransMeetingUid, 0);
 														messageBoxReqTimeOut.MsgText = string.Format("已取消 {0} 转让邀请。", this.sNeedAcceptTransMeetingNick);
@@ -146,8 +146,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 										messageBoxReqTimeOut.CancelVisible = false;
 										// The box is posted only if one of the results above set a
 										// text.
-										bool flag13 = messageBoxReqTimeOut.MsgText.Length > 0;
-										if (flag13)
+										bool bHasHostText = messageBoxReqTimeOut.MsgText.Length > 0;
+										if (bHasHostText)
 										{
 											CommImpl.Impl.PostMessage(messageBoxReqTimeOut);
 										}
@@ -158,30 +158,30 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 									// Invitee side, only when this client was the target of the
 									// closed invitation. The last report argument is 1 here and 0
 									// on the host side.
-									bool flag14 = lNeedAcceptTransMeetingUid == CenterInfo.Instance().UserId(false).lUid && pack.tStat.tTransferRoom.iState == 2;
-									if (flag14)
+									bool bWasInvitee = lNeedAcceptTransMeetingUid == CenterInfo.Instance().UserId(false).lUid && pack.tStat.tTransferRoom.iState == 2;
+									if (bWasInvitee)
 									{
 										MessageBoxReqTimeOut messageBoxReqTimeOut2 = new MessageBoxReqTimeOut();
 										messageBoxReqTimeOut2.iTimeOut = 5000;
 										messageBoxReqTimeOut2.bShowNewWnd = true;
-										bool flag15 = pack.tStat.tTransferRoom.iResult == 2;
-										if (flag15)
+										bool bTimedOut = pack.tStat.tTransferRoom.iResult == 2;
+										if (bTimedOut)
 										{
 											ReportVM.TransRoomtRepor(1, this.lPid, lNeedAcceptTransMeetingUid, 1);
 											messageBoxReqTimeOut2.MsgText = string.Format("接受转让超时。主播将重新进行选择", new object[0]);
 										}
 										else
 										{
-											bool flag16 = pack.tStat.tTransferRoom.iResult == 4;
-											if (flag16)
+											bool bHostCancelled = pack.tStat.tTransferRoom.iResult == 4;
+											if (bHostCancelled)
 											{
 												ReportVM.TransRoomtRepor(4, this.lPid, lNeedAcceptTransMeetingUid, 1);
 												messageBoxReqTimeOut2.MsgText = string.Format("{0}已经取消了房间转让，现在无法接受转让哦~。", this.sShowMsgPresenterNick);
 											}
 										}
 										messageBoxReqTimeOut2.CancelVisible = false;
-										bool flag17 = messageBoxReqTimeOut2.MsgText.Length > 0;
-										if (flag17)
+										bool bHasInviteeText = messageBoxReqTimeOut2.MsgText.Length > 0;
+										if (bHasInviteeText)
 										{
 											CommImpl.Impl.PostMessage(new TafLog(messageBoxReqTimeOut2.MsgText, false));
 											CommImpl.Impl.PostMessage(messageBoxReqTimeOut2);
@@ -195,11 +195,11 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 						else
 						{
 							// A repeated invitation to the target already pending is ignored.
-							bool flag18 = pack.tStat.tTransferRoom.iState == 1 && this.lNeedAcceptTransMeetingUid != pack.tStat.tTransferRoom.lTargetUid;
-							if (flag18)
+							bool bNewInvitation = pack.tStat.tTransferRoom.iState == 1 && this.lNeedAcceptTransMeetingUid != pack.tStat.tTransferRoom.lTargetUid;
+							if (bNewInvitation)
 							{
-								bool flag19 = lNeedAcceptTransMeetingUid != pack.tStat.tTransferRoom.lTargetUid;
-								if (flag19)
+								bool bTargetChanged = lNeedAcceptTransMeetingUid != pack.tStat.tTransferRoom.lTargetUid;
+								if (bTargetChanged)
 								{
 									CommImpl.Impl.PostMessage(new TafLog(string.Format("Channge room：******************收到接档通知**************** To=>uid[{0}], myuid=[{1}],is to self [{2}] <=======lNeedAcceptTransMeetingUid={3},iThreadid={4}", new object[]
 									{
@@ -217,8 +217,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 								// Recorded before the host announces it, so later close notices
 								// can match it.
 								this.lNeedAcceptTransMeetingUid = pack.tStat.tTransferRoom.lTargetUid;
-								bool flag20 = this.lPid == CenterInfo.Instance().UserId(false).lUid;
-								if (flag20)
+								bool bIsHostSide = this.lPid == CenterInfo.Instance().UserId(false).lUid;
+								if (bIsHostSide)
 								{
 									TransRoomUser transRoomUser = new TransRoomUser();
 									transRoomUser.lUid = this.lNeedAcceptTransMeetingUid;
@@ -234,8 +234,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 								CommImpl.Impl.PostMessage(tafLog);
 								// The invitation is for someone else, so viewers only get a toast
 								// and this client's transfer session state is cleared.
-								bool flag21 = pack.tStat.tTransferRoom.lTargetUid != CenterInfo.Instance().UserId(false).lUid;
-								if (flag21)
+								bool bTargetIsOther = pack.tStat.tTransferRoom.lTargetUid != CenterInfo.Instance().UserId(false).lUid;
+								if (bTargetIsOther)
 								{
 									try
 									{
@@ -244,15 +244,15 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 										// seated, no toast is shown.
 										foreach (MeetingSeatInfo meetingSeatInfo in this.getSeatUserInfo())
 										{
-											bool flag23 = meetingSeatInfo.lUid == pack.tStat.tTransferRoom.lTargetUid;
-											if (flag23)
+											bool bIsTargetSeat = meetingSeatInfo.lUid == pack.tStat.tTransferRoom.lTargetUid;
+											if (bIsTargetSeat)
 											{
 												text = meetingSeatInfo.sName;
 												break;
 											}
 										}
-										bool flag24 = text.Length > 0 && CenterInfo.Instance().UserId(false).lUid != this.lPid;
-										if (flag24)
+										bool bShowToast = text.Length > 0 && CenterInfo.Instance().UserId(false).lUid != this.lPid;
+										if (bShowToast)
 										{
 											this.ShowMessageToast(string.Format("{0} 即将把房间转让给 {1},转让成功后您将进入到 {2} 的房间", pack.tStat.sPresenterNick, text, text));
 										}
@@ -268,8 +268,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 								}
 								else
 								{
-									bool flag25 = pack.tStat.tTransferRoom.lTargetUid != CenterInfo.Instance().UserId(false).lUid && this.lPid == CenterInfo.Instance().UserId(false).lUid;
-									if (flag25)
+									bool bHostInvitesOther = pack.tStat.tTransferRoom.lTargetUid != CenterInfo.Instance().UserId(false).lUid && this.lPid == CenterInfo.Instance().UserId(false).lUid;
+									if (bHostInvitesOther)
 									{
 										ReportVM.TransRoomtRepor(5, pack.tStat.lPresenterUid, CenterInfo.Instance().UserId(false).lUid, 1);
 										new TafLog(string.Format("Channge room：Warning !!! To=>uid[{0}], myuid=[{1}],is to self [{2}],self is living.", pack.tStat.tTransferRoom.lTargetUid, CenterInfo.Instance().UserId(false).lUid, CenterInfo.Instance().UserId(false).lUid == pack.tStat.tTransferRoom.lTargetUid), false);
@@ -289,8 +289,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 										// TakeOverLiveMeetingRoom sends
 										// lShowMsgAcceptTransRoomSessionId, and the decline is
 										// sent when the box closes.
-										bool flag26 = this.bIsYYRunning;
-										if (flag26)
+										bool bRunsInYY = this.bIsYYRunning;
+										if (bRunsInYY)
 										{
 											this.lCurrentSessionId = pack.tStat.lSessionId;
 											this.lShowMsgAcceptTransRoomSessionId = this.lCurrentSessionId;
@@ -327,14 +327,14 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 												// false, so repeated notices for that session do not
 												// stack a second box; the answer callback sets it
 												// back to true.
-												bool flag27 = this.lCurrentSessionId != pack.tStat.lSessionId;
-												if (flag27)
+												bool bNewSession = this.lCurrentSessionId != pack.tStat.lSessionId;
+												if (bNewSession)
 												{
 													this.bUserHasAcceptTransOp = true;
 												}
 												this.lCurrentSessionId = pack.tStat.lSessionId;
-												bool flag28 = this.bUserHasAcceptTransOp;
-												if (flag28)
+												bool bMayPrompt = this.bUserHasAcceptTransOp;
+												if (bMayPrompt)
 												{
 													this.bUserHasAcceptTransOp = false;
 													this.lShowMsgAcceptTransRoomSessionId = this.lCurrentSessionId;
@@ -350,15 +350,15 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 													// expires, clamped at zero. For example,
 													// iInviteExpire 30 gives 29000 ms, and 1 or less
 													// gives 0.
-													int num = pack.tStat.tTransferRoom.iInviteExpire - 1;
-													num = ((num > 0) ? num : 0);
-													msgBoxReq.iTimeOut = num * 1000;
+													int iTimeOutSeconds = pack.tStat.tTransferRoom.iInviteExpire - 1;
+													iTimeOutSeconds = ((iTimeOutSeconds > 0) ? iTimeOutSeconds : 0);
+													msgBoxReq.iTimeOut = iTimeOutSeconds * 1000;
 													var baseReq = msgBoxReq;
 													baseReq.act = (Action<object>)Delegate.Combine(baseReq.act, new Action<object>(delegate(object objCallback)
 													{
 														this.bUserHasAcceptTransOp = true;
-														bool flag29 = objCallback == null;
-														if (flag29)
+														bool bNoAnswer = objCallback == null;
+														if (bNoAnswer)
 														{
 															CommImpl.Impl.PostMessage(new TafLog("HandleAnchorTransfer objCallback = null!", true));
 														}
@@ -366,9 +366,9 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 														{
 															// The value is 0 for decline, 1 for accept and -1
 															// for timed out.
-															int num2 = System.Convert.ToInt32(objCallback.ToString());
-															bool flag30 = num2 == 0;
-															if (flag30)
+															int iAnswer = System.Convert.ToInt32(objCallback.ToString());
+															bool bAnswerDecline = iAnswer == 0;
+															if (bAnswerDecline)
 															{
 																CommImpl.Impl.PostMessage(new ReportEvent
 																{
@@ -380,8 +380,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 																// when the prompt was shown. A decline goes to the
 																// server only if this client is still the pending
 																// target; otherwise the host has already cancelled.
-																bool flag31 = lNeedAcceptTransMeetingUid == CenterInfo.Instance().UserId(false).lUid;
-																if (flag31)
+																bool bStillTarget = lNeedAcceptTransMeetingUid == CenterInfo.Instance().UserId(false).lUid;
+																if (bStillTarget)
 																{
 																	this.TakeOverLiveMeetingRoom(false);
 																}
@@ -401,8 +401,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 															}
 															else
 															{
-																bool flag32 = num2 == 1;
-																if (flag32)
+																bool bAnswerAccept = iAnswer == 1;
+																if (bAnswerAccept)
 																{
 																	CommImpl.Impl.PostMessage(new ReportEvent
 																	{
@@ -416,8 +416,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 																}
 																else
 																{
-																	bool flag33 = num2 == -1;
-																	if (flag33)
+																	bool bAnswerTimedOut = iAnswer == -1;
+																	if (bAnswerTimedOut)
 																	{
 																		CommImpl.Impl.PostMessage(new TafLog(msgBoxReq.MsgText + "  超时未接受", false));
 																	}
@@ -455,8 +455,8 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 		{
 			try
 			{
-				bool flag = bAccept && this.bIsStrideAcrossRoomPkIng;
-				if (flag)
+				bool bPKBlocks = bAccept && this.bIsStrideAcrossRoomPkIng;
+				if (bPKBlocks)
 				{
 					this.ShowMessageToast("正在PK中，PK结束后再试试吧~");
 				}
@@ -464,21 +464,21 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 				{
 					MessageBoxReq msgBoxReq = new MessageBoxReq();
 					msgBoxReq.CancelVisible = true;
-					bool flag2 = bAccept;
-					if (flag2)
+					bool bStarting = bAccept;
+					if (bStarting)
 					{
-						bool flag3 = AnchorVM.Instance().iOnTvGameState != 0 || this.ePKSatae == WatchVM.JiaoYouPKState.Def;
-						if (flag3)
+						bool bNeedsWarning = AnchorVM.Instance().iOnTvGameState != 0 || this.ePKSatae == WatchVM.JiaoYouPKState.Def;
+						if (bNeedsWarning)
 						{
-							bool flag4 = AnchorVM.Instance().iOnTvGameState != 0;
-							if (flag4)
+							bool bOnTvGame = AnchorVM.Instance().iOnTvGameState != 0;
+							if (bOnTvGame)
 							{
 								msgBoxReq.MsgText = string.Format("当前正在进行上电视活动，转让房间将会中断。是否继续？", new object[0]);
 							}
 							else
 							{
-								bool flag5 = this.ePKSatae == WatchVM.JiaoYouPKState.Def;
-								if (flag5)
+								bool bInTeamPK = this.ePKSatae == WatchVM.JiaoYouPKState.Def;
+								if (bInTeamPK)
 								{
 									msgBoxReq.MsgText = string.Format("当前正在进行团战，转让房间将会中断团战。是否继续？", new object[0]);
 								}
@@ -488,13 +488,13 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 							{
 								try
 								{
-									bool flag6 = objCallback == null;
-									if (!flag6)
+									bool bNoAnswer = objCallback == null;
+									if (!bNoAnswer)
 									{
 										// Only a true answer proceeds. Null or false closes the
 										// flow without a request.
-										bool flag7 = System.Convert.ToBoolean(objCallback.ToString());
-										if (flag7)
+										bool bConfirmed = System.Convert.ToBoolean(objCallback.ToString());
+										if (bConfirmed)
 										{
 											try
 											{
@@ -504,11 +504,11 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 												MessageBoxReq confirmReq = messageBoxReq2;
 												confirmReq.act = (Action<object>)Delegate.Combine(confirmReq.act, new Action<object>(delegate(object objCallback2)
 												{
-													bool flag8 = objCallback2 == null;
-													if (!flag8)
+													bool bNoConfirmAnswer = objCallback2 == null;
+													if (!bNoConfirmAnswer)
 													{
-														bool flag9 = System.Convert.ToBoolean(objCallback2.ToString());
-														if (flag9)
+														bool bTransferConfirmed = System.Convert.ToBoolean(objCallback2.ToString());
+														if (bTransferConfirmed)
 														{
 															CommImpl.Impl.PostMessage(new TafLog(msgBoxReq.MsgText + "  YES", false));
 															this.ToTransferLiveMeetingRoomReq(lUid, sNick, bAccept);
@@ -537,11 +537,11 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 							MessageBoxReq msgBoxReq3 = msgBoxReq;
 							msgBoxReq3.act = (Action<object>)Delegate.Combine(msgBoxReq3.act, new Action<object>(delegate(object objCallback)
 							{
-								bool flag6 = objCallback == null;
-								if (!flag6)
+								bool bNoAnswer = objCallback == null;
+								if (!bNoAnswer)
 								{
-									bool flag7 = System.Convert.ToBoolean(objCallback.ToString());
-									if (flag7)
+									bool bConfirmed = System.Convert.ToBoolean(objCallback.ToString());
+									if (bConfirmed)
 									{
 										CommImpl.Impl.PostMessage(new TafLog(msgBoxReq.MsgText + "  YES", false));
 										this.ToTransferLiveMeetingRoomReq(lUid, sNick, bAccept);
@@ -557,11 +557,11 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 						MessageBoxReq msgBoxReq4 = msgBoxReq;
 						msgBoxReq4.act = (Action<object>)Delegate.Combine(msgBoxReq4.act, new Action<object>(delegate(object objCallback)
 						{
-							bool flag6 = objCallback == null;
-							if (!flag6)
+							bool bNoAnswer = objCallback == null;
+							if (!bNoAnswer)
 							{
-								bool flag7 = System.Convert.ToBoolean(objCallback.ToString());
-								if (flag7)
+								bool bConfirmed = System.Convert.ToBoolean(objCallback.ToString());
+								if (bConfirmed)
 								{
 									CommImpl.Impl.PostMessage(new TafLog(msgBoxReq.MsgText + "  YES", false));
 									this.ToTransferLiveMeetingRoomReq(lUid, sNick, bAccept);
