@@ -232,12 +232,12 @@ namespace Zenterix.JiaoYouRoom.ViewModel
             req.lSessionId = lSessionId;
             req.tId = CenterInfo.Instance().UserId();
 
-            TafReq obj = new TafReq
+            TafReq tafReq = new TafReq
             {
                 Pack = WupHelper.MakeupPacket(req, "mfui", "modifyMeetingRoomMode")
             };
             CommImpl.Impl.PostMessage(new TafLog($"设置陪玩模式：iMode={iMode}.lSessionId={lSessionId},lUid={req.tId.lUid}"));
-            obj.act3 = (packet, objCallBack, iRetCode) =>
+            tafReq.act3 = (packet, objCallBack, iRetCode) =>
             {
                 ZENTERIX.ModifyMeetingRoomModeRsp rsp = WupHelper.PacketToResp<ZENTERIX.ModifyMeetingRoomModeRsp>(packet);
                 if (rsp == null)
@@ -252,7 +252,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 }
                 return;
             };
-            Zenterix.MessageBus.NetImpl.Impl.NetRequest(obj);
+            Zenterix.MessageBus.NetImpl.Impl.NetRequest(tafReq);
 
         }
 
@@ -357,11 +357,11 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 r.sLiveDesc = desc;
                 r.iGameId = gameId;
                 r.iNewGameId = newGameId;
-                TafReq obj = new TafReq
+                TafReq tafReq = new TafReq
                 {
                     Pack = WupHelper.MakeupPacket(r, "liveui", "changeLiveInfo")
                 };
-                obj.act = packet =>
+                tafReq.act = packet =>
                 {
                     var rsp = WupHelper.PacketToResp<ZENTERIX.ChangeLiveInfoRsp>(packet);
                     if (rsp == null)
@@ -387,7 +387,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                     }
                     return;
                 };
-                Zenterix.MessageBus.NetImpl.Impl.NetRequest(obj);
+                Zenterix.MessageBus.NetImpl.Impl.NetRequest(tafReq);
             }
             catch (Exception e)
             {
@@ -408,11 +408,11 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 r.lPresenterUid = WatchVM.Instance().lPid;
                 r.lTopSid = WatchVM.Instance().lTid;
                 r.lSubSid = WatchVM.Instance().lSid;
-                TafReq obj = new TafReq
+                TafReq tafReq = new TafReq
                 {
                     Pack = WupHelper.MakeupPacket(r, "liveui", "getLivingInfo")
                 };
-                obj.act = packet =>
+                tafReq.act = packet =>
                 {
                     var rsp = WupHelper.PacketToResp<ZENTERIX.GetLivingInfoRsp>(packet);
                     if (rsp == null)
@@ -424,7 +424,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                     ChangeLiveInfo(0,rsp.tNotice.iGameId,desc);
                     return;
                 };
-                Zenterix.MessageBus.NetImpl.Impl.NetRequest(obj);
+                Zenterix.MessageBus.NetImpl.Impl.NetRequest(tafReq);
             }
             catch (Exception e)
             {
@@ -443,11 +443,11 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                 ZENTERIX.LiveAnnouncementSettingReq r = new ZENTERIX.LiveAnnouncementSettingReq();
                 r.tId = CenterInfo.Instance().UserId();
                 r.sLiveAnnouncement = text;
-                TafReq obj = new TafReq
+                TafReq tafReq = new TafReq
                 {
                     Pack = WupHelper.MakeupPacket(r, "liveui", "setPresenterLiveAnnouncement")
                 };
-                obj.act = packet =>
+                tafReq.act = packet =>
                 {
                     var rsp = WupHelper.PacketToResp<ZENTERIX.LiveAnnouncementSettingRsp>(packet);
                     if (rsp == null)
@@ -468,7 +468,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                     }
                     return;
                 };
-                Zenterix.MessageBus.NetImpl.Impl.NetRequest(obj);
+                Zenterix.MessageBus.NetImpl.Impl.NetRequest(tafReq);
             }
             catch (Exception e)
             {
