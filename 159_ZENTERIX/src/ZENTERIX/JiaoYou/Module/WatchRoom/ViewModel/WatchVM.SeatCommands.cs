@@ -1144,15 +1144,15 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
                     {
                         // The payload is expected as a List<byte> holding a JCE-encoded
                         // MakeFriendsPKInfo. Any other type is ignored.
-                        List<byte> str = obj as List<byte>;
-                        if (null == str)
+                        List<byte> payload = obj as List<byte>;
+                        if (null == payload)
                         {
                             return;
                         }
 
                         ZENTERIX.MakeFriendsPKInfo rsp = new ZENTERIX.MakeFriendsPKInfo();
 
-                        Wup.Jce.JceInputStream iStream = new Wup.Jce.JceInputStream(str.ToArray());
+                        Wup.Jce.JceInputStream iStream = new Wup.Jce.JceInputStream(payload.ToArray());
                         rsp.ReadFrom(iStream);
 
                         HandlePKInfo(rsp, true, PKLogType.kPush);
