@@ -239,7 +239,7 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 								{
 									try
 									{
-										string text = "";
+										string sTargetNick = "";
 										// The name comes from the seat list. If the target is not
 										// seated, no toast is shown.
 										foreach (MeetingSeatInfo meetingSeatInfo in this.getSeatUserInfo())
@@ -247,14 +247,14 @@ namespace Zenterix.JiaoYouRoom.ViewModel
 											bool bIsTargetSeat = meetingSeatInfo.lUid == pack.tStat.tTransferRoom.lTargetUid;
 											if (bIsTargetSeat)
 											{
-												text = meetingSeatInfo.sName;
+												sTargetNick = meetingSeatInfo.sName;
 												break;
 											}
 										}
-										bool bShowToast = text.Length > 0 && CenterInfo.Instance().UserId(false).lUid != this.lPid;
+										bool bShowToast = sTargetNick.Length > 0 && CenterInfo.Instance().UserId(false).lUid != this.lPid;
 										if (bShowToast)
 										{
-											this.ShowMessageToast(string.Format("{0} 即将把房间转让给 {1},转让成功后您将进入到 {2} 的房间", pack.tStat.sPresenterNick, text, text));
+											this.ShowMessageToast(string.Format("{0} 即将把房间转让给 {1},转让成功后您将进入到 {2} 的房间", pack.tStat.sPresenterNick, sTargetNick, sTargetNick));
 										}
 									}
 									catch (Exception ex)
