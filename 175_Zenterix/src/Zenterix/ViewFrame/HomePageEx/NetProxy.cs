@@ -1,4 +1,4 @@
-// Stands in for the web API client that CustomLiveTagViewModel.2 asks for the game list of a tag
+// Stands in for the web API client that CustomLiveTagViewModel.GameListPaging asks for the game list of a tag
 // (NetProxy._webApiRequest.GetGameListTagData). Neither the client nor the address of its server is in
 // the code, so the request goes nowhere: it answers with no list, which the caller ignores.
 using System;
