@@ -1037,12 +1037,12 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
             }
 
             iLiveListWidth = iListWidth;
-            var num = kLiveItemLeftMargin * 2;
-            var num2 = kLiveItemTopMargin * 2;
-            var num3 = iLiveItemMinWidth + num;
+            var horizontalMargin = kLiveItemLeftMargin * 2;
+            var verticalMargin = kLiveItemTopMargin * 2;
+            var minItemSpan = iLiveItemMinWidth + horizontalMargin;
             // Counts how many minimum-width items plus their left and right margins fit. The
             // result is forced to at least 1, so a very narrow list still shows one item.
-            iLiveItemMaxShowCount = iLiveListWidth / num3;
+            iLiveItemMaxShowCount = iLiveListWidth / minItemSpan;
             if (iLiveItemMaxShowCount <= 0) {
                 iLiveItemMaxShowCount = 1;
             }
@@ -1051,17 +1051,17 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
             // at the right edge. For a width of 1000 with 7px margins: 1000 / 250 = 4 items, each
             // 250 wide, with a 16:9 cover of 236 * 9 / 16 = 132.75, giving a height of 132 + 14 +
             // 58 = 204.
-            var num4 = iLiveListWidth / iLiveItemMaxShowCount;
-            if (num4 > iLiveItemMaxWidth) {
-                num4 = iLiveItemMaxWidth;
+            var itemWidth = iLiveListWidth / iLiveItemMaxShowCount;
+            if (itemWidth > iLiveItemMaxWidth) {
+                itemWidth = iLiveItemMaxWidth;
             }
 
-            double num5 = num4 - num;
+            double coverHeight = itemWidth - horizontalMargin;
             // Keeps the cover at 16:9 on the item's inner width. The extra 58 in the height leaves
             // room for the text under it.
-            num5 = num5 * 9.0 / 16.0;
-            iLiveItemWidth = num4;
-            iLiveItemHeight = (int)num5 + num2 + 58;
+            coverHeight = coverHeight * 9.0 / 16.0;
+            iLiveItemWidth = itemWidth;
+            iLiveItemHeight = (int)coverHeight + verticalMargin + 58;
             AdjustGameLiveListShowCount(objXingXiuLiveListInfo);
             AdjustGameLiveListShowCount(objYanZhiLiveListInfo);
             AdjustGameLiveListShowCount(objLOLLiveListInfo);
@@ -1174,23 +1174,23 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
             }
 
             iNewGameListWidth = iListWidth;
-            var num = kNewGameItemLeftMargin * 2;
-            var num2 = iNewGameItemMinWidth + num;
-            iNewGameItemMaxShowCount = iNewGameListWidth / num2;
+            var horizontalMargin = kNewGameItemLeftMargin * 2;
+            var minItemSpan = iNewGameItemMinWidth + horizontalMargin;
+            iNewGameItemMaxShowCount = iNewGameListWidth / minItemSpan;
             if (iNewGameItemMaxShowCount <= 0) {
                 iNewGameItemMaxShowCount = 1;
             }
 
-            var num3 = iNewGameListWidth / iNewGameItemMaxShowCount;
-            if (num3 > iNewGameItemMaxWidth) {
-                num3 = iNewGameItemMaxWidth;
+            var itemWidth = iNewGameListWidth / iNewGameItemMaxShowCount;
+            if (itemWidth > iNewGameItemMaxWidth) {
+                itemWidth = iNewGameItemMaxWidth;
             }
 
             // For a width of 800: 800 / 180 = 4 items, 800 / 4 = 200, so the item height is 160 +
             // 20 + 50 + 20 = 250.
-            var num4 = num3 - 40;
-            iNewGameItemWidth = num3;
-            iNewGameItemHeight = num4 + 20 + 50 + (kNewGameItemTopMargin * 2);
+            var coverHeight = itemWidth - 40;
+            iNewGameItemWidth = itemWidth;
+            iNewGameItemHeight = coverHeight + 20 + 50 + (kNewGameItemTopMargin * 2);
             AdjustNewHotGameListShowCount();
         }
 
@@ -1214,17 +1214,17 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
                     return;
                 }
 
-                var num = iNewGameItemMaxShowCount;
-                if (num <= 0) {
-                    num = 1;
+                var showCount = iNewGameItemMaxShowCount;
+                if (showCount <= 0) {
+                    showCount = 1;
                 }
 
-                if (num > _vAllHotNewGameList.Count) {
-                    num = _vAllHotNewGameList.Count;
+                if (showCount > _vAllHotNewGameList.Count) {
+                    showCount = _vAllHotNewGameList.Count;
                 }
 
                 var tempList = new ObservableCollection<GameFixInfo>();
-                for (var i = 0; i < num; i++) {
+                for (var i = 0; i < showCount; i++) {
                     tempList.Add(_vAllHotNewGameList[i]);
                 }
 
@@ -1260,17 +1260,17 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
                     return;
                 }
 
-                var num = iLiveItemMaxShowCount;
-                if (num <= 0) {
-                    num = 1;
+                var showCount = iLiveItemMaxShowCount;
+                if (showCount <= 0) {
+                    showCount = 1;
                 }
 
-                if (num > listInfo.vAllLiveList.Count) {
-                    num = listInfo.vAllLiveList.Count;
+                if (showCount > listInfo.vAllLiveList.Count) {
+                    showCount = listInfo.vAllLiveList.Count;
                 }
 
                 var tempList = new ObservableCollection<LiveGameInfo>();
-                for (var i = 0; i < num; i++) {
+                for (var i = 0; i < showCount; i++) {
                     tempList.Add(listInfo.vAllLiveList[i]);
                 }
 
@@ -1294,26 +1294,26 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
             }
 
             iClassListWidth = iListWidth;
-            var num = kClassItemLeftMargin * 2;
-            var num2 = kClassItemTopMargin * 2;
-            var num3 = iClassItemMinWidth + num;
-            iClassItemMaxShowCount = iClassListWidth / num3;
+            var horizontalMargin = kClassItemLeftMargin * 2;
+            var verticalMargin = kClassItemTopMargin * 2;
+            var minItemSpan = iClassItemMinWidth + horizontalMargin;
+            iClassItemMaxShowCount = iClassListWidth / minItemSpan;
             if (iClassItemMaxShowCount <= 0) {
                 iClassItemMaxShowCount = 1;
             }
 
-            var num4 = iClassListWidth / iClassItemMaxShowCount;
-            if (num4 > iClassItemMaxWidth) {
-                num4 = iClassItemMaxWidth;
+            var itemWidth = iClassListWidth / iClassItemMaxShowCount;
+            if (itemWidth > iClassItemMaxWidth) {
+                itemWidth = iClassItemMaxWidth;
             }
 
-            double num5 = num4 - num;
+            double coverHeight = itemWidth - horizontalMargin;
             // Class covers are 2:3 portrait. For a width of 1000: 1000 / 146 = 6 items, 1000 / 6 =
             // 166, capped to 160, so the cover is (160 - 14) * 1.5 = 219 and the height is 219 +
             // 14 + 36 = 269.
-            num5 = num5 * 3.0 / 2.0;
-            iClassItemWidth = num4;
-            iClassItemHeight = (int)num5 + num2 + 36;
+            coverHeight = coverHeight * 3.0 / 2.0;
+            iClassItemWidth = itemWidth;
+            iClassItemHeight = (int)coverHeight + verticalMargin + 36;
             AdjustClassListShowCount(objGameClassListInfo);
             AdjustClassListShowCount(objEntertainmentClassListInfo);
         }
@@ -1335,24 +1335,24 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
                     return;
                 }
 
-                var num = iClassItemMaxShowCount;
-                if (num <= 0) {
-                    num = 1;
+                var showCount = iClassItemMaxShowCount;
+                if (showCount <= 0) {
+                    showCount = 1;
                 }
 
-                if (num > classInfo.vAllClassList.Count) {
-                    num = classInfo.vAllClassList.Count;
+                if (showCount > classInfo.vAllClassList.Count) {
+                    showCount = classInfo.vAllClassList.Count;
                 }
 
                 // Slides the window back so it always ends at the last item when the list is
                 // shorter than start + count, for example after a widening raised the count. With
                 // 10 items, start 8 and 4 shown, start becomes 6.
-                if (classInfo.iStartIndex + num > classInfo.vAllClassList.Count) {
-                    classInfo.iStartIndex = classInfo.vAllClassList.Count - num;
+                if (classInfo.iStartIndex + showCount > classInfo.vAllClassList.Count) {
+                    classInfo.iStartIndex = classInfo.vAllClassList.Count - showCount;
                 }
 
                 var tempList = new ObservableCollection<GameFixInfo>();
-                for (var i = 0; i < num; i++) {
+                for (var i = 0; i < showCount; i++) {
                     tempList.Add(classInfo.vAllClassList[i + classInfo.iStartIndex]);
                 }
 
@@ -1370,7 +1370,7 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
                 // Shows the right button while at least one item lies past the current window.
                 // With 12 items, start 8 and 4 shown, 8 + 4 = 12 is not <= 11, so the button
                 // hides.
-                classInfo.bRightBtnVisible = classInfo.iStartIndex + num <= classInfo.vAllClassList.Count - 1;
+                classInfo.bRightBtnVisible = classInfo.iStartIndex + showCount <= classInfo.vAllClassList.Count - 1;
             }
             catch {
             }
@@ -1459,9 +1459,9 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
                     // "全部" tag is skipped. A tag name maps to a game only when the keyword search
                     // returns exactly one match, so ambiguous names are skipped.
                     if (tag.sParentTagId != null && tag.sParentTagId.Length == 0 && tag.sName != "全部") {
-                        var list2 = GameCategoryManager.Instance.SearchGameByKeyword(tag.sName);
-                        if (list2.Count == 1) {
-                            var gameInfoByGameId = GameCategoryManager.Instance.GetGameInfoByGameId(list2[0].iGameId);
+                        var matchedGames = GameCategoryManager.Instance.SearchGameByKeyword(tag.sName);
+                        if (matchedGames.Count == 1) {
+                            var gameInfoByGameId = GameCategoryManager.Instance.GetGameInfoByGameId(matchedGames[0].iGameId);
                             if (gameInfoByGameId != null) {
                                 list.Add(gameInfoByGameId);
                             }
@@ -1555,29 +1555,29 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
                 }
 
                 var c = '?';
-                var array = sAction.Split(c);
+                var actionParts = sAction.Split(c);
                 // Requires exactly one '?'. A second '?' in the query makes the split yield three
                 // parts, and the action is then treated as having no parameters.
-                if (array == null || array.Length != 2) {
+                if (actionParts == null || actionParts.Length != 2) {
                     return dictionary;
                 }
 
                 c = '&';
-                var array2 = array[1].Split(c);
-                if (array2 == null || array2.Length == 0) {
+                var queryPairs = actionParts[1].Split(c);
+                if (queryPairs == null || queryPairs.Length == 0) {
                     return dictionary;
                 }
 
                 c = '=';
-                var array3 = array2;
+                var array3 = queryPairs;
                 foreach (var item in array3) {
                     if (item.Contains("=")) {
-                        var array4 = item.Split(c);
+                        var keyValue = item.Split(c);
                         // Pairs with an empty value or extra '=' characters are skipped. A
                         // repeated key makes Add throw, and the catch below then returns only the
                         // pairs parsed so far.
-                        if (array4 != null && array4.Length == 2) {
-                            dictionary.Add(array4[0], array4[1]);
+                        if (keyValue != null && keyValue.Length == 2) {
+                            dictionary.Add(keyValue[0], keyValue[1]);
                         }
                     }
                 }
