@@ -1569,8 +1569,7 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
                 }
 
                 c = '=';
-                var array3 = queryPairs;
-                foreach (var item in array3) {
+                foreach (var item in queryPairs) {
                     if (item.Contains("=")) {
                         var keyValue = item.Split(c);
                         // Pairs with an empty value or extra '=' characters are skipped. A
