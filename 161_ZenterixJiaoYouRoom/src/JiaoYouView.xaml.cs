@@ -78,8 +78,8 @@ namespace Zenterix.JiaoYouRoom
             {
                 // NewValue is a boxed bool here; parsing its string form gives the same true or
                 // false.
-                var flag = bool.Parse(e.NewValue.ToString());
-                if (!flag)
+                var isVisible = bool.Parse(e.NewValue.ToString());
+                if (!isVisible)
                 {
                     _toolWin?.Hide();
                 }
@@ -231,8 +231,8 @@ namespace Zenterix.JiaoYouRoom
             {
                 // While the chat area is visible its rank panel receives pushes; when hidden the
                 // same handlers are unregistered so they stop getting messages.
-                var flag = bool.Parse(e.NewValue.ToString());
-                if (flag)
+                var isVisible = bool.Parse(e.NewValue.ToString());
+                if (isVisible)
                 {
                     LiveInfoContainer.LiveInfoImpl.CreateAnnounceView(announceContainer);
                     RoomRankView.RoomRankImpl.CreateJiaoYouView(rankLayout, JiaoYouVM.Instance().jiaoyouRoomType);

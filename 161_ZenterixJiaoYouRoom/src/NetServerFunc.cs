@@ -66,19 +66,19 @@ namespace Zenterix.JiaoYouRoom
                         {
                             if (vTafPushDict.ContainsKey(act.Key))
                             {
-                                bool flag = false;
+                                bool alreadyRegistered = false;
                                 // Delegate equality compares target and method, so a method group
                                 // created anew still matches an earlier registration.
                                 foreach (Action<long, List<byte>> p in vTafPushDict[act.Key])
                                 {
                                     if (act.Value == p)
                                     {
-                                        flag = true;
+                                        alreadyRegistered = true;
                                         break;
                                     }
                                 }
 
-                                if (!flag)
+                                if (!alreadyRegistered)
                                 {
                                     vTafPushDict[act.Key].Add(act.Value);
                                 }

@@ -63,8 +63,8 @@ namespace Zenterix.JiaoYouRoom
             try
             {
                 // Banner pushes are received only while the banner area is visible.
-                var flag = bool.Parse(e.NewValue.ToString());
-                if (flag)
+                var isVisible = bool.Parse(e.NewValue.ToString());
+                if (isVisible)
                 {
                     NetServerFunc.Instance().RegisterByUri(WatchFrame.GiftWorldBanner.GiftWorldBannerImpl.GetRegisterList());
                 }
