@@ -56,9 +56,9 @@ namespace Zenterix.VideoPlayer
                 this.Width = MeasureTextWidth(BarEffNotMsg1.Text, 24).WidthIncludingTrailingWhitespace + MeasureTextWidth(BarEffNotMsg2.Text, 24).WidthIncludingTrailingWhitespace + 84;
             }
             this.Visibility = Visibility.Visible;
-            TranslateTransform obj1 = new TranslateTransform();
-            obj1.X = vm.PlayerWidth;
-            this.hint.RenderTransform = obj1;
+            TranslateTransform startTransform = new TranslateTransform();
+            startTransform.X = vm.PlayerWidth;
+            this.hint.RenderTransform = startTransform;
             iThisWidth = (int)vm.PlayerWidth;
             cartoon.KeyFrames = new DoubleKeyFrameCollection();
             // The banner slides in from the right edge over 1 s, holds at 0 until 6 s, then slides
@@ -71,10 +71,10 @@ namespace Zenterix.VideoPlayer
             // still complete and fire Cartoon_Completed.
             cartoon.Completed += Cartoon_Completed;
             // The transform applied earlier is replaced here; only this one is animated.
-            TranslateTransform obj = new TranslateTransform();
-            this.hint.RenderTransform = obj;
-            obj.X = vm.PlayerWidth;
-            obj.BeginAnimation(TranslateTransform.XProperty, cartoon);
+            TranslateTransform slideTransform = new TranslateTransform();
+            this.hint.RenderTransform = slideTransform;
+            slideTransform.X = vm.PlayerWidth;
+            slideTransform.BeginAnimation(TranslateTransform.XProperty, cartoon);
         }
 
         /// <summary>

@@ -330,7 +330,7 @@ namespace Zenterix.VideoPlayer
 
                 WriteableBitmap mask = new WriteableBitmap((int)rectMask.Width, (int)rectMask.Height, 96, 96, PixelFormats.Pbgra32, null);
                 // Pbgra32 uses 4 bytes per pixel, so a 100×50 mask needs 20000 bytes.
-                var array = new byte[(int)rectMask.Width * (int)rectMask.Height * 4]; // There are 4 bytes per pixel in Pbgra32
+                var colorArray = new byte[(int)rectMask.Width * (int)rectMask.Height * 4]; // There are 4 bytes per pixel in Pbgra32
 
                 var renderTargetMask = new RenderTargetBitmap(
                     (int)rectMask.Width, (int)rectMask.Height, // Size
@@ -342,7 +342,7 @@ namespace Zenterix.VideoPlayer
                 // The stride rounds the bits in one row up to whole bytes. For a width of 100 at
                 // 32 bits per pixel, (3200 + 7) / 8 = 400 bytes.
                 var stride = (renderTargetMask.PixelWidth * renderTargetMask.Format.BitsPerPixel + 7) / 8;
-                renderTargetMask.CopyPixels(array, stride, 0);
+                renderTargetMask.CopyPixels(colorArray, stride, 0);
                 // Freezing makes the bitmap read-only and lets it be used across threads.
                 renderTargetMask.Freeze();
                 // Lock, WritePixels, AddDirtyRect and Unlock must run in this order. The dirty
@@ -351,7 +351,7 @@ namespace Zenterix.VideoPlayer
 
                 // Update Writeable bitmap with the colorArray to the image.
                 var rect = new Int32Rect(0, 0, (int)rectMask.Width, (int)rectMask.Height);
-                mask.WritePixels(rect, array, stride, 0);
+                mask.WritePixels(rect, colorArray, stride, 0);
                 mask.AddDirtyRect(rect);
                 mask.Unlock();
                 mask.Freeze();
