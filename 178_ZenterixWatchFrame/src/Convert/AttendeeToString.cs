@@ -11,21 +11,21 @@ namespace Zenterix.WatchFrame.Convert
             string tipString = "";
             try
             {
-                long num = long.Parse(value.ToString());
-                tipString = num.ToString();
+                long attendeeCount = long.Parse(value.ToString());
+                tipString = attendeeCount.ToString();
 
                 // Counts over 99999999 show in 亿 with one truncated decimal: 123456789 becomes
                 // "1.2亿".
-                if (num > 99999999) //超过一亿
+                if (attendeeCount > 99999999) //超过一亿
                 {
-                    long m = num / 100000000;
-                    long n = (num % 100000000) / 10000000;
+                    long m = attendeeCount / 100000000;
+                    long n = (attendeeCount % 100000000) / 10000000;
                     tipString = String.Format("{0}.{1}亿", m, n);
                 }
-                else if (num > 9999)
+                else if (attendeeCount > 9999)
                 {
-                    long m = num/10000;
-                    long n = (num % 10000) / 1000;
+                    long m = attendeeCount/10000;
+                    long n = (attendeeCount % 10000) / 1000;
                     tipString = String.Format("{0}.{1}万", m,n);
                 }
             }
