@@ -47,7 +47,7 @@ namespace Zenterix.ViewFrame.HomePageEx.VideoFunc
                 JceInputStream inputStream = new JceInputStream(Convert.FromBase64String(sBase64));
                 T obj = (T)Activator.CreateInstance(type,null);
 
-                var obj2 = type.GetMethod("ReadFrom").Invoke(obj, new object[] { inputStream });
+                type.GetMethod("ReadFrom").Invoke(obj, new object[] { inputStream });
 
                 return obj;
             }
