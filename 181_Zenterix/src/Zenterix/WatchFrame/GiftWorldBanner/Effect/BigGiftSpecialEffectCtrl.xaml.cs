@@ -291,31 +291,31 @@ namespace Zenterix.WatchFrame.GiftWorldBanner.Effect
             }
             try
             {
-                int num = _currentPlayItem.iComboCount;
+                int comboCount = _currentPlayItem.iComboCount;
                 if (_currentPlayItem.numComboBitmap == null)
                 {
                     List<BitmapImage> numBitmpList = new List<BitmapImage>();
                     numBitmpList.Add(_multiplyBimapImage);
                     // Count is capped at 999 and split into digits, e.g. 257 becomes 2, 5, 7. The
                     // strip is the sign plus 1 to 3 digits, so iNumImgCount is 2 to 4.
-                    if (num >= 100)
+                    if (comboCount >= 100)
                     {
-                        if (num > 999)
+                        if (comboCount > 999)
                         {
-                            num = 999;
+                            comboCount = 999;
                         }
-                        numBitmpList.Add(_GetBitmapCacheByNum(num / 100));
-                        numBitmpList.Add(_GetBitmapCacheByNum((num % 100) / 10));
-                        numBitmpList.Add(_GetBitmapCacheByNum(num % 10));
+                        numBitmpList.Add(_GetBitmapCacheByNum(comboCount / 100));
+                        numBitmpList.Add(_GetBitmapCacheByNum((comboCount % 100) / 10));
+                        numBitmpList.Add(_GetBitmapCacheByNum(comboCount % 10));
                     }
-                    else if (num >= 10)
+                    else if (comboCount >= 10)
                     {
-                        numBitmpList.Add(_GetBitmapCacheByNum(num / 10));
-                        numBitmpList.Add(_GetBitmapCacheByNum(num % 10));
+                        numBitmpList.Add(_GetBitmapCacheByNum(comboCount / 10));
+                        numBitmpList.Add(_GetBitmapCacheByNum(comboCount % 10));
                     }
                     else
                     {
-                        numBitmpList.Add(_GetBitmapCacheByNum(num % 10));
+                        numBitmpList.Add(_GetBitmapCacheByNum(comboCount % 10));
                     }
                     _currentPlayItem.numComboBitmap = _CreateComboBitmap(numBitmpList);
                     _currentPlayItem.iNumImgCount =  numBitmpList.Count;
