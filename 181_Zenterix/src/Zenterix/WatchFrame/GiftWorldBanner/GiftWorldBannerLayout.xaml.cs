@@ -704,8 +704,8 @@ namespace Zenterix.WatchFrame.GiftWorldBanner
                 {
                     // The extension is lowercased first, so ".PNG" and ".png" are both accepted.
                     // Files with other extensions are skipped.
-                    string str1 = fileInfo.Extension.ToLower();
-                    if (str1 == ".png" || str1 == ".bmp" || str1 == ".jpg" || str1 == ".jpeg" || str1 == ".jpe") 
+                    string extension = fileInfo.Extension.ToLower();
+                    if (extension == ".png" || extension == ".bmp" || extension == ".jpg" || extension == ".jpeg" || extension == ".jpe") 
                     {
                         //图片
                         BitmapImage bi = new BitmapImage();
