@@ -404,9 +404,9 @@ namespace Zenterix.WatchFrame.InteractiveView.Effect
                 // width drops by 13/6 ≈ 2.17, from 35 down to 22, and the height follows a 29:38
                 // ratio (≈45.9 to ≈28.8).
                 double step = 13.0 / kComboFrameCount;
-                double num1 = iFrame;
-                num1 = num1 > kComboFrameCount ? kComboFrameCount : num1;
-                num1 = num1 < 0 ? 0 : num1;
+                double frame = iFrame;
+                frame = frame > kComboFrameCount ? kComboFrameCount : frame;
+                frame = frame < 0 ? 0 : frame;
 
                 //明细
                 double maxWidth = 35;
@@ -419,7 +419,7 @@ namespace Zenterix.WatchFrame.InteractiveView.Effect
 
                 // The counter's top sits 140 above the bottom of the control.
                 double drawPosY = this.ActualHeight - 140;
-                width = maxWidth - step * num1;
+                width = maxWidth - step * frame;
                 height = (width * 38 / 29);
                 // The left edge moves right as the width shrinks, so the first glyph's right edge
                 // stays at x = 275. drawY keeps the counter centred vertically on its starting
