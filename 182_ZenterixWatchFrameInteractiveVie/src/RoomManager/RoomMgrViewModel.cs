@@ -210,10 +210,10 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
 				if (msg != null)
 				{
 					// Answered at once from cached role state; no server call is made.
-					bool flag = IsRoomManager();
+					bool isRoomManager = IsRoomManager();
 					if (msg.act != null)
 					{
-						msg.act.Invoke(flag);
+						msg.act.Invoke(isRoomManager);
 					}
 				}
 			});
