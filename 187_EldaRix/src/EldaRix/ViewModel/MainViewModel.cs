@@ -252,9 +252,9 @@ namespace EldaRix.ViewModel
                         bool IsLiving = false;
                         PresenterLiveStateReq config = new PresenterLiveStateReq();
                         config.act += new System.Action<PresenterLiveStateRsp>(
-                            obj1 =>
+                            reply =>
                             {
-                                PresenterLiveStateRsp rsp = obj1 as PresenterLiveStateRsp;
+                                PresenterLiveStateRsp rsp = reply as PresenterLiveStateRsp;
                                 if (rsp != null)
                                     IsLiving = rsp.IsLiving;
                             });
@@ -273,12 +273,12 @@ namespace EldaRix.ViewModel
                                 msg.OkContent = "确定退出";
 
                                 msg.act += new System.Action<object>(
-                                    obj2 =>
+                                    answer =>
                                     {
-                                        if (obj2 == null) return;
+                                        if (answer == null) return;
                                         // The reply is parsed through its string form, so only a
                                         // value that converts to true continues.
-                                        if (!System.Convert.ToBoolean(obj2.ToString())) return;
+                                        if (!System.Convert.ToBoolean(answer.ToString())) return;
 
                                         DispatcherHelper.CheckBeginInvokeOnUI(() =>
                                         {
@@ -462,9 +462,9 @@ namespace EldaRix.ViewModel
                         bool IsLiving = false;
                         PresenterLiveStateReq config = new PresenterLiveStateReq();
                         config.act += new System.Action<PresenterLiveStateRsp>(
-                            obj1 =>
+                            reply =>
                             {
-                                PresenterLiveStateRsp rsp = obj1 as PresenterLiveStateRsp;
+                                PresenterLiveStateRsp rsp = reply as PresenterLiveStateRsp;
                                 if (rsp != null)
                                     IsLiving = rsp.IsLiving;
                             });
