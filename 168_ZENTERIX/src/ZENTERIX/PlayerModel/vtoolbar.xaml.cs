@@ -124,7 +124,7 @@ namespace Zenterix.PlayerModel
 			if (PlayerVM.Vm.bFullVideo)
 			{
 				PlayerVM.Vm.bFullVideo = false;
-				UIDispatcher.Instance.PostMessage((object)new Zenterix.MsgBus.UPWork.MiniVideo
+				UIDispatcher.Instance.PostMessage(new Zenterix.MsgBus.UPWork.MiniVideo
 				{
 					iMode = 1,
 					bEnter = false
@@ -136,7 +136,7 @@ namespace Zenterix.PlayerModel
 			if (!PlayerVM.Vm.bMiniPlayer)
 			{
 				PlayerVM.Vm.bFullVideo = true;
-				UIDispatcher.Instance.PostMessage((object)new Zenterix.MsgBus.UPWork.MiniVideo
+				UIDispatcher.Instance.PostMessage(new Zenterix.MsgBus.UPWork.MiniVideo
 				{
 					bEnter = true,
 					iMode = 1
@@ -154,7 +154,7 @@ namespace Zenterix.PlayerModel
 				return;
 			}
 			PlayerVM.Vm.bMiniPlayer = true;
-			UIDispatcher.Instance.PostMessage((object)new Zenterix.MsgBus.UPWork.MiniVideo
+			UIDispatcher.Instance.PostMessage(new Zenterix.MsgBus.UPWork.MiniVideo
 			{
 				bEnter = true,
 				iMode = 2
@@ -166,7 +166,7 @@ namespace Zenterix.PlayerModel
 			try
 			{
 				PlayerVM.Vm.bMiniPlayer = false;
-				UIDispatcher.Instance.PostMessage((object)new Zenterix.MsgBus.UPWork.MiniVideo
+				UIDispatcher.Instance.PostMessage(new Zenterix.MsgBus.UPWork.MiniVideo
 				{
 					bEnter = false,
 					iMode = 2
@@ -174,7 +174,7 @@ namespace Zenterix.PlayerModel
 				// After leaving the mini player, returns to the room activity and switches the
 				// title tab to the room.
 				DispatcherProxy.GoToRoomActivity(ActivityRoom.g_roomActivity, true);
-				UIDispatcher.Instance.PostMessage((object)new SwitchTitletab
+				UIDispatcher.Instance.PostMessage(new SwitchTitletab
 				{
 					eSwitchToRoomtab = TitleTab.TitleTab_Room
 				});
