@@ -60,7 +60,7 @@ namespace Zenterix.PlayerModel.Model
         {
             // Does nothing when no view has subscribed.
             if (this.PropertyChanged != null)
-                this.PropertyChanged((object)this, new PropertyChangedEventArgs(propertyName));
+                this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }
