@@ -155,13 +155,13 @@ namespace Zenterix.Jiaoyou.MediaModule
                             // The module is looked up under the reader lock, but the call into it
                             // runs on the thread pool after the lock is released, so it can run
                             // against a module that has just been uninitialised.
-                            ThreadPool.QueueUserWorkItem((obj1) =>
+                            ThreadPool.QueueUserWorkItem((state) =>
                             {
                                 try
                                 {
                                     // The captured module is passed as state, so when the type is
                                     // not registered no work is done.
-                                    if (obj1 != null)
+                                    if (state != null)
                                     {
                                         // The same payload goes to both the audio and the video
                                         // handler; the empty catch drops any exception either one
