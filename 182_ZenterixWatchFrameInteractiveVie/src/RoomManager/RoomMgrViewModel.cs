@@ -1606,13 +1606,13 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
 
                 MessageBoxReq req = new MessageBoxReq();
                 req.MsgText = string.Format("您确定要将{0}添加为公会贵宾吗？", model.userNick);
-                req.act += (obj2) =>
+                req.act += (answer) =>
                 {
                     try
                     {
                         // The dialog answer arrives as an object. Only "true" proceeds; anything
                         // that fails to parse is swallowed.
-                        bool bValue = bool.Parse(obj2.ToString());
+                        bool bValue = bool.Parse(answer.ToString());
                         if (bValue)
                         {
                             ReqEditGuildVip(GuildId, PresenterUid, model.Uid, model.userNick, 1);
@@ -1641,11 +1641,11 @@ namespace Zenterix.WatchFrame.InteractiveView.RoomManager
 
                 MessageBoxReq req = new MessageBoxReq();
                 req.MsgText = string.Format("您确定要撤销{0}的贵宾身份吗？", model.userNick);
-                req.act += (obj2) =>
+                req.act += (answer) =>
                 {
                     try
                     {
-                        bool bValue = bool.Parse(obj2.ToString());
+                        bool bValue = bool.Parse(answer.ToString());
                         if (bValue)
                         {
                             ReqEditGuildVip(GuildId, PresenterUid, model.Uid, model.userNick, 0);
