@@ -191,8 +191,7 @@ namespace Zenterix.MessageBus.Setting
                     return false;
                 }
 
-                bool ret = File.Exists(sXmlFilePath);
-                return ret;
+                return File.Exists(sXmlFilePath);
             }
             catch
             {
