@@ -37,8 +37,7 @@ namespace Zenterix.WatchPage.Association.Util
             public bool IsTargetType(EGuildType eGuildType)
             {
                 var targetType = (int)eGuildType;
-                var result = (targetType & _guildType) == targetType;
-                return result;
+                return (targetType & _guildType) == targetType;
             }
 
             /// <summary>
