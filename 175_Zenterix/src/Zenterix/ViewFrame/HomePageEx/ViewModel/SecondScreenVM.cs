@@ -1401,9 +1401,9 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
                         continue;
                     }
 
-                    var list = new List<FilterTag>();
-                    list.Add(filterTag);
-                    listInfo.dicTagIdChildTadListMap.Add(filterTag.sParentTagId, list);
+                    var childTags = new List<FilterTag>();
+                    childTags.Add(filterTag);
+                    listInfo.dicTagIdChildTadListMap.Add(filterTag.sParentTagId, childTags);
                 }
 
                 // First-level tags are those with an empty, non-null parent id. At most
@@ -1443,15 +1443,15 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
         }
 
         private List<GameFixInfo> GetHotNewGameListByRsp(UserRecListRsp rsp) {
-            var list = new List<GameFixInfo>();
+            var hotGames = new List<GameFixInfo>();
             try {
                 if (rsp == null || rsp.vChildFilterTags == null) {
-                    return list;
+                    return hotGames;
                 }
 
                 foreach (var tag in rsp.vChildFilterTags) {
                     // Caps each hot list at 10 games before the 6-per-source merge.
-                    if (list.Count >= 10) {
+                    if (hotGames.Count >= 10) {
                         break;
                     }
 
@@ -1463,7 +1463,7 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
                         if (matchedGames.Count == 1) {
                             var gameInfoByGameId = GameCategoryManager.Instance.GetGameInfoByGameId(matchedGames[0].iGameId);
                             if (gameInfoByGameId != null) {
-                                list.Add(gameInfoByGameId);
+                                hotGames.Add(gameInfoByGameId);
                             }
                         }
                     }
@@ -1472,17 +1472,17 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
             catch {
             }
 
-            return list;
+            return hotGames;
         }
 
         private List<LiveGameInfo> GetGameLiveListByRsp(UserRecListRsp rsp, LiveListInfo listInfo) {
-            var list = new List<LiveGameInfo>();
+            var liveGames = new List<LiveGameInfo>();
             try {
                 if (rsp != null && rsp.vItems != null) {
                     foreach (var userRecItem in rsp.vItems) {
                         // At most 10 live items are kept per list, before the width-based
                         // trimming.
-                        if (list.Count >= 10) {
+                        if (liveGames.Count >= 10) {
                             break;
                         }
 
@@ -1505,21 +1505,21 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
                             // Channel ids travel in the action string's query part, so an item
                             // whose action yields no key=value pairs is dropped here rather than
                             // added with zero ids.
-                            var dictionary = _analysisActionString(userRecItem.sAction);
-                            if (dictionary == null || dictionary.Count == 0) {
+                            var actionParams = _analysisActionString(userRecItem.sAction);
+                            if (actionParams == null || actionParams.Count == 0) {
                                 continue;
                             }
 
-                            if (dictionary.ContainsKey("channelid")) {
-                                liveGameInfo.lChannelId = GetLongVauleByString(dictionary["channelid"]);
+                            if (actionParams.ContainsKey("channelid")) {
+                                liveGameInfo.lChannelId = GetLongVauleByString(actionParams["channelid"]);
                             }
 
-                            if (dictionary.ContainsKey("subid")) {
-                                liveGameInfo.lSubChannelId = GetLongVauleByString(dictionary["subid"]);
+                            if (actionParams.ContainsKey("subid")) {
+                                liveGameInfo.lSubChannelId = GetLongVauleByString(actionParams["subid"]);
                             }
 
-                            if (dictionary.ContainsKey("liveuid")) {
-                                liveGameInfo.lPresenterId = GetLongVauleByString(dictionary["liveuid"]);
+                            if (actionParams.ContainsKey("liveuid")) {
+                                liveGameInfo.lPresenterId = GetLongVauleByString(actionParams["liveuid"]);
                             }
 
                             // The corner mark at position 4 carries the audience count text. If
@@ -1532,7 +1532,7 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
                                 }
                             }
 
-                            list.Add(liveGameInfo);
+                            liveGames.Add(liveGameInfo);
                         }
                     }
                 }
@@ -1540,18 +1540,18 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
             catch {
             }
 
-            return list;
+            return liveGames;
         }
 
         private Dictionary<string, string> _analysisActionString(string sAction) {
-            var dictionary = new Dictionary<string, string>();
+            var actionParams = new Dictionary<string, string>();
             try {
                 if (sAction == null || sAction.Length == 0) {
-                    return dictionary;
+                    return actionParams;
                 }
 
                 if (!sAction.Contains("?")) {
-                    return dictionary;
+                    return actionParams;
                 }
 
                 var c = '?';
@@ -1559,13 +1559,13 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
                 // Requires exactly one '?'. A second '?' in the query makes the split yield three
                 // parts, and the action is then treated as having no parameters.
                 if (actionParts == null || actionParts.Length != 2) {
-                    return dictionary;
+                    return actionParams;
                 }
 
                 c = '&';
                 var queryPairs = actionParts[1].Split(c);
                 if (queryPairs == null || queryPairs.Length == 0) {
-                    return dictionary;
+                    return actionParams;
                 }
 
                 c = '=';
@@ -1576,7 +1576,7 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
                         // repeated key makes Add throw, and the catch below then returns only the
                         // pairs parsed so far.
                         if (keyValue != null && keyValue.Length == 2) {
-                            dictionary.Add(keyValue[0], keyValue[1]);
+                            actionParams.Add(keyValue[0], keyValue[1]);
                         }
                     }
                 }
@@ -1584,7 +1584,7 @@ namespace Zenterix.ViewFrame.HomePageEx.ViewModel {
             catch (Exception) {
             }
 
-            return dictionary;
+            return actionParams;
         }
 
         /// <summary>
