@@ -8,8 +8,8 @@ namespace Zenterix.WatchPageEx.ViewModel
     public partial class WatchVM
     {
         /// <summary>
-        /// The match's team views the team view popup offers, and the one playing. No first-commit
-        /// line places or opens that popup (MatchTeamViewAudioPopup).
+        /// The match's team views the team view popup offers, and the one playing. Nothing in the
+        /// code places or opens that popup (MatchTeamViewAudioPopup).
         /// </summary>
         public ObservableCollection<MatchTeamViewInfo> vMatchTeamViews { get; set; } = new ObservableCollection<MatchTeamViewInfo>();
         public MatchTeamViewInfo curSelectViewItem { get; set; } = new MatchTeamViewInfo();

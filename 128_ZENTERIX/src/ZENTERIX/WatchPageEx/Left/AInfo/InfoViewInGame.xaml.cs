@@ -74,7 +74,7 @@ namespace Zenterix.WatchPageEx.Left.AInfo
 									Dictionary<string, object> args = new Dictionary<string, object>();
 									// The key alone tells the plugin which element to create; its
 									// value is not used here. 140 creates only "NChatView": no
-									// first-commit file holds a rank view for this key.
+									// part holds a rank view for this key.
 									args.Add("LoadInfoRankView", null);
 									// This runs on every Loaded event, but the rank view is
 									// added to the grid only once.

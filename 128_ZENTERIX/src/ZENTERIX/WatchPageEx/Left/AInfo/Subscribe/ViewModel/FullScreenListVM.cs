@@ -12,7 +12,7 @@ namespace Zenterix.WatchPageEx.Left.AInfo.Subscribe.ViewModel
     /// <summary>
     /// The full-screen followed list: the streamers the viewer follows who are living, asked
     /// each time the popup opens (getSubscribeToUserList, as the main client's subscribe page).
-    /// LeftContainer places the popup closed, and no first-commit line opens it.
+    /// LeftContainer places the popup closed, and nothing in the code opens it.
     /// </summary>
     public class FullScreenListVM : ViewModelBase
     {

@@ -12,7 +12,7 @@ namespace Zenterix.WatchPageEx.ToolWnd.Module.Share.ViewModel
 {
 	/// <summary>
 	/// Lazy singleton holding the room's share material; every field is overwritten on each
-	/// GetShareInfo that passes the throttle. No first-commit line opens the share panel or calls it.
+	/// GetShareInfo that passes the throttle. Nothing in the code opens the share panel or calls it.
 	/// </summary>
 	public class ShareVm : ViewModelBase
 	{
