@@ -21,7 +21,7 @@ namespace ZENTERIX
         // The world banner's pushes, registered by 038's WorldBannerVM (181 names the same uris).
         kSecPackBannerNotice = 6291,
         kSecPackConsumTopNotify = 6502,
-        // The companion room's pushes (159's Module generation), on the signals WatchVM.3 registers each on.
+        // The companion room's pushes (159's Module generation), on the signals WatchVM.Setup.cs registers each on.
         TANotifyLiveInfoPush = 8000,
         TALiveMeetingSyncNoticeEx = 1025601,
         TALiveMeetingSyncPresenterMikeNotice = 1025604,
