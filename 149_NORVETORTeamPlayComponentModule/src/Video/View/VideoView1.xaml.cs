@@ -125,7 +125,7 @@ namespace NORVETOR.TeamPlayComponent.Module.Video.View
                     // Playback starts only when the result code is not 905, there is at least one
                     // stream line and the source type is not 10. Anything else stops playback and
                     // shows the disabled tip.
-                    if (obj.retCode != 905 && rsp.tNotice.vStreamInfo.Count > 0 && rsp.tNotice.iSourceType != 10)
+                    if (obj.retCode != (int)ZENTERIX.BusinessCenterRetCode.BusinessCenterRetCode_NotLiving && rsp.tNotice.vStreamInfo.Count > 0 && rsp.tNotice.iSourceType != 10)
                     {
                         HandleNormalLiveStream(rsp);
                         bInval = true;

@@ -159,7 +159,7 @@ namespace NORVETOR.TeamPlayComponent.Module.Video.View
                     // Plays only when the code is not 905, at least one stream line exists and the
                     // source type is not 10; any other case stops playback and shows the disabled
                     // tip.
-                    if (obj.retCode != 905 && rsp.tNotice.vStreamInfo.Count != 0 && rsp.tNotice.iSourceType != 10)
+                    if (obj.retCode != (int)ZENTERIX.BusinessCenterRetCode.BusinessCenterRetCode_NotLiving && rsp.tNotice.vStreamInfo.Count != 0 && rsp.tNotice.iSourceType != 10)
                     {
                         HandleNormalLiveStream(rsp);
                         handled = true;
