@@ -29,7 +29,7 @@ namespace Zenterix.WatchPageEx.ViewModel
     {
         static readonly Lazy<WatchVM> lazyVM = new Lazy<WatchVM>(() => { return new WatchVM(); });
 
-        private void mv()
+        private void CreateVideoAndToolWindows()
         {
             try
             {
@@ -247,7 +247,7 @@ namespace Zenterix.WatchPageEx.ViewModel
             try
             {
                 // The video and tool windows are created on the UI thread the first time a room is
-                // entered; the inner null check repeats mv() so the windows are built once.
+                // entered; the inner null check repeats CreateVideoAndToolWindows() so the windows are built once.
                 if (!m_bVideoWndInit && beginLiving.bEnter)
                 {
                     await Helper.InvokeOnUIAsync2(() =>
