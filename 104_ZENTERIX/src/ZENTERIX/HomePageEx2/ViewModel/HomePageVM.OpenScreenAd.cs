@@ -894,8 +894,8 @@ namespace Zenterix.HomePageEx2.ViewModel
                 {
                     LogHelper.LogInfo($"OpenadPlayer_MediaStateChanged static = {_openAdPlayer.GetState()}");
 
-                    // Reaching this player state closes the ad immediately, without the fade.
-                    if (_openAdPlayer.GetState() == HySdkMediaPlay.HyPlayEvent.PE_RECV_FIRST_KEY_FRAME)
+                    // A failed player closes the ad immediately, without the fade.
+                    if (_openAdPlayer.GetState() == HySdkMediaPlay.HyPlayEvent.HyMedia_ERROR)
                     {
                         SkipAdPlay(false, false);
                     }
