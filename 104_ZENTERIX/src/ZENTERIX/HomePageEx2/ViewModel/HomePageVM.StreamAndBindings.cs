@@ -510,15 +510,14 @@ namespace Zenterix.HomePageEx2.ViewModel
                      callbackInfo.Key = url;
                                        ImageFunc.GetIconImageOnCallBack(info, (obj, img) =>
                      {
-                         if (obj == null)
+                         // Only the download for the big card's current cover may set it; one
+                         // that finished late for an earlier url is dropped.
+                         if (obj == null || obj.Key != BigCardInfo.sCoverUrl)
                          {
                              return;
                          }
 
-                         // Only the download for the url this call started may set the cover. A
-                         // download that finished late for an earlier url falls back to the
-                         // loading image instead.
-                         if (img != null && url == obj.Key)
+                         if (img != null)
                          {
                              //冻结流和相关对象，彻底释放资源防止内存泄露
                               img.Freeze();
