@@ -707,19 +707,14 @@ namespace Zenterix.HomePageEx2.View.WebSite
                 if (!_pageFirstLoad)
                 {
                     BelvaTra.UI.Helper.FastInvokeOnUIAsync(() => {
-                        // The increment runs later on the UI thread, while the delayed task below
-                        // captures _curCountId now. The task id is therefore one less than the
-                        // counter after the increment, and that difference is what the check in
-                        // the task compares.
-                        _curCountId++;
                         HomePageVM.Instance.iWebSiteCenterState = 0;
                         _webViewSyncCtrl.Visibility = Visibility.Hidden;
                         LogHelper.LogInfo($"Visibility.Hidden 2");
                     });
                     DelayTaskHelp.Instance.AddTask(3000 , id => {
-                        // Each Navigate call passes the counter value it saw when the task was
-                        // queued. Only the newest navigation's 3-second task may reveal the view,
-                        // so older tasks return early.
+                        // Each Navigate call bumps the counter and passes its new value. Only the
+                        // newest navigation's 3-second task may reveal the view, so older tasks
+                        // return early.
                         if ((ulong)id != _curCountId)
                         {
                             return;
@@ -739,7 +734,7 @@ namespace Zenterix.HomePageEx2.View.WebSite
                                 LogHelper.LogError(e.ToString());
                             }
                         });
-                    }, _curCountId);
+                    }, ++_curCountId);
                 }
             }
             catch (Exception ex)
