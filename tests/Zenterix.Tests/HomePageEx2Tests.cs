@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Xunit;
 using ZENTERIX;
 using StreamFunc = homepageex2::Zenterix.HomePageEx2.Model.StreamFunc;
+using AnimationHelper = homepageex2::Zenterix.HomePageEx2.Helper.AnimationHelper;
 
 namespace Zenterix.Tests
 {
@@ -68,6 +69,19 @@ namespace Zenterix.Tests
         public void GetStreamLine_NoticeWithoutLines_GivesNoLine()
         {
             Assert.Null(StreamFunc.GetStreamLine(new BeginLiveNotice(), 4000, false));
+        }
+
+        /// <summary>
+        /// A jump over 120 ends 120 from its start, whatever the previous animation's end.
+        /// </summary>
+        [Fact]
+        public void ResetAnimation_LargeJump_EndsCappedFromItsStart()
+        {
+            var animation = new AnimationHelper();
+            animation.ResetAnimation(0, 1000, 1000, 0, 1000);
+            animation.ResetAnimation(500, 50, 1000, 0, 1000);
+
+            Assert.Equal(380, animation.GetCurVal());
         }
     }
 }

@@ -47,12 +47,11 @@ namespace Zenterix.HomePageEx2.Helper
             if (_newVal != newVal || orgVal != _orgVal)
             {
                 _orgVal = orgVal;
-                // A jump larger than 120 is capped. In that case _newVal moves 120 from its own
-                // previous value, not from orgVal. Example: _newVal 0, orgVal 10, newVal 500 gives
-                // 120.
+                // A jump larger than 120 is capped at 120 from orgVal. Example: orgVal 10,
+                // newVal 500 gives 130.
                 if (Math.Abs(newVal - _orgVal) > 120)
                 {
-                    _newVal += Math.Sign(newVal - _orgVal) * 120;
+                    _newVal = _orgVal + Math.Sign(newVal - _orgVal) * 120;
                 }
                 else
                 {
