@@ -372,14 +372,14 @@ namespace BelvaTra.WebViewCtrl
                         }
                     }
                 }
-                // Raising this index is what makes the refresh timer invalidate and GenerateImage
-                // rebuild the bitmap. It is set only after the mask is updated.
-                _curDrawIndex = paintBitUpdatedEventArgs.PaintIndex;
-                Trace.WriteLine($"CurDrawIndex:{_curDrawIndex}");
                 _imageAlphaData.Width = paintBitUpdatedEventArgs.Width;
                 _imageAlphaData.Height = paintBitUpdatedEventArgs.Height;
                 _imageAlphaData.PointAlphaData = _osrAlphaData;
                 OnPaintBitToGlobalMemory(paintBitUpdatedEventArgs);
+                // Raising this index is what makes the refresh timer invalidate and GenerateImage
+                // rebuild the bitmap. It is set only after the mask and the pixels are updated.
+                _curDrawIndex = paintBitUpdatedEventArgs.PaintIndex;
+                Trace.WriteLine($"CurDrawIndex:{_curDrawIndex}");
             }
             catch (Exception e)
             {

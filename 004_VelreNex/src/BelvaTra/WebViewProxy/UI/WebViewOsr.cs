@@ -343,12 +343,6 @@ namespace BelvaTra.WebViewProxy.UI
                 }
                 #endregion
 
-                #region Save image index
-                // A new PaintIndex is what the rendering callback, the timer and GenerateImage
-                // compare against to decide whether there is a frame to draw.
-                this._curDrawIndex = paintBitUpdatedEventArgs.PaintIndex;
-                #endregion
-
                 #region save alpha data
 
                 this._imageAlphaData.Width = paintBitUpdatedEventArgs.Width;
@@ -358,6 +352,13 @@ namespace BelvaTra.WebViewProxy.UI
                 #endregion
 
                 this.OnPaintBitToGlobalMemory(paintBitUpdatedEventArgs);
+
+                #region Save image index
+                // A new PaintIndex is what the rendering callback, the timer and GenerateImage
+                // compare against to decide whether there is a frame to draw. It is stored only
+                // after the pixels are in the cache, so a render cannot mark it done on old pixels.
+                this._curDrawIndex = paintBitUpdatedEventArgs.PaintIndex;
+                #endregion
             }
             catch (Exception ex)
             {

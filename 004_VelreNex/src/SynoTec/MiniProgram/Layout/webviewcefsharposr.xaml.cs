@@ -640,11 +640,13 @@ namespace SynoTec.MiniProgram.Layout
                     }
                 }
 
-                _curDrawIndex = paintBitUpdatedEventArgs.PaintIndex;
                 _imageAlphaData.Width = paintBitUpdatedEventArgs.Width;
                 _imageAlphaData.Height = paintBitUpdatedEventArgs.Height;
                 _imageAlphaData.PointAlphaData = _osrAlphaData;
                 OnPaintBitToGlobalMemory(paintBitUpdatedEventArgs);
+                // Raised only once the pixels are in the cache, so GenerateImage cannot mark this
+                // index done after copying the previous frame.
+                _curDrawIndex = paintBitUpdatedEventArgs.PaintIndex;
             }
             catch (Exception e)
             {
