@@ -348,6 +348,14 @@ namespace Zenterix.GameService.GameService.Services
 
                 if (string.IsNullOrWhiteSpace(zenterixActionQuery["telmeto"]))
                 {
+                    // A link without telmeto is opened in the browser, so it must be a web link.
+                    if (zenterixActionUri.Scheme != Uri.UriSchemeHttp && zenterixActionUri.Scheme != Uri.UriSchemeHttps)
+                    {
+                        throw new ArgumentException(
+                            "ZenterixAction without 'telmeto' must be an http or https URI.",
+                            nameof(zenterixAction));
+                    }
+
                     var zenterixActionStartInfo = new ProcessStartInfo()
                     {
                         FileName = zenterixAction,
