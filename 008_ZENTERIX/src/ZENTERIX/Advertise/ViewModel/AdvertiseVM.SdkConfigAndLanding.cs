@@ -604,6 +604,7 @@ namespace Zenterix.Advertise.ViewModel
                     game.SlotCode = slotCode;
                     game.AdJson = advJson;
                     game.MpContext = mini.MpContext;
+                    game.MiniGameIdList = new List<string>() { mini.MiniGameId };
                     AcquireMiniProgram(game);
                 }
 
