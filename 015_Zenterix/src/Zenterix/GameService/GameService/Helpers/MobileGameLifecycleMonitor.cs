@@ -157,6 +157,7 @@ namespace Zenterix.GameService.GameService.Helpers
                         {
                             if (launchStatus == SdkAppLaunchStatus.Exit
                                 || launchStatus == SdkAppLaunchStatus.Crash
+                                || launchStatus == SdkAppLaunchStatus.Failed
                                 || launchStatus == SdkAppLaunchStatus.Unknown)
                             {
                                 monitoringGame.RunningStatusChanged?.Invoke(false);
