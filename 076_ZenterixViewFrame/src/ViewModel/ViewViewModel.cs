@@ -169,7 +169,7 @@ namespace Zenterix.ViewFrame.ViewModel
                             {
                                 // A minimized window would not come to the front on Show, so it is
                                 // restored first.
-                                if(_videoManagerWindow.WindowState == System.Windows.WindowState.Minimized)
+                                if(_videoManagerWindow?.WindowState == System.Windows.WindowState.Minimized)
                                 {
                                     _videoManagerWindow.WindowState = System.Windows.WindowState.Normal;
                                 }
