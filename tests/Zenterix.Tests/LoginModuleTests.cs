@@ -10,6 +10,7 @@ using LocalLoginSettings = login::Zenterix.Login.LocalStorage.LocalLoginSettings
 using LoginProxy = login::Zenterix.Login.LoginProxy;
 using LoginProxyHandler = login::Zenterix.Login.Session.ResultHandler.LoginProxyHandler;
 using RegisterAccountParameters = login::Zenterix.Login.Procedure.SessionCache.RegisterAccountParameters;
+using SessionCache = login::Zenterix.Login.Session.SessionCache;
 
 namespace Zenterix.Tests
 {
@@ -81,6 +82,19 @@ namespace Zenterix.Tests
 
             Assert.Equal("08613800000000", new RegisterAccountParameters { CountryCode = "+086", MobileNumber = "13800000000" }.FullMobileNumber);
             Assert.Equal("0085261234567", new RegisterAccountParameters { CountryCode = "+852", MobileNumber = "61234567" }.FullMobileNumber);
+        }
+
+        [Fact]
+        public void SessionCache_FindsTheLatestEntryOfAType()
+        {
+            var cache = new SessionCache();
+            var first = new RegisterAccountParameters { MobileNumber = "13800000000" };
+            var second = new RegisterAccountParameters { MobileNumber = "13900000000" };
+            cache.AddCache(first);
+            cache.AddCache("other");
+            cache.AddCache(second);
+
+            Assert.Same(second, cache.FindLastCache<RegisterAccountParameters>());
         }
 
         [Fact]

@@ -13,14 +13,13 @@ namespace Zenterix.Login.Session
         }
 
         /// <summary>
-        /// Despite the name, this returns the earliest added entry of type T, or default(T) when
-        /// none matches.
+        /// Returns the latest added entry of type T, or default(T) when none matches.
         /// </summary>
         public T FindLastCache<T>()
         {
-            foreach (var cacheObj in _sessionCaches)
+            for (int i = _sessionCaches.Count - 1; i >= 0; i--)
             {
-                if (cacheObj is T cache)
+                if (_sessionCaches[i] is T cache)
                 {
                     return cache;
                 }
