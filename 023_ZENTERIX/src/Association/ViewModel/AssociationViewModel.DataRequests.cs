@@ -885,7 +885,13 @@ namespace Zenterix.Association.ViewModel
                 oQuery.reqContext = SearchText;
                 oQuery.OnCallRsp += OnReqAssoDataPresenterStreamDetailAction;
 
-                NetService.Instance.Req(oQuery);
+                // A first page starts the list afresh, so answers to the requests sent before it are
+                // dropped when they arrive.
+                int ReqId = NetService.Instance.Req(oQuery);
+                if (PageIndex == 1)
+                {
+                    PStreamFirstReqId = ReqId;
+                }
 
                 string LogText = string.Format("uid={0}, guildId={1}, stamp={2}, index={3}, text={4}", oReq.tUserId.lUid, oReq.lChannelId, TimeStamp, PageIndex, SearchText);
 

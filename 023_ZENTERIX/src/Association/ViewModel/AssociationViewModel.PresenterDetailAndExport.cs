@@ -32,7 +32,13 @@ namespace Zenterix.Association.ViewModel
                 // paged append from a fresh search result.
                 Taf.reqContext = SeaText;
                 Taf.OnCallRsp += OnReqAssoDataPresenterLiveDetailListAction;
-                BelvaTra.Net.NetService.Instance.Req(Taf);
+                // A first page starts the list afresh, so answers to the requests sent before it are
+                // dropped when they arrive.
+                int ReqId = BelvaTra.Net.NetService.Instance.Req(Taf);
+                if (PageIndex == 1)
+                {
+                    PLiveDetailFirstReqId = ReqId;
+                }
 
                 var data = $"uid={Req.tUserId.lUid}, guildId={Req.lChannelId}, pageindex={PageIndex}, daytype={DayType}, orderby={OrderBy}, ordertype={OrderType}";
                 BelvaTra.Log.LogUtils.Log("Association", data);
@@ -81,6 +87,10 @@ namespace Zenterix.Association.ViewModel
                 {
                     try
                     {
+                        if (obj.iReqId < PLiveDetailFirstReqId)
+                        {
+                            return;
+                        }
                         // An empty search text marks an incremental page, so rows are appended and
                         // the event reports the old count as the insert offset; a search replaces
                         // the whole list and reports offset 0.

@@ -65,6 +65,10 @@ namespace Zenterix.Association.ViewModel
                 {
                     try
                     {
+                        if (obj.iReqId < PStreamFirstReqId)
+                        {
+                            return;
+                        }
                         if (string.IsNullOrEmpty(obj.reqContext.ToString()))
                         {
                             // If no list exists yet in browse mode, nothing is added and no event
@@ -287,7 +291,13 @@ namespace Zenterix.Association.ViewModel
                 req.reqContext = SearchText;
                 req.reqPack = Wup.WupHelper.MakeupPacket(Request, "webThriftui", "datastat_getChannelGiftDetail");
                 req.OnCallRsp += OnReqAssoDataGiftSharedListDataAction;
-                NetService.Instance.Req(req);
+                // A first page starts the list afresh, so answers to the requests sent before it are
+                // dropped when they arrive.
+                int ReqId = NetService.Instance.Req(req);
+                if (PageIndex == 1)
+                {
+                    GiftSharedFirstReqId = ReqId;
+                }
                 string logStr = string.Format("uid={0}, guildId={1}, stamp={2}, index={3}, text={4}", Request.tUserId.lUid, Request.lChannelId, TimeStamp, PageIndex, SearchText);
                 LogUtils.Log(LogTag, logStr, LogUtils.LogLevel.ERR);
             }
@@ -341,6 +351,10 @@ namespace Zenterix.Association.ViewModel
                 {
                     try
                     {
+                        if (obj.iReqId < GiftSharedFirstReqId)
+                        {
+                            return;
+                        }
                         // An empty search text appends to the current list. Any other text
                         // replaces the current list.
                         if (string.IsNullOrEmpty(obj.reqContext.ToString()))
@@ -543,7 +557,13 @@ namespace Zenterix.Association.ViewModel
                 req.reqContext = SearchText;
                 req.reqPack = Wup.WupHelper.MakeupPacket(Request, "webThriftui", "datastat_getChannelNobleDetail");
                 req.OnCallRsp += OnReqAssoDataNobleSharedListDataAction;
-                NetService.Instance.Req(req);
+                // A first page starts the list afresh, so answers to the requests sent before it are
+                // dropped when they arrive.
+                int ReqId = NetService.Instance.Req(req);
+                if (PageIndex == 1)
+                {
+                    NobleSharedFirstReqId = ReqId;
+                }
                 string logStr = string.Format("uid={0}, guildId={1}, stamp={2}, index={3}, text={4}", Request.tUserId.lUid, Request.lChannelId, TimeStamp, PageIndex, SearchText);
                 LogUtils.Log(LogTag, logStr, LogUtils.LogLevel.ERR);
             }
@@ -595,6 +615,10 @@ namespace Zenterix.Association.ViewModel
                 {
                     try
                     {
+                        if (obj.iReqId < NobleSharedFirstReqId)
+                        {
+                            return;
+                        }
                         if (string.IsNullOrEmpty(obj.reqContext.ToString()))
                         {
                             if (vNobleSharedItems != null)
@@ -789,7 +813,13 @@ namespace Zenterix.Association.ViewModel
                 req.reqContext = SearchText;
                 req.reqPack = Wup.WupHelper.MakeupPacket(Request, "webThriftui", "datastat_getChannelGuardDetail");
                 req.OnCallRsp += OnReqAssoDataGuardSharedListDataAction;
-                NetService.Instance.Req(req);
+                // A first page starts the list afresh, so answers to the requests sent before it are
+                // dropped when they arrive.
+                int ReqId = NetService.Instance.Req(req);
+                if (PageIndex == 1)
+                {
+                    GuardSharedFirstReqId = ReqId;
+                }
                 string logStr = string.Format("uid={0}, guildId={1}, stamp={2}, index={3}, text={4}", Request.tUserId.lUid, Request.lChannelId, TimeStamp, PageIndex, SearchText);
                 LogUtils.Log(LogTag, logStr, LogUtils.LogLevel.ERR);
             }
@@ -841,6 +871,10 @@ namespace Zenterix.Association.ViewModel
                 {
                     try
                     {
+                        if (obj.iReqId < GuardSharedFirstReqId)
+                        {
+                            return;
+                        }
                         if (string.IsNullOrEmpty(obj.reqContext.ToString()))
                         {
                             if (vGuardSharedItems != null)

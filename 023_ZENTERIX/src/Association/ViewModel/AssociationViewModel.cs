@@ -934,6 +934,7 @@ namespace Zenterix.Association.ViewModel
 
         private int PStreamListDisplayMode;
         private int PStreamCurStamp = 0;
+        private int PStreamFirstReqId = 0;
         private string PStreamSeaText = "";
         #endregion
         #region GiftShared
@@ -945,6 +946,7 @@ namespace Zenterix.Association.ViewModel
 
         private int GiftSharedListDisplayMode;
         private int GiftSharedCurStamp = 0;
+        private int GiftSharedFirstReqId = 0;
         private string GiftSharedSeaText = "";
         #endregion
         #region NobleShared
@@ -955,6 +957,7 @@ namespace Zenterix.Association.ViewModel
 
         private int NobleSharedListDisplayMode;
         private int NobleSharedCurStamp = 0;
+        private int NobleSharedFirstReqId = 0;
         private string NobleSharedSeaText = "";
         #endregion
         #region GuardShared
@@ -965,6 +968,7 @@ namespace Zenterix.Association.ViewModel
 
         private int GuardSharedListDisplayMode;
         private int GuardSharedCurStamp = 0;
+        private int GuardSharedFirstReqId = 0;
         private string GuardSharedSeaText = "";
         #endregion
         #region Presenter Live Detail
@@ -976,6 +980,7 @@ namespace Zenterix.Association.ViewModel
         private int PLiveDetailOrderType = 1;
         private int PLiveDetailListDisplayMode;
         private string PLiveDetailSeaText = "";
+        private int PLiveDetailFirstReqId = 0;
         public long PDetailUid = 0;
 
         private int _pLiveAvgPcu = 0;
