@@ -1,4 +1,5 @@
 extern alias teltatix;
+extern alias mediaplay;
 extern alias audioplayer;
 extern alias order;
 
@@ -6,9 +7,12 @@ extern alias order;
 // The ad player's pipe messages are BinaryFormatter dictionaries, as on both of its ends.
 #pragma warning disable SYSLIB0011
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using System.IO.Pipes;
@@ -16,6 +20,7 @@ using System.Text;
 using Wup;
 using Xunit;
 using MediaPlayerMmfClient = teltatix::TeltaTix.MediaPlayerMmfClient;
+using MediaPlayMmfProxy = mediaplay::Zenterix.WatchPage.ViewModel.MediaPlayMmfProxy;
 using AudioStartArgs = audioplayer::QuaviLix.StartArgs;
 using OrderStartArgs = order::QuaviLix.StartArgs;
 using OrderAudioPlayer = order::Zenterix.OrderModule.ViewModel.AudioPlayerInterface;
@@ -74,6 +79,32 @@ namespace Zenterix.Tests
 
             Assert.Equal("MediaEnded", received["Method"]);
             Assert.Equal(7, received["CtrlId"]);
+        }
+
+        // Each end reads the values the other end writes and drops a message that holds any other type.
+        [Fact]
+        public void AdPlayerPipeEndsReadOnlyTheTypesTheirMessagesHold()
+        {
+            byte[] Message(string method, object value)
+            {
+                var ms = new MemoryStream();
+                new BinaryFormatter().Serialize(ms, new Dictionary<string, object> { { "Method", method }, { "CtrlId", 7 }, { method, value } });
+                return ms.ToArray();
+            }
+
+            var proxy = new MediaPlayMmfProxy();
+            var onMessage = typeof(MediaPlayMmfProxy).GetMethod("AdvPipeServer_ServerMessage", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (byte[] msg in new[] { Message("MediaFailed", new InvalidOperationException("no codec")), Message("MediaOpened", EventArgs.Empty), Message("MediaEnded", new Version(1, 0)) })
+            {
+                onMessage.Invoke(proxy, new object[] { null, Activator.CreateInstance(onMessage.GetParameters()[1].ParameterType, msg, msg.Length, 0) });
+            }
+            var received = (BlockingCollection<Dictionary<string, object>>)typeof(MediaPlayMmfProxy).GetField("m_primaryProtocols", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(proxy);
+            Assert.Equal(2, received.Count);
+
+            var client = new BinaryFormatter { Binder = new MediaPlayerMmfClient.PipeMessageBinder() };
+            var position = (Dictionary<string, object>)client.Deserialize(new MemoryStream(Message("Position", TimeSpan.FromSeconds(3))));
+            Assert.Equal(TimeSpan.FromSeconds(3), position["Position"]);
+            Assert.Throws<SerializationException>(() => client.Deserialize(new MemoryStream(Message("Position", new Version(1, 0)))));
         }
 
         [Fact]

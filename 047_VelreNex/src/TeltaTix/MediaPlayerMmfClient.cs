@@ -5,6 +5,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading.Tasks;
 using System.Timers;
@@ -154,7 +155,7 @@ namespace TeltaTix
             {
                 bIsFirst = false;
                 var ms = new MemoryStream(e.byteBuf);
-                var bf = new BinaryFormatter();
+                var bf = new BinaryFormatter { Binder = new PipeMessageBinder() };
                 var dicPrimary = (Dictionary<string, object>?)bf.Deserialize(ms);
                 if (dicPrimary != null)
                 {
@@ -205,7 +206,25 @@ namespace TeltaTix
 
         }
 
+        /// <summary>
+        /// Admits only what the host's messages hold: the dictionary with its entries and key
+        /// comparer; strings, numbers, bools and TimeSpan need no binding. Names are looked up in
+        /// the core library alone, so a message makes no other assembly load.
+        /// </summary>
+        internal sealed class PipeMessageBinder : SerializationBinder
+        {
+            private static readonly Type[] Allowed = { typeof(Dictionary<string, object>), typeof(KeyValuePair<string, object>), typeof(EqualityComparer<string>) };
 
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                var type = Type.GetType(typeName + ", " + assemblyName, name => typeof(object).Assembly, null, false);
+                if (type == null || !Array.Exists(Allowed, t => t.IsAssignableFrom(type)))
+                {
+                    throw new SerializationException("Type not allowed in a pipe message: " + typeName);
+                }
+                return type;
+            }
+        }
 
 
     }

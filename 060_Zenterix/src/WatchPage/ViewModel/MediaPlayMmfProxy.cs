@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Diagnostics;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using FXPipeWrapper;
@@ -220,7 +221,7 @@ namespace Zenterix.WatchPage.ViewModel
             try
             {
                 MemoryStream stream = new MemoryStream(e.byteBuf);
-                BinaryFormatter bf = new BinaryFormatter();
+                BinaryFormatter bf = new BinaryFormatter() { Binder = new PipeMessageBinder() };
                 Dictionary<String, object> jceProtocol = (Dictionary<String, object>)bf.Deserialize(stream);
                 if (null != jceProtocol)
                 {
@@ -446,6 +447,27 @@ namespace Zenterix.WatchPage.ViewModel
             catch (Exception ex)
             {
                 LogHelper.LogError("跨进程MediaPlay代理：" + ex);
+            }
+        }
+
+        /// <summary>
+        /// Admits only what the player's messages hold: the dictionary with its entries and key
+        /// comparer, the event arguments and the failure's exception; primitives, strings and
+        /// TimeSpan need no binding. Names are looked up in the core library alone, so a message
+        /// makes no other assembly load.
+        /// </summary>
+        private sealed class PipeMessageBinder : SerializationBinder
+        {
+            private static readonly Type[] Allowed = { typeof(Dictionary<String, object>), typeof(KeyValuePair<String, object>), typeof(EqualityComparer<String>), typeof(EventArgs), typeof(Exception) };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName, name => typeof(object).Assembly, null, false);
+                if (type == null || !Array.Exists(Allowed, t => t.IsAssignableFrom(type)))
+                {
+                    throw new SerializationException("Type not allowed in a pipe message: " + typeName);
+                }
+                return type;
             }
         }
     }
