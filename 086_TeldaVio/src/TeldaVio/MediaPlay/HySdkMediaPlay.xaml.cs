@@ -773,7 +773,7 @@ namespace TeldaVio.MediaPlay
                             {
                                 strUrl = e.NewValue.ToString().ToLower();
                             }
-                            if (!(mediaView._bLoaded && !mediaView._bAutoPlay))
+                            if (!(mediaView._bLoaded && mediaView._bAutoPlay))
                             {
                                 mediaView._Source = strUrl;
                                 return;
