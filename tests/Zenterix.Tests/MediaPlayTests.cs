@@ -4,10 +4,14 @@ extern alias mediaplay;
 using System;
 using System.Collections.Generic;
 using System.IO.Pipes;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using Wup.Jce;
 using Xunit;
 using TafReceiver = teldavio::TeldaVio.TafReceiver;
+using TeldaVioPlayer = teldavio::TeldaVio.MediaPlayer;
 using ProcessToCPlus = teldavio::ModuleInterface.ProcessToCPlus;
 using VodPlayStateChange = teldavio::QuaneRex.VodPlayStateChange;
 using kClientToProcess = teldavio::QuaneRex.kClientToProcess;
@@ -60,6 +64,18 @@ namespace Zenterix.Tests
             receiver.Stop();
             Assert.Equal(3, received);
             Assert.False(otherCalled);
+        }
+
+        // Players made in the same clock tick must not share a pipe name. The constructor needs an
+        // STA thread, which Linux lacks; naming reads no state of the player.
+        [Fact]
+        public void PipeNamesMadeAtOnceDiffer()
+        {
+            var player = RuntimeHelpers.GetUninitializedObject(typeof(TeldaVioPlayer));
+            var generate = typeof(TeldaVioPlayer).GetMethod("GeneratePipeName", BindingFlags.NonPublic | BindingFlags.Instance);
+            var names = Enumerable.Range(0, 20).Select(_ => (string)generate.Invoke(player, null)).ToList();
+
+            Assert.Equal(names.Count, names.Distinct().Count());
         }
 
         [Fact]

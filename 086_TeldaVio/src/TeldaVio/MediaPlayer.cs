@@ -387,8 +387,7 @@ namespace TeldaVio
 
         private void initPipe()
         {
-            // The name comes from the current time, so two instances created in the same
-            // millisecond would get the same name.
+            // The name is the current time followed by a new GUID, so each call gets its own.
             m_pipeName = GeneratePipeName();   
 
             Logger.Instance.Information("[mediaPlayer = " + id + "] m_pipeName = " + m_pipeName);
@@ -436,11 +435,11 @@ namespace TeldaVio
         private string GeneratePipeName()
         {
             DateTime dt = System.DateTime.Now;
-            // The fields are not zero-padded, so different times can produce the same string. For
-            // example, 1 Nov 1:05 and 11 Jan 0:05 can collide.
+            // The fields are not zero-padded, so the time alone can repeat (1 Nov 1:05 and 11 Jan
+            // 0:05, or two calls in one clock tick); the GUID keeps the names apart.
             return dt.Year.ToString() + dt.Month.ToString() + dt.Day.ToString()
                 + dt.Hour.ToString() + dt.Minute.ToString() + dt.Second.ToString()
-                    + dt.Millisecond.ToString();
+                    + dt.Millisecond.ToString() + Guid.NewGuid().ToString("N");
         }
 
         private string GetLogPath() {
