@@ -31,11 +31,11 @@ namespace DownloadTaf
         public static readonly int DLNoticeMessage_Completed = 1003;
 
         /// <summary>
-        /// Register and unregister share the value 0, so RegisterType alone can't tell them apart.
+        /// RegisterType values: register 0, unregister 1.
         /// </summary>
         public static readonly int DLMsg_Register = 0;
 
-        public static readonly int DLMsg_Unregister = 0;
+        public static readonly int DLMsg_Unregister = 1;
 
         /// <summary>
         /// Action values 0 to 4 fill ActionType in FileDownloadRsp2 and iCmdType in notices.

@@ -6,8 +6,7 @@ namespace DownloadTaf
     public sealed class DLRegisterReq : JceStruct
     {
         /// <summary>
-        /// Carries one of the DLMsg_ values from DLConfig, which are both 0 there, so register and
-        /// unregister send the same number.
+        /// Carries one of the DLMsg_ values from DLConfig.
         /// </summary>
         public int RegisterType { get; set; }
         public override void ReadFrom(JceInputStream _is)
