@@ -96,9 +96,8 @@ namespace MinoVia
                 String sResult = GetArribute(sRet, "result");
 
                 System.Diagnostics.Debugger.Log(3, null, string.Format("[[MinoVia] uploadFile retString={0}]，result={1}", sRet, sResult));
-                // Any result text containing the digit 1 counts as success, for example "1" or
-                // "10".
-                if ( sResult.Contains("1") )
+                // Only a result of exactly 1 counts as success; -1 or 11 is a failure.
+                if ( sResult == "1" )
                 {
                     return true;
                 }

@@ -83,6 +83,57 @@ namespace Zenterix.Tests
         }
 
         /// <summary>
+        /// The upload service's error result is a failure, so the window does not report the dump
+        /// as sent. A local listener stands as the proxy and gives the answer.
+        /// </summary>
+        [Fact]
+        public void UploadAnsweredWithAnErrorResultFails()
+        {
+            string dump = Path.Combine(_root, "crash.dmp");
+            File.WriteAllText(dump, "dump bytes");
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            IWebProxy old = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+            try
+            {
+                Task<string> served = Task.Run(() =>
+                {
+                    using (TcpClient client = listener.AcceptTcpClient())
+                    {
+                        NetworkStream stream = client.GetStream();
+                        var reader = new StreamReader(stream, Encoding.ASCII);
+                        string request = reader.ReadLine();
+                        int length = 0;
+                        string line;
+                        while (!string.IsNullOrEmpty(line = reader.ReadLine()))
+                        {
+                            if (line.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase))
+                            {
+                                length = int.Parse(line.Substring(15).Trim());
+                            }
+                        }
+                        reader.ReadBlock(new char[length], 0, length);
+                        byte[] answer = Encoding.ASCII.GetBytes("{\"result\":-1}");
+                        byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + answer.Length + "\r\nConnection: close\r\n\r\n");
+                        stream.Write(head, 0, head.Length);
+                        stream.Write(answer, 0, answer.Length);
+                        return request;
+                    }
+                });
+
+                Assert.False(UploadDmp.uploadFile(dump, "42"));
+                Assert.True(served.Wait(15000));
+                Assert.StartsWith("POST http://logupload.example/uploadLog?fbId=42&", served.Result);
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = old;
+                listener.Stop();
+            }
+        }
+
+        /// <summary>
         /// A post with Chinese text goes out whole: its length counts the gb2312 bytes written.
         /// </summary>
         [Fact]
