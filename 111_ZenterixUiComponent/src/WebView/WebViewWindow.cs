@@ -220,11 +220,12 @@ namespace Zenterix.UiComponent.WebView
             EventManager.RegisterRoutedEvent("WindowCreate", RoutingStrategy.Bubble, typeof(EventHandler<WindowCreateEventArgs>), typeof(WebViewWindow));
 
         /// <summary>
-        /// Decimal tick count of the local clock.
+        /// Decimal tick count of the local clock followed by a new GUID, so controls made in the
+        /// same clock step still get their own pipe.
         /// </summary>
         private static string GenericPipeName()
         {
-            return $"{DateTime.Now.Ticks}";
+            return $"{DateTime.Now.Ticks}{Guid.NewGuid():N}";
         }
 
         private void InitMessenger()
