@@ -138,11 +138,17 @@ namespace Zenterix.UiComponent.WebView
             get { return (string)GetValue(UrlProperty); }
             set
             {
+                // A new value navigates through UrlProperty's change callback; an equal one raises
+                // no change, so it is sent here.
+                bool unchanged = Url == value;
                 // The stored Url is used later as a launch argument and by OnAfterConnected, so a
                 // value set before connection is not lost.
                 SetValue(UrlProperty, value);
-                // Does nothing while the pipe is not connected.
-                NavigateTo(value);
+                if (unchanged)
+                {
+                    // Does nothing while the pipe is not connected.
+                    NavigateTo(value);
+                }
             }
         }
       
@@ -161,8 +167,11 @@ namespace Zenterix.UiComponent.WebView
         public static readonly DependencyProperty TitleProperty =
             DependencyProperty.Register("Title", typeof(string), typeof(WebViewWindow), new PropertyMetadata(null));
 
+        /// <summary>
+        /// Bindings, styles and XAML set Url without the CLR setter, so a change navigates here.
+        /// </summary>
         public static readonly DependencyProperty UrlProperty =
-            DependencyProperty.Register("Url", typeof(string), typeof(WebViewWindow), new PropertyMetadata(null));
+            DependencyProperty.Register("Url", typeof(string), typeof(WebViewWindow), new PropertyMetadata(null, (d, e) => ((WebViewWindow)d).NavigateTo((string)e.NewValue)));
 
         public static readonly DependencyProperty UserAgentProperty =
             DependencyProperty.Register("UserAgent", typeof(string), typeof(WebViewWindow), new PropertyMetadata(null));
