@@ -36,7 +36,7 @@ namespace Zenterix.LivesPage.LocalUI
     //右上角蓝光
     public static readonly DependencyProperty sBlueLightProperty = DependencyProperty.Register("sBlueLight", typeof(string), typeof(LiveCardControl), new PropertyMetadata(new PropertyChangedCallback(BlueLightCallBack)));
     //右上角蓝光
-    public static readonly DependencyProperty BlueLightVisibleProperty = DependencyProperty.Register("BlueLightVisible", typeof(System.Windows.Visibility), typeof(LiveCardControl));
+    public static readonly DependencyProperty BlueLightVisibleProperty = DependencyProperty.Register("BlueLightVisible", typeof(System.Windows.Visibility), typeof(LiveCardControl), new PropertyMetadata(System.Windows.Visibility.Collapsed));
 
     //左上角文本
     public static readonly DependencyProperty LeftTopNormalTextProperty = DependencyProperty.Register("LeftTopNormalText", typeof(string), typeof(LiveCardControl), new PropertyMetadata(new PropertyChangedCallback(LeftTopNormalTextCallBack)));
@@ -210,11 +210,16 @@ namespace Zenterix.LivesPage.LocalUI
     {
       try
       {
-        // Null, an empty string and anything whose ToString() is empty all count as "no text". The
-        // type check guards against the callback firing on another DependencyObject.
+        // Null, an empty string and anything whose ToString() is empty all count as "no text",
+        // which collapses the badge. The type check guards against the callback firing on another
+        // DependencyObject.
         if (e.NewValue != null && e.NewValue.ToString().Length > 0 && d is LiveCardControl)
         {
           ((LiveCardControl)d).BlueLightVisible = System.Windows.Visibility.Visible;
+        }
+        else if (d is LiveCardControl)
+        {
+          ((LiveCardControl)d).BlueLightVisible = System.Windows.Visibility.Collapsed;
         }
       }
       catch (System.Exception ex) { }
