@@ -1236,9 +1236,8 @@ namespace Zenterix.AppletLiveProxy.MiniProgram.Ui
 
         public void CreateMMF(CreateMMFArgs args)
         {
-            // Any previous shared-memory reader is stopped first. Because DestroyMMF branches on
-            // _isCefSharp rather than on the share mode, it stops only the reader of the kind that
-            // matches this control.
+            // Any previous shared-memory reader is stopped first. DestroyMMF runs before the new
+            // mode is stored, so it stops the reader of the mode that created it.
             DestroyMMF();
             _mmfGuid = args.sMmfGuid;
             _bUseNewMmfShare = args.bUseNewMmfShare;
@@ -1270,7 +1269,7 @@ namespace Zenterix.AppletLiveProxy.MiniProgram.Ui
 
         public void DestroyMMF(DestoryMMFArgs args = null)
         {
-            if (_isCefSharp == true)
+            if (_bUseNewMmfShare == true)
             {
                 if (_mmfNewServer != null)
                 {
