@@ -198,14 +198,14 @@ namespace Zenterix.JiaoYou.Module.Convert
             // failures here are not caught and propagate to the binding.
             int Index = int.Parse(parameter.ToString());
             int Step = 0;
-            // Parameter 3 is handled alone: live gives slot 6 (btn_living_unable), not live gives
-            // slot 7 (stoplive.4).
+            // Parameter 3 is handled alone: live gives slot 7 (stoplive.4), not live gives slot 6
+            // (btn_living_unable).
             if (Index == 3)
             {
-                Step = 6;
+                Step = 7;
                 if (!bool.Parse(value.ToString()))
                 {
-                    Step = 7;
+                    Step = 6;
                 }
                 return defaulbitmap[Step];
             }
