@@ -52,21 +52,21 @@ namespace Zenterix.JiaoYou.OrderModule.Guru.View
 						if (notice == null)
 							return;
 
-						// An empty message closes the popup silently; a message box only appears
-						// while the popup is visible.
-						if (notice.sMessage != "" && this.Visibility == Visibility.Visible)
-						{
-							MsgBox.Show(new BelvaTra.MsgBox.Option.MessageBoxOption()
-							{
-								MsgText = notice.sMessage,
-								CancelVisible = false,
-								OkContent = "确定"
-							});
-						}
-						// The notice may arrive off the UI thread, so hiding is marshalled to the
-						// dispatcher.
+						// The notice is handled off the UI thread, so reading the popup's visibility,
+						// the message box and hiding are marshalled to the dispatcher.
 						DispatcherHelper.InvokeOnUIAsync(() =>
 						{
+							// An empty message closes the popup silently; a message box only appears
+							// while the popup is visible.
+							if (notice.sMessage != "" && this.Visibility == Visibility.Visible)
+							{
+								MsgBox.Show(new BelvaTra.MsgBox.Option.MessageBoxOption()
+								{
+									MsgText = notice.sMessage,
+									CancelVisible = false,
+									OkContent = "确定"
+								});
+							}
 							this.Hide();
 						});
 					}
