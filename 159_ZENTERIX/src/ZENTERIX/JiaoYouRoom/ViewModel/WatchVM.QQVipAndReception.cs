@@ -191,7 +191,6 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                     // iListCount holds the snapshot size, not vQQVipList.Count, which can be
                     // larger because of hidden rows.
                     iListCount = (int)vQQs.Count;
-                    if (vQQVipList.Count > 100) return;
                     // Counts over 100 are shown as "99+".
                     sQQVipWinTittle = string.Format("手Q用户在线 ({0})",
                             vQQs.Count > 100 ? "99+" : vQQs.Count.ToString());
