@@ -347,6 +347,11 @@ namespace Zenterix.ViewFrame.HomePageEx
                         sBoardSecondLayouShow.Stop();
 
                     FirstLayoutBg.Visibility = Visibility.Visible;
+
+                    if (null != vm)
+                    {
+                        vm.bFristScreenLayoutVisbile = true;
+                    }
                 }
 
                 // Any wheel movement closes the sub-tag popup, so it does not stay open over
@@ -354,11 +359,6 @@ namespace Zenterix.ViewFrame.HomePageEx
                 if(second_screen_layout.SubTagPopup.IsOpen)
                 {
                     second_screen_layout.SubTagPopup.IsOpen = false;
-                }
-
-                if (null != vm)
-                {
-                    vm.bFristScreenLayoutVisbile = true;
                 }
             }
             catch
