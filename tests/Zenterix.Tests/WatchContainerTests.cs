@@ -11,6 +11,7 @@ using ZENTERIX;
 using RecommendImpl = watchcontainer::Zenterix.RecommendLives.RecommendImpl;
 using NetServerFunc = watchcontainer::Zenterix.WatchContainer.NetServerFunc;
 using WatchVM = watchcontainer::Zenterix.WatchContainer.ViewModel.WatchVM;
+using RankVM = watchcontainer::Zenterix.WatchContainer.ViewModel.RankVM;
 
 namespace Zenterix.Tests
 {
@@ -22,6 +23,14 @@ namespace Zenterix.Tests
     /// </summary>
     public class WatchContainerTests
     {
+        private static UniPacket Answer<T>(T rsp)
+        {
+            var pack = new UniPacket();
+            pack.Put("", 0);
+            pack.Put("tRsp", rsp);
+            return pack;
+        }
+
         [Fact]
         public void EndOfLivePushReentersThePresentersRoomUntilUnregistered()
         {
@@ -89,6 +98,29 @@ namespace Zenterix.Tests
                 var req = Assert.Single(reqs, r => r.FuncName == "getPcRecListByGame");
                 Assert.Equal("mobileui", req.ServantName);
             }
+        }
+
+        [Fact]
+        public void AVipRowThatAShorterListHidShowsAgainWhenItsUserComesBack()
+        {
+            using var net = new ProgramNet();
+            var rank = RankVM.Instance();
+            rank.eRankKind = RankVM.RankKind.Rank_Vip;
+            void Vip(params VipBarItem[] items)
+            {
+                rank.DoReqInfo(31, 32, 33);
+                UniPacket req;
+                lock (net.Packs) req = net.Packs.Last(r => r.FuncName == "getVipBarList");
+                net.Answer(req, Answer(new VipBarListRsp { iTotal = items.Length, vVipBarItem = items.ToList() }));
+            }
+            var first = new VipBarItem { lUid = 11 };
+            var second = new VipBarItem { lUid = 12 };
+
+            Vip(first, second);
+            Vip(first);
+            Assert.Equal(0, rank.vVipItems[1].iHasItem);
+            Vip(first, second);
+            Assert.Equal((12L, 1), (rank.vVipItems[1].lUid, rank.vVipItems[1].iHasItem));
         }
     }
 }

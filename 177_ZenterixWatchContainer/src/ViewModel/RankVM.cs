@@ -339,7 +339,7 @@ namespace Zenterix.WatchContainer.ViewModel
                 if (count >= 50) break;
 
                 // A slot is rewritten only when the uid at that rank changes. If the same user
-                // stays at the same rank, the slot keeps its existing fields.
+                // stays at the same rank, the slot keeps its existing fields and is shown again.
                 if(item.lUid != vVipItems[count].lUid)
                 {
                     vVipItems[count].lUid = item.lUid;
@@ -352,8 +352,8 @@ namespace Zenterix.WatchContainer.ViewModel
                     vVipItems[count].lBadgeId = item.tFansInfo == null ? 0 : item.tFansInfo.lBadgeId;
                     vVipItems[count].iUserLevel = item.iUserLevel;
                     vVipItems[count].iVFlag = item.tFansInfo == null ? 0 : item.tFansInfo.iVFlag;
-                    vVipItems[count].iHasItem = 1;
                 }
+                vVipItems[count].iHasItem = 1;
 
                 ++count;
             }
