@@ -119,8 +119,39 @@ namespace Zenterix.Tests
             Vip(first, second);
             Vip(first);
             Assert.Equal(0, rank.vVipItems[1].iHasItem);
-            Vip(first, second);
+            Vip(new VipBarItem { lUid = 11, iUserLevel = 9 }, second);
             Assert.Equal((12L, 1), (rank.vVipItems[1].lUid, rank.vVipItems[1].iHasItem));
+            Assert.Equal(9, rank.vVipItems[0].iUserLevel);
+        }
+
+        [Fact]
+        public void AWeekPushRefreshesTheScoreAndLevelOfAUserWhoKeepsTheirRankAndShowsAHiddenRowAgain()
+        {
+            using var net = new ProgramNet();
+            var rank = RankVM.Instance();
+            rank.eRankKind = RankVM.RankKind.Rank_Week;
+            void Reply(params WeekRankItem[] items)
+            {
+                rank.DoReqInfo(41, 42, 43);
+                UniPacket req;
+                lock (net.Packs) req = net.Packs.Last(r => r.FuncName == "getWeekRankList");
+                net.Answer(req, Answer(new WeekRankListRsp { vWeekRankItem = items.ToList() }));
+            }
+
+            Reply(new WeekRankItem { lUid = 21, lScore = 100, iUserLevel = 5 }, new WeekRankItem { lUid = 22, lScore = 50 });
+            Reply(new WeekRankItem { lUid = 21, lScore = 100, iUserLevel = 5 });
+            Assert.Equal(0, rank.vWeekItems[1].iHasItem);
+
+            var push = new WeekRankListRsp
+            {
+                vWeekRankItem = new System.Collections.Generic.List<WeekRankItem>
+                {
+                    new WeekRankItem { lUid = 21, lScore = 300, iUserLevel = 6 },
+                    new WeekRankItem { lUid = 22, lScore = 50 },
+                },
+            };
+            rank.GetRegisterList()[6220L](6220L, WupHelper.RespToBytes(push).ToList());
+            Assert.Equal((300L, 6, 1), (rank.vWeekItems[0].lScore, rank.vWeekItems[0].iUserLevel, rank.vWeekItems[1].iHasItem));
         }
     }
 }

@@ -338,21 +338,21 @@ namespace Zenterix.WatchContainer.ViewModel
                 // their initial fifty.
                 if (count >= 50) break;
 
-                // A slot is rewritten only when the uid at that rank changes. If the same user
-                // stays at the same rank, the slot keeps its existing fields and is shown again.
+                // The uid and name are rewritten only when the uid at that rank changes. The
+                // other fields are refreshed from every list, and the slot is shown.
                 if(item.lUid != vVipItems[count].lUid)
                 {
                     vVipItems[count].lUid = item.lUid;
                     vVipItems[count].sNickName = item.sNickName;
-                    vVipItems[count].iNobleLevel = item.tNobleInfo == null ? 0 : item.tNobleInfo.iNobleLevel;
-                    vVipItems[count].iGuildVip = item.tGuildMemInfo == null ? 0 : item.tGuildMemInfo.iGuildVip;
-                    vVipItems[count].sGuildUrl = item.tGuildMemInfo == null ? "" : item.tGuildMemInfo.sUrl;
-                    vVipItems[count].iGuardLevel = item.tGuardInfo == null ? 0 : item.tGuardInfo.iGuardLevel;
-                    vVipItems[count].iBadgeLevel = item.tFansInfo == null ? 0 : item.tFansInfo.iBadgeLevel;
-                    vVipItems[count].lBadgeId = item.tFansInfo == null ? 0 : item.tFansInfo.lBadgeId;
-                    vVipItems[count].iUserLevel = item.iUserLevel;
-                    vVipItems[count].iVFlag = item.tFansInfo == null ? 0 : item.tFansInfo.iVFlag;
                 }
+                vVipItems[count].iNobleLevel = item.tNobleInfo == null ? 0 : item.tNobleInfo.iNobleLevel;
+                vVipItems[count].iGuildVip = item.tGuildMemInfo == null ? 0 : item.tGuildMemInfo.iGuildVip;
+                vVipItems[count].sGuildUrl = item.tGuildMemInfo == null ? "" : item.tGuildMemInfo.sUrl;
+                vVipItems[count].iGuardLevel = item.tGuardInfo == null ? 0 : item.tGuardInfo.iGuardLevel;
+                vVipItems[count].iBadgeLevel = item.tFansInfo == null ? 0 : item.tFansInfo.iBadgeLevel;
+                vVipItems[count].lBadgeId = item.tFansInfo == null ? 0 : item.tFansInfo.lBadgeId;
+                vVipItems[count].iUserLevel = item.iUserLevel;
+                vVipItems[count].iVFlag = item.tFansInfo == null ? 0 : item.tFansInfo.iVFlag;
                 vVipItems[count].iHasItem = 1;
 
                 ++count;
@@ -535,15 +535,15 @@ namespace Zenterix.WatchContainer.ViewModel
                     {
                         vFansItems[count].lUid = item.lUid;
                         vFansItems[count].sNickName = item.sNickName;
-                        vFansItems[count].iUserLevel = item.iUserLevel;
-                        vFansItems[count].iNobleLevel = item.tNobleLevel == null ? 0 : item.tNobleLevel.iNobleLevel;
-                        vFansItems[count].iBadgeLevel = item.iBadgeLevel;
-                        vFansItems[count].lFansScore = item.iScore;
-                        // Every rewritten fan slot takes the badge name from the whole reply, not
-                        // from the item.
-                        vFansItems[count].sBadgeName = fansListRsp.sBadgeName;
-                        vFansItems[count].iHasItem = 1;
                     }
+                    vFansItems[count].iUserLevel = item.iUserLevel;
+                    vFansItems[count].iNobleLevel = item.tNobleLevel == null ? 0 : item.tNobleLevel.iNobleLevel;
+                    vFansItems[count].iBadgeLevel = item.iBadgeLevel;
+                    vFansItems[count].lFansScore = item.iScore;
+                    // Every drawn fan slot takes the badge name from the whole reply, not from the
+                    // item.
+                    vFansItems[count].sBadgeName = fansListRsp.sBadgeName;
+                    vFansItems[count].iHasItem = 1;
                     ++count;
                 }
 
@@ -648,11 +648,11 @@ namespace Zenterix.WatchContainer.ViewModel
                     {
                         vWeekItems[count].lUid = item.lUid;
                         vWeekItems[count].sNickName = item.sNickName;
-                        vWeekItems[count].iUserLevel = item.iUserLevel;
-                        vWeekItems[count].iNobleLevel = item.tNobleLevel == null ? 0 : item.tNobleLevel.iNobleLevel;
-                        vWeekItems[count].lScore = item.lScore;
-                        vWeekItems[count].iHasItem = 1;
                     }
+                    vWeekItems[count].iUserLevel = item.iUserLevel;
+                    vWeekItems[count].iNobleLevel = item.tNobleLevel == null ? 0 : item.tNobleLevel.iNobleLevel;
+                    vWeekItems[count].lScore = item.lScore;
+                    vWeekItems[count].iHasItem = 1;
                     ++count;
                 }
 
