@@ -378,9 +378,9 @@ namespace Zenterix.WatchContainer.ViewModel
 
                 CommImpl.Impl.PostMessage(new TafLog(String.Format("OnCallLivingInfo: bHasStream = {0},bLiving={1}", bHasStream, bLiving), false));
 
-                // Only a living room with bReloadVideo set plays the stream. Every other case,
-                // including a living room without bReloadVideo, takes the offline path with a
-                // replay request.
+                // Only a living room with bReloadVideo set plays the stream. A living room without
+                // bReloadVideo keeps the video as it is, and an offline room takes the offline path
+                // with a replay request.
                 if (bLiving && watch.bReloadVideo)
                 {
                     if (bHasStream)
@@ -396,7 +396,7 @@ namespace Zenterix.WatchContainer.ViewModel
                         CommImpl.Impl.PostMessage(new TafLog(String.Format("OnCallLivingInfo: bHasStream = {0},bLiving={1},开播状态,但是没有线路信息=>lPid/sNick={2}/{3},lRoomId={4}", bHasStream, bLiving, lPid, rsp.tNotice.sNick, rsp.tNotice.iRoomId), true));
                     }
                 }
-                else
+                else if (!bLiving)
                 {
                     VideoImpl.StopVideo();
                     RoomRankImpl.DoNoLiving();
