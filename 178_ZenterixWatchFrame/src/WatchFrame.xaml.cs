@@ -217,7 +217,7 @@ namespace Zenterix.WatchFrame
                                 if (toolWin != null)
                                     toolWin.AddBarrage(_barrageView);
 
-                                msg.bIsMiniMode = true;
+                                msg.bIsMiniMode = false;
                             }
                             else if (vm.playingMode == WatchViewModel.VideoPlayMode.Mode_Min)
                             {
@@ -226,7 +226,7 @@ namespace Zenterix.WatchFrame
                                 if (vm.MinWin != null)
                                     vm.MinWin.AddBarrage(_barrageView);
 
-                                msg.bIsMiniMode = false;
+                                msg.bIsMiniMode = true;
                             }
                         }
                         
