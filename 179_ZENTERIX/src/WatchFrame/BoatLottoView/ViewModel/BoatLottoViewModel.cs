@@ -1781,8 +1781,9 @@ namespace Zenterix.WatchFrame.BoatLottoView.ViewModel
         }
 
         /// <summary>
-        /// Sets the state first, then the last and current round, the extra awards and the gift
-        /// offer, and finally the ticket price. A price of zero or less falls back to 6000.
+        /// Sets the state first, then the last and current round, the extra awards and the ticket
+        /// price, and finally the gift offer, whose ticket count uses that price. A price of zero
+        /// or less falls back to 6000.
         /// </summary>
         private void SetLotteryPanelInfo(ZENTERIX.LotteryPanel rsp)
         {
@@ -1796,7 +1797,6 @@ namespace Zenterix.WatchFrame.BoatLottoView.ViewModel
                 SetLastAwardInfo(rsp.tAward);
                 SetCurLotteryInfo(rsp.tData);
                 SetExtraAwardInfo(rsp.tExtraAwardInfo);
-                SetGift2TicketInfo(rsp.vGift2TicketCfgs);
                 if(rsp.iTicketPrice > 0)
                 {
                     iTickNeedPrice = rsp.iTicketPrice;
@@ -1805,6 +1805,7 @@ namespace Zenterix.WatchFrame.BoatLottoView.ViewModel
                 {
                     iTickNeedPrice = 6000;
                 }
+                SetGift2TicketInfo(rsp.vGift2TicketCfgs);
             }
             catch (Exception e)
             {
