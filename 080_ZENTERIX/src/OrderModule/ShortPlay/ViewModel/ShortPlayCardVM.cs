@@ -120,12 +120,13 @@ namespace Zenterix.OrderModule.ShortPlay.ViewModel
                     return null;
                 }
 
-                // Fewer than 8 cards only shows a warning toast; the shorter list is still
-                // installed and returned.
+                // Fewer than 8 cards fails the refresh like a missing list: a warning toast, and
+                // the shorter list is not installed.
                 if (cardList.Count < 8)
                 {
                     ShowToast("刷新失败，请再次尝试", ToastType.Warning);
                     LogHelper.AdvLogError(PriviZa.EAdvertiseType.ShortPlay, "GetMasterShortPlayCardViewData 少于8个卡片，不给刷新");
+                    return null;
                 }
 
                 if (!string.IsNullOrWhiteSpace(rsp.Title))
