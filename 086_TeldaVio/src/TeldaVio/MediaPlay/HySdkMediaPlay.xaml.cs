@@ -552,7 +552,7 @@ namespace TeldaVio.MediaPlay
             return strBuilder.ToString();
         }
         /// <summary>
-        /// Unlike the Source property, this overload keeps the URL's case and sets the codec flag.
+        /// Unlike the Source property, this overload also sets the codec flag.
         /// </summary>
         public void PlayMedia(Uri mediaUrl, bool isH264 = false)
         {
@@ -771,7 +771,7 @@ namespace TeldaVio.MediaPlay
                             string strUrl = "";
                             if (e.NewValue != null && !string.IsNullOrEmpty(e.NewValue.ToString()))
                             {
-                                strUrl = e.NewValue.ToString().ToLower();
+                                strUrl = e.NewValue.ToString();
                             }
                             if (!(mediaView._bLoaded && mediaView._bAutoPlay))
                             {
