@@ -1,9 +1,11 @@
 extern alias homepageex2;
+using System;
 using System.Collections.Generic;
 using Xunit;
 using ZENTERIX;
 using StreamFunc = homepageex2::Zenterix.HomePageEx2.Model.StreamFunc;
 using AnimationHelper = homepageex2::Zenterix.HomePageEx2.Helper.AnimationHelper;
+using VideoCardModel = homepageex2::Zenterix.HomePageEx2.Model.VideoCardModel;
 
 namespace Zenterix.Tests
 {
@@ -69,6 +71,18 @@ namespace Zenterix.Tests
         public void GetStreamLine_NoticeWithoutLines_GivesNoLine()
         {
             Assert.Null(StreamFunc.GetStreamLine(new BeginLiveNotice(), 4000, false));
+        }
+
+        /// <summary>
+        /// A video card's creation time from a minute ago shows as its time of day.
+        /// </summary>
+        [Fact]
+        public void VideoCard_CreatedAMinuteAgo_ShowsItsTimeOfDay()
+        {
+            DateTimeOffset created = DateTimeOffset.Now.AddMinutes(-1);
+            var card = new VideoCardModel { iCTime = created.ToUnixTimeSeconds() };
+
+            Assert.Equal(created.ToString("HH:mm"), card.sCTime);
         }
 
         /// <summary>

@@ -35,7 +35,7 @@ namespace Zenterix.HomePageEx2.Model
 
         /// <summary>
         /// Relative label for elapsed time, e.g. 36 hours gives "昨天" and 10 days gives "一周前". Under
-        /// one hour falls to the final branch and gives "两年前", as does any future time.
+        /// one day, a future time included, gives "HH:mm".
         /// </summary>
         public string GetFormattedTimeDifference(DateTimeOffset dateTimeOffset)
         {
@@ -43,7 +43,7 @@ namespace Zenterix.HomePageEx2.Model
 
             try
             {
-                if (timeDifference.TotalHours > 1 && timeDifference.TotalDays < 1)
+                if (timeDifference.TotalDays < 1)
                 {
                     return dateTimeOffset.ToString("HH:mm");
                 }
