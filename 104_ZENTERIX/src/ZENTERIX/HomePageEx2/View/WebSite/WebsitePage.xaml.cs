@@ -568,8 +568,8 @@ namespace Zenterix.HomePageEx2.View.WebSite
                 }
                 else
                 {
-                    // When loading ends, the view is revealed at once. A short video queued during
-                    // loading is sent only in that case, and the page is then told its visibility.
+                    // When loading ends, the view is revealed at once if still hidden, a short video
+                    // queued during loading is sent, and the page is then told its visibility.
                     BelvaTra.UI.Helper.InvokeOnUI(() => {
                         try
                         {
@@ -577,11 +577,11 @@ namespace Zenterix.HomePageEx2.View.WebSite
                                 _webViewSyncCtrl.Visibility = Visibility.Visible;
                                 RefreshWebsiteDpi();
                                 LogHelper.LogInfo($"_webViewSyncCtrl.Visibility 3");
+                            }
                             if (_willPlayShortVideo != null)
                             {
                                 _playShortVideo(_willPlayShortVideo);
                                 _willPlayShortVideo = null;
-                            }
                             }
                             RefreshVisible();
                         }
