@@ -24,6 +24,10 @@ namespace Zenterix.Advertise.WeChatGame.Model
         /// </summary>
         public TimeSpan StartTimeSpan { get; private set; } = TimeSpan.Zero;
         /// <summary>
+        /// 启动调用时间
+        /// </summary>
+        public TimeSpan LaunchTimeSpan { get; set; } = TimeSpan.Zero;
+        /// <summary>
         /// 推广id
         /// </summary>
         public string sAdvId { get; set; } = "";

@@ -236,8 +236,8 @@ namespace Zenterix.Advertise.WeChatGame.WMPF
                     wxAppTraceId = appInfo.WxAppTraceId,
                     wxAppNetLogId = appInfo.WxAppNetLogId
                 };
-                // Stamped with the helper's stopwatch, so every later cost_time and the timeout
-                // check measure from the moment of enqueue.
+                // Stamped with the helper's stopwatch, so every later cost_time measures from the
+                // moment of enqueue.
                 var info = new WXAppletAdInfo(_stopWatch.Elapsed)
                 {
                     sAdvId = gameInfo.AdvId,
@@ -765,6 +765,7 @@ namespace Zenterix.Advertise.WeChatGame.WMPF
                                         return;
                                     }
                                     // 由于OnAppletLaunch回调会先于LaunchApplet返回，所以这里先add再启动，防止先回调找不到
+                                    info.LaunchTimeSpan = _stopWatch.Elapsed;
                                     AddAppletAfterLaunchAdInfo(info.config.wxAppId, info);
                                     // 启动小游戏
                                     WXAppletLog.LogInfo("[RunLaunchLoopOnce] launch " + info.sAdvId);
@@ -823,10 +824,9 @@ namespace Zenterix.Advertise.WeChatGame.WMPF
                             {
                                 WXAppletAdInfo info = pair.Value;
                                 // The limit is twice WmpfApiTimeout, which is 10 s, counted from
-                                // the moment of enqueue rather than from the launch call. Time
-                                // spent waiting for login or for the server config therefore
-                                // counts toward it.
-                                if (_stopWatch.Elapsed - info.StartTimeSpan > WmpfApiTimeout * 2)
+                                // the launch call, so time spent waiting for login or for the
+                                // server config does not count toward it.
+                                if (_stopWatch.Elapsed - info.LaunchTimeSpan > WmpfApiTimeout * 2)
                                 {
                                     timeoutList.Add(info);
                                 }
