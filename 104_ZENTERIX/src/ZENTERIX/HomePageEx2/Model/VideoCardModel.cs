@@ -15,7 +15,7 @@ namespace Zenterix.HomePageEx2.Model
             get { return 0; }//获取的时候暂时不做处理
             set
             {
-                DateTimeOffset dateTimeOffset = DateTimeOffset.FromUnixTimeSeconds(value);
+                DateTimeOffset dateTimeOffset = DateTimeOffset.FromUnixTimeSeconds(value).ToLocalTime();
                 sCTime = GetFormattedTimeDifference(dateTimeOffset);
             }
         }
