@@ -78,6 +78,26 @@ namespace Zenterix.Tests
         }
 
         [Fact]
+        public void Settings_TheOrderWindowChoiceIsSaved()
+        {
+            var vm = SettingViewModel.Instance;
+            vm.SettingItems.bAcceptAccOrderWindow = true;
+            vm.SaveAppConfig();
+            try
+            {
+                vm.AccompanyOrderWindowCmd.Execute("False");
+                var saved = new Zenterix.SettingModel.Setting.AppSetting();
+                Assert.True(saved.Load());
+                Assert.False(saved.bAcceptAccOrderWindow);
+            }
+            finally
+            {
+                vm.SettingItems.bAcceptAccOrderWindow = true;
+                vm.SaveAppConfig();
+            }
+        }
+
+        [Fact]
         public void Settings_ReadsTheFeedbackAnswersFields()
         {
             string answer = "{\"result\":1,\"fbId\":\"ab12\",\"description\":\"ok\"}";

@@ -492,6 +492,7 @@ namespace Zenterix.SettingModel.ViewModel
                          }
                          if (SettingItems != null)
                          {
+                             SettingItems.bAcceptAccOrderWindow = iValue;
                              SaveAppConfig();
                          }
                      }
