@@ -1,8 +1,10 @@
 extern alias chatview;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Wup;
 using Xunit;
 using ZENTERIX;
+using EmojiCacheManger = chatview::Zenterix.ChatView.Module.ToolBar.Emoji.EmojiCacheManger;
 using EmojiItem = chatview::Zenterix.ChatView.Module.ToolBar.Emoji.EmojiItem;
 using EmojiVM = chatview::Zenterix.ChatView.Module.ToolBar.Emoji.EmojiVM;
 using EmoticonType = chatview::Zenterix.ChatView.Module.ToolBar.Emoji.Models.EmoticonType;
@@ -34,6 +36,24 @@ namespace Zenterix.Tests
 
             Assert.True(EmojiVM.Instance.CheckIfEmojiAvailable(new EmojiItem { sEmojiId = "e-1" }, false));
             Assert.False(EmojiVM.Instance.CheckIfEmojiAvailable(new EmojiItem { sEmojiId = "e-2" }, false));
+        }
+
+        [Fact]
+        public void SmallEmojisCachedFromTwoThreadsAreAllFoundByTheirEscape()
+        {
+            // Each emoji has an escape of its own length, so every one adds a length table.
+            Parallel.For(0, 2, t =>
+            {
+                for (int i = t; i < 600; i += 2)
+                {
+                    EmojiCacheManger.Instance.SetSmallEmojiEscapeLengthToImageKeyCache("[" + new string('e', i + 1) + "]", "http://emoji.example/" + i + ".png");
+                }
+            });
+
+            for (int i = 0; i < 600; i++)
+            {
+                Assert.NotNull(EmojiCacheManger.Instance.GetSmallEmojiIamgeKeyByEscape("[" + new string('e', i + 1) + "]"));
+            }
         }
 
         [Fact]

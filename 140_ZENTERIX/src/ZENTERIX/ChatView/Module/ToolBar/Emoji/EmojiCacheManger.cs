@@ -154,6 +154,8 @@ namespace Zenterix.ChatView.Module.ToolBar.Emoji
         /// 使用转义字符的长度作为key将转义字符分离到不同级字典中再根据转义字符匹配找到指定的映像名称
         /// </summary>
         private static Dictionary<int, Dictionary<string, string>> vDictIntToEscapeToImageKeyhCache = new Dictionary<int, Dictionary<string, string>>();
+        // The table above is swapped for a reordered copy, so it cannot serve as its own lock.
+        private static readonly object vEscapeCacheLock = new object();
 
         /// <summary>
         /// 小表情设置字符转义缓存
@@ -176,7 +178,7 @@ namespace Zenterix.ChatView.Module.ToolBar.Emoji
 
                 // sEscape is not checked for null; a null escape throws inside the try and is
                 // silently dropped.
-                lock (vDictIntToEscapeToImageKeyhCache)
+                lock (vEscapeCacheLock)
                 {
                     // 找到当前长度的字典，如果没找到则说明没有此长度的key，则添加
                     if (!vDictIntToEscapeToImageKeyhCache.ContainsKey(sEscape.Length))
@@ -249,9 +251,7 @@ namespace Zenterix.ChatView.Module.ToolBar.Emoji
         {
             try
             {
-                // This locks whichever dictionary object the field holds now; a reorder during the
-                // call replaces it, so the lock does not cover the replacement.
-                lock (vDictIntToEscapeToImageKeyhCache)
+                lock (vEscapeCacheLock)
                 {
                     if (vDictIntToEscapeToImageKeyhCache.ContainsKey(sEscape.Length))
                     {
@@ -305,7 +305,7 @@ namespace Zenterix.ChatView.Module.ToolBar.Emoji
         {
             try
             {
-                lock (vDictIntToEscapeToImageKeyhCache)
+                lock (vEscapeCacheLock)
                 {
                     return vDictIntToEscapeToImageKeyhCache;
                 }
