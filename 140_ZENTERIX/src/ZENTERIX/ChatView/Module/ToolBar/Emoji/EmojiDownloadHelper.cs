@@ -31,7 +31,7 @@ namespace Zenterix.ChatView.Module.ToolBar.Emoji
         }
         /// <summary>
         /// Returns silently on an empty or non-absolute URL, on a Big package whose URL extension
-        /// is neither zip nor 7z, on an entry already cached, or when disk space is low; in those
+        /// is not zip, on an entry already cached, or when disk space is low; in those
         /// cases CallBackAction is not called from here.
         /// </summary>
         public void DownLoad(EmojiType eType, string sUrl, string fileName, Object CallBackParam, Action<bool, Object> CallBackAction)
@@ -55,7 +55,8 @@ namespace Zenterix.ChatView.Module.ToolBar.Emoji
                     if (iDot > 0 && iDot < sUrl.Length - 1)
                     {
                         string ext = sUrl.Substring(iDot + 1).ToLower();
-                        if (ext != "zip" && ext != "7z")
+                        // Packages are unpacked with ZipFile, which cannot read other archives.
+                        if (ext != "zip")
                         {
                             return;
                         }
