@@ -353,8 +353,8 @@ namespace DaldeVio.Module.Subscribe.ViewModel
                 if (SubSortSelected == subSortType) return;
 
                 SubSortSelected = subSortType;
-                // The request sent below does not read SubSortSelected. The new value only changes
-                // what DoOnAppExited saves.
+                // The request sent below does not carry SubSortSelected; OnCallReqSubscribe orders
+                // its reply by it.
                 this.ReqSubscribeList();
 
                 List<Tuple<string, string>> properties = new List<Tuple<string, string>>();
@@ -679,8 +679,15 @@ namespace DaldeVio.Module.Subscribe.ViewModel
                 if (rsp == null) return;
              
                 this.ClearTemp();
-                // Live channels keep the order the server sent. Only the replay group is reordered
-                // later.
+                // Under popularity sorting, live channels are ordered by viewer count, highest
+                // first; the sort is stable, so ties and the other streamers keep the server order.
+                // The replay group is reordered later.
+                if (this.SubSortSelected == SubSortType.SortByPopularity)
+                {
+                    var sorted = rsp.vSubscribers.ToArray();
+                    MergeSort(sorted, CompareItemByCount);
+                    rsp.vSubscribers = sorted.ToList();
+                }
                 foreach (var item in rsp.vSubscribers)
                 {
                     if (item.bLiving)
