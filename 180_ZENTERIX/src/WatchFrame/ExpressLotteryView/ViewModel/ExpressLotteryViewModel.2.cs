@@ -2665,6 +2665,10 @@ namespace Zenterix.WatchFrame.ExpressLotteryView.ViewModel
                 lJackpotScore = tBoxSoreInfo.lNewScore; //奖池总额
                 iJackpotStatus = (int)tBoxSoreInfo.iStatus; //奖池状态
                 iNextTime = tBoxSoreInfo.iNextTime;
+                if (tBoxSoreInfo.iItemValue == 0)
+                {
+                    tBoxSoreInfo.iItemValue = 1;
+                }
                 // Winner fields change only when the data names a winner. A uid of 0 keeps the
                 // previous winner on screen.
                 if (tBoxSoreInfo.lUid != 0)
