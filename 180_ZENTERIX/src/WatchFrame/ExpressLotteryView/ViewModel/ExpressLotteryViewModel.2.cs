@@ -1696,10 +1696,14 @@ namespace Zenterix.WatchFrame.ExpressLotteryView.ViewModel
                         return _cache[url];
                     }
                     BitmapImage bitmapImage = new BitmapImage();
-                    WebResponse webResponse = WebRequest.Create(url).GetResponse();
-                    bitmapImage.BeginInit();
-                    bitmapImage.StreamSource = webResponse.GetResponseStream();
-                    bitmapImage.EndInit();
+                    using (WebResponse webResponse = WebRequest.Create(url).GetResponse())
+                    using (Stream stream = webResponse.GetResponseStream())
+                    {
+                        bitmapImage.BeginInit();
+                        bitmapImage.CacheOption = BitmapCacheOption.OnLoad;
+                        bitmapImage.StreamSource = stream;
+                        bitmapImage.EndInit();
+                    }
                     // Only successful loads are cached. A URL that fails is tried again on the
                     // next call.
                     _cache[url] = bitmapImage;
