@@ -395,7 +395,15 @@ namespace Zenterix.UiComponent.WebView
                 process.StartInfo.CreateNoWindow = true;
                 // All launch settings travel as one JceSerializer string on the command line.
                 process.StartInfo.Arguments = JceSerializer.ToString(launchArgs);
-                return process.Start();
+                try
+                {
+                    return process.Start();
+                }
+                catch (Exception)
+                {
+                    // A missing or unstartable helper is a launch failure, reported by OnLoaded.
+                    return false;
+                }
             }
         }
 
