@@ -39,6 +39,8 @@ namespace Zenterix.UiComponent.WebView
 
         private readonly ScriptingObjectInvoker _scriptingObjectInvoker = new ScriptingObjectInvoker(); 
 
+        private ServerPipe _serverPipe;
+
         #endregion
 
         #region Construct
@@ -348,10 +350,10 @@ namespace Zenterix.UiComponent.WebView
 
         private void CreateServerPipe()
         {
-            var serverPipe = new ServerPipe(_pipeName, 0);
+            _serverPipe = new ServerPipe(_pipeName, 0);
             // A closed pipe is reported as a crashed process.
-            serverPipe.EventPipeClosed += OnHandlePipeClose;
-            _mMessenger.Pipe = serverPipe;
+            _serverPipe.EventPipeClosed += OnHandlePipeClose;
+            _mMessenger.Pipe = _serverPipe;
             Zenterix.MessageBus.CommImpl.Impl.PostMessage(new TafLog($"Start Server Pipe, Wait for Client to Connect! pipeName=>{_pipeName}"));
         }
 
@@ -410,8 +412,20 @@ namespace Zenterix.UiComponent.WebView
         private void OnUnloaded(object sender, RoutedEventArgs e)
         {
             Zenterix.MessageBus.CommImpl.Impl.PostMessage(new TafLog($"Component unloaded. Notify Window Close! pipeName=>{_pipeName}"));
-            // Only notifies the child; the pipe and the handlers stay attached.
+            // The child exits on CloseWindow, and its end closing makes the messenger close the
+            // pipe. A pipe the child has not reached yet gets no message, so it is closed here and
+            // its name is free for the pipe that the next Loaded opens.
             _mMessenger.PostMessage(EventMessage.OfMessage(MessageType.CloseWindow));
+            if (_serverPipe != null)
+            {
+                _serverPipe.EventPipeClosed -= OnHandlePipeClose;
+                if (!_serverPipe.IsConnected)
+                {
+                    _serverPipe.ClosePipe();
+                }
+
+                _serverPipe = null;
+            }
         }
 
         public void Navigate(string url)
