@@ -43,8 +43,8 @@ namespace TeldaVio.MediaPlay
         }
 
         /// <summary>
-        /// AutoPlay has no case in PropertyCallback and never reaches _bAutoPlay, so the Source
-        /// handling reads _bAutoPlay as its default of true whatever is bound here.
+        /// When false, a new Source on a loaded control is only stored; the caller starts it with
+        /// PlayMedia.
         /// </summary>
         public static readonly DependencyProperty AutoPlayProperty = DependencyProperty.Register(
             "AutoPlay", typeof(bool), typeof(HySdkMediaPlay), new FrameworkPropertyMetadata(true, PropertyCallback));
@@ -822,6 +822,14 @@ namespace TeldaVio.MediaPlay
                                 mediaView?.SetIsLoopPlay(bLoop);
                             }
 
+                        }
+                        break;
+                    case "AutoPlay":
+                        {
+                            if (e.NewValue != null)
+                            {
+                                mediaView._bAutoPlay = Boolean.Parse(e.NewValue.ToString());
+                            }
                         }
                         break;
                     case "LoadedPlay":
