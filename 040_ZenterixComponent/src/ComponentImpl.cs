@@ -65,52 +65,60 @@ namespace Zenterix.Component
             }
             catch (System.Exception) { }
         }
-        public void Start()
+        /// <summary>
+        /// Returns false when deploy.xml cannot be read or an entry is dropped: a missing "name"
+        /// or "dll" attribute or a "delay" that bool.Parse rejects skips only that entry.
+        /// </summary>
+        public bool Start()
         {
+            bool bOk = true;
             try
             {
                 XmlDocument doc = new XmlDocument();
                 doc.Load("deploy.xml");
-                // Everything that follows runs inside one try, so a missing "name" or "dll"
-                // attribute, a "delay" that bool.Parse rejects, or a repeated name stops the whole
-                // pass. Entries already added stay in the table, but no module is loaded at
-                // startup.
                 XmlNode root = doc.SelectSingleNode("root");
                 foreach (XmlNode node in root.ChildNodes)
                 {
                     if (node.NodeType != XmlNodeType.Element)
                         continue;
-                    string name = node.Attributes["name"].Value;
-                    ComInfo info = new ComInfo();
-                    info.sClass = node.Attributes.GetNamedItem("class") != null ? node.Attributes["class"].Value : "";
-                    info.sFunc = node.Attributes.GetNamedItem("func") != null ? node.Attributes["func"].Value : "";
-                    info.bDelay = node.Attributes.GetNamedItem("delay") != null ? bool.Parse(node.Attributes["delay"].Value) : false;
-                    // No separator is inserted, so the attribute must start with one: "C:\app" +
-                    // "\mods\a.dll" gives "C:\app\mods\a.dll". The path depends on the working
-                    // directory at call time.
-                    info.sDll = Environment.CurrentDirectory + node.Attributes["dll"].Value;
-                    if (node.ChildNodes.Count > 0)
+                    try
                     {
-                        info.vComInfo = new Dictionary<string, ComInfo>();
-                        foreach (XmlNode v in node.ChildNodes)
+                        string name = node.Attributes["name"].Value;
+                        ComInfo info = new ComInfo();
+                        info.sClass = node.Attributes.GetNamedItem("class") != null ? node.Attributes["class"].Value : "";
+                        info.sFunc = node.Attributes.GetNamedItem("func") != null ? node.Attributes["func"].Value : "";
+                        info.bDelay = node.Attributes.GetNamedItem("delay") != null ? bool.Parse(node.Attributes["delay"].Value) : false;
+                        // No separator is inserted, so the attribute must start with one: "C:\app" +
+                        // "\mods\a.dll" gives "C:\app\mods\a.dll". The path depends on the working
+                        // directory at call time.
+                        info.sDll = Environment.CurrentDirectory + node.Attributes["dll"].Value;
+                        if (node.ChildNodes.Count > 0)
                         {
-                            if (v.NodeType != XmlNodeType.Element)
-                                continue;
-                            string name1 = v.Attributes["name"].Value;
-                            ComInfo info1 = new ComInfo();
-                            info1.sClass = v.Attributes.GetNamedItem("class") != null ? v.Attributes["class"].Value : info.sClass;
-                            info1.sFunc = v.Attributes.GetNamedItem("func") != null ? v.Attributes["func"].Value : info.sFunc;
-                            info1.bDelay = v.Attributes.GetNamedItem("delay") != null ? bool.Parse(v.Attributes["delay"].Value) : info.bDelay;
-                            info1.sDll = v.Attributes.GetNamedItem("dll") != null ? Environment.CurrentDirectory + v.Attributes["dll"].Value : info.sDll;
+                            info.vComInfo = new Dictionary<string, ComInfo>();
+                            foreach (XmlNode v in node.ChildNodes)
+                            {
+                                if (v.NodeType != XmlNodeType.Element)
+                                    continue;
+                                string name1 = v.Attributes["name"].Value;
+                                ComInfo info1 = new ComInfo();
+                                info1.sClass = v.Attributes.GetNamedItem("class") != null ? v.Attributes["class"].Value : info.sClass;
+                                info1.sFunc = v.Attributes.GetNamedItem("func") != null ? v.Attributes["func"].Value : info.sFunc;
+                                info1.bDelay = v.Attributes.GetNamedItem("delay") != null ? bool.Parse(v.Attributes["delay"].Value) : info.bDelay;
+                                info1.sDll = v.Attributes.GetNamedItem("dll") != null ? Environment.CurrentDirectory + v.Attributes["dll"].Value : info.sDll;
 
-                             info.vComInfo.Add(name1, info1);
+                                 info.vComInfo.Add(name1, info1);
 
+                            }
                         }
-                    }
 
-                    // Dictionary.Add throws on a duplicate name. Calling Start a second time
-                    // therefore fails on the first entry and loads nothing.
-                    _dictComponent.Add(name, info);
+                        // Dictionary.Add throws on a duplicate name, so only the first entry
+                        // with that name is kept.
+                        _dictComponent.Add(name, info);
+                    }
+                    catch (System.Exception)
+                    {
+                        bOk = false;
+                    }
 
                 }
 
@@ -123,9 +131,10 @@ namespace Zenterix.Component
             }
             catch (System.Exception)
             {
-
+                return false;
             }
 
+            return bOk;
         }
 
         /// <summary>

@@ -42,5 +42,18 @@ namespace Zenterix.Tests
 
             Assert.NotNull(ComponentImpl.Instance().GetComponent("commented"));
         }
+
+        [Fact]
+        public void BadEntryInDeployXmlIsReportedAndTheEntriesAfterItStillLoad()
+        {
+            File.WriteAllText(Path.Combine(Environment.CurrentDirectory, "deploy.xml"),
+                "<root><com name=\"baddelay\" delay=\"yes\" dll=\"" + Path.DirectorySeparatorChar + "Zenterix.Tests.dll\" " +
+                "class=\"Zenterix.Tests.DemoComponent\" func=\"Create\" />" +
+                "<com name=\"afterbad\" delay=\"true\" dll=\"" + Path.DirectorySeparatorChar + "Zenterix.Tests.dll\" " +
+                "class=\"Zenterix.Tests.DemoComponent\" func=\"Create\" /></root>");
+
+            Assert.False(ComponentImpl.Instance().Start());
+            Assert.NotNull(ComponentImpl.Instance().GetComponent("afterbad"));
+        }
     }
 }
