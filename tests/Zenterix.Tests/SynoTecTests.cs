@@ -166,5 +166,14 @@ namespace Zenterix.Tests
             Assert.True(got.TryTake(out var second, 5000));
             Assert.Equal(new byte[] { 7, 8 }, second);
         }
+
+        [Fact]
+        public void DataPipeThatCannotBeOpenedFailsTheConnect()
+        {
+            // A failed handshake yields an empty data pipe name.
+            var client = new DataClientStream("");
+
+            Assert.ThrowsAny<Exception>(() => client.CreateAndConnect());
+        }
     }
 }

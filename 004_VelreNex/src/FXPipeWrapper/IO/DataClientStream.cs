@@ -70,7 +70,7 @@ namespace FXPipeWrapper.IO
             }
             catch
             {
-
+                throw;
             }
         }
 
