@@ -162,9 +162,7 @@ namespace Zenterix.OrderModule.ShortPlay.ViewModel
                             setTrackSdkConfig.Id = item.sId;
                             setTrackSdkConfig.SdkConf = item.sdkConf;
                             Dictionary<string, string> Extra = item.extra;
-                            // Throws if the server sent no extra map; the catch then drops the
-                            // config for this card and every card after it.
-                            if (Extra.ContainsKey("serverContextStr"))
+                            if (Extra != null && Extra.ContainsKey("serverContextStr"))
                             {
                                 setTrackSdkConfig.ServerContextStr = Extra["serverContextStr"];
                             }
