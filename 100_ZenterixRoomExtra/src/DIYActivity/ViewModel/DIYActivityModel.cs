@@ -602,24 +602,23 @@ namespace Zenterix.RoomExtra.DIYActivity.ViewModel
         {
             try
             {
-                // A result has arrived, so any pending one-second hide from an earlier empty or
-                // failed response is cancelled. Buttons that are about to be refreshed are not
-                // hidden under it.
-                if (delayHideTimer.Enabled) { delayHideTimer.Stop(); }
-
                 // 请求结束返回的和当前的主播信息不一样,不会更新入口
                 string currentKey = GetCacheMapKey(currentAnchorInfo.lPid, currentAnchorInfo.lTid, currentAnchorInfo.lSid);
                 // Responses can come back after the room or anchor changed. Only a result whose
-                // key matches the current pid/tid/sid may update the buttons. A stale one hides
-                // them instead.
+                // key matches the current pid/tid/sid may update the buttons. A stale one leaves
+                // them, and any pending hide, as they are.
                 if (currentKey != mapKey)
                 {
                     Logging.Impl.Info(string.Format("activitydiy: 请求结束返回的和当前的主播信息不一样,不更新入口 lPid={0},", currentAnchorInfo.lPid) +
                             string.Format("lTid={0},lSid={1},", currentAnchorInfo.lTid, currentAnchorInfo.lSid) +
                             "currentKey=" + currentKey + ",paramKey=" + mapKey);
-                    HideAllActivityBtns();
                     return;
                 }
+
+                // A current result has arrived, so any pending one-second hide from an earlier empty
+                // or failed response is cancelled. Buttons that are about to be refreshed are not
+                // hidden under it.
+                if (delayHideTimer.Enabled) { delayHideTimer.Stop(); }
 
                 // The list is replaced, not merged, and downloads then start for every item in it.
                 vCurrentActivityDIYList = vList;
@@ -921,7 +920,8 @@ namespace Zenterix.RoomExtra.DIYActivity.ViewModel
 
                                 FinshRequestActivityDiy(param1.bCallFromAnchor, cacheValue.vActivityDIYList, param1.sKey);
                             }
-                            else
+                            // An empty result for a room or anchor left meanwhile hides nothing.
+                            else if (param1.sKey == GetCacheMapKey(currentAnchorInfo.lPid, currentAnchorInfo.lTid, currentAnchorInfo.lSid))
                             {
                                 DelayHideActivityBtns();
                             }
