@@ -118,6 +118,19 @@ namespace Zenterix.Tests
             Assert.True(DaldeVio.ViewModel.MainVM.Instance.bWeb2Visible);
         }
 
+        // The web process reports ready: the client tells it to show its window.
+        [Fact]
+        public void ReadyMessageTellsTheWebPageToShowItsWindow()
+        {
+            var pipe = WebPage.Value;
+            var ready = new JceOutputStream();
+            ready.Write(0L, 0);
+            Send(pipe, SecPackType.kSecPackType_Ready, ready.toByteArray());
+
+            // The show message holds only its flag, at tag 0: no string at tag 1.
+            Assert.True(ReadUntil(pipe, SecPackType.kSecPackType_ShowWebWnd, 1, null).Read(false, 0, false));
+        }
+
         // MainBusImpl posts the web page's pay actions (recharge, openvt, ...) as ZalneLin: the
         // main window hands them back to the web page.
         [Fact]

@@ -16,5 +16,6 @@ namespace ELCrossMsg
         kSecPackType_NotifyMsg = 6,
         kSecPackType_WndMsg = 7,
         kSecPackType_GoWebRouter = 8,
+        kSecPackType_ShowWebWnd = 9,
     }
 }

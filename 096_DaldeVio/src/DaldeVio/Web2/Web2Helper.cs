@@ -102,6 +102,7 @@ namespace DaldeVio.Web2
             {
                 var showmsg = new MsgShowWebWnd();
                 showmsg.bShow = show;
+                m_epipeServer.SendAsync(showmsg, SecPackType.kSecPackType_ShowWebWnd);
             }
         }
         private void OnRecvCrossMsg(CrossMsg cross)
