@@ -1,11 +1,15 @@
 extern alias giftbanner;
+extern alias login;
 using System.Collections.Generic;
 using System.Linq;
 using Wup.Jce;
 using Xunit;
+using EffectViewModel = giftbanner::Zenterix.WatchFrame.GiftWorldBanner.Effect.EffectViewModel;
 using GiftWorldBannerImpl = giftbanner::Zenterix.WatchFrame.GiftWorldBanner.GiftWorldBannerImpl;
 using GiftWorldBannerModel = giftbanner::Zenterix.WatchFrame.GiftWorldBanner.ViewModel.GiftWorldBannerModel;
 using GiftWorldBannerViewModel = giftbanner::Zenterix.WatchFrame.GiftWorldBanner.ViewModel.GiftWorldBannerViewModel;
+using NobleBase = login::ZENTERIX.NobleBase;
+using NobleEffectModel = giftbanner::Zenterix.WatchFrame.GiftWorldBanner.Effect.NobleEffectModel;
 using PropertyImpl = Zenterix.Converter.Interface.PropertyImpl;
 using PropExternalInfo = Zenterix.Converter.Interface.PropExternalInfo;
 
@@ -91,6 +95,42 @@ namespace Zenterix.Tests
             }
 
             Assert.Equal(200, Drain().Count);
+        }
+
+        [Fact]
+        public void NobleLightingAndLevelUpBroadcastsQueueNobleEffectsInFullScreen()
+        {
+            var center = global::MsgBus.CenterInfo.Instance();
+            bool bFullScreen = center.bRoomFullScreen;
+            center.bRoomFullScreen = true;
+            try
+            {
+                while (EffectViewModel.Instance().GetOneEffectModel() != null)
+                {
+                }
+                var lighting = new giftbanner::ZENTERIX.NobleNotice
+                {
+                    tNobleInfo = new NobleBase { lUid = 7, iOpenFlag = 1, lPid = center.lRoomPid, tLevel = new ZENTERIX.NobleLevelInfo { iNobleLevel = 3 } }
+                };
+                var levelUp = new giftbanner::ZENTERIX.NobleLevelNotice
+                {
+                    tNobleInfo = new NobleBase { lUid = 8, lPid = center.lRoomPid, tLevel = new ZENTERIX.NobleLevelInfo { iNobleLevel = 6, iAttrType = 66 } }
+                };
+                foreach (var (lUri, pack) in new (long, JceStruct)[] { (1001, lighting), (1006, levelUp) })
+                {
+                    var os = new JceOutputStream();
+                    pack.WriteTo(os);
+                    GiftWorldBannerImpl.GetRegisterList()[lUri](lUri, os.toByteArray().ToList());
+                }
+
+                // The level-up (attribute 66) goes to the front of the queue.
+                Assert.Equal(6, Assert.IsType<NobleEffectModel>(EffectViewModel.Instance().GetOneEffectModel()).NobleLevel);
+                Assert.Equal(3, Assert.IsType<NobleEffectModel>(EffectViewModel.Instance().GetOneEffectModel()).NobleLevel);
+            }
+            finally
+            {
+                center.bRoomFullScreen = bFullScreen;
+            }
         }
 
         [Fact]

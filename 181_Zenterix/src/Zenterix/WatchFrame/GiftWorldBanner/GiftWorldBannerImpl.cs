@@ -151,6 +151,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner
                 }
                 if (kUriNewNobleNotice == lUri)
                 {
+                    EffectViewModel.Instance().OnCallNewNobleNotice(lUri, vData);
                     HorseRaceViewModel.Instance().OnCallNewNobleNotice(lUri, vData);
                 }
                 else if (kUriVipEnterBanner == lUri)
@@ -171,6 +172,7 @@ namespace Zenterix.WatchFrame.GiftWorldBanner
                 }
                 else if (kUriNewNobleLevelNotice == lUri)
                 {
+                    EffectViewModel.Instance().OnCallNewNobleLevelNotice(lUri, vData);
                     HorseRaceViewModel.Instance().OnCallNewNobleLevelNotice(lUri, vData);
                 }
                 else if (kUriGuardianPresenterInfo == lUri)
