@@ -419,9 +419,12 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                         // objects themselves.
                         if (iJiaoyouRoomType == WatchVM.JIAOYOU_ROOM_TYPE.Play_Together_Auction)//如果是抢麦模式
                         {
-                            foreach (ApplyUser au in syncNotice.tStat.vApplyList)
+                            if (syncNotice.tStat.vApplyList != null)
                             {
-                                au.iSeatType = 0;
+                                foreach (ApplyUser au in syncNotice.tStat.vApplyList)
+                                {
+                                    au.iSeatType = 0;
+                                }
                             }
                             foreach (MeetingSeat ms in syncNotice.vSeats)
                             {

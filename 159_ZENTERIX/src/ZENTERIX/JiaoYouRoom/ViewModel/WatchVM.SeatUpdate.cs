@@ -774,12 +774,15 @@ namespace Zenterix.JiaoYouRoom.ViewModel
                     }
 
                     // check apply list
-                    foreach (ApplyUser applyItem in syncNotice.tStat.vApplyList)
+                    if (syncNotice.tStat.vApplyList != null)
                     {
-                        if (applyItem.lUid == CenterInfo.Instance().UserId().lUid)
+                        foreach (ApplyUser applyItem in syncNotice.tStat.vApplyList)
                         {
-                            eTempSeatState = MeetingSeatState.kApplying;
-                            break;
+                            if (applyItem.lUid == CenterInfo.Instance().UserId().lUid)
+                            {
+                                eTempSeatState = MeetingSeatState.kApplying;
+                                break;
+                            }
                         }
                     }
                 }

@@ -188,9 +188,12 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
                 {
                     // This mutates the incoming notice in place, so the apply-list and seat
                     // parsing below treat every entry in mode 2 as the normal type 0.
-                    foreach(var item in syncNotice.tStat.vApplyList)
+                    if (syncNotice.tStat.vApplyList != null)
                     {
-                        item.iSeatType = 0;
+                        foreach(var item in syncNotice.tStat.vApplyList)
+                        {
+                            item.iSeatType = 0;
+                        }
                     }
                     foreach(var item in syncNotice.vSeats)
                     {
@@ -503,21 +506,24 @@ namespace Zenterix.JiaoYou.Module.WatchRoom.ViewModel
                         }
                     }
 
-                    foreach (var item in syncNotice.tStat.vApplyList)
+                    if (syncNotice.tStat.vApplyList != null)
                     {
-                        if (item.lUid == CenterInfo.Instance.UserId().lUid)
+                        foreach (var item in syncNotice.tStat.vApplyList)
                         {
-                            // Seat type 1 in the apply list means a customer (boss) application.
-                            // Anything else counts as a normal application.
-                            if (item.iSeatType == 1)
+                            if (item.lUid == CenterInfo.Instance.UserId().lUid)
                             {
-                                state = MeetingSeatState.kCustomerApplying;
+                                // Seat type 1 in the apply list means a customer (boss) application.
+                                // Anything else counts as a normal application.
+                                if (item.iSeatType == 1)
+                                {
+                                    state = MeetingSeatState.kCustomerApplying;
+                                }
+                                else
+                                {
+                                    state = MeetingSeatState.kApplying;
+                                }
+                                break;
                             }
-                            else
-                            {
-                                state = MeetingSeatState.kApplying;
-                            }
-                            break;
                         }
                     }
                 }
