@@ -1452,9 +1452,9 @@ namespace Zenterix.CloudGame.Module.GamePlayer
             // ActualWidth and ActualHeight are already in DIPs, so they are not scaled.
             _gamePlayerWnd.Width = _attachView.ActualWidth ;
             _gamePlayerWnd.Height = _attachView.ActualHeight;
-            // The casts to uint assume a non-negative position. A host view on a monitor left of
-            // or above the primary one gives negative coordinates, which wrap around.
-            InputWrapper.InputWrapper_SetWndPos((uint)(_gamePlayerWnd.Left * Scale), (uint)(_gamePlayerWnd.Top * Scale));
+            // A host view on a monitor left of or above the primary one has negative coordinates.
+            // They go through int, so the unsigned parameters carry their two's complement bits.
+            InputWrapper.InputWrapper_SetWndPos((uint)(int)(_gamePlayerWnd.Left * Scale), (uint)(int)(_gamePlayerWnd.Top * Scale));
         }
 
         private void _setToolWndPos()
