@@ -983,7 +983,7 @@ namespace Zenterix.JiaoYou.RoomOrderModule.ViewModel
             // The source type is sent shifted by 100. The raw enum value is still used for the
             // checks below and at 935.
             tReq.iSrcType = (int)CurrentSkill.iSrcType + 100;
-            // Only an unset source (0) or the homepage source carries a room id in sSrcExt. For
+            // Only the room source (0) or the homepage source carries a room id in sSrcExt. For
             // other sources sSrcExt is left unset.
             if (CurrentSkill.iSrcType == 0 || CurrentSkill.iSrcType == ACOrderSource.AC_SRC_HOMEPAGE)
             {
